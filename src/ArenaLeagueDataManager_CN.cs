@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Adds nothing; it only gives the base manager a distinct type name.
+/// </summary>
+public class ArenaLeagueDataManager_CN : ArenaLeagueDataManager
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty CN subclass of AttendanceDataManager.
+/// </summary>
+public class AttendanceDataManager_CN : AttendanceDataManager
+{
+}

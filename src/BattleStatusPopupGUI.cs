@@ -1,0 +1,301 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+
+/// <summary>
+/// Popup that rebuilds its list on every OpenWindow: one header per game mode, then one row per
+/// entry with counts, a stamina value or a reset timer.
+/// </summary>
+public class BattleStatusPopupGUI : WindowGUI
+{
+	[SerializeField]
+	private UILabel uiTitleLabel;
+
+	[SerializeField]
+	private UIButton uiCloseButton;
+
+	[SerializeField]
+	private UIScrollView uiScrollView;
+
+	[SerializeField]
+	private UITable uiTable;
+
+	[SerializeField]
+	private UISprite uiBackground;
+
+	protected override void Awake()
+	{
+		if (this.uiTitleLabel != null)
+		{
+			this.uiTitleLabel.text = StringTableManager.GetString(UIText.BattleStatusTitle);
+		}
+		if (this.uiCloseButton != null)
+		{
+			UIEventListener.Get(this.uiCloseButton.gameObject).onClick += new UIEventListener.VoidDelegate(this.OnClose);
+		}
+	}
+
+	/// <summary>
+	/// The close handler is pushed on enable and removed on disable, so it is registered only while
+	/// the popup is visible. The background click handler follows the same lifetime.
+	/// </summary>
+	protected override void OnEnable()
+	{
+		if (InputController.instance != null)
+		{
+			InputController.instance.PushPopup(new UIEventListener.VoidDelegate(this.OnClose), false);
+		}
+		if (this.uiBackground != null)
+		{
+			UIEventListener.Get(this.uiBackground.gameObject).onClick += new UIEventListener.VoidDelegate(this.OnClose);
+		}
+	}
+
+	protected override void OnDisable()
+	{
+		if (InputController.instance != null)
+		{
+			InputController.instance.RemoveAtPopupAction(new UIEventListener.VoidDelegate(this.OnClose));
+		}
+		if (this.uiBackground != null)
+		{
+			UIEventListener.Get(this.uiBackground.gameObject).onClick -= new UIEventListener.VoidDelegate(this.OnClose);
+		}
+	}
+
+	protected override void Start()
+	{
+	}
+
+	/// <summary>
+	/// The close button handler is added once in Awake, so it is removed only on destroy and not on
+	/// disable.
+	/// </summary>
+	protected override void OnDestroy()
+	{
+		if (this.uiCloseButton != null)
+		{
+			UIEventListener.Get(this.uiCloseButton.gameObject).onClick -= new UIEventListener.VoidDelegate(this.OnClose);
+		}
+	}
+
+	private void DestroyAllItem(Transform parent)
+	{
+		UtilFunc.DestroyChild(parent);
+	}
+
+	private void AddHeaderItem(Transform parent, BattleStatusHeaderItem itemPrefab, string text)
+	{
+		// Each item is positioned with SetTransform, then its local position and scale are reset
+		// so the table can lay it out.
+		BattleStatusHeaderItem component = UnityEngine.Object.Instantiate(itemPrefab) as BattleStatusHeaderItem;
+		component.SetData(text);
+		UtilFunc.SetTransform(component.gameObject, parent, itemPrefab.transform);
+		component.gameObject.SetActive(true);
+		component.transform.localPosition = Vector3.zero;
+		component.transform.localScale = Vector3.one;
+	}
+
+	private void AddListItem(Transform parent, BattleStatusListItem itemPrefab, string content, string info, RegionData regionData, BattleStatusLabelType battleStatusLabelType, bool needUpdateTime = false)
+	{
+		BattleStatusListItem component = UnityEngine.Object.Instantiate(itemPrefab) as BattleStatusListItem;
+		component.gameObject.SetActive(true);
+		component.SetData(content, info, regionData, battleStatusLabelType, needUpdateTime);
+		UtilFunc.SetTransform(component.gameObject, parent, itemPrefab.transform);
+		component.transform.localPosition = Vector3.zero;
+		component.transform.localScale = Vector3.one;
+	}
+
+	public override bool OpenWindow()
+	{
+		bool result = base.OpenWindow();
+		WidgetGUIPrefabs widgetGUIPrefabs = GUIManager.instance.GetWindow(WindowType.WidgetGUIPrefabs) as WidgetGUIPrefabs;
+		BattleStatusHeaderItem battleStatusHeaderItem = widgetGUIPrefabs.battleStatusHeaderItem;
+		Transform headerItemPrefab = battleStatusHeaderItem.transform;
+		BattleStatusListItem battleStatusListItem = widgetGUIPrefabs.battleStatusListItem;
+		Transform listItemPrefab = battleStatusListItem.transform;
+		Transform transform = this.uiTable.transform;
+		// Rows from the previous open are removed first, otherwise reopening would add a second
+		// copy of every section.
+		this.DestroyAllItem(transform);
+		this.AddHeaderItem(transform, battleStatusHeaderItem, StringTableManager.GetString(UIText.BattleStatusMatch));
+		this.AddListItem(transform, battleStatusListItem, StringTableManager.GetString(UIText.BattleStatusHonor), string.Format("X {0}", PVPManager.instance.myPVPStaminaInfo.curValue), RegionDataManager.GetData(2304), BattleStatusLabelType.HonorStamina, false);
+		bool flag = false;
+		string text = string.Empty;
+		// The remaining time is truncated to whole units. When stamina is zero or a refill is
+		// still pending, the row shows a live countdown; otherwise it shows the reset-possible
+		// text.
+		int num = (int)DimensionBreakManager.instance.myDimensionStaminaInfo.GetUpdateRemainTime();
+		if (DimensionBreakManager.instance.myDimensionStaminaInfo.curValue == 0 || num > 0)
+		{
+			text = "--:--:--";
+			flag = true;
+		}
+		else
+		{
+			text = StringTableManager.GetString(UIText.BattleStatusResetPossible);
+		}
+		this.AddListItem(transform, battleStatusListItem, StringTableManager.GetString(UIText.BattleStatusDimensionBreak), text, RegionDataManager.GetData(1280), (!flag) ? BattleStatusLabelType.ResetPossible : BattleStatusLabelType.DateTime, flag);
+		this.AddHeaderItem(transform, battleStatusHeaderItem, StringTableManager.GetString(UIText.BattleStatusLibraryInTheSky));
+		List<RegionData> list = DungeonManager.instance.GetRegionAsRegionGroup(RegionType.Defense, true);
+		List<RegionData> regionAsRegionGroup = DungeonManager.instance.GetRegionAsRegionGroup(RegionType.DefenseNormal, true);
+		foreach (RegionData item in regionAsRegionGroup)
+		{
+			list.Add(item);
+		}
+		// Both defense region groups are merged and ordered by regionId, so the rows appear in id
+		// order whatever their group.
+		list.Sort((RegionData e1, RegionData e2) => e1.regionId.CompareTo(e2.regionId));
+		for (int i = 0; i < list.Count; i++)
+		{
+			RegionClear regionClear = DungeonManager.instance.GetRegionClear(list[i].regionId);
+			int num2 = 0;
+			int num3 = 0;
+			// Limited regions report their counts directly. Other regions sum the clear count and
+			// join limit over their dungeons, skipping dgType 2.
+			if (regionClear.IsLimitedClearCountRegion())
+			{
+				num2 = regionClear.clearCount;
+				num3 = regionClear.maxClearCount;
+			}
+			else
+			{
+				// Regions of type 9 get a countdown row instead of a count.
+				if (list[i].regionType == 9)
+				{
+					this.AddListItem(transform, battleStatusListItem, list[i].regionName, "--:--:--", list[i], BattleStatusLabelType.DateTime, true);
+					continue;
+				}
+				List<DungeonData> dungeonList = regionClear.dungeonList;
+				for (int j = 0; j < dungeonList.Count; j++)
+				{
+					if (dungeonList[j].dgType != 2)
+					{
+						DungeonClear dungeonClear = DungeonManager.instance.GetDungeonClear(dungeonList[j].dgId);
+						if (dungeonClear != null)
+						{
+							num2 += dungeonClear.clearCount;
+						}
+						num3 += dungeonList[j].joinLimit;
+					}
+				}
+			}
+			// A region whose limit totals zero gets no row.
+			if (num3 != 0)
+			{
+				string info = string.Format(StringTableManager.GetString(UIText.BattleStatusFractional), num2, num3);
+				this.AddListItem(transform, battleStatusListItem, list[i].regionName, info, list[i], BattleStatusLabelType.Fractional, false);
+			}
+		}
+		this.AddHeaderItem(transform, battleStatusHeaderItem, StringTableManager.GetString(UIText.BattleStatusInfinity));
+		List<RegionData> regionAsRegionGroup2 = DungeonManager.instance.GetRegionAsRegionGroup(RegionType.InfinityDungeon, true);
+		int num4 = 0;
+		int num5 = 0;
+		int num6 = 3;
+		// This walks the three infinity levels in order and stops at the first one not fully
+		// cleared; num6 becomes that level. Example: levels 0 and 1 fully cleared and level 2 not
+		// gives num5 = 2 and num6 = 2.
+		for (int j = 0; j < 3; j++)
+		{
+			DungeonInfinityLevelType dungeonInfinityLevelType = (DungeonInfinityLevelType)j;
+			int dungeonTotalCount = DungeonInfinityManager.instance.GetDungeonTotalCount(dungeonInfinityLevelType, false);
+			int dungeonClearCount = DungeonInfinityManager.instance.GetDungeonClearCount(dungeonInfinityLevelType, false);
+			num4 += dungeonClearCount;
+			// A level with a total of zero is treated as not cleared, so it ends the walk.
+			if (dungeonTotalCount != 0 && dungeonClearCount != 0 && dungeonTotalCount == dungeonClearCount)
+			{
+				num5++;
+			}
+			else
+			{
+				num6 = j;
+				break;
+			}
+		}
+		// If no floors are counted on any level, the lord user's floor count is used instead.
+		if (num4 == 0)
+		{
+			num4 = LordUserManager.instance.lordUser.infinityFloorCount;
+		}
+		// When all three levels are cleared, num6 stays at 3. It is stepped back to 2 so it
+		// indexes the last region.
+		if (num6 == 3)
+		{
+			num6--;
+		}
+		string text2 = string.Empty;
+		if (num5 == 3)
+		{
+			text2 = StringTableManager.GetString(UIText.BattleStatusClear);
+		}
+		else
+		{
+			// The floor shown is the next one to play. For example, 4 cleared floors display floor
+			// 5.
+			text2 = string.Format(StringTableManager.GetString(UIText.BattleStatusFloor), num4 + 1);
+		}
+		// The name comes from the current level's region, but the region data always comes from
+		// the first region. This assumes the infinity group holds at least num6 + 1 regions.
+		this.AddListItem(transform, battleStatusListItem, regionAsRegionGroup2[num6].regionName, text2, regionAsRegionGroup2[0], BattleStatusLabelType.Count, false);
+		this.AddHeaderItem(transform, battleStatusHeaderItem, StringTableManager.GetString(UIText.BattleStatusNephthys));
+		List<RegionData> regionAsRegionGroup3 = DungeonManager.instance.GetRegionAsRegionGroup(RegionType.DailyDungeon, true);
+		for (int j = 0; j < regionAsRegionGroup3.Count; j++)
+		{
+			RegionClear regionClear2 = DungeonManager.instance.GetRegionClear(regionAsRegionGroup3[j].regionId);
+			int num7 = 0;
+			int num8 = 0;
+			// Only daily and guild raid regions with limited clear counts get a row; the others
+			// are skipped.
+			if (regionClear2.IsLimitedClearCountRegion())
+			{
+				num7 = regionClear2.clearCount;
+				num8 = regionClear2.maxClearCount;
+				string info2 = string.Format(StringTableManager.GetString(UIText.BattleStatusFractional), num7, num8);
+				this.AddListItem(transform, battleStatusListItem, StringTableManager.GetStringAtValue(regionAsRegionGroup3[j].outputStringId), info2, regionAsRegionGroup3[j], BattleStatusLabelType.Fractional, false);
+			}
+		}
+		this.AddHeaderItem(transform, battleStatusHeaderItem, StringTableManager.GetString(UIText.BattleStatusGuildRaid));
+		List<RegionData> regionAsRegionGroup4 = DungeonManager.instance.GetRegionAsRegionGroup(RegionType.GuildRaid, true);
+		for (int j = 0; j < regionAsRegionGroup4.Count; j++)
+		{
+			RegionClear regionClear3 = DungeonManager.instance.GetRegionClear(regionAsRegionGroup4[j].regionId);
+			int num9 = 0;
+			int num10 = 0;
+			if (regionClear3.IsLimitedClearCountRegion())
+			{
+				num9 = regionClear3.clearCount;
+				num10 = regionClear3.maxClearCount;
+				string info3 = string.Format(StringTableManager.GetString(UIText.BattleStatusFractional), num9, num10);
+				this.AddListItem(transform, battleStatusListItem, regionAsRegionGroup4[j].regionName, info3, regionAsRegionGroup4[j], BattleStatusLabelType.Fractional, false);
+			}
+		}
+		List<RegionData> regionAsRegionGroup5 = DungeonManager.instance.GetRegionAsRegionGroup(RegionType.LostIsland, true);
+		// The lost island header is added only when that group has regions.
+		if (regionAsRegionGroup5 != null && regionAsRegionGroup5.Count > 0)
+		{
+			this.AddHeaderItem(transform, battleStatusHeaderItem, StringTableManager.GetString(UIText.BattleStatusLostIsland));
+			for (int j = 0; j < regionAsRegionGroup5.Count; j++)
+			{
+				this.AddListItem(transform, battleStatusListItem, StringTableManager.GetStringAtValue(regionAsRegionGroup5[j].outputStringId), "--:--:--", regionAsRegionGroup5[j], BattleStatusLabelType.DateTime, true);
+			}
+		}
+		// The reposition callback runs after the table lays out the new rows, so the scroll view
+		// resets against the final content size.
+		this.uiTable.repositionNow = true;
+		this.uiTable.onReposition = new UITable.OnReposition(this.OnReposition);
+		return result;
+	}
+
+	private void OnReposition()
+	{
+		this.uiScrollView.ResetPosition();
+		this.uiScrollView.UpdateScrollbars();
+	}
+
+	protected virtual void OnClose(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		this.CloseWindow();
+		EventGenerator.instance.UpdateGUI(GUIEventType.Destory, WindowType.BattleStatusPopupGUI);
+	}
+}

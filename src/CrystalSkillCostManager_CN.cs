@@ -1,0 +1,10 @@
+using UnityEngine;
+using CsvHelper;
+
+/// <summary>
+/// Regional subclass with no members of its own.
+/// </summary>
+public class CrystalSkillCostManager_CN : CrystalSkillCostManager
+{
+
+}

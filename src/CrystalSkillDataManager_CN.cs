@@ -1,0 +1,7 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty subclass; it adds no behavior to the base manager.
+/// </summary>
+public class CrystalSkillDataManager_CN : CrystalSkillDataManager {
+}

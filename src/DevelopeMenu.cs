@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Development menu placeholder with no members beyond DevelopeMenuBase.
+/// </summary>
+public class DevelopeMenu : DevelopeMenuBase
+{
+}

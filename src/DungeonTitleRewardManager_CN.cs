@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// DungeonTitleReward CN manager
+/// </summary>
+public class DungeonTitleRewardManager_CN : DungeonTitleRewardManager
+{
+}

@@ -1,0 +1,29 @@
+/// <summary>
+/// Max is 5 for the base kinds; the infinity kinds run 20 to 28, with InfinityMax at 28.
+/// </summary>
+public enum DungeonType : byte
+{
+    Normal,
+    Boss,
+    Scenario,
+    Material,
+    HideScenario,
+    Max,
+    InfinityNormal = 20,
+    InfinityMiddleBoss,
+    InfinityBoss,
+    InfinityNormalBoss,
+    InfinityHardBoss,
+    InfinityScenario,
+    InfinitySubStage,
+    InfinityHellBoss,
+    InfinityMax,
+    GuildRaid = 30,
+    FiniteWave = 40,
+    InfiniteWave,
+    RecruitScenario,
+    WorldBoss = 50,
+    TOGTestRoom = 80,
+    TicketDUngeon = 95,
+    None = 96
+}

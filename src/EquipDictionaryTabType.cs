@@ -1,0 +1,9 @@
+/// <summary>
+/// Normal is 0 and is the default.
+/// </summary>
+public enum EquipDictionaryTabType
+{
+	Normal,
+	Platinum,
+	Set
+}

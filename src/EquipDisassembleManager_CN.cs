@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty subclass; all behaviour comes from EquipDisassembleManager.
+/// </summary>
+public class EquipDisassembleManager_CN : EquipDisassembleManager
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty subclass; all behaviour comes from EquipSuccessProbabilityManager.
+/// </summary>
+public class EquipSuccessProbabilityManager_CN : EquipSuccessProbabilityManager
+{
+}

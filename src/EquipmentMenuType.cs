@@ -1,0 +1,13 @@
+/// <summary>
+/// None is last at 6, after the six menus.
+/// </summary>
+public enum EquipmentMenuType
+{
+	Set,
+	GradeUP,
+	Smelt,
+	OptionChange,
+	DisAssembly,
+	Transcend,
+	None
+}

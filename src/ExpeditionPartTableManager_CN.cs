@@ -1,0 +1,5 @@
+using UnityEngine;
+/// <summary>
+/// Empty subclass; all behaviour comes from the base table manager.
+/// </summary>
+public class ExpeditionPartTableManager_CN : ExpeditionPartTableManager { }

@@ -1,0 +1,5 @@
+using UnityEngine;
+/// <summary>
+/// Empty subclass; all behaviour comes from the base manager.
+/// </summary>
+public class FaceDataManager_CN : FaceDataManager { }

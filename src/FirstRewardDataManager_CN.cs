@@ -1,0 +1,5 @@
+using UnityEngine;
+/// <summary>
+/// Empty subclass; all behaviour comes from the base manager.
+/// </summary>
+public class FirstRewardDataManager_CN : FirstRewardDataManager { }

@@ -1,0 +1,927 @@
+using UnityEngine;
+using System;
+using System.Collections.Generic;
+using System.Text;
+
+//카드, 캐릭터등의 정렬, 이펙트 리소스 로딩, 스킬 명중 관련등등 애매해서 분류하기 어려운 코드만 모음
+
+public partial class GameRule : MonoBehaviour
+{
+    [Obsolete("필터 분류가 안된 상태라 사용안함. SortBySortType(List<InventoryCreatureData> items, InventoryCreatureSortType sortType)을 쓰세요.", true)]
+    public static void SortBySortType(List<InventoryCreatureData> invenCreatureForGUI, FriendSortType sortType, GuildRaidDay guildRaidDay = GuildRaidDay.None)
+    {
+        if (invenCreatureForGUI == null)
+        {
+            return;
+        }
+
+        // inverseOrder 1 selects the second comparer set. In the other branch, each grade case
+        // takes the comparer of the opposite direction.
+        if (GameConfig.instance.inverseOrder != 1)
+        {
+            switch (sortType)
+            {
+                case FriendSortType.DecreaseGrade:
+                    invenCreatureForGUI.Sort(new InventoryCreatureSort.IncreaseGradeTypes());
+                    break;
+                case FriendSortType.IncreaseGrade:
+                    invenCreatureForGUI.Sort(new InventoryCreatureSort.GradeTypes());
+                    break;
+                case FriendSortType.Rock:
+                    invenCreatureForGUI.Sort(new InventoryCreatureSort.RockType());
+                    break;
+                case FriendSortType.Paper:
+                    invenCreatureForGUI.Sort(new InventoryCreatureSort.PaperType());
+                    break;
+                case FriendSortType.Scissor:
+                    invenCreatureForGUI.Sort(new InventoryCreatureSort.ScissorType());
+                    break;
+                case FriendSortType.PowerDesc:
+                    invenCreatureForGUI.Sort(new InventoryCreatureSort.PowerTypesAsc());
+                    break;
+                case FriendSortType.PowerAsc:
+                    invenCreatureForGUI.Sort(new InventoryCreatureSort.PowerTypes());
+                    break;
+                case FriendSortType.Name:
+                    invenCreatureForGUI.Sort(new InventoryCreatureSort.NameTypesInverse());
+                    break;
+                case FriendSortType.GuildRaidRecommend:
+                    {
+                        List<InventoryCreatureData> recommendList = GuildRaidManager.instance.GetBestCharacterForGuildRaid(guildRaidDay);
+                        InventoryCreatureSort.IsSameCreatureGuildRaidRecommend guildRaidRecommend = new InventoryCreatureSort.IsSameCreatureGuildRaidRecommend();
+                        guildRaidRecommend.guildRaidRecommendList = recommendList;
+                        invenCreatureForGUI.Sort(guildRaidRecommend);
+                    }
+                    break;
+                default:
+                    invenCreatureForGUI.Sort(new InventoryCreatureSort.GradeTypes());
+                    break;
+            }
+        }
+        else
+        {
+            switch (sortType)
+            {
+                case FriendSortType.DecreaseGrade:
+                    invenCreatureForGUI.Sort(new InventoryCreatureSort.GradeTypes());
+                    break;
+                case FriendSortType.IncreaseGrade:
+                    invenCreatureForGUI.Sort(new InventoryCreatureSort.IncreaseGradeTypes());
+                    break;
+                case FriendSortType.Rock:
+                    invenCreatureForGUI.Sort(new InventoryCreatureSort.RockType());
+                    break;
+                case FriendSortType.Paper:
+                    invenCreatureForGUI.Sort(new InventoryCreatureSort.PaperType());
+                    break;
+                case FriendSortType.Scissor:
+                    invenCreatureForGUI.Sort(new InventoryCreatureSort.ScissorType());
+                    break;
+                case FriendSortType.PowerDesc:
+                    invenCreatureForGUI.Sort(new InventoryCreatureSort.PowerTypes());
+                    break;
+                case FriendSortType.PowerAsc:
+                    invenCreatureForGUI.Sort(new InventoryCreatureSort.PowerTypesAsc());
+                    break;
+                case FriendSortType.Name:
+                    invenCreatureForGUI.Sort(new InventoryCreatureSort.NameTypes());
+                    break;
+                case FriendSortType.GuildRaidRecommend:
+                    {
+                        List<InventoryCreatureData> recommendList = GuildRaidManager.instance.GetBestCharacterForGuildRaid(guildRaidDay);
+                        InventoryCreatureSort.IsSameCreatureGuildRaidRecommend guildRaidRecommend = new InventoryCreatureSort.IsSameCreatureGuildRaidRecommend();
+                        guildRaidRecommend.guildRaidRecommendList = recommendList;
+                        invenCreatureForGUI.Sort(guildRaidRecommend);
+                    }
+                    break;
+                default:
+                    invenCreatureForGUI.Sort(new InventoryCreatureSort.GradeTypes());
+                    break;
+            }
+        }
+    }
+
+    public static void SortBySortType(List<InventoryCreatureData> items, InventoryCreatureSortType sortType)
+    {
+        if (items == null)
+        {
+            return;
+        }
+
+        // inverseOrder 1 selects the non-inverse comparers. Any other value selects the inverse
+        // ones, except for AttackTeam and the job-type sorts, which are the same in both.
+        if (GameConfig.instance.inverseOrder != 1)
+        {
+            switch (sortType)
+            {
+                case InventoryCreatureSortType.Level:
+                    items.Sort(new InventoryCreatureSort.LevelTypesInverse());
+                    break;
+                case InventoryCreatureSortType.Grade:
+                    items.Sort(new InventoryCreatureSort.IncreaseGradeTypes());
+                    break;
+                case InventoryCreatureSortType.Time:
+                    items.Sort(new InventoryCreatureSort.TimeTypesInverse());
+                    break;
+                case InventoryCreatureSortType.JobType:
+                    items.Sort(new InventoryCreatureSort.JobTypesInverse());
+                    break;
+                case InventoryCreatureSortType.Name:
+                    items.Sort(new InventoryCreatureSort.NameTypesInverse());
+                    break;
+                case InventoryCreatureSortType.DataId:
+                    items.Sort(new InventoryCreatureSort.DataIDTypesInverse());
+                    break;
+                case InventoryCreatureSortType.Power:
+                    items.Sort(new InventoryCreatureSort.PowerTypesInverse());
+                    break;
+                case InventoryCreatureSortType.AttackTeam:
+                    items.Sort(new InventoryCreatureSort.AttackTeamTypes());
+                    break;
+                case InventoryCreatureSortType.JobRock:
+                    items.Sort(new InventoryCreatureSort.RockType());
+                    break;
+                case InventoryCreatureSortType.JobScissor:
+                    items.Sort(new InventoryCreatureSort.ScissorType());
+                    break;
+                case InventoryCreatureSortType.JobPaper:
+                    items.Sort(new InventoryCreatureSort.PaperType());
+                    break;
+                case InventoryCreatureSortType.Favorite:
+                    items.Sort(new InventoryCreatureSort.FavoriteTypesInverse());
+                    break;
+                default:
+                    items.Sort(new InventoryCreatureSort.TimeTypes());
+                    break;
+            }
+        }
+        else
+        {
+            switch (sortType)
+            {
+                case InventoryCreatureSortType.Level:
+                    items.Sort(new InventoryCreatureSort.LevelTypes());
+                    break;
+                case InventoryCreatureSortType.Grade:
+                    items.Sort(new InventoryCreatureSort.GradeTypes());
+                    break;
+                case InventoryCreatureSortType.Time:
+                    items.Sort(new InventoryCreatureSort.TimeTypes());
+                    break;
+                case InventoryCreatureSortType.JobType:
+                    items.Sort(new InventoryCreatureSort.JobTypes());
+                    break;
+                case InventoryCreatureSortType.Name:
+                    items.Sort(new InventoryCreatureSort.NameTypes());
+                    break;
+                case InventoryCreatureSortType.DataId:
+                    items.Sort(new InventoryCreatureSort.DataIDTypes());
+                    break;
+                case InventoryCreatureSortType.Power:
+                    items.Sort(new InventoryCreatureSort.PowerTypes());
+                    break;
+                case InventoryCreatureSortType.AttackTeam:
+                    items.Sort(new InventoryCreatureSort.AttackTeamTypes());
+                    break;
+                case InventoryCreatureSortType.JobRock:
+                    items.Sort(new InventoryCreatureSort.RockType());
+                    break;
+                case InventoryCreatureSortType.JobScissor:
+                    items.Sort(new InventoryCreatureSort.ScissorType());
+                    break;
+                case InventoryCreatureSortType.JobPaper:
+                    items.Sort(new InventoryCreatureSort.PaperType());
+                    break;
+                case InventoryCreatureSortType.Favorite:
+                    items.Sort(new InventoryCreatureSort.FavoriteTypes());
+                    break;
+                default:
+                    items.Sort(new InventoryCreatureSort.TimeTypes());
+                    break;
+            }
+        }
+    }
+
+    public static void SortBySortType(List<FriendInfo> friendsForGUI, FriendSortType sortMecenaryType)
+    {
+        if (friendsForGUI == null)
+        {
+            return;
+        }
+
+        // Grade cases swap comparers between the two branches, and Name switches to its inverse
+        // form. Job, power and default comparers are the same in both branches.
+        if (GameConfig.instance.inverseOrder != 1)
+        {
+            switch (sortMecenaryType)
+            {
+                case FriendSortType.DecreaseGrade:
+                    friendsForGUI.Sort(new FriendSort.IncreaseGradeTypes());
+                    break;
+                case FriendSortType.IncreaseGrade:
+                    friendsForGUI.Sort(new FriendSort.DecreaseGradeTypes());
+                    break;
+                case FriendSortType.Rock:
+                    friendsForGUI.Sort(new FriendSort.RockJobTypes());
+                    break;
+                case FriendSortType.Paper:
+                    friendsForGUI.Sort(new FriendSort.PaperJobTypes());
+                    break;
+                case FriendSortType.Scissor:
+                    friendsForGUI.Sort(new FriendSort.ScissorJobTypes());
+                    break;
+                case FriendSortType.Power:
+                    friendsForGUI.Sort(new FriendSort.PowerTypes());
+                    break;
+                case FriendSortType.Name:
+                    friendsForGUI.Sort(new FriendSort.NameTypesInverse());
+                    break;
+                default:
+                    friendsForGUI.Sort(new FriendSort.LevelTypes());
+                    break;
+            }
+        }
+        else
+        {
+            switch (sortMecenaryType)
+            {
+                case FriendSortType.DecreaseGrade:
+                    friendsForGUI.Sort(new FriendSort.DecreaseGradeTypes());
+                    break;
+                case FriendSortType.IncreaseGrade:
+                    friendsForGUI.Sort(new FriendSort.IncreaseGradeTypes());
+                    break;
+                case FriendSortType.Rock:
+                    friendsForGUI.Sort(new FriendSort.RockJobTypes());
+                    break;
+                case FriendSortType.Paper:
+                    friendsForGUI.Sort(new FriendSort.PaperJobTypes());
+                    break;
+                case FriendSortType.Scissor:
+                    friendsForGUI.Sort(new FriendSort.ScissorJobTypes());
+                    break;
+                case FriendSortType.Power:
+                    friendsForGUI.Sort(new FriendSort.PowerTypes());
+                    break;
+                case FriendSortType.Name:
+                    friendsForGUI.Sort(new FriendSort.NameTypes());
+                    break;
+                default:
+                    friendsForGUI.Sort(new FriendSort.LevelTypes());
+                    break;
+            }
+        }
+    }
+
+    public static void SortBySortType(List<GuildCustomMember> guildMemberList, FriendSortType sortMecenaryType)
+    {
+        if (guildMemberList == null)
+        {
+            return;
+        }
+
+        // Unlike the friend sort, Name uses NameTypes in both branches; only the grade comparers
+        // swap.
+        if (GameConfig.instance.inverseOrder != 1)
+        {
+            switch (sortMecenaryType)
+            {
+                case FriendSortType.DecreaseGrade:
+                    guildMemberList.Sort(new GuildMercenarySort.IncreaseGradeTypes());
+                    break;
+                case FriendSortType.IncreaseGrade:
+                    guildMemberList.Sort(new GuildMercenarySort.DecreaseGradeTypes());
+                    break;
+                case FriendSortType.Rock:
+                    guildMemberList.Sort(new GuildMercenarySort.RockJobTypes());
+                    break;
+                case FriendSortType.Paper:
+                    guildMemberList.Sort(new GuildMercenarySort.PaperJobTypes());
+                    break;
+                case FriendSortType.Scissor:
+                    guildMemberList.Sort(new GuildMercenarySort.ScissorJobTypes());
+                    break;
+                case FriendSortType.Power:
+                    guildMemberList.Sort(new GuildMercenarySort.PowerTypes());
+                    break;
+                case FriendSortType.Name:
+                    guildMemberList.Sort(new GuildMercenarySort.NameTypes());
+                    break;
+                default:
+                    guildMemberList.Sort(new GuildMercenarySort.LevelTypes());
+                    break;
+            }
+        }
+        else
+        {
+            switch (sortMecenaryType)
+            {
+                case FriendSortType.DecreaseGrade:
+                    guildMemberList.Sort(new GuildMercenarySort.DecreaseGradeTypes());
+                    break;
+                case FriendSortType.IncreaseGrade:
+                    guildMemberList.Sort(new GuildMercenarySort.IncreaseGradeTypes());
+                    break;
+                case FriendSortType.Rock:
+                    guildMemberList.Sort(new GuildMercenarySort.RockJobTypes());
+                    break;
+                case FriendSortType.Paper:
+                    guildMemberList.Sort(new GuildMercenarySort.PaperJobTypes());
+                    break;
+                case FriendSortType.Scissor:
+                    guildMemberList.Sort(new GuildMercenarySort.ScissorJobTypes());
+                    break;
+                case FriendSortType.Power:
+                    guildMemberList.Sort(new GuildMercenarySort.PowerTypes());
+                    break;
+                case FriendSortType.Name:
+                    guildMemberList.Sort(new GuildMercenarySort.NameTypes());
+                    break;
+                default:
+                    guildMemberList.Sort(new GuildMercenarySort.LevelTypes());
+                    break;
+            }
+        }
+    }
+
+    /// <summary>
+    /// Returns true when the saved filter for filterType hides this creature's job, its combat
+    /// type, or creatures that cannot awaken. A null creature is always hidden.
+    /// </summary>
+    public static bool NotShowByFilter(CreatureData creatureData, InventoryFilterSaveType filterType)
+    {
+        if (creatureData == null)
+            return true;
+
+        if ((GameConfig.instance.GetSortOptionFilter(filterType) & InventoryFilterNotShow.Rock) != 0 && creatureData.creatureType == (int)EnumCreatureType.rock)
+            return true;
+        if ((GameConfig.instance.GetSortOptionFilter(filterType) & InventoryFilterNotShow.Scissors) != 0 && creatureData.creatureType == (int)EnumCreatureType.scissors)
+            return true;
+        if ((GameConfig.instance.GetSortOptionFilter(filterType) & InventoryFilterNotShow.Paper) != 0 && creatureData.creatureType == (int)EnumCreatureType.paper)
+            return true;
+
+        if ((GameConfig.instance.GetSortOptionFilter(filterType) & InventoryFilterNotShow.Defense) != 0 && creatureData.combatType == (int)CombatTypeKind.defence)
+            return true;
+        if ((GameConfig.instance.GetSortOptionFilter(filterType) & InventoryFilterNotShow.Offense) != 0 && creatureData.combatType == (int)CombatTypeKind.offence)
+            return true;
+        if ((GameConfig.instance.GetSortOptionFilter(filterType) & InventoryFilterNotShow.Balance) != 0 && creatureData.combatType == (int)CombatTypeKind.balance)
+            return true;
+        if ((GameConfig.instance.GetSortOptionFilter(filterType) & InventoryFilterNotShow.Scope) != 0 && creatureData.combatType == (int)CombatTypeKind.scope)
+            return true;
+        if ((GameConfig.instance.GetSortOptionFilter(filterType) & InventoryFilterNotShow.Support) != 0 && creatureData.combatType == (int)CombatTypeKind.support)
+            return true;
+
+        if ((GameConfig.instance.GetSortOptionFilter(filterType) & InventoryFilterNotShow.NotEnableAwake) != 0 && IsEnableAwake(creatureData) == false)
+            return true;
+
+        return false;
+    }
+
+    /// <summary>
+    /// Awakening needs a valid skill4 value.
+    /// </summary>
+    public static bool IsEnableAwake(CreatureData creatureData)
+    {
+        if (creatureData == null)
+            return false;
+
+        if (Global.IsInvalidValue(creatureData.skill4))
+            return false;
+
+        return true;
+    }
+
+    public static void PlayAppealAnimationAndCommentVoice(GameObject creature3D, CreatureData creatureData)
+    {
+        if (creature3D == null)
+        {
+            return;
+        }
+
+        if (creatureData == null)
+        {
+            return;
+        }
+
+        PrefabAnimationPlay prefabAni = creature3D.GetComponent<PrefabAnimationPlay>();
+        if (prefabAni != null)
+        {
+            // Returns without acting while an animation is running, so repeated taps do not
+            // restart it.
+            bool bisAnimating = prefabAni.isAnimating;
+            if (bisAnimating == true)
+            {
+                return;
+            }
+
+            prefabAni.PlayAppealAnimaion();
+            // When the prefab plays its own lobby voice, the comment voice is skipped so two
+            // voices do not overlap.
+            bool PlayVoice = prefabAni.PlayVoiceInLobby(-1);
+            if (PlayVoice == true)
+            {
+                return;
+            }
+
+            if (creatureData != null)
+            {
+                // Lord characters use comment voice 999 instead of their own creature data.
+                if(instance.IsLordTableID(creatureData.creatureId))
+                {
+                    PlayCommentVoice(999);
+                }
+                else
+                {
+                    PlayCommentVoice(creatureData);
+                }
+            }
+        }
+    }
+
+    /// <summary>
+    /// Maps equipment to an icon index from 1 to 6, which GetEquipIconIndexColor turns into a tint.
+    /// equipType 1 needs a secret grade of B to SS; anything unmatched gives -1.
+    /// </summary>
+    public static int GetEquipIconIndex(EquipTable equipData)
+    {
+        if (equipData.equipType == 255) { return 1; }
+        else if (equipData.equipType == 2) { return 2; }
+        else if (equipData.equipType == 1)
+        {
+            switch((EquipmentSetSecreteGrade)equipData.secretegrade)
+            {
+                case EquipmentSetSecreteGrade.B:
+                    return 3;
+                case EquipmentSetSecreteGrade.A:
+                    return 4;
+                case EquipmentSetSecreteGrade.S:
+                    return 5;
+                case EquipmentSetSecreteGrade.SS:
+                    return 6;
+            }
+        }
+
+        return -1;
+    }
+
+    public static Color GetEquipIconIndexColor(int index)
+    {
+        switch (index)
+        {
+            case 1: { return new Color(151.0f / 255.0f, 167.0f / 255.0f, 169.0f / 255.0f); }
+            case 2: { return new Color(160.0f / 255.0f, 173.0f / 255.0f, 77.0f / 255.0f); }
+            case 3: { return new Color(71.0f / 255.0f, 188.0f / 255.0f, 241.0f / 255.0f); }
+            case 4: { return new Color(239.0f / 255.0f, 140.0f / 255.0f, 76.0f / 255.0f); }
+            case 5: { return new Color(255.0f / 255.0f, 137.0f / 255.0f, 228.0f / 255.0f); }
+            case 6: { return new Color(255.0f / 255.0f, 227.0f / 255.0f, 41.0f / 255.0f); }
+
+            // Unknown indexes, including -1, fall back to white.
+            default: { return Color.white; }
+        }
+    }
+
+    public static string GetDecoratedOptionText(string orgString, bool isMark)
+    {
+        string tempString = string.Empty;
+        // Option strings mark each stat value with a {n} placeholder; every placeholder's text is
+        // wrapped in a colour tag, and default text colour resumes after each closing brace.
+        string defaultColor = "[47372B]";
+        string bangColor = "[828282]";
+        string percentColor = "[EB2EBD]";
+
+        // 방어구 잠재능력의 색상지정
+        int multiColor = 0;
+        for (int i = 0; i < orgString.Length; i++)
+        {
+            if (orgString[i] == '{')
+                multiColor++;
+        }
+
+        for (int j = 0; j < orgString.Length; j++)
+        {
+            // The default colour tag, and the mark string when isMark is set, come only before the
+            // first character, so an empty orgString returns an empty string with no tag or mark.
+            if (j == 0)
+            {
+                tempString += defaultColor;
+
+                if (isMark)
+                    tempString += StringTableManager.GetStringAtValue(98433);
+            }
+
+            if (orgString[j] == '{')
+            {
+                // With three or more placeholders, every one before the last two gets no colour
+                // tag of its own and keeps the colour in effect before it.
+                if (multiColor == 2)
+                    tempString += bangColor;
+                else if (multiColor == 1)
+                    tempString += percentColor;
+                multiColor--;
+            }
+
+            tempString += orgString[j];
+
+            if (orgString[j] == '}')
+                tempString += defaultColor;
+        }
+        return tempString;
+    }
+
+    public static string GetEquipPossibleOptionText(EquipTable equipment)
+    {
+        // Keeps options whose equip matches the item's category or is 0 (any category) and whose
+        // weight for the item's grade is nonzero. Grades outside 1 to 5 leave weight at 0, so such
+        // equipment gets no options and the method returns an empty string.
+        RandOptionTable[] options = Array.FindAll(RandOptionTableManager.instance.data, delegate(RandOptionTable e)
+        {
+            if (equipment.equipCategory == e.equip || e.equip == 0)
+            {
+                int weight = 0;
+                if (equipment.equipGrade == 1) weight = e.weight1;
+                else if (equipment.equipGrade == 2) weight = e.weight2;
+                else if (equipment.equipGrade == 3) weight = e.weight3;
+                else if (equipment.equipGrade == 4) weight = e.weight4;
+                else if (equipment.equipGrade == 5) weight = e.weight5;
+                
+                if (weight != 0) return true;
+            }
+            return false;
+        });
+
+        // Higher sort values come first; ties are ordered by ascending power. The loop below
+        // relies on entries of one option type being adjacent, which holds when entries of a type
+        // share a sort value.
+        Array.Sort(options, delegate(RandOptionTable e1, RandOptionTable e2)
+        {
+            if (e1.sort == e2.sort)
+                return e1.randoptionlpower1.CompareTo(e2.randoptionlpower1);
+            else
+                return e2.sort.CompareTo(e1.sort);
+        });
+
+        if (options.Length == 0)
+            return string.Empty;
+
+        // beforePower holds the lowest power of the current type's run and the last entry of the
+        // run supplies the highest, so each line shows a min to max range. For example, powers 3,
+        // 5 and 8 of one type print 3 and 8.
+        float beforePower = options[0].randoptionlpower1;
+
+        var stringBuilder = new StringBuilder();
+
+        int paringcount = 4;
+
+        // 효과 읽어옴
+        for (int i = 0; i < options.Length; i++)
+        {
+            // Writes a line only at the last entry of each run of equal option types, or at the
+            // end of the array.
+            if (i == options.Length - 1 || options[i].randoptiontype != options[i + 1].randoptiontype)
+            {
+                StatDisplayType type = (StatDisplayType)options[i].valueType;
+                // The string id is built from the decimal text of 1300 + type - 1 read back as
+                // hex. For example, type 1 gives "1300", which becomes 0x1300 = 4864.
+                int num = 1300 + options[i].randoptiontype - 1;
+                string id = num.ToString();
+
+                num = DataFunc.ConvertHexU32(id);
+                if(options[i].randoptiontype == (int)StatType.SP)
+                {
+                    // SP uses a fixed string id instead of the computed one.
+                    num = 4915;
+                }
+                else if(options[i].randoptiontype >= (int)StatType.ATK_TO_G &&
+                    options[i].randoptiontype <= (int)StatType.HEAL_TIME)
+                {
+                    // Types from ATK_TO_G through HEAL_TIME take their text from 32 ids further
+                    // on.
+                    num += 32;
+                }
+
+                float value1 = StringTableManager.GetPotentialDisplayValue(type, true, beforePower);
+                float value2 = StringTableManager.GetPotentialDisplayValue(type, true, options[i].randoptionlpower1);
+
+                string orgString = StringTableManager.GetStringAtValue(num);
+                string costString = string.Empty;
+
+                // Only the first four printed lines get the mark; paringcount counts printed
+                // lines, not entries.
+                if (paringcount > 0)
+                    costString = GetDecoratedOptionText(orgString, true);
+                else
+                    costString = GetDecoratedOptionText(orgString, false);
+
+                // costString is used as a format string, so {0} and {1} in the table text receive
+                // the low and high values.
+                stringBuilder.AppendFormat(costString, value1, value2);
+
+                if (i != options.Length - 1)
+                {
+                    // Resets the range start to the first entry of the next run.
+                    beforePower = options[i + 1].randoptionlpower1;
+                    stringBuilder.AppendLine();
+                }
+
+                paringcount--;
+            }
+        }
+
+        return stringBuilder.ToString();
+    }
+
+    public static string GetRunePossibleOptionText(RuneTable rune)
+    {
+        RuneOption[] options = Array.FindAll(RuneOptionManager.instance.data, delegate(RuneOption e)
+        {
+            if (rune.runeGrade == e.runeGrade)
+            {
+                // A runeSlot of 0 on the option matches every slot of the rune's grade.
+                if (rune.runeSlot == e.runeSlot || e.runeSlot == 0)
+                {
+                    if(e.weight != 0)
+                    {
+                        return true;
+                    }
+                }
+            }
+
+            return false;
+        });
+
+        Array.Sort(options, delegate(RuneOption e1, RuneOption e2)
+        {
+            if (e1.sort == e2.sort)
+                return e1.randoptionlpower.CompareTo(e2.randoptionlpower);
+            else
+                return e2.sort.CompareTo(e1.sort);
+        });
+
+        // An empty result after filtering returns an empty string before options[0] is read.
+        if (options.Length == 0)
+            return string.Empty;
+
+        // Same min to max grouping as the equipment options. Here no line gets the mark, so
+        // paringcount has no effect on the output.
+        float beforePower = options[0].randoptionlpower;
+
+        var stringBuilder = new StringBuilder();
+
+        int paringcount = 4;
+
+        // 효과 읽어옴
+        for (int i = 0; i < options.Length; i++)
+        {
+            if (i == options.Length - 1 || options[i].runeoptiontype != options[i + 1].runeoptiontype)
+            {
+                StatDisplayType type = (StatDisplayType)options[i].valueType;
+                // Same decimal-read-as-hex string id rule as GetEquipPossibleOptionText.
+                int stringTableId = 1300 + options[i].runeoptiontype - 1;
+                string id = stringTableId.ToString();
+
+                stringTableId = DataFunc.ConvertHexU32(id);
+                if (options[i].runeoptiontype == (int)StatType.SP)
+                {
+                    stringTableId = 4915;
+                }
+                else if (options[i].runeoptiontype >= (int)StatType.ATK_TO_G &&
+                    options[i].runeoptiontype <= (int)StatType.HEAL_TIME)
+                {
+                    stringTableId += 32;
+                }
+
+                float value1 = StringTableManager.GetPotentialDisplayValue(type, true, beforePower);
+                float value2 = StringTableManager.GetPotentialDisplayValue(type, true, options[i].randoptionlpower);
+
+                string orgString = StringTableManager.GetStringAtValue(stringTableId);
+                string costString = GetDecoratedOptionText(orgString, false);
+                stringBuilder.AppendFormat(costString, value1, value2);
+
+                if (i != options.Length - 1)
+                {
+                    beforePower = options[i + 1].randoptionlpower;
+                    stringBuilder.AppendLine();
+                }
+
+                paringcount--;
+            }
+        }
+
+        return stringBuilder.ToString();
+    }
+
+    public static void CheckInvalidRandAgrorateValue(int randAgrorate)
+    {
+        // Values from 0 to 99 pass. An out-of-range value is reported only once, because the
+        // static flag is set on the first report. The clamp changes only the local copy used in
+        // the message; the caller keeps the value it passed in.
+        if (randAgrorate < 0 ||
+            randAgrorate >= 100)
+        {
+            if (checkedInvalidRandAgrorateValue == false)
+            {
+                checkedInvalidRandAgrorateValue = true;
+                string errrString = string.Format("CheckInvalidRandAgrorateValue() randAgrorate < GameDefs.MinProbability || randAgrorate >= GameDefs.MaxProbability! randAgrorate : {0} ", randAgrorate);
+                randAgrorate = Mathf.Clamp(randAgrorate, 0, 99);
+                errrString = string.Format("{0}\n Clamp randAgrorate : {1}", errrString, randAgrorate);
+                DebugUI.SendLogAndStackToServer(errrString, false, false);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Picks a facing from where targetTile lies relative to byTile. It returns targetDir unchanged
+    /// when either tile is null or both are the same tile.
+    /// </summary>
+    public static DirectionType GetReverseDirectionByTarget(GameMapTile byTile, GameMapTile targetTile, DirectionType targetDir)
+    {
+        if (byTile == null || targetTile == null)
+        {
+            return targetDir;
+        }
+
+        if (byTile == targetTile)
+        {
+            return targetDir; // 동일한 타일이면 입력된 것 그대로
+        }
+
+        int bytileX = byTile.indexX;
+        int bytileZ = byTile.indexZ;
+
+        int targetTileX = targetTile.indexX;
+        int targetTileZ = targetTile.indexZ;
+
+        // 동일한 행/열. Up, Down
+        DirectionType finalDir = targetDir;
+        if (bytileZ == targetTileZ)
+        {
+            // The same Z index means the tiles share a line along X: a lower target X gives Down,
+            // a higher one gives Up.
+            finalDir = (DirectionType)((targetTileX < bytileX) ? DirectionType.Down : DirectionType.Up);
+        }
+        else if (bytileX == targetTileX)
+        {
+            finalDir = (DirectionType)((targetTileZ > bytileZ) ? DirectionType.Right : DirectionType.Left);
+        }
+        // 대각선
+        else if (targetTileX < bytileX && targetTileZ < bytileZ)
+        {
+            // For diagonal tiles, the four quadrants map to Front, Right, Left and Back.
+            finalDir = DirectionType.Front;
+        }
+        else if (targetTileX > bytileX && targetTileZ < bytileZ)
+        {
+            finalDir = DirectionType.Right;
+        }
+        else if (targetTileX < bytileX && targetTileZ > bytileZ)
+        {
+            finalDir = DirectionType.Left;
+        }
+        else if (targetTileX > bytileX && targetTileZ > bytileZ)
+        {
+            finalDir = DirectionType.Back;
+        }
+
+        return finalDir;
+    }
+
+    //보상으로 온 shopCode로 재화를 찾는 방법.
+    public static string GetContentsShopCodeByRewardType(List<string> shopCodeList, ServerResourceType resourceType)
+    {
+        // shopCodeList must hold at least one element, since the first is read by index; data
+        // itself is not used by the return.
+        var shopCodeFirst = DataFunc.ConvertHexU32(shopCodeList[0]);
+        var data = ShopContentsDataManager.GetData(shopCodeFirst);
+
+        // Returns the first code whose shop data exists and whose resource type matches, or null
+        // if none matches.
+        return shopCodeList.Find(x => { return ShopContentsDataManager.GetData(DataFunc.ConvertHexU32(x)) != null && ShopContentsDataManager.GetData(DataFunc.ConvertHexU32(x)).resourceType == (int)resourceType; });
+
+    }
+
+
+    /// <summary>
+    /// PVP and DimensionBreak always use the PVP coop rate. An arcade dungeon without the enchant
+    /// rule also falls back to it. The enchant rule adds its value to 1: Param2 applies to intimacy
+    /// coops, Param1 to the rest. For example, a rule value of 0.2 gives 1.2.
+    /// </summary>
+    public static float GetCoopDamageRate(bool isIntimacyCoop = false)
+    {
+        if (GameStage.instance.stageType == GameStageType.PVP || GameStage.instance.stageType == GameStageType.DimensionBreak)
+        {
+            return GameDefs.CoopDamageRateInPVP;
+        }
+        else if(GameStage.instance.stageType == GameStageType.ArcadeDungeon)
+        {
+            if (ArcadeDungeonManager.instance.GetArcadeRuleFlag(ArcadeDungeonRule.CooperationEnchant))
+            {
+                if (isIntimacyCoop)
+                {
+                    return 1.0f + ArcadeDungeonManager.instance.GetRuleValue(ArcadeDungeonRule.CooperationEnchant, (int)ArcadeRuleParam.Param2);
+                }
+                else
+                {
+                    return 1.0f + ArcadeDungeonManager.instance.GetRuleValue(ArcadeDungeonRule.CooperationEnchant, (int)ArcadeRuleParam.Param1);
+                }
+            }
+            else
+            {
+                return GameDefs.CoopDamageRateInPVP;
+            }            
+        }
+        return 1.0f;
+    }
+
+    public float GetStatAPAdjustByArcadeStage()
+    {
+        //아케이드던전
+        if(!GameStage.IsInstanceExist())
+        {
+            return 1.0f;
+        }
+        if(GameStage.instance.stageType == GameStageType.ArcadeDungeon)
+        {
+            if(ArcadeDungeonManager.instance.GetArcadeRuleFlag(ArcadeDungeonRule.AdjustAP))
+            {
+                return 1.0f + ArcadeDungeonManager.instance.GetRuleValue(ArcadeDungeonRule.AdjustAP, (int)ArcadeRuleParam.Param1);
+            }
+        }
+        return 1.0f;
+    }
+
+    public float GetStatHPAdjustByStage()
+    {
+        if (!GameStage.IsInstanceExist())
+        {
+            return 1.0f;
+        }
+        if (GameStage.instance.stageType == GameStageType.ArcadeDungeon)
+        {
+            if(ArcadeDungeonManager.instance.GetArcadeRuleFlag(ArcadeDungeonRule.AdjustMaxHP))
+            {
+                return 1.0f + ArcadeDungeonManager.instance.GetRuleValue(ArcadeDungeonRule.AdjustMaxHP, (int)ArcadeRuleParam.Param1);
+            }
+        }
+        return 1.0f;
+    }
+
+    /// <summary>
+    /// Returns an additive adjustment, where 0 means no change. Advantage wins when both flags are
+    /// set; Param2 applies only to disadvantage.
+    /// </summary>
+    public static float GetJobFactorAdjust(bool isAdvantage, bool isDisadvantage)
+    {
+        if (!GameStage.IsInstanceExist())
+        {
+            return 0.0f;
+        }
+        if(GameStage.instance.stageType == GameStageType.ArcadeDungeon)
+        {
+            if(ArcadeDungeonManager.instance.GetArcadeRuleFlag(ArcadeDungeonRule.JobFactorAdvAdjust) && isAdvantage)
+            {
+                return (float)ArcadeDungeonManager.instance.GetRuleValue(ArcadeDungeonRule.JobFactorAdvAdjust, (int)ArcadeRuleParam.Param1);
+            }
+            else if(ArcadeDungeonManager.instance.GetArcadeRuleFlag(ArcadeDungeonRule.JobFactorAdvAdjust) && isDisadvantage)
+            {
+                return (float)ArcadeDungeonManager.instance.GetRuleValue(ArcadeDungeonRule.JobFactorAdvAdjust, (int)ArcadeRuleParam.Param2);
+            }
+        }
+        return 0.0f;
+    }
+
+    public static float GetDirectionFactorAdjust()
+    {
+        if(!GameStage.IsInstanceExist())
+        {
+            return 0.0f;
+        }
+        if (GameStage.instance.stageType == GameStageType.ArcadeDungeon)
+        {
+            if(ArcadeDungeonManager.instance.GetArcadeRuleFlag(ArcadeDungeonRule.DirectionTacticsEnchant))
+            {
+                return (float)ArcadeDungeonManager.instance.GetRuleValue(ArcadeDungeonRule.DirectionTacticsEnchant, (int)ArcadeRuleParam.Param1);
+            }
+        }
+        return 0.0f;
+    }
+
+    /// <summary>
+    /// Unlike the AP and HP adjusters, the rule value is returned as the multiplier itself rather
+    /// than added to 1.
+    /// </summary>
+    public static float AdjustHealRate()
+    {
+        if(!GameStage.IsInstanceExist())
+        {
+            return 1.0f;
+        }
+        if(GameStage.instance.stageType == GameStageType.ArcadeDungeon)
+        {
+            if(ArcadeDungeonManager.instance.GetArcadeRuleFlag(ArcadeDungeonRule.AdjustHealAmount))
+            {
+                return ArcadeDungeonManager.instance.GetRuleValue(ArcadeDungeonRule.AdjustHealAmount, (int)ArcadeRuleParam.Param1);
+            }
+        }
+        return 1.0f;
+    }
+}

@@ -1,0 +1,40 @@
+using UnityEngine;
+/// <summary>
+/// Attack类型定义，排序专用模块.
+/// </summary>
+namespace InventoryCreatureSort
+{
+    /// <summary>
+    /// Reverses the direction of JobTypes, including the fallback chain, so the whole order turns
+    /// around.
+    /// </summary>
+    public class JobTypesInverse : InvenItemSortCompare
+    {
+        public JobTypesInverse() { }
+
+        public override int Compare(InventoryCreatureData lhs, InventoryCreatureData rhs)
+        {
+			// 先比较类型
+			curType = CompareValue(lhs, rhs);
+			if (curType != 0)
+			{
+				return (curType);
+			}
+
+			// 无差则通用条件比较
+            return(-base.Compare(lhs, rhs));
+        }
+
+        public override int CompareValue(InventoryCreatureData lhs, InventoryCreatureData rhs)
+        {
+            curType = CompareType.CompareValue(lhs.jobType, rhs.jobType);
+
+            if (curType != 0)
+            {
+                 return (-curType);
+            }
+
+            return (-base.CompareValue(lhs, rhs));
+        }
+    }
+}

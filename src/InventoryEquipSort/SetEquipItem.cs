@@ -1,0 +1,38 @@
+using UnityEngine;
+
+namespace InventoryEquipSort
+{
+    /// <summary>
+    /// Orders equipment by isSetEquip() with the result negated, which reverses the order
+    /// CompareType gives for the two values.
+    /// </summary>
+    public class SetEquipItem : InventoryEquipSort.InvenItemSortCompare
+    {
+        public SetEquipItem() { }
+
+        public override int Compare(InventoryEquipmentData lhs, InventoryEquipmentData rhs)
+        {
+            // 先比较类型
+            curType = CompareValue(lhs, rhs);
+            if (curType != 0)
+            {
+                return (curType);
+            }
+
+            // 无差则通用条件比较
+            return (base.Compare(lhs, rhs));
+        }
+
+        public override int CompareValue(InventoryEquipmentData lhs, InventoryEquipmentData rhs)
+        {
+            curType = CompareType.CompareValue(lhs.isSetEquip(), rhs.isSetEquip());
+
+            if (curType != 0)
+            {
+                return (-curType);
+            }
+
+            return (-base.CompareValue(lhs, rhs));
+        }
+    }
+}

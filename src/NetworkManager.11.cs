@@ -1,0 +1,1220 @@
+using UnityEngine;
+using System.Xml.Serialization;
+using System.Collections.Generic;
+using Ionic.Zlib;
+using System;
+
+public partial class NetworkManager : MonoBehaviour {
+
+	#region Packet VALRITOShop
+
+	/// <summary>
+	/// VALRITOShop 미션 이벤트 스케쥴 데이터 받아오기 요청하는 패킷.
+	/// Request new mission event schedule.
+	/// </summary>
+	public bool SendAchieveEventScheduleData() {
+		var packet = new Packet_GET_ACHIEVENT_SCHEDULE ();
+
+		packet.achieve_time_idx = AchievementEventManager.instance.event_time_idx;
+
+		bool isSend = _Send (NetworkDefine.urlShopServer,
+		                   packet,
+		                   OnAchieveEventData);
+
+		// The lock wait timer resets only when the request actually went out.
+		if ( isSend )
+			PacketLockManager.instance.waitingServerTime = 0f;
+
+		return isSend;
+	}
+
+	/// <summary>
+	/// VALRITOShop 체력 회복 상점 아이템 구매 패킷
+	/// Packet to charge a stamina to shop.
+	/// </summary>
+	public bool SendShopRechargeStamina()
+	{
+		Packet_SHOP_BUY packet = new Packet_SHOP_BUY();
+		// The stamina item code is a fixed number sent as uppercase hex (1048577 becomes
+		// "100001").
+		packet.shop_code = 1048577.ToString("X");
+		packet.buy_count = 1;
+		return _Send(NetworkDefine.urlShopServer,
+		             packet,
+		             OnShopRechargeStamina);
+	}
+
+	/// <summary>
+	/// VALRITOShop 상점 아이템 구매하기 (일반 아이템)
+	/// Send shop_code and request to the server for bought a item from shop.
+	/// </summary>
+	/// <param name="shop_code">Shop_code.</param>
+	/// <param name="buy_count">Buy_count.</param>
+	/// <param name="eventNumber">Event number.</param>
+	public void SendShopBuy(string shop_code, int buy_count, int eventNumber = -1 )
+	{
+		Packet_SHOP_BUY packet = new Packet_SHOP_BUY();
+		packet.shop_code = shop_code;
+		packet.buy_count = buy_count;
+		packet.event_no = eventNumber;
+
+		_Send(NetworkDefine.urlShopServer,
+		      packet,
+		      OnShopBuy);
+	}
+
+	/// <summary>
+	/// VALRITOShop 상점 아이템 구매하기 (컨텐츠 아이템)
+	/// Send shop_code and request to the server for bought a contents item from shop.
+	/// </summary>
+	/// <param name="shop_code">Shop_code.</param>
+	/// <param name="buyCount">Buy count.</param>
+	public void SendContentsShopBuy(string shop_code, int buyCount)
+	{
+		Packet_SHOP_BUY_CONTENTS packet = new Packet_SHOP_BUY_CONTENTS();
+		packet.shop_code = shop_code;
+		packet.buy_count = buyCount;
+
+		_Send(NetworkDefine.urlShopServer,
+		      packet,
+		      OnContentsShopBuy);
+	}
+
+	/// <summary>
+	/// 던전 부활 상점 아이템 구매 패킷 (별 사용) - 던전 부활 구매 해금 연동 확인 후에 답변 응답하며 로컬 데이터 연동하는 경우.
+	/// </summary>
+	/// <param name="shop_code">Shop_code.</param>
+	/// <param name="buy_count">Buy_count.</param>
+	public void SendShopBuyDungeonResurrectionWithCash(string shop_code, int buy_count)
+	{
+		Packet_SHOP_BUY packet = new Packet_SHOP_BUY();
+		packet.shop_code = shop_code;
+		packet.buy_count = buy_count;
+
+        if (_Send(NetworkDefine.urlShopServer,
+                  packet,
+                  OnShopBuyDungeonResurrectionWithCash))
+        {
+            // The resend is registered only after a successful _Send, using the same packet object
+            // and callback. A send that fails here is neither sent nor queued.
+            AddPacketResend(packet.CMD,
+                    (object)packet,
+                     OnShopBuyDungeonResurrectionWithCash
+                    );
+        }
+	}
+
+	public void SendShopBuyRechageRegionClearCount(string shop_code, int regionID)
+	{
+		Packet_SHOP_BUY packet = new Packet_SHOP_BUY ();
+		packet.shop_code = shop_code;
+		packet.buy_count = 1;
+		// Region and dungeon IDs are sent as uppercase hex with no padding, such as 26 becoming
+		// "1A". Exactly one of region_code or dungeon_code is set per packet.
+		packet.region_code = regionID.ToString ("X");
+
+		_Send (NetworkDefine.urlShopServer,
+		       packet,
+		       OnShopBuyRechageRegionCount);
+	}
+
+	public void SendShopBuyRechageDungeonClearCount(string shop_code, int dungeonID)
+	{
+		Packet_SHOP_BUY packet = new Packet_SHOP_BUY ();
+		packet.shop_code = shop_code;
+		packet.buy_count = 1;
+		packet.dungeon_code = dungeonID.ToString ("X");
+		
+		_Send (NetworkDefine.urlShopServer,
+		       packet,
+		       OnShopBuyRechageDungeonCount);
+	}
+
+	/// <summary>
+	/// VALRITOShop 아이템 판매 패킷
+	/// 1. 조각 몬스터일 경우 ==> 펫 조각 일괄 판매.
+	/// 2. 룬, 재료 몬스터 ==> 일괄 판매.
+	/// 3. 장비, 무기, 방패일 경우 ==> 일괄 판매.
+	/// </summary>
+	public void SendShopSell( SellItemType sellType, List<long> shop_codes)
+	{		
+		// A null or empty list is logged and dropped, so no packet is sent.
+		if(shop_codes == null || shop_codes.Count <= 0 )
+		{
+			Debug.LogError(" No Shop Sell Item Code Data ");
+			return;
+		}
+
+		Packet_SHOP_SELL packet = new Packet_SHOP_SELL();
+		
+		switch( sellType )
+		{
+		// The none type sends nothing. Any type other than mon or rune falls through to "equip",
+		// so new SellItemType values are sold as equipment unless a case is added here.
+		case SellItemType.none:
+			return;
+			
+		case SellItemType.mon:
+			packet.sell_sutff_type = "mon";
+			break;
+			
+		case SellItemType.rune:
+			packet.sell_sutff_type = "rune";
+			break;
+			
+		default:
+			packet.sell_sutff_type = "equip";
+			break;
+		}
+		
+		packet.stuff_array = shop_codes;
+
+		_Send(NetworkDefine.urlShopServer,
+		      packet,
+		      OnShopSellItem);
+	}
+
+	/// <summary>
+	/// VALRITOShop 상품 구매 체크 패킷
+	/// </summary>
+	public void SendShopEnableBuy(string shopCode)
+	{
+		Packet_SHOP_ENABLE_BUY packet = new Packet_SHOP_ENABLE_BUY();
+		packet.shop_code = shopCode;
+
+		if ( _Send (NetworkDefine.urlShopServer,
+		            packet,
+		            OnShopEnableBuy))
+		{
+			PacketLockManager.instance.waitingServerTime = 0f;
+		} 
+	}
+
+	/// <summary>
+	/// VALRITOShop 상점 아이템 구매하기 (유료 화폐 - step.Shop_Init & BuyCash)
+	/// Send shop_code and request to the server for bought a item from shop.
+	/// </summary>
+	public void SendShopInit(string shopCode)
+	{
+		Packet_REQ_SHOP_INIT packet = new Packet_REQ_SHOP_INIT ();
+		packet.store_id = 1;
+		packet.platform_id = TSI_CHANNEL_ID;
+		packet.appid = TSI_APPID;
+		packet.shop_code = shopCode;
+		packet.uid = NetworkManager.instance.uid;
+		
+		_Send(NetworkDefine.urlGameServer,
+		      packet,
+		      OnShopInit);
+	}
+
+	public void SendShopCashBuy(string shopCode, VALRITOCountry countryCode, string price, string currencyCode, string signData, string productId = "")
+	{
+		Packet_SHOP_BUY_CASH_GOOGLE packet = new Packet_SHOP_BUY_CASH_GOOGLE();
+		packet.country = (int)countryCode;
+		packet.shop_code = shopCode;
+		packet.code = currencyCode;
+		packet.price = price;
+		packet.sign_data = signData;
+		packet.product_id = productId;
+		packet.platform_id = TSI_CHANNEL_ID;
+		packet.appid = TSI_APPID;
+		// The order number is read from InAppPurchaseManager at send time, so it must already be
+		// set for this purchase before this call.
+		packet.oid = InAppPurchaseManager.instance.orderNumber.ToString();
+		packet.rolename = LordUserManager.instance.lordUser.nickName;
+		packet.rolelevel = LordUserManager.instance.lordData.lordLevel.ToString();
+		packet.uid = NetworkManager.instance.uid;
+
+        if ( _Send (NetworkDefine.urlShopServer,
+		            packet,
+		            OnShopBuyCash))
+		{
+			// A paid checkout is queued for resend with its callback, and the lock wait timer is
+			// reset, only when _Send accepts the packet.
+			AddPacketResend(packet.CMD,
+			                (object)packet,
+			                OnShopBuyCash
+			                );
+			PacketLockManager.instance.waitingServerTime = 0f;
+		}
+	}
+	/// <summary>
+	/// 결제 확인 패킷. (유료 화폐) - step.Get_Buy
+	/// Bill conform version.
+	/// </summary>
+	/// <param name="shopCode">Shop code.</param>
+	/// <param name="poid">Poid.</param>
+	public void ShopGetBuyCash(string shopCode, string poid)
+	{
+		Packet_GET_BUY_CASH_AND_CN packet = new Packet_GET_BUY_CASH_AND_CN ();
+		packet.store_id = 1;
+		packet.platform_id = TSI_CHANNEL_ID;
+		packet.appid = TSI_APPID;
+		packet.shop_code = shopCode;
+		packet.poid = poid;
+
+		_Send (NetworkDefine.urlGameServer,
+		       packet,
+		       OnGetBuyCash);
+
+		// Analytics charge success is reported right after the confirm is queued, not when the
+		// server answers, and never on the inspect server.
+		if ( !GameConfig.instance.isInspectServer )
+			TDGAVirtualCurrency.OnChargeSuccess(poid);
+	}
+
+	public void LateShopGetBuyCash(int lateTime)
+	{
+		// Invoke calls a method by name after lateTime seconds. A method named GetBuyCash must
+		// exist on this component, or nothing runs; ShopGetBuyCash takes parameters and cannot be
+		// the target.
+		Invoke ("GetBuyCash", lateTime);
+	}
+
+	/// <summary>
+	/// 체력 회복물약 등을 사용한다. step. Use_Item
+	/// </summary>
+	public void SendUseInvenItem(string itemId)
+	{
+		Packet_USE_ITEM packet = new Packet_USE_ITEM ();
+		packet.item_code = itemId;
+
+		_Send (NetworkDefine.urlGameServer,
+		       packet,
+		       OnUseInvenItem);
+	}
+
+	public void SendChatting(string content)
+	{ }
+
+	public void SendLive()
+	{
+		if ( !isEnableLivePacket ) return;
+		
+		Packet_LIVE packet = new Packet_LIVE();
+		
+		_Send (NetworkDefine.urlGameServer,
+		       packet,
+		       OnLive);
+	}
+
+	public void SendTest()
+	{
+		Packet_TEST packet = new Packet_TEST ();
+
+		_Send (NetworkDefine.urlGameServer,
+		       packet,
+		       OnTest);
+	}
+
+	/// <summary>
+	/// VALRITOShop 유료 상품 전체 구매에 대한 패킷
+	/// Packet for paid item buy.
+	/// </summary>
+	public void SendEventCoinShopBuyAll(List<string> shop_code_list, List<int> buyCount_list)
+	{
+		// The two lists are paired by index, so any length mismatch drops the whole request
+		// without a log. A null list throws here.
+		if ( shop_code_list.Count != buyCount_list.Count ) return;
+
+		var packet = new Packet_SHOP_BUY_EVENT_ALL ();
+		packet.SetShopBuyEventAllPacket (shop_code_list , buyCount_list);
+
+		_Send(NetworkDefine.urlShopServer,
+		      packet,
+		      OnEventCoinShopBuyAll);
+	}
+
+	/// <summary>
+	/// VALRITOShop 던전 게시판 내용 읽기 패킷
+	/// </summary>
+	public bool SendReadDungeonBoardContents(string boardCode
+	                                         , long nextBoardContentId)
+	{
+		Packet_READ_DUNGEON_BOARD packet = new Packet_READ_DUNGEON_BOARD ();
+		
+		// The language is the integer value of Unity's SystemLanguage enum, not a locale string.
+		// All board packets below send it the same way.
+		packet.lang = (int)Application.systemLanguage;
+		packet.dg_code = boardCode;
+		packet.board_idx = nextBoardContentId;
+		
+		if (_Send (NetworkDefine.urlGameServer,
+		           packet,
+		           OnReadDungeonBoardContents))
+		{
+			PacketLockManager.instance.waitingServerTime = 0f;
+			return true;
+		}
+		
+		return false;
+	}
+	
+	/// <summary>
+	/// VALRITOShop 던전 게시글 좋아요(Like:1) 패킷
+	/// </summary>
+	public bool SendLikeDungeonBoardContent(string boardCode
+	                                        , long boardContentId)
+	{
+		Packet_LIKEIT_DUNGEON_BOARD packet = new Packet_LIKEIT_DUNGEON_BOARD ();
+		
+		packet.lang = (int)Application.systemLanguage;
+		packet.dg_code = boardCode;
+		packet.board_idx = boardContentId;
+		packet.like = BoardLike.Like;
+		
+		return _Send (NetworkDefine.urlGameServer,
+		              packet,
+		              OnLikeDungeonBoardContent);
+	}
+	
+	/// <summary>
+	/// VALRITOShop 던전 신고(Bad:2, Spam:4) 패킷
+	/// </summary>
+	public bool SendReportDungeonBoardContent(string boardCode
+	                                          , long boardContentId
+	                                          , BoardLike reportType)
+	{
+		Packet_LIKEIT_DUNGEON_BOARD packet = new Packet_LIKEIT_DUNGEON_BOARD ();
+		
+		packet.lang = (int)Application.systemLanguage;
+		packet.dg_code = boardCode;
+		packet.board_idx = boardContentId;
+		packet.like = reportType;
+		
+		return _Send (NetworkDefine.urlGameServer,
+		              packet,
+		              OnReportDungeonBoardContent);
+	}
+
+	/// <summary>
+	/// VALRITOShop 던전 게시판 등록 패킷
+	/// </summary>
+	public bool SendRegisterDungeonBoardContent(string boardCode
+	                                            , string boardContent)
+	{
+		Packet_REGISTER_DUNGEON_BOARD packet = new Packet_REGISTER_DUNGEON_BOARD ();
+		
+		packet.lang = (int)Application.systemLanguage;
+		packet.dg_code = boardCode;
+		packet.content = boardContent;
+		
+		return _Send (NetworkDefine.urlGameServer,
+		              packet,
+		              OnRegisterDungeonBoardContent);
+	}
+	
+	/// <summary>
+	/// VALRITOShop 던전 게시글 삭제 패킷
+	/// </summary>
+	public bool SendDeleteDungeonBoardContent(string boardCode
+	                                          , long boardContentId)
+	{
+		Packet_DEL_DUNGEON_BOARD packet = new Packet_DEL_DUNGEON_BOARD ();
+		
+		packet.lang = (int)Application.systemLanguage;
+		packet.dg_code = boardCode;
+		packet.board_idx = boardContentId;
+		
+		return _Send (NetworkDefine.urlGameServer,
+		              packet,
+		              OnDeleteDungeonBoardContent);
+	}
+	
+	/// <summary>
+	/// VALRITOShop 히어로 게시판 내용 읽기 패킷
+	/// </summary>
+	public bool SendReadHeroBoardContents(string boardCode
+	                                      , long nextBoardContentId)
+	{
+		// The hero board reuses the dungeon board packets. Only the board code and the callback
+		// tell the two apart.
+		Packet_READ_DUNGEON_BOARD packet = new Packet_READ_DUNGEON_BOARD ();
+		
+		packet.lang = (int)Application.systemLanguage;
+		packet.dg_code = boardCode;
+		packet.board_idx = nextBoardContentId;
+		
+		if (_Send (NetworkDefine.urlGameServer,
+		           packet,
+		           OnReadHeroBoardContents))
+		{
+			PacketLockManager.instance.waitingServerTime = 0f;
+			return true;
+		}
+		
+		return false;
+	}
+	
+	/// <summary>
+	/// VALRITOShop 히어로 게시글 좋아요(Like:1) 패킷
+	/// </summary>
+	public bool SendLikeHeroBoardContent(string boardCode
+	                                     , long boardContentId)
+	{
+		Packet_LIKEIT_DUNGEON_BOARD packet = new Packet_LIKEIT_DUNGEON_BOARD ();
+		
+		packet.lang = (int)Application.systemLanguage;
+		packet.dg_code = boardCode;
+		packet.board_idx = boardContentId;
+		packet.like = BoardLike.Like;
+		
+		return _Send (NetworkDefine.urlGameServer,
+		              packet,
+		              OnLikeHeroBoardContent);
+	}
+	
+	/// <summary>
+	/// VALRITOShop 히어로 게시글 신고(Bad:2, Spam:4) 패킷
+	/// </summary>
+	public bool SendReportHeroBoardContent(string boardCode
+	                                       , long boardContentId
+	                                       , BoardLike reportType)
+	{
+		Packet_LIKEIT_DUNGEON_BOARD packet = new Packet_LIKEIT_DUNGEON_BOARD ();
+		
+		packet.lang = (int)Application.systemLanguage;
+		packet.dg_code = boardCode;
+		packet.board_idx = boardContentId;
+		packet.like = reportType;
+		
+		return _Send (NetworkDefine.urlGameServer,
+		              packet,
+		              OnReportHeroBoardContent);
+	}
+	
+	/// <summary>
+	/// VALRITOShop 히어로 게시판 등록 패킷
+	/// </summary>
+	public bool SendRegisterHeroBoardContent(string boardCode
+	                                         , string boardContent)
+	{
+		Packet_REGISTER_DUNGEON_BOARD packet = new Packet_REGISTER_DUNGEON_BOARD ();
+		
+		packet.lang = (int)Application.systemLanguage;
+		packet.dg_code = boardCode;
+		packet.content = boardContent;
+		
+		return _Send (NetworkDefine.urlGameServer,
+		              packet,
+		              OnRegisterHeroBoardContent);
+	}
+	
+	/// <summary>
+	/// VALRITOShop 히어로 게시글 삭제 패킷
+	/// </summary>
+	public bool SendDeleteHeroBoardContent(string boardCode
+	                                       , long boardContentId)
+	{
+		Packet_DEL_DUNGEON_BOARD packet = new Packet_DEL_DUNGEON_BOARD ();
+		
+		packet.lang = (int)Application.systemLanguage;
+		packet.dg_code = boardCode;
+		packet.board_idx = boardContentId;
+		
+		return _Send (NetworkDefine.urlGameServer,
+		              packet,
+		              OnDeleteHeroBoardContent);
+	}
+
+	#endregion
+	
+	#region Packet Coupon
+	
+	/// <summary>
+	/// 쿠폰 사용 URC 패킷
+	/// </summary>
+	public bool SendUseCoupon(CouponType type, string code)
+	{
+		Packet_COUPON_CN packet = new Packet_COUPON_CN ();
+		
+		packet.coupon_code = code;
+		// The coupon type argument is not sent. The address comes from Unity's legacy Network API.
+		packet.remote_ip = Network.player.ipAddress;
+		
+		return _Send (NetworkDefine.urlShopServer,
+		              packet,
+		              OnUseCoupon);
+	}
+
+	#endregion
+
+	#region Packet Achievements
+
+    /// <summary>
+    /// VALRITOShop 일일관리 목록 갱신 패킷 (로그인 시)
+    /// </summary>
+    bool SendUpdateDailyAchievementsWhenLogin()
+    {
+        Packet_UPDATE_ACHIEVE_DAILY_LIST packet = new Packet_UPDATE_ACHIEVE_DAILY_LIST();
+
+        return _Send(NetworkDefine.urlGameServer,
+                    packet,
+                    OnUpdateDailyAchievementsWhenLogin);
+    }
+
+    /// <summary>
+    /// VALRITOShop 영구관리 목록 갱신 패킷 (로그인 시)
+    /// </summary>
+    bool SendUpdatePermanentAchievementsWhenLogin()
+    {
+        Packet_GET_ACHIEVE_PERMANENT_LIST packet = new Packet_GET_ACHIEVE_PERMANENT_LIST();
+        // Tab 0 is the login-time permanent list. Other tabs come from the cast of AchievementType
+        // in SendGetAchievements.
+        packet.acv_tap = 0;
+
+        return _Send(NetworkDefine.urlGameServer,
+                    packet,
+                    OnUpdatePermanentAchievementsWhenLogin);
+    }
+
+	bool SendGetDailyAchievements()
+	{
+		Packet_GET_ACHIEVE_DAILY_LIST packet = new Packet_GET_ACHIEVE_DAILY_LIST ();
+		
+		if (_Send(NetworkDefine.urlGameServer,
+		         packet,
+		         OnGetDailyAchievements))
+		{
+			PacketLockManager.instance.waitingServerTime = 0f;
+			return true;
+		}
+		
+		return false;
+	}
+	
+	bool SendGetPermanentAchievements(int achieveType)
+	{
+		Packet_GET_ACHIEVE_PERMANENT_LIST packet = new Packet_GET_ACHIEVE_PERMANENT_LIST ();
+		packet.acv_tap = achieveType;
+		
+		if (_Send(NetworkDefine.urlGameServer,
+		         packet,
+		         OnGetPermanentAchievements))
+		{
+			PacketLockManager.instance.waitingServerTime = 0f;
+			return true;
+		}
+		
+		return false;
+	}
+
+    public bool SendGetAllAchievements()
+    {
+        // "All achievements" requests the daily list packet but routes the answer to a different
+        // handler.
+        Packet_GET_ACHIEVE_DAILY_LIST packet = new Packet_GET_ACHIEVE_DAILY_LIST();
+
+        if (_Send(NetworkDefine.urlGameServer,
+                 packet,
+                 OnGetAllAchievements))
+        {
+            PacketLockManager.instance.waitingServerTime = 0f;
+            return true;
+        }
+
+        return false;
+    }
+
+	/// <summary>
+	/// VALRITOShop 일일관리 갱신 요청 패킷
+	/// </summary>
+	public bool SendUpdateDailyAchievements()
+	{
+		Packet_UPDATE_ACHIEVE_DAILY_LIST packet = new Packet_UPDATE_ACHIEVE_DAILY_LIST ();
+		
+		return _Send(NetworkDefine.urlGameServer,
+		            packet,
+		            OnUpdateDailyAchievements);
+	}
+	
+	public bool SendGetAchievements(AchievementType achievementType)
+	{
+		// Daily achievements use their own packet. Every other type goes as a permanent list tab
+		// number.
+		if(achievementType == AchievementType.Daily)
+			return SendGetDailyAchievements();
+		
+		return SendGetPermanentAchievements((int)achievementType);
+	}
+	
+	public bool SendReqAchievementReward(int managedAchievementId)
+	{
+		Packet_REQ_REWARD_ACHIEVE packet = new Packet_REQ_REWARD_ACHIEVE ();
+		// The achievement code is sent as uppercase hex padded to six digits, such as 255 becoming
+		// "0000FF".
+		packet.acv_code = managedAchievementId.ToString ("X6");
+		
+		return _Send(NetworkDefine.urlGameServer,
+		            packet,
+		            OnReqAchievementReward);
+	}
+
+	public bool SendReqAchievementReward(List<string> achievementIDList)
+	{
+		Packet_REQ_REWARD_ACHIEVE_ALL packet = new Packet_REQ_REWARD_ACHIEVE_ALL ();
+		packet.acv_code_list = achievementIDList;
+
+		return _Send(NetworkDefine.urlGameServer,
+		            packet,
+		            OnReqAchievementAllReward);
+	}
+	
+	/// <summary>
+	/// 업적 - 평생 계정 활성화 체크 요청
+	/// </summary>
+	/// <returns></returns>
+	public bool SendReqAchievePermanentAccount()
+	{
+		Packet_REQ_ACHIEVE_PERMANENT_ACCOUNT packet = new Packet_REQ_ACHIEVE_PERMANENT_ACCOUNT ();
+		
+		return _Send(NetworkDefine.urlGameServer,
+		            packet,
+		            OnReqAchievePermanentAccount);
+	}
+
+	#endregion
+
+	#region Packet Laboratory
+
+	/// <summary>
+	/// VALRITOShop 실험실 도구 수최신화 패킷
+	/// </summary>
+	bool SendGetLaboratoryInfo()
+	{
+		Packet_GET_LABORATORY_INFO packet = new Packet_GET_LABORATORY_INFO();
+
+		return _Send(NetworkDefine.urlGameServer,
+		            packet,
+					OnGetLaboratoryInfo);
+	}
+
+	bool SendGetLaboratoryInfoForRefresh()
+	{
+		Packet_GET_LABORATORY_INFO packet = new Packet_GET_LABORATORY_INFO ();
+
+		return _Send (NetworkDefine.urlGameServer,
+		             packet,
+					  OnGetLaboratoryInfoForRefresh);
+	}
+	
+	/// <summary>
+	/// 실험실(수집도구) 사용 패킷
+	/// </summary>
+	public bool SendGoodsCollection(GoodsCollectionType collectionType, bool useCash)
+	{
+		Packet_USE_LABORATORY packet = new Packet_USE_LABORATORY ();
+		// The tool type is fixed per method: 1 for collection, 2 for draw cuts, 3 for receipt. The
+		// enum argument is not sent.
+		packet.tool_type = 1;
+		packet.use_cash = useCash;
+		
+		return _Send (NetworkDefine.urlGameServer,
+		              packet,
+		              OnGoodsCollection);
+	}
+
+	/// <summary>
+	/// 실험실(재생도구) 사용 패킷
+	/// </summary>
+	public bool SendGoodsDrawCuts(GoodsDrawCutsType drawCutsType, bool useCash)
+	{
+		Packet_USE_LABORATORY packet = new Packet_USE_LABORATORY ();
+		packet.tool_type = 2;
+		packet.use_cash = useCash;
+		
+		return _Send (NetworkDefine.urlGameServer,
+		              packet,
+		              OnGoodsDrawCuts);
+	}
+
+	/// <summary>
+	/// 실험실(교배도구) 사용 패킷
+	/// </summary>
+	public bool SendGoodsReceipt(GoodsReceiptType receiptType, bool useCash)
+	{
+		Packet_USE_LABORATORY packet = new Packet_USE_LABORATORY ();
+		packet.tool_type = 3;
+		packet.use_cash = useCash;
+		
+		return _Send (NetworkDefine.urlGameServer,
+		              packet,
+		              OnGoodsReceipt);
+	}
+
+	#endregion
+
+	#region Packet GeneCulture
+
+	/// <summary>
+	/// VALRITOShop 유전자 배양 계산 요청
+	/// </summary>
+	public void SendGeneCulture(int machineNumber
+	                            , int increaseCount
+	                            , int creatureId)
+	{
+		Packet_REQ_TRANSFORM_GENE packet = new Packet_REQ_TRANSFORM_GENE ();
+		packet.use_cash = false;
+		packet.machine_no = machineNumber;
+		packet.increase_count = increaseCount;
+		// The creature ID is sent as uppercase hex.
+		packet.creature_id = creatureId.ToString("X");
+		
+		_Send (NetworkDefine.urlShopServer,
+		              packet,
+		              OnGeneCulture);
+	}
+	
+	/// <summary>
+	/// 유전자 도구 사용 패킷
+	/// </summary>
+	public bool SendGeneCultureCharge(GeneCultureType geneCultureType, bool useCash)
+	{
+		Packet_REQ_TRANSFORM_GENE packet = new Packet_REQ_TRANSFORM_GENE ();
+		packet.use_cash = useCash;
+		// This charge request always uses machine 1 and creature "-1". It goes to the game server,
+		// while SendGeneCulture goes to the shop server.
+		packet.machine_no = 1;
+		packet.creature_id = "-1";
+		
+		return _Send (NetworkDefine.urlGameServer,
+		             packet,
+		             OnGeneCultureCharge);
+	}
+
+	#endregion
+	
+	#region Packet DimensionBreak
+
+	/// <summary>
+	/// 차원돌파 통계정보 요청
+	/// </summary>
+	/// <returns>The get dimension stat info.</returns>
+	public bool SendGetDimensionStatInfo()
+	{
+		Packet_GET_MY_HEROES packet = new Packet_GET_MY_HEROES ();
+		
+		return _Send(NetworkDefine.urlGameServer,
+		             packet,
+		             OnGetDimensionStatInfo);
+	}
+
+	/// <summary>
+	/// 차원돌파 모험정보 초기화
+	/// </summary>
+	/// <returns>The req dimension break reset.</returns>
+	public bool SendReqDimensionBreakRestart()
+    {
+        Packet_REQ_RESET_PENETRATION packet = new Packet_REQ_RESET_PENETRATION();
+
+		bool isSent = _Send(NetworkDefine.urlGameServer,
+		             packet,
+		             OnReqDimensionBreakRestart);
+		if (isSent)
+		{
+			// The input blocker opens only once the request is out. Closing it is left to the
+			// response side.
+			GUIManager.instance.OpenWindow(WindowType.InputBreaker);
+		}
+		return isSent;
+	}
+
+	/// <summary>
+	/// 차원돌파 매칭 요청
+	/// </summary>
+	public bool SendReqDimensionStageMatching(int stageNo, int dungeonId, float teamCP, bool isMandatory)
+	{
+		Packet_REQ_STAGE_MATCHING packet = new Packet_REQ_STAGE_MATCHING ();
+		packet.stage = stageNo;
+		packet.dg_code = string.Format("{0:X}", dungeonId);
+		// Team power is truncated toward zero, so 1234.9 is sent as 1234.
+		packet.combat_force = (int)teamCP;
+		packet.is_mandatory = isMandatory;
+
+		bool isSent = _Send(NetworkDefine.urlGameServer,
+		             packet,
+		             OnReqDimensionStageMatching);
+		if (isSent)
+		{
+			GUIManager.instance.OpenWindow(WindowType.InputBreaker);
+		}
+		return isSent;
+	}
+
+	/// <summary>
+	/// 차원돌파 재매칭 요청
+	/// </summary>
+	public bool SendReqDimensionStageRematching(int stageNo, int dungeonId, float teamCP)
+	{
+		Packet_REQ_STAGE_REMATCHING packet = new Packet_REQ_STAGE_REMATCHING ();
+		packet.stage = stageNo;
+		packet.dg_code = string.Format("{0:X}", dungeonId);
+		packet.combat_force = (int)teamCP;
+		
+		bool isSent = _Send(NetworkDefine.urlGameServer,
+		                    packet,
+		                    OnReqDimensionStageRematching);
+		if (isSent)
+		{
+			GUIManager.instance.OpenWindow(WindowType.InputBreaker);
+		}
+		return isSent;
+	}
+
+
+	/// <summary>
+	/// 차원돌파 재매칭 구매 상품 요청
+	/// </summary>
+	public bool SendBuyStageRematchingItem(int productId)
+	{
+		Packet_SHOP_BUY packet = new Packet_SHOP_BUY ();
+		packet.shop_code = productId.ToString("X");
+		packet.buy_count = 1;
+		
+		return _Send (NetworkDefine.urlShopServer,
+		              packet,
+		              OnBuyStageRematchingItem);
+	}
+
+	/// <summary>
+	/// 차원돌파 스태미너 소모, 모험포인트 회복량 전송 요청
+	/// </summary>
+	/// <returns>The req dimension break point update.</returns>
+	public bool SendUpdateDimensionStaminaInfo()
+	{
+		Packet_UPDATE_RESET_COUNT packet = new Packet_UPDATE_RESET_COUNT ();
+		
+		return _Send(NetworkDefine.urlGameServer,
+		            packet,
+		            OnUpdateDimensionStaminaInfo);
+	}
+
+    public bool SendReqDimensionGameStart(long oppLordId, int stageNo, int dungeonId)
+    {
+        Packet_REQ_STAGE_START packet = new Packet_REQ_STAGE_START();
+		packet.opp_lord_idx = oppLordId;
+        packet.stage = stageNo;
+        packet.dg_code = string.Format("{0:X}", (dungeonId));
+        // The attack team is read from the current team at call time.
+        packet.attack_team = DimensionBreakManager.instance.myDimensionTeam.GetCurrentTeamInstanceIdList();
+
+        return _Send(NetworkDefine.urlGameServer,
+                    packet,
+                    OnReqDimensionGameStart);
+    }
+
+    public bool SendReqDimensionGameResult(int dungeonId, int dungeonKey, int lordGauge, bool isWin, int stageNo, float oppTeamCP
+		, List<HeroesInfo> myCreatureStats, int abusingScore, string abusingTraceLog)
+    {
+        Packet_REQ_STAGE_RESULT packet = new Packet_REQ_STAGE_RESULT();
+        // Lowercase "x" hex, while every other dg_code in this file uses uppercase "X" (255 gives
+        // "ff", not "FF"). Keep this difference in mind if the server compares the codes as text.
+        packet.dg_code = dungeonId.ToString("x");
+        packet.dungeon_key = dungeonKey;
+        packet.now_lord_gauge = lordGauge;
+        packet.is_win = isWin;
+        packet.stage = stageNo;
+        packet.opp_combat_force = (int)oppTeamCP;
+        packet.my_heroes = myCreatureStats;
+        if(isWin)
+        {
+			packet.score_bonus = abusingScore;
+			// Replay data goes only with a win. It is attached when the abuse score is positive or
+			// the user is flagged for replay. Otherwise it is attached only when the trace log
+			// manager asks for it for this dungeon or for another issue. A loss never carries
+			// score_bonus or replay_data.
+			packet.replay_data = abusingScore > 0 || LordUserManager.instance.lordUser.replay ? abusingTraceLog : null;
+
+			if (packet.replay_data == null)
+			{
+				if (StatChangeTraceLogManager.instance.IsDungeonToSendReplay 
+					|| StatChangeTraceLogManager.instance.AnotherIsueToSendReplay != StatChangeTraceLogManager.ANOTHER_ISSUE.IsNONE)
+				{
+					packet.replay_data = abusingTraceLog;
+				}
+			}
+        }
+        var result = _Send(NetworkDefine.urlGameServer,
+                                packet,
+                                OnReqDimensionGameResult);
+        // The result packet is persisted only after _Send returns, so the saved copy is the one
+        // FallbackSendReqDimensionGameResult reloads; it is saved even when _Send reports failure,
+        // which is what lets the fallback resend a result that never left the client.
+        ES2.Save(UtilFunc.JsonSerialize(packet), Global.tagSave);
+        return result;
+    }
+
+    public void FallbackSendReqDimensionGameResult(MessageBoxResult result)
+    {
+        // Reloads whatever was last saved under Global.tagSave as a ranked result. If the last
+        // save came from an endless run, the JSON is read into the wrong packet type. The
+        // MessageBoxResult argument is ignored, so any button choice resends.
+        var packet = UtilFunc.JsonDeserialize<Packet_REQ_STAGE_RESULT>(ES2.Load<string>(Global.tagSave));
+        _Send(NetworkDefine.urlGameServer, packet, OnReqDimensionGameResult);
+    }
+
+    public bool SendDimensionBreakMatchingPP(int myPVPTeamCP)
+    {
+        Packet_SET_SAVE_FORCE packet = new Packet_SET_SAVE_FORCE();
+        packet.combat_force = myPVPTeamCP;
+        
+        return _Send(NetworkDefine.urlGameServer,
+                            packet,
+                            OnDimensionBreakMatchingPP);
+    }
+
+	#endregion
+
+	#region Packet DungeonInfinity
+
+
+	public bool SendGetClearInfinityDungeon()
+	{
+		Packet_INFINITY_CLEAR_LIST packet = new Packet_INFINITY_CLEAR_LIST ();
+		
+		return _Send(NetworkDefine.urlGameServer,
+		             packet,
+		             OnGetInfinityDungeonClear);
+	}
+
+	public bool SendInfinityDungeonList(int yymm , int systemVersion)
+	{
+		Packet_GET_INFINITY_LIST packet = new Packet_GET_INFINITY_LIST ();
+		packet.yymm = yymm;
+		packet.system_infinity_update_idx = systemVersion;
+		
+		return _Send(NetworkDefine.urlGameServer,
+		             packet,
+		             OnInfinityDungeonList);
+	}
+	
+	/// <summary>
+	/// 무한던전 시작 패킷 - Infinity Dungeon Start Game Packet
+	/// </summary>
+	public bool SendInfinityDungeonStartGame(int dungeonID, bool req_recommend_friend)
+	{
+		Packet_INFINITY_START_GAME packet = new Packet_INFINITY_START_GAME ();
+		packet.req_recommend_friend = req_recommend_friend;
+		packet.dg_code = string.Format( "{0:X}" , dungeonID );
+		
+		return _Send(NetworkDefine.urlGameServer,
+		             packet,
+		             OnInfinityDungeonStartGame);
+	}
+
+	public bool SendInfinityDungeonStartGame2nd(string dg_code, int dungeonKey, long friend_idx)
+	{
+		Packet_INFINITY_START_GAME_2ND packet = new Packet_INFINITY_START_GAME_2ND ();
+		
+		packet.dg_code = dg_code;
+		packet.friend_idx = friend_idx;
+		packet.yymm = DungeonInfinityManager.instance.yymm;
+		packet.dg_key = dungeonKey;
+
+        // The buff event number depends on the current dungeon's region type, so curDungeon must
+        // be set before this call.
+        var type = (RegionType)RegionDataManager.GetData(DungeonManager.instance.curDungeon.regionId).regionType;
+        packet.buff_event_no = EventManager.instance.GetCurrentBuffEventNo(type);
+
+		packet.attack_team = AttackTeamManager.instance.GetCurrentTeamInstanceIdList ();
+
+		return _Send(NetworkDefine.urlGameServer,
+		             packet,
+		             OnInfinityDungeonStartGame2nd);
+	}
+	
+	/// <summary>
+	/// 무한던전 결과 - Infinity Dungeon Start Game Result Packet
+	/// </summary>
+	public bool SendInfinityDungeonGameResult(int dungeonID, int dungeonKey, int lordGauge, int monsterKillCount, bool isWin, int abusingScore, string abusingTraceLog)
+	{
+		Packet_INFINITY_RESULT_GAME packet = new Packet_INFINITY_RESULT_GAME ();
+
+		packet.yymm = DungeonInfinityManager.instance.yymm;
+		packet.dg_code = string.Format( "{0:X}" , dungeonID );
+
+		var keyStart = int.Parse(SecureDataManager.GetIDKeyStart());
+		var keyEnd = int.Parse(SecureDataManager.GetIDKeyEnd());
+		
+		// The raw dungeonKey is never sent. It seeds a Well512 generator, and the first value
+		// drawn between keyStart and keyEnd goes out as dungeon_key, so the same key always yields
+		// the same number. keyStart and keyEnd must be decimal integer strings, or int.Parse
+		// throws before anything is sent.
+		Well512 well512 = new Well512 (dungeonKey);
+		packet.dungeon_key = (int)well512.Next (keyStart, keyEnd);
+		// The endless result sends is_win as 1 or 0, while the ranked result sends a bool.
+		packet.is_win = isWin ? 1 : 0;
+		packet.kill_count = monsterKillCount;
+		packet.now_lord_gauge = lordGauge;
+
+		if(isWin)
+		{
+			packet.score_bonus = abusingScore;
+			packet.replay_data = abusingScore > 0 || LordUserManager.instance.lordUser.replay ? abusingTraceLog : null;
+			
+			if (packet.replay_data == null)
+			{
+				if (StatChangeTraceLogManager.instance.IsDungeonToSendReplay 
+					|| StatChangeTraceLogManager.instance.AnotherIsueToSendReplay != StatChangeTraceLogManager.ANOTHER_ISSUE.IsNONE)
+				{
+					packet.replay_data = abusingTraceLog;
+				}
+			}
+		}
+
+        // Unlike the ranked result, the endless result is saved before sending, so a resend can
+        // still find it if _Send throws. Both result kinds share Global.tagSave, so the later save
+        // overwrites any earlier unsent result of the other kind.
+        ES2.Save(UtilFunc.JsonSerialize(packet), Global.tagSave);
+
+		return _Send(NetworkDefine.urlGameServer,
+		             packet,
+		             OnInfinityDungeonGameReulst);
+	}
+
+    public void FallbackSendReqInfinityDungeonResult(MessageBoxResult result)
+    {
+        // Reads the shared Global.tagSave slot as an endless result. The slot is never cleared
+        // here, so calling this twice sends the same result twice.
+        var packet = UtilFunc.JsonDeserialize<Packet_INFINITY_RESULT_GAME>(ES2.Load<string>(Global.tagSave));
+        _Send(NetworkDefine.urlGameServer, packet, OnInfinityDungeonGameReulst);
+    }
+
+	/// <summary>
+	/// 무한던전 랭킹 받아오기 요청
+	/// </summary>
+	public bool SendInfinityDungeonRankingRequest()
+	{
+		DungeonInfinityLevelType levelType =
+			DungeonInfinityManager.instance.currentInfinityLevelType;
+
+		Packet_INFINITY_RANK_LIST packet = new Packet_INFINITY_RANK_LIST();
+
+		packet.req_type = (short)levelType;
+
+		// The list is paged in steps of 10, starting from how many entries are already held for
+		// this level type.
+		packet.rank_start = DungeonInfinityRankingManager.instance.GetCount(levelType);
+		packet.rank_count = 10;
+
+		return _Send(NetworkDefine.urlGameServer,
+		             packet,
+		             OnInfinityDungeonRanking);
+	}
+
+	/// <summary>
+	/// 무한 던전 랭킹 - 내 랭킹 정보 요청
+	/// </summary>
+	/// <returns></returns>
+	public bool SendInfinityDungeonMyRankingRequest()
+	{
+		Packet_INFINITY_GET_MY_RANK packet = new Packet_INFINITY_GET_MY_RANK();
+
+		DungeonInfinityLevelType levelType =
+			DungeonInfinityManager.instance.currentInfinityLevelType;
+
+		packet.req_type = (short)levelType;
+
+		return _Send(NetworkDefine.urlGameServer,
+		             packet,
+		             OnInfinityDungeonMyRanking);
+	}
+
+	#endregion
+
+	#region Packet Statistics
+
+	/// <summary>
+	/// GAME - 응답시간 받아오기
+	/// </summary>
+	/// <returns></returns>
+	public bool SendLatency(string latencyCMD, int latency)
+	{
+		Packet_LOG_LATENCY packet = new Packet_LOG_LATENCY ();
+		packet.region = GetCountry().ToString();
+		packet.time_zone = UtilFunc.GetUtcOffsetString (UtilFunc.GetGameTimeZoneOffset());
+		packet.log_cmd = latencyCMD;
+		packet.latency = latency;
+
+		return _Send(NetworkDefine.urlGameServer,
+		             packet,
+		             OnLatency);
+	}
+	#endregion
+
+	#region Packet Option
+
+	public bool SendGetMyPackageShopPopupInfoWhenLogin()
+	{
+		Packet_GET_MY_SHOP_POPUP_INFO packet = new Packet_GET_MY_SHOP_POPUP_INFO();
+
+		bool isSent = _Send(NetworkDefine.urlGameServer,
+                    packet,
+                    OnGetMyPackageShopPopupInfoWhenLogin);
+		return isSent;
+	}
+
+	public bool SendSetMyPackageShopPopupInfo(int popackagePopupId)
+	{
+		Packet_SET_MY_SHOP_POPUP_INFO packet = new Packet_SET_MY_SHOP_POPUP_INFO();
+		packet.popup_code = popackagePopupId;
+        // A popup setting is always sent with expired set to false.
+        packet.expired = false;
+
+		return _Send(NetworkDefine.urlGameServer,
+			packet,
+			OnSetMyPackageShopPopupInfo);
+	}
+
+	#endregion
+
+	#region 몬스터 도감
+
+	/// <summary>
+	/// 몬스터 도감 버전 체크 (Monster Archive Data version check.)
+	/// </summary>
+	public bool SendEquipmentDictionaryVerification(long firstInstacneID, long lastInstanceID, long equipBookLength)
+	{
+		// The timer resets before sending, even if _Send fails.
+		PacketLockManager.instance.waitingServerTime = 0.0f;
+
+		Packet_GET_EQUIP_BOOK packet = new Packet_GET_EQUIP_BOOK ();
+		packet.first_book_idx = firstInstacneID;
+		packet.last_book_idx = lastInstanceID;
+		packet.equip_book_length = equipBookLength;
+
+		return _Send(NetworkDefine.urlGameServer,
+			packet,
+			OnEquipmentDictionaryVerification);
+	}
+	
+	#endregion
+
+	#region 키로그 생년월일 정보(Kidlog for Shop BirthDay)
+
+	/// <summary>
+	/// 로그인 후 키로그 생년월일 정보 set
+	/// </summary>
+	public bool SendKidLogShopBirthDay(int birthYear, int birthMonth)
+	{
+		Packet_LOG_SHOP_BIRTHDAY packet = new Packet_LOG_SHOP_BIRTHDAY ();
+		// The month is not zero-padded, so 1990 and 3 become "1990-3".
+		packet.birthday = string.Format( "{0}-{1}", birthYear, birthMonth);
+
+		bool isSent = _Send(NetworkDefine.urlGameServer,
+		                    packet,
+		                    OnKidLogShopBirthDay);
+		if (isSent)
+		{
+            // The birthday log is queued for resend only after a successful send.
+            AddPacketResend(packet.CMD,
+                    (object)packet,
+                     OnKidLogShopBirthDay
+                    );
+		}
+		return isSent;
+	}
+
+	#endregion
+}

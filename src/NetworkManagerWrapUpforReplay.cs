@@ -1,0 +1,879 @@
+using Ionic.Zlib;
+using System;
+using UnityEngine;
+
+public partial class NetworkManager : MonoBehaviour
+{
+    public bool SendAdultLogShopBirthDay(int birthYear, int birthMonth)
+    {
+        Packet_LOG_SHOP_BIRTHDAY packet = new Packet_LOG_SHOP_BIRTHDAY();
+        // The birthday is written as "year-month" with no zero padding, so 1990 and 3 become
+        // "1990-3".
+        packet.birthday = string.Format("{0}-{1}", birthYear, birthMonth);
+
+        // The packet is queued for resend only when the first send succeeded, and it is queued
+        // under its CMD.
+        bool sendresult = _Send(NetworkDefine.urlGameServer, packet, OnAdultLogShopBirthDay);
+        if (sendresult)
+        {
+            AddPacketResend(packet.CMD, packet, OnAdultLogShopBirthDay);
+        }
+
+        return sendresult;
+    }
+
+    public bool SendTermsConditions()
+    {
+        Packet_TERMS_CONDITIONS packet = new Packet_TERMS_CONDITIONS();
+
+        // The device unique identifier goes through YelshoiString before it is sent as
+        // site_user_id.
+        packet.site_user_id = NetworkYelshoi.instance.YelshoiString(SystemInfo.deviceUniqueIdentifier, false);
+
+        // tnc_num is always 1 here.
+        packet.tnc_num = 1;
+
+        bool sendResult = _Send(NetworkDefine.urlGameServer, packet, OnTermsConditions);
+
+        return sendResult;
+    }
+
+    public bool SendChangeNickName(string shopCode, string nickName)
+    {
+        Packet_SHOP_BUY packet = new Packet_SHOP_BUY();
+        packet.shop_code = shopCode;
+        packet.nick_name = nickName;
+
+        bool sendResult = _Send(NetworkDefine.urlShopServer, packet, OnChangeNickName);
+
+        return sendResult;
+    }
+
+    public bool SendGetEventCoinEvent()
+    {
+        Packet_GET_EVENT_COIN_EVENT_TABLE packet = new Packet_GET_EVENT_COIN_EVENT_TABLE();
+        packet.event_coin_time_idx = EventManager.instance.eventCoinEventTableIdx;
+
+        bool sendResult = _Send(NetworkDefine.urlGameServer, packet, OnGetEventCoinEventTable);
+
+        return sendResult;
+    }
+
+    public bool SendSetEquipmentDisassemblyLock(long instanceID, bool isLock)
+    {
+        Packet_EQUIPMENT_LOCK packet = new Packet_EQUIPMENT_LOCK();
+        packet.equip_idx = instanceID;
+        packet.is_lock = isLock;
+
+        bool sendResult = _Send(NetworkDefine.urlGameServer, packet, OnSetEquipmentDisassemblyLock);
+
+        return sendResult;
+    }
+
+    public bool SendSetRuneDisassemblyLock(long instanceID, bool isLock)
+    {
+        Packet_RUNE_LOCK packet = new Packet_RUNE_LOCK();
+        packet.rune_idx = instanceID;
+        packet.is_lock = isLock;
+
+        bool sendResult = _Send(NetworkDefine.urlGameServer, packet, OnSetRuneDisassemblyLock);
+
+        return sendResult;
+    }
+
+    /// <summary>
+    /// 길드안내 퀘스트 완료 시 보상 지급.
+    /// </summary>
+    public bool SendGetClearGuideQuest()
+    {
+        Packet_GET_CLEAR_LOBBY_QUEST packet = new Packet_GET_CLEAR_LOBBY_QUEST();
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetClearGuideQuest);
+        if (result)
+        {
+            // waitingServerTime is set to 0 only after a successful send; the preset, sweep and
+            // recommend requests below do the same.
+            PacketLockManager.instance.waitingServerTime = 0f;
+            return true;
+        }
+        return false;
+    }
+    public bool SendDefenseStartGame(int dungeonId, bool req_recommend_friend)
+    {
+        Packet_REQ_START_GAME_DEFENCE packet = new Packet_REQ_START_GAME_DEFENCE();
+        packet.req_recommend_friend = req_recommend_friend;
+        // dungeonId goes out as uppercase hex with no padding, so 255 is sent as "FF"; the result
+        // packets use lowercase "x" for the same id, so both spellings reach the server for one
+        // dungeon.
+        packet.dg_code = dungeonId.ToString("X");
+
+        bool sendResult = _Send(NetworkDefine.urlGameServer, packet, OnDefenseStartGame);
+        return sendResult;
+    }
+
+    /// <summary>
+    /// 디펜스 2차 시작 보낼 때.
+    /// </summary>
+    public bool SendDefenseStartGame2nd(string dg_code, int dungeonKey, long friend_idx, int combatForce)
+    {
+        Packet_REQ_START_GAME_DEFENCE_2ND packet = new Packet_REQ_START_GAME_DEFENCE_2ND();
+        packet.dg_code = dg_code;
+        packet.dg_key = dungeonKey;
+        packet.friend_idx = friend_idx;
+        packet.combat_force = combatForce;
+        //● ADD 2014.02.21 이벤트 시스템 추가
+        RegionType regionType = (RegionType)RegionDataManager.GetData(DungeonManager.instance.curDungeon.regionId).regionType;
+        packet.buff_event_no = EventManager.instance.GetCurrentBuffEventNo(regionType);
+        // friend_force is always sent as -1.
+        packet.friend_force = -1;
+        //● ADD 2013.08.09
+        packet.attack_team = AttackTeamManager.instance.GetCurrentTeamInstanceIdList();
+
+        bool sendResult = _Send(NetworkDefine.urlGameServer, packet, OnDefenseStartGame2nd);
+        return sendResult;
+    }
+
+    public bool SendDefenseWaveGame(int dungeonId, int waveCount, bool isAuto)
+    {
+        Packet_REQ_WAVE_GAME_DEFENCE packet = new Packet_REQ_WAVE_GAME_DEFENCE();
+        packet.dg_code = dungeonId.ToString("X");
+        packet.dg_key = LordUserManager.instance.lordUser.dungeonKey;
+        packet.wave_count = waveCount;
+        // is_auto is 2 for auto play and 1 for manual, never 0.
+        packet.is_auto = isAuto ? 2 : 1;
+        //ADD.2014.06.24 어뷰징 사용 유무
+        try
+        {
+            //콘텐츠 클리어 보상 경험치
+            int contentsclearBonusExp = AbusingScoreManager.instance.abusingScore;
+            packet.score_bonus = contentsclearBonusExp;
+            //죽지 않는 플레이어 블록
+            foreach (Character player in GameStage.instance.playerCamp)
+            {
+                if (player == null || player.stats == null || player.stats.IsDead()) continue;
+                if (player.DropOut) continue;
+                StatChangeTraceLogManager.instance.AddCreatureTraceLog(player, true);
+            }
+            //죽지 않는 맵오브젝트 블록
+            foreach (Character mapObj in GameStage.instance.mapobjCamp)
+            {
+                if (mapObj == null || mapObj.stats == null || mapObj.stats.IsDead()) continue;
+                if (mapObj.DropOut) continue;
+                StatChangeTraceLogManager.instance.AddCreatureTraceLog(mapObj, true);
+            }
+            //죽지 않는 몬스터 블록
+            foreach (Character monster in GameStage.instance.opponentCamp)
+            {
+                if (monster == null || monster.stats == null || monster.stats.IsDead()) continue;
+                if (monster.DropOut) continue;
+                StatChangeTraceLogManager.instance.AddCreatureTraceLog(monster, true);
+            }
+            //어뷰징 보상경험치가 있거나 리플레이 설정이 되어 있으면 리플레이데이터 전송
+            bool isReplay = LordUserManager.instance.lordUser.replay || StatChangeTraceLogManager.instance.IsDungeonToSendReplay
+            || StatChangeTraceLogManager.instance.AnotherIsueToSendReplay != AbusingException.NONE;
+            //1wave, 5의 배수에서만 보냄
+            if (contentsclearBonusExp > 0 || (isReplay && (waveCount == 1 || waveCount % 5 == 0)))
+            {
+                // The wave count is set before CompressedTraceLog is called, so the compressed log
+                // carries this wave.
+                StatChangeTraceLogManager.instance.SetWaveCount(waveCount);
+                string tarceLog = StatChangeTraceLogManager.instance.CompressedTraceLog();
+                packet.replay_data = tarceLog;
+            }
+        }
+        catch (Exception)
+        {
+        }
+        //ADD END
+        bool sendResult = _Send(NetworkDefine.urlGameServer, packet, OnDefenseWaveGame);
+        // Stores this wave packet as JSON under Global.tagSave so FallbackSendDefenseWaveGame can
+        // resend it; the save runs whether or not _Send succeeded.
+        ES2.Save(UtilFunc.JsonSerialize(packet), Global.tagSave); ;
+        return sendResult;
+    }
+
+    public bool SendDefenseGameResult(int dungeonKey, int lordGauge, int dungeonID, int scoreType, int score, int abusingScore, string abusingTraceLog)
+    {
+        Packet_REQ_RESULT_GAME_DEFENCE packet = new Packet_REQ_RESULT_GAME_DEFENCE();
+        packet.dungeon_key = dungeonKey;
+        packet.now_lord_gauge = lordGauge;
+        // The result packets write dg_code in lowercase hex (255 becomes "ff"), unlike the start
+        // and wave requests, which use uppercase.
+        packet.clear_stage.dg_code = dungeonID.ToString("x");
+        packet.clear_stage.score_type = scoreType;
+        packet.clear_stage.score = score;
+        //ADD.2014.06.25 어뷰징 스코어와 트레이스 로그 전송
+        packet.score_bonus = abusingScore;
+        // The trace log is attached when there is a bonus score or any of the three replay
+        // conditions holds; otherwise replay_data is set to null.
+        if (abusingScore > 0 || LordUserManager.instance.lordUser.replay || StatChangeTraceLogManager.instance.IsDungeonToSendReplay
+            || StatChangeTraceLogManager.instance.AnotherIsueToSendReplay != AbusingException.NONE)
+        {
+            packet.replay_data = abusingTraceLog;
+        }
+        else
+        {
+            packet.replay_data = null;
+        }
+        //ADD END
+        packet.is_auto = GameConfig.instance.isAutoPlay ? 2 : 1;
+        bool sendResult = _Send(NetworkDefine.urlGameServer, packet, OnDefenseGameResult);
+        // Overwrites the shared Global.tagSave slot with this result so
+        // FallbackSendDefenseGameResult can resend it.
+        ES2.Save(UtilFunc.JsonSerialize(packet), Global.tagSave); ;
+        return sendResult;
+    }
+
+    public bool SendCheckDefenseDungeonKey(int dungeonID, int dungeonKey, int waveCount)
+    {
+        Packet_CHECK_DUNGEON_KEY_DEFENCE packet = new Packet_CHECK_DUNGEON_KEY_DEFENCE();
+        packet.dg_code = dungeonID.ToString("x");
+        packet.dg_key = dungeonKey;
+        packet.wave_count = waveCount;
+
+        bool sendResult = _Send(NetworkDefine.urlGameServer, packet, OnCheckDefenseDungeonKey);
+        return sendResult;
+    }
+
+    public bool SendDefenseGameResultForCancellation()
+    {
+        Packet_REQ_RESULT_GAME_DEFENCE packet = new Packet_REQ_RESULT_GAME_DEFENCE();
+        // Every field is rebuilt from the snapshot taken at dungeon start instead of live state,
+        // with score_type fixed at 1.
+        packet.dungeon_key = GameSnapShotSystem.instance.basisSnapInfo.lordUser_dungeonKey;
+        packet.now_lord_gauge = GameSnapShotSystem.instance.basisSnapInfo.lordData_lordGauge;
+        packet.clear_stage.dg_code = GameSnapShotSystem.instance.basisSnapInfo.lordUser_dungeonID.ToString("x");
+        packet.clear_stage.score_type = 1;
+        // If the defense basis or its data is null, clear_stage.score keeps the value the packet
+        // constructor gave it.
+        if (GameSnapShotSystem.instance.basisSnapInfo.defenseBasis != null)
+        {
+            if (GameSnapShotSystem.instance.basisSnapInfo.defenseBasis.defenseData != null)
+            {
+                packet.clear_stage.score = GameSnapShotSystem.instance.basisSnapInfo.defenseBasis.defenseData.lastClearedWaveCount;
+            }
+        }
+        // If the in-game snapshot or its stageMisc is null, score_bonus keeps the value the packet
+        // constructor gave it.
+        if (GameSnapShotSystem.instance.inGameSnapInfo != null)
+        {
+            if (GameSnapShotSystem.instance.inGameSnapInfo.stageMisc != null)
+            {
+                packet.score_bonus = GameSnapShotSystem.instance.inGameSnapInfo.stageMisc.abusingScore;
+            }
+        }
+        //ADD.2014.01.28 어뷰징 스코어와 리플레이 인자 추가
+        packet.replay_data = null;
+        //ADD END
+        bool sendResult = _Send(NetworkDefine.urlGameServer, packet, OnDefenseGameResultForCancellation);
+        ES2.Save(UtilFunc.JsonSerialize(packet), Global.tagSave); ;
+        return sendResult;
+    }
+
+    /// <summary>
+    /// Resends whatever packet was last saved under Global.tagSave; it is read as a defense result,
+    /// so if a wave packet was saved last, that JSON is deserialized into the result type. The
+    /// result argument is not read.
+    /// </summary>
+    public void FallbackSendDefenseGameResult(MessageBoxResult result) //강제 resend
+    {
+        // ES2.Load on the shared slot assumes an earlier save has written it.
+        Packet_REQ_RESULT_GAME_DEFENCE obj = UtilFunc.JsonDeserialize<Packet_REQ_RESULT_GAME_DEFENCE>(ES2.Load<string>(Global.tagSave));
+        _Send(NetworkDefine.urlGameServer, obj, OnDefenseGameResult);
+    }
+
+    public void FallbackSendDefenseGameResultForCancellation(MessageBoxResult result) //강제 resend
+    {
+        // Reads the same shared slot as FallbackSendDefenseGameResult and differs from it only in
+        // the callback.
+        Packet_REQ_RESULT_GAME_DEFENCE obj = UtilFunc.JsonDeserialize<Packet_REQ_RESULT_GAME_DEFENCE>(ES2.Load<string>(Global.tagSave));
+        _Send(NetworkDefine.urlGameServer, obj, OnDefenseGameResultForCancellation);
+    }
+
+    public void FallbackSendDefenseWaveGame(MessageBoxResult result) //강제 resend
+    {
+        // Loads the shared slot as a wave packet, so this resend matches the stored data only when
+        // the wave save was the last one written.
+        Packet_REQ_WAVE_GAME_DEFENCE obj = UtilFunc.JsonDeserialize<Packet_REQ_WAVE_GAME_DEFENCE>(ES2.Load<string>(Global.tagSave));
+        _Send(NetworkDefine.urlGameServer, obj, OnDefenseWaveGame);
+    }
+
+    public bool SendCheckCouponMenu()
+    {
+        Packet_REQ_GET_COUPON_OPEN_INFO packet = new Packet_REQ_GET_COUPON_OPEN_INFO();
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnCheckCouponMenu);
+        return result;
+    }
+
+    public bool SendLevelupPackageRewardRequest(int level)
+    {
+        Packet_REQ_LEVELUP_BONUS packet = new Packet_REQ_LEVELUP_BONUS();
+        packet.lord_level = level;
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnLevelupPackageRewardResult);
+        return result;
+    }
+    public bool SendSweep(DungeonData dgData, int activeTeamIndex, long[] attackTeams, int sweepCount)
+    {
+        Packet_SWEEP packet = DungeonSweepPackgetFactory.instance.createSweepPacktet(dgData, activeTeamIndex, attackTeams, sweepCount);
+        bool sendResult = _Send(NetworkDefine.urlGameServer, packet, OnSweepResult);
+        if (sendResult)
+        {
+            PacketLockManager.instance.waitingServerTime = 0;
+            return true;
+        }
+        return false;
+    }
+
+    public bool SendRecommendHero(int dungeonID)
+    {
+        Packet_DUNGEON_RECOM_INFO packet = new Packet_DUNGEON_RECOM_INFO();
+        packet.dg_code = dungeonID.ToString("X");
+        bool sendResult = _Send(NetworkDefine.urlGameServer, packet, OnRecommedHero);
+
+        if (sendResult)
+        {
+            PacketLockManager.instance.waitingServerTime = 0;
+            return true;
+        }
+
+        return false;
+    }
+    public bool SendGetMyShopEventInfo()
+    {
+        Packet_GET_MY_SHOP_EVENT_INFO packet = new Packet_GET_MY_SHOP_EVENT_INFO();
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetMyShopEventInfo);
+        return result;
+    }
+
+    public bool SendGetSideMenuControlTable()
+    {
+        //2014.10.06 앱심사용 사이드메뉴 심사서버 인증 요청하지 않기
+        if (GameConfig.instance.isInspectServer)
+        {
+            return false;
+        }
+
+        Packet_GET_SIDE_MENU_CONTROL packet = new Packet_GET_SIDE_MENU_CONTROL();
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetSideMenuControlTable);
+        return result;
+    }
+
+    public bool SendGetRecommendEquipmentInfo()
+    {
+        Packet_GET_RECOMMEND_EQUIPMENTS packet = new Packet_GET_RECOMMEND_EQUIPMENTS();
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetRecommendEquipmentInfo);
+        return result;
+    }
+
+    public bool SendGetMileageReward(int rewardId)
+    {
+        Packet_USE_ITEM_MILEAGE packet = new Packet_USE_ITEM_MILEAGE();
+        packet.reward_code = rewardId;
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetMileageReward);
+        return result;
+    }
+
+    public bool SendGetPresetInfo()
+    {
+        Packet_GET_PRESET_INFO packet = new Packet_GET_PRESET_INFO();
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetPresetInfo);
+        if (result)
+        {
+            PacketLockManager.instance.waitingServerTime = 0;
+            return true;
+        }
+        return false;
+    }
+
+    public bool SendSetPresetInfo(int presetIndex, long[] members)
+    {
+        Packet_SET_PRESET_INFO packet = new Packet_SET_PRESET_INFO();
+        // The preset index is narrowed to short, so any value outside -32768..32767 wraps around.
+        packet.preset_no = (short)presetIndex;
+        packet.preset_team = members;
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnSetPresetInfo);
+        return result;
+    }
+
+    public bool SendApplyPresetInfo(int presetIndex, int teamIndex)
+    {
+        Packet_APPLY_PRESET_INFO packet = new Packet_APPLY_PRESET_INFO();
+        packet.attack_team_slot_no = (short)teamIndex;
+        packet.preset_no = (short)presetIndex;
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnApplyPresetInfo);
+        return result;
+    }
+
+    public bool SendApplyPresetInfoPVP(int presetIndex, int combatPower)
+    {
+        Packet_APPLY_PRESET_INFO_PVP packet = new Packet_APPLY_PRESET_INFO_PVP();
+        packet.preset_no = (short)presetIndex;
+        packet.combat_force = combatPower;
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnApplyPresetInfoPVP);
+        return result;
+    }
+
+    public bool SendApplyPresetInfoPVPDefense(int presetIndex)
+    {
+        Packet_APPLY_PRESET_INFO_PVP_DEFENSE packet = new Packet_APPLY_PRESET_INFO_PVP_DEFENSE();
+        packet.preset_no = (short)presetIndex;
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnApplyPresetInfoPVPDefense);
+        return result;
+    }
+
+    public bool SendSetPresetName(int index, string name)
+    {
+        Packet_SET_PRESET_NAME packet = new Packet_SET_PRESET_NAME();
+        packet.preset_no = (short)index;
+        packet.preset_name = name;
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnSetPresetName);
+        return result;
+    }
+
+    public bool SendGetWorldBossPresetInfo()
+    {
+        Packet_WORLDBOSS_PRESET_INFO_GET packet = new Packet_WORLDBOSS_PRESET_INFO_GET();
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetWorldBossPresetInfo);
+        if (result)
+        {
+            PacketLockManager.instance.waitingServerTime = 0;
+            return true;
+        }
+        return false;
+    }
+
+    public bool SendSetWorldBossPresetInfo(int presetIndex, long[] members)
+    {
+        Packet_WORLDBOSS_PRESET_INFO_SET packet = new Packet_WORLDBOSS_PRESET_INFO_SET();
+        packet.preset_no = (short)presetIndex;
+        packet.preset_team = members;
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnSetWorldBossPresetInfo);
+        return result;
+    }
+
+    public bool SendApplyWorldBossPresetInfo(int presetIndex, int teamIndex)
+    {
+        Packet_WORLDBOSS_PRESET_INFO_APPLY packet = new Packet_WORLDBOSS_PRESET_INFO_APPLY();
+        // teamIndex is accepted but never placed in the packet.
+        packet.preset_no = (short)presetIndex;
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnApplyWorldBossPresetInfo);
+        return result;
+    }
+
+    public bool SendSetWorldBossPresetName(int index, string name)
+    {
+        Packet_WORLDBOSS_PRESET_NAME_SET packet = new Packet_WORLDBOSS_PRESET_NAME_SET();
+        packet.preset_no = (short)index;
+        packet.preset_name = name;
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnSetWorldBossPresetName);
+        return result;
+    }
+
+    public bool SendEventBuffInfo()
+    {
+        Packet_REQ_BUFF_EVENT packet = new Packet_REQ_BUFF_EVENT();
+        packet.idx = EventManager.instance.buffEventTableIdx;
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetBuffEventInfo);      
+        return result;
+    }
+
+    public bool SendGetAttendanceMissionList()
+    {
+        Packet_REQ_ACHIEVE_EVENT_LIST packet = new Packet_REQ_ACHIEVE_EVENT_LIST();
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetAttendanceMissionList);
+        return result;
+    }
+
+    public bool SendGetAttendanceMissionReward(int eventId, int eacv_code)
+    {
+        Packet_REQ_ACHIEVE_EVENT_REWARD packet = new Packet_REQ_ACHIEVE_EVENT_REWARD();
+        packet.event_id = eventId;
+        packet.eacv_code = eacv_code.ToString();
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetAttendanceMissionReward);
+        return result;
+    }
+
+    public bool SendGetAttendanceMissionRewardFinal(int eventId, int reward_choice)
+    {
+        Packet_REQ_ACHIEVE_EVENT_REWARD_FINAL packet = new Packet_REQ_ACHIEVE_EVENT_REWARD_FINAL();
+        packet.event_id = eventId;
+        packet.reward_choice = reward_choice;
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetAttendanceMissionRewardFinal);
+        return result;
+    }
+
+    public bool SendAttendanceMissionSetChoice(int eventId, int rewardId)
+    {
+        Packet_REQ_ACHIEVE_EVENT_SET_CHOICE packet = new Packet_REQ_ACHIEVE_EVENT_SET_CHOICE();
+        packet.event_id = eventId;
+        packet.reward_choice = rewardId;
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnAttendanceMissionSetChoice);
+        return result;
+    }
+
+    public bool SendAttendanceMissionGetChoice(int eventId)
+    {
+        Packet_REQ_ACHIEVE_EVENT_GET_CHOICE packet = new Packet_REQ_ACHIEVE_EVENT_GET_CHOICE();
+        packet.event_id = eventId;
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnAttendanceMissionGetChoice);
+        return result;
+    }
+
+    public bool SendOnlineEventData()
+    {
+        Packet_REQ_ONLINE_EVENT_DATA packet = new Packet_REQ_ONLINE_EVENT_DATA();
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnOnlineEventData);
+        return result;
+    }
+
+    public bool SendOnlineEventReward(int rewardTime)
+    {
+        Packet_REQ_ONLINE_EVENT_REWARD packet = new Packet_REQ_ONLINE_EVENT_REWARD();
+        packet.req_condition = rewardTime;
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnOnlineEventReward);
+        return result;
+    }
+
+    public bool SendAskGetBingoView(int eventId)
+    {
+        Packet_GET_BINGO_VIEW packet = new Packet_GET_BINGO_VIEW();
+        packet.event_id = eventId;
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetBingoInfo);
+        return result;
+    }
+
+    public bool SendAskNormalBingo(int eventId)
+    {
+        // 0x2000001 is sent in hex as "2000001"; the special bingo below sends "2010001". Both go
+        // to the game server URL rather than the shop server.
+        uint shopCode = 0x2000001;
+        Packet_SHOP_BUY packet = new Packet_SHOP_BUY();
+        packet.shop_code = shopCode.ToString("X");
+        packet.event_id = eventId;
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetBingoRpint);
+        return result;
+    }
+
+    public bool SendAskSpecialBingo(int eventId)
+    {
+        uint shopCode = 0x2010001;
+        Packet_SHOP_BUY packet = new Packet_SHOP_BUY();
+        packet.shop_code = shopCode.ToString("X");
+        packet.event_id = eventId;
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetBingoRpint);
+        return result;
+    }
+
+    /// <summary>
+    /// 로그인 종료 시간 적용값을 확인한다.
+    /// </summary>
+    public void SendCheckLoginTime()
+    {
+        // The checks return early when there is no app, when the scene is None or Intro, or when
+        // the channel id is not "5". None of these early returns clears isFirstCheckLoginTime.
+        if (GameApp.instance == null)
+        {
+            return;
+        }
+        if (GameApp.instance.gameSceneType == GameSceneType.None)
+        {
+            return;
+        }
+        if (GameSceneType.Intro == GameApp.instance.gameSceneType)
+        {
+            return;
+        }
+        if (!TSI_CHANNEL_ID.Equals("5"))
+        {
+            return;
+        }
+        // On the first pass this only clears the flag and sends nothing; CheckLoginTime runs on
+        // later passes, and only for adult or guest users whose ping check passes.
+        if (!GameConfig.instance.isFirstCheckLoginTime)
+        {
+            if (LordUserManager.instance.lordUser.IsAudlt || GameConfig.instance.isGuestMode)
+            {
+                if (UtilFunc.isPingCheckLogin())
+                {
+                    CheckLoginTime();
+                }
+            }
+        }
+
+        // The flag is cleared whether or not the request went out, so the first call that gets
+        // past the channel check never sends a request.
+        GameConfig.instance.isFirstCheckLoginTime = false;
+    }
+
+    /// <summary>
+    /// 로그인 종료 시간 적용값을 확인한다.
+    /// </summary>
+    public bool CheckLoginTime()
+    {
+        Packet_CHECK_LOGIN_TIME packet = new Packet_CHECK_LOGIN_TIME();
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnCheckLoginTime);
+        return result;
+    }
+
+    public bool SendLimitBreakCreature(long instanceId)
+    {
+        Packet_CREATURE_TRANSCEND packet = new Packet_CREATURE_TRANSCEND();
+        packet.crs_idx = instanceId;
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnLimitBreakCreature);
+        return result;
+    }
+
+    #region Riddle Dungeon
+
+    public bool SendTicketDungeonStartGame(int dungeonID, bool req_recommend_friend, long mailID)
+    {
+        Packet_REQ_RIDDLE_START_GAME packet = new Packet_REQ_RIDDLE_START_GAME();
+
+        packet.req_recommend_friend = req_recommend_friend;
+        packet.dg_code = dungeonID.ToString("X");
+        packet.mail_idx = mailID;
+
+        bool sendResult = _Send(NetworkDefine.urlGameServer, packet, OnTicketDungeonStartGame);
+
+        return sendResult;
+    }
+
+    public bool SendTicketDungeonStartGame2ND(string dg_code, int dungeon_key, long friend_idx, int teamCombatPower)
+    {
+        Packet_REQ_RIDDLE_START_GAME_2ND packet = new Packet_REQ_RIDDLE_START_GAME_2ND();
+
+        packet.dg_code = dg_code;
+        packet.dg_key = dungeon_key;
+        packet.friend_idx = friend_idx;
+
+        packet.combat_force = teamCombatPower;
+
+        RegionType regionType = (RegionType)RegionDataManager.GetData(DungeonManager.instance.curDungeon.regionId).regionType;
+        packet.buff_event_no = EventManager.instance.GetCurrentBuffEventNo(regionType);
+
+        packet.attack_team = AttackTeamManager.instance.GetCurrentTeamInstanceIdList();
+
+        // mail_idx is taken from DungeonTicketManager rather than from a parameter, so
+        // ticketMailIdx must already hold the mail of the current ticket.
+        packet.mail_idx = DungeonTicketManager.instance.ticketMailIdx;
+
+        bool sendResult = _Send(NetworkDefine.urlGameServer, packet, OnTicketDungeonStartGame2ND);
+
+        return sendResult;
+    }
+
+    public bool SendTicketDungeonGameResult(int dungeonKey, bool isWin, int lordGauge, int dungeonID, int scoreType, int score, int killCount, int abusingScore, string abusingTraceLog)
+    {
+        Packet_REQ_RIDDLE_GAME_RESULT packet = new Packet_REQ_RIDDLE_GAME_RESULT();
+        packet.dungeon_key = dungeonKey;
+        packet.is_win = isWin;
+        packet.now_lord_gauge = lordGauge;
+        packet.clear_stage.dg_code = dungeonID.ToString("x");
+        packet.clear_stage.score_type = scoreType;
+        packet.kill_count = killCount;
+
+        // On a loss, score, score_bonus and replay_data are left at the values the packet
+        // constructor gave them.
+        if (isWin)
+        {
+            packet.clear_stage.score = score;
+            //ADD.2014.06.24 어뷰징 스코어와 트레이스 로그 전송
+            packet.score_bonus = abusingScore;
+            // The replay test is split into two branches, but it is the same four-way OR used in
+            // the defense result.
+            if (abusingScore > 0 || LordUserManager.instance.lordUser.replay)
+            {
+                packet.replay_data = abusingTraceLog;
+            }
+            else
+            {
+                if (StatChangeTraceLogManager.instance.IsDungeonToSendReplay || StatChangeTraceLogManager.instance.AnotherIsueToSendReplay != AbusingException.NONE)
+                {
+                    packet.replay_data = abusingTraceLog;
+                }
+                else
+                {
+                    packet.replay_data = null;
+                }
+            }
+            //ADD END
+        }
+        bool sendResult = _Send(NetworkDefine.urlGameServer, packet, OnTicketDungeonGameResult);
+        // Saves to the same Global.tagSave slot as the defense packets, overwriting any defense
+        // save still there.
+        ES2.Save(UtilFunc.JsonSerialize(packet), Global.tagSave); ;
+        return sendResult;
+    }
+    #endregion
+
+    #region EventTower
+
+    public bool SendEventTowerDungeonStartGame(int dungeonID, bool req_recommend_friend)
+    {
+        Packet_TOG_START_GAME packet = new Packet_TOG_START_GAME();
+
+        packet.req_recommend_friend = req_recommend_friend;
+        packet.dg_code = dungeonID.ToString("X");
+
+        bool sendResult = _Send(NetworkDefine.urlGameServer, packet, OnEventTowerDungeonStartGame);
+
+        // Start requests are queued for resend only while repeat play is running.
+        if (sendResult == true && RepeatPlayManager.instance.isRepeating == true)
+        {
+            AddPacketResend(packet.CMD, packet, OnEventTowerDungeonStartGame);
+        }
+
+        return sendResult;
+    }
+
+    public bool SendEventTowerDungeonStartGame2nd(string dg_code, int dungeon_key, long friend_idx, int teamCombatPower)
+    {
+        Packet_TOG_START_GAME_2ND packet = new Packet_TOG_START_GAME_2ND();
+
+        packet.dg_code = dg_code;
+        packet.dg_key = dungeon_key;
+        packet.friend_idx = friend_idx;
+
+        packet.combat_force = teamCombatPower;
+
+        RegionType regionType = (RegionType)RegionDataManager.GetData(DungeonManager.instance.curDungeon.regionId).regionType;
+        packet.buff_event_no = EventManager.instance.GetCurrentBuffEventNo(regionType);
+
+        packet.attack_team = AttackTeamManager.instance.GetCurrentTeamInstanceIdList();
+
+        // The send uses OnStartGame2nd, but the resend queue is registered with
+        // OnEventTowerDungeonStartGame2nd.
+        bool sendResult = _Send(NetworkDefine.urlGameServer, packet, OnStartGame2nd);
+
+        if (sendResult == true && RepeatPlayManager.instance.isRepeating == true)
+        {
+            AddPacketResend(packet.CMD, packet, OnEventTowerDungeonStartGame2nd);
+        }
+
+        return sendResult;
+    }
+
+    #endregion
+
+    #region Guild
+
+    public bool SendGetGuildLoginInfo()
+    {
+        Packet_GET_MY_GUILD_INFO packet = new Packet_GET_MY_GUILD_INFO();
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetGuildLoginInfo);
+        return result;
+    }
+    public bool SendNoMemberGetRecommnedGuildList(string guildname = "")
+    {
+        Packet_REQ_SEARCH_GUILD packet = new Packet_REQ_SEARCH_GUILD();
+        packet.look_for_guild = guildname;
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetNoMemberGetRecommnedGuildList);
+        return result;
+    }
+    public bool SendGetRecommendGuildListAfterLeaveGuild()
+    {
+        Packet_REQ_SEARCH_GUILD packet = new Packet_REQ_SEARCH_GUILD();
+        packet.look_for_guild = string.Empty;
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetRecommendGuildListAfterLeaveGuild);
+        return result;
+    }
+    public bool SendInviteGuildList()
+    {
+        Packet_GET_INVITED_LIST packet = new Packet_GET_INVITED_LIST();
+        // Some guild requests reset waitingServerTime before sending, so the reset happens even if
+        // the send fails.
+        PacketLockManager.instance.waitingServerTime = 0;
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetGuildGetInviteList);
+        return result;
+    }
+    public bool SendNoMemberBuildGuild(string guildname,short panel,short edge)
+    {
+        Packet_REQ_ESTABLISH_GUILD packet = new Packet_REQ_ESTABLISH_GUILD();
+        packet.guild_name = guildname;
+        packet.guild_emblem_panel = panel;
+        // The edge argument is stored in guild_emblem_logo.
+        packet.guild_emblem_logo = edge;
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetNoMemberBuildGuild);
+        return result;
+    }
+    public bool SendGuildMasterRequestManage(int manageType, long friendidx)
+    {
+        Packet_REQ_MANAGE_GUILD packet = new Packet_REQ_MANAGE_GUILD();
+        packet.manage_idx = manageType;
+        packet.selected_lord_idx = friendidx;
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetGuildMasterRequestManage);
+        return result;
+    }
+
+    public bool SendRecommedInvitedMemberList()
+    {
+        Packet_GET_REQ_LIST packet = new Packet_GET_REQ_LIST();
+        PacketLockManager.instance.waitingServerTime = 0;
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetRecommedInvitedMemberList);
+        return result;
+    }
+    
+    public bool SendInviteMember(long lordidx)
+    {
+        Packet_REQ_INVITE_GUILD packet = new Packet_REQ_INVITE_GUILD();
+        packet.invited_lord_idx = lordidx;
+        PacketLockManager.instance.waitingServerTime = 0;
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetInviteMmeber);
+        return result;
+    }
+    public bool SendSearchInviteMember(string memebername)
+    {
+        Packet_REQ_SEARCH_FRIEND packet = new Packet_REQ_SEARCH_FRIEND();
+        packet.look_for_nick = memebername;
+        PacketLockManager.instance.waitingServerTime = 0;
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetSearchInviteMember);
+        return result;
+    }
+
+    public bool SendGetRequestJoinGuildList(byte type)
+    {
+        Packet_GET_REQ_LIST packet = new Packet_GET_REQ_LIST();
+        PacketLockManager.instance.waitingServerTime = 0;
+        // Type 0 routes the reply to the full join list handler; every other value routes it to
+        // the simple list handler.
+        if (type == 0)
+        {
+            bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetRequestJoinGuildList);
+            return result;
+        }
+
+        else
+        {
+            bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetRequestSimpleJoinGuildList);
+            return result;
+        }
+    }
+
+    /// <summary>
+    /// 길드 해체하기 요청
+    /// </summary>
+    public bool SendDisbandGuild()
+    {
+        Packet_REQ_DESTROY_GUILD packet = new Packet_REQ_DESTROY_GUILD();
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetDisbandGuild);
+        return result;
+    }
+
+    /// <summary>
+    /// 길드 메시지 변경
+    /// </summary>
+    /// <param name="manageidx">관리할 조건</param>
+    /// <param name="message">변경할 메시지</param>
+    public bool SendModifyMessageGuild(long lordidx, int manageidx, string message)
+    {
+        Packet_REQ_MANAGE_GUILD packet = new Packet_REQ_MANAGE_GUILD();
+        packet.manage_idx = manageidx;
+        packet.selected_lord_idx = lordidx;
+        packet.guild_message = message;
+        bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetModifyMessageGuild);
+        return result;
+    }
+
+    #endregion
+
+
+}

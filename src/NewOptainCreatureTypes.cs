@@ -1,0 +1,8 @@
+public enum NewOptainCreatureTypes
+{
+	/// <summary>
+	/// HeroInventory is implicitly 1.
+	/// </summary>
+	SubScenario = 0,
+	HeroInventory
+}

@@ -1,0 +1,7 @@
+public enum OnlineRewardEvent
+{
+	/// <summary>
+	/// This is the only member, so it is also the default value.
+	/// </summary>
+	GetReward = 0
+}

@@ -1,0 +1,10 @@
+public enum OpenMessageBoxType : byte
+{
+	NormalPopupGUI = 0,
+	CompletedPopupGUI = 1,
+	CountPopupGUI = 2,
+	/// <summary>
+	/// 255 is kept clear of the popup kinds, which run from 0 to 2.
+	/// </summary>
+	None = byte.MaxValue
+}

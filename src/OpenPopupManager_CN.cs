@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty subclass that only gives the table a distinct type.
+/// </summary>
+public class OpenPopupManager_CN : OpenPopupManager
+{
+}

@@ -1,0 +1,53 @@
+/// <summary>
+/// After the delay, undoes the member end turn that was held for an event.
+/// </summary>
+public class ReleaseWaitMemberEndTurnAction : EventAction
+{
+	public ReleaseWaitMemberEndTurnAction()
+	{
+	}
+
+	/// <summary>
+	/// Empty override, so base.Start does not run for this step.
+	/// </summary>
+	public override void Start()
+	{
+	}
+
+	protected override void UpdateAction()
+	{
+		this.currentAccumTime += global::UnityEngine.Time.deltaTime;
+	}
+
+	protected override bool IsCompletable()
+	{
+		if (this.currentAccumTime < this.delay)
+		{
+			return false;
+		}
+		return true;
+	}
+
+	protected override void DoComplete()
+	{
+		GameStage.instance.turnController.SetTurnControl(TurnControlState.UndoMemberEndTurnForEvent);
+	}
+
+	public override void OnSkipEventScript()
+	{
+		this.excutionMode = EventAction.ExcutionMode.Completion;
+		UtilFunc.Destroy(this);
+	}
+
+	public override string ExtractionSetupDataToStr()
+	{
+		string text = base.ExtractionSetupDataToStr();
+		return text + string.Empty;
+	}
+
+	public override int SelfSetupData(params string[] datas)
+	{
+		int result = base.SelfSetupData(datas);
+		return result;
+	}
+}

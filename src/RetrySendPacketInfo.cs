@@ -1,0 +1,6 @@
+public class RetrySendPacketInfo
+{
+    public string cmd;
+    public object packetObject;
+    public WWWOnPacket onCompleteFunc;
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Empty subclass; it adds nothing to ShipyardDataManager.
+/// </summary>
+public class ShipyardDataManager_CN : ShipyardDataManager
+{
+}

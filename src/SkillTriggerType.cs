@@ -1,0 +1,9 @@
+/// <summary>
+/// SameAsUsingType is 0, the value a zeroed field takes.
+/// </summary>
+public enum SkillTriggerType : byte
+{
+	SameAsUsingType,
+	Passive,
+	Active
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Speak manager.
+/// </summary>
+public class SpeakManager_CN : SpeakManager
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Special gacha list manager.
+/// </summary>
+public class SpecialGachaListManager_CN : SpecialGachaListManager
+{
+}

@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Special option table manager.
+/// </summary>
+public class SpecialOptionTableManager_CN : SpecialOptionTableManager
+{
+}

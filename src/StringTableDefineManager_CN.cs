@@ -1,0 +1,8 @@
+using UnityEngine;
+
+/// <summary>
+/// Subclass with no members of its own; it adds a distinct type name only.
+/// </summary>
+public class StringTableDefineManager_CN : StringTableDefineManager 
+{
+}

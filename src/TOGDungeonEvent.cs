@@ -1,0 +1,7 @@
+/// <summary>
+/// Only one member, value 0.
+/// </summary>
+public enum TOGDungeonEvent
+{
+	ChangeLevelType
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// MiniDialogue is 0; EmptyDialogue is 1.
+/// </summary>
+public enum TextWindowType : byte
+{
+	MiniDialogue,
+	EmptyDialogue
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// arrowUp is 0; arrowDown is 1.
+/// </summary>
+public enum TutorialActionShowIcon : byte
+{
+	arrowUp,
+	arrowDown
+}

@@ -1,0 +1,5 @@
+/// <summary>
+/// Adds nothing; statics reached through this type are NickNameManager's.
+/// </summary>
+public class NickNameManager_CN : NickNameManager {
+}
