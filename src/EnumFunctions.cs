@@ -1,22 +1,5 @@
 using UnityEngine;
 
-/// <summary>
-/// Values are not in declaration order: China is 7, after Spanish 6. VALRITOLanguageCultureInfo.name is
-/// indexed by value, so its entries follow the numbers. MaxValue 8 is the count of real languages.
-/// </summary>
-public enum VALRITOLanguage : byte
-{
-	Korean = 0,
-	English = 1,
-	Japan = 2,
-	Taiwan = 3,
-	China = 7,
-	Thai = 4,
-	German = 5,
-	Spanish = 6,
-	MaxValue = 8,
-}
-
 public class EnumFunctions
 {
 	#region [== Instance]
@@ -47,7 +30,7 @@ public class EnumFunctions
 	{
 		// This is an exact, case-sensitive match against the names of values 0..7. Unknown names
 		// fall back to English, and a null lan throws.
-		for (int i = 0; i < (int)VALRITOLanguage.MaxValue; i++)
+		for (int i = 0; i < (int)VALRITOLanguage.Max; i++)
 		{
 			if (lan.Equals(GetLanguage(i)))
 				return (VALRITOLanguage)i;
@@ -256,10 +239,10 @@ public class EnumFunctions
 public class VALRITOLanguageCultureInfo
 {
 	/// <summary>
-	/// Indexed by VALRITOLanguage value, with one extra slot so MaxValue maps to null. A new language
-	/// needs MaxValue raised and an entry placed at its numeric position.
+	/// Indexed by VALRITOLanguage value, with one extra slot so Max maps to null. A new language
+	/// needs Max raised and an entry placed at its numeric position.
 	/// </summary>
-	public static readonly string[] name = new string[(int)VALRITOLanguage.MaxValue + 1]
+	public static readonly string[] name = new string[(int)VALRITOLanguage.Max + 1]
 	{
 		 "ko-KR",		// Korean
 		 "en-US",		// English

@@ -4,8 +4,6 @@ using System.Collections.Generic;
 
 public partial class NetworkManager : MonoBehaviour
 {
-    NetworkContentHelper networkContentHelper;
-
     private void OnGetMyItemInfo(string postString, string responseString)
     {
         Packet_GET_MY_ITEM_INFO p = UtilFunc.JsonDeserialize<Packet_GET_MY_ITEM_INFO>(postString);

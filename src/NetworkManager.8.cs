@@ -5,10 +5,6 @@ using Cmd;
 
 public partial class NetworkManager : MonoBehaviour
 {
-	private NetworkContentHelper networkContentHelper = null;
-
-	public static NetworkManager instance { get { return Singleton<NetworkManager>.instance; }}
-
 	// Tutorial
 	private void OnClearTutorial(string postString, string responseString)
 	{

@@ -749,29 +749,6 @@ public class Result_GET_VISIT_ATTACK_TEAM_PVP : ResultPacket
 #endregion
 
 #region GET_SERVER_INFO
-/// <summary>
-/// EnumPassthru lets protobuf-net read a number with no matching member as a plain cast value
-/// instead of failing. So s_state can hold values outside this list, and code that switches on it
-/// needs a fallback branch.
-/// </summary>
-[ProtoContract(EnumPassthru = true)]
-public enum ServerState
-{
-    Normal = 0,
-    /// <summary>
-    /// Alpha and Beta get 1 and 2 from their position, and those numbers are what travel on the
-    /// wire. Inserting or reordering members changes which state the server's numbers map to.
-    /// </summary>
-    Alpha,
-    Beta,
-
-    /// <summary>
-    /// Sits after the real states, so its value (3) equals their count. New states must go above it
-    /// to keep that true.
-    /// </summary>
-    ServerStateMax
-}
-
 [ProtoContract]
 public class Result_GET_SERVER_INFO : ResultPacket
 {

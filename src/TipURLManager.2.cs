@@ -110,31 +110,8 @@ public class TipURL
 
 }
 
-public class TipURLManager : ScriptableObject {
+public partial class TipURLManager : ScriptableObject {
 
-	//-------------------------------------------------
-	//These functions should be declared in each manager
-	//-------------------------------------------------
-	#region Instance
-	static TipURLManager _instance = null;
-	[SerializeField] private	TipURL[]	_data = new TipURL[0];
-	public TipURL[] data
-	{
-		get { return _data; }
-	}
-	public static TipURLManager instance
-	{
-		get { return LoadInstance(); }
-	} 
-	
-	private static TipURLManager LoadInstance()
-	{
-		if(_instance == null) {
-			string path = ResourceManager.GetAssetBundlePath("/Resources/datatable_cn", "tipurl_cn");
-			_instance = ResourceManager.LoadResourceFromAssetBundle<TipURLManager>(path, "tipurl_cn");
-		}
-		return _instance;
-	}
 	//-------------------------------------------------
 	//GetData Methods
 	//-------------------------------------------------
@@ -147,42 +124,4 @@ public class TipURLManager : ScriptableObject {
 		}
 		return null;
 	}
-	
-	public static TipURL GetDataAtIndex(int index)
-	{
-		if(index < 0 || index >= instance.data.Length)
-			return null;
-		return instance.data[index];
-	}
-	
-	/// <summary>
-	/// Matches on ToString text, so a link must equal the argument exactly, including case.
-	/// </summary>
-	public static TipURL GetDataWithValue(int fieldNo, object value)
-	{
-		foreach(TipURL data in instance.data)
-		{
-			object compareToValue = data.GetValueAtIndex(fieldNo);
-			if (compareToValue.ToString() == value.ToString())
-				return data;
-		}
-		return null;
-	}
-	
-	/// <summary>
-	/// Skips null rows and returns -1 when nothing matches.
-	/// </summary>
-	public static int GetIndexWithValue(int fieldNo, object value)
-	{
-		TipURL[] list = instance.data;
-		for(int i=0; i<list.Length; ++i)
-		{
-			if(list[i] == null) continue;
-			object compareToValue = list[i].GetValueAtIndex(fieldNo);
-			if (compareToValue.ToString() == value.ToString())
-				return i;
-		}
-		return -1;
-	}
-	#endregion
 }

@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// Singleton table of help link addresses, one column per supported language.
 /// </summary>
-public class TipURLManager : ScriptableObject {
+public partial class TipURLManager : ScriptableObject {
 
 	private static TipURLManager _instance;
 

@@ -221,31 +221,8 @@ public class TranscendEnchant
 
 }
 
-public class TranscendEnchantManager : ScriptableObject {
+public partial class TranscendEnchantManager : ScriptableObject {
 
-	//-------------------------------------------------
-	//These functions should be declared in each manager
-	//-------------------------------------------------
-	#region Instance
-	static TranscendEnchantManager _instance = null;
-	[SerializeField] private	TranscendEnchant[]	_data = new TranscendEnchant[0];
-	public TranscendEnchant[] data
-	{
-		get { return _data; }
-	}
-	public static TranscendEnchantManager instance
-	{
-		get { return LoadInstance(); }
-	} 
-	
-	private static TranscendEnchantManager LoadInstance()
-	{
-		if(_instance == null) {
-			string path = ResourceManager.GetAssetBundlePath("/Resources/datatable_cn", "transcendenchant_cn");
-			_instance = ResourceManager.LoadResourceFromAssetBundle<TranscendEnchantManager>(path, "transcendenchant_cn");
-		}
-		return _instance;
-	}
 	//-------------------------------------------------
 	//GetData Methods
 	//-------------------------------------------------
@@ -254,44 +231,4 @@ public class TranscendEnchantManager : ScriptableObject {
 		return null;
 
 	}
-	
-	public static TranscendEnchant GetDataAtIndex(int index)
-	{
-		if(index < 0 || index >= instance.data.Length)
-			return null;
-		return instance.data[index];
-	}
-	
-	/// <summary>
-	/// Matches a single field by ToString text. A float 1.5 matches "1.5", and the first row with
-	/// that value wins.
-	/// </summary>
-	public static TranscendEnchant GetDataWithValue(int fieldNo, object value)
-	{
-		foreach(TranscendEnchant data in instance.data)
-		{
-			object compareToValue = data.GetValueAtIndex(fieldNo);
-			if (compareToValue.ToString() == value.ToString())
-				return data;
-		}
-		return null;
-	}
-	
-	/// <summary>
-	/// Skips null rows and returns -1 when nothing matches. To match several fields at once, the
-	/// caller scans data itself.
-	/// </summary>
-	public static int GetIndexWithValue(int fieldNo, object value)
-	{
-		TranscendEnchant[] list = instance.data;
-		for(int i=0; i<list.Length; ++i)
-		{
-			if(list[i] == null) continue;
-			object compareToValue = list[i].GetValueAtIndex(fieldNo);
-			if (compareToValue.ToString() == value.ToString())
-				return i;
-		}
-		return -1;
-	}
-	#endregion
 }

@@ -4,7 +4,7 @@ using UnityEngine;
 /// Holds the enchant rows for levels above ten, loaded once from the "transcendenchant_cn" bundle;
 /// unlike the language-aware managers it never reloads on a language change.
 /// </summary>
-public class TranscendEnchantManager : ScriptableObject
+public partial class TranscendEnchantManager : ScriptableObject
 {
     //인스턴스
     private static TranscendEnchantManager _instance;

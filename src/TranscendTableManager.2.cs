@@ -70,31 +70,8 @@ public class TranscendTable
 
 }
 
-public class TranscendTableManager : ScriptableObject {
+public partial class TranscendTableManager : ScriptableObject {
 
-	//-------------------------------------------------
-	//These functions should be declared in each manager
-	//-------------------------------------------------
-	#region Instance
-	static TranscendTableManager _instance = null;
-	[SerializeField] private	TranscendTable[]	_data = new TranscendTable[0];
-	public TranscendTable[] data
-	{
-		get { return _data; }
-	}
-	public static TranscendTableManager instance
-	{
-		get { return LoadInstance(); }
-	} 
-	
-	private static TranscendTableManager LoadInstance()
-	{
-		if(_instance == null) {
-			string path = ResourceManager.GetAssetBundlePath("/Resources/datatable_cn", "transcendtable_cn");
-			_instance = ResourceManager.LoadResourceFromAssetBundle<TranscendTableManager>(path, "transcendtable_cn");
-		}
-		return _instance;
-	}
 	//-------------------------------------------------
 	//GetData Methods
 	//-------------------------------------------------
@@ -103,43 +80,4 @@ public class TranscendTableManager : ScriptableObject {
 		return null;
 
 	}
-	
-	public static TranscendTable GetDataAtIndex(int index)
-	{
-		if(index < 0 || index >= instance.data.Length)
-			return null;
-		return instance.data[index];
-	}
-	
-	/// <summary>
-	/// Matches a single field only. Searching by equipType returns the first row of that type,
-	/// whatever its secretGrade.
-	/// </summary>
-	public static TranscendTable GetDataWithValue(int fieldNo, object value)
-	{
-		foreach(TranscendTable data in instance.data)
-		{
-			object compareToValue = data.GetValueAtIndex(fieldNo);
-			if (compareToValue.ToString() == value.ToString())
-				return data;
-		}
-		return null;
-	}
-	
-	/// <summary>
-	/// Skips null rows and returns -1 when nothing matches.
-	/// </summary>
-	public static int GetIndexWithValue(int fieldNo, object value)
-	{
-		TranscendTable[] list = instance.data;
-		for(int i=0; i<list.Length; ++i)
-		{
-			if(list[i] == null) continue;
-			object compareToValue = list[i].GetValueAtIndex(fieldNo);
-			if (compareToValue.ToString() == value.ToString())
-				return i;
-		}
-		return -1;
-	}
-	#endregion
 }

@@ -6,7 +6,7 @@ using CsvHelper.Configuration;
 /// <summary>
 /// Transcendence limit table by equipment type; set equipment has one row per secret grade.
 /// </summary>
-public class TranscendTableManager : ScriptableObject
+public partial class TranscendTableManager : ScriptableObject
 {
 	private static TranscendTableManager _instance;
 
