@@ -1,0 +1,154 @@
+// Stand-in for NGUI's UICamera: the component that turns touches into messages on the widget under
+// them. There is no screen here: the host names the touched object and calls Click or Press, which
+// send the same messages NGUI sends on a touch release over that object (written from the game's calls).
+using System.Collections.Generic;
+using UnityEngine;
+
+public class UICamera : MonoBehaviour
+{
+	public enum ClickNotification
+	{
+		None,
+		Always,
+		BasedOnDelta,
+	}
+
+	/// <summary>The state of one touch: what it pressed, what it drags, whether its release clicks.</summary>
+	public class MouseOrTouch
+	{
+		public GameObject pressed;
+		public GameObject dragged;
+		public ClickNotification clickNotification = ClickNotification.Always;
+	}
+
+	private static readonly List<UICamera> cameras = new List<UICamera>();
+
+	/// <summary>The touch being handled (a blank touch when none is).</summary>
+	public static MouseOrTouch currentTouch = new MouseOrTouch();
+	public static int currentTouchID = -1;
+	public static RaycastHit lastHit;
+	/// <summary>The object under the touch (where a drag ends).</summary>
+	public static GameObject hoveredObject;
+
+	private void Awake()
+	{
+		cameras.Add(this);
+	}
+
+	private void OnDestroy()
+	{
+		cameras.Remove(this);
+	}
+
+	/// <summary>Touch input is taken while an event camera is enabled (the game disables it to lock
+	/// input while a packet is out). A scene without any event camera takes the host's touches too.</summary>
+	public static bool inputEnabled
+	{
+		get
+		{
+			if (cameras.Count == 0)
+			{
+				return true;
+			}
+			for (int i = 0; i < cameras.Count; ++i)
+			{
+				if (cameras[i].enabled && cameras[i].gameObject.activeInHierarchy)
+				{
+					return true;
+				}
+			}
+			return false;
+		}
+	}
+
+	/// <summary>Whether a touch can reach the object: active, and its collider (if it has one) enabled.</summary>
+	public static bool IsTouchable(GameObject go)
+	{
+		if (go == null || !go.activeInHierarchy)
+		{
+			return false;
+		}
+		Collider col = go.GetComponent<Collider>();
+		return col == null || col.enabled;
+	}
+
+	/// <summary>A touch on the object: press, release, then the click, as NGUI sends them.
+	/// Returns false when input is locked or the object can't be touched.</summary>
+	public static bool Click(GameObject go)
+	{
+		if (!Press(go, true))
+		{
+			return false;
+		}
+		Notify(go, "OnPress", false);
+		if (currentTouch.clickNotification != ClickNotification.None)
+		{
+			Notify(go, "OnClick", null);
+		}
+		EndTouch();
+		return true;
+	}
+
+	/// <summary>Presses or releases a touch on the object (OnPress true/false); a long press is a
+	/// press, some frames, then a release.</summary>
+	public static bool Press(GameObject go, bool isPressed)
+	{
+		if (!inputEnabled || !IsTouchable(go))
+		{
+			return false;
+		}
+		if (isPressed)
+		{
+			currentTouchID = 0;
+			currentTouch = new MouseOrTouch();
+			currentTouch.pressed = go;
+		}
+		Notify(go, "OnPress", isPressed);
+		if (!isPressed)
+		{
+			EndTouch();
+		}
+		return true;
+	}
+
+	/// <summary>A drag from the object onto the surface (null for empty space): press, OnDragStart,
+	/// OnDrag by the delta, OnDrop on the surface, OnDragEnd and release, sent to what the touch drags
+	/// (the object, or the copy a drag-drop item makes). Returns false when the touch can't start.</summary>
+	public static bool Drag(GameObject go, GameObject surface, Vector2 delta)
+	{
+		if (!Press(go, true))
+		{
+			return false;
+		}
+		currentTouch.dragged = go;
+		currentTouch.clickNotification = ClickNotification.None;
+		Notify(go, "OnDragStart", null);
+		Notify(currentTouch.dragged, "OnDrag", delta);
+		hoveredObject = surface;
+		GameObject dragged = currentTouch.dragged;
+		if (surface != null)
+		{
+			Notify(surface, "OnDrop", dragged);
+		}
+		Notify(dragged, "OnDragEnd", null);
+		hoveredObject = null;
+		Notify(go, "OnPress", false);
+		currentTouch.dragged = null;
+		EndTouch();
+		return true;
+	}
+
+	private static void EndTouch()
+	{
+		currentTouch.pressed = null;
+		currentTouchID = -1;
+	}
+
+	private static void Notify(GameObject go, string funcName, object obj)
+	{
+		if (go != null && go.activeInHierarchy)
+		{
+			go.SendMessage(funcName, obj);
+		}
+	}
+}
