@@ -1,0 +1,25 @@
+// Stand-in for UnityEngine's Rect: a 2D rectangle by position and size (written from the game's calls).
+namespace UnityEngine
+{
+	public struct Rect
+	{
+		public float x;
+		public float y;
+		public float width;
+		public float height;
+
+		public Rect(float x, float y, float width, float height)
+		{
+			this.x = x;
+			this.y = y;
+			this.width = width;
+			this.height = height;
+		}
+
+		/// <summary>Inclusive of the low edges, exclusive of the high ones, as Unity's.</summary>
+		public bool Contains(Vector2 point)
+		{
+			return point.x >= x && point.x < x + width && point.y >= y && point.y < y + height;
+		}
+	}
+}
