@@ -37,7 +37,7 @@ public class TweenAlpha : UITweener
 
 	protected override void OnUpdate(float factor, bool isFinished)
 	{
-		value = Mathf.Lerp(from, to, factor);
+		value = from + (to - from) * factor;
 	}
 
 	public override void SetStartToCurrentValue()

@@ -17,9 +17,4 @@ public class TweenRotation : UITweener
 	{
 		value = Quaternion.Euler(from * (1f - factor) + to * factor);
 	}
-
-	public override void SetStartToCurrentValue()
-	{
-		from = value.eulerAngles;
-	}
 }

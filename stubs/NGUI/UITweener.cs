@@ -134,7 +134,7 @@ public abstract class UITweener : MonoBehaviour
 				val = Mathf.Sin(0.5f * Mathf.PI * val);
 				break;
 			case Method.EaseInOut:
-				val = 0.5f - 0.5f * Mathf.Cos(Mathf.PI * val);
+				val = 0.5f - 0.5f * Mathf.Sin(Mathf.PI * (0.5f - val));
 				break;
 			case Method.BounceIn:
 				val = 1f - Bounce(1f - val);
