@@ -4,6 +4,7 @@ using System.Collections.Generic;
 using System.Reflection;
 using UnityEngine;
 
+[System.Serializable]
 public class EventDelegate
 {
 	public delegate void Callback();
@@ -22,27 +23,25 @@ public class EventDelegate
 		mCallback = call;
 	}
 
-	/// <summary>Runs the callback; a named method is looked up on the target at any access level.
-	/// Returns false when there is nothing to run.</summary>
-	public bool Execute()
+	/// <summary>Runs the callback; a named method is looked up on the target at any access level.</summary>
+	private void Execute()
 	{
 		if (mCallback != null)
 		{
 			mCallback();
-			return true;
+			return;
 		}
 		if (target == null || string.IsNullOrEmpty(methodName))
 		{
-			return false;
+			return;
 		}
 		MethodInfo method = FindMethod(target.GetType(), methodName);
 		if (method == null)
 		{
 			Debug.LogError("EventDelegate: " + target.GetType().Name + " has no method " + methodName);
-			return false;
+			return;
 		}
-		method.Invoke(target, null);
-		return true;
+		((Callback)System.Delegate.CreateDelegate(typeof(Callback), target, method))();
 	}
 
 	private static MethodInfo FindMethod(System.Type type, string name)

@@ -5,19 +5,19 @@ using UnityEngine;
 
 public class UISlider : MonoBehaviour
 {
-	[SerializeField] protected float rawValue = 1f;
+	[SerializeField] protected float mValue = 1f;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
 	/// <summary>The fill, 0 to 1.</summary>
 	public float value
 	{
-		get { return rawValue; }
+		get { return mValue; }
 		set
 		{
 			float v = Mathf.Clamp01(value);
-			if (rawValue != v)
+			if (mValue != v)
 			{
-				rawValue = v;
+				mValue = v;
 				EventDelegate.Execute(onChange);
 			}
 		}
