@@ -11,7 +11,7 @@ public class UIButtonMessage : MonoBehaviour
 	{
 		if (enabled && !string.IsNullOrEmpty(functionName))
 		{
-			(target != null ? target : gameObject).SendMessage(functionName, gameObject);
+			(target != null ? target : gameObject).SendMessage(functionName, gameObject, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 }

@@ -148,7 +148,7 @@ public class UICamera : MonoBehaviour
 	{
 		if (go != null && go.activeInHierarchy)
 		{
-			go.SendMessage(funcName, obj);
+			go.SendMessage(funcName, obj, SendMessageOptions.DontRequireReceiver);
 		}
 	}
 }
