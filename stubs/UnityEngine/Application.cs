@@ -1,0 +1,78 @@
+// Stand-in for UnityEngine's Application: level loading through the scenes the host registers, the data folders, and the log callback (written from the game's calls).
+using System;
+
+namespace UnityEngine
+{
+    public static class Application
+    {
+        public delegate void LogCallback(string condition, string stackTrace, LogType type);
+
+        static LogCallback logCallback;
+
+        public static bool isPlaying
+        {
+            get { return true; }
+        }
+
+        public static string loadedLevelName { get; internal set; }
+
+        public static string persistentDataPath
+        {
+            get { return Engine.PersistentDataPath; }
+        }
+
+        public static string temporaryCachePath
+        {
+            get { return Engine.TemporaryCachePath; }
+        }
+
+        // Loads the level at the end of this frame, after destroying every object not kept with DontDestroyOnLoad.
+        public static void LoadLevel(string name)
+        {
+            Engine.QueueLevel(name, false, null);
+        }
+
+        // Adds the level's objects at the end of this frame.
+        public static void LoadLevelAdditive(string name)
+        {
+            Engine.QueueLevel(name, true, null);
+        }
+
+        public static AsyncOperation LoadLevelAdditiveAsync(string levelName)
+        {
+            AsyncOperation operation = new AsyncOperation();
+            Engine.QueueLevel(levelName, true, operation);
+            return operation;
+        }
+
+        public static void RegisterLogCallback(LogCallback handler)
+        {
+            logCallback = handler;
+        }
+
+        internal static void ReportLog(string condition, string stackTrace, LogType type)
+        {
+            LogCallback handler = logCallback;
+            if (handler != null)
+                handler(condition, stackTrace, type);
+        }
+
+        // Only recorded (Engine.OpenedUrls): there is no browser.
+        public static void OpenURL(string url)
+        {
+            Engine.OpenedUrls.Add(url);
+        }
+
+        // Recorded in Engine.QuitRequested; the host ends the run.
+        public static void Quit()
+        {
+            Engine.QuitRequested = true;
+        }
+
+        internal static void ResetState()
+        {
+            logCallback = null;
+            loadedLevelName = null;
+        }
+    }
+}
