@@ -4,13 +4,11 @@ using System;
 namespace UnityEngine
 {
     // Marks a non-public field as serialized: view files, bundles and Instantiate read and copy it.
-    [AttributeUsage(AttributeTargets.Field)]
     public sealed class SerializeField : Attribute
     {
     }
 
     // Inspector-only: the field is still serialized.
-    [AttributeUsage(AttributeTargets.Field)]
     public sealed class HideInInspector : Attribute
     {
     }
