@@ -9,7 +9,7 @@ namespace UnityEngine
 		private class ButtonState
 		{
 			public bool held;
-			public int changedFrame = -1;
+			public float changedAt = -1f;
 		}
 
 		private static readonly Dictionary<KeyCode, ButtonState> keys = new Dictionary<KeyCode, ButtonState>();
@@ -62,15 +62,21 @@ namespace UnityEngine
 			if (state.held != held)
 			{
 				state.held = held;
-				// Fed between frames: the change shows in the frame that runs next.
-				state.changedFrame = Time.frameCount + 1;
+				state.changedAt = Time.realtimeSinceStartup;
 			}
+		}
+
+		/// <summary>Fed between frames, a change shows in the one frame that runs next (real time steps one frame time a frame).</summary>
+		private static bool IsNextFrame(float changedAt)
+		{
+			float now = Time.realtimeSinceStartup;
+			return now > changedAt && now <= changedAt + Engine.FrameTime * 1.5f;
 		}
 
 		private static bool IsEdge<T>(Dictionary<T, ButtonState> states, T id, bool held)
 		{
 			ButtonState state;
-			return states.TryGetValue(id, out state) && state.held == held && state.changedFrame == Time.frameCount;
+			return states.TryGetValue(id, out state) && state.held == held && IsNextFrame(state.changedAt);
 		}
 	}
 }
