@@ -1,0 +1,17 @@
+// Stand-in for UnityEngine's Keyframe: one point of an AnimationCurve, with the slopes into and out of it
+// (written from the game's calls).
+namespace UnityEngine
+{
+	public struct Keyframe
+	{
+		private float m_Time;
+		private float m_Value;
+		private float m_InTangent;
+		private float m_OutTangent;
+
+		public float time { get { return m_Time; } }
+		internal float value { get { return m_Value; } }
+		internal float inTangent { get { return m_InTangent; } }
+		internal float outTangent { get { return m_OutTangent; } }
+	}
+}
