@@ -1,11 +1,13 @@
-// Stand-in for UnityEngine's StackTraceUtility: the caller's stack as text (written from the game's calls).
+// Stand-in for UnityEngine's StackTraceUtility: the current call stack as text (written from the game's calls).
+using System;
+
 namespace UnityEngine
 {
-	public static class StackTraceUtility
-	{
-		public static string ExtractStackTrace()
-		{
-			return new System.Diagnostics.StackTrace(1, true).ToString();
-		}
-	}
+    public static class StackTraceUtility
+    {
+        public static string ExtractStackTrace()
+        {
+            return Environment.StackTrace;
+        }
+    }
 }
