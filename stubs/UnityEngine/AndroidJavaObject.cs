@@ -4,6 +4,7 @@
 //   "login"  -> OnTSILoginAndroid("2|<sign>|null|<app id>"): a guest sign-in (login type 2) whose sign is made from
 //               this device's id, so one machine is always the same guest;
 //   "onPay"  -> OnGetBuyCashAnd("0"): the purchase of the order (userID, uid, orderNumber, ...) was not paid.
+// The answer is delivered at once, inside the Call, when that object exists.
 // (Written from the game's calls.)
 using System;
 

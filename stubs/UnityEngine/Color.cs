@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Color: an RGBA colour of floats 0..1, its named colours and arithmetic (written from the game's calls).
+// Stand-in for UnityEngine's Color: an RGBA colour of floats 0..1, its named colours, blending and tinting (written from the game's calls).
 using System;
 
 namespace UnityEngine
@@ -34,16 +34,6 @@ namespace UnityEngine
 			return new Color(a.r + (b.r - a.r) * t, a.g + (b.g - a.g) * t, a.b + (b.b - a.b) * t, a.a + (b.a - a.a) * t);
 		}
 
-		public static Color operator +(Color a, Color b)
-		{
-			return new Color(a.r + b.r, a.g + b.g, a.b + b.b, a.a + b.a);
-		}
-
-		public static Color operator -(Color a, Color b)
-		{
-			return new Color(a.r - b.r, a.g - b.g, a.b - b.b, a.a - b.a);
-		}
-
 		public static Color operator *(Color a, Color b)
 		{
 			return new Color(a.r * b.r, a.g * b.g, a.b * b.b, a.a * b.a);
@@ -54,16 +44,6 @@ namespace UnityEngine
 			return new Color(a.r * f, a.g * f, a.b * f, a.a * f);
 		}
 
-		public static Color operator *(float f, Color a)
-		{
-			return a * f;
-		}
-
-		public static Color operator /(Color a, float f)
-		{
-			return new Color(a.r / f, a.g / f, a.b / f, a.a / f);
-		}
-
 		public static bool operator ==(Color a, Color b)
 		{
 			return a.r == b.r && a.g == b.g && a.b == b.b && a.a == b.a;
@@ -72,16 +52,6 @@ namespace UnityEngine
 		public static bool operator !=(Color a, Color b)
 		{
 			return !(a == b);
-		}
-
-		public static implicit operator Vector4(Color c)
-		{
-			return new Vector4(c.r, c.g, c.b, c.a);
-		}
-
-		public static implicit operator Color(Vector4 v)
-		{
-			return new Color(v.x, v.y, v.z, v.w);
 		}
 
 		public bool Equals(Color other)

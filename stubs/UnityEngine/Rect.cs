@@ -8,14 +8,6 @@ namespace UnityEngine
 		public float width;
 		public float height;
 
-		public Rect(float x, float y, float width, float height)
-		{
-			this.x = x;
-			this.y = y;
-			this.width = width;
-			this.height = height;
-		}
-
 		/// <summary>Inclusive of the low edges, exclusive of the high ones, as Unity's.</summary>
 		public bool Contains(Vector2 point)
 		{
