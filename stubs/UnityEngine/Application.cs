@@ -14,6 +14,17 @@ namespace UnityEngine
             get { return true; }
         }
 
+        // The Android player the game was built for.
+        public static RuntimePlatform platform
+        {
+            get { return RuntimePlatform.Android; }
+        }
+
+        public static SystemLanguage systemLanguage
+        {
+            get { return Engine.SystemLanguage; }
+        }
+
         public static string loadedLevelName { get; internal set; }
 
         public static string persistentDataPath

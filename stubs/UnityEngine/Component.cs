@@ -17,6 +17,17 @@ namespace UnityEngine
             get { return owner == null ? null : owner.transform; }
         }
 
+        // Unity's shortcuts to the object's component of each kind (null when it has none).
+        public Renderer renderer
+        {
+            get { return owner.GetComponent<Renderer>(); }
+        }
+
+        public Collider collider
+        {
+            get { return owner.GetComponent<Collider>(); }
+        }
+
         public override string name
         {
             get { return owner == null ? base.name : owner.name; }

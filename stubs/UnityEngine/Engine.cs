@@ -21,6 +21,9 @@ namespace UnityEngine
         // The file PlayerPrefs keeps its values in.
         public static string PlayerPrefsPath = Path.Combine(Path.GetTempPath(), "game-persistent", "playerprefs.json");
 
+        // The device language Application.systemLanguage reports.
+        public static SystemLanguage SystemLanguage = SystemLanguage.ChineseSimplified;
+
         // What Application.OpenURL was asked to open, and whether Application.Quit was called.
         public static readonly List<string> OpenedUrls = new List<string>();
         public static bool QuitRequested;

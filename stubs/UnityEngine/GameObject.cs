@@ -49,6 +49,12 @@ namespace UnityEngine
             get { return this; }
         }
 
+        // Unity's shortcut to the object's Renderer (null when it has none).
+        public Renderer renderer
+        {
+            get { return GetComponent<Renderer>(); }
+        }
+
         public int layer { get; set; }
 
         public bool isStatic { get; set; }

@@ -58,6 +58,18 @@ namespace UnityEngine
             }
         }
 
+        // The downloaded image as a texture (its size read from the PNG/JPEG header); an 8x8 one (Unity's "?" image) when
+        // the bytes are no image, as Unity gives.
+        public Texture2D texture
+        {
+            get
+            {
+                Texture2D t = new Texture2D(8, 8);
+                t.LoadImage(bytes);
+                return t;
+            }
+        }
+
         void Wait()
         {
             try
