@@ -14,30 +14,30 @@ namespace Holoville.HOTween
 		// One animated member: its start value is read when the tween starts, after the delay.
 		class Prop
 		{
-			public PropertyInfo property;
-			public FieldInfo field;
+			public PropertyInfo propertyInfo;
+			public FieldInfo fieldInfo;
 			public object end;
 			public object start;
 
 			public Type Type
 			{
-				get { return property != null ? property.PropertyType : field.FieldType; }
+				get { return propertyInfo != null ? propertyInfo.PropertyType : fieldInfo.FieldType; }
 			}
 
 			public object Get(object target)
 			{
-				return property != null ? property.GetValue(target, null) : field.GetValue(target);
+				return propertyInfo != null ? propertyInfo.GetValue(target, null) : fieldInfo.GetValue(target);
 			}
 
 			public void Set(object target, object value)
 			{
-				if (property != null)
+				if (propertyInfo != null)
 				{
-					property.SetValue(target, value, null);
+					propertyInfo.SetValue(target, value, null);
 				}
 				else
 				{
-					field.SetValue(target, value);
+					fieldInfo.SetValue(target, value);
 				}
 			}
 		}
@@ -59,14 +59,14 @@ namespace Holoville.HOTween
 			foreach (KeyValuePair<string, object> pair in parms.props)
 			{
 				Prop prop = new Prop();
-				prop.property = target.GetType().GetProperty(pair.Key, flags);
-				if (prop.property == null)
+				prop.propertyInfo = target.GetType().GetProperty(pair.Key, flags);
+				if (prop.propertyInfo == null)
 				{
-					prop.field = target.GetType().GetField(pair.Key, flags);
+					prop.fieldInfo = target.GetType().GetField(pair.Key, flags);
 				}
-				if (prop.property == null && prop.field == null)
+				if (prop.propertyInfo == null && prop.fieldInfo == null)
 				{
-					throw new ArgumentException(string.Format("HOTween: {0} has no field or property {1}", target.GetType(), pair.Key));
+					throw new ArgumentException(string.Format("HOTween: {0} has no fieldInfo or propertyInfo {1}", target.GetType(), pair.Key));
 				}
 				if (prop.Type != typeof(float) && prop.Type != typeof(Vector3))
 				{

@@ -61,7 +61,7 @@ public class LeanTween : MonoBehaviour
 					continue;
 				}
 				Color color = material.color;
-				color.a = Mathf.Lerp(tween.from[m], tween.to, ratio);
+				color.a = tween.from[m] + (tween.to - tween.from[m]) * ratio;
 				material.color = color;
 			}
 			if (ratio >= 1f)
