@@ -7,6 +7,7 @@ using System.Security.Cryptography;
 using System.Text;
 using System.Text.RegularExpressions;
 using Holoville.HOTween;
+using Holoville.HOTween.Core;
 using Newtonsoft.Json;
 using UnityEngine;
 
