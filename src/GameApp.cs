@@ -38,11 +38,10 @@ public class GameApp : MonoBehaviour
 	/// <summary>Set once the player has asked to quit.</summary>
 	public static bool isQuitingGame { get; private set; }
 
-	/// <summary>Development builds show extra diagnostics.</summary>
-	public static bool isDevelopmentBuid
-	{
-		get { return Debug.isDebugBuild; }
-	}
+	/// <summary>
+	/// Development builds show extra diagnostics; the Android player build is a release build.
+	/// </summary>
+	public const bool isDevelopmentBuid = false;
 
 	/// <summary>Lets test tools change unit data while the game runs; off in a player build.</summary>
 	[SerializeField]
