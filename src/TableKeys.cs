@@ -1,0 +1,9 @@
+/// <summary>
+/// Key column numbers for GetDataWithValue of the expedition tables: the level column of the
+/// expedition level table and the region column of the expedition reward table.
+/// </summary>
+public enum TableKeys
+{
+	ExpedLv = 0,
+	RegionID = 0,
+}
