@@ -610,3 +610,78 @@ public class BuffEvent
 	public DateTime startDate { get { return _startDate; } set { _startDate = value; } }
 	public DateTime endDate { get { return _endDate; } set { _endDate = value; } }
 }
+
+/// <summary>
+/// One timed event as the server's event table sends it (GET_EVENT_TABLE): where and when it runs,
+/// on which weekdays, and the rates it sets. Region and dungeon codes are hex ids; only the time of
+/// day of start_time and end_time is used.
+/// </summary>
+public class EventTable
+{
+	public int idx;
+	public string region_code;
+	public string dungeon_code;
+	public int control_type;
+	public DateTime start_date;
+	public DateTime end_date;
+	public DateTime start_time;
+	public DateTime end_time;
+	public bool sunday;
+	public bool monday;
+	public bool tuesday;
+	public bool wednesday;
+	public bool thursday;
+	public bool friday;
+	public bool saturday;
+	public float main_crs_exp_rate;
+	public float main_gold_rate;
+	public float main_lord_exp_rate;
+	public float main_manastone_rate;
+	public float main_gene_rate;
+	public float cost_stamina_rate;
+	public string tooltip;
+}
+
+/// <summary>
+/// One coin event as the server's event coin table sends it: its code and period, its titles and
+/// coin names per language, the coin and coocoo images, and how the coin is got and used.
+/// </summary>
+public class SystemEventCoinEventTable
+{
+	public int event_code;
+	public DateTime start_date;
+	public DateTime end_date;
+	public string[] event_title;
+	public string[] coin_name;
+	public string coin_img;
+	public string coocoo_img;
+	public int event_type;
+	public int event_use_type;
+}
+
+/// <summary>
+/// Where a coin event pays coins: the event, how coins are got, the region and dungeon (hex ids)
+/// and the reward rate with its bounds.
+/// </summary>
+public class SystemEventCoinRewardTable
+{
+	public int event_code;
+	public int event_type;
+	public string region_code;
+	public string dungeon_code;
+	public float reward_rate;
+	public int reward_min;
+	public int reward_max;
+}
+
+/// <summary>
+/// A coin event's equipment enchant table: from which enchant level it applies, and per quality the
+/// success probability and the coin cost.
+/// </summary>
+public class SystemEventCoinEquipSuccessProb
+{
+	public int event_code;
+	public int base_equip_enchant;
+	public float[] event_prob;
+	public int[] coin_cost;
+}

@@ -4,6 +4,6 @@
 /// </summary>
 public enum TableKeys
 {
-	ExpedLv = 0,
+	ExpedLv = 1,
 	RegionID = 0,
 }
