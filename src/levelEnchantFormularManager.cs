@@ -1,0 +1,118 @@
+using UnityEngine;
+
+/// <summary>
+/// Holds the level enchant formula rows as one shared asset loaded on first use.
+/// </summary>
+public class levelEnchantFormularManager : ScriptableObject
+{
+	private static levelEnchantFormularManager _instance;
+
+	[SerializeField]
+	private levelEnchantFormular[] _data = new levelEnchantFormular[0];
+
+	public levelEnchantFormular[] data
+	{
+		get { return _data; }
+	}
+
+	public static levelEnchantFormularManager instance
+	{
+		get { return LoadInstance(); }
+	}
+
+	/// <summary>
+	/// Loads the table from the datatable bundle on first use; a failed load stays null and is
+	/// tried again on the next access.
+	/// </summary>
+	private static levelEnchantFormularManager LoadInstance()
+	{
+		if (_instance == null)
+		{
+			string assetPath = ResourceManager.GetAssetBundlePath("/Resources/datatable_cn", "levelenchantformular_cn", false);
+			_instance = ResourceManager.LoadResourceFromAssetBundle<levelEnchantFormularManager>(assetPath, "levelenchantformular_cn", false);
+		}
+
+		return _instance;
+	}
+
+	/// <summary>
+	/// Out-of-range indexes, negatives included, give null.
+	/// </summary>
+	public static levelEnchantFormular GetDataAtIndex(int index)
+	{
+		if (0 <= index && index < instance.data.Length)
+		{
+			return instance.data[index];
+		}
+
+		return null;
+	}
+
+	/// <summary>
+	/// The first row whose column fieldNo has the value; both sides compare as ToString text, so 5
+	/// and "5" match.
+	/// </summary>
+	public static levelEnchantFormular GetDataWithValue(int fieldNo, object value)
+	{
+		foreach (levelEnchantFormular record in instance.data)
+		{
+			if (record.GetValueAtIndex(fieldNo).ToString() == value.ToString())
+			{
+				return record;
+			}
+		}
+
+		return null;
+	}
+
+	/// <summary>
+	/// Like GetDataWithValue but gives the row's index, skipping null rows; -1 when none matches.
+	/// </summary>
+	public static int GetIndexWithValue(int fieldNo, object value)
+	{
+		levelEnchantFormular[] records = instance.data;
+		for (int i = 0; i < records.Length; ++i)
+		{
+			if (records[i] == null)
+			{
+				continue;
+			}
+
+			if (records[i].GetValueAtIndex(fieldNo).ToString() == value.ToString())
+			{
+				return i;
+			}
+		}
+
+		return -1;
+	}
+
+	public void SaveDataCache()
+	{
+		ES2.Save(UtilFunc.JsonSerialize(_data), GetCacheFileName());
+	}
+
+	/// <summary>
+	/// Replaces the rows with the cached ones; without a cache file the loaded rows stay.
+	/// </summary>
+	public void LoadDataCache()
+	{
+		string fileName = GetCacheFileName();
+		if (ES2.Exists(fileName) == false)
+		{
+			return;
+		}
+
+		_data = UtilFunc.JsonDeserialize<levelEnchantFormular[]>(ES2.Load<string>(fileName));
+	}
+
+	public bool IsHaveDataCache()
+	{
+		return ES2.Exists(GetCacheFileName());
+	}
+
+	private string GetCacheFileName()
+	{
+		return "levelEnchantFormular_CN";
+	}
+}
