@@ -8,6 +8,14 @@ using UnityEngine;
 [Serializable]
 public class AlchemyTable
 {
+    /// <summary>
+    /// Column numbers for GetDataWithValue by name.
+    /// </summary>
+    public enum eCOLUMN
+    {
+        GRADE = iGrade,
+    }
+
     public const byte iGrade = 0;
     public const byte iAlchemyPointid = 1;
     public const byte iAlchemyMax = 2;

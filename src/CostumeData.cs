@@ -7,6 +7,14 @@ using CsvHelper;
 /// </summary>
 [System.Serializable]
 public class CostumeData {
+	/// <summary>
+	/// Column numbers for GetDataWithValue by name: costumeId is the costume number column.
+	/// </summary>
+	public enum FieldIndex
+	{
+		costumeId = iCostumeNumber,
+	}
+
 	// 코스튬 고유번호 | 코스튬 타입 | 코스튬명 | 크리쳐ID | 코스튬 프리팹 | 코스튬 아이콘 | 프리미엄 여부 | 코스튬 체력 상승 | 코스튬 마나 상승 | 코스튬 마나 회복 | 코스튬 물리 공격력 상승 | 코스튬 최대 이동력 | 코스튬 데미지 감소 확률 | 코스튬 치명타 발생 확률 | 코스튬 데미지 감소시킬 확률 | 코스튬 명중 확률 | 코스튬 치명타 확률 감소 | 코스튬 크리티컬 감소 통계dmg% | 코스튬 숙련도 증가
 	public const byte iCostumeNumber = 0;
 	/// <summary>

@@ -2,6 +2,11 @@ using UnityEngine;
 
 public partial class CostumeDataManager : ScriptableObject
 {
+	/// <summary>
+	/// The costume number column, for GetDataWithValue.
+	/// </summary>
+	public const int TYPE_COSTUME_NUMBER = CostumeData.iCostumeNumber;
+
 	[SerializeField]
 	CostumeData[] _data = new CostumeData[0];
 

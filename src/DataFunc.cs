@@ -187,6 +187,11 @@ public class DataFunc
         return string.Empty;
     }
 
+    public static string ConvertEquipStatToString(EquipStatIndex statIndex, float stat)
+    {
+        return ConvertEquipStatToString((int)statIndex, stat);
+    }
+
     public static string ConvertColorToHex(UnityEngine.Color32 color)
     {
         // Gives RRGGBB with no '#' and no alpha, e.g. (255,128,0) gives "FF8000".

@@ -9,6 +9,14 @@ using CsvHelper.Configuration;
 [Serializable]
 public class EXPComposeCost
 {
+	/// <summary>
+	/// Column numbers for GetDataWithValue by name: level is the base creature level column.
+	/// </summary>
+	public enum FieldIndex
+	{
+		level = iBaseCreatureLevel,
+	}
+
 	//<template>
 	public const byte iBaseCreatureLevel = 0;
 	/// <summary>

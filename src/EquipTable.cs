@@ -9,6 +9,14 @@ using System;
 [System.Serializable]
 public class EquipTable {
     /// <summary>
+    /// Values of the equipType column by name: LIMIT is the set (limited) equipment, EquipType.Set.
+    /// </summary>
+    public enum eEQUIPTYPE
+    {
+        LIMIT = (int)EquipType.Set,
+    }
+
+    /// <summary>
     /// 장비 ID
     /// </summary>
     public const byte iEquipId = 0; /// <summary>

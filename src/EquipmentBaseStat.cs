@@ -63,4 +63,9 @@ public class EquipmentBaseStat
 
         return 0f;
     }
+
+    public float GetValueAtIndex(EquipStatIndex statIndex)
+    {
+        return GetValueAtIndex((int)statIndex);
+    }
 }

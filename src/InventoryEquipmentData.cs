@@ -170,6 +170,11 @@ public class InventoryEquipmentData : InventoryDataBase
         return str;
     }
 
+    public string GetStatStringAtIndex(EquipStatIndex index)
+    {
+        return GetStatStringAtIndex((int)index);
+    }
+
     // 아이템 능력치 리턴
     public string GetStatStringAtIndex(EquipmentBaseStat statData, int index)
     {
@@ -191,6 +196,11 @@ public class InventoryEquipmentData : InventoryDataBase
             return string.Empty;
 
         return StringTableManager.GetPotentialString( potentials[index] );
+    }
+
+    public string GetPotentialStringAtIndex(EquipPotentialStatIndex index)
+    {
+        return GetPotentialStringAtIndex((int)index);
     }
     
     // 특별 옵션 단일 리턴
@@ -451,6 +461,11 @@ public class InventoryEquipmentData : InventoryDataBase
         }
 
         return 0f;
+    }
+
+    public float GetValueAtIndex(EquipStatIndex statIndex)
+    {
+        return GetValueAtIndex((int)statIndex);
     }
 
     /// <summary>

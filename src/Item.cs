@@ -9,6 +9,14 @@ using CsvHelper;
 public class Item
 {
     /// <summary>
+    /// Column numbers for GetDataWithValue by name.
+    /// </summary>
+    public enum Field
+    {
+        Id = iItemid,
+    }
+
+    /// <summary>
     /// CSV column positions, also the GetValueAtIndex keys.
     /// </summary>
     public const byte iItemid = 0;   public const byte iName = 1;   public const byte iDesc = 2;   public const byte iItemImage = 3;

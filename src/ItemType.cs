@@ -8,6 +8,14 @@ using CsvHelper;
 [Serializable]
 public class ItemType
 {
+    /// <summary>
+    /// Column numbers for GetDataWithValue by name.
+    /// </summary>
+    public enum Field
+    {
+        Id = iItemid,
+    }
+
     public const byte iItemid = 0;   public const byte iType = 1;   public const byte iValue = 2;
 
     [SerializeField]

@@ -7,6 +7,14 @@ using CsvHelper;
 [Serializable]
 public class LaboratoryCulture
 {
+	/// <summary>
+	/// Column numbers for GetDataWithValue by name: ItemId is the needed item column.
+	/// </summary>
+	public enum Field
+	{
+		ItemId = iNeedItemid,
+	}
+
 	public const byte iWorkIdx = 0;
 	public byte workIdx { get { return _workIdx; } set { _workIdx = value; } } 
 	[UnityEngine.SerializeField]

@@ -9,6 +9,14 @@ using LitJson;
 public class PotentialGoldTable
 {
 	/// <summary>
+	/// Column numbers for GetDataWithValue by name: potentialstep is the potential number column.
+	/// </summary>
+	public enum FieldIndex
+	{
+		potentialstep = iPotentialNo,
+	}
+
+	/// <summary>
 	/// Column positions shared by ReadData and GetValueAtIndex.
 	/// </summary>
 	public const byte iPotentialNo = 0;

@@ -166,6 +166,29 @@ public class ShopContentsDataManager : ScriptableObject
 	}
 
 
+	/// <summary>
+	/// Columns to search by name: Shop is the shop id column.
+	/// </summary>
+	public enum CONTENTS_TYPE
+	{
+		Shop = ShopContentsData.iShopId,
+	}
+
+	/// <summary>
+	/// Resource types of what a contents row sells (ServerResourceType numbers): Event is sold for
+	/// event coins, Inventory goes to the inventory as a costume.
+	/// </summary>
+	public enum RES_TYPE
+	{
+		Event = (int)ServerResourceType.EventCoin,
+		Inventory = (int)ServerResourceType.Costume,
+	}
+
+	public static ShopContentsData GetDataWithValue(CONTENTS_TYPE column, object value)
+	{
+		return GetDataWithValue((int)column, value);
+	}
+
 	// 배열에서 value 값을 찾아 객체를 반환함
 	public static ShopContentsData GetDataWithValue(int fieldNo, object value)
 	{
