@@ -1,0 +1,10 @@
+// Plain stand-in of the Cross namespace, which the game's files name only in using lines.
+namespace Cross
+{
+	/// <summary>
+	/// An assembly holds a namespace only through a type in it; nothing uses this one.
+	/// </summary>
+	internal static class NamespaceHolder
+	{
+	}
+}
