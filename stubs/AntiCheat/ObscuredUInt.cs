@@ -4,7 +4,8 @@ using UnityEngine;
 namespace CodeStage.AntiCheat.ObscuredTypes
 {
 	/// <summary>
-	/// Keeps a uint xor a crypto key; ObscuredInt casts to it.
+	/// Keeps a uint xor a crypto key. ObscuredInt casts its int to it, so the cast takes an int and
+	/// keeps its bits, as (uint) does.
 	/// </summary>
 	[System.Serializable]
 	public struct ObscuredUInt
@@ -13,10 +14,10 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
 		[SerializeField] uint hiddenValue;
 
-		public static implicit operator ObscuredUInt(uint value)
+		public static explicit operator ObscuredUInt(int value)
 		{
 			ObscuredUInt obscured = new ObscuredUInt();
-			obscured.hiddenValue = value ^ CryptoKey;
+			obscured.hiddenValue = unchecked((uint)value) ^ CryptoKey;
 			return obscured;
 		}
 
