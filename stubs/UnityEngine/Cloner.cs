@@ -21,7 +21,7 @@ namespace UnityEngine
                 single.name = original.name + "(Clone)";
                 return single;
             }
-            Dictionary<Object, Object> map = new Dictionary<Object, Object>();
+            Dictionary<Object, Object> map = new Dictionary<Object, Object>(ReferenceEqualityComparer.Instance);
             List<Component> sources = new List<Component>();
             GameObject root = CopyTree(source, null, map, sources);
             root.name = source.name + "(Clone)";

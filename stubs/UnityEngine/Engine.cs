@@ -33,7 +33,7 @@ namespace UnityEngine
         static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<Invocation> invokes = new List<Invocation>();
-        static readonly List<KeyValuePair<Object, float>> pendingDestroys = new List<KeyValuePair<Object, float>>();
+        static readonly List<PendingDestroy> pendingDestroys = new List<PendingDestroy>();
         static readonly List<LevelLoad> pendingLoads = new List<LevelLoad>();
 
         class Invocation
@@ -42,6 +42,12 @@ namespace UnityEngine
             public string method;
             public float due;
             public float repeat;
+        }
+
+        class PendingDestroy
+        {
+            public Object target;
+            public float due;
         }
 
         class LevelLoad
@@ -306,18 +312,21 @@ namespace UnityEngine
 
         internal static void ScheduleDestroy(Object obj, float delay)
         {
-            pendingDestroys.Add(new KeyValuePair<Object, float>(obj, Time.time + delay));
+            PendingDestroy p = new PendingDestroy();
+            p.target = obj;
+            p.due = Time.time + delay;
+            pendingDestroys.Add(p);
         }
 
         static void RunDestroys()
         {
-            foreach (KeyValuePair<Object, float> p in pendingDestroys.ToArray())
+            foreach (PendingDestroy p in pendingDestroys.ToArray())
             {
-                if (p.Value > Time.time)
+                if (p.due > Time.time)
                     continue;
                 pendingDestroys.Remove(p);
-                if (p.Key)
-                    DestroyNow(p.Key);
+                if (p.target)
+                    DestroyNow(p.target);
             }
         }
 
@@ -339,11 +348,11 @@ namespace UnityEngine
                 }
                 Transform parent = go.transform.parent;
                 if (parent != null)
-                    parent.children.Remove(go.transform);
+                    RemoveRef(parent.children, go.transform);
                 foreach (Transform t in tree)
                 {
                     t.gameObject.destroyed = true;
-                    objects.Remove(t.gameObject);
+                    RemoveRef(objects, t.gameObject);
                 }
                 return;
             }
@@ -356,7 +365,7 @@ namespace UnityEngine
             if (component != null)
             {
                 Retire(component);
-                component.gameObject.components.Remove(component);
+                RemoveRef(component.gameObject.components, component);
                 return;
             }
             obj.destroyed = true;
@@ -377,9 +386,22 @@ namespace UnityEngine
                     Messages.Call(mb, "OnDestroy", null);
                 StopCoroutines(mb, r => true);
                 CancelInvokes(mb, null);
-                behaviours.Remove(mb);
+                RemoveRef(behaviours, mb);
             }
             c.destroyed = true;
+        }
+
+        // Engine objects compare equal to null once destroyed, so the engine's own lists go by reference.
+        internal static int IndexOfRef<T>(List<T> list, T item) where T : class
+        {
+            return list.FindIndex(x => ReferenceEquals(x, item));
+        }
+
+        internal static void RemoveRef<T>(List<T> list, T item) where T : class
+        {
+            int i = IndexOfRef(list, item);
+            if (i >= 0)
+                list.RemoveAt(i);
         }
 
         internal static void QueueLevel(string name, bool additive, AsyncOperation operation)

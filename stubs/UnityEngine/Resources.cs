@@ -34,28 +34,34 @@ namespace UnityEngine
 
         static Object Read(string path)
         {
-            string name = Path.GetFileName(path);
             string file = FindFile(path + ".prefab.json");
             if (file != null)
             {
                 GameObject view = ViewFile.BuildView(JObject.Parse(File.ReadAllText(file)));
-                view.name = name;
+                view.name = AssetName(file, ".prefab.json");
                 return view;
             }
             file = FindFile(path + ".asset.json");
             if (file != null)
-                return ViewFile.FromEntry(JObject.Parse(File.ReadAllText(file)), name, (p, t) => ViewFile.Pick(Load(p.StartsWith("res:") ? p.Substring(4) : p), t));
+                return ViewFile.FromEntry(JObject.Parse(File.ReadAllText(file)), AssetName(file, ".asset.json"), (p, t) => ViewFile.Pick(Load(p.StartsWith("res:") ? p.Substring(4) : p), t));
             foreach (string ext in textExtensions)
             {
                 file = FindFile(path + ext);
                 if (file != null)
                 {
                     TextAsset text = new TextAsset(File.ReadAllBytes(file));
-                    text.name = name;
+                    text.name = AssetName(file, ext);
                     return text;
                 }
             }
             return null;
+        }
+
+        // An asset is named after its file, without the extension.
+        static string AssetName(string file, string extension)
+        {
+            string name = Path.GetFileName(file);
+            return name.Substring(0, name.Length - extension.Length);
         }
 
         // The file under the resources folder whose path matches ignoring case, or null.

@@ -46,7 +46,7 @@ namespace UnityEngine
 
         static bool IsSerialized(FieldInfo f)
         {
-            if (f.IsInitOnly || f.IsLiteral || f.IsNotSerialized)
+            if (f.IsInitOnly || f.IsLiteral || (f.Attributes & FieldAttributes.NotSerialized) != 0)
                 return false;
             if (!f.IsPublic && !f.IsDefined(typeof(SerializeField), false))
                 return false;
@@ -65,8 +65,13 @@ namespace UnityEngine
             if (t.Namespace != null && t.Namespace.StartsWith("System"))
                 return false;
             if (t.IsValueType)
-                return t.Assembly == typeof(Object).Assembly || t.IsSerializable;
-            return t.IsSerializable && !t.IsAbstract && !t.IsGenericType && !typeof(Delegate).IsAssignableFrom(t);
+                return t.Assembly == typeof(Object).Assembly || IsMarkedSerializable(t);
+            return IsMarkedSerializable(t) && !t.IsAbstract && !t.IsGenericType && !typeof(Delegate).IsAssignableFrom(t);
+        }
+
+        static bool IsMarkedSerializable(Type t)
+        {
+            return (t.Attributes & TypeAttributes.Serializable) != 0;
         }
 
         // The element type of T[] or List<T>, else null.

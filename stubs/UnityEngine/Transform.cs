@@ -41,7 +41,7 @@ namespace UnityEngine
             Quaternion worldRotation = rotation;
             Vector3 worldScale = lossyScale;
             if (parentTransform != null)
-                parentTransform.children.Remove(this);
+                Engine.RemoveRef(parentTransform.children, this);
             parentTransform = newParent;
             if (newParent != null)
                 newParent.children.Add(this);
@@ -129,14 +129,14 @@ namespace UnityEngine
 
         public int GetSiblingIndex()
         {
-            return parentTransform == null ? 0 : parentTransform.children.IndexOf(this);
+            return parentTransform == null ? 0 : Engine.IndexOfRef(parentTransform.children, this);
         }
 
         public void SetAsFirstSibling()
         {
             if (parentTransform == null)
                 return;
-            parentTransform.children.Remove(this);
+            Engine.RemoveRef(parentTransform.children, this);
             parentTransform.children.Insert(0, this);
         }
 
@@ -144,7 +144,7 @@ namespace UnityEngine
         {
             if (parentTransform == null)
                 return;
-            parentTransform.children.Remove(this);
+            Engine.RemoveRef(parentTransform.children, this);
             parentTransform.children.Add(this);
         }
 
