@@ -1,0 +1,5 @@
+public class CHECK_Tsi_Bind
+{
+	public string nick_name;
+	public string uid;
+}

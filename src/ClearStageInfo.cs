@@ -1,0 +1,7 @@
+public class ClearStageInfo
+{
+	public string dg_code;
+	public int score_type;
+	public int score;
+	public int clear_cnt;
+}

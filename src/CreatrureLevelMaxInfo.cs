@@ -1,0 +1,5 @@
+public class CreatrureLevelMaxInfo
+{
+	public long crs_idx;
+	public int level_max;
+}

@@ -1,0 +1,5 @@
+public class EquipBook
+{
+	public string equip_code;
+	public long book_idx;
+}

@@ -1,0 +1,5 @@
+public class EventCoin
+{
+	public int ecoin_code;
+	public int ecoin_count;
+}

@@ -1,0 +1,4 @@
+public class FirstRewardSimple
+{
+	public int res_type;
+}

@@ -1,0 +1,6 @@
+using System;
+
+public class GuildHistory
+{
+	public DateTime action_time;
+}

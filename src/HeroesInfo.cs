@@ -1,0 +1,5 @@
+public class HeroesInfo
+{
+	public int hp;
+	public int mp;
+}

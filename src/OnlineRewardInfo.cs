@@ -1,0 +1,5 @@
+public class OnlineRewardInfo
+{
+	public bool is_reward;
+	public int time;
+}

@@ -1,0 +1,4 @@
+public class Packet_GAME_RESULT_BASE : PacketAuth
+{
+	public ClearStageInfo clear_stage;
+}

@@ -1,0 +1,7 @@
+public class Packet_GET_FRIEND_LIST : PacketAuth
+{
+	public Packet_GET_FRIEND_LIST()
+	{
+		CMD = PACKET_CMD.GET_FRIEND_LIST;
+	}
+}

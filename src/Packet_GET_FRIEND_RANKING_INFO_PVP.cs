@@ -1,0 +1,7 @@
+public class Packet_GET_FRIEND_RANKING_INFO_PVP : PacketAuth
+{
+	public Packet_GET_FRIEND_RANKING_INFO_PVP()
+	{
+		CMD = PACKET_CMD.GET_FRIEND_RANKING_INFO_PVP;
+	}
+}

@@ -1,0 +1,7 @@
+public class Packet_GET_GRADEUP_MULTI_CREATURE : PacketAuth
+{
+	public Packet_GET_GRADEUP_MULTI_CREATURE()
+	{
+		CMD = PACKET_CMD.GET_GRADEUP_MULTI_CREATURE;
+	}
+}

@@ -1,0 +1,7 @@
+public class Packet_GET_MATCHING_HISTORY_PVP : PacketAuth
+{
+	public Packet_GET_MATCHING_HISTORY_PVP()
+	{
+		CMD = PACKET_CMD.GET_MATCHING_HISTORY_PVP;
+	}
+}

@@ -1,0 +1,7 @@
+public class Packet_GET_MY_INFO : PacketAuth
+{
+	public Packet_GET_MY_INFO()
+	{
+		CMD = PACKET_CMD.GET_MY_INFO;
+	}
+}

@@ -1,0 +1,7 @@
+public class Packet_GET_RECOMMEND_EQUIPMENTS : PacketAuth
+{
+	public Packet_GET_RECOMMEND_EQUIPMENTS()
+	{
+		CMD = PACKET_CMD.GET_RECOMMEND_EQUIPMENTS;
+	}
+}

@@ -1,0 +1,9 @@
+public class Packet_GET_WHOLE_RANKING_PVP : PacketAuth
+{
+	public int rank_page;
+
+	public Packet_GET_WHOLE_RANKING_PVP()
+	{
+		CMD = PACKET_CMD.GET_WHOLE_RANKING_PVP;
+	}
+}

@@ -1,0 +1,16 @@
+using System.Collections.Generic;
+
+public class Packet_TOG_START_GAME_2ND : PacketAuth
+{
+	public string dg_code;
+	public int dg_key;
+	public long friend_idx;
+	public int combat_force;
+	public List<int> buff_event_no;
+	public long[] attack_team;
+
+	public Packet_TOG_START_GAME_2ND()
+	{
+		CMD = PACKET_CMD.TOG_START_GAME_2ND;
+	}
+}

@@ -1,0 +1,9 @@
+public class Packet_UNREGISTER : PacketAuth
+{
+	public string site_user_id;
+
+	public Packet_UNREGISTER()
+	{
+		CMD = PACKET_CMD.UNREGISTER;
+	}
+}

@@ -1,0 +1,7 @@
+public class Packet_UPDATE_ACHIEVE_DAILY_LIST : PacketAuth
+{
+	public Packet_UPDATE_ACHIEVE_DAILY_LIST()
+	{
+		CMD = PACKET_CMD.UPDATE_ACHIEVE_DAILY_LIST;
+	}
+}

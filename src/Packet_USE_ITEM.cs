@@ -1,0 +1,9 @@
+public class Packet_USE_ITEM : PacketAuth
+{
+	public string item_code;
+
+	public Packet_USE_ITEM()
+	{
+		CMD = PACKET_CMD.USE_ITEM;
+	}
+}

@@ -1,0 +1,7 @@
+public class Packet_WORLDBOSS_GET_ATTACK_TEAM : PacketAuth
+{
+	public Packet_WORLDBOSS_GET_ATTACK_TEAM()
+	{
+		CMD = PACKET_CMD.WORLDBOSS_GET_ATTACK_TEAM;
+	}
+}

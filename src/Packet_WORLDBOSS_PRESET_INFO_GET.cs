@@ -1,0 +1,7 @@
+public class Packet_WORLDBOSS_PRESET_INFO_GET : PacketAuth
+{
+	public Packet_WORLDBOSS_PRESET_INFO_GET()
+	{
+		CMD = PACKET_CMD.WORLDBOSS_PRESET_INFO_GET;
+	}
+}

@@ -1,0 +1,3 @@
+public class Result_TOG_SWEEP_GAME : ResultPacket
+{
+}

@@ -1,0 +1,11 @@
+public class RuneInfo
+{
+	public long rune_idx;
+	public string rune_code;
+	public int enchant_cnt;
+	public long crs_idx;
+	public int max_enchant_cnt;
+	public int belong_count;
+	public bool is_lock;
+	public object options;
+}

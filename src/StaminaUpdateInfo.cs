@@ -1,0 +1,5 @@
+public class StaminaUpdateInfo
+{
+	public int left_stamina;
+	public int max_stamina;
+}

@@ -1,0 +1,4 @@
+public class TicketGachaInfo
+{
+	public string ticket_id;
+}
