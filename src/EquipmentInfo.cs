@@ -8,6 +8,6 @@ public class EquipmentInfo
 	public long crs_idx;
 	public int max_enchant_cnt;
 	public int belong_count;
-	public bool is_lock;
+	public int is_lock;
 	public List<string> options;
 }

@@ -7,7 +7,7 @@ public class Packet_INFINITY_START_GAME_2ND : PacketAuth
 	public int yymm;
 	public int dg_key;
 	public List<int> buff_event_no;
-	public long[] attack_team;
+	public List<long> attack_team;
 
 	public Packet_INFINITY_START_GAME_2ND()
 	{

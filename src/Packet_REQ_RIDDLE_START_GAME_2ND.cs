@@ -7,7 +7,7 @@ public class Packet_REQ_RIDDLE_START_GAME_2ND : PacketAuth
 	public long friend_idx;
 	public int combat_force;
 	public List<int> buff_event_no;
-	public long[] attack_team;
+	public List<long> attack_team;
 	public long mail_idx;
 
 	public Packet_REQ_RIDDLE_START_GAME_2ND()

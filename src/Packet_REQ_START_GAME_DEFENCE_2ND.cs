@@ -8,7 +8,7 @@ public class Packet_REQ_START_GAME_DEFENCE_2ND : PacketAuth
 	public int combat_force;
 	public List<int> buff_event_no;
 	public int friend_force;
-	public long[] attack_team;
+	public List<long> attack_team;
 
 	public Packet_REQ_START_GAME_DEFENCE_2ND()
 	{

@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 public class Packet_REQ_START_GAME_GUILD : PacketAuth
 {
 	public long friend_idx;
@@ -5,7 +7,7 @@ public class Packet_REQ_START_GAME_GUILD : PacketAuth
 	public int combat_force;
 	public int res_type;
 	public long friend_crs_idx;
-	public long[] attack_team;
+	public List<long> attack_team;
 
 	public Packet_REQ_START_GAME_GUILD()
 	{

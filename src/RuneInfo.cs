@@ -1,3 +1,5 @@
+using System.Collections.Generic;
+
 public class RuneInfo
 {
 	public long rune_idx;
@@ -6,6 +8,6 @@ public class RuneInfo
 	public long crs_idx;
 	public int max_enchant_cnt;
 	public int belong_count;
-	public bool is_lock;
-	public object options;
+	public int is_lock;
+	public List<string> options;
 }

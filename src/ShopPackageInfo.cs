@@ -5,5 +5,5 @@ public class ShopPackageInfo
 	public int sub_num;
 	public string package_img;
 	public int package_img_2nd;
-	public string shop_code;
+	public string[] shop_code;
 }
