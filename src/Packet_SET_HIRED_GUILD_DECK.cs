@@ -1,3 +1,5 @@
+using System;
+
 public class Packet_SET_HIRED_GUILD_DECK : PacketAuth
 {
 	public long crs_idx;
