@@ -1,6 +1,5 @@
 using UnityEngine;
 using ServerBenefit;
-using ServerInfo;
 
 public class GUIMovieManager : MonoBehaviour
 {

@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using GameStateEvent;
-using GameSnapShotSystem;
+using static GameSnapShotSystem;
 
 //====================================================
 // LordActiveSkill :

@@ -1,7 +1,7 @@
 //	LordActiveSkillBlessing
 
 using UnityEngine;
-using GameSnapShotSystem;
+using static GameSnapShotSystem;
 
 public class LordActiveSkillBlessing : LordActiveSkill
 {

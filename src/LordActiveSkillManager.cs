@@ -1,7 +1,7 @@
 using UnityEngine;
 using System.Collections.Generic;
 using System.Diagnostics;
-using GameSnapShotSystem;
+using static GameSnapShotSystem;
 
 /// <summary>
 /// Singleton that picks the usable skills, builds their instances, runs casts and tracks active

@@ -1,6 +1,6 @@
 //	로드 스킬 : 공격력 증가
 using UnityEngine;
-using GameSnapShotSystem;
+using static GameSnapShotSystem;
 
 public class LordActiveSkillRaiseMorale : LordActiveSkill
 {

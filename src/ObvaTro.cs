@@ -12,6 +12,12 @@ public enum ErrorCodes : int
 	/// The sign matters: 5000 is ERROR_OUT_OF_SERVICE but -5000 is ERROR_UNDER_CONSTRUCTION.
 	/// </summary>
 	SUCCESS = 0,
+	// The other names the handlers give success.
+	NONE = SUCCESS,
+	OK = SUCCESS,
+	E_OK = SUCCESS,
+	Error_OK = SUCCESS,
+	ERROR_SUCCESS = SUCCESS,
 	// Client Error
 	ERROR_NOT_CONNECTED_NETWORK = 20002,		// 네트워크 연결 끊어짐
 	ERROR_LOST_NETWORK_CONNECT = 20003,			// 네트워크 연결 실패

@@ -1,5 +1,4 @@
 using System.Collections;
-using NPatch.Launcher.Task;
 using System;
 using UnityEngine;
 
