@@ -25,8 +25,6 @@ namespace UnityEngine
             get { return Engine.SystemLanguage; }
         }
 
-        public static string loadedLevelName { get; internal set; }
-
         public static string persistentDataPath
         {
             get { return Engine.PersistentDataPath; }
@@ -83,7 +81,6 @@ namespace UnityEngine
         internal static void ResetState()
         {
             logCallback = null;
-            loadedLevelName = null;
         }
     }
 }

@@ -61,11 +61,6 @@ namespace UnityEngine
             return owner.GetComponent<T>();
         }
 
-        public Component GetComponent(string type)
-        {
-            return owner.GetComponent(type);
-        }
-
         public T[] GetComponents<T>()
         {
             return owner.GetComponents<T>();
@@ -86,11 +81,6 @@ namespace UnityEngine
             return owner.GetComponentsInChildren<T>(includeInactive);
         }
 
-        public T GetComponentInParent<T>()
-        {
-            return owner.GetComponentInParent<T>();
-        }
-
         public void SendMessage(string methodName)
         {
             owner.SendMessage(methodName);
@@ -106,9 +96,5 @@ namespace UnityEngine
             owner.SendMessage(methodName, value, options);
         }
 
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            owner.BroadcastMessage(methodName, parameter, options);
-        }
     }
 }

@@ -41,7 +41,6 @@ namespace UnityEngine
             public MonoBehaviour target;
             public string method;
             public float due;
-            public float repeat;
         }
 
         class PendingDestroy
@@ -74,10 +73,8 @@ namespace UnityEngine
             scenes[name] = build;
         }
 
-        public static IEnumerable<string> SceneNames
-        {
-            get { return scenes.Keys; }
-        }
+        // The scene the last non-additive load made.
+        public static string LoadedLevel { get; private set; }
 
         // Every live object of the scene, in creation order.
         public static IEnumerable<GameObject> SceneObjects()
@@ -147,6 +144,7 @@ namespace UnityEngine
             pendingLoads.Clear();
             scenes.Clear();
             OpenedUrls.Clear();
+            LoadedLevel = null;
             QuitRequested = false;
             Time.time = 0f;
             Time.realtimeSinceStartup = 0f;
@@ -271,24 +269,13 @@ namespace UnityEngine
             coroutines.RemoveAll(c => c.finished || c.owner.destroyed);
         }
 
-        internal static void AddInvoke(MonoBehaviour target, string method, float delay, float repeat)
+        internal static void AddInvoke(MonoBehaviour target, string method, float delay)
         {
             Invocation i = new Invocation();
             i.target = target;
             i.method = method;
             i.due = Time.time + delay;
-            i.repeat = repeat;
             invokes.Add(i);
-        }
-
-        internal static void CancelInvokes(MonoBehaviour target, string method)
-        {
-            invokes.RemoveAll(i => i.target == target && (method == null || i.method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour target, string method)
-        {
-            return invokes.Exists(i => i.target == target && i.method == method);
         }
 
         static void RunInvokes()
@@ -300,12 +287,9 @@ namespace UnityEngine
                     invokes.Remove(i);
                     continue;
                 }
-                if (Time.time < i.due || !invokes.Contains(i))
+                if (Time.time < i.due)
                     continue;
-                if (i.repeat > 0f)
-                    i.due += i.repeat;
-                else
-                    invokes.Remove(i);
+                invokes.Remove(i);
                 Messages.Call(i.target, i.method, null);
             }
         }
@@ -385,7 +369,7 @@ namespace UnityEngine
                 if (mb.awoken)
                     Messages.Call(mb, "OnDestroy", null);
                 StopCoroutines(mb, r => true);
-                CancelInvokes(mb, null);
+                invokes.RemoveAll(i => ReferenceEquals(i.target, mb));
                 RemoveRef(behaviours, mb);
             }
             c.destroyed = true;
@@ -435,7 +419,7 @@ namespace UnityEngine
                         if (!go.destroyed && go.transform.parent == null && !go.keepOnLoad)
                             DestroyNow(go);
                     }
-                    Application.loadedLevelName = load.name;
+                    LoadedLevel = load.name;
                 }
                 build();
                 if (load.operation != null)

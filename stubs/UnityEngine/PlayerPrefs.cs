@@ -55,7 +55,7 @@ namespace UnityEngine
         }
 
         // Writes every value to the file.
-        public static void Save()
+        static void Save()
         {
             string path = Engine.PlayerPrefsPath;
             Directory.CreateDirectory(Path.GetDirectoryName(Path.GetFullPath(path)));

@@ -12,9 +12,5 @@ namespace UnityEngine
             return so;
         }
 
-        public static T CreateInstance<T>() where T : ScriptableObject
-        {
-            return (T)CreateInstance(typeof(T));
-        }
     }
 }

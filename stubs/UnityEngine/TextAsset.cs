@@ -27,9 +27,5 @@ namespace UnityEngine
             }
         }
 
-        public override string ToString()
-        {
-            return text;
-        }
     }
 }

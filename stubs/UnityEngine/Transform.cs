@@ -127,37 +127,6 @@ namespace UnityEngine
             return children[index];
         }
 
-        public int GetSiblingIndex()
-        {
-            return parentTransform == null ? 0 : Engine.IndexOfRef(parentTransform.children, this);
-        }
-
-        public void SetAsFirstSibling()
-        {
-            if (parentTransform == null)
-                return;
-            Engine.RemoveRef(parentTransform.children, this);
-            parentTransform.children.Insert(0, this);
-        }
-
-        public void SetAsLastSibling()
-        {
-            if (parentTransform == null)
-                return;
-            Engine.RemoveRef(parentTransform.children, this);
-            parentTransform.children.Add(this);
-        }
-
-        public bool IsChildOf(Transform ancestor)
-        {
-            for (Transform t = this; t != null; t = t.parentTransform)
-            {
-                if (t == ancestor)
-                    return true;
-            }
-            return false;
-        }
-
         // Finds a descendant by a "/"-separated path of child names.
         public Transform Find(string path)
         {
@@ -193,27 +162,17 @@ namespace UnityEngine
                 child.SetParent(null, true);
         }
 
-        public Vector3 TransformPoint(Vector3 point)
+        internal Vector3 TransformPoint(Vector3 point)
         {
             Vector3 p = localRotation * Vector3.Scale(localScale, point) + localPosition;
             return parentTransform == null ? p : parentTransform.TransformPoint(p);
         }
 
-        public Vector3 InverseTransformPoint(Vector3 point)
+        internal Vector3 InverseTransformPoint(Vector3 point)
         {
             Vector3 p = parentTransform == null ? point : parentTransform.InverseTransformPoint(point);
             Vector3 q = Quaternion.Inverse(localRotation) * (p - localPosition);
             return new Vector3(Divide(q.x, localScale.x), Divide(q.y, localScale.y), Divide(q.z, localScale.z));
-        }
-
-        public Vector3 TransformDirection(Vector3 direction)
-        {
-            return rotation * direction;
-        }
-
-        public void Translate(Vector3 translation)
-        {
-            localPosition = localPosition + localRotation * translation;
         }
 
         public void Rotate(float xAngle, float yAngle, float zAngle)

@@ -28,11 +28,8 @@ namespace UnityEngine
         // With postData the request is a POST (form content type unless the headers name one).
         public WWW(string url, byte[] postData, Dictionary<string, string> headers)
         {
-            this.url = url;
             request = Fetch(url, postData, headers);
         }
-
-        public string url { get; private set; }
 
         public bool isDone
         {
