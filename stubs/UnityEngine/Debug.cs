@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine's Debug: log messages written to the console and handed to Application's log callback (written from the game's calls).
 using System;
+using System.IO;
 
 namespace UnityEngine
 {
@@ -28,12 +29,13 @@ namespace UnityEngine
         static void Write(object message, LogType type, string stackTrace)
         {
             string text = message == null ? "Null" : message.ToString();
+            TextWriter output = Engine.LogOutput;
             if (type == LogType.Log)
-                Console.WriteLine(text);
+                output.WriteLine(text);
             else
-                Console.WriteLine("[" + type + "] " + text);
+                output.WriteLine("[" + type + "] " + text);
             if (type == LogType.Exception)
-                Console.WriteLine(stackTrace);
+                output.WriteLine(stackTrace);
             Application.ReportLog(text, stackTrace, type);
         }
     }

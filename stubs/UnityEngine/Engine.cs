@@ -24,6 +24,9 @@ namespace UnityEngine
         // The device language Application.systemLanguage reports.
         public static SystemLanguage SystemLanguage = SystemLanguage.ChineseSimplified;
 
+        // Where Debug.Log* writes (the console unless the host sets another writer, e.g. TextWriter.Null).
+        public static TextWriter LogOutput = Console.Out;
+
         // What Application.OpenURL was asked to open, and whether Application.Quit was called.
         public static readonly List<string> OpenedUrls = new List<string>();
         public static bool QuitRequested;

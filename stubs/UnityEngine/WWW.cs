@@ -1,5 +1,6 @@
 // Stand-in for UnityEngine's WWW: a download or form post over System.Net.Http (file:// read from disk), which a coroutine can wait on (written from the game's calls).
-// The request runs in the background; reading error or bytes before it is done waits for it to finish.
+// The request runs in the background from the constructor; the first question about it (isDone, error, bytes, or a
+// coroutine waiting on it) waits for it to finish, so a run does not depend on how fast the network answers.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -33,7 +34,11 @@ namespace UnityEngine
 
         public bool isDone
         {
-            get { return request.IsCompleted; }
+            get
+            {
+                Wait();
+                return true;
+            }
         }
 
         // Null on success, else the failure (an HTTP status such as "404 Not Found").
