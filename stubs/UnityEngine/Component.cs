@@ -28,6 +28,21 @@ namespace UnityEngine
             get { return owner.GetComponent<Collider>(); }
         }
 
+        public Camera camera
+        {
+            get { return owner.GetComponent<Camera>(); }
+        }
+
+        public ParticleSystem particleSystem
+        {
+            get { return owner.GetComponent<ParticleSystem>(); }
+        }
+
+        public Animation animation
+        {
+            get { return owner.GetComponent<Animation>(); }
+        }
+
         public override string name
         {
             get { return owner == null ? base.name : owner.name; }

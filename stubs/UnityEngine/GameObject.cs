@@ -49,10 +49,20 @@ namespace UnityEngine
             get { return this; }
         }
 
-        // Unity's shortcut to the object's Renderer (null when it has none).
+        // Unity's shortcuts to the object's component of each kind (null when it has none).
         public Renderer renderer
         {
             get { return GetComponent<Renderer>(); }
+        }
+
+        public Animation animation
+        {
+            get { return GetComponent<Animation>(); }
+        }
+
+        public AudioSource audio
+        {
+            get { return GetComponent<AudioSource>(); }
         }
 
         public int layer { get; set; }
