@@ -400,14 +400,12 @@ namespace UnityEngine
             pendingLoads.Add(load);
         }
 
-        // Loads the queued levels whose operation may activate: a non-additive load first destroys
+        // Loads the queued levels: a non-additive load first destroys
         // every object not kept with DontDestroyOnLoad.
         static void RunLevelLoads()
         {
             foreach (LevelLoad load in pendingLoads.ToArray())
             {
-                if (load.operation != null && !load.operation.allowSceneActivation)
-                    continue;
                 pendingLoads.Remove(load);
                 Action build;
                 if (!scenes.TryGetValue(load.name, out build))

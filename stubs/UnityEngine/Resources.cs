@@ -12,6 +12,7 @@ namespace UnityEngine
     {
         static readonly string[] textExtensions = { ".txt", ".bytes", ".json", ".csv", ".xml" };
         static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
+        static readonly HashSet<string> reading = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 
         public static Object Load(string path)
         {
@@ -24,7 +25,17 @@ namespace UnityEngine
             Object asset;
             if (!cache.TryGetValue(path, out asset) || !asset)
             {
-                asset = Read(path);
+                // A view that refers back to itself (through others) gets null there instead of looping.
+                if (!reading.Add(path))
+                    return null;
+                try
+                {
+                    asset = Read(path);
+                }
+                finally
+                {
+                    reading.Remove(path);
+                }
                 if (asset == null)
                     return null;
                 cache[path] = asset;
