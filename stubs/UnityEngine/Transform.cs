@@ -10,6 +10,11 @@ namespace UnityEngine
         internal readonly List<Transform> children = new List<Transform>();
         Transform parentTransform;
 
+        // Only a GameObject makes its Transform.
+        internal Transform()
+        {
+        }
+
         public Vector3 localPosition { get; set; }
 
         public Quaternion localRotation { get; set; } = Quaternion.identity;

@@ -32,7 +32,11 @@ namespace UnityEngine
             string typeName = (string)entry["type"];
             Object asset;
             if (typeName == null || typeName == "GameObject")
-                return BuildView(entry);
+            {
+                GameObject view = BuildView(entry);
+                view.name = name;
+                return view;
+            }
             if (typeName == "TextAsset")
             {
                 asset = new TextAsset(Encoding.UTF8.GetBytes((string)entry["text"] ?? ""));
