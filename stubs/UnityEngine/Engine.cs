@@ -24,6 +24,9 @@ namespace UnityEngine
         // The device language Application.systemLanguage reports.
         public static SystemLanguage SystemLanguage = SystemLanguage.ChineseSimplified;
 
+        // Where Debug.Log* writes (the console unless the host sets another writer, e.g. TextWriter.Null).
+        public static TextWriter LogOutput = Console.Out;
+
         // What Application.OpenURL was asked to open, and whether Application.Quit was called.
         public static readonly List<string> OpenedUrls = new List<string>();
         public static bool QuitRequested;
@@ -41,7 +44,6 @@ namespace UnityEngine
             public MonoBehaviour target;
             public string method;
             public float due;
-            public float repeat;
         }
 
         class PendingDestroy
@@ -74,10 +76,8 @@ namespace UnityEngine
             scenes[name] = build;
         }
 
-        public static IEnumerable<string> SceneNames
-        {
-            get { return scenes.Keys; }
-        }
+        // The scene the last non-additive load made.
+        public static string LoadedLevel { get; private set; }
 
         // Every live object of the scene, in creation order.
         public static IEnumerable<GameObject> SceneObjects()
@@ -147,6 +147,7 @@ namespace UnityEngine
             pendingLoads.Clear();
             scenes.Clear();
             OpenedUrls.Clear();
+            LoadedLevel = null;
             QuitRequested = false;
             Time.time = 0f;
             Time.realtimeSinceStartup = 0f;
@@ -271,24 +272,13 @@ namespace UnityEngine
             coroutines.RemoveAll(c => c.finished || c.owner.destroyed);
         }
 
-        internal static void AddInvoke(MonoBehaviour target, string method, float delay, float repeat)
+        internal static void AddInvoke(MonoBehaviour target, string method, float delay)
         {
             Invocation i = new Invocation();
             i.target = target;
             i.method = method;
             i.due = Time.time + delay;
-            i.repeat = repeat;
             invokes.Add(i);
-        }
-
-        internal static void CancelInvokes(MonoBehaviour target, string method)
-        {
-            invokes.RemoveAll(i => i.target == target && (method == null || i.method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour target, string method)
-        {
-            return invokes.Exists(i => i.target == target && i.method == method);
         }
 
         static void RunInvokes()
@@ -300,12 +290,9 @@ namespace UnityEngine
                     invokes.Remove(i);
                     continue;
                 }
-                if (Time.time < i.due || !invokes.Contains(i))
+                if (Time.time < i.due)
                     continue;
-                if (i.repeat > 0f)
-                    i.due += i.repeat;
-                else
-                    invokes.Remove(i);
+                invokes.Remove(i);
                 Messages.Call(i.target, i.method, null);
             }
         }
@@ -385,7 +372,7 @@ namespace UnityEngine
                 if (mb.awoken)
                     Messages.Call(mb, "OnDestroy", null);
                 StopCoroutines(mb, r => true);
-                CancelInvokes(mb, null);
+                invokes.RemoveAll(i => ReferenceEquals(i.target, mb));
                 RemoveRef(behaviours, mb);
             }
             c.destroyed = true;
@@ -413,14 +400,12 @@ namespace UnityEngine
             pendingLoads.Add(load);
         }
 
-        // Loads the queued levels whose operation may activate: a non-additive load first destroys
+        // Loads the queued levels: a non-additive load first destroys
         // every object not kept with DontDestroyOnLoad.
         static void RunLevelLoads()
         {
             foreach (LevelLoad load in pendingLoads.ToArray())
             {
-                if (load.operation != null && !load.operation.allowSceneActivation)
-                    continue;
                 pendingLoads.Remove(load);
                 Action build;
                 if (!scenes.TryGetValue(load.name, out build))
@@ -435,7 +420,7 @@ namespace UnityEngine
                         if (!go.destroyed && go.transform.parent == null && !go.keepOnLoad)
                             DestroyNow(go);
                     }
-                    Application.loadedLevelName = load.name;
+                    LoadedLevel = load.name;
                 }
                 build();
                 if (load.operation != null)
