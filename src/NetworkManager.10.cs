@@ -21,6 +21,34 @@ public partial class NetworkManager : MonoBehaviour
 		return _Send.Invoke( NetworkDefine.urlGameServer, PACKET, OnSetEquipmentList );
 	}
 
+	private void OnSetEquipmentList(string postString, string responseString)
+	{
+		Packet_SET_EQUIPMENT_LIST p = UtilFunc.JsonDeserialize<Packet_SET_EQUIPMENT_LIST>(postString);
+		Result_SET_EQUIPMENT_LIST r = ParseRecievePacket<Result_SET_EQUIPMENT_LIST>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		ApplyLordInfo(r.lord_info);
+		List<long> equipmentIDs = new List<long>();
+		foreach (EquipEquipmentInfo equip in r.equips)
+		{
+			if (equip.crs_idx > 0)
+			{
+				InventoryEquipmentManager.instance.SetEquipItem(equip.crs_idx, equip.equip_idx);
+			}
+			else
+			{
+				InventoryEquipmentManager.instance.UnSetEquipItem(equip.equip_idx);
+			}
+			equipmentIDs.Add(equip.equip_idx);
+		}
+		UpdateAchievements(null, false, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
+		EventGenerator.instance.UpdateMultipleEquipInventory(MultipleEquipInventoryEventType.SetEquipments, equipmentIDs, true);
+	}
+
 	public bool SendSetRune(long crs_idx, long equip_idx, bool useJewelry = false, string shopCode = "")
 	{
 		// Only the creature and rune indices are sent. useJewelry and shopCode are accepted but
@@ -30,6 +58,35 @@ public partial class NetworkManager : MonoBehaviour
 		PACKET.rune_idx = equip_idx;
 
 		return _Send.Invoke( NetworkDefine.urlGameServer, PACKET, OnSetRune );
+	}
+
+	private void OnSetRune(string postString, string responseString)
+	{
+		Packet_RUNE_MOUNT p = UtilFunc.JsonDeserialize<Packet_RUNE_MOUNT>(postString);
+		Result_RUNE_MOUNT r = ParseRecievePacket<Result_RUNE_MOUNT>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		ApplyLordInfo(r.lord_info);
+		// Each rune comes back with the creature that now wears it; a rune on no creature was taken off.
+		List<long> runeIDs = new List<long>();
+		foreach (RuneInfo rune in r.runes)
+		{
+			if (rune.crs_idx > 0)
+			{
+				InventoryRuneManager.instance.SetRuneItem(rune.crs_idx, rune.rune_idx);
+			}
+			else
+			{
+				InventoryRuneManager.instance.UnSetRuneItem(rune.rune_idx);
+			}
+			runeIDs.Add(rune.rune_idx);
+		}
+		UpdateAchievements(null, false, r.permanent_achieve_arr, null, null, null);
+		EventGenerator.instance.UpdateMultipleRuneInventory(MultipleRuneInventoryEventType.SetRunes, runeIDs, true);
 	}
 
 	public bool SendTakeOffRune(long crs_idx, List<int> slot_list, string shop_code)
@@ -43,6 +100,35 @@ public partial class NetworkManager : MonoBehaviour
 		return _Send.Invoke (NetworkDefine.urlGameServer, PACKET, OnTakeOffRune);
 	}
 
+	private void OnTakeOffRune(string postString, string responseString)
+	{
+		Packet_RUNE_UNDRESS p = UtilFunc.JsonDeserialize<Packet_RUNE_UNDRESS>(postString);
+		Result_RUNE_UNDRESS r = ParseRecievePacket<Result_RUNE_UNDRESS>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		ApplyLordInfo(r.lord_info);
+		// Each rune comes back with the creature that now wears it; a rune on no creature was taken off.
+		List<long> runeIDs = new List<long>();
+		foreach (RuneInfo rune in r.runes)
+		{
+			if (rune.crs_idx > 0)
+			{
+				InventoryRuneManager.instance.SetRuneItem(rune.crs_idx, rune.rune_idx);
+			}
+			else
+			{
+				InventoryRuneManager.instance.UnSetRuneItem(rune.rune_idx);
+			}
+			runeIDs.Add(rune.rune_idx);
+		}
+		UpdateAchievements(null, false, r.permanent_achieve_arr, null, null, null);
+		EventGenerator.instance.UpdateMultipleRuneInventory(MultipleRuneInventoryEventType.SetRunes, runeIDs, true);
+	}
+
 	public bool SendExchangeRune(long crs_idx_01, long crs_idx_02, List<int> slot_list, string shop_code)
 	{
 		Packet_RUNE_SWAP PACKET = new Packet_RUNE_SWAP ();
@@ -51,6 +137,35 @@ public partial class NetworkManager : MonoBehaviour
 		PACKET.slot_list = slot_list.ToArray ();
 		PACKET.shop_code = shop_code;
 		return _Send.Invoke (NetworkDefine.urlGameServer, PACKET, OnExchangeRune);
+	}
+
+	private void OnExchangeRune(string postString, string responseString)
+	{
+		Packet_RUNE_SWAP p = UtilFunc.JsonDeserialize<Packet_RUNE_SWAP>(postString);
+		Result_RUNE_SWAP r = ParseRecievePacket<Result_RUNE_SWAP>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		ApplyLordInfo(r.lord_info);
+		// Each rune comes back with the creature that now wears it; a rune on no creature was taken off.
+		List<long> runeIDs = new List<long>();
+		foreach (RuneInfo rune in r.runes)
+		{
+			if (rune.crs_idx > 0)
+			{
+				InventoryRuneManager.instance.SetRuneItem(rune.crs_idx, rune.rune_idx);
+			}
+			else
+			{
+				InventoryRuneManager.instance.UnSetRuneItem(rune.rune_idx);
+			}
+			runeIDs.Add(rune.rune_idx);
+		}
+		UpdateAchievements(null, false, r.permanent_achieve_arr, null, null, null);
+		EventGenerator.instance.UpdateMultipleRuneInventory(MultipleRuneInventoryEventType.SetRunes, runeIDs, true);
 	}
 
 	public bool SendTranscendEquipmentByEquipment(long equip_base_idx, long equip_material_idx)
@@ -78,6 +193,35 @@ public partial class NetworkManager : MonoBehaviour
 		return _Send.Invoke (NetworkDefine.urlGameServer, PACKET, OnTranscendEquipmentByEquipment);
 	}
 
+	private void OnTranscendEquipmentByEquipment(string postString, string responseString)
+	{
+		Packet_TRANSCEND_EQUIPMENT p = UtilFunc.JsonDeserialize<Packet_TRANSCEND_EQUIPMENT>(postString);
+		Result_TRANSCEND_EQUIPMENT r = ParseRecievePacket<Result_TRANSCEND_EQUIPMENT>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		LordUser lordUser = LordUserManager.instance.lordUser;
+		GameStatistics.instance.Gold("장비 초월", r.left_gold - lordUser.gold);
+		lordUser.SetGold(r.left_gold, r.left_cash_gold);
+		EventGenerator.instance.UpdateLordInfo(LordFlag.Gold);
+
+		// The material is either another equipment (used up) or an item (count updated).
+		if (r.item_used != null)
+		{
+			InventoryItemManager.instance.UpdateItem(r.item_used);
+		}
+		else
+		{
+			InventoryEquipmentManager.instance.RemoveItem(r.stuff_idx);
+		}
+		InventoryEquipmentManager.instance.UpdateItem(r.equipment);
+		UpdateAchievements(null, false, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
+		EventGenerator.instance.UpdateEquipInventory(EquipInventoryEventType.CompleteTranscend, r.equipment.equip_idx, true);
+	}
+
 	#endregion
 
 	#region Costume
@@ -89,6 +233,28 @@ public partial class NetworkManager : MonoBehaviour
 		PACKET.crs_idx = creatureInstanceID;
 
 		return _Send.Invoke( NetworkDefine.urlGameServer, PACKET, OnSetCostume );
+	}
+
+	private void OnSetCostume(string postString, string responseString)
+	{
+		Packet_SET_COSTUME p = UtilFunc.JsonDeserialize<Packet_SET_COSTUME>(postString);
+		Result_SET_COSTUME r = ParseRecievePacket<Result_SET_COSTUME>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		if (r.unset_costume != null)
+		{
+			InventoryCostumeManager.instance.UpdateItem(r.unset_costume);
+		}
+		if (r.set_costume != null)
+		{
+			InventoryCostumeManager.instance.UpdateItem(r.set_costume);
+		}
+		AttackTeamManager.instance.ReCreateMember(p.crs_idx);
+		InventoryCostumeManager.instance.UpdateGUIList();
 	}
 
 	#endregion
@@ -105,6 +271,25 @@ public partial class NetworkManager : MonoBehaviour
 		return _Send.Invoke( NetworkDefine.urlGameServer, PACKET, OnSoulGearMake );
 	}
 
+	private void OnSoulGearMake(string postString, string responseString)
+	{
+		Packet_SOULGEAR_MAKE p = UtilFunc.JsonDeserialize<Packet_SOULGEAR_MAKE>(postString);
+		Result_SOULGEAR_MAKE r = ParseRecievePacket<Result_SOULGEAR_MAKE>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		foreach (ItemInfo item in r.item_list)
+		{
+			InventoryItemManager.instance.UpdateItem(item);
+		}
+		InventorySoulGearData soulGearData = new InventorySoulGearData(r.soulgear, true);
+		InventorySoulGearManager.instance.AddItem(soulGearData);
+		EventGenerator.instance.UpdateInventoryCreature(CreatureInventoryEventType.UpdateSoulGearEquip, -1, true);
+	}
+
 	public bool SendSetSoulGear(long creatureInstanceID, long soulGearInstanceID)
 	{
 		Packet_SOULGEAR_SET PACKET = new Packet_SOULGEAR_SET ();
@@ -114,6 +299,23 @@ public partial class NetworkManager : MonoBehaviour
 		return _Send.Invoke( NetworkDefine.urlGameServer, PACKET, OnSetSoulGear );
 	}
 
+	private void OnSetSoulGear(string postString, string responseString)
+	{
+		Packet_SOULGEAR_SET p = UtilFunc.JsonDeserialize<Packet_SOULGEAR_SET>(postString);
+		ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		// The reply carries no data: the soul gear is moved onto the creature named in the request.
+		InventorySoulGearData soulGearData = InventorySoulGearManager.instance.GetItem(p.sg_idx);
+		soulGearData.SetEquipCreature(p.crs_idx);
+		AttackTeamManager.instance.ReCreateMember(p.crs_idx);
+		EventGenerator.instance.UpdateInventoryCreature(CreatureInventoryEventType.UpdateSoulGearEquip, p.crs_idx, true);
+	}
+
 	public bool SendSoulGearEnchant(long base_idx, long itemInstanceID)
 	{
 		Packet_SOULGEAR_ENCHANT PACKET = new Packet_SOULGEAR_ENCHANT ();
@@ -121,6 +323,25 @@ public partial class NetworkManager : MonoBehaviour
 		PACKET.item_idx = itemInstanceID;
 
 		return _Send.Invoke( NetworkDefine.urlGameServer, PACKET, OnSoulGearEnchant );
+	}
+
+	private void OnSoulGearEnchant(string postString, string responseString)
+	{
+		Packet_SOULGEAR_ENCHANT p = UtilFunc.JsonDeserialize<Packet_SOULGEAR_ENCHANT>(postString);
+		Result_SOULGEAR_ENCHANT r = ParseRecievePacket<Result_SOULGEAR_ENCHANT>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		ApplyLordInfo(r.lord_info);
+		foreach (ItemInfo item in r.item_list)
+		{
+			InventoryItemManager.instance.UpdateItem(item);
+		}
+		InventorySoulGearManager.instance.UpdateItem(r.soulgear);
+		EventGenerator.instance.UpdateInventoryCreature(CreatureInventoryEventType.UpdateSoulGearEquip, r.soulgear.crs_idx, r.is_win);
 	}
 
 	#endregion
@@ -133,6 +354,20 @@ public partial class NetworkManager : MonoBehaviour
 		PACKET.nick_name = nick_name;
 
 		return _Send.Invoke( NetworkDefine.urlGameServer, PACKET, OnCheckNickName );
+	}
+
+	private void OnCheckNickName(string postString, string responseString)
+	{
+		Packet_CHECK_NICK_NAME p = UtilFunc.JsonDeserialize<Packet_CHECK_NICK_NAME>(postString);
+		Result_CHECK_NICK_NAME r = ParseRecievePacket<Result_CHECK_NICK_NAME>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		// The name is free: the nickname window goes on to create the account with it.
+		EventGenerator.instance.UpdateGUI(GUIEventType.CheckNickNameSucceeded, WindowType.CreateNickname);
 	}
 
 	/// <summary>
@@ -173,6 +408,25 @@ public partial class NetworkManager : MonoBehaviour
 		return _Send.Invoke (NetworkDefine.urlGameServer, PACKET, OnTakeCreature);
 	}
 
+	private void OnTakeCreature(string postString, string responseString)
+	{
+		Packet_TAKE_CREATURE p = UtilFunc.JsonDeserialize<Packet_TAKE_CREATURE>(postString);
+		Result_TAKE_CREATURE r = ParseRecievePacket<Result_TAKE_CREATURE>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		InventoryCreatureData creatureData = new InventoryCreatureData(r.take_creature, LordType.NONE);
+		InventoryCreatureManager.instance.AddItem(creatureData);
+		InventoryCreatureManager.instance.SaveNewCreatureOptain(creatureData.instanceId);
+		GameStatistics.instance.OptainCreature("획득", creatureData);
+		RewardPopupManager.instance.AddRewardHero(creatureData, RecruitType.DNA);
+		RewardPopupManager.instance.PlayReward();
+		EventGenerator.instance.UpdateInventoryCreature(CreatureInventoryEventType.OptainHeroFromGene, creatureData.instanceId, true);
+	}
+
 	#endregion
 
 	#region SubStory
@@ -188,6 +442,20 @@ public partial class NetworkManager : MonoBehaviour
 		return _Send.Invoke( NetworkDefine.urlGameServer, PACKET, OnReadSubStory );
 	}
 
+	private void OnReadSubStory(string postString, string responseString)
+	{
+		Packet_READ_SUB_STORY p = UtilFunc.JsonDeserialize<Packet_READ_SUB_STORY>(postString);
+		Result_READ_SUB_STORY r = ParseRecievePacket<Result_READ_SUB_STORY>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		SubScenarioClearManager.instance.SetRead(p.ss_code);
+		EventGenerator.instance.UpdateSubScenarioEvent(SubScenarioEvent.Read, p.ss_code);
+	}
+
 	/// <summary>
 	/// 서브스토리 보상 받기
 	/// </summary>
@@ -197,6 +465,29 @@ public partial class NetworkManager : MonoBehaviour
 		PACKET.ss_code = ss_code;
 
 		return _Send.Invoke( NetworkDefine.urlGameServer, PACKET, OnRecvRewardSubStory );
+	}
+
+	private void OnRecvRewardSubStory(string postString, string responseString)
+	{
+		Packet_RECV_REWARD_SUB_STORY p = UtilFunc.JsonDeserialize<Packet_RECV_REWARD_SUB_STORY>(postString);
+		Result_RECV_REWARD_SUB_STORY r = ParseRecievePacket<Result_RECV_REWARD_SUB_STORY>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		ApplyLordInfo(r.lord_info);
+		if (r.add_equip != null)
+		{
+			InventoryEquipmentData equipData = new InventoryEquipmentData(r.add_equip);
+			InventoryEquipmentManager.instance.AddItem(equipData);
+			InventoryEquipmentManager.instance.SaveNewEquipmentOptain(equipData.instanceId);
+		}
+		UpdateEquipBooks(r.equip_books);
+		UpdateAchievements(null, false, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
+		SubScenarioClearManager.instance.SetReward(p.ss_code);
+		EventGenerator.instance.UpdateSubScenarioEvent(SubScenarioEvent.Reawrd, p.ss_code);
 	}
 
 	/// <summary>
@@ -286,6 +577,27 @@ public partial class NetworkManager : MonoBehaviour
 		return isSuccess;
 	}
 
+	private void OnGetMailInfoOnLogin(string postString, string responseString)
+	{
+		Packet_GET_MAIL_INFO p = UtilFunc.JsonDeserialize<Packet_GET_MAIL_INFO>(postString);
+		Result_GET_MAIL_INFO r = ParseRecievePacket<Result_GET_MAIL_INFO>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			RemovePacketResend(r.CMD);
+			networkContentHelper.ProcessLogin();
+			return;
+		}
+
+		MailManager.instance.UpdateMailCount(r.mail_count_list, r.mail_expire_count);
+		if (MailManager.instance.HasNewMail())
+		{
+			EventGenerator.instance.UpdateMenuNotify(MenuNotifyType.MailNewRewardGet, true);
+		}
+		RemovePacketResend(r.CMD);
+		networkContentHelper.ProcessLogin();
+	}
+
 	/// <summary>
 	/// 우편함 정보 조회
 	/// </summary>
@@ -306,6 +618,26 @@ public partial class NetworkManager : MonoBehaviour
 		return false;
 	}
 
+	private void OnGetMailInfo(string postString, string responseString)
+	{
+		PacketLockManager.instance.waitingServerTime = 3f;
+
+		Packet_GET_MAIL_INFO p = UtilFunc.JsonDeserialize<Packet_GET_MAIL_INFO>(postString);
+		Result_GET_MAIL_INFO r = ParseRecievePacket<Result_GET_MAIL_INFO>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		MailManager.instance.UpdateMailCount(r.mail_count_list, r.mail_expire_count);
+		if (MailManager.instance.HasNewMail())
+		{
+			EventGenerator.instance.UpdateMenuNotify(MenuNotifyType.MailNewRewardGet, true);
+		}
+		EventGenerator.instance.UpdateMail(MailEventType.UpdateMailCount);
+	}
+
 	/// <summary>
 	/// 우편 리스트 받아오기
 	/// </summary>
@@ -324,6 +656,26 @@ public partial class NetworkManager : MonoBehaviour
 		}
 
 		return false;
+	}
+
+	private void OnGetMailList(string postString, string responseString)
+	{
+		PacketLockManager.instance.waitingServerTime = 3f;
+
+		Packet_GET_MAIL_LIST p = UtilFunc.JsonDeserialize<Packet_GET_MAIL_LIST>(postString);
+		Result_GET_MAIL_LIST r = ParseRecievePacket<Result_GET_MAIL_LIST>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		MailBox mailBox = MailManager.instance.GetMailBox((MailKind)p.mail_kind);
+		foreach (Mail mail in r.mails)
+		{
+			mailBox.AddMail(new MailInfo(mail));
+		}
+		EventGenerator.instance.UpdateMail(MailEventType.UpdateMailList, p.mail_kind);
 	}
 
 	#endregion
@@ -347,6 +699,26 @@ public partial class NetworkManager : MonoBehaviour
 		return false;
 	}
 
+	private void OnSearchFriend(string postString, string responseString)
+	{
+		PacketLockManager.instance.waitingServerTime = 3f;
+
+		Packet_REQ_SEARCH_FRIEND p = UtilFunc.JsonDeserialize<Packet_REQ_SEARCH_FRIEND>(postString);
+		Result_REQ_SEARCH_FRIEND r = ParseRecievePacket<Result_REQ_SEARCH_FRIEND>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		FriendManager.instance.Clear(FriendType.Search);
+		foreach (LordFriend friend in r.friend_lists)
+		{
+			FriendManager.instance.AddFriend(FriendType.Search, new FriendInfo(friend, FriendType.Search));
+		}
+		EventGenerator.instance.UpdateFriend(FriendEventType.UpdateSearchList, -1);
+	}
+
 	public bool SendSearchOtherLord(string nickName = "")
 	{
 		Packet_REQ_SEARCH_FRIEND PACKET = new Packet_REQ_SEARCH_FRIEND ();
@@ -361,6 +733,26 @@ public partial class NetworkManager : MonoBehaviour
 		return false;
 	}
 
+	private void OnSearchOtherLord(string postString, string responseString)
+	{
+		PacketLockManager.instance.waitingServerTime = 3f;
+
+		Packet_REQ_SEARCH_FRIEND p = UtilFunc.JsonDeserialize<Packet_REQ_SEARCH_FRIEND>(postString);
+		Result_REQ_SEARCH_FRIEND r = ParseRecievePacket<Result_REQ_SEARCH_FRIEND>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		FriendManager.instance.Clear(FriendType.Search);
+		foreach (LordFriend friend in r.friend_lists)
+		{
+			FriendManager.instance.AddFriend(FriendType.Search, new FriendInfo(friend, FriendType.Search));
+		}
+		EventGenerator.instance.UpdateFriend(FriendEventType.SearchOtherLord, -1);
+	}
+
 	/// <summary>
 	/// 친구 요청 보내기
 	/// </summary>
@@ -370,6 +762,20 @@ public partial class NetworkManager : MonoBehaviour
 		PACKET.req_lord_idx = userID;
 
 		return _Send.Invoke ( NetworkDefine.urlGameServer, PACKET, OnReqAddFriend );
+	}
+
+	private void OnReqAddFriend(string postString, string responseString)
+	{
+		Packet_REQ_ADD_FRIEND p = UtilFunc.JsonDeserialize<Packet_REQ_ADD_FRIEND>(postString);
+		Result_REQ_ADD_FRIEND r = ParseRecievePacket<Result_REQ_ADD_FRIEND>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		FriendManager.instance.RequestAddFriend(p.req_lord_idx);
+		EventGenerator.instance.UpdateFriend(FriendEventType.RequestBeFriend, p.req_lord_idx);
 	}
 
 	/// <summary>
@@ -385,6 +791,26 @@ public partial class NetworkManager : MonoBehaviour
 		return _Send.Invoke( NetworkDefine.urlGameServer, PACKET, OnAcceptFriend );
 	}
 
+	private void OnAcceptFriend(string postString, string responseString)
+	{
+		Packet_ACCEPT_FRIEND p = UtilFunc.JsonDeserialize<Packet_ACCEPT_FRIEND>(postString);
+		Result_ACCEPT_FRIEND r = ParseRecievePacket<Result_ACCEPT_FRIEND>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		FriendManager.instance.RemoveFriend(FriendType.MakeFriend, p.friend_idx);
+		if (p.accept)
+		{
+			FriendManager.instance.AddFriend(FriendType.Game, new FriendInfo(r.friend_data, FriendType.Game));
+			FriendManager.instance.UpdateGameFriendListCache();
+			GameStatistics.instance.FriendCount();
+		}
+		EventGenerator.instance.UpdateFriend(p.accept ? FriendEventType.AcceptFriend : FriendEventType.RefuseFriend, p.friend_idx);
+	}
+
 	/// <summary>
 	/// 친구 삭제
 	/// </summary>
@@ -397,6 +823,21 @@ public partial class NetworkManager : MonoBehaviour
 		return _Send.Invoke(NetworkDefine.urlGameServer, PACKET, OnRemoveFriend);
 	}
 
+	private void OnRemoveFriend(string postString, string responseString)
+	{
+		Packet_REQ_REMOVE_FRIEND p = UtilFunc.JsonDeserialize<Packet_REQ_REMOVE_FRIEND>(postString);
+		Result_REQ_REMOVE_FRIEND r = ParseRecievePacket<Result_REQ_REMOVE_FRIEND>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		FriendManager.instance.RemoveFriend(FriendType.Game, p.req_lord_idx);
+		FriendManager.instance.UpdateGameFriendListCache();
+		EventGenerator.instance.UpdateFriend(FriendEventType.RemoveFriend, p.req_lord_idx);
+	}
+
 	/// <summary>
 	/// 친구에게 포인트 보내기
 	/// </summary>
@@ -407,6 +848,29 @@ public partial class NetworkManager : MonoBehaviour
 		PACKET.item_type = (int)ItemKindCode.Point;
 
 		return _Send.Invoke( NetworkDefine.urlGameServer, PACKET, OnSendMail );
+	}
+
+	private void OnSendMail(string postString, string responseString)
+	{
+		Packet_SEND_MAIL p = UtilFunc.JsonDeserialize<Packet_SEND_MAIL>(postString);
+		Result_SEND_MAIL r = ParseRecievePacket<Result_SEND_MAIL>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		// Friendship points go once a day to each friend in the request.
+		foreach (long friendID in p.recv_friend_list)
+		{
+			FriendInfo friend = FriendManager.instance.GetFriend(FriendType.Game, friendID);
+			if (friend != null)
+			{
+				friend.isSendPoint = true;
+			}
+		}
+		UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, null, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
+		EventGenerator.instance.UpdateFriend(FriendEventType.SendFriendshipPoint, -1);
 	}
 
 	/// <summary>
@@ -423,6 +887,29 @@ public partial class NetworkManager : MonoBehaviour
 		return _Send.Invoke( NetworkDefine.urlGameServer, PACKET, OnSendMailAll );
 	}
 
+	private void OnSendMailAll(string postString, string responseString)
+	{
+		Packet_SEND_MAIL p = UtilFunc.JsonDeserialize<Packet_SEND_MAIL>(postString);
+		Result_SEND_MAIL r = ParseRecievePacket<Result_SEND_MAIL>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		// Friendship points go once a day to each friend in the request.
+		foreach (long friendID in p.recv_friend_list)
+		{
+			FriendInfo friend = FriendManager.instance.GetFriend(FriendType.Game, friendID);
+			if (friend != null)
+			{
+				friend.isSendPoint = true;
+			}
+		}
+		UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, null, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
+		EventGenerator.instance.UpdateFriend(FriendEventType.SendFriendshipPointAll, -1);
+	}
+
 	/// <summary>
 	/// 친구 방문
 	/// </summary>
@@ -434,6 +921,22 @@ public partial class NetworkManager : MonoBehaviour
 		return _Send.Invoke( NetworkDefine.urlGameServer, PACKET, OnVisitFriend );
 	}
 
+	private void OnVisitFriend(string postString, string responseString)
+	{
+		Packet_VISIT_FRIEND p = UtilFunc.JsonDeserialize<Packet_VISIT_FRIEND>(postString);
+		Result_VISIT_FRIEND r = ParseRecievePacket<Result_VISIT_FRIEND>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		// The visited lord's heroes are shown through the visit caches of the inventories.
+		VisitManager.instance.SetVisitData(r.f_lord_info, r.creatures, r.creature_level_max_list, r.equipments, r.runes,
+			r.attack_teams, r.lord_mastery, r.costumes, r.all_costumes, r.soulgears, r.all_soulgears);
+		EventGenerator.instance.UpdateFriend(FriendEventType.VisitFriend, r.f_lord_info.lord_idx);
+	}
+
 	/// <summary>
 	/// 친구 용병 설정
 	/// </summary>
@@ -443,6 +946,20 @@ public partial class NetworkManager : MonoBehaviour
 		// crs_idx.
 		Packet_SET_HIRED_SOLDIER PACKET = new Packet_SET_HIRED_SOLDIER ();
 		return _Send.Invoke(NetworkDefine.urlGameServer, PACKET, OnUpdateFriendMercenary);
+	}
+
+	private void OnUpdateFriendMercenary(string postString, string responseString)
+	{
+		Packet_SET_HIRED_SOLDIER p = UtilFunc.JsonDeserialize<Packet_SET_HIRED_SOLDIER>(postString);
+		Result_SET_HIRED_SOLDIER r = ParseRecievePacket<Result_SET_HIRED_SOLDIER>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		LordUserManager.instance.lordUser.SetHiredSoldier(r.hired_soldier_idx, r.hired_soldier_deck);
+		UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, null, null, null, null);
 	}
 	#endregion
 
@@ -463,6 +980,22 @@ public partial class NetworkManager : MonoBehaviour
 		return false;
 	}
 
+	private void OnGetHiredSoldier(string postString, string responseString)
+	{
+		PacketLockManager.instance.waitingServerTime = 3f;
+
+		Packet_GET_HIRED_SOLDIER_DECK p = UtilFunc.JsonDeserialize<Packet_GET_HIRED_SOLDIER_DECK>(postString);
+		Result_GET_HIRED_SOLDIER_DECK r = ParseRecievePacket<Result_GET_HIRED_SOLDIER_DECK>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		LordUserManager.instance.lordUser.SetHiredSoldier(r.hired_soldier_idx, r.hired_soldier_deck);
+		EventGenerator.instance.UpdateExpeditionEvent(ExpeditionEvent.GetMercenary, r.hired_soldier_idx);
+	}
+
 	/// <summary>
 	/// 용병 장착
 	/// </summary>
@@ -472,6 +1005,21 @@ public partial class NetworkManager : MonoBehaviour
 		PACKET.crs_idx = crs_idx;
 
 		return _Send.Invoke( NetworkDefine.urlGameServer, PACKET, OnSetHiredSoldier );
+	}
+
+	private void OnSetHiredSoldier(string postString, string responseString)
+	{
+		Packet_SET_HIRED_SOLDIER p = UtilFunc.JsonDeserialize<Packet_SET_HIRED_SOLDIER>(postString);
+		Result_SET_HIRED_SOLDIER r = ParseRecievePacket<Result_SET_HIRED_SOLDIER>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		LordUserManager.instance.lordUser.SetHiredSoldier(r.hired_soldier_idx, r.hired_soldier_deck);
+		UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, null, null, null, null);
+		EventGenerator.instance.UpdateExpeditionEvent(ExpeditionEvent.SetMercenary, r.hired_soldier_idx);
 	}
 	#endregion
 
@@ -507,6 +1055,22 @@ public partial class NetworkManager : MonoBehaviour
 		return _Send.Invoke( NetworkDefine.urlGameServer, PACKET, OnStartExpedition );
 	}
 
+	private void OnStartExpedition(string postString, string responseString)
+	{
+		Packet_START_EXPEDITION p = UtilFunc.JsonDeserialize<Packet_START_EXPEDITION>(postString);
+		Result_START_EXPEDITION r = ParseRecievePacket<Result_START_EXPEDITION>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		LordUserManager.instance.lordUser.friendShipPoint = r.left_fp;
+		EventGenerator.instance.UpdateLordInfo(LordFlag.FriendShipPoint);
+		ExpeditionManager.instance.UpdateExpedition(r.expedition);
+		EventGenerator.instance.UpdateExpeditionEvent(ExpeditionEvent.Start, p.slot_pos);
+	}
+
 	/// <summary>
 	/// 출정 보상 받기
 	/// </summary>
@@ -519,6 +1083,48 @@ public partial class NetworkManager : MonoBehaviour
 		PACKET.use_cash = useCash;
 		return _Send.Invoke( NetworkDefine.urlGameServer, PACKET, OnRewardExpedition );
 	}
+
+	private void OnRewardExpedition(string postString, string responseString)
+	{
+		Packet_EXPEDITION_RESULT p = UtilFunc.JsonDeserialize<Packet_EXPEDITION_RESULT>(postString);
+		Result_EXPEDITION_RESULT r = ParseRecievePacket<Result_EXPEDITION_RESULT>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		ApplyLordInfo(r.lord_info);
+		if (r.creature_info != null)
+		{
+			InventoryCreatureManager.instance.UpdateItem(r.creature_info.crs_idx, r.creature_info);
+			EventGenerator.instance.UpdateInventoryCreature(CreatureInventoryEventType.ExpeditionReward, r.creature_info.crs_idx, true);
+		}
+		if (r.event_coin_info != null)
+		{
+			LordUserManager.instance.lordUser.SetEventCoin(r.event_coin_info.ecoin_code, r.event_coin_info.ecoin_count);
+			EventGenerator.instance.UpdateLordInfo(LordFlag.EventCoin);
+		}
+		if (r.gene != null)
+		{
+			GeneDataManager.instance.UpdateGene(r.gene);
+		}
+		if (r.gene_creature != null)
+		{
+			InventoryCreatureData creatureData = new InventoryCreatureData(r.gene_creature, LordType.NONE);
+			InventoryCreatureManager.instance.AddItem(creatureData);
+			RewardPopupManager.instance.AddRewardHero(creatureData, RecruitType.DNA);
+			RewardPopupManager.instance.PlayReward();
+		}
+		if (r.item != null)
+		{
+			InventoryItemManager.instance.UpdateItem(r.item);
+			EventGenerator.instance.UpdateExpeditionEvent(ExpeditionEvent.DiscoverArtifact, r.ex_slot);
+		}
+		UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
+		ExpeditionManager.instance.FinishExpedition(r.ex_slot);
+		EventGenerator.instance.UpdateExpeditionEvent(ExpeditionEvent.Reward, r.ex_slot);
+	}
 	#endregion
 
 	#region Prelogin
@@ -528,6 +1134,20 @@ public partial class NetworkManager : MonoBehaviour
 		PACKET.line = line;
 
 		return _Send.Invoke (NetworkDefine.urlGameServer, PACKET, OnSetLine);
+	}
+
+	private void OnSetLine(string postString, string responseString)
+	{
+		Packet_SET_LINE p = UtilFunc.JsonDeserialize<Packet_SET_LINE>(postString);
+		Result_SET_LINE r = ParseRecievePacket<Result_SET_LINE>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		LordUserManager.instance.lordUser.line = p.line;
+		EventGenerator.instance.UpdateLordInfo(LordFlag.Line);
 	}
 	#endregion
 
@@ -662,6 +1282,23 @@ public partial class NetworkManager : MonoBehaviour
 			PacketLockManager.instance.waitingServerTime = 0f;
 			
 		return isSuccess;
+	}
+
+	private void OnClearGuideQuestSub(string postString, string responseString)
+	{
+		PacketLockManager.instance.waitingServerTime = 3f;
+
+		Packet_CLEAR_LOBBY_QUEST p = UtilFunc.JsonDeserialize<Packet_CLEAR_LOBBY_QUEST>(postString);
+		ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		int guideQuestSubId = p.quest_code_sub;
+		GuideQuestManager.instance.SetQuestState(p.quest_code, guideQuestSubId, p.quest_state);
+		EventGenerator.instance.UpdateGuideQuestSubClear(guideQuestSubId);
 	}
 
 	#endregion
@@ -964,6 +1601,22 @@ public partial class NetworkManager : MonoBehaviour
 		return _Send.Invoke (NetworkDefine.urlGameServer, PACKET, OnReqPVPStart);
 	}
 
+	private void OnReqPVPStart(string postString, string responseString)
+	{
+		Packet_REQ_START_PVP p = UtilFunc.JsonDeserialize<Packet_REQ_START_PVP>(postString);
+		Result_REQ_START_PVP r = ParseRecievePacket<Result_REQ_START_PVP>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			PVPManager.instance.OnStartGameFailed(r.ERROR);
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		PVPManager.instance.myPVPStaminaInfo.SetStamina(r.left_stamina);
+		PVPManager.instance.StartGame(r.dungeon_key, r.dg_code, r.replay, r.revenge_lordinfo);
+		UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
+	}
+
 	/// <summary>
 	/// 친구전 정보 보냄
 	/// </summary>
@@ -977,6 +1630,19 @@ public partial class NetworkManager : MonoBehaviour
 
 		var isSuccessed = _Send.Invoke (NetworkDefine.urlGameServer, PACKET, OnReqFriendlyPVPResult);
 		return isSuccessed;
+	}
+
+	private void OnReqFriendlyPVPResult(string postString, string responseString)
+	{
+		Packet_REQ_RESULT_FRIENDLYPVP p = UtilFunc.JsonDeserialize<Packet_REQ_RESULT_FRIENDLYPVP>(postString);
+		Result_REQ_RESULT_FRIENDLYPVP r = ParseRecievePacket<Result_REQ_RESULT_FRIENDLYPVP>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		PVPManager.instance.FinishGame();
 	}
 
 	/// <summary>
@@ -1029,6 +1695,31 @@ public partial class NetworkManager : MonoBehaviour
 		return ;
 	}
 
+	private void OnReqPVPResult(string postString, string responseString)
+	{
+		Packet_REQ_RESULT_PVP p = UtilFunc.JsonDeserialize<Packet_REQ_RESULT_PVP>(postString);
+		Result_REQ_RESULT_PVP r = ParseRecievePacket<Result_REQ_RESULT_PVP>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			if (r.ERROR == ErrorCodes.ERROR_NOT_CONNECTED_NETWORK)
+			{
+				AlarmManager.instance.AlarmServerMessage(r.CMD, r, FallbackSendReqPVPResult);
+				return;
+			}
+			ES2.Delete(Global.tagSave);
+			GameSnapShotSystem.instance.DestroySnapShot();
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		// Kept so a failed result can be applied again through FallbackSend...
+		ES2.Delete(Global.tagSave);
+		GameSnapShotSystem.instance.DestroySnapShot();
+
+		PVPManager.instance.TakeAndApplyReward(r);
+		UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
+	}
+
 	/// <summary>
 	/// PVP게임취소 복구 대상인지 체크하기 위한 패킷
 	/// </summary>
@@ -1057,6 +1748,31 @@ public partial class NetworkManager : MonoBehaviour
 		return ;
 	}
 
+	private void OnReqPVPResultForCancelledRestoration(string postString, string responseString)
+	{
+		Packet_REQ_RESULT_PVP p = UtilFunc.JsonDeserialize<Packet_REQ_RESULT_PVP>(postString);
+		Result_REQ_RESULT_PVP r = ParseRecievePacket<Result_REQ_RESULT_PVP>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			if (r.ERROR == ErrorCodes.ERROR_NOT_CONNECTED_NETWORK)
+			{
+				AlarmManager.instance.AlarmServerMessage(r.CMD, r, FallbackSendReqPVPResultForCancelledRestoration);
+				return;
+			}
+			ES2.Delete(Global.tagSave);
+			GameSnapShotSystem.instance.DestroySnapShot();
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		// Kept so a failed result can be applied again through FallbackSend...
+		ES2.Delete(Global.tagSave);
+		GameSnapShotSystem.instance.DestroySnapShot();
+
+		PVPManager.instance.TakeAndApplyReward(r);
+		UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
+	}
+
 	/// <summary>
 	/// 다른 이용자의 pvp 공격팀 정보를 받아옴
 	/// </summary>
@@ -1065,6 +1781,22 @@ public partial class NetworkManager : MonoBehaviour
 		Packet_GET_VISIT_ATTACK_TEAM_PVP PACKET = new Packet_GET_VISIT_ATTACK_TEAM_PVP ();
 		PACKET.req_lord_idx = userId;
 		return _Send.Invoke (NetworkDefine.urlGameServer, PACKET, OnVisitPVPUser);
+	}
+
+	private void OnVisitPVPUser(string postString, string responseString)
+	{
+		Packet_GET_VISIT_ATTACK_TEAM_PVP p = UtilFunc.JsonDeserialize<Packet_GET_VISIT_ATTACK_TEAM_PVP>(postString);
+		Result_GET_VISIT_ATTACK_TEAM_PVP r = ParseRecievePacket<Result_GET_VISIT_ATTACK_TEAM_PVP>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		// The visited lord's heroes are shown through the visit caches of the inventories.
+		VisitManager.instance.SetVisitData(r.f_lord_info, r.creatures, r.creature_level_max_list, r.equipments, r.runes,
+			r.pvp_attack_teams, r.lord_mastery, r.costumes, r.all_costumes, r.soulgears, r.all_soulgears);
+		EventGenerator.instance.UpdateFriend(FriendEventType.VisitFriend, r.f_lord_info.lord_idx);
 	}
 
 	#endregion
@@ -1101,6 +1833,25 @@ public partial class NetworkManager : MonoBehaviour
 		}
 
 		return false;
+	}
+
+	private void OnShopListData(string postString, string responseString)
+	{
+		Packet_GET_SHOP_LIST p = UtilFunc.JsonDeserialize<Packet_GET_SHOP_LIST>(postString);
+		Result_GET_SHOP_LIST r = ParseRecievePacket<Result_GET_SHOP_LIST>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		// is_update false: the cached shop tables are current.
+		if (r.is_update)
+		{
+			ShopManager.instance.UpdateShopTables(r);
+		}
+		ShopManager.instance.shopTimeIdx = r.shop_time_idx;
+		EventGenerator.instance.UpdateShopOpenComplete();
 	}
 
 	#endregion		

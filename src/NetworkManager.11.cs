@@ -28,6 +28,20 @@ public partial class NetworkManager : MonoBehaviour {
 		return isSend;
 	}
 
+	private void OnAchieveEventData(string postString, string responseString)
+	{
+		Packet_GET_ACHIEVENT_SCHEDULE p = UtilFunc.JsonDeserialize<Packet_GET_ACHIEVENT_SCHEDULE>(postString);
+		ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		// The schedule itself is read by AchievementEventManager from the raw reply.
+		AchievementEventManager.instance.UpdateScheduleData(responseString);
+	}
+
 	/// <summary>
 	/// VALRITOShop 체력 회복 상점 아이템 구매 패킷
 	/// Packet to charge a stamina to shop.
@@ -42,6 +56,19 @@ public partial class NetworkManager : MonoBehaviour {
 		return _Send(NetworkDefine.urlShopServer,
 		             packet,
 		             OnShopRechargeStamina);
+	}
+
+	private void OnShopRechargeStamina(string postString, string responseString)
+	{
+		Packet_SHOP_BUY p = UtilFunc.JsonDeserialize<Packet_SHOP_BUY>(postString);
+		Result_SHOP_BUY r = ParseRecievePacket<Result_SHOP_BUY>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		OnUpdateShopBuy(p.shop_code, r, false, false);
 	}
 
 	/// <summary>
@@ -63,6 +90,169 @@ public partial class NetworkManager : MonoBehaviour {
 		      OnShopBuy);
 	}
 
+	private void OnShopBuy(string postString, string responseString)
+	{
+		Packet_SHOP_BUY p = UtilFunc.JsonDeserialize<Packet_SHOP_BUY>(postString);
+		Result_SHOP_BUY r = ParseRecievePacket<Result_SHOP_BUY>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			EventGenerator.instance.UpdateShopEvent(ShopEvent.RequstUpdateShopItem);
+			return;
+		}
+
+		OnUpdateShopBuy(p.shop_code, r, false, false);
+	}
+
+	/// <summary>
+	/// Applies a purchase: the lord record, every kind of goods bought, the items spent, daily
+	/// limits, event coins, first-purchase marks and achievements, then tells the shop windows.
+	/// isContentsShop: bought in a contents shop (event coin, bingo) rather than the main shop;
+	/// isCashBuy: a paid store purchase, whose goods are announced with the reward popup.
+	/// </summary>
+	private void OnUpdateShopBuy(string shopCode, Result_SHOP_BUY r, bool isContentsShop, bool isCashBuy)
+	{
+		int beforeCash = LordUserManager.instance.lordUser.cash;
+		ApplyLordInfo(r.lord_info);
+		if (!isCashBuy && r.lord_info != null)
+		{
+			GameStatistics.instance.CashConsume("상점", shopCode, beforeCash - LordUserManager.instance.lordUser.cash);
+		}
+
+		if (r.creatures != null)
+		{
+			foreach (CreatureInfo info in r.creatures)
+			{
+				InventoryCreatureData creatureData = new InventoryCreatureData(info, LordType.NONE);
+				InventoryCreatureManager.instance.AddItem(creatureData);
+				InventoryCreatureManager.instance.SaveNewCreatureOptain(creatureData.instanceId);
+				RewardPopupManager.instance.AddRewardHero(creatureData, RecruitType.DNA);
+			}
+		}
+		if (r.equipments != null)
+		{
+			foreach (EquipmentInfo info in r.equipments)
+			{
+				InventoryEquipmentData equipData = new InventoryEquipmentData(info);
+				InventoryEquipmentManager.instance.AddItem(equipData);
+				InventoryEquipmentManager.instance.SaveNewEquipmentOptain(equipData.instanceId);
+			}
+		}
+		if (r.runes != null)
+		{
+			foreach (RuneInfo info in r.runes)
+			{
+				InventoryRuneData runeData = new InventoryRuneData(info);
+				InventoryRuneManager.instance.AddItem(runeData);
+				InventoryRuneManager.instance.SaveNewRuneOptain(runeData.instanceId);
+			}
+		}
+		if (r.monsters != null)
+		{
+			foreach (MonsterInfo info in r.monsters)
+			{
+				InventoryMonsterManager.instance.AddItem(new InventoryMonsterData(info));
+			}
+		}
+		if (r.costumes != null)
+		{
+			foreach (CostumeInfo info in r.costumes)
+			{
+				InventoryCostumeManager.instance.AddItem(new InventoryCostumeData(info));
+			}
+			InventoryCostumeManager.instance.UpdateGUIList();
+		}
+		if (r.soulgears != null)
+		{
+			foreach (SoulGearInfo info in r.soulgears)
+			{
+				InventorySoulGearManager.instance.AddItem(new InventorySoulGearData(info, true));
+			}
+		}
+		if (r.genes != null)
+		{
+			foreach (GeneInfo info in r.genes)
+			{
+				GeneDataManager.instance.UpdateGene(info);
+			}
+		}
+		if (r.items != null)
+		{
+			foreach (ItemInfo info in r.items)
+			{
+				InventoryItemManager.instance.UpdateItem(info);
+			}
+		}
+		// Items spent on the purchase come back with their new counts.
+		if (r.use_items != null)
+		{
+			foreach (ItemInfo info in r.use_items)
+			{
+				InventoryItemManager.instance.UpdateItem(info);
+			}
+		}
+		if (r.event_coins != null)
+		{
+			foreach (EventCoin coin in r.event_coins)
+			{
+				LordUserManager.instance.lordUser.SetEventCoin(coin.ecoin_code, coin.ecoin_count);
+			}
+			EventGenerator.instance.UpdateLordInfo(LordFlag.EventCoin);
+		}
+		if (r.creature_level_max != null)
+		{
+			InventoryCreatureData creatureData = InventoryCreatureManager.instance.GetItem(r.creature_level_max.crs_idx);
+			if (creatureData != null)
+			{
+				creatureData.SetMaxLevel(r.creature_level_max.level_max);
+			}
+		}
+
+		// Updates the existing daily limit entry for this item, or adds one if none exists yet.
+		if (r.daily_limit_count != null)
+		{
+			var limitCountInfo = LimitCountManager.instance.GetLimitCountInfo(r.daily_limit_count.daily_type, DataFunc.ConvertHexU64(r.daily_limit_count.daily_code));
+			if (limitCountInfo == null)
+			{
+				LimitCountManager.instance.AddLimitCount(r.daily_limit_count);
+			}
+			else
+			{
+				limitCountInfo.UpdateLimitCount(r.daily_limit_count);
+			}
+		}
+
+		UpdateEquipBooks(r.equip_books);
+		UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, r.permanent_achieve_arr, r.activate_event_achieve,
+			r.activate_process_achieve, r.reward_info);
+
+		if (RewardPopupManager.instance.HasReward())
+		{
+			RewardPopupManager.instance.PlayReward();
+		}
+
+		// A bundle purchase (event coin shop "buy all") has no single shop code.
+		if (string.IsNullOrEmpty(shopCode))
+		{
+			return;
+		}
+
+		int shopID = DataFunc.ConvertHexU32(shopCode);
+		if (!ShopManager.instance.IsHaveFirstPurchase(shopID))
+		{
+			ShopManager.instance.AddFirstPurchase(shopID);
+		}
+
+		if (isContentsShop)
+		{
+			EventGenerator.instance.UpdateContentsShopEvent(ContentsShopEvent.PurchaseComplete, shopID);
+		}
+		else
+		{
+			EventGenerator.instance.UpdateShopBuyComplete(shopID, r);
+		}
+	}
+
 	/// <summary>
 	/// VALRITOShop 상점 아이템 구매하기 (컨텐츠 아이템)
 	/// Send shop_code and request to the server for bought a contents item from shop.
@@ -78,6 +268,20 @@ public partial class NetworkManager : MonoBehaviour {
 		_Send(NetworkDefine.urlShopServer,
 		      packet,
 		      OnContentsShopBuy);
+	}
+
+	private void OnContentsShopBuy(string postString, string responseString)
+	{
+		Packet_SHOP_BUY_CONTENTS p = UtilFunc.JsonDeserialize<Packet_SHOP_BUY_CONTENTS>(postString);
+		Result_SHOP_BUY_CONTENTS r = ParseRecievePacket<Result_SHOP_BUY_CONTENTS>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			EventGenerator.instance.UpdateContentsShopEvent(ContentsShopEvent.RequstUpdateShopItem);
+			return;
+		}
+
+		OnUpdateShopBuy(p.shop_code, r, true, false);
 	}
 
 	/// <summary>
@@ -104,6 +308,21 @@ public partial class NetworkManager : MonoBehaviour {
         }
 	}
 
+	private void OnShopBuyDungeonResurrectionWithCash(string postString, string responseString)
+	{
+		Packet_SHOP_BUY p = UtilFunc.JsonDeserialize<Packet_SHOP_BUY>(postString);
+		Result_SHOP_BUY r = ParseRecievePacket<Result_SHOP_BUY>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		OnUpdateShopBuy(p.shop_code, r, false, false);
+		// The bought resurrection is spent at once on the running battle.
+		GameRule.instance.ResurrectionWithCash();
+	}
+
 	public void SendShopBuyRechageRegionClearCount(string shop_code, int regionID)
 	{
 		Packet_SHOP_BUY packet = new Packet_SHOP_BUY ();
@@ -118,6 +337,21 @@ public partial class NetworkManager : MonoBehaviour {
 		       OnShopBuyRechageRegionCount);
 	}
 
+	private void OnShopBuyRechageRegionCount(string postString, string responseString)
+	{
+		Packet_SHOP_BUY p = UtilFunc.JsonDeserialize<Packet_SHOP_BUY>(postString);
+		Result_SHOP_BUY r = ParseRecievePacket<Result_SHOP_BUY>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		OnUpdateShopBuy(p.shop_code, r, false, false);
+		DungeonManager.instance.ResetRegionClearCount(DataFunc.ConvertHexU32(p.region_code));
+		EventGenerator.instance.UpdateDailyData();
+	}
+
 	public void SendShopBuyRechageDungeonClearCount(string shop_code, int dungeonID)
 	{
 		Packet_SHOP_BUY packet = new Packet_SHOP_BUY ();
@@ -128,6 +362,21 @@ public partial class NetworkManager : MonoBehaviour {
 		_Send (NetworkDefine.urlShopServer,
 		       packet,
 		       OnShopBuyRechageDungeonCount);
+	}
+
+	private void OnShopBuyRechageDungeonCount(string postString, string responseString)
+	{
+		Packet_SHOP_BUY p = UtilFunc.JsonDeserialize<Packet_SHOP_BUY>(postString);
+		Result_SHOP_BUY r = ParseRecievePacket<Result_SHOP_BUY>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		OnUpdateShopBuy(p.shop_code, r, false, false);
+		DungeonManager.instance.ResetDungeonClearCount(DataFunc.ConvertHexU32(p.dungeon_code));
+		EventGenerator.instance.UpdateDailyData();
 	}
 
 	/// <summary>
@@ -174,6 +423,28 @@ public partial class NetworkManager : MonoBehaviour {
 		      OnShopSellItem);
 	}
 
+	private void OnShopSellItem(string postString, string responseString)
+	{
+		Packet_SHOP_SELL p = UtilFunc.JsonDeserialize<Packet_SHOP_SELL>(postString);
+		Result_SHOP_SELL r = ParseRecievePacket<Result_SHOP_SELL>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		// The sold things leave their inventory.
+		foreach (long instanceID in p.stuff_array)
+		{
+			if (p.sell_sutff_type == "mon") InventoryMonsterManager.instance.RemoveItem(instanceID);
+			else if (p.sell_sutff_type == "rune") InventoryRuneManager.instance.RemoveItem(instanceID);
+			else InventoryEquipmentManager.instance.RemoveItem(instanceID);
+		}
+		ApplyLordInfo(r.lord_info);
+		UpdateAchievements(null, false, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
+		EventGenerator.instance.UpdateShopSellItem();
+	}
+
 	/// <summary>
 	/// VALRITOShop 상품 구매 체크 패킷
 	/// </summary>
@@ -188,6 +459,21 @@ public partial class NetworkManager : MonoBehaviour {
 		{
 			PacketLockManager.instance.waitingServerTime = 0f;
 		} 
+	}
+
+	private void OnShopEnableBuy(string postString, string responseString)
+	{
+		Packet_SHOP_ENABLE_BUY p = UtilFunc.JsonDeserialize<Packet_SHOP_ENABLE_BUY>(postString);
+		Result_SHOP_ENABLE_BUY r = ParseRecievePacket<Result_SHOP_ENABLE_BUY>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			PacketLockManager.instance.isAllPacketLock = false;
+			return;
+		}
+
+		// The server allows the purchase: the store checkout starts for this product.
+		InAppPurchaseManager.instance.Purchase(p.shop_code);
 	}
 
 	/// <summary>
@@ -206,6 +492,20 @@ public partial class NetworkManager : MonoBehaviour {
 		_Send(NetworkDefine.urlGameServer,
 		      packet,
 		      OnShopInit);
+	}
+
+	private void OnShopInit(string postString, string responseString)
+	{
+		Packet_REQ_SHOP_INIT p = UtilFunc.JsonDeserialize<Packet_REQ_SHOP_INIT>(postString);
+		Result_REQ_SHOP_INIT r = ParseRecievePacket<Result_REQ_SHOP_INIT>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		InAppPurchaseManager.instance.orderNumber = r.order_num;
+		SendShopEnableBuy(p.shop_code);
 	}
 
 	public void SendShopCashBuy(string shopCode, VALRITOCountry countryCode, string price, string currencyCode, string signData, string productId = "")
@@ -239,6 +539,22 @@ public partial class NetworkManager : MonoBehaviour {
 			PacketLockManager.instance.waitingServerTime = 0f;
 		}
 	}
+
+	private void OnShopBuyCash(string postString, string responseString)
+	{
+		Packet_SHOP_BUY_CASH_GOOGLE p = UtilFunc.JsonDeserialize<Packet_SHOP_BUY_CASH_GOOGLE>(postString);
+		Result_SHOP_BUY_CASH_GOOGLE r = ParseRecievePacket<Result_SHOP_BUY_CASH_GOOGLE>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			RemovePacketResend(r.CMD);
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		RemovePacketResend(r.CMD);
+		OnUpdateShopBuy(p.shop_code, r, false, true);
+		InAppPurchaseManager.instance.Consume(p.shop_code, true);
+	}
 	/// <summary>
 	/// 결제 확인 패킷. (유료 화폐) - step.Get_Buy
 	/// Bill conform version.
@@ -264,6 +580,22 @@ public partial class NetworkManager : MonoBehaviour {
 			TDGAVirtualCurrency.OnChargeSuccess(poid);
 	}
 
+	private void OnGetBuyCash(string postString, string responseString)
+	{
+		Packet_GET_BUY_CASH_AND_CN p = UtilFunc.JsonDeserialize<Packet_GET_BUY_CASH_AND_CN>(postString);
+		Result_GET_BUY_CASH_AND_CN r = ParseRecievePacket<Result_GET_BUY_CASH_AND_CN>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			RemovePacketResend(r.CMD);
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		RemovePacketResend(r.CMD);
+		OnUpdateShopBuy(p.shop_code, r, false, true);
+		InAppPurchaseManager.instance.Consume(p.shop_code, true);
+	}
+
 	public void LateShopGetBuyCash(int lateTime)
 	{
 		// Invoke calls a method by name after lateTime seconds. A method named GetBuyCash must
@@ -285,6 +617,21 @@ public partial class NetworkManager : MonoBehaviour {
 		       OnUseInvenItem);
 	}
 
+	private void OnUseInvenItem(string postString, string responseString)
+	{
+		Packet_USE_ITEM p = UtilFunc.JsonDeserialize<Packet_USE_ITEM>(postString);
+		Result_USE_ITEM r = ParseRecievePacket<Result_USE_ITEM>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		ApplyLordInfo(r.lord_info);
+		InventoryItemManager.instance.UpdateItem(r.item);
+		EventGenerator.instance.UpdateUseInvenItem(r.item);
+	}
+
 	public void SendChatting(string content)
 	{ }
 
@@ -299,6 +646,17 @@ public partial class NetworkManager : MonoBehaviour {
 		       OnLive);
 	}
 
+	private void OnLive(string postString, string responseString)
+	{
+		Packet_LIVE p = UtilFunc.JsonDeserialize<Packet_LIVE>(postString);
+		ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+	}
+
 	public void SendTest()
 	{
 		Packet_TEST packet = new Packet_TEST ();
@@ -306,6 +664,17 @@ public partial class NetworkManager : MonoBehaviour {
 		_Send (NetworkDefine.urlGameServer,
 		       packet,
 		       OnTest);
+	}
+
+	private void OnTest(string postString, string responseString)
+	{
+		Packet_TEST p = UtilFunc.JsonDeserialize<Packet_TEST>(postString);
+		ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
 	}
 
 	/// <summary>
@@ -324,6 +693,32 @@ public partial class NetworkManager : MonoBehaviour {
 		_Send(NetworkDefine.urlShopServer,
 		      packet,
 		      OnEventCoinShopBuyAll);
+	}
+
+	private void OnEventCoinShopBuyAll(string postString, string responseString)
+	{
+		Packet_SHOP_BUY_EVENT_ALL p = UtilFunc.JsonDeserialize<Packet_SHOP_BUY_EVENT_ALL>(postString);
+		Result_SHOP_BUY_EVENT_ALL r = ParseRecievePacket<Result_SHOP_BUY_EVENT_ALL>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		if (r.daily_limit_count_list != null)
+		{
+			foreach (DailyCountInfo dailyCountInfo in r.daily_limit_count_list)
+			{
+				LimitCountManager.instance.AddLimitCount(dailyCountInfo);
+			}
+		}
+		OnUpdateShopBuy(string.Empty, r, true, false);
+		List<int> shopIDList = new List<int>();
+		foreach (string shopCode in p.shop_code_list)
+		{
+			shopIDList.Add(DataFunc.ConvertHexU32(shopCode));
+		}
+		EventGenerator.instance.UpdateContentsShopBuyAllEvent(ContentsShopEvent.PurchaseComplete, shopIDList);
 	}
 
 	/// <summary>
@@ -350,6 +745,20 @@ public partial class NetworkManager : MonoBehaviour {
 		
 		return false;
 	}
+
+	private void OnReadDungeonBoardContents(string postString, string responseString)
+	{
+		Packet_READ_DUNGEON_BOARD p = UtilFunc.JsonDeserialize<Packet_READ_DUNGEON_BOARD>(postString);
+		Result_READ_DUNGEON_BOARD r = ParseRecievePacket<Result_READ_DUNGEON_BOARD>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			EventGenerator.instance.UpdateDungeonBoardNetwork(BoardNetworkEventType.ReadBoardContentsFailed, r.ERROR);
+			return;
+		}
+
+		DungeonBoardManager.instance.SetContents(p.board_code, r.top_list, r.board_list, p.next_board_idx > 0);
+		EventGenerator.instance.UpdateDungeonBoardNetwork(BoardNetworkEventType.ReadBoardContentsSucceeded);
+	}
 	
 	/// <summary>
 	/// VALRITOShop 던전 게시글 좋아요(Like:1) 패킷
@@ -367,6 +776,20 @@ public partial class NetworkManager : MonoBehaviour {
 		return _Send (NetworkDefine.urlGameServer,
 		              packet,
 		              OnLikeDungeonBoardContent);
+	}
+
+	private void OnLikeDungeonBoardContent(string postString, string responseString)
+	{
+		Packet_LIKEIT_DUNGEON_BOARD p = UtilFunc.JsonDeserialize<Packet_LIKEIT_DUNGEON_BOARD>(postString);
+		Result_LIKEIT_DUNGEON_BOARD r = ParseRecievePacket<Result_LIKEIT_DUNGEON_BOARD>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			EventGenerator.instance.UpdateDungeonBoardNetwork(BoardNetworkEventType.LikeBoardContentFailed, r.ERROR);
+			return;
+		}
+
+		DungeonBoardManager.instance.UpdateContents(r.board_list);
+		EventGenerator.instance.UpdateDungeonBoardNetwork(BoardNetworkEventType.LikeBoardContentSucceeded);
 	}
 	
 	/// <summary>
@@ -388,6 +811,20 @@ public partial class NetworkManager : MonoBehaviour {
 		              OnReportDungeonBoardContent);
 	}
 
+	private void OnReportDungeonBoardContent(string postString, string responseString)
+	{
+		Packet_LIKEIT_DUNGEON_BOARD p = UtilFunc.JsonDeserialize<Packet_LIKEIT_DUNGEON_BOARD>(postString);
+		Result_LIKEIT_DUNGEON_BOARD r = ParseRecievePacket<Result_LIKEIT_DUNGEON_BOARD>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			EventGenerator.instance.UpdateDungeonBoardNetwork(BoardNetworkEventType.ReportBoardContentFailed, r.ERROR);
+			return;
+		}
+
+		DungeonBoardManager.instance.UpdateContents(r.board_list);
+		EventGenerator.instance.UpdateDungeonBoardNetwork(BoardNetworkEventType.ReportBoardContentSucceeded);
+	}
+
 	/// <summary>
 	/// VALRITOShop 던전 게시판 등록 패킷
 	/// </summary>
@@ -403,6 +840,20 @@ public partial class NetworkManager : MonoBehaviour {
 		return _Send (NetworkDefine.urlGameServer,
 		              packet,
 		              OnRegisterDungeonBoardContent);
+	}
+
+	private void OnRegisterDungeonBoardContent(string postString, string responseString)
+	{
+		Packet_REGISTER_DUNGEON_BOARD p = UtilFunc.JsonDeserialize<Packet_REGISTER_DUNGEON_BOARD>(postString);
+		Result_REGISTER_DUNGEON_BOARD r = ParseRecievePacket<Result_REGISTER_DUNGEON_BOARD>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			EventGenerator.instance.UpdateDungeonBoardNetwork(BoardNetworkEventType.RegisterBoardContentFailed, r.ERROR);
+			return;
+		}
+
+		DungeonBoardManager.instance.SetContents(p.board_code, null, r.board_list, false);
+		EventGenerator.instance.UpdateDungeonBoardNetwork(BoardNetworkEventType.RegisterBoardContentSucceeded);
 	}
 	
 	/// <summary>
@@ -420,6 +871,20 @@ public partial class NetworkManager : MonoBehaviour {
 		return _Send (NetworkDefine.urlGameServer,
 		              packet,
 		              OnDeleteDungeonBoardContent);
+	}
+
+	private void OnDeleteDungeonBoardContent(string postString, string responseString)
+	{
+		Packet_DEL_DUNGEON_BOARD p = UtilFunc.JsonDeserialize<Packet_DEL_DUNGEON_BOARD>(postString);
+		Result_REGISTER_DUNGEON_BOARD r = ParseRecievePacket<Result_REGISTER_DUNGEON_BOARD>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			EventGenerator.instance.UpdateDungeonBoardNetwork(BoardNetworkEventType.DeleteBoardContentFailed, r.ERROR);
+			return;
+		}
+
+		DungeonBoardManager.instance.SetContents(p.board_code, null, r.board_list, false);
+		EventGenerator.instance.UpdateDungeonBoardNetwork(BoardNetworkEventType.DeleteBoardContentSucceeded);
 	}
 	
 	/// <summary>
@@ -446,6 +911,20 @@ public partial class NetworkManager : MonoBehaviour {
 		
 		return false;
 	}
+
+	private void OnReadHeroBoardContents(string postString, string responseString)
+	{
+		Packet_READ_DUNGEON_BOARD p = UtilFunc.JsonDeserialize<Packet_READ_DUNGEON_BOARD>(postString);
+		Result_READ_DUNGEON_BOARD r = ParseRecievePacket<Result_READ_DUNGEON_BOARD>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			EventGenerator.instance.UpdateDungeonBoardNetwork(BoardNetworkEventType.ReadBoardContentsFailed, r.ERROR);
+			return;
+		}
+
+		DungeonBoardManager.instance.SetContents(p.board_code, r.top_list, r.board_list, p.next_board_idx > 0);
+		EventGenerator.instance.UpdateDungeonBoardNetwork(BoardNetworkEventType.ReadBoardContentsSucceeded);
+	}
 	
 	/// <summary>
 	/// VALRITOShop 히어로 게시글 좋아요(Like:1) 패킷
@@ -463,6 +942,20 @@ public partial class NetworkManager : MonoBehaviour {
 		return _Send (NetworkDefine.urlGameServer,
 		              packet,
 		              OnLikeHeroBoardContent);
+	}
+
+	private void OnLikeHeroBoardContent(string postString, string responseString)
+	{
+		Packet_LIKEIT_DUNGEON_BOARD p = UtilFunc.JsonDeserialize<Packet_LIKEIT_DUNGEON_BOARD>(postString);
+		Result_LIKEIT_DUNGEON_BOARD r = ParseRecievePacket<Result_LIKEIT_DUNGEON_BOARD>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			EventGenerator.instance.UpdateDungeonBoardNetwork(BoardNetworkEventType.LikeBoardContentFailed, r.ERROR);
+			return;
+		}
+
+		DungeonBoardManager.instance.UpdateContents(r.board_list);
+		EventGenerator.instance.UpdateDungeonBoardNetwork(BoardNetworkEventType.LikeBoardContentSucceeded);
 	}
 	
 	/// <summary>
@@ -483,6 +976,20 @@ public partial class NetworkManager : MonoBehaviour {
 		              packet,
 		              OnReportHeroBoardContent);
 	}
+
+	private void OnReportHeroBoardContent(string postString, string responseString)
+	{
+		Packet_LIKEIT_DUNGEON_BOARD p = UtilFunc.JsonDeserialize<Packet_LIKEIT_DUNGEON_BOARD>(postString);
+		Result_LIKEIT_DUNGEON_BOARD r = ParseRecievePacket<Result_LIKEIT_DUNGEON_BOARD>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			EventGenerator.instance.UpdateDungeonBoardNetwork(BoardNetworkEventType.ReportBoardContentFailed, r.ERROR);
+			return;
+		}
+
+		DungeonBoardManager.instance.UpdateContents(r.board_list);
+		EventGenerator.instance.UpdateDungeonBoardNetwork(BoardNetworkEventType.ReportBoardContentSucceeded);
+	}
 	
 	/// <summary>
 	/// VALRITOShop 히어로 게시판 등록 패킷
@@ -500,6 +1007,20 @@ public partial class NetworkManager : MonoBehaviour {
 		              packet,
 		              OnRegisterHeroBoardContent);
 	}
+
+	private void OnRegisterHeroBoardContent(string postString, string responseString)
+	{
+		Packet_REGISTER_DUNGEON_BOARD p = UtilFunc.JsonDeserialize<Packet_REGISTER_DUNGEON_BOARD>(postString);
+		Result_REGISTER_DUNGEON_BOARD r = ParseRecievePacket<Result_REGISTER_DUNGEON_BOARD>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			EventGenerator.instance.UpdateDungeonBoardNetwork(BoardNetworkEventType.RegisterBoardContentFailed, r.ERROR);
+			return;
+		}
+
+		DungeonBoardManager.instance.SetContents(p.board_code, null, r.board_list, false);
+		EventGenerator.instance.UpdateDungeonBoardNetwork(BoardNetworkEventType.RegisterBoardContentSucceeded);
+	}
 	
 	/// <summary>
 	/// VALRITOShop 히어로 게시글 삭제 패킷
@@ -516,6 +1037,20 @@ public partial class NetworkManager : MonoBehaviour {
 		return _Send (NetworkDefine.urlGameServer,
 		              packet,
 		              OnDeleteHeroBoardContent);
+	}
+
+	private void OnDeleteHeroBoardContent(string postString, string responseString)
+	{
+		Packet_DEL_DUNGEON_BOARD p = UtilFunc.JsonDeserialize<Packet_DEL_DUNGEON_BOARD>(postString);
+		Result_REGISTER_DUNGEON_BOARD r = ParseRecievePacket<Result_REGISTER_DUNGEON_BOARD>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			EventGenerator.instance.UpdateDungeonBoardNetwork(BoardNetworkEventType.DeleteBoardContentFailed, r.ERROR);
+			return;
+		}
+
+		DungeonBoardManager.instance.SetContents(p.board_code, null, r.board_list, false);
+		EventGenerator.instance.UpdateDungeonBoardNetwork(BoardNetworkEventType.DeleteBoardContentSucceeded);
 	}
 
 	#endregion
@@ -538,6 +1073,21 @@ public partial class NetworkManager : MonoBehaviour {
 		              OnUseCoupon);
 	}
 
+	private void OnUseCoupon(string postString, string responseString)
+	{
+		Packet_COUPON_CN p = UtilFunc.JsonDeserialize<Packet_COUPON_CN>(postString);
+		Result_COUPON_CN r = ParseRecievePacket<Result_COUPON_CN>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		// The coupon's goods arrive by mail.
+		EventGenerator.instance.UpdateMenuNotify(MenuNotifyType.MailNewRewardGet, true);
+		AlarmManager.instance.AlarmClientMessage(StringTableManager.GetString(UIText.CouponSuccess));
+	}
+
 	#endregion
 
 	#region Packet Achievements
@@ -552,6 +1102,21 @@ public partial class NetworkManager : MonoBehaviour {
         return _Send(NetworkDefine.urlGameServer,
                     packet,
                     OnUpdateDailyAchievementsWhenLogin);
+    }
+
+    private void OnUpdateDailyAchievementsWhenLogin(string postString, string responseString)
+    {
+        Packet_UPDATE_ACHIEVE_DAILY_LIST p = UtilFunc.JsonDeserialize<Packet_UPDATE_ACHIEVE_DAILY_LIST>(postString);
+        Result_UPDATE_ACHIEVE_DAILY_LIST r = ParseRecievePacket<Result_UPDATE_ACHIEVE_DAILY_LIST>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            networkContentHelper.ProcessLogin();
+            return;
+        }
+
+        AchievementManager.instance.UpdateAchievements(r.achieve_point, r.achieve_list);
+        networkContentHelper.ProcessLogin();
     }
 
     /// <summary>
@@ -569,6 +1134,21 @@ public partial class NetworkManager : MonoBehaviour {
                     OnUpdatePermanentAchievementsWhenLogin);
     }
 
+    private void OnUpdatePermanentAchievementsWhenLogin(string postString, string responseString)
+    {
+        Packet_GET_ACHIEVE_PERMANENT_LIST p = UtilFunc.JsonDeserialize<Packet_GET_ACHIEVE_PERMANENT_LIST>(postString);
+        Result_GET_ACHIEVE_PERMANENT_LIST r = ParseRecievePacket<Result_GET_ACHIEVE_PERMANENT_LIST>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            networkContentHelper.ProcessLogin();
+            return;
+        }
+
+        AchievementManager.instance.UpdateAchievements(r.achieve_point, r.achieve_list);
+        networkContentHelper.ProcessLogin();
+    }
+
 	bool SendGetDailyAchievements()
 	{
 		Packet_GET_ACHIEVE_DAILY_LIST packet = new Packet_GET_ACHIEVE_DAILY_LIST ();
@@ -582,6 +1162,22 @@ public partial class NetworkManager : MonoBehaviour {
 		}
 		
 		return false;
+	}
+
+	private void OnGetDailyAchievements(string postString, string responseString)
+	{
+		PacketLockManager.instance.waitingServerTime = 3f;
+
+		Packet_GET_ACHIEVE_DAILY_LIST p = UtilFunc.JsonDeserialize<Packet_GET_ACHIEVE_DAILY_LIST>(postString);
+		Result_GET_ACHIEVE_DAILY_LIST r = ParseRecievePacket<Result_GET_ACHIEVE_DAILY_LIST>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			EventGenerator.instance.UpdateAchievementNetwork(AchievementNetworkEventType.GetAchievementsFailed, r.ERROR);
+			return;
+		}
+
+		AchievementManager.instance.UpdateAchievements(r.achieve_point, r.achieve_list);
+		EventGenerator.instance.UpdateAchievementNetwork(AchievementNetworkEventType.GetAchievementsSucceeded);
 	}
 	
 	bool SendGetPermanentAchievements(int achieveType)
@@ -598,6 +1194,22 @@ public partial class NetworkManager : MonoBehaviour {
 		}
 		
 		return false;
+	}
+
+	private void OnGetPermanentAchievements(string postString, string responseString)
+	{
+		PacketLockManager.instance.waitingServerTime = 3f;
+
+		Packet_GET_ACHIEVE_PERMANENT_LIST p = UtilFunc.JsonDeserialize<Packet_GET_ACHIEVE_PERMANENT_LIST>(postString);
+		Result_GET_ACHIEVE_PERMANENT_LIST r = ParseRecievePacket<Result_GET_ACHIEVE_PERMANENT_LIST>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			EventGenerator.instance.UpdateAchievementNetwork(AchievementNetworkEventType.GetAchievementsFailed, r.ERROR);
+			return;
+		}
+
+		AchievementManager.instance.UpdateAchievements(r.achieve_point, r.achieve_list);
+		EventGenerator.instance.UpdateAchievementNetwork(AchievementNetworkEventType.GetAchievementsSucceeded);
 	}
 
     public bool SendGetAllAchievements()
@@ -617,6 +1229,20 @@ public partial class NetworkManager : MonoBehaviour {
         return false;
     }
 
+    private void OnGetAllAchievements(string postString, string responseString)
+    {
+        Packet_GET_ACHIEVE_DAILY_LIST p = UtilFunc.JsonDeserialize<Packet_GET_ACHIEVE_DAILY_LIST>(postString);
+        Result_GET_ACHIEVE_DAILY_LIST r = ParseRecievePacket<Result_GET_ACHIEVE_DAILY_LIST>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        AchievementManager.instance.UpdateAchievements(r.achieve_point, r.achieve_list);
+        SendGetPermanentAchievements((int)AchievementType.Normal);
+    }
+
 	/// <summary>
 	/// VALRITOShop 일일관리 갱신 요청 패킷
 	/// </summary>
@@ -627,6 +1253,20 @@ public partial class NetworkManager : MonoBehaviour {
 		return _Send(NetworkDefine.urlGameServer,
 		            packet,
 		            OnUpdateDailyAchievements);
+	}
+
+	private void OnUpdateDailyAchievements(string postString, string responseString)
+	{
+		Packet_UPDATE_ACHIEVE_DAILY_LIST p = UtilFunc.JsonDeserialize<Packet_UPDATE_ACHIEVE_DAILY_LIST>(postString);
+		Result_UPDATE_ACHIEVE_DAILY_LIST r = ParseRecievePacket<Result_UPDATE_ACHIEVE_DAILY_LIST>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		AchievementManager.instance.UpdateAchievements(r.achieve_point, r.achieve_list);
+		EventGenerator.instance.UpdateAchievementNetwork(AchievementNetworkEventType.UpdateDailyAchievementsSucceeded);
 	}
 	
 	public bool SendGetAchievements(AchievementType achievementType)
@@ -651,6 +1291,29 @@ public partial class NetworkManager : MonoBehaviour {
 		            OnReqAchievementReward);
 	}
 
+	private void OnReqAchievementReward(string postString, string responseString)
+	{
+		Packet_REQ_REWARD_ACHIEVE p = UtilFunc.JsonDeserialize<Packet_REQ_REWARD_ACHIEVE>(postString);
+		Result_REQ_REWARD_ACHIEVE r = ParseRecievePacket<Result_REQ_REWARD_ACHIEVE>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		int managedAchievementId = DataFunc.ConvertHexU32(p.acv_code);
+		ApplyLordInfo(r.reward_lordexp);
+		if (r.reward_genes != null) GeneDataManager.instance.UpdateGene(r.reward_genes);
+		if (r.reward_creature != null) InventoryCreatureManager.instance.AddItem(new InventoryCreatureData(r.reward_creature, LordType.NONE));
+		if (r.reward_monster != null) InventoryMonsterManager.instance.AddItem(new InventoryMonsterData(r.reward_monster));
+		if (r.reward_equipment != null) InventoryEquipmentManager.instance.AddItem(new InventoryEquipmentData(r.reward_equipment));
+		if (r.reward_item != null) InventoryItemManager.instance.UpdateItem(r.reward_item);
+		UpdateEquipBooks(r.equip_books);
+		AchievementManager.instance.SetAchievementRewarded(managedAchievementId, r.reward_point);
+		UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
+		EventGenerator.instance.UpdateAchievementReward(managedAchievementId);
+	}
+
 	public bool SendReqAchievementReward(List<string> achievementIDList)
 	{
 		Packet_REQ_REWARD_ACHIEVE_ALL packet = new Packet_REQ_REWARD_ACHIEVE_ALL ();
@@ -659,6 +1322,32 @@ public partial class NetworkManager : MonoBehaviour {
 		return _Send(NetworkDefine.urlGameServer,
 		            packet,
 		            OnReqAchievementAllReward);
+	}
+
+	private void OnReqAchievementAllReward(string postString, string responseString)
+	{
+		Packet_REQ_REWARD_ACHIEVE_ALL p = UtilFunc.JsonDeserialize<Packet_REQ_REWARD_ACHIEVE_ALL>(postString);
+		Result_REQ_REWARD_ACHIEVE_ALL r = ParseRecievePacket<Result_REQ_REWARD_ACHIEVE_ALL>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		ApplyLordInfo(r.lord_info);
+		foreach (GeneInfo gene in r.reward_genes) GeneDataManager.instance.UpdateGene(gene);
+		foreach (CreatureInfo creature in r.reward_creatures) InventoryCreatureManager.instance.AddItem(new InventoryCreatureData(creature, LordType.NONE));
+		foreach (MonsterInfo monster in r.reward_monsters) InventoryMonsterManager.instance.AddItem(new InventoryMonsterData(monster));
+		foreach (EquipmentInfo equipment in r.reward_equipments) InventoryEquipmentManager.instance.AddItem(new InventoryEquipmentData(equipment));
+		foreach (ItemInfo item in r.reward_items) InventoryItemManager.instance.UpdateItem(item);
+		UpdateEquipBooks(r.equip_books);
+		foreach (string achievementID in p.acv_code_list)
+		{
+			AchievementManager.instance.SetAchievementRewarded(DataFunc.ConvertHexU32(achievementID), 0);
+		}
+		AchievementManager.instance.UpdateAchievementPoint(r.reward_point);
+		UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
+		EventGenerator.instance.UpdateAchievementReward(-1);
 	}
 	
 	/// <summary>
@@ -672,6 +1361,19 @@ public partial class NetworkManager : MonoBehaviour {
 		return _Send(NetworkDefine.urlGameServer,
 		            packet,
 		            OnReqAchievePermanentAccount);
+	}
+
+	private void OnReqAchievePermanentAccount(string postString, string responseString)
+	{
+		Packet_REQ_ACHIEVE_PERMANENT_ACCOUNT p = UtilFunc.JsonDeserialize<Packet_REQ_ACHIEVE_PERMANENT_ACCOUNT>(postString);
+		Result_REQ_ACHIEVE_PERMANENT_ACCOUNT r = ParseRecievePacket<Result_REQ_ACHIEVE_PERMANENT_ACCOUNT>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		UpdateAchievements(null, false, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
 	}
 
 	#endregion
@@ -690,6 +1392,20 @@ public partial class NetworkManager : MonoBehaviour {
 					OnGetLaboratoryInfo);
 	}
 
+	private void OnGetLaboratoryInfo(string postString, string responseString)
+	{
+		Packet_GET_LABORATORY_INFO p = UtilFunc.JsonDeserialize<Packet_GET_LABORATORY_INFO>(postString);
+		Result_GET_LABORATORY_INFO r = ParseRecievePacket<Result_GET_LABORATORY_INFO>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		LaboratoryManager.instance.UpdateToolInfo(r.info);
+		EventGenerator.instance.UpdateLaboratoryOpenComplete();
+	}
+
 	bool SendGetLaboratoryInfoForRefresh()
 	{
 		Packet_GET_LABORATORY_INFO packet = new Packet_GET_LABORATORY_INFO ();
@@ -697,6 +1413,20 @@ public partial class NetworkManager : MonoBehaviour {
 		return _Send (NetworkDefine.urlGameServer,
 		             packet,
 					  OnGetLaboratoryInfoForRefresh);
+	}
+
+	private void OnGetLaboratoryInfoForRefresh(string postString, string responseString)
+	{
+		Packet_GET_LABORATORY_INFO p = UtilFunc.JsonDeserialize<Packet_GET_LABORATORY_INFO>(postString);
+		Result_GET_LABORATORY_INFO r = ParseRecievePacket<Result_GET_LABORATORY_INFO>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		LaboratoryManager.instance.UpdateToolInfo(r.info);
+		EventGenerator.instance.UpdateLordInfo(LordFlag.Laboratory);
 	}
 	
 	/// <summary>
@@ -715,6 +1445,22 @@ public partial class NetworkManager : MonoBehaviour {
 		              OnGoodsCollection);
 	}
 
+	private void OnGoodsCollection(string postString, string responseString)
+	{
+		Packet_USE_LABORATORY p = UtilFunc.JsonDeserialize<Packet_USE_LABORATORY>(postString);
+		Result_USE_LABORATORY r = ParseRecievePacket<Result_USE_LABORATORY>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		ApplyLordInfo(r.lord_info);
+		LaboratoryManager.instance.UpdateToolInfo(r.info, r.multiple);
+		UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
+		EventGenerator.instance.UpdateLordInfo(LordFlag.Laboratory);
+	}
+
 	/// <summary>
 	/// 실험실(재생도구) 사용 패킷
 	/// </summary>
@@ -729,6 +1475,22 @@ public partial class NetworkManager : MonoBehaviour {
 		              OnGoodsDrawCuts);
 	}
 
+	private void OnGoodsDrawCuts(string postString, string responseString)
+	{
+		Packet_USE_LABORATORY p = UtilFunc.JsonDeserialize<Packet_USE_LABORATORY>(postString);
+		Result_USE_LABORATORY r = ParseRecievePacket<Result_USE_LABORATORY>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		ApplyLordInfo(r.lord_info);
+		LaboratoryManager.instance.UpdateToolInfo(r.info, r.multiple);
+		UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
+		EventGenerator.instance.UpdateLordInfo(LordFlag.Laboratory);
+	}
+
 	/// <summary>
 	/// 실험실(교배도구) 사용 패킷
 	/// </summary>
@@ -741,6 +1503,22 @@ public partial class NetworkManager : MonoBehaviour {
 		return _Send (NetworkDefine.urlGameServer,
 		              packet,
 		              OnGoodsReceipt);
+	}
+
+	private void OnGoodsReceipt(string postString, string responseString)
+	{
+		Packet_USE_LABORATORY p = UtilFunc.JsonDeserialize<Packet_USE_LABORATORY>(postString);
+		Result_USE_LABORATORY r = ParseRecievePacket<Result_USE_LABORATORY>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		ApplyLordInfo(r.lord_info);
+		LaboratoryManager.instance.UpdateToolInfo(r.info, r.multiple);
+		UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
+		EventGenerator.instance.UpdateLordInfo(LordFlag.Laboratory);
 	}
 
 	#endregion
@@ -765,6 +1543,31 @@ public partial class NetworkManager : MonoBehaviour {
 		              packet,
 		              OnGeneCulture);
 	}
+
+	private void OnGeneCulture(string postString, string responseString)
+	{
+		Packet_REQ_TRANSFORM_GENE p = UtilFunc.JsonDeserialize<Packet_REQ_TRANSFORM_GENE>(postString);
+		Result_REQ_TRANSFORM_GENE r = ParseRecievePacket<Result_REQ_TRANSFORM_GENE>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		ApplyLordInfo(r.lord_info);
+		LaboratoryManager.instance.UpdateToolInfo(r.lab_info);
+		if (r.item != null) InventoryItemManager.instance.UpdateItem(r.item);
+		if (r.reward_genes != null) GeneDataManager.instance.UpdateGene(r.reward_genes);
+		if (r.reward_creature != null)
+		{
+			InventoryCreatureData creatureData = new InventoryCreatureData(r.reward_creature, LordType.NONE);
+			InventoryCreatureManager.instance.AddItem(creatureData);
+			RewardPopupManager.instance.AddRewardHero(creatureData, RecruitType.DNA);
+			RewardPopupManager.instance.PlayReward();
+		}
+		UpdateAchievements(null, false, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
+		EventGenerator.instance.UpdateLordInfo(LordFlag.Laboratory);
+	}
 	
 	/// <summary>
 	/// 유전자 도구 사용 패킷
@@ -783,6 +1586,31 @@ public partial class NetworkManager : MonoBehaviour {
 		             OnGeneCultureCharge);
 	}
 
+	private void OnGeneCultureCharge(string postString, string responseString)
+	{
+		Packet_REQ_TRANSFORM_GENE p = UtilFunc.JsonDeserialize<Packet_REQ_TRANSFORM_GENE>(postString);
+		Result_REQ_TRANSFORM_GENE r = ParseRecievePacket<Result_REQ_TRANSFORM_GENE>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		ApplyLordInfo(r.lord_info);
+		LaboratoryManager.instance.UpdateToolInfo(r.lab_info);
+		if (r.item != null) InventoryItemManager.instance.UpdateItem(r.item);
+		if (r.reward_genes != null) GeneDataManager.instance.UpdateGene(r.reward_genes);
+		if (r.reward_creature != null)
+		{
+			InventoryCreatureData creatureData = new InventoryCreatureData(r.reward_creature, LordType.NONE);
+			InventoryCreatureManager.instance.AddItem(creatureData);
+			RewardPopupManager.instance.AddRewardHero(creatureData, RecruitType.DNA);
+			RewardPopupManager.instance.PlayReward();
+		}
+		UpdateAchievements(null, false, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
+		EventGenerator.instance.UpdateLordInfo(LordFlag.Laboratory);
+	}
+
 	#endregion
 	
 	#region Packet DimensionBreak
@@ -798,6 +1626,19 @@ public partial class NetworkManager : MonoBehaviour {
 		return _Send(NetworkDefine.urlGameServer,
 		             packet,
 		             OnGetDimensionStatInfo);
+	}
+
+	private void OnGetDimensionStatInfo(string postString, string responseString)
+	{
+		Packet_GET_MY_HEROES p = UtilFunc.JsonDeserialize<Packet_GET_MY_HEROES>(postString);
+		Result_GET_MY_HEROES r = ParseRecievePacket<Result_GET_MY_HEROES>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		PVPManager.instance.SetDimensionHeroes(r.my_heroes);
 	}
 
 	/// <summary>
@@ -818,6 +1659,20 @@ public partial class NetworkManager : MonoBehaviour {
 			GUIManager.instance.OpenWindow(WindowType.InputBreaker);
 		}
 		return isSent;
+	}
+
+	private void OnReqDimensionBreakRestart(string postString, string responseString)
+	{
+		Packet_REQ_RESET_PENETRATION p = UtilFunc.JsonDeserialize<Packet_REQ_RESET_PENETRATION>(postString);
+		Result_REQ_RESET_PENETRATION r = ParseRecievePacket<Result_REQ_RESET_PENETRATION>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			EventGenerator.instance.UpdateDimensionBreakNetwork(DimensionBreakNetworkEventType.StartDimensionBreakFailed, r.ERROR);
+			return;
+		}
+
+		PVPManager.instance.SetDimensionPotionCount(r.potion_count);
+		EventGenerator.instance.UpdateDimensionBreakNetwork(DimensionBreakNetworkEventType.StartDimensionBreakSucceeded);
 	}
 
 	/// <summary>
@@ -842,6 +1697,20 @@ public partial class NetworkManager : MonoBehaviour {
 		return isSent;
 	}
 
+	private void OnReqDimensionStageMatching(string postString, string responseString)
+	{
+		Packet_REQ_STAGE_MATCHING p = UtilFunc.JsonDeserialize<Packet_REQ_STAGE_MATCHING>(postString);
+		Result_REQ_STAGE_MATCHING r = ParseRecievePacket<Result_REQ_STAGE_MATCHING>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			EventGenerator.instance.UpdateDimensionBreakNetwork(DimensionBreakNetworkEventType.StartDimensionBreakFailed, r.ERROR);
+			return;
+		}
+
+		PVPManager.instance.SetDimensionStageMatching(r);
+		EventGenerator.instance.UpdateDimensionBreakNetwork(DimensionBreakNetworkEventType.StartDimensionBreakSucceeded);
+	}
+
 	/// <summary>
 	/// 차원돌파 재매칭 요청
 	/// </summary>
@@ -862,6 +1731,21 @@ public partial class NetworkManager : MonoBehaviour {
 		return isSent;
 	}
 
+	private void OnReqDimensionStageRematching(string postString, string responseString)
+	{
+		Packet_REQ_STAGE_REMATCHING p = UtilFunc.JsonDeserialize<Packet_REQ_STAGE_REMATCHING>(postString);
+		Result_REQ_STAGE_REMATCHING r = ParseRecievePacket<Result_REQ_STAGE_REMATCHING>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			EventGenerator.instance.UpdateDimensionBreakNetwork(DimensionBreakNetworkEventType.RematchingCurrentStageFailed, r.ERROR);
+			return;
+		}
+
+		ApplyLordInfo(r.lord_info);
+		PVPManager.instance.SetDimensionStageMatching(r);
+		EventGenerator.instance.UpdateDimensionBreakNetwork(DimensionBreakNetworkEventType.RematchingCurrentStageSucceeded);
+	}
+
 
 	/// <summary>
 	/// 차원돌파 재매칭 구매 상품 요청
@@ -877,6 +1761,20 @@ public partial class NetworkManager : MonoBehaviour {
 		              OnBuyStageRematchingItem);
 	}
 
+	private void OnBuyStageRematchingItem(string postString, string responseString)
+	{
+		Packet_SHOP_BUY p = UtilFunc.JsonDeserialize<Packet_SHOP_BUY>(postString);
+		Result_SHOP_BUY r = ParseRecievePacket<Result_SHOP_BUY>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		OnUpdateShopBuy(p.shop_code, r, false, false);
+		SendReqDimensionStageRematching(PVPManager.instance.dimensionStageNo, PVPManager.instance.dimensionDungeonId, PVPManager.instance.GetDimensionBreakMatchingCP());
+	}
+
 	/// <summary>
 	/// 차원돌파 스태미너 소모, 모험포인트 회복량 전송 요청
 	/// </summary>
@@ -888,6 +1786,20 @@ public partial class NetworkManager : MonoBehaviour {
 		return _Send(NetworkDefine.urlGameServer,
 		            packet,
 		            OnUpdateDimensionStaminaInfo);
+	}
+
+	private void OnUpdateDimensionStaminaInfo(string postString, string responseString)
+	{
+		Packet_UPDATE_RESET_COUNT p = UtilFunc.JsonDeserialize<Packet_UPDATE_RESET_COUNT>(postString);
+		Result_UPDATE_RESET_COUNT r = ParseRecievePacket<Result_UPDATE_RESET_COUNT>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			EventGenerator.instance.UpdateDimensionBreakNetwork(DimensionBreakNetworkEventType.UpdateDimensionStaminaFailed, r.ERROR);
+			return;
+		}
+
+		PVPManager.instance.SetDimensionPotionCount(r.potion_count, r.left_seconds);
+		EventGenerator.instance.UpdateDimensionBreakNetwork(DimensionBreakNetworkEventType.UpdateDimensionStaminaSucceeded);
 	}
 
     public bool SendReqDimensionGameStart(long oppLordId, int stageNo, int dungeonId)
@@ -902,6 +1814,20 @@ public partial class NetworkManager : MonoBehaviour {
         return _Send(NetworkDefine.urlGameServer,
                     packet,
                     OnReqDimensionGameStart);
+    }
+
+    private void OnReqDimensionGameStart(string postString, string responseString)
+    {
+        Packet_REQ_STAGE_START p = UtilFunc.JsonDeserialize<Packet_REQ_STAGE_START>(postString);
+        Result_REQ_STAGE_START r = ParseRecievePacket<Result_REQ_STAGE_START>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        LordUserManager.instance.lordUser.dungeonKey = r.dungeon_key;
+        EventGenerator.instance.UpdateDimensionBreakStartGameCompleted();
     }
 
     public bool SendReqDimensionGameResult(int dungeonId, int dungeonKey, int lordGauge, bool isWin, int stageNo, float oppTeamCP
@@ -954,6 +1880,33 @@ public partial class NetworkManager : MonoBehaviour {
         _Send(NetworkDefine.urlGameServer, packet, OnReqDimensionGameResult);
     }
 
+    private void OnReqDimensionGameResult(string postString, string responseString)
+    {
+        Packet_REQ_STAGE_RESULT p = UtilFunc.JsonDeserialize<Packet_REQ_STAGE_RESULT>(postString);
+        Result_REQ_STAGE_RESULT r = ParseRecievePacket<Result_REQ_STAGE_RESULT>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            if (r.ERROR == ErrorCodes.ERROR_NOT_CONNECTED_NETWORK)
+            {
+                AlarmManager.instance.AlarmServerMessage(r.CMD, r, FallbackSendReqDimensionGameResult);
+                return;
+            }
+            ES2.Delete(Global.tagSave);
+            GameSnapShotSystem.instance.DestroySnapShot();
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        ES2.Delete(Global.tagSave);
+        GameSnapShotSystem.instance.DestroySnapShot();
+        ApplyLordInfo(r.lord_info);
+        if (r.reward_monster != null) InventoryMonsterManager.instance.AddItem(new InventoryMonsterData(r.reward_monster));
+        if (r.reward_genes != null) GeneDataManager.instance.UpdateGene(r.reward_genes);
+        if (r.reward_creature != null) InventoryCreatureManager.instance.AddItem(new InventoryCreatureData(r.reward_creature, LordType.NONE));
+        UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
+        PVPManager.instance.FinishGame();
+    }
+
     public bool SendDimensionBreakMatchingPP(int myPVPTeamCP)
     {
         Packet_SET_SAVE_FORCE packet = new Packet_SET_SAVE_FORCE();
@@ -962,6 +1915,19 @@ public partial class NetworkManager : MonoBehaviour {
         return _Send(NetworkDefine.urlGameServer,
                             packet,
                             OnDimensionBreakMatchingPP);
+    }
+
+    private void OnDimensionBreakMatchingPP(string postString, string responseString)
+    {
+        Packet_SET_SAVE_FORCE p = UtilFunc.JsonDeserialize<Packet_SET_SAVE_FORCE>(postString);
+        Result_SET_SAVE_FORCE r = ParseRecievePacket<Result_SET_SAVE_FORCE>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        EventGenerator.instance.UpdateDimensionBreakMatchingPPRefresh();
     }
 
 	#endregion
@@ -1141,6 +2107,17 @@ public partial class NetworkManager : MonoBehaviour {
 		             packet,
 		             OnLatency);
 	}
+
+	private void OnLatency(string postString, string responseString)
+	{
+		Packet_LOG_LATENCY p = UtilFunc.JsonDeserialize<Packet_LOG_LATENCY>(postString);
+		Result_LOG_LATENCY r = ParseRecievePacket<Result_LOG_LATENCY>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+	}
 	#endregion
 
 	#region Packet Option
@@ -1155,6 +2132,21 @@ public partial class NetworkManager : MonoBehaviour {
 		return isSent;
 	}
 
+	private void OnGetMyPackageShopPopupInfoWhenLogin(string postString, string responseString)
+	{
+		Packet_GET_MY_SHOP_POPUP_INFO p = UtilFunc.JsonDeserialize<Packet_GET_MY_SHOP_POPUP_INFO>(postString);
+		Result_GET_MY_SHOP_POPUP_INFO r = ParseRecievePacket<Result_GET_MY_SHOP_POPUP_INFO>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			networkContentHelper.ProcessLogin();
+			return;
+		}
+
+		ShopManager.instance.SetPackagePopupInfo(r.popup_list);
+		networkContentHelper.ProcessLogin();
+	}
+
 	public bool SendSetMyPackageShopPopupInfo(int popackagePopupId)
 	{
 		Packet_SET_MY_SHOP_POPUP_INFO packet = new Packet_SET_MY_SHOP_POPUP_INFO();
@@ -1165,6 +2157,19 @@ public partial class NetworkManager : MonoBehaviour {
 		return _Send(NetworkDefine.urlGameServer,
 			packet,
 			OnSetMyPackageShopPopupInfo);
+	}
+
+	private void OnSetMyPackageShopPopupInfo(string postString, string responseString)
+	{
+		Packet_SET_MY_SHOP_POPUP_INFO p = UtilFunc.JsonDeserialize<Packet_SET_MY_SHOP_POPUP_INFO>(postString);
+		Result_SET_MY_SHOP_POPUP_INFO r = ParseRecievePacket<Result_SET_MY_SHOP_POPUP_INFO>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		ShopManager.instance.UpdatePackagePopupInfo(r.popup);
 	}
 
 	#endregion
@@ -1187,6 +2192,20 @@ public partial class NetworkManager : MonoBehaviour {
 		return _Send(NetworkDefine.urlGameServer,
 			packet,
 			OnEquipmentDictionaryVerification);
+	}
+
+	private void OnEquipmentDictionaryVerification(string postString, string responseString)
+	{
+		Packet_GET_EQUIP_BOOK p = UtilFunc.JsonDeserialize<Packet_GET_EQUIP_BOOK>(postString);
+		Result_GET_EQUIP_BOOK r = ParseRecievePacket<Result_GET_EQUIP_BOOK>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		UpdateEquipBooks(r.equip_books);
+		EventGenerator.instance.UpdateEquipmentDictionraty();
 	}
 	
 	#endregion
@@ -1214,6 +2233,20 @@ public partial class NetworkManager : MonoBehaviour {
                     );
 		}
 		return isSent;
+	}
+
+	private void OnKidLogShopBirthDay(string postString, string responseString)
+	{
+		Packet_LOG_SHOP_BIRTHDAY p = UtilFunc.JsonDeserialize<Packet_LOG_SHOP_BIRTHDAY>(postString);
+		Result_LOG_SHOP_BIRTHDAY r = ParseRecievePacket<Result_LOG_SHOP_BIRTHDAY>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			RemovePacketResend(r.CMD);
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		RemovePacketResend(r.CMD);
 	}
 
 	#endregion

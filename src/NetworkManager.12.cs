@@ -14,6 +14,21 @@ public partial class NetworkManager : MonoBehaviour {
 		pPacket.is_check = true;
 		return _Send(NetworkDefine.urlGameServer,pPacket, new WWWOnPacket(OnGetMyGuildInfomation));
 	}
+
+	private void OnGetMyGuildInfomation(string postString, string responseString)
+	{
+		Packet_GET_MY_GUILD_INFO p = UtilFunc.JsonDeserialize<Packet_GET_MY_GUILD_INFO>(postString);
+		Result_GET_MY_GUILD_INFO r = ParseRecievePacket<Result_GET_MY_GUILD_INFO>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			EventGenerator.instance.UpdateGuildRequstErrorProcess(r.ERROR);
+			return;
+		}
+
+		GuildSystemManager.instance.SetMyGuildInfo(r.guild_info, r.guild_member, r.attend_count, r.is_attand_reward);
+		EventGenerator.instance.UpdateGuildOpenLobby();
+	}
 	#endregion
 
 	#region 가입길드 리요청체크(IN:N,OUT1:USER-GUILD-INFOMATION,OUT2:ALARM_SERVER)
@@ -24,6 +39,21 @@ public partial class NetworkManager : MonoBehaviour {
         pPacket.is_check = requestReward;
 		return _Send(NetworkDefine.urlGameServer, pPacket, new WWWOnPacket(OnGetMyGuildReRequestInfomation));
 	}
+
+	private void OnGetMyGuildReRequestInfomation(string postString, string responseString)
+	{
+		Packet_GET_MY_GUILD_INFO p = UtilFunc.JsonDeserialize<Packet_GET_MY_GUILD_INFO>(postString);
+		Result_GET_MY_GUILD_INFO r = ParseRecievePacket<Result_GET_MY_GUILD_INFO>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			EventGenerator.instance.UpdateGuildRequstErrorProcess(r.ERROR);
+			return;
+		}
+
+		GuildSystemManager.instance.SetMyGuildInfo(r.guild_info, r.guild_member, r.attend_count, r.is_attand_reward);
+		EventGenerator.instance.UpdatePostAfterReqGuildInfo();
+	}
 	#endregion
 
 	#region 무길드 유저가 길드 가입요청 발송(IN:N,OUT1:Packet_REQ_JOIN_GUILD,OUT2:Packet_GET_MY_GUILD_INFO,OUT3:ALARM_SERVER)
@@ -32,6 +62,20 @@ public partial class NetworkManager : MonoBehaviour {
 		Packet_REQ_JOIN_GUILD pPacket = new Packet_REQ_JOIN_GUILD();
         pPacket.guild_idx = guild_idx;
 		return _Send(NetworkDefine.urlGameServer,pPacket, new WWWOnPacket(OnGetNoMemberGuildJoin));
+	}
+
+	private void OnGetNoMemberGuildJoin(string postString, string responseString)
+	{
+		Packet_REQ_JOIN_GUILD p = UtilFunc.JsonDeserialize<Packet_REQ_JOIN_GUILD>(postString);
+		Result_REQ_JOIN_GUILD r = ParseRecievePacket<Result_REQ_JOIN_GUILD>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			EventGenerator.instance.UpdateGuildRequstErrorProcess(r.ERROR);
+			return;
+		}
+
+		EventGenerator.instance.UpdateGuildEvent(GuildEventType.RequestJoin);
 	}
 	#endregion
 
@@ -44,6 +88,20 @@ public partial class NetworkManager : MonoBehaviour {
 		pPacket.guild_idx = guildidx;
 		return _Send(NetworkDefine.urlGameServer, pPacket, new WWWOnPacket(OnGetGuildDoAction));
 	}
+
+	private void OnGetGuildDoAction(string postString, string responseString)
+	{
+		Packet_REQ_DO_GUILD p = UtilFunc.JsonDeserialize<Packet_REQ_DO_GUILD>(postString);
+		Result_REQ_DO_GUILD r = ParseRecievePacket<Result_REQ_DO_GUILD>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			EventGenerator.instance.UpdateGuildRequstErrorProcess(r.ERROR);
+			return;
+		}
+
+		SendGetMyGuildReRequestInfomation();
+	}
 	#endregion
 
 	#region 무길드 유저가 전투길드 방문 길드정보 요청(IN:N,OUT1:USER-GUILD-INFOMATION,OUT2:ALARM_SERVER)
@@ -53,6 +111,20 @@ public partial class NetworkManager : MonoBehaviour {
 		pPacket.guild_idx = guildid;
 		PacketLockManager.instance.waitingServerTime = 0;
 		return _Send(NetworkDefine.urlGameServer, pPacket,new WWWOnPacket(OnGetNoMemberGuildVisit));
+	}
+
+	private void OnGetNoMemberGuildVisit(string postString, string responseString)
+	{
+		Packet_GET_VISIT_GUILD p = UtilFunc.JsonDeserialize<Packet_GET_VISIT_GUILD>(postString);
+		Result_GET_VISIT_GUILD r = ParseRecievePacket<Result_GET_VISIT_GUILD>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		VisitManager.instance.SetVisitGuild(r.guild_info, r.guild_member);
+		EventGenerator.instance.UpdateGuildEvent(GuildEventType.VisitGuild);
 	}
 	#endregion
 
@@ -64,6 +136,20 @@ public partial class NetworkManager : MonoBehaviour {
 		pPacket.guild_idx = guildid;
 		PacketLockManager.instance.waitingServerTime = 0;
 		return _Send(NetworkDefine.urlGameServer, pPacket, new WWWOnPacket(OnGetUnkownUserGuildVisit));
+	}
+
+	private void OnGetUnkownUserGuildVisit(string postString, string responseString)
+	{
+		Packet_GET_VISIT_GUILD p = UtilFunc.JsonDeserialize<Packet_GET_VISIT_GUILD>(postString);
+		Result_GET_VISIT_GUILD r = ParseRecievePacket<Result_GET_VISIT_GUILD>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		VisitManager.instance.SetVisitGuild(r.guild_info, r.guild_member);
+		EventGenerator.instance.UpdateGuildEvent(GuildEventType.VisitGuild);
 	}
 	#endregion
 
@@ -77,6 +163,20 @@ public partial class NetworkManager : MonoBehaviour {
 		pPacket.sub_do_flag = 0;
 		pPacket.guild_idx = guildidx;
 		return _Send(NetworkDefine.urlGameServer,pPacket, new WWWOnPacket(OnGetMemberLeave));
+	}
+
+	private void OnGetMemberLeave(string postString, string responseString)
+	{
+		Packet_REQ_DO_GUILD p = UtilFunc.JsonDeserialize<Packet_REQ_DO_GUILD>(postString);
+		Result_REQ_DO_GUILD r = ParseRecievePacket<Result_REQ_DO_GUILD>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		GuildSystemManager.instance.LeaveGuild();
+		EventGenerator.instance.UpdateLeaveGuild();
 	}
 	#endregion
 
@@ -95,6 +195,34 @@ public partial class NetworkManager : MonoBehaviour {
             return _Send(NetworkDefine.urlGameServer, pPacket, new WWWOnPacket(OnGetRequestPvpGuildInfo));
         }
 	}
+
+	private void OnGetRequestFriendGuildInfo(string postString, string responseString)
+	{
+		Packet_GET_FRIEND_GUILD_INFO p = UtilFunc.JsonDeserialize<Packet_GET_FRIEND_GUILD_INFO>(postString);
+		Result_GET_FRIEND_GUILD_INFO r = ParseRecievePacket<Result_GET_FRIEND_GUILD_INFO>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		VisitManager.instance.SetVisitGuild(r.guild_info, null);
+		EventGenerator.instance.UpdateGuildEvent(GuildEventType.VisitGuild);
+	}
+
+	private void OnGetRequestPvpGuildInfo(string postString, string responseString)
+	{
+		Packet_GET_FRIEND_GUILD_INFO p = UtilFunc.JsonDeserialize<Packet_GET_FRIEND_GUILD_INFO>(postString);
+		Result_GET_FRIEND_GUILD_INFO r = ParseRecievePacket<Result_GET_FRIEND_GUILD_INFO>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		VisitManager.instance.SetVisitGuild(r.guild_info, null);
+		EventGenerator.instance.UpdateGuildEvent(GuildEventType.VisitGuild);
+	}
 	#endregion
 
 	#region 출첵보상 요청(IN:Packet_GET_REWARD_GUILD,OUT1:USER-INFOMATION)
@@ -104,6 +232,20 @@ public partial class NetworkManager : MonoBehaviour {
 		if(type == 0)
 			return false;
 		return _Send(NetworkDefine.urlGameServer,pPacket, new WWWOnPacket(OnGetPreviousDayNewMark));
+	}
+
+	private void OnGetPreviousDayNewMark(string postString, string responseString)
+	{
+		Packet_GET_REWARD_GUILD p = UtilFunc.JsonDeserialize<Packet_GET_REWARD_GUILD>(postString);
+		Result_GET_REWARD_GUILD r = ParseRecievePacket<Result_GET_REWARD_GUILD>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		GuildSystemManager.instance.SetAttendance(r.attend_count, r.reward_count);
+		EventGenerator.instance.UpdateGuildAttendanceNewMark();
 	}
 	#endregion
 
@@ -117,6 +259,21 @@ public partial class NetworkManager : MonoBehaviour {
 		PacketLockManager.instance.waitingServerTime = 0;
 		return _Send(NetworkDefine.urlGameServer, pPacket, new WWWOnPacket(OnGetGuildMarkChange));
 	}
+
+	private void OnGetGuildMarkChange(string postString, string responseString)
+	{
+		Packet_GUILD_MARK p = UtilFunc.JsonDeserialize<Packet_GUILD_MARK>(postString);
+		Result_GUILD_MARK r = ParseRecievePacket<Result_GUILD_MARK>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		ApplyLordInfo(r.lord_info);
+		GuildSystemManager.instance.UpdateGuildInfo(r.guild_info);
+		EventGenerator.instance.UpdateSelectGuildMark();
+	}
 	#endregion
 
 	#region 길드 이름변경(IN:Packet_GUILD_NAME,OUT1:ALARM_SERVER,OUT2:GOLD GEM UI)
@@ -128,6 +285,21 @@ public partial class NetworkManager : MonoBehaviour {
 		PacketLockManager.instance.waitingServerTime = 0;
 		return _Send(NetworkDefine.urlGameServer, pPacket, new WWWOnPacket(OnGetGuildNameChange));
 	}
+
+	private void OnGetGuildNameChange(string postString, string responseString)
+	{
+		Packet_GUILD_NAME p = UtilFunc.JsonDeserialize<Packet_GUILD_NAME>(postString);
+		Result_GUILD_NAME r = ParseRecievePacket<Result_GUILD_NAME>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		ApplyLordInfo(r.lord_info);
+		GuildSystemManager.instance.SetGuildName(r.guild_name);
+		EventGenerator.instance.UpdateGuildNameComplete();
+	}
 	#endregion
 
 	#region 대결 가능 길드 리스트(IN:N,OUT1:Packet_GET_MAIN_RAID_GUILD,OUT2:ALARM_SERVER)
@@ -135,6 +307,20 @@ public partial class NetworkManager : MonoBehaviour {
 	{
 		Packet_GET_MAIN_RAID_GUILD pPacket = new Packet_GET_MAIN_RAID_GUILD();
 		return _Send(NetworkDefine.urlGameServer,pPacket,new WWWOnPacket(OnGuildRaidList));
+	}
+
+	private void OnGuildRaidList(string postString, string responseString)
+	{
+		Packet_GET_MAIN_RAID_GUILD p = UtilFunc.JsonDeserialize<Packet_GET_MAIN_RAID_GUILD>(postString);
+		Result_GET_MAIN_RAID_GUILD r = ParseRecievePacket<Result_GET_MAIN_RAID_GUILD>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		GuildRaidManager.instance.SetMainInfo(r);
+		EventGenerator.instance.UpdateGuildRaidEvent(GuildRaidEventType.UpdateRaidList);
 	}
 	#endregion
 
@@ -148,6 +334,20 @@ public partial class NetworkManager : MonoBehaviour {
 			return true;
 		}
 		return false;
+	}
+
+	private void OnGetGuildRaidMemberRanking(string postString, string responseString)
+	{
+		Packet_GET_MY_RANK_LIST_GUILD p = UtilFunc.JsonDeserialize<Packet_GET_MY_RANK_LIST_GUILD>(postString);
+		Result_GET_MY_RANK_LIST_GUILD r = ParseRecievePacket<Result_GET_MY_RANK_LIST_GUILD>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		GuildRaidManager.instance.SetMemberRanking(r.rank_list);
+		EventGenerator.instance.UpdateGuildRaidRankEvent();
 	}
 	#endregion
 
@@ -164,6 +364,20 @@ public partial class NetworkManager : MonoBehaviour {
 		}
 		return false;
 	}
+
+	private void OnGetGuildRaidGuildRanking(string postString, string responseString)
+	{
+		Packet_GET_RANK_LIST_GUILD p = UtilFunc.JsonDeserialize<Packet_GET_RANK_LIST_GUILD>(postString);
+		Result_GET_RANK_LIST_GUILD r = ParseRecievePacket<Result_GET_RANK_LIST_GUILD>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		GuildRaidManager.instance.SetGuildRanking(r.req_type, r.rank_list, r.last_rank_list);
+		EventGenerator.instance.UpdateGuildRaidRankEvent();
+	}
 	#endregion
 
 	#region 길드대결 강습시작 요청(IN:Packet_REQ_START_GAME_GUILD,OUT1:USER-INFOMATION - DUNGEON LUCK KYE, OUT2:ALARM_SERVER)-DUNGEON
@@ -178,6 +392,22 @@ public partial class NetworkManager : MonoBehaviour {
 		pPacket.attack_team = AttackTeamManager.instance.GetCurrentTeamInstanceIdList();
 		return _Send(NetworkDefine.urlGameServer,pPacket,new WWWOnPacket(OnStartGuildRaid));
 	}
+
+	private void OnStartGuildRaid(string postString, string responseString)
+	{
+		Packet_REQ_START_GAME_GUILD p = UtilFunc.JsonDeserialize<Packet_REQ_START_GAME_GUILD>(postString);
+		Result_REQ_START_GAME_GUILD r = ParseRecievePacket<Result_REQ_START_GAME_GUILD>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		LordUserManager.instance.lordUser.dungeonKey = r.dungeon_key;
+		LordUserManager.instance.lordUser.SetStamina(r.left_stamina, LordUserManager.instance.lordUser.maxStamina);
+		UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
+		GuildRaidManager.instance.StartGame(r);
+	}
 	#endregion
 
 	#region 길드대결 연습시작 요청(IN:Packet_REQ_PRACTICE_START_GUILD,OUT1:USER-INFOMATION - DUNGEON LUCK KYE, OUT2:ALARM_SERVER)-DUNGEON
@@ -191,6 +421,22 @@ public partial class NetworkManager : MonoBehaviour {
 		pPacket.friend_crs_idx = friend_crs_idx;
 		pPacket.attack_team = AttackTeamManager.instance.GetCurrentTeamInstanceIdList();
 		return _Send(NetworkDefine.urlGameServer,pPacket,new WWWOnPacket(OnStartGuildRaidPractice));
+	}
+
+	private void OnStartGuildRaidPractice(string postString, string responseString)
+	{
+		Packet_REQ_PRACTICE_START_GUILD p = UtilFunc.JsonDeserialize<Packet_REQ_PRACTICE_START_GUILD>(postString);
+		Result_REQ_PRACTICE_START_GUILD r = ParseRecievePacket<Result_REQ_PRACTICE_START_GUILD>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		LordUserManager.instance.lordUser.dungeonKey = r.dungeon_key;
+		LordUserManager.instance.lordUser.SetStamina(r.left_stamina, LordUserManager.instance.lordUser.maxStamina);
+		UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
+		GuildRaidManager.instance.StartGame(r);
 	}
 	#endregion
 
@@ -243,12 +489,51 @@ public partial class NetworkManager : MonoBehaviour {
 
         return _Send(NetworkDefine.urlGameServer, pPacket, new WWWOnPacket(OnGameResultGuildRaidPracticeMode));
     }
+
+    private void OnGameResultGuildRaidPracticeMode(string postString, string responseString)
+    {
+        Packet_REQ_PRACTICE_RESULT_GUILD p = UtilFunc.JsonDeserialize<Packet_REQ_PRACTICE_RESULT_GUILD>(postString);
+        Result_REQ_PRACTICE_RESULT_GUILD r = ParseRecievePacket<Result_REQ_PRACTICE_RESULT_GUILD>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        ES2.Delete(Global.tagSave);
+        GameSnapShotSystem.instance.DestroySnapShot();
+        ExceuteDungeonReward(null, r, true, false);
+    }
     #endregion
 
 	public void FallbackSendReqGuildRaidDungeonResult(MessageBoxResult result)
 	{
 		Packet_REQ_RESULT_GAME_GUILD postData = UtilFunc.JsonDeserialize<Packet_REQ_RESULT_GAME_GUILD>(ES2.Load<string>(Global.tagSave));
 		_Send(NetworkDefine.urlGameServer,postData , new WWWOnPacket(OnGameResultGuildRaid));
+	}
+
+	private void OnGameResultGuildRaid(string postString, string responseString)
+	{
+		Packet_REQ_RESULT_GAME_GUILD p = UtilFunc.JsonDeserialize<Packet_REQ_RESULT_GAME_GUILD>(postString);
+		Result_REQ_GAME_RESULT_GUILD r = ParseRecievePacket<Result_REQ_GAME_RESULT_GUILD>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			if (r.ERROR == ErrorCodes.ERROR_NOT_CONNECTED_NETWORK)
+			{
+				AlarmManager.instance.AlarmServerMessage(r.CMD, r, FallbackSendReqGuildRaidDungeonResult);
+				return;
+			}
+			ES2.Delete(Global.tagSave);
+			GameSnapShotSystem.instance.DestroySnapShot();
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		dungeonPostString = postString;
+		dungeonResponseString = responseString;
+		ES2.Delete(Global.tagSave);
+		GameSnapShotSystem.instance.DestroySnapShot();
+		ExceuteDungeonReward(null, r, true);
 	}
 
 	#region 길드 대결 연습모드 던전중 서버사간 동기화 체크
@@ -259,6 +544,22 @@ public partial class NetworkManager : MonoBehaviour {
 		pPacket.dg_key = dungeonKey;
 		pPacket.week_count = GuildRaidManager.instance.weekCount;
 		return _Send(NetworkDefine.urlGameServer, pPacket, new WWWOnPacket(OnCheckGuildRaidKey));
+	}
+
+	private void OnCheckGuildRaidKey(string postString, string responseString)
+	{
+		Packet_REQ_GUILD_RAID_CHECK_DUNGEONK_KEY p = UtilFunc.JsonDeserialize<Packet_REQ_GUILD_RAID_CHECK_DUNGEONK_KEY>(postString);
+		Result_REQ_GUILD_RAID_CHECK_DUNGEONK_KEY r = ParseRecievePacket<Result_REQ_GUILD_RAID_CHECK_DUNGEONK_KEY>(p, responseString);
+		if (r.ERROR != ErrorCode.None)
+		{
+			ES2.Delete(Global.tagSave);
+			GameSnapShotSystem.instance.DestroySnapShot();
+			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
+		}
+
+		// The key is still valid: the saved battle may be resumed.
+		GameSnapShotSystem.instance.ResumeSnapShot();
 	}
 
     #endregion
@@ -277,6 +578,20 @@ public partial class NetworkManager : MonoBehaviour {
         return _Send(NetworkDefine.urlGameServer, pPacket, new WWWOnPacket(OnSetGuildRaidMercenary));
     }
 
+    private void OnSetGuildRaidMercenary(string postString, string responseString)
+    {
+        Packet_SET_HIRED_GUILD p = UtilFunc.JsonDeserialize<Packet_SET_HIRED_GUILD>(postString);
+        Result_SET_HIRED_GUILD r = ParseRecievePacket<Result_SET_HIRED_GUILD>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        GuildRaidManager.instance.SetMercenary(r.guild_hired_soldier_info, r.guild_hired_soldier_decks);
+        EventGenerator.instance.UpdateSetGuildRaidMercenaryEvent();
+    }
+
     public bool SendSetGuildRaidMercenaryAtDay(long instanceID, DayOfWeek day)
     {
         Packet_SET_HIRED_GUILD_DECK pPacket = new Packet_SET_HIRED_GUILD_DECK();
@@ -290,6 +605,20 @@ public partial class NetworkManager : MonoBehaviour {
         return false;
     }
 
+    private void OnSetGuildRaidMercenaryAtDay(string postString, string responseString)
+    {
+        Packet_SET_HIRED_GUILD_DECK p = UtilFunc.JsonDeserialize<Packet_SET_HIRED_GUILD_DECK>(postString);
+        Result_SET_HIRED_GUILD_DECK r = ParseRecievePacket<Result_SET_HIRED_GUILD_DECK>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        GuildRaidManager.instance.SetMercenaryDeck(r.day_of_week, r.crs_idx, r.guild_hired_soldier_deck);
+        EventGenerator.instance.UpdateSetGuildRaidMercenaryEvent(r.crs_idx);
+    }
+
     public bool SendGetGuildRaidMercenary()
     {
         Packet_GET_HIRED_GUILD_DECK pPacket = new Packet_GET_HIRED_GUILD_DECK();
@@ -299,6 +628,20 @@ public partial class NetworkManager : MonoBehaviour {
             return true;
         }
         return false;
+    }
+
+    private void OnGetGuildRaidMercenary(string postString, string responseString)
+    {
+        Packet_GET_HIRED_GUILD_DECK p = UtilFunc.JsonDeserialize<Packet_GET_HIRED_GUILD_DECK>(postString);
+        Result_GET_HIRED_GUILD_DECK r = ParseRecievePacket<Result_GET_HIRED_GUILD_DECK>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        GuildRaidManager.instance.SetMercenary(r.guild_hired_soldier_info, r.guild_hired_soldier_decks);
+        EventGenerator.instance.UpdateGetGuildRaidMercenary();
     }
 
     #endregion
@@ -315,6 +658,19 @@ public partial class NetworkManager : MonoBehaviour {
         return false;
     }
 
+    private void OnGetWorldBossRaidTeam(string postString, string responseString)
+    {
+        Packet_WORLDBOSS_GET_ATTACK_TEAM p = UtilFunc.JsonDeserialize<Packet_WORLDBOSS_GET_ATTACK_TEAM>(postString);
+        Result_WORLDBOSS_GET_ATTACK_TEAM r = ParseRecievePacket<Result_WORLDBOSS_GET_ATTACK_TEAM>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        WorldBossRaidManager.instance.attackTeam = r.worldboss_attack_team;
+    }
+
     public bool SendSetWorldBossRaidTeam(long[] attackTeams)
     {
         Packet_WORLDBOSS_SET_ATTACK_TEAM pPacket = new Packet_WORLDBOSS_SET_ATTACK_TEAM();
@@ -327,12 +683,40 @@ public partial class NetworkManager : MonoBehaviour {
         return false;
     }
 
+    private void OnSetWorldBossRaidTeam(string postString, string responseString)
+    {
+        Packet_WORLDBOSS_SET_ATTACK_TEAM p = UtilFunc.JsonDeserialize<Packet_WORLDBOSS_SET_ATTACK_TEAM>(postString);
+        Result_WORLDBOSS_SET_ATTACK_TEAM r = ParseRecievePacket<Result_WORLDBOSS_SET_ATTACK_TEAM>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        WorldBossRaidManager.instance.SetAttackTeam(p.attack_teams);
+    }
+
     public bool SendStartWorldBossRaid(string dungeonID)
     {
         Packet_WORLDBOSS_START_GAME pPacket = new Packet_WORLDBOSS_START_GAME();
         pPacket.dg_code = string.Format("{0:X}",dungeonID);
         pPacket.cycle_no = WorldBossRaidManager.instance.worldBossRaidInfo.cycleNo;        
         return _Send(NetworkDefine.urlGameServer, pPacket, new WWWOnPacket(OnStartWorldBossRaid));
+    }
+
+    private void OnStartWorldBossRaid(string postString, string responseString)
+    {
+        Packet_WORLDBOSS_START_GAME p = UtilFunc.JsonDeserialize<Packet_WORLDBOSS_START_GAME>(postString);
+        Result_WORLDBOSS_START_GAME r = ParseRecievePacket<Result_WORLDBOSS_START_GAME>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        LordUserManager.instance.lordUser.dungeonKey = r.dungeon_key;
+        WorldBossRaidManager.instance.UpdateTrophy(r.trophy_update_arr);
+        WorldBossRaidManager.instance.StartGame(r.dungeon_key, r.bonus_limit, r.replay);
     }
 
     #region 월드보스 던전중 서버사간 동기화 체크
@@ -479,10 +863,42 @@ public partial class NetworkManager : MonoBehaviour {
         return _Send(NetworkDefine.urlGameServer, pPacket, new WWWOnPacket(OnGameResultWorldBossRaid));
     }
 
+    private void OnGameResultWorldBossRaid(string postString, string responseString)
+    {
+        Packet_WORLDBOSS_RESULT_GAME p = UtilFunc.JsonDeserialize<Packet_WORLDBOSS_RESULT_GAME>(postString);
+        Result_WORLDBOSS_RESULT_GAME r = ParseRecievePacket<Result_WORLDBOSS_RESULT_GAME>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        dungeonPostString = postString;
+        dungeonResponseString = responseString;
+        ES2.Delete(Global.tagSave);
+        GameSnapShotSystem.instance.DestroySnapShot();
+        ExceuteDungeonReward(null, r, p.is_win);
+        EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.WorldBossRaidRewardGUI);
+    }
+
     public bool SendGetWorldBossInfo()
     {
         Packet_WORLDBOSS_GET_MY_INFO pPacket = new Packet_WORLDBOSS_GET_MY_INFO();
         return _Send(NetworkDefine.urlGameServer, pPacket, new WWWOnPacket(OnGetWorldBossInfo));
+    }
+
+    private void OnGetWorldBossInfo(string postString, string responseString)
+    {
+        Packet_WORLDBOSS_GET_MY_INFO p = UtilFunc.JsonDeserialize<Packet_WORLDBOSS_GET_MY_INFO>(postString);
+        Result_WORLDBOSS_GET_MY_INFO r = ParseRecievePacket<Result_WORLDBOSS_GET_MY_INFO>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        WorldBossRaidManager.instance.SetMyInfo(r.has_cycle_reward, r.total_count);
+        WorldBossRaidManager.instance.UpdateTrophy(r.trophy_update_arr);
     }
 
     public bool SendEnterWorldBossLobby()
@@ -491,12 +907,41 @@ public partial class NetworkManager : MonoBehaviour {
         return _Send(NetworkDefine.urlGameServer, pPacket, new WWWOnPacket(OnEnterWorldBossLobby));
     }
 
+    private void OnEnterWorldBossLobby(string postString, string responseString)
+    {
+        Packet_WORLDBOSS_GET_MY_INFO p = UtilFunc.JsonDeserialize<Packet_WORLDBOSS_GET_MY_INFO>(postString);
+        Result_WORLDBOSS_GET_MY_INFO r = ParseRecievePacket<Result_WORLDBOSS_GET_MY_INFO>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        WorldBossRaidManager.instance.SetMyInfo(r.has_cycle_reward, r.total_count);
+        WorldBossRaidManager.instance.UpdateTrophy(r.trophy_update_arr);
+        EventGenerator.instance.UpdateGUI(GUIEventType.Open, WindowType.WorldBossLobby);
+    }
+
     public bool SendGetContributeActivityResult(int cycleNo, int index)
     {
         Packet_WORLDBOSS_RESULT_CONTRIBUTION pPacket = new Packet_WORLDBOSS_RESULT_CONTRIBUTION();
         pPacket.cycle_no = cycleNo;
         pPacket.contribution_code = GameDefs.ContributeActivityId[Mathf.Clamp(index,0,4)]; 
         return _Send(NetworkDefine.urlGameServer, pPacket,new WWWOnPacket(OnGetContributeActivityResult));
+    }
+
+    private void OnGetContributeActivityResult(string postString, string responseString)
+    {
+        Packet_WORLDBOSS_RESULT_CONTRIBUTION p = UtilFunc.JsonDeserialize<Packet_WORLDBOSS_RESULT_CONTRIBUTION>(postString);
+        Result_WORLDBOSS_RESULT_CONTRIBUTION r = ParseRecievePacket<Result_WORLDBOSS_RESULT_CONTRIBUTION>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        WorldBossRaidManager.instance.SetContributionReward(r.reward_id, r.reward_pos, r.reward_count);
+        WorldBossRaidManager.instance.UpdateTrophy(r.trophy_update_arr);
     }
 
     public bool SendGetResultWorldBossEventInfo(int cycleNo, int eventNo)
@@ -508,12 +953,44 @@ public partial class NetworkManager : MonoBehaviour {
         return _Send(NetworkDefine.urlGameServer, pPacket, new WWWOnPacket(OnGetResultWorldBossEventInfo));
     }
 
+    private void OnGetResultWorldBossEventInfo(string postString, string responseString)
+    {
+        Packet_WORLDBOSS_RESULT_EVENT p = UtilFunc.JsonDeserialize<Packet_WORLDBOSS_RESULT_EVENT>(postString);
+        Result_WORLDBOSS_RESULT_EVENT r = ParseRecievePacket<Result_WORLDBOSS_RESULT_EVENT>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        ApplyLordInfo(r.lord_info);
+        foreach (ItemInfo item in r.items)
+        {
+            InventoryItemManager.instance.UpdateItem(item);
+        }
+        WorldBossRaidManager.instance.UpdateTrophy(r.trophy_update_arr);
+    }
+
     public bool SendGetRescueActivityRestult(int cycleNo)
     {
         Packet_WORLDBOSS_ACT_RESCUE pPacket = new Packet_WORLDBOSS_ACT_RESCUE();
         pPacket.cycle_no = cycleNo;
 
         return _Send(NetworkDefine.urlGameServer, pPacket, new WWWOnPacket(OnGetRescueActivityRestult));
+    }
+
+    private void OnGetRescueActivityRestult(string postString, string responseString)
+    {
+        Packet_WORLDBOSS_ACT_RESCUE p = UtilFunc.JsonDeserialize<Packet_WORLDBOSS_ACT_RESCUE>(postString);
+        ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        // The reply's data is read by WorldBossRaidManager from the raw reply.
+        WorldBossRaidManager.instance.UpdateFromResponse(r.CMD, responseString);
     }    
 
     public bool SendGetWorldBossRank(int cycleNo)
@@ -525,12 +1002,40 @@ public partial class NetworkManager : MonoBehaviour {
 
     }
 
+    private void OnGetWorldBossRank(string postString, string responseString)
+    {
+        Packet_WORLDBOSS_GET_RANK p = UtilFunc.JsonDeserialize<Packet_WORLDBOSS_GET_RANK>(postString);
+        ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        // The reply's data is read by WorldBossRaidManager from the raw reply.
+        WorldBossRaidManager.instance.UpdateFromResponse(r.CMD, responseString);
+    }
+
     public bool SendGetWorldBossTrophy(int cycleNo)
     {
         Packet_WORLDBOSS_GET_TROPHY pPacket = new Packet_WORLDBOSS_GET_TROPHY();
 
         return _Send(NetworkDefine.urlGameServer, pPacket, new WWWOnPacket(OnGetWorldBossTrophy));
    
+    }
+
+    private void OnGetWorldBossTrophy(string postString, string responseString)
+    {
+        Packet_WORLDBOSS_GET_TROPHY p = UtilFunc.JsonDeserialize<Packet_WORLDBOSS_GET_TROPHY>(postString);
+        ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        // The reply's data is read by WorldBossRaidManager from the raw reply.
+        WorldBossRaidManager.instance.UpdateFromResponse(r.CMD, responseString);
     }
 
     public bool SendGetWorldBossCycleReward(int cycleNo)
@@ -541,12 +1046,39 @@ public partial class NetworkManager : MonoBehaviour {
         return _Send(NetworkDefine.urlGameServer, pPacket, new WWWOnPacket(OnGetWorldBossCycleReward));
     }
 
+    private void OnGetWorldBossCycleReward(string postString, string responseString)
+    {
+        Packet_WORLDBOSS_GET_REWARD p = UtilFunc.JsonDeserialize<Packet_WORLDBOSS_GET_REWARD>(postString);
+        ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        // The reply's data is read by WorldBossRaidManager from the raw reply.
+        WorldBossRaidManager.instance.UpdateFromResponse(r.CMD, responseString);
+    }
+
     public bool SendRepairBegin_UseTime(int pCycleIndex)
     {
         Packet_WORLDBOSS_START_REPAIR pPacket = new Packet_WORLDBOSS_START_REPAIR();
         pPacket.cycle_no = pCycleIndex;
 
         return _Send(NetworkDefine.urlGameServer, pPacket, new WWWOnPacket(OnResultBeginRepair_UseTime));
+    }
+
+    private void OnResultBeginRepair_UseTime(string postString, string responseString)
+    {
+        Packet_WORLDBOSS_START_REPAIR p = UtilFunc.JsonDeserialize<Packet_WORLDBOSS_START_REPAIR>(postString);
+        Result_WORLDBOSS_START_REPAIR r = ParseRecievePacket<Result_WORLDBOSS_START_REPAIR>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        WorldBossRaidManager.instance.UpdateTrophy(r.trophy_update_arr);
     }
 
     public bool SendRepairImmediatly(int pCycleIndex)
@@ -557,12 +1089,40 @@ public partial class NetworkManager : MonoBehaviour {
         return _Send(NetworkDefine.urlGameServer, pPacket, new WWWOnPacket(OnResultBeginRepair_Immediatly));
     }
 
+    private void OnResultBeginRepair_Immediatly(string postString, string responseString)
+    {
+        Packet_WORLDBOSS_REPAIR_IMMEDIATELY p = UtilFunc.JsonDeserialize<Packet_WORLDBOSS_REPAIR_IMMEDIATELY>(postString);
+        Result_WORLDBOSS_REPAIR_IMMEDIATELY r = ParseRecievePacket<Result_WORLDBOSS_REPAIR_IMMEDIATELY>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        ApplyLordInfo(r.lord_info);
+
+        WorldBossRaidManager.instance.UpdateTrophy(r.trophy_update_arr);
+    }
+
     public bool SendRepairResult(int pCycleIndex)
     {
         Packet_WORLDBOSS_RESULT_REPAIR pPacket = new Packet_WORLDBOSS_RESULT_REPAIR();
         pPacket.cycle_no = pCycleIndex;
 
         return _Send(NetworkDefine.urlGameServer, pPacket, new WWWOnPacket(OnResult_Repair));
+    }
+
+    private void OnResult_Repair(string postString, string responseString)
+    {
+        Packet_WORLDBOSS_RESULT_REPAIR p = UtilFunc.JsonDeserialize<Packet_WORLDBOSS_RESULT_REPAIR>(postString);
+        Result_WORLDBOSS_RESULT_REPAIR r = ParseRecievePacket<Result_WORLDBOSS_RESULT_REPAIR>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        WorldBossRaidManager.instance.UpdateTrophy(r.trophy_update_arr);
     }
 
     public bool SendShipSkillLv(int pCycleIndex, int pIndexSkill)
@@ -572,6 +1132,24 @@ public partial class NetworkManager : MonoBehaviour {
         pPacket.skill_pos = pIndexSkill;
         
         return _Send(NetworkDefine.urlGameServer, pPacket, new WWWOnPacket(OnResultShipSkill));
+    }
+
+    private void OnResultShipSkill(string postString, string responseString)
+    {
+        Packet_WORLDBOSS_SHIP_SKILL_LEVELUP p = UtilFunc.JsonDeserialize<Packet_WORLDBOSS_SHIP_SKILL_LEVELUP>(postString);
+        Result_WORLDBOSS_SHIP_SKILL_LEVELUP r = ParseRecievePacket<Result_WORLDBOSS_SHIP_SKILL_LEVELUP>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        foreach (ItemInfo item in r.items)
+        {
+            InventoryItemManager.instance.UpdateItem(item);
+        }
+
+        WorldBossRaidManager.instance.UpdateTrophy(r.trophy_update_arr);
     }
 
     public bool SendFlyingShipPartLevelUp(int partIdx)

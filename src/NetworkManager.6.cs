@@ -864,8 +864,42 @@ public partial class NetworkManager : MonoBehaviour
             }
         }
 
-        // 업적 처리
+        UpdateAchievements(daily_achieve_arr, is_daily_reset, permanent_achieve_arr, activate_event_achieve,
+            activate_process_achieve, reward_info);
 
+        GameStatistics.instance.Rebirth(creatureData);
+
+        // Lord events fire only when UpdateServerData reported a change.
+        if (lordFlag > LordFlag.None)
+        {
+            EventGenerator.instance.UpdateLordInfo(lordFlag);
+        }
+
+        EventGenerator.instance.UpdateInventoryCreature(CreatureInventoryEventType.Rebirth, creatureData.instanceId, true);
+        EventGenerator.instance.UpdateMonsterInventory(MonsterInventoryEventType.CreatureRebirth);
+
+        // 환생의 제단 메뉴 알림
+        if (creatureData.grade == (int)LegendType.Eternal)
+        {
+            EventGenerator.instance.UpdateRebirthMaxAlram(creatureData.dataId);
+        }
+        
+        // Skill unlock notices compare the grade and level before rebirth with the current ones.
+        GameRule.NotifyOpenSkill(creatureData.instanceId, Convert.ToInt32(targetCreatureInfo.pastGrade),
+            targetCreatureInfo.pastLevel, creatureData.grade, creatureData.level);
+
+        GuideQuestManager.instance.CheckQuestClear(GuideQuestSubClearType.OwnCharacter, creature, isQuestDeferredResult);
+    }
+
+    /// <summary>
+    /// Applies the achievement lists that many replies carry: newly reached daily and permanent
+    /// achievements are queued as system notices (shown once at the end), daily counts are
+    /// updated, and the event achievement lists go to AchievementEventManager. Any list may be null.
+    /// </summary>
+    private void UpdateAchievements(List<DailyAchieve> daily_achieve_arr, bool is_daily_reset,
+        List<PermanentAchieve> permanent_achieve_arr, List<AchievementEventInfo> activate_event_achieve,
+        List<AchievementEventInfo> activate_process_achieve, List<AchievementEventRewardInfo> reward_info)
+    {
         bool hasNewAchievement = false;
 
         if (daily_achieve_arr != null)
@@ -931,29 +965,57 @@ public partial class NetworkManager : MonoBehaviour
         {
             SystemNotificationManager.instance.Notify();
         }
+    }
 
-        GameStatistics.instance.Rebirth(creatureData);
+    /// <summary>
+    /// Replaces the lord record with the server's and tells listeners what changed; a null record
+    /// leaves everything as it is.
+    /// </summary>
+    private void ApplyLordInfo(LordInfo lordInfo)
+    {
+        if (lordInfo == null) return;
 
-        // Lord events fire only when UpdateServerData reported a change.
+        LordFlag lordFlag = LordUserManager.instance.UpdateServerData(lordInfo, false);
         if (lordFlag > LordFlag.None)
         {
             EventGenerator.instance.UpdateLordInfo(lordFlag);
         }
+    }
 
-        EventGenerator.instance.UpdateInventoryCreature(CreatureInventoryEventType.Rebirth, creatureData.instanceId, true);
-        EventGenerator.instance.UpdateMonsterInventory(MonsterInventoryEventType.CreatureRebirth);
+    /// <summary>
+    /// Adds newly unlocked equipment dictionary entries and saves the dictionary once.
+    /// </summary>
+    private void UpdateEquipBooks(List<EquipBook> equipBooks)
+    {
+        if (equipBooks == null || equipBooks.Count == 0) return;
 
-        // 환생의 제단 메뉴 알림
-        if (creatureData.grade == (int)LegendType.Eternal)
+        foreach (EquipBook equipmentBook in equipBooks)
         {
-            EventGenerator.instance.UpdateRebirthMaxAlram(creatureData.dataId);
+            EquipmentDictionaryManager.instance.AddEquipmentDataID(equipmentBook.equip_code, equipmentBook.book_idx);
         }
-        
-        // Skill unlock notices compare the grade and level before rebirth with the current ones.
-        GameRule.NotifyOpenSkill(creatureData.instanceId, Convert.ToInt32(targetCreatureInfo.pastGrade),
-            targetCreatureInfo.pastLevel, creatureData.grade, creatureData.level);
+        EquipmentDictionaryManager.instance.SaveEquipmentDictionary();
+    }
 
-        GuideQuestManager.instance.CheckQuestClear(GuideQuestSubClearType.OwnCharacter, creature, isQuestDeferredResult);
+    /// <summary>
+    /// Fills the potential result for a ten-roll: the slot's current potential as "before" and the
+    /// ten rolled ones as "after", so the select window can show them until one is chosen.
+    /// </summary>
+    private static void SetPotentialMultiResult(InventoryCreatureData creatureData, PotentialMultiInfo potentialInfo)
+    {
+        CreatureUpgradeResult upgradeResult = ItemTransfromResultContainer.instance.creatureUpgradeResult;
+        upgradeResult.Clear();
+
+        PotentialData originPotential = new PotentialData();
+        originPotential.DeepCopy(creatureData.potentials[potentialInfo.pt_no - 1]);
+        upgradeResult.SetBeforeBaseCreature(creatureData, originPotential);
+        upgradeResult.potentialMulitiID = potentialInfo.potential_multi_idx;
+
+        for (int i = 0; i < 10; ++i)
+        {
+            PotentialData newPotential = new PotentialData();
+            newPotential.CopyPotential(potentialInfo, i);
+            upgradeResult.SetAfterBaseCreature(newPotential);
+        }
     }
 
     /// <summary>

@@ -540,6 +540,26 @@ public partial class NetworkManager : MonoBehaviour
         return _Send(NetworkDefine.urlGameServer, packet, OnPotential10Renovate);
     }
 
+    private void OnPotential10Renovate(string postString, string responseString)
+    {
+        Packet_GRADEUP_MULTI_CREATURE p = UtilFunc.JsonDeserialize<Packet_GRADEUP_MULTI_CREATURE>(postString);
+        Result_GRADEUP_MULTI_CREATURE r = ParseRecievePacket<Result_GRADEUP_MULTI_CREATURE>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            EventGenerator.instance.UpdateInventoryCreature(CreatureInventoryEventType.PotentialFailUpgrade, -1, true);
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        ApplyLordInfo(r.lord_info);
+        // The ten rolled potentials wait on the creature until one is chosen with SendSelectPotentialGradeUP10Creature.
+        InventoryCreatureData creatureData = InventoryCreatureManager.instance.GetItem(p.origin_idx);
+        SetPotentialMultiResult(creatureData, r.potential_info);
+        UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
+        EventGenerator.instance.UpdatePotentailPopupEvent(PotentialPopupEventType.ResultGrade10Ready);
+        EventGenerator.instance.UpdateInventoryCreature(CreatureInventoryEventType.PotentialUpgrade, p.origin_idx, true);
+    }
+
     // 템플릿 잠재력 슬롯 해제
     public bool SendUnlockPotential(long originIdx, long ptInstanceID)
     {
@@ -549,6 +569,22 @@ public partial class NetworkManager : MonoBehaviour
         packet.potential_idx = ptInstanceID;
 
         return _Send(NetworkDefine.urlGameServer, packet, OnUnlockPotential);
+    }
+
+    private void OnUnlockPotential(string postString, string responseString)
+    {
+        Packet_UNLOCK_POTENTIAL p = UtilFunc.JsonDeserialize<Packet_UNLOCK_POTENTIAL>(postString);
+        Result_UNLOCK_POTENTIAL r = ParseRecievePacket<Result_UNLOCK_POTENTIAL>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        LordUserManager.instance.lordUser.manaStone = r.left_manastone;
+        EventGenerator.instance.UpdateLordInfo(LordFlag.ManaStone);
+        InventoryCreatureManager.instance.GetItem(p.origin_idx).UpdatePotential(r.potential);
+        EventGenerator.instance.UpdateInventoryCreature(CreatureInventoryEventType.UnlockPotential, p.origin_idx, true);
     }
 
     // 템플릿 잠재력 최대 슬롯 해제
@@ -562,6 +598,22 @@ public partial class NetworkManager : MonoBehaviour
         return _Send(NetworkDefine.urlGameServer, packet, OnUpgradePotentialSlot);
     }
 
+    private void OnUpgradePotentialSlot(string postString, string responseString)
+    {
+        Packet_UPGRADE_POTENTIAL_SLOT p = UtilFunc.JsonDeserialize<Packet_UPGRADE_POTENTIAL_SLOT>(postString);
+        Result_UPGRADE_POTENTIAL_SLOT r = ParseRecievePacket<Result_UPGRADE_POTENTIAL_SLOT>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        LordUserManager.instance.lordUser.manaStone = r.left_manastone;
+        EventGenerator.instance.UpdateLordInfo(LordFlag.ManaStone);
+        InventoryCreatureManager.instance.GetItem(p.origin_idx).UpdatePotential(r.potential);
+        EventGenerator.instance.UpdateInventoryCreature(CreatureInventoryEventType.UpgradePotentialSlot, p.origin_idx, true);
+    }
+
     public bool Send_RollbackGradeUpCreature(long crs_idx, long petential_idx)
     {
         Packet_ROLLBACK_GRADEUP_CREATURE packet = new Packet_ROLLBACK_GRADEUP_CREATURE();
@@ -570,6 +622,20 @@ public partial class NetworkManager : MonoBehaviour
         packet.rollback_idx = petential_idx;
 
         return _Send(NetworkDefine.urlGameServer, packet, OnRollbackGradeUpCreature);
+    }
+
+    private void OnRollbackGradeUpCreature(string postString, string responseString)
+    {
+        Packet_ROLLBACK_GRADEUP_CREATURE p = UtilFunc.JsonDeserialize<Packet_ROLLBACK_GRADEUP_CREATURE>(postString);
+        Result_ROLLBACK_GRADEUP_CREATURE r = ParseRecievePacket<Result_ROLLBACK_GRADEUP_CREATURE>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        InventoryCreatureManager.instance.GetItem(p.crs_idx).UpdatePotential(r.potential);
+        EventGenerator.instance.UpdateInventoryCreature(CreatureInventoryEventType.PotentialUpgradeRollback, p.crs_idx, true);
     }
 
     // 잠재력 변경사항 적용
@@ -581,6 +647,20 @@ public partial class NetworkManager : MonoBehaviour
         packet.potential_idx = potential_idx;
 
         return _Send(NetworkDefine.urlGameServer, packet, OnSelectPotentailGradeUpCreature);
+    }
+
+    private void OnSelectPotentailGradeUpCreature(string postString, string responseString)
+    {
+        Packet_SELECT_GRADEUP_CREATURE p = UtilFunc.JsonDeserialize<Packet_SELECT_GRADEUP_CREATURE>(postString);
+        Result_SELECT_GRADEUP_CREATURE r = ParseRecievePacket<Result_SELECT_GRADEUP_CREATURE>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        InventoryCreatureManager.instance.GetItem(p.crs_idx).UpdatePotential(r.potential_info);
+        EventGenerator.instance.UpdateInventoryCreature(CreatureInventoryEventType.PotentialUpgradeSelect, p.crs_idx, true);
     }
 
     // 잠재력 변경사항 적용(10회용)
@@ -598,12 +678,49 @@ public partial class NetworkManager : MonoBehaviour
         return _Send(NetworkDefine.urlGameServer, packet, OnSelectPotentailGradeUp10Creature);
     }
 
+    private void OnSelectPotentailGradeUp10Creature(string postString, string responseString)
+    {
+        Packet_SELECT_GRADEUP_MULTI_CREATURE p = UtilFunc.JsonDeserialize<Packet_SELECT_GRADEUP_MULTI_CREATURE>(postString);
+        Result_SELECT_GRADEUP_MULTI_CREATURE r = ParseRecievePacket<Result_SELECT_GRADEUP_MULTI_CREATURE>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        InventoryCreatureManager.instance.GetItem(p.crs_idx).UpdatePotential(r.potential_info);
+        EventGenerator.instance.UpdatePotentialRestore(PotentialRestoreResultType.RestoreNonExist);
+        EventGenerator.instance.UpdateInventoryCreature(CreatureInventoryEventType.PotentialUpgradeSelect, p.crs_idx, true);
+    }
+
     // 잠재력 변경 복구 사항 리스트 요청.
     public bool SendGetPotentialMultiListForRestore()
     {
         Packet_GET_GRADEUP_MULTI_CREATURE packet = new Packet_GET_GRADEUP_MULTI_CREATURE();
 
         return _Send(NetworkDefine.urlGameServer, packet, OnGetPotentialMultiListForRestore);
+    }
+
+    private void OnGetPotentialMultiListForRestore(string postString, string responseString)
+    {
+        Packet_GET_GRADEUP_MULTI_CREATURE p = UtilFunc.JsonDeserialize<Packet_GET_GRADEUP_MULTI_CREATURE>(postString);
+        Result_GET_GRADEUP_MULTI_CREATURE r = ParseRecievePacket<Result_GET_GRADEUP_MULTI_CREATURE>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        // A ten-roll left unchosen (the game was closed before a pick) is offered again.
+        if (r.potential_info == null)
+        {
+            EventGenerator.instance.UpdatePotentialRestore(PotentialRestoreResultType.RestoreNonExist);
+            return;
+        }
+
+        InventoryCreatureData creatureData = InventoryCreatureManager.instance.GetItem(r.potential_info.crs_idx);
+        SetPotentialMultiResult(creatureData, r.potential_info);
+        EventGenerator.instance.UpdatePotentialRestore(PotentialRestoreResultType.RestoreExist);
     }
 
     // 크리쳐 경험치 합성 시행
@@ -615,6 +732,39 @@ public partial class NetworkManager : MonoBehaviour
         packet.stuff_idx_list = materialCreatureList;
 
         return _Send(NetworkDefine.urlGameServer, packet, OnSumExpCreature);
+    }
+
+    private void OnSumExpCreature(string postString, string responseString)
+    {
+        Packet_SUMEXP_CREATURE p = UtilFunc.JsonDeserialize<Packet_SUMEXP_CREATURE>(postString);
+        Result_SUMEXP_CREATURE r = ParseRecievePacket<Result_SUMEXP_CREATURE>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        LordUser lordUser = LordUserManager.instance.lordUser;
+        GameStatistics.instance.Gold("경험치 합성", r.left_gold - lordUser.gold);
+        lordUser.SetGold(r.left_gold, r.left_cash_gold);
+        EventGenerator.instance.UpdateLordInfo(LordFlag.Gold);
+
+        InventoryCreatureData creatureData = InventoryCreatureManager.instance.GetItem(p.origin_idx);
+        int beforeLevel = creatureData.level;
+        InventoryCreatureManager.instance.UpdateItem(p.origin_idx, r.creature);
+
+        // The material creatures are used up.
+        foreach (long materialID in p.stuff_idx_list)
+        {
+            InventoryCreatureManager.instance.RemoveItem(materialID);
+        }
+
+        UpdateAchievements(null, false, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
+        if (beforeLevel < creatureData.level)
+        {
+            EventGenerator.instance.UpdateCreatureLevelUP(creatureData.dataId, beforeLevel, creatureData.level, creatureData.grade);
+        }
+        EventGenerator.instance.UpdateInventoryCreature(CreatureInventoryEventType.ComposeEXP, p.origin_idx, true);
     }
 
     // 전투팀 슬롯 저장
@@ -635,6 +785,25 @@ public partial class NetworkManager : MonoBehaviour
             return true;
         }
         return false;
+    }
+
+    private void OnSaveAttackTeam(string postString, string responseString)
+    {
+        Packet_SET_ATTACK_TEAM p = UtilFunc.JsonDeserialize<Packet_SET_ATTACK_TEAM>(postString);
+        ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        // The saved slots are taken from the sent packet once the server accepts them.
+        AttackTeamManager.instance.playedTeamIndex = p.active_slot;
+        for (int i = 0; i < p.attack_teams.Length; ++i)
+        {
+            AttackTeamManager.instance.SetMember(i / 5, i % 5, p.attack_teams[i]);
+        }
+        EventGenerator.instance.UpdateAttackTeamSave(AttackTeamSaveKind.SaveTeam);
     }
     // 퀵슬롯 전투팀 슬롯 정보 획득
     public bool SendGetAttackTeam()
@@ -851,6 +1020,30 @@ public partial class NetworkManager : MonoBehaviour
         return _Send(NetworkDefine.urlGameServer, packet, OnGradeUpEquipment);
     }
 
+    private void OnGradeUpEquipment(string postString, string responseString)
+    {
+        Packet_GRADEUP_EQUIPMENT p = UtilFunc.JsonDeserialize<Packet_GRADEUP_EQUIPMENT>(postString);
+        Result_GRADEUP_EQUIPMENT r = ParseRecievePacket<Result_GRADEUP_EQUIPMENT>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        LordUser lordUser = LordUserManager.instance.lordUser;
+        GameStatistics.instance.Gold("장비 강화", r.left_gold - lordUser.gold);
+        lordUser.SetGold(r.left_gold, r.left_cash_gold);
+        if (r.event_coin != null)
+        {
+            lordUser.SetEventCoin(r.event_coin.ecoin_code, r.event_coin.ecoin_count);
+        }
+        EventGenerator.instance.UpdateLordInfo(LordFlag.Gold | LordFlag.EventCoin);
+
+        InventoryEquipmentManager.instance.UpdateItem(r.equipment);
+        UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
+        EventGenerator.instance.UpdateEquipInventory(EquipInventoryEventType.Upgrade, r.equipment.equip_idx, r.is_success);
+    }
+
     // 장비 강화
     public bool SendDecidedGradeUpEquipment(long base_idx)
     {
@@ -862,6 +1055,30 @@ public partial class NetworkManager : MonoBehaviour
         packet.set_enchant_cnt = 9;
 
         return _Send(NetworkDefine.urlGameServer, packet, OnDecidedGradeUpEquipment);
+    }
+
+    private void OnDecidedGradeUpEquipment(string postString, string responseString)
+    {
+        Packet_EQUIPMENT_AUTO_GRADEUP p = UtilFunc.JsonDeserialize<Packet_EQUIPMENT_AUTO_GRADEUP>(postString);
+        Result_EQUIPMENT_AUTO_GRADEUP r = ParseRecievePacket<Result_EQUIPMENT_AUTO_GRADEUP>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        LordUser lordUser = LordUserManager.instance.lordUser;
+        GameStatistics.instance.Gold("장비 강화", r.left_gold - lordUser.gold);
+        lordUser.SetGold(r.left_gold, r.left_cash_gold);
+        if (r.event_coin != null)
+        {
+            lordUser.SetEventCoin(r.event_coin.ecoin_code, r.event_coin.ecoin_count);
+        }
+        EventGenerator.instance.UpdateLordInfo(LordFlag.Gold | LordFlag.EventCoin);
+
+        InventoryEquipmentManager.instance.UpdateItem(r.equipment);
+        UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
+        EventGenerator.instance.UpdateEquipInventory(EquipInventoryEventType.Upgrade, r.equipment.equip_idx, r.is_success);
     }
 
     public bool SendGradeUpRune(long base_idx, bool useEventCoin)
@@ -886,6 +1103,29 @@ public partial class NetworkManager : MonoBehaviour
             OnGradeUpRune(postString, responseString, true); });
     }
 
+    private void OnGradeUpRune(string postString, string responseString, bool isAuto)
+    {
+        Packet_RUNE_ENCHANT p = UtilFunc.JsonDeserialize<Packet_RUNE_ENCHANT>(postString);
+        Result_RUNE_AUTO_ENCHANT r = ParseRecievePacket<Result_RUNE_AUTO_ENCHANT>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        ApplyLordInfo(r.lord_info);
+        if (r.event_coin != null)
+        {
+            LordUserManager.instance.lordUser.SetEventCoin(r.event_coin.ecoin_code, r.event_coin.ecoin_count);
+            EventGenerator.instance.UpdateLordInfo(LordFlag.EventCoin);
+        }
+
+        InventoryRuneManager.instance.UpdateItem(r.update_rune);
+        UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
+        // isAuto: the reply of SendDecideGradeUpRune (enchant up to a set count) rather than one step.
+        EventGenerator.instance.UpdateRuneInventory(RuneInventoryEventType.Upgrade, r.update_rune.rune_idx, r.is_success || isAuto);
+    }
+
     // 장비 제련
     public bool SendSmeltEquipment(long base_idx)
     {
@@ -894,6 +1134,28 @@ public partial class NetworkManager : MonoBehaviour
         packet.base_idx = base_idx;
 
         return _Send(NetworkDefine.urlGameServer, packet, OnSmeltEquipment);
+    }
+
+    private void OnSmeltEquipment(string postString, string responseString)
+    {
+        Packet_SMELT_EQUIPMENT p = UtilFunc.JsonDeserialize<Packet_SMELT_EQUIPMENT>(postString);
+        Result_SMELT_EQUIPMENT r = ParseRecievePacket<Result_SMELT_EQUIPMENT>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        ApplyLordInfo(r.lord_info);
+        // The smelted equipment comes back as metal.
+        InventoryEquipmentManager.instance.RemoveItem(p.base_idx);
+        if (r.metal_info != null)
+        {
+            InventoryItemManager.instance.UpdateItem(r.metal_info);
+        }
+        UpdateEquipBooks(r.equip_books);
+        UpdateAchievements(null, false, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
+        EventGenerator.instance.UpdateEquipInventory(EquipInventoryEventType.Smelt, p.base_idx, true);
     }
 
     // 제련재료 조합/분해
@@ -907,6 +1169,25 @@ public partial class NetworkManager : MonoBehaviour
         packet.metal_code = baseItemID.ToString("X");
         packet.count = excuteCount;
         return _Send(NetworkDefine.urlGameServer, packet, OnSmeltMaterialCompose);
+    }
+
+    private void OnSmeltMaterialCompose(string postString, string responseString)
+    {
+        Packet_METAL_PROCCESS p = UtilFunc.JsonDeserialize<Packet_METAL_PROCCESS>(postString);
+        Result_METAL_PROCCESS r = ParseRecievePacket<Result_METAL_PROCCESS>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        ApplyLordInfo(r.lord_info);
+        foreach (ItemInfo item in r.metal_info)
+        {
+            InventoryItemManager.instance.UpdateItem(item);
+        }
+        UpdateAchievements(null, false, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
+        EventGenerator.instance.UpdateEquipInventory(p.is_decomposition ? EquipInventoryEventType.SmeltMaterialDismantle : EquipInventoryEventType.SmeltMaterialMix);
     }
 
     // 장비 옵션 변경, 장비의 잠재력이 변경될 수 있음.
@@ -929,6 +1210,25 @@ public partial class NetworkManager : MonoBehaviour
         return _Send(NetworkDefine.urlGameServer, packet, OnOptionChangeEquipment);
     }
 
+    private void OnOptionChangeEquipment(string postString, string responseString)
+    {
+        Packet_EQUIPMENT_OPTION_CHANGE p = UtilFunc.JsonDeserialize<Packet_EQUIPMENT_OPTION_CHANGE>(postString);
+        Result_EQUIPMENT_OPTION_CHANGE r = ParseRecievePacket<Result_EQUIPMENT_OPTION_CHANGE>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        InventoryEquipmentManager.instance.UpdateItem(r.equipment);
+        if (r.used_item != null)
+        {
+            InventoryItemManager.instance.UpdateItem(r.used_item);
+        }
+        UpdateAchievements(null, false, r.permanent_achieve_arr, null, null, null);
+        EventGenerator.instance.UpdateEquipInventory(EquipInventoryEventType.OptionChange, r.equipment.equip_idx, true);
+    }
+
     // 장비 분해
     public bool SendDisAssemblyEquipment(List<long> equips)
     {
@@ -937,6 +1237,34 @@ public partial class NetworkManager : MonoBehaviour
         packet.equip_list = equips;
 
         return _Send(NetworkDefine.urlGameServer, packet, OnDisAssemblyEquipment);
+    }
+
+    private void OnDisAssemblyEquipment(string postString, string responseString)
+    {
+        Packet_EQUIPMENT_DISASSEMBLE p = UtilFunc.JsonDeserialize<Packet_EQUIPMENT_DISASSEMBLE>(postString);
+        Result_EQUIPMENT_DISASSEMBLE r = ParseRecievePacket<Result_EQUIPMENT_DISASSEMBLE>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        ApplyLordInfo(r.lord_info);
+        foreach (long equipmentID in p.equip_list)
+        {
+            InventoryEquipmentManager.instance.RemoveItem(equipmentID);
+        }
+        if (r.items != null)
+        {
+            foreach (ItemInfo item in r.items.Values)
+            {
+                InventoryItemManager.instance.UpdateItem(item);
+            }
+        }
+        UpdateEquipBooks(r.equip_books);
+        // The disassembly result window reads the rewards and the alchemy state kept here.
+        ItemTransfromResultContainer.instance.SetDisassembleResult(r.disassembles, r.alchemy);
+        EventGenerator.instance.UpdateEquipInventory(EquipInventoryEventType.DisAssembly);
     }
 
     // 장비 다른 파츠로 변경.
@@ -954,6 +1282,25 @@ public partial class NetworkManager : MonoBehaviour
         return _Send(NetworkDefine.urlGameServer, packet, OnEquipmentDivert);
     }
 
+    private void OnEquipmentDivert(string postString, string responseString)
+    {
+        Packet_EQUIPMENT_DIVERT p = UtilFunc.JsonDeserialize<Packet_EQUIPMENT_DIVERT>(postString);
+        Result_EQUIPMENT_DIVERT r = ParseRecievePacket<Result_EQUIPMENT_DIVERT>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        if (r.item_used != null)
+        {
+            InventoryItemManager.instance.UpdateItem(r.item_used);
+        }
+        InventoryEquipmentManager.instance.UpdateItem(r.equip_divert);
+        UpdateEquipBooks(r.equip_books);
+        EventGenerator.instance.UpdateEquipInventory(EquipInventoryEventType.Divert, r.equip_divert.equip_idx, true);
+    }
+
     // 장비 장착
     public bool SendSetEquipment(long crs_idx, long equip_idx, bool useJewelry, string shopCode="")
     {
@@ -965,6 +1312,35 @@ public partial class NetworkManager : MonoBehaviour
         packet.shop_code = shopCode;
 
         return _Send(NetworkDefine.urlGameServer, packet, OnSetEquipment);
+    }
+
+    private void OnSetEquipment(string postString, string responseString)
+    {
+        Packet_SET_EQUIPMENT p = UtilFunc.JsonDeserialize<Packet_SET_EQUIPMENT>(postString);
+        Result_SET_EQUIPMENT r = ParseRecievePacket<Result_SET_EQUIPMENT>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        ApplyLordInfo(r.lord_info);
+        // Each entry says which creature now wears the equipment; -1 means it was taken off.
+        List<long> equipmentIDs = new List<long>();
+        foreach (EquipEquipmentInfo equip in r.equips)
+        {
+            if (equip.crs_idx > 0)
+            {
+                InventoryEquipmentManager.instance.SetEquipItem(equip.crs_idx, equip.equip_idx);
+            }
+            else
+            {
+                InventoryEquipmentManager.instance.UnSetEquipItem(equip.equip_idx);
+            }
+            equipmentIDs.Add(equip.equip_idx);
+        }
+        UpdateAchievements(null, false, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
+        EventGenerator.instance.UpdateMultipleEquipInventory(MultipleEquipInventoryEventType.SetEquipments, equipmentIDs, true);
     }
 
     // 장비 탈착
@@ -981,6 +1357,35 @@ public partial class NetworkManager : MonoBehaviour
         return _Send(NetworkDefine.urlGameServer, packet, OnTakeOffEquipment);
     }
 
+    private void OnTakeOffEquipment(string postString, string responseString)
+    {
+        Packet_EQUIPMENT_UNDRESS p = UtilFunc.JsonDeserialize<Packet_EQUIPMENT_UNDRESS>(postString);
+        Result_EQUIPMENT_UNDRESS r = ParseRecievePacket<Result_EQUIPMENT_UNDRESS>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        ApplyLordInfo(r.lord_info);
+        // Each entry says which creature now wears the equipment; -1 means it was taken off.
+        List<long> equipmentIDs = new List<long>();
+        foreach (EquipEquipmentInfo equip in r.equips)
+        {
+            if (equip.crs_idx > 0)
+            {
+                InventoryEquipmentManager.instance.SetEquipItem(equip.crs_idx, equip.equip_idx);
+            }
+            else
+            {
+                InventoryEquipmentManager.instance.UnSetEquipItem(equip.equip_idx);
+            }
+            equipmentIDs.Add(equip.equip_idx);
+        }
+        UpdateAchievements(null, false, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
+        EventGenerator.instance.UpdateMultipleEquipInventory(MultipleEquipInventoryEventType.SetEquipments, equipmentIDs, true);
+    }
+
     // 장비 교체
     public bool SendExchangeEquipment(long crs_idx_01, long crs_idx_02, List<long> grade_list, string shop_code)
     {
@@ -992,5 +1397,34 @@ public partial class NetworkManager : MonoBehaviour
         packet.shop_code = shop_code;
 
         return _Send(NetworkDefine.urlGameServer, packet, OnExchangeEquipment);
+    }
+
+    private void OnExchangeEquipment(string postString, string responseString)
+    {
+        Packet_EQUIPMENT_SWAP p = UtilFunc.JsonDeserialize<Packet_EQUIPMENT_SWAP>(postString);
+        Result_EQUIPMENT_SWAP r = ParseRecievePacket<Result_EQUIPMENT_SWAP>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        ApplyLordInfo(r.lord_info);
+        // Each entry says which creature now wears the equipment; -1 means it was taken off.
+        List<long> equipmentIDs = new List<long>();
+        foreach (EquipEquipmentInfo equip in r.equips)
+        {
+            if (equip.crs_idx > 0)
+            {
+                InventoryEquipmentManager.instance.SetEquipItem(equip.crs_idx, equip.equip_idx);
+            }
+            else
+            {
+                InventoryEquipmentManager.instance.UnSetEquipItem(equip.equip_idx);
+            }
+            equipmentIDs.Add(equip.equip_idx);
+        }
+        UpdateAchievements(null, false, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
+        EventGenerator.instance.UpdateMultipleEquipInventory(MultipleEquipInventoryEventType.SetEquipments, equipmentIDs, true);
     }
 }

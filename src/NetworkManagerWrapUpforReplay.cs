@@ -22,6 +22,20 @@ public partial class NetworkManager : MonoBehaviour
         return sendresult;
     }
 
+    private void OnAdultLogShopBirthDay(string postString, string responseString)
+    {
+        Packet_LOG_SHOP_BIRTHDAY p = UtilFunc.JsonDeserialize<Packet_LOG_SHOP_BIRTHDAY>(postString);
+        Result_LOG_SHOP_BIRTHDAY r = ParseRecievePacket<Result_LOG_SHOP_BIRTHDAY>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            RemovePacketResend(r.CMD);
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        RemovePacketResend(r.CMD);
+    }
+
     public bool SendTermsConditions()
     {
         Packet_TERMS_CONDITIONS packet = new Packet_TERMS_CONDITIONS();
@@ -38,6 +52,19 @@ public partial class NetworkManager : MonoBehaviour
         return sendResult;
     }
 
+    private void OnTermsConditions(string postString, string responseString)
+    {
+        Packet_TERMS_CONDITIONS p = UtilFunc.JsonDeserialize<Packet_TERMS_CONDITIONS>(postString);
+        Result_TERMS_CONDITIONS r = ParseRecievePacket<Result_TERMS_CONDITIONS>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        EventGenerator.instance.UpdateGameAgreement(GameAgreementEvent.Agreed);
+    }
+
     public bool SendChangeNickName(string shopCode, string nickName)
     {
         Packet_SHOP_BUY packet = new Packet_SHOP_BUY();
@@ -49,6 +76,21 @@ public partial class NetworkManager : MonoBehaviour
         return sendResult;
     }
 
+    private void OnChangeNickName(string postString, string responseString)
+    {
+        Packet_SHOP_BUY p = UtilFunc.JsonDeserialize<Packet_SHOP_BUY>(postString);
+        Result_SHOP_BUY r = ParseRecievePacket<Result_SHOP_BUY>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        OnUpdateShopBuy(p.shop_code, r, false, false);
+        LordUserManager.instance.lordUser.nickName = p.nick_name;
+        EventGenerator.instance.UpdateLordInfo(LordFlag.NickName);
+    }
+
     public bool SendGetEventCoinEvent()
     {
         Packet_GET_EVENT_COIN_EVENT_TABLE packet = new Packet_GET_EVENT_COIN_EVENT_TABLE();
@@ -57,6 +99,24 @@ public partial class NetworkManager : MonoBehaviour
         bool sendResult = _Send(NetworkDefine.urlGameServer, packet, OnGetEventCoinEventTable);
 
         return sendResult;
+    }
+
+    private void OnGetEventCoinEventTable(string postString, string responseString)
+    {
+        Packet_GET_EVENT_COIN_EVENT_TABLE p = UtilFunc.JsonDeserialize<Packet_GET_EVENT_COIN_EVENT_TABLE>(postString);
+        Result_GET_EVENT_COIN_EVENT_TABLE r = ParseRecievePacket<Result_GET_EVENT_COIN_EVENT_TABLE>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            networkContentHelper.ProcessLogin();
+            return;
+        }
+
+        if (r.is_update)
+        {
+            EventCoinManager.instance.UpdateEventTable(r.event_coin_time_idx, r.system_event_coin_event, r.system_event_coin_reward, r.system_event_coin_equip_success_prob);
+        }
+        networkContentHelper.ProcessLogin();
     }
 
     public bool SendSetEquipmentDisassemblyLock(long instanceID, bool isLock)
@@ -70,6 +130,20 @@ public partial class NetworkManager : MonoBehaviour
         return sendResult;
     }
 
+    private void OnSetEquipmentDisassemblyLock(string postString, string responseString)
+    {
+        Packet_EQUIPMENT_LOCK p = UtilFunc.JsonDeserialize<Packet_EQUIPMENT_LOCK>(postString);
+        Result_EQUIPMENT_LOCK r = ParseRecievePacket<Result_EQUIPMENT_LOCK>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        InventoryEquipmentManager.instance.UpdateItem(r.equipment);
+        EventGenerator.instance.UpdateEquipInventory(EquipInventoryEventType.DisAssemblyLock, r.equipment.equip_idx, true);
+    }
+
     public bool SendSetRuneDisassemblyLock(long instanceID, bool isLock)
     {
         Packet_RUNE_LOCK packet = new Packet_RUNE_LOCK();
@@ -79,6 +153,20 @@ public partial class NetworkManager : MonoBehaviour
         bool sendResult = _Send(NetworkDefine.urlGameServer, packet, OnSetRuneDisassemblyLock);
 
         return sendResult;
+    }
+
+    private void OnSetRuneDisassemblyLock(string postString, string responseString)
+    {
+        Packet_RUNE_LOCK p = UtilFunc.JsonDeserialize<Packet_RUNE_LOCK>(postString);
+        Result_RUNE_LOCK r = ParseRecievePacket<Result_RUNE_LOCK>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        InventoryRuneManager.instance.UpdateItem(r.rune);
+        EventGenerator.instance.UpdateRuneInventory(RuneInventoryEventType.DisAssemblyLock, r.rune.rune_idx, true);
     }
 
     /// <summary>
@@ -97,6 +185,21 @@ public partial class NetworkManager : MonoBehaviour
         }
         return false;
     }
+
+    private void OnGetClearGuideQuest(string postString, string responseString)
+    {
+        Packet_GET_CLEAR_LOBBY_QUEST p = UtilFunc.JsonDeserialize<Packet_GET_CLEAR_LOBBY_QUEST>(postString);
+        ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            networkContentHelper.ProcessLogin();
+            return;
+        }
+
+        GuideQuestManager.instance.UpdateFromResponse(responseString);
+        networkContentHelper.ProcessLogin();
+    }
     public bool SendDefenseStartGame(int dungeonId, bool req_recommend_friend)
     {
         Packet_REQ_START_GAME_DEFENCE packet = new Packet_REQ_START_GAME_DEFENCE();
@@ -108,6 +211,28 @@ public partial class NetworkManager : MonoBehaviour
 
         bool sendResult = _Send(NetworkDefine.urlGameServer, packet, OnDefenseStartGame);
         return sendResult;
+    }
+
+    private void OnDefenseStartGame(string postString, string responseString)
+    {
+        Packet_REQ_START_GAME_DEFENCE p = UtilFunc.JsonDeserialize<Packet_REQ_START_GAME_DEFENCE>(postString);
+        Result_REQ_START_GAME_DEFENCE r = ParseRecievePacket<Result_REQ_START_GAME_DEFENCE>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        LordUserManager.instance.lordUser.dungeonKey = r.dungeon_key;
+        FriendManager.instance.Clear(FriendType.DungeonRecommendMercenary);
+        if (r.recommend_list != null)
+        {
+            foreach (LordFriend friend in r.recommend_list)
+            {
+                FriendManager.instance.AddFriend(FriendType.DungeonRecommendMercenary, new FriendInfo(friend, FriendType.DungeonRecommendMercenary));
+            }
+        }
+        EventGenerator.instance.UpdateNormalStartGameCompleted();
     }
 
     /// <summary>
@@ -130,6 +255,22 @@ public partial class NetworkManager : MonoBehaviour
 
         bool sendResult = _Send(NetworkDefine.urlGameServer, packet, OnDefenseStartGame2nd);
         return sendResult;
+    }
+
+    private void OnDefenseStartGame2nd(string postString, string responseString)
+    {
+        Packet_REQ_START_GAME_DEFENCE_2ND p = UtilFunc.JsonDeserialize<Packet_REQ_START_GAME_DEFENCE_2ND>(postString);
+        Result_REQ_START_GAME_DEFENCE_2ND r = ParseRecievePacket<Result_REQ_START_GAME_DEFENCE_2ND>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        LordUserManager.instance.lordUser.SetStamina(r.left_stamina, LordUserManager.instance.lordUser.maxStamina);
+        EventGenerator.instance.UpdateLordInfo(LordFlag.Stamina);
+        UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
+        GameRule.StartGame2nd(r);
     }
 
     public bool SendDefenseWaveGame(int dungeonId, int waveCount, bool isAuto)
@@ -234,6 +375,22 @@ public partial class NetworkManager : MonoBehaviour
         return sendResult;
     }
 
+    private void OnCheckDefenseDungeonKey(string postString, string responseString)
+    {
+        Packet_CHECK_DUNGEON_KEY_DEFENCE p = UtilFunc.JsonDeserialize<Packet_CHECK_DUNGEON_KEY_DEFENCE>(postString);
+        Result_CHECK_DUNGEON_KEY_DEFENCE r = ParseRecievePacket<Result_CHECK_DUNGEON_KEY_DEFENCE>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            ES2.Delete(Global.tagSave);
+            GameSnapShotSystem.instance.DestroySnapShot();
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        // The key is still valid: the saved battle resumes at the wave the server has.
+        GameSnapShotSystem.instance.ResumeSnapShot();
+    }
+
     public bool SendDefenseGameResultForCancellation()
     {
         Packet_REQ_RESULT_GAME_DEFENCE packet = new Packet_REQ_RESULT_GAME_DEFENCE();
@@ -281,12 +438,60 @@ public partial class NetworkManager : MonoBehaviour
         _Send(NetworkDefine.urlGameServer, obj, OnDefenseGameResult);
     }
 
+    private void OnDefenseGameResult(string postString, string responseString)
+    {
+        Packet_REQ_RESULT_GAME_DEFENCE p = UtilFunc.JsonDeserialize<Packet_REQ_RESULT_GAME_DEFENCE>(postString);
+        Result_REQ_RESULT_GAME_DEFENCE r = ParseRecievePacket<Result_REQ_RESULT_GAME_DEFENCE>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            if (r.ERROR == ErrorCodes.ERROR_NOT_CONNECTED_NETWORK)
+            {
+                AlarmManager.instance.AlarmServerMessage(r.CMD, r, FallbackSendDefenseGameResult);
+                return;
+            }
+            ES2.Delete(Global.tagSave);
+            GameSnapShotSystem.instance.DestroySnapShot();
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        dungeonPostString = postString;
+        dungeonResponseString = responseString;
+        ES2.Delete(Global.tagSave);
+        GameSnapShotSystem.instance.DestroySnapShot();
+        ExceuteDungeonReward(null, r, true, true);
+    }
+
     public void FallbackSendDefenseGameResultForCancellation(MessageBoxResult result) //강제 resend
     {
         // Reads the same shared slot as FallbackSendDefenseGameResult and differs from it only in
         // the callback.
         Packet_REQ_RESULT_GAME_DEFENCE obj = UtilFunc.JsonDeserialize<Packet_REQ_RESULT_GAME_DEFENCE>(ES2.Load<string>(Global.tagSave));
         _Send(NetworkDefine.urlGameServer, obj, OnDefenseGameResultForCancellation);
+    }
+
+    private void OnDefenseGameResultForCancellation(string postString, string responseString)
+    {
+        Packet_REQ_RESULT_GAME_DEFENCE p = UtilFunc.JsonDeserialize<Packet_REQ_RESULT_GAME_DEFENCE>(postString);
+        Result_REQ_RESULT_GAME_DEFENCE r = ParseRecievePacket<Result_REQ_RESULT_GAME_DEFENCE>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            if (r.ERROR == ErrorCodes.ERROR_NOT_CONNECTED_NETWORK)
+            {
+                AlarmManager.instance.AlarmServerMessage(r.CMD, r, FallbackSendDefenseGameResultForCancellation);
+                return;
+            }
+            ES2.Delete(Global.tagSave);
+            GameSnapShotSystem.instance.DestroySnapShot();
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        dungeonPostString = postString;
+        dungeonResponseString = responseString;
+        ES2.Delete(Global.tagSave);
+        GameSnapShotSystem.instance.DestroySnapShot();
+        ExceuteDungeonReward(null, r, false, false);
     }
 
     public void FallbackSendDefenseWaveGame(MessageBoxResult result) //강제 resend
@@ -297,11 +502,42 @@ public partial class NetworkManager : MonoBehaviour
         _Send(NetworkDefine.urlGameServer, obj, OnDefenseWaveGame);
     }
 
+    private void OnDefenseWaveGame(string postString, string responseString)
+    {
+        Packet_REQ_WAVE_GAME_DEFENCE p = UtilFunc.JsonDeserialize<Packet_REQ_WAVE_GAME_DEFENCE>(postString);
+        Result_REQ_WAVE_GAME_DEFENCE r = ParseRecievePacket<Result_REQ_WAVE_GAME_DEFENCE>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            if (r.ERROR == ErrorCodes.ERROR_NOT_CONNECTED_NETWORK)
+            {
+                AlarmManager.instance.AlarmServerMessage(r.CMD, r, FallbackSendDefenseWaveGame);
+                return;
+            }
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        RemovePacketResend(r.CMD);
+    }
+
     public bool SendCheckCouponMenu()
     {
         Packet_REQ_GET_COUPON_OPEN_INFO packet = new Packet_REQ_GET_COUPON_OPEN_INFO();
         bool result = _Send(NetworkDefine.urlGameServer, packet, OnCheckCouponMenu);
         return result;
+    }
+
+    private void OnCheckCouponMenu(string postString, string responseString)
+    {
+        Packet_REQ_GET_COUPON_OPEN_INFO p = UtilFunc.JsonDeserialize<Packet_REQ_GET_COUPON_OPEN_INFO>(postString);
+        Result_REQ_GET_COUPON_OPEN_INFO r = ParseRecievePacket<Result_REQ_GET_COUPON_OPEN_INFO>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        GameConfig.instance.isOpenCoupon = r.is_open;
     }
 
     public bool SendLevelupPackageRewardRequest(int level)
@@ -310,6 +546,20 @@ public partial class NetworkManager : MonoBehaviour
         packet.lord_level = level;
         bool result = _Send(NetworkDefine.urlGameServer, packet, OnLevelupPackageRewardResult);
         return result;
+    }
+
+    private void OnLevelupPackageRewardResult(string postString, string responseString)
+    {
+        Packet_REQ_LEVELUP_BONUS p = UtilFunc.JsonDeserialize<Packet_REQ_LEVELUP_BONUS>(postString);
+        Result_REQ_LEVELUP_BONUS r = ParseRecievePacket<Result_REQ_LEVELUP_BONUS>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        LordUserManager.instance.lordUser.levelupBonus = r.levelup_bonus;
+        EventGenerator.instance.UpdateLevelUpPackageMenuNotify();
     }
     public bool SendSweep(DungeonData dgData, int activeTeamIndex, long[] attackTeams, int sweepCount)
     {
@@ -321,6 +571,19 @@ public partial class NetworkManager : MonoBehaviour
             return true;
         }
         return false;
+    }
+
+    private void OnSweepResult(string postString, string responseString)
+    {
+        Packet_DUNGEON_SWEEP p = UtilFunc.JsonDeserialize<Packet_DUNGEON_SWEEP>(postString);
+        Result_DUNGEON_SWEEP r = ParseRecievePacket<Result_DUNGEON_SWEEP>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        RepeatPlayManager.instance.SetSweepResult(r);
     }
 
     public bool SendRecommendHero(int dungeonID)
@@ -337,11 +600,42 @@ public partial class NetworkManager : MonoBehaviour
 
         return false;
     }
+
+    private void OnRecommedHero(string postString, string responseString)
+    {
+        Packet_DUNGEON_RECOM_INFO p = UtilFunc.JsonDeserialize<Packet_DUNGEON_RECOM_INFO>(postString);
+        Result_DUNGEON_RECOM_INFO r = ParseRecievePacket<Result_DUNGEON_RECOM_INFO>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        List<int> creatureIDs = new List<int>();
+        foreach (string code in r.recom_list)
+        {
+            creatureIDs.Add(DataFunc.ConvertHexU32(code));
+        }
+        EventGenerator.instance.UpdateRecommendHero(creatureIDs);
+    }
     public bool SendGetMyShopEventInfo()
     {
         Packet_GET_MY_SHOP_EVENT_INFO packet = new Packet_GET_MY_SHOP_EVENT_INFO();
         bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetMyShopEventInfo);
         return result;
+    }
+
+    private void OnGetMyShopEventInfo(string postString, string responseString)
+    {
+        Packet_GET_MY_SHOP_EVENT_INFO p = UtilFunc.JsonDeserialize<Packet_GET_MY_SHOP_EVENT_INFO>(postString);
+        Result_GET_MY_SHOP_EVENT_INFO r = ParseRecievePacket<Result_GET_MY_SHOP_EVENT_INFO>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        ShopManager.instance.SetShopEvent(r.first_event, r.lord_shop_event);
     }
 
     public bool SendGetSideMenuControlTable()
@@ -357,11 +651,47 @@ public partial class NetworkManager : MonoBehaviour
         return result;
     }
 
+    private void OnGetSideMenuControlTable(string postString, string responseString)
+    {
+        Packet_GET_SIDE_MENU_CONTROL p = UtilFunc.JsonDeserialize<Packet_GET_SIDE_MENU_CONTROL>(postString);
+        Result_GET_SIDE_MENU_CONTROL r = ParseRecievePacket<Result_GET_SIDE_MENU_CONTROL>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            networkContentHelper.ProcessLogin();
+            return;
+        }
+
+        if (r.is_update)
+        {
+            SideMenuControlManager.instance.SaveDataCache(r.system_side_menu_control, r.local_time);
+        }
+        networkContentHelper.ProcessLogin();
+    }
+
     public bool SendGetRecommendEquipmentInfo()
     {
         Packet_GET_RECOMMEND_EQUIPMENTS packet = new Packet_GET_RECOMMEND_EQUIPMENTS();
         bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetRecommendEquipmentInfo);
         return result;
+    }
+
+    private void OnGetRecommendEquipmentInfo(string postString, string responseString)
+    {
+        Packet_GET_RECOMMEND_EQUIPMENTS p = UtilFunc.JsonDeserialize<Packet_GET_RECOMMEND_EQUIPMENTS>(postString);
+        Result_GET_RECOMMEND_EQUIPMENTS r = ParseRecievePacket<Result_GET_RECOMMEND_EQUIPMENTS>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            networkContentHelper.ProcessLogin();
+            return;
+        }
+
+        if (r.is_update)
+        {
+            RecommendEquipmentManager.instance.SaveDataCache(r.system_recommend_equipments, r.local_time);
+        }
+        networkContentHelper.ProcessLogin();
     }
 
     public bool SendGetMileageReward(int rewardId)
@@ -370,6 +700,21 @@ public partial class NetworkManager : MonoBehaviour
         packet.reward_code = rewardId;
         bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetMileageReward);
         return result;
+    }
+
+    private void OnGetMileageReward(string postString, string responseString)
+    {
+        Packet_USE_ITEM_MILEAGE p = UtilFunc.JsonDeserialize<Packet_USE_ITEM_MILEAGE>(postString);
+        Result_USE_ITEM_MILEAGE r = ParseRecievePacket<Result_USE_ITEM_MILEAGE>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        InventoryItemManager.instance.UpdateItem(r.item);
+        MileageRewardManager.instance.preMileage = MileageRewardManager.instance.currentMileage;
+        EventGenerator.instance.UpdateShopEvent(ShopEvent.RequstUpdateShopItem);
     }
 
     public bool SendGetPresetInfo()
@@ -384,6 +729,19 @@ public partial class NetworkManager : MonoBehaviour
         return false;
     }
 
+    private void OnGetPresetInfo(string postString, string responseString)
+    {
+        Packet_GET_PRESET_INFO p = UtilFunc.JsonDeserialize<Packet_GET_PRESET_INFO>(postString);
+        Result_GET_PRESET_INFO r = ParseRecievePacket<Result_GET_PRESET_INFO>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        PresetTeamManager.instance.UpdateServerData(r);
+    }
+
     public bool SendSetPresetInfo(int presetIndex, long[] members)
     {
         Packet_SET_PRESET_INFO packet = new Packet_SET_PRESET_INFO();
@@ -392,6 +750,19 @@ public partial class NetworkManager : MonoBehaviour
         packet.preset_team = members;
         bool result = _Send(NetworkDefine.urlGameServer, packet, OnSetPresetInfo);
         return result;
+    }
+
+    private void OnSetPresetInfo(string postString, string responseString)
+    {
+        Packet_SET_PRESET_INFO p = UtilFunc.JsonDeserialize<Packet_SET_PRESET_INFO>(postString);
+        Result_SET_PRESET_INFO r = ParseRecievePacket<Result_SET_PRESET_INFO>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        PresetTeamManager.instance.UpdatePreset(r.preset_no, r.preset);
     }
 
     public bool SendApplyPresetInfo(int presetIndex, int teamIndex)
@@ -403,6 +774,28 @@ public partial class NetworkManager : MonoBehaviour
         return result;
     }
 
+    private void OnApplyPresetInfo(string postString, string responseString)
+    {
+        Packet_APPLY_PRESET_INFO p = UtilFunc.JsonDeserialize<Packet_APPLY_PRESET_INFO>(postString);
+        Result_APPLY_PRESET_INFO r = ParseRecievePacket<Result_APPLY_PRESET_INFO>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        // The preset's equipment and runes move onto its heroes.
+        foreach (EquipmentInfo equipment in r.equipments)
+        {
+            InventoryEquipmentManager.instance.UpdateItem(equipment);
+        }
+        foreach (RuneInfo rune in r.runes)
+        {
+            InventoryRuneManager.instance.UpdateItem(rune);
+        }
+        EventGenerator.instance.UpdateAttackTeam();
+    }
+
     public bool SendApplyPresetInfoPVP(int presetIndex, int combatPower)
     {
         Packet_APPLY_PRESET_INFO_PVP packet = new Packet_APPLY_PRESET_INFO_PVP();
@@ -410,6 +803,28 @@ public partial class NetworkManager : MonoBehaviour
         packet.combat_force = combatPower;
         bool result = _Send(NetworkDefine.urlGameServer, packet, OnApplyPresetInfoPVP);
         return result;
+    }
+
+    private void OnApplyPresetInfoPVP(string postString, string responseString)
+    {
+        Packet_APPLY_PRESET_INFO_PVP p = UtilFunc.JsonDeserialize<Packet_APPLY_PRESET_INFO_PVP>(postString);
+        Result_APPLY_PRESET_INFO_PVP r = ParseRecievePacket<Result_APPLY_PRESET_INFO_PVP>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        // The preset's equipment and runes move onto its heroes.
+        foreach (EquipmentInfo equipment in r.equipments)
+        {
+            InventoryEquipmentManager.instance.UpdateItem(equipment);
+        }
+        foreach (RuneInfo rune in r.runes)
+        {
+            InventoryRuneManager.instance.UpdateItem(rune);
+        }
+        EventGenerator.instance.UpdateAttackTeam();
     }
 
     public bool SendApplyPresetInfoPVPDefense(int presetIndex)
@@ -420,6 +835,28 @@ public partial class NetworkManager : MonoBehaviour
         return result;
     }
 
+    private void OnApplyPresetInfoPVPDefense(string postString, string responseString)
+    {
+        Packet_APPLY_PRESET_INFO_PVP_DEFENSE p = UtilFunc.JsonDeserialize<Packet_APPLY_PRESET_INFO_PVP_DEFENSE>(postString);
+        Result_APPLY_PRESET_INFO_PVP_DEFENSE r = ParseRecievePacket<Result_APPLY_PRESET_INFO_PVP_DEFENSE>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        // The preset's equipment and runes move onto its heroes.
+        foreach (EquipmentInfo equipment in r.equipments)
+        {
+            InventoryEquipmentManager.instance.UpdateItem(equipment);
+        }
+        foreach (RuneInfo rune in r.runes)
+        {
+            InventoryRuneManager.instance.UpdateItem(rune);
+        }
+        EventGenerator.instance.UpdateAttackTeam();
+    }
+
     public bool SendSetPresetName(int index, string name)
     {
         Packet_SET_PRESET_NAME packet = new Packet_SET_PRESET_NAME();
@@ -427,6 +864,19 @@ public partial class NetworkManager : MonoBehaviour
         packet.preset_name = name;
         bool result = _Send(NetworkDefine.urlGameServer, packet, OnSetPresetName);
         return result;
+    }
+
+    private void OnSetPresetName(string postString, string responseString)
+    {
+        Packet_SET_PRESET_NAME p = UtilFunc.JsonDeserialize<Packet_SET_PRESET_NAME>(postString);
+        Result_SET_PRESET_NAME r = ParseRecievePacket<Result_SET_PRESET_NAME>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        PresetTeamManager.instance.SetTeamName(p.preset_no, p.preset_name);
     }
 
     public bool SendGetWorldBossPresetInfo()
@@ -441,6 +891,19 @@ public partial class NetworkManager : MonoBehaviour
         return false;
     }
 
+    private void OnGetWorldBossPresetInfo(string postString, string responseString)
+    {
+        Packet_WORLDBOSS_PRESET_INFO_GET p = UtilFunc.JsonDeserialize<Packet_WORLDBOSS_PRESET_INFO_GET>(postString);
+        Result_GET_PRESET_INFO r = ParseRecievePacket<Result_GET_PRESET_INFO>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        WorldBossPresetTeamManager.instance.UpdateServerData(r);
+    }
+
     public bool SendSetWorldBossPresetInfo(int presetIndex, long[] members)
     {
         Packet_WORLDBOSS_PRESET_INFO_SET packet = new Packet_WORLDBOSS_PRESET_INFO_SET();
@@ -448,6 +911,19 @@ public partial class NetworkManager : MonoBehaviour
         packet.preset_team = members;
         bool result = _Send(NetworkDefine.urlGameServer, packet, OnSetWorldBossPresetInfo);
         return result;
+    }
+
+    private void OnSetWorldBossPresetInfo(string postString, string responseString)
+    {
+        Packet_WORLDBOSS_PRESET_INFO_SET p = UtilFunc.JsonDeserialize<Packet_WORLDBOSS_PRESET_INFO_SET>(postString);
+        Result_SET_PRESET_INFO r = ParseRecievePacket<Result_SET_PRESET_INFO>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        WorldBossPresetTeamManager.instance.UpdatePreset(r.preset_no, r.preset);
     }
 
     public bool SendApplyWorldBossPresetInfo(int presetIndex, int teamIndex)
@@ -459,6 +935,27 @@ public partial class NetworkManager : MonoBehaviour
         return result;
     }
 
+    private void OnApplyWorldBossPresetInfo(string postString, string responseString)
+    {
+        Packet_WORLDBOSS_PRESET_INFO_APPLY p = UtilFunc.JsonDeserialize<Packet_WORLDBOSS_PRESET_INFO_APPLY>(postString);
+        Result_APPLY_PRESET_INFO r = ParseRecievePacket<Result_APPLY_PRESET_INFO>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        foreach (EquipmentInfo equipment in r.equipments)
+        {
+            InventoryEquipmentManager.instance.UpdateItem(equipment);
+        }
+        foreach (RuneInfo rune in r.runes)
+        {
+            InventoryRuneManager.instance.UpdateItem(rune);
+        }
+        EventGenerator.instance.UpdateAttackTeam();
+    }
+
     public bool SendSetWorldBossPresetName(int index, string name)
     {
         Packet_WORLDBOSS_PRESET_NAME_SET packet = new Packet_WORLDBOSS_PRESET_NAME_SET();
@@ -466,6 +963,19 @@ public partial class NetworkManager : MonoBehaviour
         packet.preset_name = name;
         bool result = _Send(NetworkDefine.urlGameServer, packet, OnSetWorldBossPresetName);
         return result;
+    }
+
+    private void OnSetWorldBossPresetName(string postString, string responseString)
+    {
+        Packet_WORLDBOSS_PRESET_NAME_SET p = UtilFunc.JsonDeserialize<Packet_WORLDBOSS_PRESET_NAME_SET>(postString);
+        Result_SET_PRESET_NAME r = ParseRecievePacket<Result_SET_PRESET_NAME>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        WorldBossPresetTeamManager.instance.SetTeamName(p.preset_no, p.preset_name);
     }
 
     public bool SendEventBuffInfo()
@@ -476,11 +986,39 @@ public partial class NetworkManager : MonoBehaviour
         return result;
     }
 
+    private void OnGetBuffEventInfo(string postString, string responseString)
+    {
+        Packet_REQ_BUFF_EVENT p = UtilFunc.JsonDeserialize<Packet_REQ_BUFF_EVENT>(postString);
+        ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        // The reply's data is read by the event's manager from the raw reply.
+        EventManager.instance.UpdateFromResponse(r.CMD, responseString);
+    }
+
     public bool SendGetAttendanceMissionList()
     {
         Packet_REQ_ACHIEVE_EVENT_LIST packet = new Packet_REQ_ACHIEVE_EVENT_LIST();
         bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetAttendanceMissionList);
         return result;
+    }
+
+    private void OnGetAttendanceMissionList(string postString, string responseString)
+    {
+        Packet_REQ_ACHIEVE_EVENT_LIST p = UtilFunc.JsonDeserialize<Packet_REQ_ACHIEVE_EVENT_LIST>(postString);
+        ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        // The reply's data is read by the event's manager from the raw reply.
+        EventManager.instance.UpdateFromResponse(r.CMD, responseString);
     }
 
     public bool SendGetAttendanceMissionReward(int eventId, int eacv_code)
@@ -492,6 +1030,20 @@ public partial class NetworkManager : MonoBehaviour
         return result;
     }
 
+    private void OnGetAttendanceMissionReward(string postString, string responseString)
+    {
+        Packet_REQ_ACHIEVE_EVENT_REWARD p = UtilFunc.JsonDeserialize<Packet_REQ_ACHIEVE_EVENT_REWARD>(postString);
+        ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        // The reply's data is read by the event's manager from the raw reply.
+        EventManager.instance.UpdateFromResponse(r.CMD, responseString);
+    }
+
     public bool SendGetAttendanceMissionRewardFinal(int eventId, int reward_choice)
     {
         Packet_REQ_ACHIEVE_EVENT_REWARD_FINAL packet = new Packet_REQ_ACHIEVE_EVENT_REWARD_FINAL();
@@ -499,6 +1051,20 @@ public partial class NetworkManager : MonoBehaviour
         packet.reward_choice = reward_choice;
         bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetAttendanceMissionRewardFinal);
         return result;
+    }
+
+    private void OnGetAttendanceMissionRewardFinal(string postString, string responseString)
+    {
+        Packet_REQ_ACHIEVE_EVENT_REWARD_FINAL p = UtilFunc.JsonDeserialize<Packet_REQ_ACHIEVE_EVENT_REWARD_FINAL>(postString);
+        ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        // The reply's data is read by the event's manager from the raw reply.
+        EventManager.instance.UpdateFromResponse(r.CMD, responseString);
     }
 
     public bool SendAttendanceMissionSetChoice(int eventId, int rewardId)
@@ -510,6 +1076,20 @@ public partial class NetworkManager : MonoBehaviour
         return result;
     }
 
+    private void OnAttendanceMissionSetChoice(string postString, string responseString)
+    {
+        Packet_REQ_ACHIEVE_EVENT_SET_CHOICE p = UtilFunc.JsonDeserialize<Packet_REQ_ACHIEVE_EVENT_SET_CHOICE>(postString);
+        ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        // The reply's data is read by the event's manager from the raw reply.
+        EventManager.instance.UpdateFromResponse(r.CMD, responseString);
+    }
+
     public bool SendAttendanceMissionGetChoice(int eventId)
     {
         Packet_REQ_ACHIEVE_EVENT_GET_CHOICE packet = new Packet_REQ_ACHIEVE_EVENT_GET_CHOICE();
@@ -518,11 +1098,39 @@ public partial class NetworkManager : MonoBehaviour
         return result;
     }
 
+    private void OnAttendanceMissionGetChoice(string postString, string responseString)
+    {
+        Packet_REQ_ACHIEVE_EVENT_GET_CHOICE p = UtilFunc.JsonDeserialize<Packet_REQ_ACHIEVE_EVENT_GET_CHOICE>(postString);
+        ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        // The reply's data is read by the event's manager from the raw reply.
+        EventManager.instance.UpdateFromResponse(r.CMD, responseString);
+    }
+
     public bool SendOnlineEventData()
     {
         Packet_REQ_ONLINE_EVENT_DATA packet = new Packet_REQ_ONLINE_EVENT_DATA();
         bool result = _Send(NetworkDefine.urlGameServer, packet, OnOnlineEventData);
         return result;
+    }
+
+    private void OnOnlineEventData(string postString, string responseString)
+    {
+        Packet_REQ_ONLINE_EVENT_DATA p = UtilFunc.JsonDeserialize<Packet_REQ_ONLINE_EVENT_DATA>(postString);
+        ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        // The reply's data is read by the event's manager from the raw reply.
+        EventManager.instance.UpdateFromResponse(r.CMD, responseString);
     }
 
     public bool SendOnlineEventReward(int rewardTime)
@@ -533,12 +1141,39 @@ public partial class NetworkManager : MonoBehaviour
         return result;
     }
 
+    private void OnOnlineEventReward(string postString, string responseString)
+    {
+        Packet_REQ_ONLINE_EVENT_REWARD p = UtilFunc.JsonDeserialize<Packet_REQ_ONLINE_EVENT_REWARD>(postString);
+        ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        // The reply's data is read by the event's manager from the raw reply.
+        EventManager.instance.UpdateFromResponse(r.CMD, responseString);
+    }
+
     public bool SendAskGetBingoView(int eventId)
     {
         Packet_GET_BINGO_VIEW packet = new Packet_GET_BINGO_VIEW();
         packet.event_id = eventId;
         bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetBingoInfo);
         return result;
+    }
+
+    private void OnGetBingoInfo(string postString, string responseString)
+    {
+        Packet_GET_BINGO_VIEW p = UtilFunc.JsonDeserialize<Packet_GET_BINGO_VIEW>(postString);
+        Result_GET_BINGO_VIEW r = ParseRecievePacket<Result_GET_BINGO_VIEW>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        BingoManager.instance.UpdateBingoInfo(r);
     }
 
     public bool SendAskNormalBingo(int eventId)
@@ -561,6 +1196,20 @@ public partial class NetworkManager : MonoBehaviour
         packet.event_id = eventId;
         bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetBingoRpint);
         return result;
+    }
+
+    private void OnGetBingoRpint(string postString, string responseString)
+    {
+        Packet_SHOP_BUY p = UtilFunc.JsonDeserialize<Packet_SHOP_BUY>(postString);
+        Result_SHOP_BUY r = ParseRecievePacket<Result_SHOP_BUY>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        OnUpdateShopBuy(p.shop_code, r, true, false);
+        BingoManager.instance.UpdateBingoCardState(r.bingo_info);
     }
 
     /// <summary>
@@ -614,12 +1263,49 @@ public partial class NetworkManager : MonoBehaviour
         return result;
     }
 
+    private void OnCheckLoginTime(string postString, string responseString)
+    {
+        Packet_CHECK_LOGIN_TIME p = UtilFunc.JsonDeserialize<Packet_CHECK_LOGIN_TIME>(postString);
+        ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        UtilFunc.CheckLoginTimeStamp = UtilFunc.getServetTime();
+    }
+
     public bool SendLimitBreakCreature(long instanceId)
     {
         Packet_CREATURE_TRANSCEND packet = new Packet_CREATURE_TRANSCEND();
         packet.crs_idx = instanceId;
         bool result = _Send(NetworkDefine.urlGameServer, packet, OnLimitBreakCreature);
         return result;
+    }
+
+    private void OnLimitBreakCreature(string postString, string responseString)
+    {
+        Packet_CREATURE_TRANSCEND p = UtilFunc.JsonDeserialize<Packet_CREATURE_TRANSCEND>(postString);
+        Result_CREATURE_TRANSCEND r = ParseRecievePacket<Result_CREATURE_TRANSCEND>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        ApplyLordInfo(r.lord_info);
+        InventoryCreatureManager.instance.UpdateItem(r.creature.crs_idx, r.creature);
+        if (r.creature_level_max != null)
+        {
+            InventoryCreatureManager.instance.GetItem(r.creature_level_max.crs_idx).SetMaxLevel(r.creature_level_max.level_max);
+        }
+        foreach (ItemInfo item in r.item_list)
+        {
+            InventoryItemManager.instance.UpdateItem(item);
+        }
+        AttackTeamManager.instance.ReCreateMember(r.creature.crs_idx);
+        EventGenerator.instance.UpdateInventoryCreature(CreatureInventoryEventType.None, r.creature.crs_idx, true);
     }
 
     #region Riddle Dungeon
@@ -635,6 +1321,28 @@ public partial class NetworkManager : MonoBehaviour
         bool sendResult = _Send(NetworkDefine.urlGameServer, packet, OnTicketDungeonStartGame);
 
         return sendResult;
+    }
+
+    private void OnTicketDungeonStartGame(string postString, string responseString)
+    {
+        Packet_REQ_RIDDLE_START_GAME p = UtilFunc.JsonDeserialize<Packet_REQ_RIDDLE_START_GAME>(postString);
+        Result_START_GAME r = ParseRecievePacket<Result_START_GAME>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        LordUserManager.instance.lordUser.dungeonKey = r.dungeon_key;
+        FriendManager.instance.Clear(FriendType.DungeonRecommendMercenary);
+        if (r.recommend_list != null)
+        {
+            foreach (LordFriend friend in r.recommend_list)
+            {
+                FriendManager.instance.AddFriend(FriendType.DungeonRecommendMercenary, new FriendInfo(friend, FriendType.DungeonRecommendMercenary));
+            }
+        }
+        EventGenerator.instance.UpdateNormalStartGameCompleted();
     }
 
     public bool SendTicketDungeonStartGame2ND(string dg_code, int dungeon_key, long friend_idx, int teamCombatPower)
@@ -659,6 +1367,22 @@ public partial class NetworkManager : MonoBehaviour
         bool sendResult = _Send(NetworkDefine.urlGameServer, packet, OnTicketDungeonStartGame2ND);
 
         return sendResult;
+    }
+
+    private void OnTicketDungeonStartGame2ND(string postString, string responseString)
+    {
+        Packet_REQ_RIDDLE_START_GAME_2ND p = UtilFunc.JsonDeserialize<Packet_REQ_RIDDLE_START_GAME_2ND>(postString);
+        Result_START_GAME_2ND r = ParseRecievePacket<Result_START_GAME_2ND>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        LordUserManager.instance.lordUser.SetStamina(r.left_stamina, LordUserManager.instance.lordUser.maxStamina);
+        EventGenerator.instance.UpdateLordInfo(LordFlag.Stamina);
+        UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
+        GameRule.StartGame2nd(r);
     }
 
     public bool SendTicketDungeonGameResult(int dungeonKey, bool isWin, int lordGauge, int dungeonID, int scoreType, int score, int killCount, int abusingScore, string abusingTraceLog)
@@ -703,6 +1427,23 @@ public partial class NetworkManager : MonoBehaviour
         ES2.Save(UtilFunc.JsonSerialize(packet), Global.tagSave); ;
         return sendResult;
     }
+
+    private void OnTicketDungeonGameResult(string postString, string responseString)
+    {
+        Packet_REQ_RIDDLE_GAME_RESULT p = UtilFunc.JsonDeserialize<Packet_REQ_RIDDLE_GAME_RESULT>(postString);
+        Result_GAME_RESULT r = ParseRecievePacket<Result_GAME_RESULT>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        dungeonPostString = postString;
+        dungeonResponseString = responseString;
+        ES2.Delete(Global.tagSave);
+        GameSnapShotSystem.instance.DestroySnapShot();
+        ExceuteDungeonReward(null, r, p.is_win);
+    }
     #endregion
 
     #region EventTower
@@ -723,6 +1464,28 @@ public partial class NetworkManager : MonoBehaviour
         }
 
         return sendResult;
+    }
+
+    private void OnEventTowerDungeonStartGame(string postString, string responseString)
+    {
+        Packet_TOG_START_GAME p = UtilFunc.JsonDeserialize<Packet_TOG_START_GAME>(postString);
+        Result_START_GAME r = ParseRecievePacket<Result_START_GAME>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        LordUserManager.instance.lordUser.dungeonKey = r.dungeon_key;
+        FriendManager.instance.Clear(FriendType.DungeonRecommendMercenary);
+        if (r.recommend_list != null)
+        {
+            foreach (LordFriend friend in r.recommend_list)
+            {
+                FriendManager.instance.AddFriend(FriendType.DungeonRecommendMercenary, new FriendInfo(friend, FriendType.DungeonRecommendMercenary));
+            }
+        }
+        EventGenerator.instance.UpdateNormalStartGameCompleted();
     }
 
     public bool SendEventTowerDungeonStartGame2nd(string dg_code, int dungeon_key, long friend_idx, int teamCombatPower)
@@ -752,6 +1515,22 @@ public partial class NetworkManager : MonoBehaviour
         return sendResult;
     }
 
+    private void OnEventTowerDungeonStartGame2nd(string postString, string responseString)
+    {
+        Packet_TOG_START_GAME_2ND p = UtilFunc.JsonDeserialize<Packet_TOG_START_GAME_2ND>(postString);
+        Result_START_GAME_2ND r = ParseRecievePacket<Result_START_GAME_2ND>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        LordUserManager.instance.lordUser.SetStamina(r.left_stamina, LordUserManager.instance.lordUser.maxStamina);
+        EventGenerator.instance.UpdateLordInfo(LordFlag.Stamina);
+        UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
+        GameRule.StartGame2nd(r);
+    }
+
     #endregion
 
     #region Guild
@@ -762,6 +1541,21 @@ public partial class NetworkManager : MonoBehaviour
         bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetGuildLoginInfo);
         return result;
     }
+
+    private void OnGetGuildLoginInfo(string postString, string responseString)
+    {
+        Packet_GET_MY_GUILD_INFO p = UtilFunc.JsonDeserialize<Packet_GET_MY_GUILD_INFO>(postString);
+        Result_GET_MY_GUILD_INFO r = ParseRecievePacket<Result_GET_MY_GUILD_INFO>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            networkContentHelper.ProcessLogin();
+            return;
+        }
+
+        GuildSystemManager.instance.SetMyGuildInfo(r.guild_info, r.guild_member, r.attend_count, r.is_attand_reward);
+        networkContentHelper.ProcessLogin();
+    }
     public bool SendNoMemberGetRecommnedGuildList(string guildname = "")
     {
         Packet_REQ_SEARCH_GUILD packet = new Packet_REQ_SEARCH_GUILD();
@@ -769,12 +1563,40 @@ public partial class NetworkManager : MonoBehaviour
         bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetNoMemberGetRecommnedGuildList);
         return result;
     }
+
+    private void OnGetNoMemberGetRecommnedGuildList(string postString, string responseString)
+    {
+        Packet_REQ_SEARCH_GUILD p = UtilFunc.JsonDeserialize<Packet_REQ_SEARCH_GUILD>(postString);
+        Result_REQ_SEARCH_GUILD r = ParseRecievePacket<Result_REQ_SEARCH_GUILD>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        GuildSystemManager.instance.SetRecommendGuildList(r.guild_lists);
+        EventGenerator.instance.UpdateGuildRecommendGuild();
+    }
     public bool SendGetRecommendGuildListAfterLeaveGuild()
     {
         Packet_REQ_SEARCH_GUILD packet = new Packet_REQ_SEARCH_GUILD();
         packet.look_for_guild = string.Empty;
         bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetRecommendGuildListAfterLeaveGuild);
         return result;
+    }
+
+    private void OnGetRecommendGuildListAfterLeaveGuild(string postString, string responseString)
+    {
+        Packet_REQ_SEARCH_GUILD p = UtilFunc.JsonDeserialize<Packet_REQ_SEARCH_GUILD>(postString);
+        Result_REQ_SEARCH_GUILD r = ParseRecievePacket<Result_REQ_SEARCH_GUILD>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        GuildSystemManager.instance.SetRecommendGuildList(r.guild_lists);
+        EventGenerator.instance.UpdateGuildRecommendGuild();
     }
     public bool SendInviteGuildList()
     {
@@ -784,6 +1606,20 @@ public partial class NetworkManager : MonoBehaviour
         PacketLockManager.instance.waitingServerTime = 0;
         bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetGuildGetInviteList);
         return result;
+    }
+
+    private void OnGetGuildGetInviteList(string postString, string responseString)
+    {
+        Packet_GET_INVITED_LIST p = UtilFunc.JsonDeserialize<Packet_GET_INVITED_LIST>(postString);
+        Result_GET_INVITED_LIST r = ParseRecievePacket<Result_GET_INVITED_LIST>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        GuildSystemManager.instance.SetInvitedGuildList(r.guild_list);
+        EventGenerator.instance.UpdateRequstInviteNewMark();
     }
     public bool SendNoMemberBuildGuild(string guildname,short panel,short edge)
     {
@@ -795,6 +1631,21 @@ public partial class NetworkManager : MonoBehaviour
         bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetNoMemberBuildGuild);
         return result;
     }
+
+    private void OnGetNoMemberBuildGuild(string postString, string responseString)
+    {
+        Packet_REQ_ESTABLISH_GUILD p = UtilFunc.JsonDeserialize<Packet_REQ_ESTABLISH_GUILD>(postString);
+        Result_REQ_ESTABLISH_GUILD r = ParseRecievePacket<Result_REQ_ESTABLISH_GUILD>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            EventGenerator.instance.UpdateGuildRequstErrorProcess(r.ERROR);
+            return;
+        }
+
+        SendGetMyGuildInfomation();
+        EventGenerator.instance.UpdateOpenGuild();
+    }
     public bool SendGuildMasterRequestManage(int manageType, long friendidx)
     {
         Packet_REQ_MANAGE_GUILD packet = new Packet_REQ_MANAGE_GUILD();
@@ -804,12 +1655,40 @@ public partial class NetworkManager : MonoBehaviour
         return result;
     }
 
+    private void OnGetGuildMasterRequestManage(string postString, string responseString)
+    {
+        Packet_REQ_MANAGE_GUILD p = UtilFunc.JsonDeserialize<Packet_REQ_MANAGE_GUILD>(postString);
+        Result_REQ_MANAGE_GUILD r = ParseRecievePacket<Result_REQ_MANAGE_GUILD>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        SendGetMyGuildReRequestInfomation();
+        EventGenerator.instance.UpdateGuildMasterRequestMember();
+    }
+
     public bool SendRecommedInvitedMemberList()
     {
         Packet_GET_REQ_LIST packet = new Packet_GET_REQ_LIST();
         PacketLockManager.instance.waitingServerTime = 0;
         bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetRecommedInvitedMemberList);
         return result;
+    }
+
+    private void OnGetRecommedInvitedMemberList(string postString, string responseString)
+    {
+        Packet_GET_REQ_LIST p = UtilFunc.JsonDeserialize<Packet_GET_REQ_LIST>(postString);
+        Result_GET_REQ_LIST r = ParseRecievePacket<Result_GET_REQ_LIST>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        GuildSystemManager.instance.SetRequestMemberList(r.req_list);
+        EventGenerator.instance.UpdateInviteMemberList();
     }
     
     public bool SendInviteMember(long lordidx)
@@ -820,6 +1699,19 @@ public partial class NetworkManager : MonoBehaviour
         bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetInviteMmeber);
         return result;
     }
+
+    private void OnGetInviteMmeber(string postString, string responseString)
+    {
+        Packet_REQ_INVITE_GUILD p = UtilFunc.JsonDeserialize<Packet_REQ_INVITE_GUILD>(postString);
+        Result_REQ_INVITE_GUILD r = ParseRecievePacket<Result_REQ_INVITE_GUILD>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        EventGenerator.instance.UpdateInviteMemberList();
+    }
     public bool SendSearchInviteMember(string memebername)
     {
         Packet_REQ_SEARCH_FRIEND packet = new Packet_REQ_SEARCH_FRIEND();
@@ -827,6 +1719,24 @@ public partial class NetworkManager : MonoBehaviour
         PacketLockManager.instance.waitingServerTime = 0;
         bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetSearchInviteMember);
         return result;
+    }
+
+    private void OnGetSearchInviteMember(string postString, string responseString)
+    {
+        Packet_REQ_SEARCH_FRIEND p = UtilFunc.JsonDeserialize<Packet_REQ_SEARCH_FRIEND>(postString);
+        Result_REQ_SEARCH_FRIEND r = ParseRecievePacket<Result_REQ_SEARCH_FRIEND>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        FriendManager.instance.Clear(FriendType.Search);
+        foreach (LordFriend friend in r.friend_lists)
+        {
+            FriendManager.instance.AddFriend(FriendType.Search, new FriendInfo(friend, FriendType.Search));
+        }
+        EventGenerator.instance.UpdateInviteMemberList();
     }
 
     public bool SendGetRequestJoinGuildList(byte type)
@@ -848,6 +1758,34 @@ public partial class NetworkManager : MonoBehaviour
         }
     }
 
+    private void OnGetRequestSimpleJoinGuildList(string postString, string responseString)
+    {
+        Packet_GET_REQ_LIST p = UtilFunc.JsonDeserialize<Packet_GET_REQ_LIST>(postString);
+        Result_GET_REQ_LIST r = ParseRecievePacket<Result_GET_REQ_LIST>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        GuildSystemManager.instance.SetRequestMemberList(r.req_list);
+        EventGenerator.instance.UpdateGuildNewMark();
+    }
+
+    private void OnGetRequestJoinGuildList(string postString, string responseString)
+    {
+        Packet_GET_REQ_LIST p = UtilFunc.JsonDeserialize<Packet_GET_REQ_LIST>(postString);
+        Result_GET_REQ_LIST r = ParseRecievePacket<Result_GET_REQ_LIST>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        GuildSystemManager.instance.SetRequestMemberList(r.req_list);
+        EventGenerator.instance.UpdateRequestMember();
+    }
+
     /// <summary>
     /// 길드 해체하기 요청
     /// </summary>
@@ -856,6 +1794,20 @@ public partial class NetworkManager : MonoBehaviour
         Packet_REQ_DESTROY_GUILD packet = new Packet_REQ_DESTROY_GUILD();
         bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetDisbandGuild);
         return result;
+    }
+
+    private void OnGetDisbandGuild(string postString, string responseString)
+    {
+        Packet_REQ_DESTROY_GUILD p = UtilFunc.JsonDeserialize<Packet_REQ_DESTROY_GUILD>(postString);
+        Result_REQ_DESTROY_GUILD r = ParseRecievePacket<Result_REQ_DESTROY_GUILD>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        GuildSystemManager.instance.LeaveGuild();
+        EventGenerator.instance.UpdateLeaveGuild();
     }
 
     /// <summary>
@@ -871,6 +1823,20 @@ public partial class NetworkManager : MonoBehaviour
         packet.guild_message = message;
         bool result = _Send(NetworkDefine.urlGameServer, packet, OnGetModifyMessageGuild);
         return result;
+    }
+
+    private void OnGetModifyMessageGuild(string postString, string responseString)
+    {
+        Packet_REQ_MANAGE_GUILD p = UtilFunc.JsonDeserialize<Packet_REQ_MANAGE_GUILD>(postString);
+        Result_REQ_MANAGE_GUILD r = ParseRecievePacket<Result_REQ_MANAGE_GUILD>(p, responseString);
+        if (r.ERROR != ErrorCode.None)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+
+        GuildSystemManager.instance.SetNotice(p.message);
+        EventGenerator.instance.UpdateGuildNotice();
     }
 
     #endregion
