@@ -420,7 +420,7 @@ public partial class NetworkManager : MonoBehaviour
 
 		InventoryCreatureData creatureData = new InventoryCreatureData(r.take_creature, LordType.NONE);
 		InventoryCreatureManager.instance.AddItem(creatureData);
-		InventoryCreatureManager.instance.SaveNewCreatureOptain(creatureData.instanceId);
+		InventoryCreatureManager.instance.SaveNewCreatureOptain(creatureData.dataId);
 		GameStatistics.instance.OptainCreature("획득", creatureData);
 		RewardPopupManager.instance.AddRewardHero(creatureData, RecruitType.DNA);
 		RewardPopupManager.instance.PlayReward();
@@ -1642,7 +1642,7 @@ public partial class NetworkManager : MonoBehaviour
 			return;
 		}
 
-		PVPManager.instance.FinishGame();
+		PVPManager.instance.FinishGame(p.is_win);
 	}
 
 	/// <summary>
@@ -1716,7 +1716,15 @@ public partial class NetworkManager : MonoBehaviour
 		ES2.Delete(Global.tagSave);
 		GameSnapShotSystem.instance.DestroySnapShot();
 
-		PVPManager.instance.TakeAndApplyReward(r);
+		ApplyLordInfo(r.lord_info);
+		if (r.item_list != null)
+		{
+			foreach (ItemInfo item in r.item_list)
+			{
+				InventoryItemManager.instance.UpdateItem(item);
+			}
+		}
+		PVPManager.instance.myRankInfo.UpdateResult(r.my_rank, r.my_score, r.my_attack_count);
 		UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
 	}
 
@@ -1769,7 +1777,15 @@ public partial class NetworkManager : MonoBehaviour
 		ES2.Delete(Global.tagSave);
 		GameSnapShotSystem.instance.DestroySnapShot();
 
-		PVPManager.instance.TakeAndApplyReward(r);
+		ApplyLordInfo(r.lord_info);
+		if (r.item_list != null)
+		{
+			foreach (ItemInfo item in r.item_list)
+			{
+				InventoryItemManager.instance.UpdateItem(item);
+			}
+		}
+		PVPManager.instance.myRankInfo.UpdateResult(r.my_rank, r.my_score, r.my_attack_count);
 		UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
 	}
 

@@ -125,7 +125,7 @@ public partial class NetworkManager : MonoBehaviour {
 			{
 				InventoryCreatureData creatureData = new InventoryCreatureData(info, LordType.NONE);
 				InventoryCreatureManager.instance.AddItem(creatureData);
-				InventoryCreatureManager.instance.SaveNewCreatureOptain(creatureData.instanceId);
+				InventoryCreatureManager.instance.SaveNewCreatureOptain(creatureData.dataId);
 				RewardPopupManager.instance.AddRewardHero(creatureData, RecruitType.DNA);
 			}
 		}
@@ -1145,7 +1145,7 @@ public partial class NetworkManager : MonoBehaviour {
             return;
         }
 
-        AchievementManager.instance.UpdateAchievements(r.achieve_point, r.achieve_list);
+        AchievementManager.instance.UpdatePermanentAchievements(r.achieve_point, r.permanent_ing_list, r.permanent_completion_list);
         networkContentHelper.ProcessLogin();
     }
 
@@ -1208,7 +1208,7 @@ public partial class NetworkManager : MonoBehaviour {
 			return;
 		}
 
-		AchievementManager.instance.UpdateAchievements(r.achieve_point, r.achieve_list);
+		AchievementManager.instance.UpdatePermanentAchievements(r.achieve_point, r.permanent_ing_list, r.permanent_completion_list);
 		EventGenerator.instance.UpdateAchievementNetwork(AchievementNetworkEventType.GetAchievementsSucceeded);
 	}
 
@@ -1904,7 +1904,7 @@ public partial class NetworkManager : MonoBehaviour {
         if (r.reward_genes != null) GeneDataManager.instance.UpdateGene(r.reward_genes);
         if (r.reward_creature != null) InventoryCreatureManager.instance.AddItem(new InventoryCreatureData(r.reward_creature, LordType.NONE));
         UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
-        PVPManager.instance.FinishGame();
+        PVPManager.instance.FinishGame(p.is_win);
     }
 
     public bool SendDimensionBreakMatchingPP(int myPVPTeamCP)

@@ -245,7 +245,7 @@ public partial class NetworkManager : MonoBehaviour {
 		}
 
 		GuildSystemManager.instance.SetAttendance(r.attend_count, r.reward_count);
-		EventGenerator.instance.UpdateGuildAttendanceNewMark();
+		EventGenerator.instance.UpdateGuildAttendanceNewMark(r.attend_count);
 	}
 	#endregion
 
@@ -272,7 +272,6 @@ public partial class NetworkManager : MonoBehaviour {
 
 		ApplyLordInfo(r.lord_info);
 		GuildSystemManager.instance.UpdateGuildInfo(r.guild_info);
-		EventGenerator.instance.UpdateSelectGuildMark();
 	}
 	#endregion
 
@@ -298,7 +297,7 @@ public partial class NetworkManager : MonoBehaviour {
 
 		ApplyLordInfo(r.lord_info);
 		GuildSystemManager.instance.SetGuildName(r.guild_name);
-		EventGenerator.instance.UpdateGuildNameComplete();
+		EventGenerator.instance.UpdateGuildNameComplete(r.guild_name);
 	}
 	#endregion
 
@@ -559,7 +558,7 @@ public partial class NetworkManager : MonoBehaviour {
 		}
 
 		// The key is still valid: the saved battle may be resumed.
-		GameSnapShotSystem.instance.ResumeSnapShot();
+		GameApp.instance.RestoreGameStage(false);
 	}
 
     #endregion

@@ -388,7 +388,7 @@ public partial class NetworkManager : MonoBehaviour
         }
 
         // The key is still valid: the saved battle resumes at the wave the server has.
-        GameSnapShotSystem.instance.ResumeSnapShot();
+        GameApp.instance.RestoreGameStage(false);
     }
 
     public bool SendDefenseGameResultForCancellation()
@@ -664,7 +664,8 @@ public partial class NetworkManager : MonoBehaviour
 
         if (r.is_update)
         {
-            SideMenuControlManager.instance.SaveDataCache(r.system_side_menu_control, r.local_time);
+            SideMenuControlManager.instance.UpdateData(r.system_side_menu_control, r.local_time);
+    SideMenuControlManager.instance.SaveDataCache();
         }
         networkContentHelper.ProcessLogin();
     }
@@ -739,7 +740,7 @@ public partial class NetworkManager : MonoBehaviour
             return;
         }
 
-        PresetTeamManager.instance.UpdateServerData(r);
+        PresetTeamManager.instance.UpdateServerData(r.preset_info);
     }
 
     public bool SendSetPresetInfo(int presetIndex, long[] members)
@@ -901,7 +902,7 @@ public partial class NetworkManager : MonoBehaviour
             return;
         }
 
-        WorldBossPresetTeamManager.instance.UpdateServerData(r);
+        WorldBossPresetTeamManager.instance.UpdateServerData(r.preset_info);
     }
 
     public bool SendSetWorldBossPresetInfo(int presetIndex, long[] members)
@@ -1619,7 +1620,7 @@ public partial class NetworkManager : MonoBehaviour
         }
 
         GuildSystemManager.instance.SetInvitedGuildList(r.guild_list);
-        EventGenerator.instance.UpdateRequstInviteNewMark();
+        EventGenerator.instance.UpdateRequstInviteNewMark(r.guild_list.Count > 0);
     }
     public bool SendNoMemberBuildGuild(string guildname,short panel,short edge)
     {
@@ -1666,7 +1667,7 @@ public partial class NetworkManager : MonoBehaviour
         }
 
         SendGetMyGuildReRequestInfomation();
-        EventGenerator.instance.UpdateGuildMasterRequestMember();
+        EventGenerator.instance.UpdateGuildMasterRequestMember((GuildManageType)p.manage_type);
     }
 
     public bool SendRecommedInvitedMemberList()
@@ -1769,7 +1770,7 @@ public partial class NetworkManager : MonoBehaviour
         }
 
         GuildSystemManager.instance.SetRequestMemberList(r.req_list);
-        EventGenerator.instance.UpdateGuildNewMark();
+        EventGenerator.instance.UpdateGuildNewMark(r.req_list);
     }
 
     private void OnGetRequestJoinGuildList(string postString, string responseString)
@@ -1836,7 +1837,7 @@ public partial class NetworkManager : MonoBehaviour
         }
 
         GuildSystemManager.instance.SetNotice(p.message);
-        EventGenerator.instance.UpdateGuildNotice();
+        EventGenerator.instance.UpdateGuildNotice((byte)p.manage_idx, p.message);
     }
 
     #endregion
