@@ -460,7 +460,7 @@ public class TutorialManager
 		if( id == null )
 			return false;
 		
-		SoulGear gear = id.GetActiveSoulGear( SoulGearParts.Weapon );
+		InventorySoulGearData gear = id.GetActiveSoulGear( SoulGearParts.Weapon );
 		if( gear != null )
 			return false;
 

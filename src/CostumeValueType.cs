@@ -1,0 +1,7 @@
+/// <summary>
+/// Column numbers of the costume table used in lookups.
+/// </summary>
+public enum CostumeValueType
+{
+	Table_ID,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Marks drawn on map tiles.
+/// </summary>
+public enum GUITileMarkType
+{
+	Destination,
+}

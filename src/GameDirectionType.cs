@@ -1,0 +1,7 @@
+/// <summary>
+/// Directing effects of the battle camera.
+/// </summary>
+public enum GameDirectionType
+{
+	Critical,
+}

@@ -1,0 +1,10 @@
+/// <summary>
+/// The four contents of the laboratory window.
+/// </summary>
+public enum GoodsContentsType
+{
+	Collection,
+	DrawCuts,
+	Receipt,
+	GeneCulture,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Tabs of the guild member manager.
+/// </summary>
+public enum GuildManagerTabType
+{
+	Eliment,
+}

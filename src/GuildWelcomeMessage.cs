@@ -1,0 +1,10 @@
+/// <summary>
+/// Messages of the guild welcome pop-up.
+/// </summary>
+public enum GuildWelcomeMessage
+{
+	BuiltGuild,
+	JoindGuildMember,
+	Attendance,
+	EliminateMember,
+}

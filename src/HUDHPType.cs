@@ -1,0 +1,8 @@
+/// <summary>
+/// Hp bar kinds of a character HUD.
+/// </summary>
+public enum HUDHPType
+{
+	Partner,
+	MapObject,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// What an inventory window is opened to pick.
+/// </summary>
+public enum InventorySelectModeType
+{
+	Ingredient,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Speaker images of the tutorial mini dialogue.
+/// </summary>
+public enum MiniDialogueSpriteType
+{
+	guide,
+}

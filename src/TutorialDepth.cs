@@ -1,0 +1,7 @@
+/// <summary>
+/// Depth layers a tutorial event button is raised to.
+/// </summary>
+public enum TutorialDepth
+{
+	MessageBox,
+}
