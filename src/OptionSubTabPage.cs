@@ -1,5 +1,5 @@
 using UnityEngine;
 
-public class OptionSubTabPage : MonoBehaviour
+public class OptionSubTabPage : WindowGUI
 {
 }

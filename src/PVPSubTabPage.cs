@@ -1,5 +1,5 @@
 using UnityEngine;
 
-public class PVPSubTabPage : MonoBehaviour
+public class PVPSubTabPage : WindowGUI
 {
 }

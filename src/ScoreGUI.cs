@@ -1,5 +1,5 @@
 using UnityEngine;
 
-public class ScoreGUI : MonoBehaviour
+public class ScoreGUI : WindowGUI
 {
 }

@@ -1,5 +1,5 @@
 using UnityEngine;
 
-public class WorldBossHUDGUI : MonoBehaviour
+public class WorldBossHUDGUI : BaseHUDGUI
 {
 }
