@@ -1,5 +1,45 @@
 using UnityEngine;
 
+/// <summary>
+/// The end-of-battle window. It plays the win or lose directing; once that is over it waits for the
+/// result packet, so the network handlers run the result as soon as it comes (isExpectRefreshPacket).
+/// A friendly PVP match is flagged so that no ranked result is expected.
+/// </summary>
 public class GameOverGUI : WindowGUI
 {
+	[SerializeField] private GameOverWinGUI uiWin;
+	[SerializeField] private GameOverLoseGUI uiLose;
+
+	/// <summary>True once the directing is over and the window waits for the result packet.</summary>
+	public bool isExpectRefreshPacket { get; private set; }
+
+	public bool isFriendlyMatch;
+
+	protected override void OnEnable()
+	{
+		base.OnEnable();
+		isExpectRefreshPacket = false;
+		if (uiWin != null)
+			uiWin.OnAllCompleteEvent += OnDirectComplete;
+	}
+
+	protected override void OnDisable()
+	{
+		base.OnDisable();
+		if (uiWin != null)
+			uiWin.OnAllCompleteEvent -= OnDirectComplete;
+	}
+
+	protected override void Update()
+	{
+		base.Update();
+		// The lose directing has no event; its flag is polled.
+		if (!isExpectRefreshPacket && uiLose != null && uiLose.gameObject.activeSelf && uiLose.isAniComplete)
+			OnDirectComplete();
+	}
+
+	private void OnDirectComplete()
+	{
+		isExpectRefreshPacket = true;
+	}
 }

@@ -1,5 +1,5 @@
 using UnityEngine;
 
-public class PVPMatchingTabPage : MonoBehaviour
+public class PVPMatchingTabPage : PVPSubTabPage
 {
 }

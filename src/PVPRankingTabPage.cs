@@ -1,5 +1,5 @@
 using UnityEngine;
 
-public class PVPRankingTabPage : MonoBehaviour
+public class PVPRankingTabPage : PVPSubTabPage
 {
 }
