@@ -49,7 +49,9 @@ public class BaseHUDGUI : MonoBehaviour
     /// </summary>
     public static void AttatchToMember(BaseHUDGUI hud, Character owner, bool isMove)
     {
-        owner.assets.AttatchToHead(hud.transform, 0.0f, 0.0f, isMove);
+        CharacterAsset asset = owner.assets as CharacterAsset;
+        if (asset != null)
+            asset.AttatchToHead(hud.transform, 0.0f, 0.0f, isMove);
     }
 
     public virtual float SetHpWithTween(int hp, int maxHp, bool fromZero = false)
