@@ -1,6 +1,4 @@
 using UnityEngine;
-using ClientMessage=StringTableDataAsset.ClientMessage;
-using Message=SSDefine.Message;
 
 /// <summary>
 /// Detail popup for platinum equipment. It adds a set-name and set-bonus panel and a transcend

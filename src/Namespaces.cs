@@ -8,3 +8,9 @@ namespace Cmd { internal static class NamespaceMarker { } }
 namespace KoKoKingdom { internal static class NamespaceMarker { } }
 namespace DataSecurity { internal static class NamespaceMarker { } }
 namespace InAppPurchases { internal static class NamespaceMarker { } }
+namespace ProtocolBuffer { internal static class NamespaceMarker { } }
+namespace TownLord { internal static class NamespaceMarker { } }
+namespace SimpleDebugCore { internal static class NamespaceMarker { } }
+namespace ServerBenefit { internal static class NamespaceMarker { } }
+namespace ClientCommon { internal static class NamespaceMarker { } }
+namespace LoadingContents { internal static class NamespaceMarker { } }
