@@ -1,0 +1,6 @@
+/// <summary>
+/// Achievement answers sent through EventGenerator.
+/// </summary>
+public enum AchievementNetworkEventType
+{
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Kinds of event activities.
+/// </summary>
+public enum ActivityType
+{
+	BINGO,
+}

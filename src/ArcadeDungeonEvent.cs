@@ -1,0 +1,6 @@
+/// <summary>
+/// Arcade dungeon events sent through EventGenerator.
+/// </summary>
+public enum ArcadeDungeonEvent
+{
+}

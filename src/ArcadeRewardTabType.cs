@@ -1,0 +1,6 @@
+/// <summary>
+/// Tabs of the arcade reward window.
+/// </summary>
+public enum ArcadeRewardTabType
+{
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Kinds of arena rewards.
+/// </summary>
+public enum ArenaRewardType
+{
+	AttackTeamGachaReward,
+	GameplayReward,
+	QuestReward,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Kinds of coocoo gifts.
+/// </summary>
+public enum CoocooType
+{
+	Event,
+}

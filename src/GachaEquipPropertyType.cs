@@ -1,0 +1,10 @@
+/// <summary>
+/// Special property of equipment drawn from gacha.
+/// </summary>
+public enum GachaEquipPropertyType
+{
+	None,
+	MagicEquip,
+	Platinum,
+	SetGear,
+}

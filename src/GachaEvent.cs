@@ -1,0 +1,6 @@
+/// <summary>
+/// Gacha events sent through EventGenerator.
+/// </summary>
+public enum GachaEvent
+{
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Terms agreement events sent through EventGenerator.
+/// </summary>
+public enum GameAgreementEvent
+{
+}

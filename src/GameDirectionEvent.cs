@@ -1,0 +1,7 @@
+/// <summary>
+/// Battle direction events sent through EventGenerator.
+/// </summary>
+public enum GameDirectionEvent
+{
+	Finish,
+}

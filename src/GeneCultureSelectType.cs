@@ -1,0 +1,8 @@
+/// <summary>
+/// Whether a gene can be picked for culture.
+/// </summary>
+public enum GeneCultureSelectType
+{
+	None,
+	Selectable,
+}

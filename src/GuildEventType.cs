@@ -1,0 +1,6 @@
+/// <summary>
+/// Guild join and deny events sent through EventGenerator.
+/// </summary>
+public enum GuildEventType
+{
+}

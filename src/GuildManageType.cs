@@ -1,0 +1,7 @@
+/// <summary>
+/// Guild master's member management actions.
+/// </summary>
+public enum GuildManageType
+{
+	Eliminate,
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Rank of a guild member.
+/// </summary>
+public enum GuildMemberType
+{
+	General,
+	Master,
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// Tabs of the guild window for a player without a guild.
+/// </summary>
+public enum GuildNoMemberTabType
+{
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Guild raid events sent through EventGenerator.
+/// </summary>
+public enum GuildRaidEventType
+{
+	WhildCheckTime,
+	WrongDay,
+}

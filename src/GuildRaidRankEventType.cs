@@ -1,0 +1,6 @@
+/// <summary>
+/// Guild raid ranking events sent through EventGenerator.
+/// </summary>
+public enum GuildRaidRankEventType
+{
+}

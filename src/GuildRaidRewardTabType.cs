@@ -1,0 +1,6 @@
+/// <summary>
+/// Tabs of the guild raid reward window.
+/// </summary>
+public enum GuildRaidRewardTabType
+{
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// How a guild raid score update came.
+/// </summary>
+public enum GuildRaidScoreGetType
+{
+	None,
+	AddScore,
+	InitScore,
+}

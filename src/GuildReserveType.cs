@@ -1,0 +1,7 @@
+/// <summary>
+/// Reserved guild actions.
+/// </summary>
+public enum GuildReserveType
+{
+	outguildname,
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// State of a guild.
+/// </summary>
+public enum GuildStateType
+{
+	None,
+	Colosed,
+}

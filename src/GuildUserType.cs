@@ -1,0 +1,11 @@
+/// <summary>
+/// The player's relation to the guild shown.
+/// </summary>
+public enum GuildUserType
+{
+	None,
+	Master,
+	Member,
+	NoMember,
+	VisitMember,
+}

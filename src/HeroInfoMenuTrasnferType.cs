@@ -1,0 +1,9 @@
+/// <summary>
+/// Where the hero info menu returns to.
+/// </summary>
+public enum HeroInfoMenuTrasnferType
+{
+	HeroInfoMenuToAttendanceMissionHeroSelect,
+	HeroInfoMenuToCretureInventory,
+	HeroInfoMenuToLobby,
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// What an item does when used (the item table's function column).
+/// </summary>
+public enum ItemFunctionType
+{
+	GuildRaidKey,
+	PVPStaminaPotion,
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Item inventory events sent through EventGenerator.
+/// </summary>
+public enum ItemInventoryEventType
+{
+	RemoveItem,
+	UpdateItem,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Language table sections.
+/// </summary>
+public enum LanguageCode
+{
+	CHARACTER,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Limit count changes sent through EventGenerator.
+/// </summary>
+public enum LimitCountEvent
+{
+	UpdateHonorOnWeek,
+}

@@ -1,0 +1,9 @@
+/// <summary>
+/// Lord skill events sent through EventGenerator.
+/// </summary>
+public enum LordEventType
+{
+	FinishSkill,
+	OpenSkill,
+	StartSkill,
+}

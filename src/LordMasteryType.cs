@@ -1,0 +1,36 @@
+/// <summary>
+/// Lord mastery: its two categories, the passive category, and each mastery.
+/// </summary>
+public enum LordMasteryType
+{
+	None,
+	BattleMastery,
+	Blessing,
+	CooperationAttack,
+	EnergyRegenAcceleration,
+	EnergySavingActivation,
+	EquipmentExpert,
+	ExpeditionExpert,
+	ExpeditionPotential,
+	ExperienceAddition,
+	GoldSavingActivation,
+	GreatHealing,
+	LordExperienceAddition,
+	MasteryTypePassive,
+	MeteorStrike,
+	MoneyAddition,
+	RaiseMorale,
+	RiseAttack,
+	RiseCritical,
+	RiseDefence,
+	RiseHP,
+	RuneExpert,
+	SoldierExpert,
+	SpecialEquipment,
+	SpecializationPaper,
+	SpecializationRock,
+	SpecializationScissor,
+	SpecializedEquipment,
+	SpecializedRune,
+	SupportMastery,
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Mail events sent through EventGenerator.
+/// </summary>
+public enum MailEventType
+{
+	GetAllMail,
+	GetMail,
+}

@@ -1,0 +1,7 @@
+/// <summary>
+/// Where the creature inventory returns to.
+/// </summary>
+public enum MonsterInventoryTransferMenuType
+{
+	MonsterInventoryToLobby,
+}
