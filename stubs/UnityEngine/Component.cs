@@ -28,6 +28,21 @@ namespace UnityEngine
             get { return owner.GetComponent<Collider>(); }
         }
 
+        public Camera camera
+        {
+            get { return owner.GetComponent<Camera>(); }
+        }
+
+        public ParticleSystem particleSystem
+        {
+            get { return owner.GetComponent<ParticleSystem>(); }
+        }
+
+        public Animation animation
+        {
+            get { return owner.GetComponent<Animation>(); }
+        }
+
         public override string name
         {
             get { return owner == null ? base.name : owner.name; }
@@ -61,11 +76,6 @@ namespace UnityEngine
             return owner.GetComponent<T>();
         }
 
-        public Component GetComponent(string type)
-        {
-            return owner.GetComponent(type);
-        }
-
         public T[] GetComponents<T>()
         {
             return owner.GetComponents<T>();
@@ -86,11 +96,6 @@ namespace UnityEngine
             return owner.GetComponentsInChildren<T>(includeInactive);
         }
 
-        public T GetComponentInParent<T>()
-        {
-            return owner.GetComponentInParent<T>();
-        }
-
         public void SendMessage(string methodName)
         {
             owner.SendMessage(methodName);
@@ -106,9 +111,5 @@ namespace UnityEngine
             owner.SendMessage(methodName, value, options);
         }
 
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            owner.BroadcastMessage(methodName, parameter, options);
-        }
     }
 }

@@ -49,10 +49,20 @@ namespace UnityEngine
             get { return this; }
         }
 
-        // Unity's shortcut to the object's Renderer (null when it has none).
+        // Unity's shortcuts to the object's component of each kind (null when it has none).
         public Renderer renderer
         {
             get { return GetComponent<Renderer>(); }
+        }
+
+        public Animation animation
+        {
+            get { return GetComponent<Animation>(); }
+        }
+
+        public AudioSource audio
+        {
+            get { return GetComponent<AudioSource>(); }
         }
 
         public int layer { get; set; }
@@ -141,16 +151,6 @@ namespace UnityEngine
             return c == null ? default(T) : (T)c;
         }
 
-        public Component GetComponent(string type)
-        {
-            foreach (Component c in components)
-            {
-                if (!c.destroyed && c.GetType().Name == type)
-                    return c;
-            }
-            return null;
-        }
-
         public T[] GetComponents<T>()
         {
             List<T> found = new List<T>();
@@ -175,26 +175,6 @@ namespace UnityEngine
             List<T> found = new List<T>();
             Collect(this, typeof(T), true, includeInactive, found);
             return found.ToArray();
-        }
-
-        public Component[] GetComponentsInChildren(Type type, bool includeInactive)
-        {
-            List<Component> found = new List<Component>();
-            Collect(this, type, true, includeInactive, found);
-            return found.ToArray();
-        }
-
-        public T GetComponentInParent<T>()
-        {
-            for (Transform t = ownTransform; t != null; t = t.parent)
-            {
-                if (!t.gameObject.activeInHierarchy)
-                    continue;
-                T c = t.gameObject.GetComponent<T>();
-                if (c != null)
-                    return c;
-            }
-            return default(T);
         }
 
         // Depth-first over the object (and its children when deep), skipping inactive objects unless asked.
@@ -227,15 +207,6 @@ namespace UnityEngine
         {
             if (!Messages.Send(this, methodName, value) && options == SendMessageOptions.RequireReceiver)
                 Debug.LogError("SendMessage " + methodName + " has no receiver!");
-        }
-
-        public void BroadcastMessage(string methodName, object parameter, SendMessageOptions options)
-        {
-            bool received = false;
-            foreach (Transform t in ownTransform.SelfAndDescendants())
-                received |= Messages.Send(t.gameObject, methodName, parameter);
-            if (!received && options == SendMessageOptions.RequireReceiver)
-                Debug.LogError("BroadcastMessage " + methodName + " has no receiver!");
         }
 
         public static GameObject Find(string name)
