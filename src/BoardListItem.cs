@@ -161,7 +161,7 @@ public class BoardListItem : MonoBehaviour
 
     void OnConfirmDeleteMessageResult(MessageBoxResult result)
     {
-        if( result.resultType != MessageBoxResult.ResultType.Yes )
+        if( result.resultType != MessageBoxResultType.OK )
         {
             return;
         }

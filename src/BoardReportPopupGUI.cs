@@ -180,7 +180,7 @@ public class BoardReportPopupGUI : WindowGUI
     private void OnNotifyReportCompleteMessageResult(MessageBoxResult result)
     {
         // The popup closes only when the result message is confirmed with Yes.
-        if( result.resultType != MessageBoxResult.ResultType.Yes )
+        if( result.resultType != MessageBoxResultType.OK )
         {
             return;
         }

@@ -695,7 +695,7 @@ public class EquipmentDetailPopup : WindowGUI
 	private void UnSetEquipWithBelong(MessageBoxResult resoultType)
 	{
 		// Any answer other than OK leaves the item worn.
-		if (resoultType.resultType != MessageBoxType.OK)
+		if (resoultType.resultType != MessageBoxResultType.OK)
 			return;
 
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);

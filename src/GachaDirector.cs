@@ -336,7 +336,7 @@ public class GachaDirector : MonoBehaviour
 
     private void OnResultRepurchase(MessageBoxResult result)
     {
-        if (result.resultType != MessageBoxResult.ResultType.YES)
+        if (result.resultType != MessageBoxResultType.OK)
             return;
 
         // Invokes every subscriber added through SetDirectionInfo.

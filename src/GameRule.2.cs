@@ -6,7 +6,7 @@ public partial class GameRule : UnityEngine.MonoBehaviour
 {
 	private static void OnEnterRegionWithTargetCreature(MessageBoxResult result)
 	{
-		if (result.resultType != MessageBoxResultType.Ok)
+		if (result.resultType != MessageBoxResultType.OK)
 		{
 			return;
 		}
@@ -515,7 +515,7 @@ public partial class GameRule : UnityEngine.MonoBehaviour
 
 	private static void OnConfirmGuildRaidEnterByOtherCost(MessageBoxResult result)
 	{
-		if (result.resultType != MessageBoxResultType.Ok)
+		if (result.resultType != MessageBoxResultType.OK)
 		{
 			return;
 		}
@@ -700,7 +700,7 @@ public partial class GameRule : UnityEngine.MonoBehaviour
 
 	private void OnMessageBoxResultRechargeRegionClearCount(MessageBoxResult result)
 	{
-		if (result.resultType != MessageBoxResultType.Ok)
+		if (result.resultType != MessageBoxResultType.OK)
 		{
 			return;
 		}
@@ -768,7 +768,7 @@ public partial class GameRule : UnityEngine.MonoBehaviour
 
 	private void OnMessageBoxResultRechargeDungeonClearCount(MessageBoxResult result)
 	{
-		if (result.resultType != MessageBoxResultType.Ok)
+		if (result.resultType != MessageBoxResultType.OK)
 		{
 			return;
 		}

@@ -153,7 +153,7 @@ public class GuildManagePopupGUI : WindowGUI
 	
 	void OnDisbandGuild( MessageBoxResult result)
 	{	
-		if(result.resultType != MessageBoxData.ResultType.ok)
+		if(result.resultType != MessageBoxResultType.OK)
 			return;
 		
 		// The popup closes first. The disband directing event is set before the disband request is

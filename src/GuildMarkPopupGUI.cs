@@ -384,7 +384,7 @@ public class GuildMarkPopupGUI : WindowGUI
 	
 	void OnCompletedEdit( MessageBoxResult result)
 	{	
-		if(result.resultType != MessageBoxData.ResultType.ok)
+		if(result.resultType != MessageBoxResultType.OK)
 			return;
 				
 		NetworkManager.instance.SendGetGuildMarkChange(GuildSystemManager.instance.guilduserinfo.guildInfo.guild_idx, sendServerData[0], sendServerData[1]);

@@ -237,7 +237,7 @@ public class LaboratoryGeneCultureSelectionPopupGUI : LaboratoryGeneCulturePopup
 
 	void OnConfirmAcquiredGeneCulture(MessageBoxResult result)
 	{
-		if (result.resultType != MessageBoxResult.ResultType.OK)
+		if (result.resultType != MessageBoxResultType.OK)
 			return;
 
 		// Reads the field rather than a captured value, so it uses whatever is selected when OK is

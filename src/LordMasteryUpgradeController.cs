@@ -372,7 +372,7 @@ public class LordMasteryUpgradeController
 
     void OnRequestInitMastery(MessageBoxResult result)
     {
-        if (result.resultType != MessageBoxResult.ResultType.OK)
+        if (result.resultType != MessageBoxResultType.OK)
         {
             return;
         }

@@ -123,7 +123,7 @@ public class NetworkContentHelper
 
     private void OnMessageResultNotHaveCreature(MessageBoxResult result)
     {
-        if (result.resultType != MessageBoxResultType.Ok)
+        if (result.resultType != MessageBoxResultType.OK)
         {
             return;
         }

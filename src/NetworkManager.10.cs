@@ -1073,13 +1073,13 @@ public partial class NetworkManager : MonoBehaviour
 	public void ResendGetPreServerInfo(MessageBoxResult result)
 	{
 		// The request is sent again only when the message box returns a positive result.
-		if (result.resultType == MessageBoxResult.ResultType.Positive)
+		if (result.resultType == MessageBoxResultType.OK)
 			SendGetPreServerInfo ();
 	}
 
 	public void ResendGetServerInfo(MessageBoxResult result)
 	{
-		if (result.resultType == MessageBoxResult.ResultType.Positive)
+		if (result.resultType == MessageBoxResultType.OK)
 			SendGetServerInfo ();
 	}
 

@@ -955,7 +955,7 @@ public partial class NetworkManager : MonoBehaviour
     /// </summary>
     private void OnResultPlayMailReward(MessageBoxResult result)
     {
-        if (result.resultType != MessageBoxResult.ResultType.Yes)
+        if (result.resultType != MessageBoxResultType.OK)
             return;
 
         RewardPopupManager.instance.PlayReward();

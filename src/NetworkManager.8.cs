@@ -68,7 +68,7 @@ public partial class NetworkManager : MonoBehaviour
 	{
 		// The tutorial request is sent again only when the error message box is closed with
 		// Cancel.
-		if(result.resultType == eMessageBoxResultType.Cancel)
+		if(result.resultType == MessageBoxResultType.Cancel)
 			TutorialManager.instance.ReSendServerRequest();
 	}
 

@@ -143,7 +143,7 @@ public class OptionLanguagePopupGUI : WindowGUI
 
 	void OnOkClientMessage(MessageBoxResult resoultType)
 	{
-		if(resoultType.resultType != MessageBoxResult.ResultType.OK)
+		if(resoultType.resultType != MessageBoxResultType.OK)
 			return;
 
 		// Both windows close before the language is stored, so the change takes effect once the

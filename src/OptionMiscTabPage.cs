@@ -427,7 +427,7 @@ public class OptionMiscTabPage : OptionSubTabPage
 	
 	void ConfirmLogout(MessageBoxResult result)
 	{
-		if( result.resultType != MessageBoxResult.ResultType.OK)
+		if( result.resultType != MessageBoxResultType.OK)
 			return;
 		
 		// The tab closes before logout starts so it is not left open over the title flow.
@@ -456,7 +456,7 @@ public class OptionMiscTabPage : OptionSubTabPage
 	}
 	void OnMessageBoxResultWithdraw(MessageBoxResult result)
 	{
-		if(result.resultType != MessageBoxResult.ResultType.OK)
+		if(result.resultType != MessageBoxResultType.OK)
 			return;
 
 		MessageBoxData msgDate1 = new MessageBoxData();
@@ -468,7 +468,7 @@ public class OptionMiscTabPage : OptionSubTabPage
 	}
 	void OnMessageBoxResultSuccessWithdraw(MessageBoxResult result)
 	{
-		if(result.resultType != MessageBoxResult.ResultType.OK)
+		if(result.resultType != MessageBoxResultType.OK)
 			return;
 
 		// 확인 단어 확인 로직

@@ -502,7 +502,7 @@ public class PVPManager
 
 	void OnUsePVPStaminaPotionMessageResult(MessageBoxResult result)	// 자물 PVP 사용 여부
 	{
-		if (result.resultType != MessageBoxResultType.Yes)
+		if (result.resultType != MessageBoxResultType.OK)
 			return;
 
 		InventoryItemData itemData = InventoryItemManager.instance.GetItem(ItemFunctionType.PVPStaminaPotion);
@@ -512,7 +512,7 @@ public class PVPManager
 
 	void OnChargePVPStaminaMessageResult(MessageBoxResult result)
 	{
-		if (result.resultType != MessageBoxResultType.Yes)
+		if (result.resultType != MessageBoxResultType.OK)
 		{
 			return;
 		}

@@ -498,7 +498,7 @@ public class SoulGearListItem : WindowGUI
 
     void OnResultSoulGearPutOn(MessageBoxResult result)
     {
-        if (result.resultType != MessageBoxResultType.YES)
+        if (result.resultType != MessageBoxResultType.OK)
             return;
 
         if (TutorialManager.instance.curTutorialState == TutorialNumbering.SoulGearEquipment)
@@ -623,7 +623,7 @@ public class SoulGearListItem : WindowGUI
 
     void OnResultSummonSoulGear(MessageBoxResult result)
     {
-        if (result.resultType != MessageBoxResultType.YES)
+        if (result.resultType != MessageBoxResultType.OK)
             return;
 
         // Raised before either branch so listeners learn of the attempt even in the tutorial.
@@ -648,7 +648,7 @@ public class SoulGearListItem : WindowGUI
         {
             return;
         }
-        if (result.resultType != MessageBoxResultType.YES)
+        if (result.resultType != MessageBoxResultType.OK)
             return;
 
         // Marks that closing the shop should return to the hero detail screen, then requests the

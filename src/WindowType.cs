@@ -323,4 +323,6 @@ public enum WindowType : int
     SortOptionSettingPopup = 309,
     WorldBossPresetListPopup = 310,
     EventCoinShopBuyAllCheckPopup = 311,
+    Home = 312,
+    UNKNOWN = 313,
 }

@@ -515,7 +515,7 @@ public class WorldBossLobbyRepairGUI : WindowGUI
 		MessageBoxIconData messageBoxIconData = new MessageBoxIconData();
 		messageBoxIconData.SetMessageBoxData(@string, text, pNeedCash.ToString(), string.Empty, SpriteManager.GetShopMoneyIconName(RewardType.RedRuby), delegate(MessageBoxResult pResult)
 		{
-			if (pResult.resultType == MessageBoxResult.Result.Ok)
+			if (pResult.resultType == MessageBoxResultType.OK)
 			{
 				// With too little premium currency, the check handles guidance itself and no
 				// request is sent.

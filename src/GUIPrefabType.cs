@@ -1,0 +1,6 @@
+/// <summary>
+/// The window group an EventGenerator.UpdateGUIPrefabsCMD command is for.
+/// </summary>
+public enum GUIPrefabType
+{
+}

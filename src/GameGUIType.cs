@@ -1,0 +1,8 @@
+/// <summary>
+/// A part of the battle screen (GameGUI.PartGUIActive) that can be shown or hidden on its own.
+/// </summary>
+public enum GameGUIType
+{
+	TURNINFO,
+	MyKingdomButton,
+}

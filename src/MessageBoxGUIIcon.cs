@@ -1,0 +1,42 @@
+using UnityEngine;
+
+/// <summary>
+/// The message box that asks to pay: text, price and currency icon, OK and Cancel. The caller's
+/// handler gets the button pressed.
+/// </summary>
+public class MessageBoxGUIIcon : MessageBoxGUIComplete
+{
+	[SerializeField]
+	private UISprite uiIconSprite;
+	[SerializeField]
+	private UILabel uiPriceLabel;
+	[SerializeField]
+	private UILabel uiSubPriceLabel;
+
+	public void Show(MessageBoxIconData data)
+	{
+		if (uiMessageBoxTitle != null)
+		{
+			uiMessageBoxTitle.text = data.titleMessage;
+		}
+		uiIconSprite.spriteName = data.iconName;
+		uiPriceLabel.text = data.priceText;
+		// The second price shows only when there is one.
+		uiSubPriceLabel.text = data.subPriceText;
+		uiSubPriceLabel.gameObject.SetActive(!string.IsNullOrEmpty(data.subPriceText));
+
+		base.Show(data);
+	}
+
+	/// <summary>
+	/// Points the tutorial at the OK button while the box is open.
+	/// </summary>
+	public new void OnRegisterEventButton(TutorialEventButton evnetbtn, Transform tutorialPanelTrans, TutorialUIBtnPhase uiType)
+	{
+		if (uiType != TutorialUIBtnPhase.MessageIconBoxOkButton || !isOpened || !uiOKButton.gameObject.activeSelf)
+			return;
+
+		GameObject btnObj = uiOKButton.gameObject;
+		evnetbtn.SetEventGameObject(btnObj, btnObj.transform.parent, TutorialDepth.MessageBox, true, true);
+	}
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// The picture a plain message box shows beside its text.
+/// </summary>
+public enum MessageBoxIconType
+{
+	None,
+	Creature,
+}
