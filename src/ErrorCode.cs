@@ -1,5 +1,5 @@
 /// <summary>
-/// Short name for the success code of server replies, as the item handlers compare it.
+/// Short names for the reply codes in ErrorCodes, as the handlers compare them.
 /// </summary>
 public static class ErrorCode
 {

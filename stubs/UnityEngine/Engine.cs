@@ -24,6 +24,9 @@ namespace UnityEngine
         // The device language Application.systemLanguage reports.
         public static SystemLanguage SystemLanguage = SystemLanguage.ChineseSimplified;
 
+        // Where Debug.Log* writes (the console unless the host sets another writer, e.g. TextWriter.Null).
+        public static TextWriter LogOutput = Console.Out;
+
         // What Application.OpenURL was asked to open, and whether Application.Quit was called.
         public static readonly List<string> OpenedUrls = new List<string>();
         public static bool QuitRequested;
@@ -33,7 +36,7 @@ namespace UnityEngine
         static readonly List<MonoBehaviour> behaviours = new List<MonoBehaviour>();
         static readonly List<Coroutine> coroutines = new List<Coroutine>();
         static readonly List<Invocation> invokes = new List<Invocation>();
-        static readonly List<KeyValuePair<Object, float>> pendingDestroys = new List<KeyValuePair<Object, float>>();
+        static readonly List<PendingDestroy> pendingDestroys = new List<PendingDestroy>();
         static readonly List<LevelLoad> pendingLoads = new List<LevelLoad>();
 
         class Invocation
@@ -41,7 +44,12 @@ namespace UnityEngine
             public MonoBehaviour target;
             public string method;
             public float due;
-            public float repeat;
+        }
+
+        class PendingDestroy
+        {
+            public Object target;
+            public float due;
         }
 
         class LevelLoad
@@ -68,10 +76,8 @@ namespace UnityEngine
             scenes[name] = build;
         }
 
-        public static IEnumerable<string> SceneNames
-        {
-            get { return scenes.Keys; }
-        }
+        // The scene the last non-additive load made.
+        public static string LoadedLevel { get; private set; }
 
         // Every live object of the scene, in creation order.
         public static IEnumerable<GameObject> SceneObjects()
@@ -141,6 +147,7 @@ namespace UnityEngine
             pendingLoads.Clear();
             scenes.Clear();
             OpenedUrls.Clear();
+            LoadedLevel = null;
             QuitRequested = false;
             Time.time = 0f;
             Time.realtimeSinceStartup = 0f;
@@ -265,24 +272,13 @@ namespace UnityEngine
             coroutines.RemoveAll(c => c.finished || c.owner.destroyed);
         }
 
-        internal static void AddInvoke(MonoBehaviour target, string method, float delay, float repeat)
+        internal static void AddInvoke(MonoBehaviour target, string method, float delay)
         {
             Invocation i = new Invocation();
             i.target = target;
             i.method = method;
             i.due = Time.time + delay;
-            i.repeat = repeat;
             invokes.Add(i);
-        }
-
-        internal static void CancelInvokes(MonoBehaviour target, string method)
-        {
-            invokes.RemoveAll(i => i.target == target && (method == null || i.method == method));
-        }
-
-        internal static bool IsInvoking(MonoBehaviour target, string method)
-        {
-            return invokes.Exists(i => i.target == target && i.method == method);
         }
 
         static void RunInvokes()
@@ -294,30 +290,30 @@ namespace UnityEngine
                     invokes.Remove(i);
                     continue;
                 }
-                if (Time.time < i.due || !invokes.Contains(i))
+                if (Time.time < i.due)
                     continue;
-                if (i.repeat > 0f)
-                    i.due += i.repeat;
-                else
-                    invokes.Remove(i);
+                invokes.Remove(i);
                 Messages.Call(i.target, i.method, null);
             }
         }
 
         internal static void ScheduleDestroy(Object obj, float delay)
         {
-            pendingDestroys.Add(new KeyValuePair<Object, float>(obj, Time.time + delay));
+            PendingDestroy p = new PendingDestroy();
+            p.target = obj;
+            p.due = Time.time + delay;
+            pendingDestroys.Add(p);
         }
 
         static void RunDestroys()
         {
-            foreach (KeyValuePair<Object, float> p in pendingDestroys.ToArray())
+            foreach (PendingDestroy p in pendingDestroys.ToArray())
             {
-                if (p.Value > Time.time)
+                if (p.due > Time.time)
                     continue;
                 pendingDestroys.Remove(p);
-                if (p.Key)
-                    DestroyNow(p.Key);
+                if (p.target)
+                    DestroyNow(p.target);
             }
         }
 
@@ -339,11 +335,11 @@ namespace UnityEngine
                 }
                 Transform parent = go.transform.parent;
                 if (parent != null)
-                    parent.children.Remove(go.transform);
+                    RemoveRef(parent.children, go.transform);
                 foreach (Transform t in tree)
                 {
                     t.gameObject.destroyed = true;
-                    objects.Remove(t.gameObject);
+                    RemoveRef(objects, t.gameObject);
                 }
                 return;
             }
@@ -356,7 +352,7 @@ namespace UnityEngine
             if (component != null)
             {
                 Retire(component);
-                component.gameObject.components.Remove(component);
+                RemoveRef(component.gameObject.components, component);
                 return;
             }
             obj.destroyed = true;
@@ -376,10 +372,23 @@ namespace UnityEngine
                 if (mb.awoken)
                     Messages.Call(mb, "OnDestroy", null);
                 StopCoroutines(mb, r => true);
-                CancelInvokes(mb, null);
-                behaviours.Remove(mb);
+                invokes.RemoveAll(i => ReferenceEquals(i.target, mb));
+                RemoveRef(behaviours, mb);
             }
             c.destroyed = true;
+        }
+
+        // Engine objects compare equal to null once destroyed, so the engine's own lists go by reference.
+        internal static int IndexOfRef<T>(List<T> list, T item) where T : class
+        {
+            return list.FindIndex(x => ReferenceEquals(x, item));
+        }
+
+        internal static void RemoveRef<T>(List<T> list, T item) where T : class
+        {
+            int i = IndexOfRef(list, item);
+            if (i >= 0)
+                list.RemoveAt(i);
         }
 
         internal static void QueueLevel(string name, bool additive, AsyncOperation operation)
@@ -391,14 +400,12 @@ namespace UnityEngine
             pendingLoads.Add(load);
         }
 
-        // Loads the queued levels whose operation may activate: a non-additive load first destroys
+        // Loads the queued levels: a non-additive load first destroys
         // every object not kept with DontDestroyOnLoad.
         static void RunLevelLoads()
         {
             foreach (LevelLoad load in pendingLoads.ToArray())
             {
-                if (load.operation != null && !load.operation.allowSceneActivation)
-                    continue;
                 pendingLoads.Remove(load);
                 Action build;
                 if (!scenes.TryGetValue(load.name, out build))
@@ -413,7 +420,7 @@ namespace UnityEngine
                         if (!go.destroyed && go.transform.parent == null && !go.keepOnLoad)
                             DestroyNow(go);
                     }
-                    Application.loadedLevelName = load.name;
+                    LoadedLevel = load.name;
                 }
                 build();
                 if (load.operation != null)

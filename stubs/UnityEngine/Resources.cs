@@ -12,6 +12,7 @@ namespace UnityEngine
     {
         static readonly string[] textExtensions = { ".txt", ".bytes", ".json", ".csv", ".xml" };
         static readonly Dictionary<string, Object> cache = new Dictionary<string, Object>(StringComparer.OrdinalIgnoreCase);
+        static readonly HashSet<string> reading = new HashSet<string>(StringComparer.OrdinalIgnoreCase);
 
         public static Object Load(string path)
         {
@@ -24,7 +25,17 @@ namespace UnityEngine
             Object asset;
             if (!cache.TryGetValue(path, out asset) || !asset)
             {
-                asset = Read(path);
+                // A view that refers back to itself (through others) gets null there instead of looping.
+                if (!reading.Add(path))
+                    return null;
+                try
+                {
+                    asset = Read(path);
+                }
+                finally
+                {
+                    reading.Remove(path);
+                }
                 if (asset == null)
                     return null;
                 cache[path] = asset;
@@ -34,28 +45,34 @@ namespace UnityEngine
 
         static Object Read(string path)
         {
-            string name = Path.GetFileName(path);
             string file = FindFile(path + ".prefab.json");
             if (file != null)
             {
                 GameObject view = ViewFile.BuildView(JObject.Parse(File.ReadAllText(file)));
-                view.name = name;
+                view.name = AssetName(file, ".prefab.json");
                 return view;
             }
             file = FindFile(path + ".asset.json");
             if (file != null)
-                return ViewFile.FromEntry(JObject.Parse(File.ReadAllText(file)), name, (p, t) => ViewFile.Pick(Load(p.StartsWith("res:") ? p.Substring(4) : p), t));
+                return ViewFile.FromEntry(JObject.Parse(File.ReadAllText(file)), AssetName(file, ".asset.json"), (p, t) => ViewFile.Pick(Load(p.StartsWith("res:") ? p.Substring(4) : p), t));
             foreach (string ext in textExtensions)
             {
                 file = FindFile(path + ext);
                 if (file != null)
                 {
                     TextAsset text = new TextAsset(File.ReadAllBytes(file));
-                    text.name = name;
+                    text.name = AssetName(file, ext);
                     return text;
                 }
             }
             return null;
+        }
+
+        // An asset is named after its file, without the extension.
+        static string AssetName(string file, string extension)
+        {
+            string name = Path.GetFileName(file);
+            return name.Substring(0, name.Length - extension.Length);
         }
 
         // The file under the resources folder whose path matches ignoring case, or null.
