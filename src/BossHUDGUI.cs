@@ -118,7 +118,7 @@ public class BossHUDGUI : WindowGUI
 
         //몬스터와 플레이어 분리
         //플레이어
-        if (owner.characterType == CharacterType.NPC ||
+        if (owner.characterType == CharacterType.Npc ||
             owner.characterType == CharacterType.TutorialPlayer ||
             owner.characterType == CharacterType.NightmareNPCPlayer)
         {

@@ -133,7 +133,7 @@ public class ChallengeMonsterAI : CharactersAI
 
 	private void MoveToItemTile()
 	{
-		if(AIPhaseAction != AIStatePhaseCtrl.AIActionType.NONE) return;
+		if(AIPhaseAction != AIActionPhase.None) return;
 
 		aiStatePhaseCtrl.SetState(new AIStatePhaseFindItemTile());
 		aiStatePhaseCtrl.Execute(this);

@@ -102,7 +102,7 @@ public class ChallengeMonsterBossAI : MonsterBossAI
 
 	private void MoveToItemTile()
 	{
-		if(AIPhaseAction != AIStatePhaseCtrl.AIActionType.NONE) return;
+		if(AIPhaseAction != AIActionPhase.None) return;
 		aiStatePhaseCtrl.SetState(new AIStatePhaseFindItemTile());
 		aiStatePhaseCtrl.Execute(this);
 	}

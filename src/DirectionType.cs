@@ -11,5 +11,19 @@ public enum DirectionType
 	BackLeft,
 	Left,
 	FrontLeft,
-	MaxNum
+	MaxNum,
+	// The compass and screen names that spawning data and rules use for the same eight turns.
+	North = Front,
+	Northeast = FrontRight,
+	Northwest = FrontLeft,
+	NOE = Front,
+	WOE = FrontLeft,
+	Up = BackRight,
+	Down = FrontLeft,
+	// A stored direction of MaxNum means "not set": the spawner picks one at random.
+	Max = MaxNum,
+	None = MaxNum,
+	NotSet = MaxNum,
+	Rand = MaxNum,
+	Random = MaxNum
 }

@@ -178,7 +178,7 @@ public class DungeonClientReward
 
 			return;
 		}
-		if (DungeonManager.instance.curDungeonMission == DungeonMission.None)
+		if (DungeonManager.instance.curDungeonMission == DungeonMissionType.None)
 			return;
 		
 		{

@@ -1,5 +1,4 @@
 using UnityEngine;
-using HiddenObjectGameCommon;
 using UnityEngine.UI;
 
 /// <summary>

@@ -174,7 +174,7 @@ public class GameCamera : MonoBehaviour {
 		if (gameCamera.isShaking) return false;
 		if (BattleManager.instance.IsCharacaterAction()) return false;
 		if (GameConfig.instance.isAutoPlay) return false;
-		if (gameStage.currentCamp.campType != CharacterDefs.CampType.PLAYER) return false;
+		if (gameStage.currentCamp.campType != GameCampType.Player) return false;
 
 		GUIManager guiManager = GUIManager.instance;
 		if (guiManager.IsOpen(WindowType.GameOver)) return false;
@@ -220,7 +220,7 @@ public class GameCamera : MonoBehaviour {
 
 		if (gameGUI.isShowPopup) return false;
 		if (member != null) {
-			if (member.characterType != CharacterDefs.CharacterType.MYTH) return true;
+			if (member.characterType != CharacterType.Player) return true;
 			if (member.isRunningAI == true) return false;
 		}
 

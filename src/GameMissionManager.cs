@@ -107,7 +107,7 @@ public class GameMissionManager : GameBehaviour {
         if (DungeonManager.instance.CurRegion.regionType == 10) //worldboss
         {
             pauseInGameGUI.InitMission(GameMission.FIVE);
-        } else if (DungeonManager.instance.curDungeonMission == MissionType.NONE) {
+        } else if (DungeonManager.instance.curDungeonMission == DungeonMissionType.None) {
             pauseInGameGUI.InitMission(GameMission.ONE);
         } else if (null == subMissionList || subMissionList.size == 0) {
             pauseInGameGUI.InitMission(GameMission.ZERO);

@@ -1,6 +1,5 @@
 using UnityEngine;
 using System.Collections.Generic;
-using CreatureAction;
 
 public partial class GameRule : MonoBehaviour
 {

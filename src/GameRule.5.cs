@@ -360,15 +360,15 @@ public partial class GameRule : MonoBehaviour
         if ((GameConfig.instance.GetSortOptionFilter(filterType) & InventoryFilterNotShow.Paper) != 0 && creatureData.creatureType == (int)EnumCreatureType.paper)
             return true;
 
-        if ((GameConfig.instance.GetSortOptionFilter(filterType) & InventoryFilterNotShow.Defense) != 0 && creatureData.combatType == (int)CombatTypeKind.defence)
+        if ((GameConfig.instance.GetSortOptionFilter(filterType) & InventoryFilterNotShow.Defense) != 0 && creatureData.combatType == (int)CombatType.Defense)
             return true;
-        if ((GameConfig.instance.GetSortOptionFilter(filterType) & InventoryFilterNotShow.Offense) != 0 && creatureData.combatType == (int)CombatTypeKind.offence)
+        if ((GameConfig.instance.GetSortOptionFilter(filterType) & InventoryFilterNotShow.Offense) != 0 && creatureData.combatType == (int)CombatType.Offense)
             return true;
-        if ((GameConfig.instance.GetSortOptionFilter(filterType) & InventoryFilterNotShow.Balance) != 0 && creatureData.combatType == (int)CombatTypeKind.balance)
+        if ((GameConfig.instance.GetSortOptionFilter(filterType) & InventoryFilterNotShow.Balance) != 0 && creatureData.combatType == (int)CombatType.Balance)
             return true;
-        if ((GameConfig.instance.GetSortOptionFilter(filterType) & InventoryFilterNotShow.Scope) != 0 && creatureData.combatType == (int)CombatTypeKind.scope)
+        if ((GameConfig.instance.GetSortOptionFilter(filterType) & InventoryFilterNotShow.Scope) != 0 && creatureData.combatType == (int)CombatType.Scope)
             return true;
-        if ((GameConfig.instance.GetSortOptionFilter(filterType) & InventoryFilterNotShow.Support) != 0 && creatureData.combatType == (int)CombatTypeKind.support)
+        if ((GameConfig.instance.GetSortOptionFilter(filterType) & InventoryFilterNotShow.Support) != 0 && creatureData.combatType == (int)CombatType.Support)
             return true;
 
         if ((GameConfig.instance.GetSortOptionFilter(filterType) & InventoryFilterNotShow.NotEnableAwake) != 0 && IsEnableAwake(creatureData) == false)

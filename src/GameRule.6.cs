@@ -1,5 +1,4 @@
 using UnityEngine;
-using EnumDefine;
 
 public partial class GameRule : MonoBehaviour
 {

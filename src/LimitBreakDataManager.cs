@@ -14,7 +14,7 @@ public class LimitBreakDataManager : ScriptableObject
     {
         float finalValue = 0f;
         float finalStat = 0f;
-        if (dataContainer.characterType != CharacterType.CT_CREATURE)
+        if (dataContainer.characterType != CharacterType.Player)
         {
             return finalValue;
         }

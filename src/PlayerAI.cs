@@ -359,7 +359,7 @@ public class PlayerAI : CharactersAI
 
 	protected override void NormalStateFindTakeSkillTargetSimulate(bool useportal)
 	{
-		if (AIPhaseAction != AIPhase.MyTurn)
+		if (AIPhaseAction != AIActionPhase.None)
 			return;
 
 		if (IsEnableUsingSkill(appointedSkillIdx) == false)
@@ -385,7 +385,7 @@ public class PlayerAI : CharactersAI
 
 	protected override void NormalStateFindTakeSkillTargetInPlace()
 	{
-		if (AIPhaseAction != AIPhase.MyTurn)
+		if (AIPhaseAction != AIActionPhase.None)
 			return;
 
 		if (IsEnableUsingSkill(appointedSkillIdx) == false)

@@ -1,6 +1,5 @@
 using UnityEngine;
 
-using GameToolbox.Diagnostic;
 
 public class Skill : SkillBase
 {
@@ -148,7 +147,7 @@ public class Skill : SkillBase
 
         // Only a TutorialPlayer owner is forced on. The USER comparison is always true whenever
         // the TutorialPlayer check passes.
-        if(((null != owner && CharacterType.USER != owner.characterType)) && (CharacterType.TutorialPlayer == owner.characterType))
+        if(((null != owner && CharacterType.Player != owner.characterType)) && (CharacterType.TutorialPlayer == owner.characterType))
         {
             useInAuto                                                   = 1;
             return true;

@@ -1,5 +1,4 @@
 using System;
-using FX;
 using UnityEngine;
 
 /// <summary>

@@ -214,7 +214,7 @@ public class SubOverTurn : GameMissionEvent
             case MISSIONTYPE.OVER_TURN_ALIVE_ALL:
                 // Any hero death fails at once; camp handlers are removed first so later deaths do
                 // nothing.
-                if(chr.characterType == Character.CharacterType.Player)
+                if(chr.characterType == CharacterType.Player)
                 {
                     Camp playerCamp = GameStage.instance.playerCamp;
                     foreach (Character obj in playerCamp)
@@ -247,7 +247,7 @@ public class SubOverTurn : GameMissionEvent
                 break;
 
             case MISSIONTYPE.OFFENSIVE_SURVIVE:
-                if(chr.characterType == Character.CharacterType.Player)
+                if(chr.characterType == CharacterType.Player)
                 {
                     regCount--;
                     // For example, with specificCnt 3 and four heroes registered, the second death

@@ -287,7 +287,7 @@ public class TutorialManager
 		if( currentPlayer.DropOut  == true )
 			return false;
 		
-		if( currentPlayer.characterType != Character.CharacterType.Player )
+		if( currentPlayer.characterType != CharacterType.Player )
 			return false;	
 		
 		if( currentPlayer.states == null )

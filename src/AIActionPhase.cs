@@ -1,0 +1,12 @@
+public enum AIActionPhase
+{
+	None,
+	EnableMove,
+	EnableMoveTakeSkill,
+	EnableToMoveWithAttack,
+	EnablePortalMove,
+	InplaceTakeSkill,
+	RefindTileWithTarget,
+	CompletedMoveEnableAttack,
+	CompletedAction
+}

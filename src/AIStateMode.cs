@@ -1,0 +1,7 @@
+public enum AIStateMode
+{
+	None,
+	Battle,
+	BattleSupport,
+	MoveToOccupyTile
+}

@@ -1,0 +1,6 @@
+public enum AbusingScoreCauseKind
+{
+	ActiveSkill,
+	OccurHpAsHigher,
+	OccurHpAsLower
+}

@@ -1,0 +1,7 @@
+public enum ActionPhase
+{
+	None,
+	Move,
+	TargetOn,
+	Cast
+}

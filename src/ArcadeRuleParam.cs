@@ -1,0 +1,5 @@
+public enum ArcadeRuleParam
+{
+	Param1,
+	Param2
+}

@@ -1,0 +1,5 @@
+public enum DirectionState
+{
+	Off,
+	On
+}

@@ -1,0 +1,6 @@
+public enum FriendlyHeroIndex
+{
+	Normal,
+	C2,
+	C3
+}

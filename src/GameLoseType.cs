@@ -1,0 +1,5 @@
+public enum GameLoseType
+{
+	AllDie,
+	TurnOver
+}

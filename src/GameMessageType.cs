@@ -1,0 +1,5 @@
+public enum GameMessageType
+{
+	OccupationByPlayer,
+	OccupationByOpponent
+}

@@ -1,0 +1,25 @@
+public enum GameStageType
+{
+	Normal,
+	NormalDungeon,
+	GeneralDungeon,
+	EliteDungeon,
+	DailyDungeon,
+	EventDungeon,
+	TicketDungeon,
+	TowerOfGodEventDungeon,
+	ChallengeDungeon,
+	ChallengeIsland,
+	InfinityDungeon,
+	ArcadeDungeon,
+	AdventureMode,
+	DimensionBreak,
+	NightMare,
+	Defense,
+	DefenseNormal,
+	PVP,
+	WorldBoss,
+	GuildRaidDungeon,
+	MultiPlayGuildDungeon,
+	Tutorial
+}

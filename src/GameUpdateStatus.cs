@@ -1,0 +1,7 @@
+public enum GameUpdateStatus
+{
+	None,
+	Queried,
+	UpdateNeeded,
+	UpdateSkipped
+}

@@ -1,0 +1,8 @@
+public enum GuideProcessState
+{
+	None,
+	NoneTarget,
+	ChoicePopup,
+	RewardPopup,
+	End
+}

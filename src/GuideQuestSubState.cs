@@ -1,0 +1,4 @@
+public enum GuideQuestSubState
+{
+	CLEAR_AND_NEED_REWARD
+}

@@ -1,0 +1,5 @@
+public enum GuildBattleStringMessage
+{
+	SpawnMessageBoxTitle,
+	SpawnMessageBoxMessage
+}

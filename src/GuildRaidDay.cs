@@ -1,0 +1,11 @@
+public enum GuildRaidDay
+{
+	None,
+	Monday,
+	TuseDay,
+	Wednesday,
+	Thursday,
+	Friday,
+	Saturday,
+	Sunday
+}

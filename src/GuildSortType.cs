@@ -1,0 +1,5 @@
+public enum GuildSortType
+{
+	None,
+	Level
+}

@@ -1,0 +1,9 @@
+public enum InventoryEquipSortType
+{
+	None,
+	Grade,
+	Quality,
+	Enchant,
+	DataID,
+	Time
+}

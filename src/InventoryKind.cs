@@ -1,0 +1,11 @@
+public enum InventoryKind
+{
+	AttackTeam,
+	ArcadeAttackTeam,
+	PVPTeam,
+	PVPDefenseTeam,
+	WorldBossTeam,
+	Dimension,
+	Player,
+	Monster
+}

@@ -1,0 +1,9 @@
+public enum InventoryMonsterSortType
+{
+	None,
+	Level,
+	Name,
+	Time,
+	JobType,
+	Utilization
+}

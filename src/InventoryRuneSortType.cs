@@ -1,0 +1,9 @@
+public enum InventoryRuneSortType
+{
+	None,
+	Grade,
+	Quality,
+	Enchant,
+	DataID,
+	Time
+}

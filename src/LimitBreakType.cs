@@ -1,0 +1,13 @@
+public enum LimitBreakType
+{
+	HP,
+	MP,
+	AP,
+	DR,
+	DGR,
+	HR,
+	CR,
+	CAR,
+	CADR,
+	Mastery
+}

@@ -1,0 +1,7 @@
+public enum LordSkillMsteryEventType
+{
+	Init,
+	Learn,
+	Apply,
+	Cancel
+}

@@ -1,0 +1,7 @@
+public enum MAINSUBTYPE
+{
+	MAIN,
+	CHALLENGE,
+	MAINTYPE,
+	MENUEXIT
+}

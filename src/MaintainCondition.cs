@@ -1,0 +1,9 @@
+/// <summary>
+/// Read by number from a challenge island state.
+/// </summary>
+public enum MaintainCondition
+{
+	AdjustCurrentValue,
+	MaintainValueUp,
+	MaintainValueDown
+}

@@ -1,0 +1,6 @@
+public enum MissionLevel
+{
+	Easy,
+	Normal,
+	Hard
+}

@@ -1,0 +1,6 @@
+public enum SkillEffectConditionType
+{
+	StigmasCount,
+	AmountStigmasWithCaster,
+	Count_equip_quality
+}

@@ -1,0 +1,5 @@
+public enum StateSkillSlot
+{
+	lifeSkill,
+	deathSkill
+}

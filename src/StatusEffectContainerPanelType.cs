@@ -1,0 +1,5 @@
+public enum StatusEffectContainerPanelType
+{
+	None,
+	Buff
+}
