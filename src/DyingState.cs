@@ -1,0 +1,30 @@
+using UnityEngine;
+
+/// <summary>
+/// A member's dying: the collapse clip plays, then the member dies (DeathState).
+/// </summary>
+public class DyingState : GameStateWithAsset
+{
+	protected override AnimationType animationType
+	{
+		get { return AnimationType.CC; }
+	}
+
+	protected override WrapMode wrapMode
+	{
+		get { return WrapMode.ClampForever; }
+	}
+
+	public override bool IsEndable()
+	{
+		return false;
+	}
+
+	protected override void OnEndFrame()
+	{
+		base.OnEndFrame();
+
+		this.Exit();
+		this.owner.states.PushAsNext<DeathState>();
+	}
+}

@@ -1,0 +1,6 @@
+/// <summary>
+/// The AI that plays a character's turn.
+/// </summary>
+public interface ICharacterAI : IDataContainer
+{
+}

@@ -1,0 +1,39 @@
+/// <summary>
+/// Starts the member's action: a member the user controls waits for input, any other (or one
+/// running its AI) lets its AI act.
+/// </summary>
+public class StartActionState : GameState
+{
+	public override bool IsEndable()
+	{
+		return true;
+	}
+
+	public override void Start()
+	{
+		base.Start();
+
+		if (!CheckNullException())
+		{
+			this.Exit();
+			return;
+		}
+
+		this.owner.StartAction();
+		this.Exit();
+
+		if (this.owner.stats.IsDead() || !GameStage.instance.isStartGame)
+			return;
+
+		if (this.owner.IsControllable() && !this.owner.isRunningAI)
+		{
+			this.owner.states.PushAsNext<HandleInputState>();
+		}
+		else
+		{
+			DefaultAI ai = this.owner.ai as DefaultAI;
+			if (ai != null)
+				ai.Execute();
+		}
+	}
+}
