@@ -3,4 +3,5 @@
 /// </summary>
 public interface ICharacterAI : IDataContainer
 {
+	AIStateMode aistatemode { get; set; }
 }

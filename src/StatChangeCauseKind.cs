@@ -18,5 +18,10 @@ public enum StatChangeCauseKind : byte
 	PotentialWithInEquip,
 	OrgCharacterTagIn,
 	Reraise,
+	DimensionBreak,
+	Environment,
+	SkillPayment,
+	StartBattle,
+	StatRegenerate,
 	Cheat = byte.MaxValue
 }
