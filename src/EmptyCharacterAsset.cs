@@ -83,6 +83,12 @@ public class EmptyCharacterAsset : IBasicDataContainer, ICharacterAsset {
 	}
 
 	/// <summary>
+	/// Keeps no tint, as its color stays white.
+	/// </summary>
+	public void ChangeTintColor(Color changedColor) {
+	}
+
+	/// <summary>
 	/// asset's LookAt method, Not actor's
 	/// </summary>
 	/// <param name="target">target of the Looking At</param>

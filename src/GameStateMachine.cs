@@ -40,9 +40,14 @@ public class GameStateMachine : IDataContainer
 	/// <summary>
 	/// Drops every queued state and runs T at once.
 	/// </summary>
-	public T ExecuteState<T>(params object[] parameters) where T : GameState, new()
+	public T ExecuteState<T>() where T : GameState, new()
 	{
-		return ExecuteState<T>(null, parameters);
+		return ExecuteState<T>((GameState.OnExitHandler)null);
+	}
+
+	public T ExecuteState<T>(object parameter, params object[] moreParameters) where T : GameState, new()
+	{
+		return ExecuteState<T>((GameState.OnExitHandler)null, Join(parameter, moreParameters));
 	}
 
 	public T ExecuteState<T>(GameState.OnExitHandler handler, params object[] parameters) where T : GameState, new()
@@ -54,9 +59,14 @@ public class GameStateMachine : IDataContainer
 		return newState;
 	}
 
-	public T PushToBack<T>(params object[] parameters) where T : GameState, new()
+	public T PushToBack<T>() where T : GameState, new()
 	{
-		return PushToBack<T>(null, parameters);
+		return PushToBack<T>((GameState.OnExitHandler)null);
+	}
+
+	public T PushToBack<T>(object parameter, params object[] moreParameters) where T : GameState, new()
+	{
+		return PushToBack<T>((GameState.OnExitHandler)null, Join(parameter, moreParameters));
 	}
 
 	public T PushToBack<T>(GameState.OnExitHandler handler, params object[] parameters) where T : GameState, new()
@@ -69,9 +79,9 @@ public class GameStateMachine : IDataContainer
 	/// <summary>
 	/// Queues T right after the running state.
 	/// </summary>
-	public T PushAsNext<T>(params object[] parameters) where T : GameState, new()
+	public T PushAsNext<T>() where T : GameState, new()
 	{
-		return PushAsNext<T>(null, parameters);
+		return PushAsNext<T>((GameState.OnExitHandler)null);
 	}
 
 	public T PushAsNext<T>(GameState.OnExitHandler handler, params object[] parameters) where T : GameState, new()
@@ -92,9 +102,9 @@ public class GameStateMachine : IDataContainer
 		return PushAsNext<T>(handler, parameters);
 	}
 
-	public T PushAsNextWithoutSameState<T>(params object[] parameters) where T : GameState, new()
+	public T PushAsNextWithoutSameState<T>() where T : GameState, new()
 	{
-		return PushAsNextWithoutSameState<T>(null, parameters);
+		return PushAsNextWithoutSameState<T>((GameState.OnExitHandler)null);
 	}
 
 	/// <summary>
@@ -185,6 +195,19 @@ public class GameStateMachine : IDataContainer
 
 		newState.Awake(parameters);
 		return newState;
+	}
+
+	/// <summary>
+	/// The parameters of a push without an exit handler, the first one apart so that a lone null
+	/// is read as "no handler".
+	/// </summary>
+	private static object[] Join(object parameter, object[] moreParameters)
+	{
+		object[] parameters = new object[1 + (moreParameters != null ? moreParameters.Length : 0)];
+		parameters[0] = parameter;
+		if (moreParameters != null)
+			moreParameters.CopyTo(parameters, 1);
+		return parameters;
 	}
 
 	private int NextIndex()

@@ -49,7 +49,7 @@ public interface ICharDataContainer : IDataContainer
 	float hrf { get; }
 	int id { get; }
 	JobType jobType { get; }
-	int level { get; }
+	int level { get; set; }
 	float mastery { get; }
 	byte movingRange { get; }
 	MovingType movingType(int index);
@@ -58,16 +58,16 @@ public interface ICharDataContainer : IDataContainer
 	float mpf { get; }
 	float mprf { get; }
 	int numbering { get; }
-	float phaseAP { get; }
-	float phaseCADR { get; }
-	float phaseCAR { get; }
-	float phaseCR { get; }
-	float phaseDGR { get; }
-	float phaseDR { get; }
-	float phaseHR { get; }
-	float phaseMPRegen { get; }
-	float phaseMastery { get; }
-	float phaseMovePoint { get; }
+	float phaseAP { get; set; }
+	float phaseCADR { get; set; }
+	float phaseCAR { get; set; }
+	float phaseCR { get; set; }
+	float phaseDGR { get; set; }
+	float phaseDR { get; set; }
+	float phaseHR { get; set; }
+	float phaseMPRegen { get; set; }
+	float phaseMastery { get; set; }
+	float phaseMovePoint { get; set; }
 	List<InventoryCostumeData> retentionCostumes { get; }
 	List<InventorySoulGearData> retentionSoulGear { get; }
 	int skillId(int index);

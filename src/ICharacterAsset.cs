@@ -18,7 +18,6 @@ public interface ICharacterAsset : IDataContainer
 	void AttachCharacter(Character other, bool isAttatch);
 	void ResetPositionOnTile();
 	void ResetRotationOnTile(DirectionType directionType);
-	void ResetRotationOnTile(float angleY);
 	void LookAt(GameMapTile target);
 	void StartTextureSwapAnimation(DamageType damageType = default(DamageType));
 	void ChangeTintColor(Color changedColor);

@@ -29,6 +29,12 @@ public class MapItemAsset : IBasicDataContainer, ICharacterAsset {
 		get { return Color.white; }
 		set { }
 	}
+	/// <summary>
+	/// Keeps no tint, as its color stays white.
+	/// </summary>
+	public void ChangeTintColor(Color changedColor) {
+	}
+
 	public ResourceTemplate template {
 		get {
 			if(null == this._template)
