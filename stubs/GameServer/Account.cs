@@ -1,0 +1,162 @@
+// Plain stand-in of the game's server: the small in-memory account of one lord and the accounts it knows.
+using System;
+using System.Collections.Generic;
+
+namespace GameServer
+{
+	public class Creature
+	{
+		public long Idx;
+		public string Code;
+		public int Level = 1;
+		public int Exp;
+		public int Grade = 1;
+	}
+
+	public class Item
+	{
+		public long Idx;
+		public string Code;
+		public int Count;
+	}
+
+	public class Equipment
+	{
+		public long Idx;
+		public string Code;
+		public long CreatureIdx = -1;
+		public bool Locked;
+	}
+
+	/// <summary>
+	/// A mail with one reward: item_type (the client's ServerResourceType number), the reward code
+	/// or amount in value1 and the count in value2, as the client's MailInfo reads them.
+	/// </summary>
+	public class Mail
+	{
+		public long Idx;
+		public long FromIdx;
+		public string FromNick;
+		public int Type;
+		public string TypeValue = "0";
+		public int ItemType;
+		public string Value1 = string.Empty;
+		public string Value2 = string.Empty;
+		public DateTime Expire;
+	}
+
+	public class Account
+	{
+		public long LordIdx;
+		public string SiteUserId;
+		public string NickName;
+		public string Line = string.Empty;
+		public int ZoneOffset;
+		public DateTime RegDate;
+		public DateTime LastPlayDate;
+
+		public int Level = 1;
+		public int Exp;
+		public int Gold;
+		public int Jewelry;
+		public int CashJewelry;
+		public int Coin;
+		public int Manastone;
+		public int FriendshipPoint;
+		public int Stamina;
+		public int MaxStamina;
+		/// <summary>
+		/// When stamina was last refilled.
+		/// </summary>
+		public DateTime StaminaTime;
+
+		public List<Creature> Creatures = new List<Creature>();
+		public List<Item> Items = new List<Item>();
+		public List<Equipment> Equipments = new List<Equipment>();
+		public List<Mail> Mails = new List<Mail>();
+		public List<long> Friends = new List<long>();
+		/// <summary>
+		/// The lords that asked this one for friendship.
+		/// </summary>
+		public List<long> FriendRequests = new List<long>();
+	}
+
+	/// <summary>
+	/// What a new account starts with (set by the host or a test before CREATE_ACCOUNT): goods and
+	/// the hex codes of its first creatures, items and equipment.
+	/// </summary>
+	public class NewAccountSettings
+	{
+		public int Gold = 10000;
+		public int Jewelry = 100;
+		public int Stamina = 50;
+		public int MaxStamina = 50;
+		public List<string> CreatureCodes = new List<string>();
+		public List<string> EquipmentCodes = new List<string>();
+		public Dictionary<string, int> Items = new Dictionary<string, int>();
+	}
+
+	/// <summary>
+	/// Every account, by site user id, lord index and nick name, and the running index that gives
+	/// lords, creatures, items and mails their numbers.
+	/// </summary>
+	public class Accounts
+	{
+		readonly Dictionary<string, Account> bySite = new Dictionary<string, Account>();
+		readonly Dictionary<long, Account> byIdx = new Dictionary<long, Account>();
+		readonly Dictionary<string, Account> byNick = new Dictionary<string, Account>();
+		long lastIdx = 1000;
+
+		public long NextIdx()
+		{
+			return ++lastIdx;
+		}
+
+		public Account BySite(string siteUserId)
+		{
+			Account account;
+			bySite.TryGetValue(siteUserId ?? string.Empty, out account);
+			return account;
+		}
+
+		public Account ByIdx(long lordIdx)
+		{
+			Account account;
+			byIdx.TryGetValue(lordIdx, out account);
+			return account;
+		}
+
+		public Account ByNick(string nickName)
+		{
+			Account account;
+			byNick.TryGetValue(nickName ?? string.Empty, out account);
+			return account;
+		}
+
+		public Account Create(string siteUserId, string nickName, NewAccountSettings settings)
+		{
+			Account account = new Account();
+			account.LordIdx = NextIdx();
+			account.SiteUserId = siteUserId;
+			account.NickName = nickName;
+			account.RegDate = DateTime.UtcNow;
+			account.LastPlayDate = account.RegDate;
+			account.Gold = settings.Gold;
+			account.Jewelry = settings.Jewelry;
+			account.Stamina = settings.Stamina;
+			account.MaxStamina = settings.MaxStamina;
+			account.StaminaTime = account.RegDate;
+			foreach (string code in settings.CreatureCodes)
+				account.Creatures.Add(new Creature { Idx = NextIdx(), Code = code });
+			foreach (string code in settings.EquipmentCodes)
+				account.Equipments.Add(new Equipment { Idx = NextIdx(), Code = code });
+			foreach (KeyValuePair<string, int> item in settings.Items)
+				account.Items.Add(new Item { Idx = NextIdx(), Code = item.Key, Count = item.Value });
+
+			bySite[siteUserId] = account;
+			byIdx[account.LordIdx] = account;
+			byNick[nickName] = account;
+			return account;
+		}
+	}
+}

@@ -1,0 +1,108 @@
+// Plain stand-in of the game's server: the account's creatures, items, equipment and stamina.
+using System;
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+
+namespace GameServer
+{
+	public partial class Packets
+	{
+		/// <summary>
+		/// One stamina point comes back every StaminaSeconds, up to the maximum.
+		/// </summary>
+		const int StaminaSeconds = 300;
+
+		void AddInventoryHandlers()
+		{
+			Add("GET_MY_CREATURE_INFO", GetMyCreatureInfo);
+			Add("GET_MY_ITEM_INFO", GetMyItemInfo);
+			Add("GET_MY_EQUIPMENT_INFO", GetMyEquipmentInfo);
+			Add("UPDATE_STAMINA_TIME", UpdateStaminaTime);
+		}
+
+		/// <summary>
+		/// All creatures, or those of crs_idx_list when it names some.
+		/// </summary>
+		JsonObject GetMyCreatureInfo(Request request)
+		{
+			List<long> wanted = request.Longs("crs_idx_list");
+			List<Creature> creatures = request.Account.Creatures.FindAll(c => wanted.Count == 0 || wanted.Contains(c.Idx));
+			return new JsonObject { ["creatures"] = List(creatures, CreatureInfo) };
+		}
+
+		static JsonNode CreatureInfo(Creature creature)
+		{
+			return new JsonObject
+			{
+				["crs_idx"] = creature.Idx,
+				["crs_code"] = creature.Code,
+				["crs_level"] = creature.Level,
+				["experience"] = creature.Exp,
+				["grade"] = creature.Grade,
+				["potentials"] = new JsonArray(),
+			};
+		}
+
+		JsonObject GetMyItemInfo(Request request)
+		{
+			return new JsonObject { ["items"] = List(request.Account.Items, ItemInfo) };
+		}
+
+		static JsonNode ItemInfo(Item item)
+		{
+			return new JsonObject { ["item_idx"] = item.Idx, ["item_code"] = item.Code, ["item_count"] = item.Count };
+		}
+
+		/// <summary>
+		/// All equipment, or that of equip_idx_list when it names some.
+		/// </summary>
+		JsonObject GetMyEquipmentInfo(Request request)
+		{
+			List<long> wanted = request.Longs("equip_idx_list");
+			List<Equipment> equipments = request.Account.Equipments.FindAll(e => wanted.Count == 0 || wanted.Contains(e.Idx));
+			return new JsonObject { ["equipments"] = List(equipments, EquipmentInfo) };
+		}
+
+		static JsonNode EquipmentInfo(Equipment equipment)
+		{
+			return new JsonObject
+			{
+				["equip_idx"] = equipment.Idx,
+				["equip_code"] = equipment.Code,
+				["crs_idx"] = equipment.CreatureIdx,
+				["is_lock"] = equipment.Locked ? 1 : 0,
+				["options"] = new JsonArray(),
+			};
+		}
+
+		JsonObject UpdateStaminaTime(Request request)
+		{
+			Account account = request.Account;
+			int leftSeconds = RefillStamina(account);
+			return new JsonObject
+			{
+				["left_stamina"] = account.Stamina,
+				["max_stamina"] = account.MaxStamina,
+				["left_seconds"] = leftSeconds,
+			};
+		}
+
+		/// <summary>
+		/// Gives back the points earned since the last refill; the seconds to the next point (0 when
+		/// full).
+		/// </summary>
+		static int RefillStamina(Account account)
+		{
+			DateTime now = DateTime.UtcNow;
+			if (account.Stamina >= account.MaxStamina)
+			{
+				account.StaminaTime = now;
+				return 0;
+			}
+			int points = (int)((now - account.StaminaTime).TotalSeconds / StaminaSeconds);
+			account.Stamina = Math.Min(account.MaxStamina, account.Stamina + points);
+			account.StaminaTime = account.StaminaTime.AddSeconds(points * StaminaSeconds);
+			return account.Stamina >= account.MaxStamina ? 0 : StaminaSeconds - (int)(now - account.StaminaTime).TotalSeconds;
+		}
+	}
+}

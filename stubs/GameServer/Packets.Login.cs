@@ -1,0 +1,183 @@
+// Plain stand-in of the game's server: the start and login chain (server list, login handshake, account, nick name, my info, time zone, logout).
+using System;
+using System.Text.Json.Nodes;
+
+namespace GameServer
+{
+	public partial class Packets
+	{
+		/// <summary>
+		/// The capacities every account gets.
+		/// </summary>
+		const int EquipmentMax = 200;
+		const int MonsterMax = 100;
+		const int RuneMax = 200;
+		const int PresetMax = 5;
+		const int FriendMax = 30;
+
+		void AddLoginHandlers()
+		{
+			foreach (string cmd in new[] { "GET_SERVER_INFO", "LOGIN", "LOGIN_ANDROID", "CREATE_ACCOUNT", "CHECK_NICK_NAME" })
+				beforeLogin.Add(cmd);
+
+			Add("GET_SERVER_INFO", GetServerInfo);
+			Add("LOGIN", Login);
+			Add("LOGIN_ANDROID", Login);
+			Add("CREATE_ACCOUNT", CreateAccount);
+			Add("CHECK_NICK_NAME", CheckNickName);
+			Add("GET_MY_INFO", GetMyInfo);
+			Add("CHANGE_COUNTRY", ChangeCountry);
+			Add("LOGOUT", Logout);
+		}
+
+		/// <summary>
+		/// Open for users; the chat server is this one. No version list: this server asks for no
+		/// client update.
+		/// </summary>
+		JsonObject GetServerInfo(Request request)
+		{
+			JsonObject chat = new JsonObject { ["server_type"] = "chat", ["server_ip"] = "http://127.0.0.1", ["server_port"] = ChatPort };
+			return new JsonObject
+			{
+				["s_state"] = 1,
+				["server_info"] = new JsonArray(chat),
+				["time_z"] = DateTimeOffset.UtcNow.ToUnixTimeSeconds(),
+			};
+		}
+
+		/// <summary>
+		/// The handshake: the client's login_code and a new server_code make the session key (see
+		/// SessionKey); the access code names the session in later requests.
+		/// </summary>
+		JsonObject Login(Request request)
+		{
+			Account account = Accounts.BySite(request.Str("site_user_id"));
+			if (account == null)
+				return Error(ErrorCode.NOT_FOUND_ACCOUNT);
+			string loginCode = request.Str("login_code");
+			if (string.IsNullOrEmpty(loginCode))
+				return Error(ErrorCode.EMPTY_PARAM);
+
+			Session session = new Session();
+			session.Account = account;
+			session.AccessCode = SessionKey.Md5Hex(Guid.NewGuid().ToString());
+			string serverCode = SessionKey.Md5Hex(Guid.NewGuid().ToString());
+			session.Key = new SessionKey(loginCode, serverCode);
+			sessions[account.LordIdx] = session;
+
+			JsonObject answer = AccountAnswer(account);
+			answer["access_code"] = session.AccessCode;
+			answer["server_code"] = serverCode;
+			answer["last_play_date"] = account.LastPlayDate;
+			account.LastPlayDate = DateTime.UtcNow;
+			return answer;
+		}
+
+		JsonObject CreateAccount(Request request)
+		{
+			string siteUserId = request.Str("site_user_id");
+			string nickName = request.Str("nick_name");
+			if (string.IsNullOrEmpty(siteUserId))
+				return Error(ErrorCode.EMPTY_PARAM);
+			if (Accounts.BySite(siteUserId) != null)
+				return Error(ErrorCode.ALREADY_ACCOUNT);
+			int nickError = NickNameError(nickName);
+			if (nickError != ErrorCode.OK)
+				return Error(nickError);
+
+			Account account = Accounts.Create(siteUserId, nickName, NewAccount);
+			account.ZoneOffset = (int)request.Long("zone_offset");
+			account.Line = request.Str("line") ?? string.Empty;
+			return AccountAnswer(account);
+		}
+
+		JsonObject CheckNickName(Request request)
+		{
+			int error = NickNameError(request.Str("nick_name"));
+			return error == ErrorCode.OK ? new JsonObject() : Error(error);
+		}
+
+		int NickNameError(string nickName)
+		{
+			if (string.IsNullOrEmpty(nickName))
+				return ErrorCode.EMPTY_PARAM;
+			if (nickName.IndexOf(' ') >= 0)
+				return ErrorCode.NPA_SPACE_IN_NICKNAME;
+			if (Accounts.ByNick(nickName) != null)
+				return ErrorCode.ALREADY_HAS_NICK;
+			return ErrorCode.OK;
+		}
+
+		/// <summary>
+		/// The fields LOGIN and CREATE_ACCOUNT share.
+		/// </summary>
+		static JsonObject AccountAnswer(Account account)
+		{
+			return new JsonObject
+			{
+				["lord_idx"] = account.LordIdx,
+				["nick_name"] = account.NickName,
+				["reg_date"] = account.RegDate,
+				["zone_offset"] = account.ZoneOffset,
+				["user_permission"] = 0,
+				["delivery_list"] = new JsonArray(),
+				["attend_short_list"] = new JsonArray(),
+			};
+		}
+
+		JsonObject GetMyInfo(Request request)
+		{
+			Account account = request.Account;
+			DateTime local = DateTime.UtcNow.AddMinutes(account.ZoneOffset);
+			return new JsonObject
+			{
+				["my_info"] = LordInfo(account),
+				["line"] = account.Line,
+				["hired_soldier_idx"] = -1,
+				["total_tier_info"] = new JsonObject { ["month_tier"] = 0, ["total_tier"] = 0 },
+				["alchemy"] = new JsonArray(),
+				["left_seconds"] = (int)(local.Date.AddDays(1) - local).TotalSeconds,
+				["local_time"] = DateTime.SpecifyKind(local, DateTimeKind.Unspecified),
+				["pvp_stamina_update_info"] = new JsonObject { ["left_stamina"] = account.Stamina, ["max_stamina"] = account.MaxStamina },
+			};
+		}
+
+		/// <summary>
+		/// The client's LordInfo: goods, level and capacities.
+		/// </summary>
+		static JsonObject LordInfo(Account account)
+		{
+			return new JsonObject
+			{
+				["lord_idx"] = account.LordIdx,
+				["nick_name"] = account.NickName,
+				["lord_level"] = account.Level,
+				["experience"] = account.Exp,
+				["gold"] = account.Gold,
+				["jewelry"] = account.Jewelry,
+				["cash_jewelry"] = account.CashJewelry,
+				["coin"] = account.Coin,
+				["manastone"] = account.Manastone,
+				["friendship_point"] = account.FriendshipPoint,
+				["max_stamina"] = account.MaxStamina,
+				["equipment_max"] = EquipmentMax,
+				["monster_max"] = MonsterMax,
+				["rune_max"] = RuneMax,
+				["preset_max"] = PresetMax,
+				["friend_max"] = FriendMax,
+			};
+		}
+
+		JsonObject ChangeCountry(Request request)
+		{
+			request.Account.ZoneOffset = (int)request.Long("zone_offset");
+			return new JsonObject();
+		}
+
+		JsonObject Logout(Request request)
+		{
+			sessions.Remove(request.Account.LordIdx);
+			return new JsonObject();
+		}
+	}
+}
