@@ -138,7 +138,6 @@ namespace GameServer
 				["alchemy"] = new JsonArray(),
 				["left_seconds"] = (int)(local.Date.AddDays(1) - local).TotalSeconds,
 				["local_time"] = DateTime.SpecifyKind(local, DateTimeKind.Unspecified),
-				["pvp_stamina_update_info"] = new JsonObject { ["left_stamina"] = account.Stamina, ["max_stamina"] = account.MaxStamina },
 			};
 		}
 
