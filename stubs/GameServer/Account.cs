@@ -29,20 +29,23 @@ namespace GameServer
 	}
 
 	/// <summary>
-	/// A mail with one reward: item_type (the client's ServerResourceType number), the reward code
-	/// or amount in value1 and the count in value2, as the client's MailInfo reads them.
+	/// A mail with one reward: ItemType is the client's ServerResourceType number (1 jewels, 2
+	/// gold, 3 friendship points, 4 manastones, 5 coins, 6 stamina, 14 equipment, 17 item); Value1
+	/// holds the amount or the equipment/item code, Value2 an item's count. Kind is the mailbox
+	/// (the client's MailKind number) it is listed in, Type its MailSendType number.
 	/// </summary>
 	public class Mail
 	{
 		public long Idx;
 		public long FromIdx;
-		public string FromNick;
+		public string FromNick = string.Empty;
+		public int Kind;
 		public int Type;
 		public string TypeValue = "0";
 		public int ItemType;
 		public string Value1 = string.Empty;
 		public string Value2 = string.Empty;
-		public DateTime Expire;
+		public DateTime Expire = DateTime.UtcNow.AddDays(30);
 	}
 
 	public class Account

@@ -18,6 +18,7 @@ namespace GameServer
 			Add("GET_MY_ITEM_INFO", GetMyItemInfo);
 			Add("GET_MY_EQUIPMENT_INFO", GetMyEquipmentInfo);
 			Add("UPDATE_STAMINA_TIME", UpdateStaminaTime);
+			Add("EQUIPMENT_LOCK", EquipmentLock);
 		}
 
 		/// <summary>
@@ -73,6 +74,15 @@ namespace GameServer
 				["is_lock"] = equipment.Locked ? 1 : 0,
 				["options"] = new JsonArray(),
 			};
+		}
+
+		JsonObject EquipmentLock(Request request)
+		{
+			Equipment equipment = request.Account.Equipments.Find(e => e.Idx == request.Long("equip_idx"));
+			if (equipment == null)
+				return Error(ErrorCode.NOT_FOUND_ITEM);
+			equipment.Locked = request.Body["is_lock"] != null && (bool)request.Body["is_lock"];
+			return new JsonObject { ["equipment"] = EquipmentInfo(equipment) };
 		}
 
 		JsonObject UpdateStaminaTime(Request request)

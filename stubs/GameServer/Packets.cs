@@ -28,6 +28,7 @@ namespace GameServer
 		public const int FRIEND_OVER_COUNT = -114;
 		public const int FRIEND_NOT_FOUND = -115;
 		public const int MAIL_NOT_FOUND_MAIL = -121;
+		public const int MAIL_EXPIRED = -122;
 		public const int EMPTY_PARAM = -1001;
 		public const int NOT_FOUND_CMD = -1006;
 		public const int NOT_FOUND_LORD = -1007;
@@ -104,6 +105,8 @@ namespace GameServer
 		{
 			AddLoginHandlers();
 			AddInventoryHandlers();
+			AddMailHandlers();
+			AddFriendHandlers();
 		}
 
 		public Session SessionOf(long lordIdx)

@@ -1,0 +1,99 @@
+// Plain stand-in of the game's server: friends (list, requests, search by nick name, add, accept, remove).
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+
+namespace GameServer
+{
+	public partial class Packets
+	{
+		void AddFriendHandlers()
+		{
+			Add("GET_FRIEND_LIST", r => new JsonObject { ["friend_lists"] = Friends(r.Account.Friends) });
+			Add("GET_FRIEND_REQ_LIST", r => new JsonObject { ["friend_req_lists"] = Friends(r.Account.FriendRequests) });
+			Add("REQ_SEARCH_FRIEND", SearchFriend);
+			Add("REQ_ADD_FRIEND", AddFriend);
+			Add("ACCEPT_FRIEND", AcceptFriend);
+			Add("REQ_REMOVE_FRIEND", RemoveFriend);
+		}
+
+		JsonArray Friends(List<long> lordIdxs)
+		{
+			return List(lordIdxs, idx => LordFriend(Accounts.ByIdx(idx)));
+		}
+
+		/// <summary>
+		/// The client's LordFriend; the entry's list_idx is the friend's lord index.
+		/// </summary>
+		static JsonNode LordFriend(Account friend)
+		{
+			return new JsonObject
+			{
+				["list_idx"] = friend.LordIdx,
+				["friend_idx"] = friend.LordIdx,
+				["friend_nick"] = friend.NickName,
+				["lord_level"] = friend.Level,
+				["line"] = friend.Line,
+				["last_play_date"] = friend.LastPlayDate,
+				["hired_soldier"] = friend.Creatures.Count > 0 ? CreatureInfo(friend.Creatures[0]) : null,
+			};
+		}
+
+		JsonObject SearchFriend(Request request)
+		{
+			Account found = Accounts.ByNick(request.Str("look_for_nick"));
+			if (found == null)
+				return Error(ErrorCode.NOT_FOUND_NICK_NAME);
+			return new JsonObject { ["friend_lists"] = new JsonArray(LordFriend(found)) };
+		}
+
+		JsonObject AddFriend(Request request)
+		{
+			Account me = request.Account;
+			Account other = Accounts.ByIdx(request.Long("req_lord_idx"));
+			if (other == null)
+				return Error(ErrorCode.FRIEND_NOT_FOUND);
+			if (other == me)
+				return Error(ErrorCode.FRIEND_CANT_ADD_ME);
+			if (me.Friends.Contains(other.LordIdx))
+				return Error(ErrorCode.FRIEND_ALREADY_HAS);
+			if (other.FriendRequests.Contains(me.LordIdx))
+				return Error(ErrorCode.FRIEND_ALREADY_ADD_REQ);
+			if (me.Friends.Count >= FriendMax)
+				return Error(ErrorCode.FRIEND_OVER_COUNT);
+			other.FriendRequests.Add(me.LordIdx);
+			return new JsonObject();
+		}
+
+		/// <summary>
+		/// Accepting makes both friends; refusing only drops the request.
+		/// </summary>
+		JsonObject AcceptFriend(Request request)
+		{
+			Account me = request.Account;
+			long friendIdx = request.Long("friend_idx");
+			if (!me.FriendRequests.Contains(friendIdx))
+				return Error(ErrorCode.FRIEND_NOT_FOUND);
+			Account other = Accounts.ByIdx(friendIdx);
+			bool accept = request.Body["accept"] != null && (bool)request.Body["accept"];
+			if (accept && (me.Friends.Count >= FriendMax || other.Friends.Count >= FriendMax))
+				return Error(ErrorCode.FRIEND_OVER_COUNT);
+
+			me.FriendRequests.Remove(friendIdx);
+			if (!accept)
+				return new JsonObject();
+			me.Friends.Add(friendIdx);
+			other.Friends.Add(me.LordIdx);
+			return new JsonObject { ["friend_data"] = LordFriend(other) };
+		}
+
+		JsonObject RemoveFriend(Request request)
+		{
+			Account me = request.Account;
+			long friendIdx = request.Long("req_lord_idx");
+			if (!me.Friends.Remove(friendIdx))
+				return Error(ErrorCode.FRIEND_NOT_FOUND);
+			Accounts.ByIdx(friendIdx).Friends.Remove(me.LordIdx);
+			return new JsonObject();
+		}
+	}
+}
