@@ -1,4 +1,5 @@
 using UnityEngine;
+using HiddenObjectGameCommon;
 using UnityEngine.UI;
 
 /// <summary>

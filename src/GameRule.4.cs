@@ -1,6 +1,8 @@
 using UnityEngine;
 using System.Collections.Generic;
+using Ea;
 using System.Collections;
+using MaskCollection;
 
 public partial class GameRule : MonoBehaviour {
     /// <summary>

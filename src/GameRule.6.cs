@@ -1,4 +1,5 @@
 using UnityEngine;
+using EnumDefine;
 
 public partial class GameRule : MonoBehaviour
 {

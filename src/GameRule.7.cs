@@ -2,6 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 using System.Linq;
+using BattleTweak;
 
 public partial class GameRule : MonoBehaviour 
 {

@@ -1,5 +1,6 @@
 using UnityEngine;
 using System.Collections.Generic;
+using GameStateEvent;
 using static GameSnapShotSystem;
 
 //====================================================

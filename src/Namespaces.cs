@@ -14,3 +14,13 @@ namespace SimpleDebugCore { internal static class NamespaceMarker { } }
 namespace ServerBenefit { internal static class NamespaceMarker { } }
 namespace ClientCommon { internal static class NamespaceMarker { } }
 namespace LoadingContents { internal static class NamespaceMarker { } }
+namespace HiddenObjectGameCommon { internal static class NamespaceMarker { } }
+namespace Soulgear.Stage { internal static class NamespaceMarker { } }
+namespace MaskCollection { internal static class NamespaceMarker { } }
+namespace GameToolbox.Diagnostic { internal static class NamespaceMarker { } }
+namespace GameStateEvent { internal static class NamespaceMarker { } }
+namespace FX { internal static class NamespaceMarker { } }
+namespace EnumDefine { internal static class NamespaceMarker { } }
+namespace Ea { internal static class NamespaceMarker { } }
+namespace CreatureAction { internal static class NamespaceMarker { } }
+namespace BattleTweak { internal static class NamespaceMarker { } }

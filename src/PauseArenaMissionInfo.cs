@@ -1,5 +1,6 @@
 using UnityEngine;
 using Telnefen.Plugins.Common;
+using Cross;
 
 /// <summary>
 /// Pause-screen panel that fills up to three rows with either arena rules, challenge text or

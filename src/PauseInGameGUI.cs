@@ -1,5 +1,6 @@
 using UnityEngine;
 using Telnefen.Plugins.Common;
+using Cross;
 
 /// <summary>
 /// In-battle pause window. It picks which tab set to show by stage type, pauses time while open and

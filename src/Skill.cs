@@ -1,5 +1,6 @@
 using UnityEngine;
 
+using GameToolbox.Diagnostic;
 
 public class Skill : SkillBase
 {

@@ -1,4 +1,5 @@
 using System;
+using FX;
 using UnityEngine;
 
 /// <summary>

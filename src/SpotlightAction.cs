@@ -3,6 +3,7 @@ using UnityEngine;
 using System.Collections;
 using System.Collections.Generic;
 
+using Soulgear.Stage;
 
 /// <summary>
 /// Dims the screen after the delay and opens up to two holes over chosen targets, then animates
