@@ -14,6 +14,8 @@ public class MailManager
 
 	private readonly Dictionary<MailKind, MailBox> _mailBoxes = new Dictionary<MailKind, MailBox>();
 
+	private readonly Dictionary<MailKind, int> _mailCounts = new Dictionary<MailKind, int>();
+
 	/// <summary>The kind of mail the mail window shows when it opens.</summary>
 	public MailKind reserveOpenMailKind = MailKind.Mail;
 
@@ -24,12 +26,47 @@ public class MailManager
 	/// <summary>The box of the kind now reserved, made empty on first use.</summary>
 	public MailBox GetCurrentMailBox()
 	{
+		return GetMailBox(reserveOpenMailKind);
+	}
+
+	/// <summary>The box of this kind, made empty on first use.</summary>
+	public MailBox GetMailBox(MailKind mailKind)
+	{
 		MailBox mailBox;
-		if (!_mailBoxes.TryGetValue(reserveOpenMailKind, out mailBox))
+		if (!_mailBoxes.TryGetValue(mailKind, out mailBox))
 		{
 			mailBox = new MailBox();
-			_mailBoxes.Add(reserveOpenMailKind, mailBox);
+			_mailBoxes.Add(mailKind, mailBox);
 		}
 		return mailBox;
+	}
+
+	/// <summary>
+	/// Takes the server's count of waiting mails per kind (kinds not listed have none); the mails
+	/// that ran out of time are already gone from those counts.
+	/// </summary>
+	public void UpdateMailCount(List<MailCount> mailCounts, int expireCount)
+	{
+		_mailCounts.Clear();
+		if (mailCounts != null)
+		{
+			foreach (MailCount mailCount in mailCounts)
+			{
+				_mailCounts[mailCount.m_kind] = mailCount.mail_count;
+			}
+		}
+	}
+
+	/// <summary>Whether any kind of mail has one waiting.</summary>
+	public bool HasNewMail()
+	{
+		foreach (int count in _mailCounts.Values)
+		{
+			if (count > 0)
+			{
+				return true;
+			}
+		}
+		return false;
 	}
 }

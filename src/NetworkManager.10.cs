@@ -670,12 +670,12 @@ public partial class NetworkManager : MonoBehaviour
 			return;
 		}
 
-		MailBox mailBox = MailManager.instance.GetMailBox((MailKind)p.mail_kind);
+		MailBox mailBox = MailManager.instance.GetMailBox(p.m_kind);
 		foreach (Mail mail in r.mails)
 		{
 			mailBox.AddMail(new MailInfo(mail));
 		}
-		EventGenerator.instance.UpdateMail(MailEventType.UpdateMailList, p.mail_kind);
+		EventGenerator.instance.UpdateMail(MailEventType.UpdateMailList, (long)p.m_kind);
 	}
 
 	#endregion

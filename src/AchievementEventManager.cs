@@ -1,0 +1,4 @@
+public class AchievementEventManager
+{
+	public static AchievementEventManager instance;
+}

@@ -1,0 +1,4 @@
+public class AchievementManager
+{
+	public static AchievementManager instance;
+}

@@ -1,0 +1,4 @@
+public class ArcadeDungeonManager
+{
+	public static ArcadeDungeonManager instance;
+}

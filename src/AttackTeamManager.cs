@@ -1,0 +1,4 @@
+public class AttackTeamManager : TeamManager
+{
+	public static AttackTeamManager instance;
+}

@@ -1,0 +1,4 @@
+public class ContentsShopManager
+{
+	public static ContentsShopManager instance;
+}

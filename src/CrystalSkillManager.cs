@@ -1,0 +1,4 @@
+public class CrystalSkillManager
+{
+	public static CrystalSkillManager instance;
+}

@@ -1,0 +1,4 @@
+public class DimensionBreakManager
+{
+	public static DimensionBreakManager instance;
+}

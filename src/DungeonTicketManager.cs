@@ -1,0 +1,4 @@
+public class DungeonTicketManager
+{
+	public static DungeonTicketManager instance;
+}

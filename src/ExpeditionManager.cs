@@ -1,0 +1,4 @@
+public class ExpeditionManager
+{
+	public static ExpeditionManager instance;
+}

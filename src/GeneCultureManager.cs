@@ -1,0 +1,4 @@
+public class GeneCultureManager
+{
+	public static GeneCultureManager instance;
+}

@@ -1,0 +1,4 @@
+public class GoodsCollectionManager
+{
+	public static GoodsCollectionManager instance;
+}

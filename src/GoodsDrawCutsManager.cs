@@ -1,0 +1,4 @@
+public class GoodsDrawCutsManager
+{
+	public static GoodsDrawCutsManager instance;
+}

@@ -1,0 +1,4 @@
+public class GoodsReceiptManager
+{
+	public static GoodsReceiptManager instance;
+}

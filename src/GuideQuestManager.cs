@@ -1,0 +1,4 @@
+public class GuideQuestManager
+{
+	public static GuideQuestManager instance;
+}

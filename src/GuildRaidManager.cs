@@ -1,0 +1,4 @@
+public class GuildRaidManager
+{
+	public static GuildRaidManager instance;
+}

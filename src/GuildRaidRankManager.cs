@@ -1,0 +1,4 @@
+public class GuildRaidRankManager
+{
+	public static GuildRaidRankManager instance;
+}

@@ -1,0 +1,4 @@
+public class GuildSkillManager
+{
+	public static GuildSkillManager instance;
+}

@@ -1,0 +1,4 @@
+public class GuildSystemManager
+{
+	public static GuildSystemManager instance;
+}

@@ -1,0 +1,3 @@
+public class Laboratory_tool_info
+{
+}

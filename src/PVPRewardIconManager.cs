@@ -1,0 +1,4 @@
+public class PVPRewardIconManager
+{
+	public static PVPRewardIconManager instance;
+}

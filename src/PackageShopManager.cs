@@ -1,0 +1,4 @@
+public class PackageShopManager
+{
+	public static PackageShopManager instance;
+}

@@ -1,0 +1,4 @@
+public class ShopManager
+{
+	public static ShopManager instance;
+}

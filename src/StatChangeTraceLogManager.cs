@@ -1,0 +1,4 @@
+public class StatChangeTraceLogManager
+{
+	public static StatChangeTraceLogManager instance;
+}

@@ -1,0 +1,4 @@
+public class SubScenarioClearManager
+{
+	public static SubScenarioClearManager instance;
+}

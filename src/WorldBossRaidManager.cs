@@ -1,0 +1,4 @@
+public class WorldBossRaidManager
+{
+	public static WorldBossRaidManager instance;
+}
