@@ -1,0 +1,6 @@
+/// <summary>
+/// Which guild ranking of the guild raid to ask for (sent as its number).
+/// </summary>
+public enum GuildRaidGuildRankType
+{
+}

@@ -1,0 +1,8 @@
+/// <summary>
+/// Whether the PvP opponents can be matched again now or only after the wait.
+/// </summary>
+public enum PVPResetType
+{
+	ResetAgain,
+	EnableReset,
+}
