@@ -345,7 +345,7 @@ public partial class NetworkManager : MonoBehaviour {
 			return;
 		}
 
-		GuildRaidManager.instance.SetMemberRanking(r.rank_list);
+		GuildRaidRankManager.instance.SetGuildMemberRanking(r.rank_list);
 		EventGenerator.instance.UpdateGuildRaidRankEvent();
 	}
 	#endregion
