@@ -35,7 +35,7 @@ public class StatChangeTraceLogManager
 	[Serializable]
 	public class CreatureTrace
 	{
-		public int objectId;
+		public string name;
 		public CharacterType characterType;
 		public int turnNo;
 		public int hp;
@@ -49,7 +49,7 @@ public class StatChangeTraceLogManager
 	{
 		public int scoreType;
 		public int turnNo;
-		public int objectId;
+		public string name;
 		public AbusingScoreCauseKind causeKind;
 		public int statKind;
 		public int value;
@@ -103,7 +103,7 @@ public class StatChangeTraceLogManager
 	{
 		StartNewLogIfEnded(isGameEnd);
 		CreatureTrace trace = new CreatureTrace();
-		trace.objectId = character.objectId;
+		trace.name = character.name;
 		trace.characterType = character.characterType;
 		trace.turnNo = GameStage.instance == null ? 0 : (int)GameStage.instance.currentTurnNo;
 		trace.hp = character.stats.hp;
@@ -119,7 +119,7 @@ public class StatChangeTraceLogManager
 		AbusingScoreOccur occur = new AbusingScoreOccur();
 		occur.scoreType = scoreType;
 		occur.turnNo = turnNo;
-		occur.objectId = owner == null ? -1 : owner.objectId;
+		occur.name = owner == null ? null : owner.name;
 		occur.causeKind = causeKind;
 		occur.statKind = statKind;
 		occur.value = value;

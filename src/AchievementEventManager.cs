@@ -1,4 +1,0 @@
-public class AchievementEventManager
-{
-	public static AchievementEventManager instance;
-}

@@ -1,4 +1,0 @@
-public class AchievementManager
-{
-	public static AchievementManager instance;
-}

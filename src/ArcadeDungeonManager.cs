@@ -1,4 +1,0 @@
-public class ArcadeDungeonManager
-{
-	public static ArcadeDungeonManager instance;
-}

@@ -1,4 +1,0 @@
-public class ContentsShopManager
-{
-	public static ContentsShopManager instance;
-}

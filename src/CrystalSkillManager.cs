@@ -1,4 +1,0 @@
-public class CrystalSkillManager
-{
-	public static CrystalSkillManager instance;
-}

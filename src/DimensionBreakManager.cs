@@ -1,4 +1,0 @@
-public class DimensionBreakManager
-{
-	public static DimensionBreakManager instance;
-}

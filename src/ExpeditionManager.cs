@@ -1,4 +1,0 @@
-public class ExpeditionManager
-{
-	public static ExpeditionManager instance;
-}

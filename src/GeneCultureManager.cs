@@ -1,4 +1,0 @@
-public class GeneCultureManager
-{
-	public static GeneCultureManager instance;
-}

@@ -1,4 +1,0 @@
-public class GoodsCollectionManager
-{
-	public static GoodsCollectionManager instance;
-}

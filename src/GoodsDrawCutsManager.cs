@@ -1,4 +1,0 @@
-public class GoodsDrawCutsManager
-{
-	public static GoodsDrawCutsManager instance;
-}

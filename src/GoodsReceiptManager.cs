@@ -1,4 +1,0 @@
-public class GoodsReceiptManager
-{
-	public static GoodsReceiptManager instance;
-}

@@ -1,4 +1,0 @@
-public class GuideQuestManager
-{
-	public static GuideQuestManager instance;
-}

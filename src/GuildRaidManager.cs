@@ -1,4 +1,0 @@
-public class GuildRaidManager
-{
-	public static GuildRaidManager instance;
-}

@@ -1,4 +1,0 @@
-public class GuildSkillManager
-{
-	public static GuildSkillManager instance;
-}

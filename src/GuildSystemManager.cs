@@ -1,4 +1,0 @@
-public class GuildSystemManager
-{
-	public static GuildSystemManager instance;
-}

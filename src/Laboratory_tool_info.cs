@@ -1,3 +1,0 @@
-public class Laboratory_tool_info
-{
-}

@@ -1,4 +1,0 @@
-public class PVPRewardIconManager
-{
-	public static PVPRewardIconManager instance;
-}

@@ -1,4 +1,0 @@
-public class PackageShopManager
-{
-	public static PackageShopManager instance;
-}

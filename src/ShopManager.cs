@@ -1,4 +1,0 @@
-public class ShopManager
-{
-	public static ShopManager instance;
-}

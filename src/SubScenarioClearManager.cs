@@ -1,4 +1,0 @@
-public class SubScenarioClearManager
-{
-	public static SubScenarioClearManager instance;
-}

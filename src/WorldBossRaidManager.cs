@@ -1,4 +1,0 @@
-public class WorldBossRaidManager
-{
-	public static WorldBossRaidManager instance;
-}
