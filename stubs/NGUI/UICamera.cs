@@ -26,6 +26,7 @@ public class UICamera : MonoBehaviour
 	/// <summary>The touch being handled (a blank touch when none is).</summary>
 	public static MouseOrTouch currentTouch = new MouseOrTouch();
 	public static int currentTouchID = -1;
+	/// <summary>Where the last touch met its object (the object's position).</summary>
 	public static RaycastHit lastHit;
 	/// <summary>The object under the touch (where a drag ends).</summary>
 	public static GameObject hoveredObject;
@@ -102,6 +103,8 @@ public class UICamera : MonoBehaviour
 			currentTouchID = 0;
 			currentTouch = new MouseOrTouch();
 			currentTouch.pressed = go;
+			lastHit = new RaycastHit();
+			lastHit.point = go.transform.position;
 		}
 		Notify(go, "OnPress", isPressed);
 		if (!isPressed)

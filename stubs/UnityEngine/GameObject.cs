@@ -116,6 +116,18 @@ namespace UnityEngine
             return c;
         }
 
+        // Unity 4's add by class name: the component type of that name in the loaded assemblies (null when none, as Unity logs and returns).
+        public Component AddComponent(string className)
+        {
+            Type t = TypeNames.Find(className);
+            if (t == null || !typeof(Component).IsAssignableFrom(t))
+            {
+                Debug.LogError("AddComponent: no component class named " + className);
+                return null;
+            }
+            return AddComponent(t);
+        }
+
         // Creates and attaches a component without running its messages (used while building or cloning),
         // with the components its RequireComponent attributes name first when asked.
         internal Component AttachComponent(Type componentType, bool withRequired)

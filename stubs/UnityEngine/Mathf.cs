@@ -33,6 +33,9 @@ namespace UnityEngine
             return Clamp(value, 0f, 1f);
         }
 
+        // Unity's Lerp clamps t to [0, 1].
+        public static float Lerp(float a, float b, float t) { return a + (b - a) * Clamp01(t); }
+
         public static float Floor(float f) { return (float)Math.Floor(f); }
         public static float Ceil(float f) { return (float)Math.Ceiling(f); }
         public static int FloorToInt(float f) { return (int)Math.Floor(f); }

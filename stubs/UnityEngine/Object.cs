@@ -102,6 +102,19 @@ namespace UnityEngine
             return Cloner.Clone(original);
         }
 
+        // A clone placed at position with rotation (in world space).
+        public static Object Instantiate(Object original, Vector3 position, Quaternion rotation)
+        {
+            Object clone = Cloner.Clone(original);
+            GameObject go = Engine.GameObjectOf(clone);
+            if (go != null)
+            {
+                go.transform.position = position;
+                go.transform.rotation = rotation;
+            }
+            return clone;
+        }
+
         public static T Instantiate<T>(T original) where T : Object
         {
             return (T)Cloner.Clone(original);

@@ -4,7 +4,7 @@ namespace UnityEngine
 {
 	public static class Physics
 	{
-		/// <summary>The nearest collider on a layer in layerMask within maxDistance along the ray.</summary>
+		/// <summary>The nearest collider on a layer in layerMask within maxDistance along the ray, and the point where the ray meets it.</summary>
 		public static bool Raycast(Ray ray, out RaycastHit hitInfo, float maxDistance, int layerMask)
 		{
 			Collider nearest = null;
@@ -21,6 +21,8 @@ namespace UnityEngine
 				}
 			}
 			hitInfo = new RaycastHit(nearest);
+			if (nearest != null)
+				hitInfo.point = ray.origin + ray.direction * nearestDistance;
 			return nearest != null;
 		}
 	}

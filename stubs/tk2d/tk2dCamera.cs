@@ -16,6 +16,12 @@ public class tk2dCamera : MonoBehaviour
 		get { return cameraSettings; }
 	}
 
+	/// <summary>The Camera that draws this view to the screen (the one on this object).</summary>
+	public Camera ScreenCamera
+	{
+		get { return GetComponent<Camera>(); }
+	}
+
 	public Vector2 NativeResolution
 	{
 		get { return new Vector2(nativeResolutionWidth, nativeResolutionHeight); }
@@ -48,7 +54,7 @@ public class tk2dCamera : MonoBehaviour
 	// so the camera's half height is half the screen height in native pixels, in world units.
 	void ApplyToCamera()
 	{
-		Camera cam = GetComponent<Camera>();
+		Camera cam = ScreenCamera;
 		if (cam == null)
 		{
 			return;
