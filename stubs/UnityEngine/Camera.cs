@@ -101,6 +101,14 @@ namespace UnityEngine
 				(local.y / halfHeight + 1f) * 0.5f * Screen.height, local.z);
 		}
 
+		/// <summary>The screen point as a fraction of the screen (0..1 from the bottom left), z the distance in front.</summary>
+		public Vector3 WorldToViewportPoint(Vector3 position)
+		{
+			Vector3 screen = WorldToScreenPoint(position);
+			return new Vector3(Screen.width == 0 ? 0f : screen.x / Screen.width,
+				Screen.height == 0 ? 0f : screen.y / Screen.height, screen.z);
+		}
+
 		/// <summary>The world point at screen pixels (x, y), z in front of the camera.</summary>
 		public Vector3 ScreenToWorldPoint(Vector3 position)
 		{
