@@ -225,6 +225,8 @@ public enum RangeType : byte
     Piercing5 = 18,
     Piercing1_Cross_Self = 19,
     Half_Squre_Self = 20,
+    // The movement range shape: tiles within the distance, as Normal.
+    Diamond = Normal,
 }
 public struct Rebirth
 {

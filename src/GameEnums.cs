@@ -249,14 +249,17 @@ public enum WorldBossScoreGradeType : int
 }
 
 /// <summary>
-/// Byte-backed selector for which kind of tile search to run.
+/// Byte-backed selector for which tiles a range search keeps (see AIManager.GetTypeTiles): the
+/// plain shape for a user's view, the effect area for a character, the skill range around a
+/// point, only tiles on the map, or a character's castable range.
 /// </summary>
 public enum findTileOptions : byte
 {
-    moveRangeTiles = 0,
-    skillEffectRangeTiles = 1,
-    collectTargetTiles = 2,
-    updateRangeTiles = 3,
+    ByUser = 0,
+    ByCharacter = 1,
+    ByUserForSkillRange = 2,
+    OnlyEnableTileRange = 3,
+    ByCharacterForSkillRange = 4,
 }
 
 public enum iAdGravity : int
