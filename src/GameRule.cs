@@ -3,6 +3,26 @@ using System;
 using System.Collections.Generic;
 
 public partial class GameRule : MonoBehaviour {
+	private static GameRule _instance;
+
+	/// <summary>
+	/// The one rule object, used by the lobby and the battle alike; made on first use and kept
+	/// across scenes.
+	/// </summary>
+	public static GameRule instance
+	{
+		get
+		{
+			if (_instance == null)
+			{
+				GameObject go = new GameObject("GameRule");
+				DontDestroyOnLoad(go);
+				_instance = go.AddComponent<GameRule>();
+			}
+			return _instance;
+		}
+	}
+
 	public static List<CastPowerInfo> CalculateCastPower(Character caster, GameMapTile casterTile, Skill castSkill, Character castTarget, SkillAttackType attackType, bool isIntimacyCoop = false, bool ignoreDeadTarget = false)
 	{
 		List<CastPowerInfo> returnValue = new List<CastPowerInfo>();
