@@ -42,6 +42,7 @@ public class GUIManager : MonoBehaviour
 	public RewardDirectGUIManager rewardManager;
 	public ComposeDirectMananger composeDirectManager;
 	public TouchEffectManager touchEffectManager;
+	public readonly MenuNotifyManager menuNotifyManager = new MenuNotifyManager();
 
 	/// The windows that sit in the scene rather than in views of their own (WidgetGUIPrefabs);
 	/// they are registered by their type on Awake.

@@ -445,6 +445,7 @@ public enum EventSoundType
     /// </summary>
     None			=	-1,
     PlayFiveStars	=	0,
+    ScenarioManaRelease	=	1,
 }
 #endregion
 

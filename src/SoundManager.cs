@@ -154,7 +154,7 @@ public class SoundManager : MonoBehaviour
         // directory instead of the music directory.
         SoundDirectoryType soundDirectoryType = audioFileName.Equals("BGM_GameStart") ? SoundDirectoryType.UIEffect : SoundDirectoryType.BGM;
 
-        bgm.clip = ResourceManager.GetSoundClip(soundDirectoryType, audioFileName);
+        bgm.clip = GetSoundClip(soundDirectoryType, audioFileName);
         // The volume starts at zero so the tween raises it in from silence.
         bgm.volume = 0.0f;
         bgm.loop = true;
@@ -257,13 +257,32 @@ public class SoundManager : MonoBehaviour
     #endregion
 
     #region Audio Load
-    public static AudioClip LoadSound(string soundName, SoundDirectoryType type)
+    /// <summary>
+    /// The clip of the sound; a sound whose file is not shipped plays as a blank clip named after
+    /// it (nothing is heard on this device anyway), so the screens' sounds still play.
+    /// </summary>
+    private static AudioClip GetSoundClip(SoundDirectoryType type, string soundName)
     {
         if (Global.IsInvalidValue(soundName))
         {
             return null;
         }
         AudioClip clip = ResourceManager.GetSoundClip(type, soundName);
+        if (clip == null)
+        {
+            clip = new AudioClip();
+            clip.name = soundName;
+        }
+        return clip;
+    }
+
+    public static AudioClip LoadSound(string soundName, SoundDirectoryType type)
+    {
+        if (Global.IsInvalidValue(soundName))
+        {
+            return null;
+        }
+        AudioClip clip = GetSoundClip(type, soundName);
         return clip;
     }
 
@@ -274,7 +293,7 @@ public class SoundManager : MonoBehaviour
         {
             return null;
         }
-        AudioClip clip = ResourceManager.GetSoundClip(SoundDirectoryType.UIEffect, audioFileName);
+        AudioClip clip = GetSoundClip(SoundDirectoryType.UIEffect, audioFileName);
         return clip;
     }
     #endregion
@@ -288,7 +307,7 @@ public class SoundManager : MonoBehaviour
             return;
         }
 
-        PlaySFX(ResourceManager.GetSoundClip(SoundDirectoryType.Skill, soundName), soundOwner, isLoop);
+        PlaySFX(GetSoundClip(SoundDirectoryType.Skill, soundName), soundOwner, isLoop);
     }
 
     public static void PlayEffect(SoundDirectoryType directory, string soundName, GameObject soundOwner, bool isLoop = false)
@@ -298,7 +317,7 @@ public class SoundManager : MonoBehaviour
             return;
         }
 
-        PlaySFX(ResourceManager.GetSoundClip(directory, soundName), soundOwner, isLoop);
+        PlaySFX(GetSoundClip(directory, soundName), soundOwner, isLoop);
     }
 
     /// <summary>
@@ -491,15 +510,15 @@ public class SoundManager : MonoBehaviour
         // directory.
         if (instance.isDefineSound(audioFileName))
         {
-            soundClip = ResourceManager.GetSoundClip(SoundDirectoryType.UIEffectDefine, audioFileName);
+            soundClip = GetSoundClip(SoundDirectoryType.UIEffectDefine, audioFileName);
         }
         else if(type == UISoundType.CoocooBoxRewardIconPositioning || type == UISoundType.DefenseGetGoldInGame)
         {
-            soundClip = ResourceManager.GetSoundClip(SoundDirectoryType.SFXOfCommon, audioFileName);
+            soundClip = GetSoundClip(SoundDirectoryType.SFXOfCommon, audioFileName);
         }
         else
         {
-            soundClip = ResourceManager.GetSoundClip(SoundDirectoryType.UIEffect, audioFileName);
+            soundClip = GetSoundClip(SoundDirectoryType.UIEffect, audioFileName);
         }
 
         // The time scale is raised to at least 1 for the play call, then set to the configured
@@ -532,7 +551,7 @@ public class SoundManager : MonoBehaviour
         // [Option Apply]
         if (GameConfig.instance.optionSoundEffect == 0) return false;
 
-        AudioClip clip = ResourceManager.GetSoundClip(SoundDirectoryType.Voice, soundName);
+        AudioClip clip = GetSoundClip(SoundDirectoryType.Voice, soundName);
 
         if (clip == null) return false;
 
@@ -562,7 +581,7 @@ public class SoundManager : MonoBehaviour
         // [Option Apply]
         if (GameConfig.instance.optionSoundEffect == 0) return false;
 
-        AudioClip clip = ResourceManager.GetSoundClip(SoundDirectoryType.Voice, soundName);
+        AudioClip clip = GetSoundClip(SoundDirectoryType.Voice, soundName);
 
         if (clip == null) return false;
 
@@ -588,7 +607,7 @@ public class SoundManager : MonoBehaviour
             return ;
         }
 
-        AudioClip clip = ResourceManager.GetSoundClip(SoundDirectoryType.Skill, soundName);
+        AudioClip clip = GetSoundClip(SoundDirectoryType.Skill, soundName);
 
         StartCoroutine(IEResetVolume(clip.length));
         PlaySFX(clip, go);
@@ -629,7 +648,7 @@ public class SoundManager : MonoBehaviour
             return;
         }
 
-        AudioClip clip = ResourceManager.GetSoundClip(SoundDirectoryType.Voice, soundName);
+        AudioClip clip = GetSoundClip(SoundDirectoryType.Voice, soundName);
 
         if (clip == null)
         {
@@ -658,11 +677,11 @@ public class SoundManager : MonoBehaviour
         AudioClip soundClip = null;
         if (instance.isDefineSound(audioFileName))
         {
-            soundClip = ResourceManager.GetSoundClip(SoundDirectoryType.UIEffectDefine, audioFileName);
+            soundClip = GetSoundClip(SoundDirectoryType.UIEffectDefine, audioFileName);
         }
         else
         {
-            soundClip = ResourceManager.GetSoundClip(SoundDirectoryType.UIEffect, audioFileName);
+            soundClip = GetSoundClip(SoundDirectoryType.UIEffect, audioFileName);
         }
 
         // As in the interface effect path, the time scale ends at the configured value, not at the
@@ -870,7 +889,7 @@ public class SoundManager : MonoBehaviour
 
     public static void PlaySFXOfCreature(string soundName, GameObject soundOwner)
     {
-        AudioClip soundClip = ResourceManager.GetSoundClip(SoundDirectoryType.SFXOfCommon, soundName);
+        AudioClip soundClip = GetSoundClip(SoundDirectoryType.SFXOfCommon, soundName);
 
         PlaySFX(soundClip, soundOwner, false);
     }
@@ -900,15 +919,15 @@ public class SoundManager : MonoBehaviour
 
         if (instance.isDefineSound(audioFileName))
         {
-            soundClip = ResourceManager.GetSoundClip(SoundDirectoryType.UIEffectDefine, audioFileName);
+            soundClip = GetSoundClip(SoundDirectoryType.UIEffectDefine, audioFileName);
         }
         else if(type == UISoundType.CoocooBoxRewardIconPositioning || type == UISoundType.DefenseGetGoldInGame)
         {
-            soundClip = ResourceManager.GetSoundClip(SoundDirectoryType.SFXOfCommon, audioFileName);
+            soundClip = GetSoundClip(SoundDirectoryType.SFXOfCommon, audioFileName);
         }
         else
         {
-            soundClip = ResourceManager.GetSoundClip(SoundDirectoryType.UIEffect, audioFileName);
+            soundClip = GetSoundClip(SoundDirectoryType.UIEffect, audioFileName);
         }
 
         PlaySFXForStop(soundClip, effectOwner, false);
@@ -968,7 +987,7 @@ public class SoundManager : MonoBehaviour
         // needs the matching asset renamed too.
         string audioFileName = soundType.ToString();
 
-        AudioClip soundClip = ResourceManager.GetSoundClip(SoundDirectoryType.SFXOfCommon, audioFileName);
+        AudioClip soundClip = GetSoundClip(SoundDirectoryType.SFXOfCommon, audioFileName);
 
         if (soundClip == null)
         {

@@ -1,5 +1,5 @@
 /// <summary>
-/// AllClose is 0; values run to 18 in declaration order.
+/// AllClose is 0; values run to 22 in declaration order.
 /// </summary>
 public enum TutorialGUIRes : byte
 {
@@ -21,5 +21,9 @@ public enum TutorialGUIRes : byte
 	TutorialLordResultRewardGUI,
 	TutorialSystemMessage,
 	TutorialKeepButton,
-	TutorialSkipButton
+	TutorialSkipButton,
+	GridTutorial,
+	directHandGui,
+	directHandGui3,
+	handPointerSmallGui
 }
