@@ -19,7 +19,7 @@ public class DungeonGUIManager : MonoBehaviour
 	private TweenPosition uiLordCharacter;
 
 	/// The clear direction on screen while it waits for the player's touch; the back key waits too.
-	public GameObject waitForTouchGameObject;
+	public GameObject waitForTouchGameObject { get; private set; }
 
 	/// Whether the region of the stage being played was clear when it started; a region cleared
 	/// by the stage gets its clear direction on the world map.

@@ -2768,6 +2768,9 @@ public class ResourceManager : MonoBehaviour
 		case TutorialGUIRes.DirectDestMark:         path = "DirectDestMark"; break;
 		case TutorialGUIRes.TutorialLordResultRewardGUI: path = "TutorialLordResultRewardGUI"; break;
 		case TutorialGUIRes.TutorialSystemMessage: path = "TutorialClearMessage"; break;
+		case TutorialGUIRes.directHandGui:			path = "directHandGui"; break;
+		case TutorialGUIRes.directHandGui3:			path = "directHandGui3"; break;
+		case TutorialGUIRes.handPointerSmallGui:	path = "handPointerSmallGui"; break;
 		}
 
 		return path;
