@@ -36,6 +36,14 @@ public class InventorySoulGearData : InventoryDataBase
 		return _instanceId == item.instanceId;
 	}
 	
+	/// <summary>
+	/// The creature wearing this gear; -1 when it is taken off.
+	/// </summary>
+	public void SetEquipCreature(long creatureInstanceID)
+	{
+		this._creatureInstanceID = creatureInstanceID;
+	}
+
 	public void CopyData(SoulGearInfo info)
 	{
 		this._dataId = DataFunc.ConvertHexU32(info.sg_code);

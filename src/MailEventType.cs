@@ -5,4 +5,6 @@ public enum MailEventType
 {
 	GetAllMail,
 	GetMail,
+	UpdateMailCount,
+	UpdateMailList,
 }

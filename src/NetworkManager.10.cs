@@ -205,7 +205,8 @@ public partial class NetworkManager : MonoBehaviour
 
 		LordUser lordUser = LordUserManager.instance.lordUser;
 		GameStatistics.instance.Gold("장비 초월", r.left_gold - lordUser.gold);
-		lordUser.SetGold(r.left_gold, r.left_cash_gold);
+		lordUser.gold = r.left_gold;
+		lordUser.cashGold = r.left_cash_gold;
 		EventGenerator.instance.UpdateLordInfo(LordFlag.Gold);
 
 		// The material is either another equipment (used up) or an item (count updated).
@@ -309,9 +310,20 @@ public partial class NetworkManager : MonoBehaviour
 			return;
 		}
 
-		// The reply carries no data: the soul gear is moved onto the creature named in the request.
+		// The reply carries no data: the soul gear is moved from its wearer (if any) onto the
+		// creature named in the request; crs_idx -1 takes it off.
 		InventorySoulGearData soulGearData = InventorySoulGearManager.instance.GetItem(p.sg_idx);
+		InventoryCreatureData oldWearer = InventoryCreatureManager.instance.GetItem(soulGearData.creatureInstanceID);
+		if (oldWearer != null)
+		{
+			oldWearer.UnsetSoulGear(p.sg_idx);
+		}
 		soulGearData.SetEquipCreature(p.crs_idx);
+		InventoryCreatureData newWearer = InventoryCreatureManager.instance.GetItem(p.crs_idx);
+		if (newWearer != null)
+		{
+			newWearer.SetSoulGear(soulGearData);
+		}
 		AttackTeamManager.instance.ReCreateMember(p.crs_idx);
 		EventGenerator.instance.UpdateInventoryCreature(CreatureInventoryEventType.UpdateSoulGearEquip, p.crs_idx, true);
 	}
@@ -363,11 +375,7 @@ public partial class NetworkManager : MonoBehaviour
 		if (r.ERROR != ErrorCode.None)
 		{
 			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
-			return;
 		}
-
-		// The name is free: the nickname window goes on to create the account with it.
-		EventGenerator.instance.UpdateGUI(GUIEventType.CheckNickNameSucceeded, WindowType.CreateNickname);
 	}
 
 	/// <summary>
@@ -670,12 +678,12 @@ public partial class NetworkManager : MonoBehaviour
 			return;
 		}
 
-		MailBox mailBox = MailManager.instance.GetMailBox((MailKind)p.mail_kind);
+		MailBox mailBox = MailManager.instance.GetMailBox(p.m_kind);
 		foreach (Mail mail in r.mails)
 		{
 			mailBox.AddMail(new MailInfo(mail));
 		}
-		EventGenerator.instance.UpdateMail(MailEventType.UpdateMailList, p.mail_kind);
+		EventGenerator.instance.UpdateMail(MailEventType.UpdateMailList, (long)p.m_kind);
 	}
 
 	#endregion
@@ -774,7 +782,9 @@ public partial class NetworkManager : MonoBehaviour
 			return;
 		}
 
-		FriendManager.instance.RequestAddFriend(p.req_lord_idx);
+		// FriendManager.RequestAddFriend kept the asked lord's name for this notice.
+		string message = string.Format(StringTableManager.GetString(ClientMessage.FriendRequestComplete), FriendManager.instance.askBeFriendName);
+		AlarmManager.instance.AlarmClientMessage(message);
 		EventGenerator.instance.UpdateFriend(FriendEventType.RequestBeFriend, p.req_lord_idx);
 	}
 
@@ -1066,7 +1076,7 @@ public partial class NetworkManager : MonoBehaviour
 		}
 
 		LordUserManager.instance.lordUser.friendShipPoint = r.left_fp;
-		EventGenerator.instance.UpdateLordInfo(LordFlag.FriendShipPoint);
+		EventGenerator.instance.UpdateLordInfo(LordFlag.All);
 		ExpeditionManager.instance.UpdateExpedition(r.expedition);
 		EventGenerator.instance.UpdateExpeditionEvent(ExpeditionEvent.Start, p.slot_pos);
 	}
@@ -1146,8 +1156,8 @@ public partial class NetworkManager : MonoBehaviour
 			return;
 		}
 
-		LordUserManager.instance.lordUser.line = p.line;
-		EventGenerator.instance.UpdateLordInfo(LordFlag.Line);
+		LordUserManager.instance.lordUser.myWord = p.line;
+		EventGenerator.instance.UpdateLordInfo(LordFlag.All);
 	}
 	#endregion
 

@@ -1399,11 +1399,7 @@ public partial class NetworkManager : MonoBehaviour {
 		if (r.ERROR != ErrorCode.None)
 		{
 			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
-			return;
 		}
-
-		LaboratoryManager.instance.UpdateToolInfo(r.info);
-		EventGenerator.instance.UpdateLaboratoryOpenComplete();
 	}
 
 	bool SendGetLaboratoryInfoForRefresh()
@@ -1422,11 +1418,7 @@ public partial class NetworkManager : MonoBehaviour {
 		if (r.ERROR != ErrorCode.None)
 		{
 			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
-			return;
 		}
-
-		LaboratoryManager.instance.UpdateToolInfo(r.info);
-		EventGenerator.instance.UpdateLordInfo(LordFlag.Laboratory);
 	}
 	
 	/// <summary>
@@ -1456,9 +1448,7 @@ public partial class NetworkManager : MonoBehaviour {
 		}
 
 		ApplyLordInfo(r.lord_info);
-		LaboratoryManager.instance.UpdateToolInfo(r.info, r.multiple);
 		UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
-		EventGenerator.instance.UpdateLordInfo(LordFlag.Laboratory);
 	}
 
 	/// <summary>
@@ -1486,9 +1476,7 @@ public partial class NetworkManager : MonoBehaviour {
 		}
 
 		ApplyLordInfo(r.lord_info);
-		LaboratoryManager.instance.UpdateToolInfo(r.info, r.multiple);
 		UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
-		EventGenerator.instance.UpdateLordInfo(LordFlag.Laboratory);
 	}
 
 	/// <summary>
@@ -1516,9 +1504,7 @@ public partial class NetworkManager : MonoBehaviour {
 		}
 
 		ApplyLordInfo(r.lord_info);
-		LaboratoryManager.instance.UpdateToolInfo(r.info, r.multiple);
 		UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
-		EventGenerator.instance.UpdateLordInfo(LordFlag.Laboratory);
 	}
 
 	#endregion
@@ -1555,7 +1541,6 @@ public partial class NetworkManager : MonoBehaviour {
 		}
 
 		ApplyLordInfo(r.lord_info);
-		LaboratoryManager.instance.UpdateToolInfo(r.lab_info);
 		if (r.item != null) InventoryItemManager.instance.UpdateItem(r.item);
 		if (r.reward_genes != null) GeneDataManager.instance.UpdateGene(r.reward_genes);
 		if (r.reward_creature != null)
@@ -1566,7 +1551,6 @@ public partial class NetworkManager : MonoBehaviour {
 			RewardPopupManager.instance.PlayReward();
 		}
 		UpdateAchievements(null, false, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
-		EventGenerator.instance.UpdateLordInfo(LordFlag.Laboratory);
 	}
 	
 	/// <summary>
@@ -1597,7 +1581,6 @@ public partial class NetworkManager : MonoBehaviour {
 		}
 
 		ApplyLordInfo(r.lord_info);
-		LaboratoryManager.instance.UpdateToolInfo(r.lab_info);
 		if (r.item != null) InventoryItemManager.instance.UpdateItem(r.item);
 		if (r.reward_genes != null) GeneDataManager.instance.UpdateGene(r.reward_genes);
 		if (r.reward_creature != null)
@@ -1608,7 +1591,6 @@ public partial class NetworkManager : MonoBehaviour {
 			RewardPopupManager.instance.PlayReward();
 		}
 		UpdateAchievements(null, false, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
-		EventGenerator.instance.UpdateLordInfo(LordFlag.Laboratory);
 	}
 
 	#endregion

@@ -746,7 +746,8 @@ public partial class NetworkManager : MonoBehaviour
 
         LordUser lordUser = LordUserManager.instance.lordUser;
         GameStatistics.instance.Gold("경험치 합성", r.left_gold - lordUser.gold);
-        lordUser.SetGold(r.left_gold, r.left_cash_gold);
+        lordUser.gold = r.left_gold;
+        lordUser.cashGold = r.left_cash_gold;
         EventGenerator.instance.UpdateLordInfo(LordFlag.Gold);
 
         InventoryCreatureData creatureData = InventoryCreatureManager.instance.GetItem(p.origin_idx);
@@ -1032,7 +1033,8 @@ public partial class NetworkManager : MonoBehaviour
 
         LordUser lordUser = LordUserManager.instance.lordUser;
         GameStatistics.instance.Gold("장비 강화", r.left_gold - lordUser.gold);
-        lordUser.SetGold(r.left_gold, r.left_cash_gold);
+        lordUser.gold = r.left_gold;
+        lordUser.cashGold = r.left_cash_gold;
         if (r.event_coin != null)
         {
             lordUser.SetEventCoin(r.event_coin.ecoin_code, r.event_coin.ecoin_count);
@@ -1069,7 +1071,8 @@ public partial class NetworkManager : MonoBehaviour
 
         LordUser lordUser = LordUserManager.instance.lordUser;
         GameStatistics.instance.Gold("장비 강화", r.left_gold - lordUser.gold);
-        lordUser.SetGold(r.left_gold, r.left_cash_gold);
+        lordUser.gold = r.left_gold;
+        lordUser.cashGold = r.left_cash_gold;
         if (r.event_coin != null)
         {
             lordUser.SetEventCoin(r.event_coin.ecoin_code, r.event_coin.ecoin_count);

@@ -59,10 +59,7 @@ public partial class NetworkManager : MonoBehaviour
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
-            return;
         }
-
-        EventGenerator.instance.UpdateGameAgreement(GameAgreementEvent.Agreed);
     }
 
     public bool SendChangeNickName(string shopCode, string nickName)
@@ -88,7 +85,7 @@ public partial class NetworkManager : MonoBehaviour
 
         OnUpdateShopBuy(p.shop_code, r, false, false);
         LordUserManager.instance.lordUser.nickName = p.nick_name;
-        EventGenerator.instance.UpdateLordInfo(LordFlag.NickName);
+        EventGenerator.instance.UpdateLordInfo(LordFlag.All);
     }
 
     public bool SendGetEventCoinEvent()
@@ -537,7 +534,12 @@ public partial class NetworkManager : MonoBehaviour
             return;
         }
 
-        GameConfig.instance.isOpenCoupon = r.is_open;
+        // The coupon row of the option window's misc tab shows only while the server opens it.
+        OptionMiscTabPage miscTabPage = FindObjectOfType<OptionMiscTabPage>();
+        if (miscTabPage != null)
+        {
+            miscTabPage.EnableCouponMenu(r.is_open);
+        }
     }
 
     public bool SendLevelupPackageRewardRequest(int level)
@@ -558,7 +560,14 @@ public partial class NetworkManager : MonoBehaviour
             return;
         }
 
-        LordUserManager.instance.lordUser.levelupBonus = r.levelup_bonus;
+        // The reply lists every level whose package reward is now received.
+        if (r.levelup_bonus != null)
+        {
+            foreach (int level in r.levelup_bonus)
+            {
+                LordUserManager.instance.lordUser.SetLevelupPackageRewardReceived(level);
+            }
+        }
         EventGenerator.instance.UpdateLevelUpPackageMenuNotify();
     }
     public bool SendSweep(DungeonData dgData, int activeTeamIndex, long[] attackTeams, int sweepCount)
@@ -575,15 +584,23 @@ public partial class NetworkManager : MonoBehaviour
 
     private void OnSweepResult(string postString, string responseString)
     {
-        Packet_DUNGEON_SWEEP p = UtilFunc.JsonDeserialize<Packet_DUNGEON_SWEEP>(postString);
-        Result_DUNGEON_SWEEP r = ParseRecievePacket<Result_DUNGEON_SWEEP>(p, responseString);
+        // The sweep packet and its reply are TOG or normal dungeon types after the dungeon the
+        // request was made for.
+        Packet_SWEEP p = DungeonSweepPackgetFactory.instance.restoreSendPacket(postString);
+        Result_SWEEP r = DungeonSweepPackgetFactory.instance.createResultPacket(p, responseString);
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
             return;
         }
 
-        RepeatPlayManager.instance.SetSweepResult(r);
+        // The spent sweep tickets, then the rewards of the swept runs as a won game's.
+        if (r.update_item != null)
+        {
+            InventoryItemManager.instance.UpdateItem(r.update_item);
+        }
+        ExceuteDungeonReward(null, r, true, false);
+        SweepPlayManager.instance.OnSweepComplete(LordUserManager.instance.dungeonServerReward);
     }
 
     public bool SendRecommendHero(int dungeonID)
@@ -658,16 +675,16 @@ public partial class NetworkManager : MonoBehaviour
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
-            networkContentHelper.ProcessLogin();
             return;
         }
 
-        if (r.is_update)
+        // The main lobby asked for the table when it opened; its side buttons show by the rows'
+        // dates against the server time.
+        MainLobbyGUI mainLobby = GUIManager.instance.GetWindow(WindowType.MainLobby) as MainLobbyGUI;
+        if (mainLobby != null)
         {
-            SideMenuControlManager.instance.UpdateData(r.system_side_menu_control, r.local_time);
-    SideMenuControlManager.instance.SaveDataCache();
+            mainLobby.OnUpdateLobbyButtons(r.system_side_menu_control, r.local_time);
         }
-        networkContentHelper.ProcessLogin();
     }
 
     public bool SendGetRecommendEquipmentInfo()
