@@ -1868,6 +1868,7 @@ public partial class NetworkManager : MonoBehaviour
 		if (r.ERROR != ErrorCode.None)
 		{
 			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			networkContentHelper.ProcessLogin();
 			return;
 		}
 
@@ -1878,6 +1879,7 @@ public partial class NetworkManager : MonoBehaviour
 		}
 		ShopManager.instance.shopTimeIdx = r.shop_time_idx;
 		EventGenerator.instance.UpdateShopOpenComplete();
+		networkContentHelper.ProcessLogin();
 	}
 
 	#endregion		

@@ -35,11 +35,13 @@ public partial class NetworkManager : MonoBehaviour {
 		if (r.ERROR != ErrorCode.None)
 		{
 			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			networkContentHelper.ProcessLogin();
 			return;
 		}
 
 		// The schedule itself is read by AchievementEventManager from the raw reply.
 		AchievementEventManager.instance.UpdateScheduleData(responseString);
+		networkContentHelper.ProcessLogin();
 	}
 
 	/// <summary>
@@ -1400,6 +1402,7 @@ public partial class NetworkManager : MonoBehaviour {
 		{
 			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
 		}
+		networkContentHelper.ProcessLogin();
 	}
 
 	bool SendGetLaboratoryInfoForRefresh()
@@ -1617,10 +1620,23 @@ public partial class NetworkManager : MonoBehaviour {
 		if (r.ERROR != ErrorCode.None)
 		{
 			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			networkContentHelper.ProcessLogin();
 			return;
 		}
 
-		PVPManager.instance.SetDimensionHeroes(r.my_heroes);
+		// The stats come in the order of the dimension team's slots, as the game result sends them.
+		if (r.my_heroes != null)
+		{
+			for (int i = 0; i < r.my_heroes.Count; i++)
+			{
+				InventoryCreatureData creatureData = DimensionBreakManager.instance.myDimensionTeam.GetCreatureDataAt(i);
+				if (creatureData != null)
+				{
+					creatureData.SetDimensionStat(r.my_heroes[i]);
+				}
+			}
+		}
+		networkContentHelper.ProcessLogin();
 	}
 
 	/// <summary>
@@ -1653,7 +1669,11 @@ public partial class NetworkManager : MonoBehaviour {
 			return;
 		}
 
-		PVPManager.instance.SetDimensionPotionCount(r.potion_count);
+		// A restart spends a potion; the recovery timer runs on.
+		Result_UPDATE_RESET_COUNT staminaInfo = new Result_UPDATE_RESET_COUNT();
+		staminaInfo.potion_count = r.potion_count;
+		staminaInfo.left_seconds = (int)DimensionBreakManager.instance.myDimensionStaminaInfo.GetUpdateRemainTime();
+		DimensionBreakManager.instance.SetMyDimensionStaminaInfo(staminaInfo);
 		EventGenerator.instance.UpdateDimensionBreakNetwork(DimensionBreakNetworkEventType.StartDimensionBreakSucceeded);
 	}
 
@@ -1689,7 +1709,7 @@ public partial class NetworkManager : MonoBehaviour {
 			return;
 		}
 
-		PVPManager.instance.SetDimensionStageMatching(r);
+		DimensionBreakManager.instance.SetDimensionStageMatching(r);
 		EventGenerator.instance.UpdateDimensionBreakNetwork(DimensionBreakNetworkEventType.StartDimensionBreakSucceeded);
 	}
 
@@ -1724,7 +1744,7 @@ public partial class NetworkManager : MonoBehaviour {
 		}
 
 		ApplyLordInfo(r.lord_info);
-		PVPManager.instance.SetDimensionStageMatching(r);
+		DimensionBreakManager.instance.SetDimensionStageMatching(r);
 		EventGenerator.instance.UpdateDimensionBreakNetwork(DimensionBreakNetworkEventType.RematchingCurrentStageSucceeded);
 	}
 
@@ -1754,7 +1774,6 @@ public partial class NetworkManager : MonoBehaviour {
 		}
 
 		OnUpdateShopBuy(p.shop_code, r, false, false);
-		SendReqDimensionStageRematching(PVPManager.instance.dimensionStageNo, PVPManager.instance.dimensionDungeonId, PVPManager.instance.GetDimensionBreakMatchingCP());
 	}
 
 	/// <summary>
@@ -1780,7 +1799,7 @@ public partial class NetworkManager : MonoBehaviour {
 			return;
 		}
 
-		PVPManager.instance.SetDimensionPotionCount(r.potion_count, r.left_seconds);
+		DimensionBreakManager.instance.SetMyDimensionStaminaInfo(r);
 		EventGenerator.instance.UpdateDimensionBreakNetwork(DimensionBreakNetworkEventType.UpdateDimensionStaminaSucceeded);
 	}
 

@@ -664,10 +664,12 @@ public partial class NetworkManager : MonoBehaviour {
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            networkContentHelper.ProcessLogin();
             return;
         }
 
         WorldBossRaidManager.instance.attackTeam = r.worldboss_attack_team;
+        networkContentHelper.ProcessLogin();
     }
 
     public bool SendSetWorldBossRaidTeam(long[] attackTeams)

@@ -649,10 +649,12 @@ public partial class NetworkManager : MonoBehaviour
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            networkContentHelper.ProcessLogin();
             return;
         }
 
         ShopManager.instance.SetShopEvent(r.first_event, r.lord_shop_event);
+        networkContentHelper.ProcessLogin();
     }
 
     public bool SendGetSideMenuControlTable()
@@ -754,10 +756,12 @@ public partial class NetworkManager : MonoBehaviour
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            networkContentHelper.ProcessLogin();
             return;
         }
 
         PresetTeamManager.instance.UpdateServerData(r.preset_info);
+        networkContentHelper.ProcessLogin();
     }
 
     public bool SendSetPresetInfo(int presetIndex, long[] members)
@@ -916,10 +920,12 @@ public partial class NetworkManager : MonoBehaviour
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            networkContentHelper.ProcessLogin();
             return;
         }
 
         WorldBossPresetTeamManager.instance.UpdateServerData(r.preset_info);
+        networkContentHelper.ProcessLogin();
     }
 
     public bool SendSetWorldBossPresetInfo(int presetIndex, long[] members)
@@ -1007,15 +1013,33 @@ public partial class NetworkManager : MonoBehaviour
     private void OnGetBuffEventInfo(string postString, string responseString)
     {
         Packet_REQ_BUFF_EVENT p = UtilFunc.JsonDeserialize<Packet_REQ_BUFF_EVENT>(postString);
-        ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+        Result_REQ_BUFF_EVENT r = ParseRecievePacket<Result_REQ_BUFF_EVENT>(p, responseString);
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            networkContentHelper.ProcessLogin();
             return;
         }
 
-        // The reply's data is read by the event's manager from the raw reply.
-        EventManager.instance.UpdateFromResponse(r.CMD, responseString);
+        // A newer list replaces the saved one; otherwise the saved list is current.
+        if (r.is_update)
+        {
+            EventManager.instance.buffEvent.Clear();
+            if (r.buff_event_list != null)
+            {
+                foreach (BuffEvent buffEvent in r.buff_event_list)
+                {
+                    EventManager.instance.AddBuffEvent(buffEvent);
+                }
+            }
+            EventManager.instance.buffEventTableIdx = r.idx;
+            EventManager.instance.SaveBuffEventDataCache();
+        }
+        else
+        {
+            EventManager.instance.LoadBuffEventDataCache();
+        }
+        networkContentHelper.ProcessLogin();
     }
 
     public bool SendGetAttendanceMissionList()
@@ -1032,11 +1056,8 @@ public partial class NetworkManager : MonoBehaviour
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
-            return;
         }
-
-        // The reply's data is read by the event's manager from the raw reply.
-        EventManager.instance.UpdateFromResponse(r.CMD, responseString);
+        networkContentHelper.ProcessLogin();
     }
 
     public bool SendGetAttendanceMissionReward(int eventId, int eacv_code)
@@ -1055,11 +1076,7 @@ public partial class NetworkManager : MonoBehaviour
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
-            return;
         }
-
-        // The reply's data is read by the event's manager from the raw reply.
-        EventManager.instance.UpdateFromResponse(r.CMD, responseString);
     }
 
     public bool SendGetAttendanceMissionRewardFinal(int eventId, int reward_choice)
@@ -1078,11 +1095,7 @@ public partial class NetworkManager : MonoBehaviour
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
-            return;
         }
-
-        // The reply's data is read by the event's manager from the raw reply.
-        EventManager.instance.UpdateFromResponse(r.CMD, responseString);
     }
 
     public bool SendAttendanceMissionSetChoice(int eventId, int rewardId)
@@ -1101,11 +1114,7 @@ public partial class NetworkManager : MonoBehaviour
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
-            return;
         }
-
-        // The reply's data is read by the event's manager from the raw reply.
-        EventManager.instance.UpdateFromResponse(r.CMD, responseString);
     }
 
     public bool SendAttendanceMissionGetChoice(int eventId)
@@ -1123,11 +1132,7 @@ public partial class NetworkManager : MonoBehaviour
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
-            return;
         }
-
-        // The reply's data is read by the event's manager from the raw reply.
-        EventManager.instance.UpdateFromResponse(r.CMD, responseString);
     }
 
     public bool SendOnlineEventData()
@@ -1140,15 +1145,27 @@ public partial class NetworkManager : MonoBehaviour
     private void OnOnlineEventData(string postString, string responseString)
     {
         Packet_REQ_ONLINE_EVENT_DATA p = UtilFunc.JsonDeserialize<Packet_REQ_ONLINE_EVENT_DATA>(postString);
-        ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+        Result_REQ_ONLINE_EVENT_DATA r = ParseRecievePacket<Result_REQ_ONLINE_EVENT_DATA>(p, responseString);
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            networkContentHelper.ProcessLogin();
             return;
         }
 
-        // The reply's data is read by the event's manager from the raw reply.
-        EventManager.instance.UpdateFromResponse(r.CMD, responseString);
+        // Today's online time counts on from the server's figure; the taken rewards are listed anew.
+        LordUser lordUser = LordUserManager.instance.lordUser;
+        lordUser.ClearOnlineRewardInfo();
+        if (r.reward_list != null)
+        {
+            foreach (OnlineRewardInfo rewardInfo in r.reward_list)
+            {
+                lordUser.UpdateOnlineReward(rewardInfo);
+            }
+        }
+        lordUser.remainOnlineTime = r.online_seconds;
+        lordUser.isWorkingOnlineTime = true;
+        networkContentHelper.ProcessLogin();
     }
 
     public bool SendOnlineEventReward(int rewardTime)
@@ -1162,15 +1179,27 @@ public partial class NetworkManager : MonoBehaviour
     private void OnOnlineEventReward(string postString, string responseString)
     {
         Packet_REQ_ONLINE_EVENT_REWARD p = UtilFunc.JsonDeserialize<Packet_REQ_ONLINE_EVENT_REWARD>(postString);
-        ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+        Result_REQ_ONLINE_EVENT_REWARD r = ParseRecievePacket<Result_REQ_ONLINE_EVENT_REWARD>(p, responseString);
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
             return;
         }
 
-        // The reply's data is read by the event's manager from the raw reply.
-        EventManager.instance.UpdateFromResponse(r.CMD, responseString);
+        ApplyLordInfo(r.lord_info);
+        if (r.item_list != null)
+        {
+            foreach (ItemInfo item in r.item_list)
+            {
+                InventoryItemManager.instance.UpdateItem(item);
+            }
+        }
+        // The online window and its rows mark the taken time.
+        int rewardTime = LordUserManager.instance.lordUser.UpdateOnlineReward(r.online_reward);
+        if (Global.IsValidValue(rewardTime))
+        {
+            EventGenerator.instance.OnlineRewardEvent(OnlineRewardEvent.Reward, rewardTime);
+        }
     }
 
     public bool SendAskGetBingoView(int eventId)

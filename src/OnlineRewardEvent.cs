@@ -3,5 +3,5 @@ public enum OnlineRewardEvent
 	/// <summary>
 	/// This is the only member, so it is also the default value.
 	/// </summary>
-	GetReward = 0
+	Reward = 0
 }
