@@ -3,4 +3,7 @@
 /// </summary>
 public enum AchievementNetworkEventType
 {
+	GetAchievementsSucceeded,
+	GetAchievementsFailed,
+	UpdateDailyAchievementsSucceeded,
 }

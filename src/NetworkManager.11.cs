@@ -1087,7 +1087,7 @@ public partial class NetworkManager : MonoBehaviour {
 
 		// The coupon's goods arrive by mail.
 		EventGenerator.instance.UpdateMenuNotify(MenuNotifyType.MailNewRewardGet, true);
-		AlarmManager.instance.AlarmClientMessage(StringTableManager.GetString(UIText.CouponSuccess));
+		AlarmManager.instance.AlarmClientMessage(ClientMessage.CouponRecieveResultDesc);
 	}
 
 	#endregion
@@ -1242,7 +1242,8 @@ public partial class NetworkManager : MonoBehaviour {
         }
 
         AchievementManager.instance.UpdateAchievements(r.achieve_point, r.achieve_list);
-        SendGetPermanentAchievements((int)AchievementType.Normal);
+        // Tab 0 is the whole permanent list, as at login.
+        SendGetPermanentAchievements(0);
     }
 
 	/// <summary>

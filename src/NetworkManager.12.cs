@@ -123,7 +123,7 @@ public partial class NetworkManager : MonoBehaviour {
 			return;
 		}
 
-		VisitManager.instance.SetVisitGuild(r.guild_info, r.guild_member);
+		GuildSystemManager.instance.SetVisitGuildInfo(new GuildCustomInfo(r.guild_info, GuildVisitType.Visitor));
 		EventGenerator.instance.UpdateGuildEvent(GuildEventType.VisitGuild);
 	}
 	#endregion
@@ -148,7 +148,7 @@ public partial class NetworkManager : MonoBehaviour {
 			return;
 		}
 
-		VisitManager.instance.SetVisitGuild(r.guild_info, r.guild_member);
+		GuildSystemManager.instance.SetVisitGuildInfo(new GuildCustomInfo(r.guild_info, GuildVisitType.Visitor));
 		EventGenerator.instance.UpdateGuildEvent(GuildEventType.VisitGuild);
 	}
 	#endregion
@@ -206,7 +206,8 @@ public partial class NetworkManager : MonoBehaviour {
 			return;
 		}
 
-		VisitManager.instance.SetVisitGuild(r.guild_info, null);
+		// Kept as the asked lord's visitor guild until the visit is made.
+		VisitManager.instance.SetVisitMemberGuildInfo(p.selected_lord_idx, r.guild_info);
 		EventGenerator.instance.UpdateGuildEvent(GuildEventType.VisitGuild);
 	}
 
@@ -220,7 +221,8 @@ public partial class NetworkManager : MonoBehaviour {
 			return;
 		}
 
-		VisitManager.instance.SetVisitGuild(r.guild_info, null);
+		// Kept as the asked lord's visitor guild until the visit is made.
+		VisitManager.instance.SetVisitMemberGuildInfo(p.selected_lord_idx, r.guild_info);
 		EventGenerator.instance.UpdateGuildEvent(GuildEventType.VisitGuild);
 	}
 	#endregion
@@ -920,7 +922,8 @@ public partial class NetworkManager : MonoBehaviour {
 
         WorldBossRaidManager.instance.SetMyInfo(r.has_cycle_reward, r.total_count);
         WorldBossRaidManager.instance.UpdateTrophy(r.trophy_update_arr);
-        EventGenerator.instance.UpdateGUI(GUIEventType.Open, WindowType.WorldBossLobby);
+        EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.WorldBossLobby);
+        GUIManager.instance.OpenWindow(WindowType.WorldBossLobby);
     }
 
     public bool SendGetContributeActivityResult(int cycleNo, int index)

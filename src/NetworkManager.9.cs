@@ -804,7 +804,7 @@ public partial class NetworkManager : MonoBehaviour
         {
             AttackTeamManager.instance.SetMember(i / 5, i % 5, p.attack_teams[i]);
         }
-        EventGenerator.instance.UpdateAttackTeamSave(AttackTeamSaveKind.SaveTeam);
+        EventGenerator.instance.UpdateAttackTeamSave(AttackTeamSaveKind.MemeberSave);
     }
     // 퀵슬롯 전투팀 슬롯 정보 획득
     public bool SendGetAttackTeam()
@@ -1253,6 +1253,13 @@ public partial class NetworkManager : MonoBehaviour
         }
 
         ApplyLordInfo(r.lord_info);
+        // The result window's rows are read from the pieces, so they are taken before the pieces
+        // leave the inventory.
+        EquipmentDisAssemblyResult disAssemblyResult = ItemTransfromResultContainer.instance.equipmentDisAssemblyResult;
+        if (r.disassembles != null)
+        {
+            disAssemblyResult.SetDisAssemblyReward(r.disassembles);
+        }
         foreach (long equipmentID in p.equip_list)
         {
             InventoryEquipmentManager.instance.RemoveItem(equipmentID);
@@ -1264,9 +1271,27 @@ public partial class NetworkManager : MonoBehaviour
                 InventoryItemManager.instance.UpdateItem(item);
             }
         }
+        // Alchemy: the point item, the grade's set progress and the equipments it made.
+        if (r.alchemy != null)
+        {
+            if (r.alchemy.item != null)
+            {
+                InventoryItemManager.instance.UpdateItem(r.alchemy.item);
+            }
+            if (r.alchemy.set_equipments_count != null)
+            {
+                LordUserManager.instance.lordUser.SetAlcemySetCount(r.alchemy.set_equipments_count.grade, r.alchemy.set_equipments_count.current_count);
+            }
+            if (r.alchemy.equipments != null)
+            {
+                foreach (EquipmentInfo equipment in r.alchemy.equipments)
+                {
+                    InventoryEquipmentManager.instance.AddItem(new InventoryEquipmentData(equipment));
+                    disAssemblyResult.AddRewardEquipment(equipment.equip_idx);
+                }
+            }
+        }
         UpdateEquipBooks(r.equip_books);
-        // The disassembly result window reads the rewards and the alchemy state kept here.
-        ItemTransfromResultContainer.instance.SetDisassembleResult(r.disassembles, r.alchemy);
         EventGenerator.instance.UpdateEquipInventory(EquipInventoryEventType.DisAssembly);
     }
 
