@@ -3,4 +3,6 @@
 /// </summary>
 public enum GuildRaidRankEventType
 {
+	MemberRanking,
+	GuildRanking,
 }

@@ -758,7 +758,7 @@ public partial class NetworkManager : MonoBehaviour {
 			return;
 		}
 
-		DungeonBoardManager.instance.SetContents(p.board_code, r.top_list, r.board_list, p.next_board_idx > 0);
+		DungeonBoardManager.instance.SetContents(p.dg_code, r.top_list, r.board_list, p.board_idx > 0);
 		EventGenerator.instance.UpdateDungeonBoardNetwork(BoardNetworkEventType.ReadBoardContentsSucceeded);
 	}
 	
@@ -854,7 +854,7 @@ public partial class NetworkManager : MonoBehaviour {
 			return;
 		}
 
-		DungeonBoardManager.instance.SetContents(p.board_code, null, r.board_list, false);
+		DungeonBoardManager.instance.SetContents(p.dg_code, null, r.board_list, false);
 		EventGenerator.instance.UpdateDungeonBoardNetwork(BoardNetworkEventType.RegisterBoardContentSucceeded);
 	}
 	
@@ -885,7 +885,7 @@ public partial class NetworkManager : MonoBehaviour {
 			return;
 		}
 
-		DungeonBoardManager.instance.SetContents(p.board_code, null, r.board_list, false);
+		DungeonBoardManager.instance.SetContents(p.dg_code, null, r.board_list, false);
 		EventGenerator.instance.UpdateDungeonBoardNetwork(BoardNetworkEventType.DeleteBoardContentSucceeded);
 	}
 	
@@ -924,7 +924,7 @@ public partial class NetworkManager : MonoBehaviour {
 			return;
 		}
 
-		DungeonBoardManager.instance.SetContents(p.board_code, r.top_list, r.board_list, p.next_board_idx > 0);
+		DungeonBoardManager.instance.SetContents(p.dg_code, r.top_list, r.board_list, p.board_idx > 0);
 		EventGenerator.instance.UpdateDungeonBoardNetwork(BoardNetworkEventType.ReadBoardContentsSucceeded);
 	}
 	
@@ -1020,7 +1020,7 @@ public partial class NetworkManager : MonoBehaviour {
 			return;
 		}
 
-		DungeonBoardManager.instance.SetContents(p.board_code, null, r.board_list, false);
+		DungeonBoardManager.instance.SetContents(p.dg_code, null, r.board_list, false);
 		EventGenerator.instance.UpdateDungeonBoardNetwork(BoardNetworkEventType.RegisterBoardContentSucceeded);
 	}
 	
@@ -1051,7 +1051,7 @@ public partial class NetworkManager : MonoBehaviour {
 			return;
 		}
 
-		DungeonBoardManager.instance.SetContents(p.board_code, null, r.board_list, false);
+		DungeonBoardManager.instance.SetContents(p.dg_code, null, r.board_list, false);
 		EventGenerator.instance.UpdateDungeonBoardNetwork(BoardNetworkEventType.DeleteBoardContentSucceeded);
 	}
 

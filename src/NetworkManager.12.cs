@@ -27,7 +27,7 @@ public partial class NetworkManager : MonoBehaviour {
 		}
 
 		GuildSystemManager.instance.SetMyGuildInfo(r.guild_info, r.guild_member, r.attend_count, r.is_attand_reward);
-		EventGenerator.instance.UpdateGuildOpenLobby();
+		EventGenerator.instance.UpdateGuildOpenLobby(GuildSystemManager.instance.guildUserType);
 	}
 	#endregion
 
@@ -348,7 +348,7 @@ public partial class NetworkManager : MonoBehaviour {
 		}
 
 		GuildRaidManager.instance.SetMemberRanking(r.rank_list);
-		EventGenerator.instance.UpdateGuildRaidRankEvent();
+		EventGenerator.instance.UpdateGuildRaidRankEvent(GuildRaidRankEventType.MemberRanking);
 	}
 	#endregion
 
@@ -377,7 +377,7 @@ public partial class NetworkManager : MonoBehaviour {
 		}
 
 		GuildRaidManager.instance.SetGuildRanking(r.req_type, r.rank_list, r.last_rank_list);
-		EventGenerator.instance.UpdateGuildRaidRankEvent();
+		EventGenerator.instance.UpdateGuildRaidRankEvent(GuildRaidRankEventType.GuildRanking);
 	}
 	#endregion
 
@@ -696,7 +696,7 @@ public partial class NetworkManager : MonoBehaviour {
             return;
         }
 
-        WorldBossRaidManager.instance.SetAttackTeam(p.attack_teams);
+        WorldBossRaidManager.instance.SetAttackTeam(p.worldboss_attack_team);
     }
 
     public bool SendStartWorldBossRaid(string dungeonID)

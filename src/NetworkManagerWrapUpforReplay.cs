@@ -1713,7 +1713,7 @@ public partial class NetworkManager : MonoBehaviour
         }
 
         SendGetMyGuildReRequestInfomation();
-        EventGenerator.instance.UpdateGuildMasterRequestMember((GuildManageType)p.manage_type);
+        EventGenerator.instance.UpdateGuildMasterRequestMember((GuildManageType)p.manage_idx);
     }
 
     public bool SendRecommedInvitedMemberList()
@@ -1882,8 +1882,8 @@ public partial class NetworkManager : MonoBehaviour
             return;
         }
 
-        GuildSystemManager.instance.SetNotice(p.message);
-        EventGenerator.instance.UpdateGuildNotice((byte)p.manage_idx, p.message);
+        // The guild lobby shows the notice and hands it to GuildSystemManager.
+        EventGenerator.instance.UpdateGuildNotice((byte)p.manage_idx, p.guild_message);
     }
 
     #endregion

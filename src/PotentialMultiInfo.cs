@@ -1,5 +1,11 @@
+/// <summary>
+/// Ten rolled potentials of one slot, waiting for the player's pick: the creature, the roll's id
+/// (sent back with the pick) and the ten codes.
+/// </summary>
 public class PotentialMultiInfo
 {
+	public long crs_idx;
+	public long potential_multi_idx;
 	public int pt_no;
 	public int pt_phase;
 	public int pt_level;
