@@ -5,4 +5,5 @@ public enum GuildRaidEventType
 {
 	WhildCheckTime,
 	WrongDay,
+	UpdateRaidList,
 }

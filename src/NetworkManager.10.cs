@@ -968,12 +968,26 @@ public partial class NetworkManager : MonoBehaviour
 			return;
 		}
 
-		LordUserManager.instance.lordUser.SetHiredSoldier(r.hired_soldier_idx, r.hired_soldier_deck);
+		ApplyHiredSoldier(r.hired_soldier_idx, r.hired_soldier_deck);
 		UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, null, null, null, null);
 	}
 	#endregion
 
 	#region Mercenary
+
+	/// <summary>
+	/// The expedition's mercenary and its saved equipment deck, as the login reply sets them.
+	/// </summary>
+	private void ApplyHiredSoldier(long hiredSoldierIdx, List<HiredSoldierEquip> hiredSoldierDeck)
+	{
+		ExpeditionManager.instance.mercenaryID = hiredSoldierIdx;
+		ExpeditionManager.instance.savedEquipmentDatas.Clear();
+		if (hiredSoldierDeck != null)
+		{
+			ExpeditionManager.instance.savedEquipmentDatas = hiredSoldierDeck;
+		}
+		ExpeditionManager.instance.UpdateMercenary();
+	}
 
 	/// <summary>
 	/// 용병 리스트 조회
@@ -1002,7 +1016,7 @@ public partial class NetworkManager : MonoBehaviour
 			return;
 		}
 
-		LordUserManager.instance.lordUser.SetHiredSoldier(r.hired_soldier_idx, r.hired_soldier_deck);
+		ApplyHiredSoldier(r.hired_soldier_idx, r.hired_soldier_deck);
 		EventGenerator.instance.UpdateExpeditionEvent(ExpeditionEvent.GetMercenary, r.hired_soldier_idx);
 	}
 
@@ -1027,7 +1041,7 @@ public partial class NetworkManager : MonoBehaviour
 			return;
 		}
 
-		LordUserManager.instance.lordUser.SetHiredSoldier(r.hired_soldier_idx, r.hired_soldier_deck);
+		ApplyHiredSoldier(r.hired_soldier_idx, r.hired_soldier_deck);
 		UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, null, null, null, null);
 		EventGenerator.instance.UpdateExpeditionEvent(ExpeditionEvent.SetMercenary, r.hired_soldier_idx);
 	}
