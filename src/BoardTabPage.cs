@@ -140,7 +140,7 @@ public class BoardTabPage : WindowGUI
 		//update with 'index'.
 		if (index < _boardContentsCount)
 		{
-			BoardContent content = _ownerBoardGUI.boardContentManager.GetBoardContentAt(_boardCode, index);
+			BoardBaseContent content = _ownerBoardGUI.boardContentManager.GetBoardContentAt(_boardCode, index);
 
 			slotGUI.SetItemData(this, content);
 		}

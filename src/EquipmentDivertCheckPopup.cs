@@ -1,5 +1,5 @@
 using UnityEngine;
 
-public class EquipmentDivertCheckPopup : MonoBehaviour
+public class EquipmentDivertCheckPopup : EquipmentComposeCheckLogicBase
 {
 }

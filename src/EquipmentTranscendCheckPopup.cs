@@ -1,5 +1,5 @@
 using UnityEngine;
 
-public class EquipmentTranscendCheckPopup : MonoBehaviour
+public class EquipmentTranscendCheckPopup : EquipmentComposeCheckLogicBase
 {
 }

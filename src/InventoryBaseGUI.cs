@@ -1,5 +1,185 @@
+using System.Collections.Generic;
 using UnityEngine;
 
-public class InventoryBaseGUI : MonoBehaviour
+/// <summary>
+/// Base of the inventory windows: Init names the kind shown and how many may be picked,
+/// OpenInventory opens the window and lays out one portrait per owned entry, and the exit button
+/// goes back to the window the caller named.
+/// </summary>
+public class InventoryBaseGUI : WindowGUI
 {
+	[SerializeField]
+	protected Transform uiIconRoot;
+
+	[SerializeField]
+	protected UIScrollView uiScrollView;
+
+	[SerializeField]
+	protected UIButton uiExitButton;
+
+	[SerializeField]
+	protected UIButton uiConfirmButton;
+
+	protected InventoryKind inventoryKind;
+
+	protected int maxSelectCount;
+
+	protected readonly List<PortraitIconBase> portraits = new List<PortraitIconBase>();
+
+	protected readonly List<PortraitIconBase> selectedPortraits = new List<PortraitIconBase>();
+
+	protected override void Awake()
+	{
+		if (uiExitButton != null)
+			UIEventListener.Get(uiExitButton.gameObject).onClick += OnExitButton;
+		if (uiConfirmButton != null)
+			UIEventListener.Get(uiConfirmButton.gameObject).onClick += OnConfirmButton;
+	}
+
+	public virtual void Init(InventoryKind kind, int maxSelect)
+	{
+		inventoryKind = kind;
+		maxSelectCount = maxSelect;
+		selectedPortraits.Clear();
+	}
+
+	public virtual void OpenInventory()
+	{
+		OpenWindow();
+		RefreshList();
+	}
+
+	/// <summary>
+	/// The entries this window lists; the base lists the owned creatures or monsters by kind.
+	/// </summary>
+	protected virtual IEnumerable<InventoryDataBase> GetItems()
+	{
+		if (inventoryKind == InventoryKind.Monster)
+		{
+			foreach (InventoryMonsterData monster in InventoryMonsterManager.instance.monsterItems)
+				yield return monster;
+			yield break;
+		}
+		foreach (InventoryCreatureData creature in InventoryCreatureManager.instance.creatureItems)
+			yield return creature;
+	}
+
+	protected virtual PortraitIconBase GetIconPrefab(WidgetGUIPrefabs prefabs)
+	{
+		if (inventoryKind == InventoryKind.Monster)
+			return prefabs.monsterIconPrefab;
+		return prefabs.playerInvenIconPrefab;
+	}
+
+	/// <summary>
+	/// Rebuilds the portraits from the current inventory; selections are dropped.
+	/// </summary>
+	protected void RefreshList()
+	{
+		UtilFunc.DestroyChild(uiIconRoot);
+		portraits.Clear();
+		selectedPortraits.Clear();
+
+		WidgetGUIPrefabs prefabs = GUIManager.instance.GetWindow(WindowType.WidgetGUIPrefabs) as WidgetGUIPrefabs;
+		PortraitIconBase prefab = GetIconPrefab(prefabs);
+		foreach (InventoryDataBase item in GetItems())
+		{
+			PortraitIconBase icon = Instantiate(prefab) as PortraitIconBase;
+			UtilFunc.SetTransform(icon.gameObject, uiIconRoot, prefab.transform);
+			icon.UpdateDisplay(item);
+			icon.portraitIndex = portraits.Count;
+			icon.OnSelectPortraitEvent += OnSelectPortrait;
+			portraits.Add(icon);
+		}
+
+		if (uiScrollView != null)
+			uiScrollView.ResetPosition();
+	}
+
+	public PortraitIconBase GetPortraitAtId(long instanceId)
+	{
+		foreach (PortraitIconBase icon in portraits)
+		{
+			if (icon.curItem != null && icon.curItem.instanceId == instanceId)
+				return icon;
+		}
+		return null;
+	}
+
+	protected PortraitIconBase GetPortraitAtDataId(int dataId)
+	{
+		foreach (PortraitIconBase icon in portraits)
+		{
+			if (icon.dataID == dataId)
+				return icon;
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// Toggles the tapped portrait; with one pick allowed a new pick replaces the old one.
+	/// </summary>
+	protected virtual void OnSelectPortrait(PortraitIconBase icon)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		if (selectedPortraits.Contains(icon))
+		{
+			selectedPortraits.Remove(icon);
+			icon.UpdateDisplayAtSelect(false);
+			return;
+		}
+		if (maxSelectCount <= 1)
+		{
+			foreach (PortraitIconBase selected in selectedPortraits)
+				selected.UpdateDisplayAtSelect(false);
+			selectedPortraits.Clear();
+		}
+		else if (selectedPortraits.Count >= maxSelectCount)
+		{
+			return;
+		}
+		selectedPortraits.Add(icon);
+		icon.UpdateDisplayAtSelect(true);
+	}
+
+	protected virtual void OnConfirmButton(GameObject go)
+	{
+		OnExitButton(go);
+	}
+
+	/// <summary>
+	/// Closes the inventory and opens the window it goes back to; the base goes to the lobby.
+	/// </summary>
+	protected virtual void OnExitButton(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		CloseWindow();
+		GUIManager.instance.OpenWindow(WindowType.MainLobby);
+	}
+
+	/// <summary>
+	/// Registers the tutorial's target: the portrait of the given data id for a member pick,
+	/// otherwise the confirm or exit button.
+	/// </summary>
+	public void OnRegisterEventButton(TutorialEventButton eventBtn, Transform tutorialPanelTrans, TutorialUIBtnPhase uiType, int iconDataID)
+	{
+		GameObject target = null;
+		switch (uiType)
+		{
+			case TutorialUIBtnPhase.ConfirmAttackTeamSet:
+			case TutorialUIBtnPhase.ExpeditionPopupConfirmButton:
+			case TutorialUIBtnPhase.SoldierEnterDungeon:
+				target = uiConfirmButton != null ? uiConfirmButton.gameObject : null;
+				break;
+			case TutorialUIBtnPhase.ExitAttackTeamSet:
+				target = uiExitButton != null ? uiExitButton.gameObject : null;
+				break;
+			default:
+				PortraitIconBase icon = iconDataID > 0 ? GetPortraitAtDataId(iconDataID) : (portraits.Count > 0 ? portraits[0] : null);
+				target = icon != null ? icon.gameObject : null;
+				break;
+		}
+		if (target != null && target.activeSelf)
+			eventBtn.SetEventGameObject(target, target.transform.parent, -1, true, true);
+	}
 }

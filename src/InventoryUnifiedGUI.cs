@@ -1,5 +1,21 @@
 using UnityEngine;
 
-public class InventoryUnifiedGUI : WindowGUI
+/// <summary>
+/// Unified inventory (monsters and the other kinds by Init); goes back to the menu it was opened
+/// from.
+/// </summary>
+public class InventoryUnifiedGUI : InventoryBaseGUI
 {
+	private MonsterInventoryTransferMenuType backMenu;
+
+	public void SetBackMenu(MonsterInventoryTransferMenuType menuType)
+	{
+		backMenu = menuType;
+	}
+
+	protected override void OnExitButton(GameObject go)
+	{
+		if (backMenu == MonsterInventoryTransferMenuType.MonsterInventoryToLobby)
+			base.OnExitButton(go);
+	}
 }

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -84,7 +85,7 @@ public class LordMasteryIcon : MonoBehaviour
 	{
 		uiRoute.SetActive(false);
 		
-		LordMasteryUpContainer container = LordMasteryUpgradeController.instance.masteryUpContainer;
+		List<LordMasteryUpgrade> container = LordMasteryUpgradeController.instance.masteryUpContainer;
 		
 		foreach(LordMasteryUpgrade checkData in container)
 		{

@@ -1,5 +1,5 @@
 using UnityEngine;
 
-public class PortraitIconAsConstume : MonoBehaviour
+public class PortraitIconAsConstume : PortraitIconBase
 {
 }

@@ -1,5 +1,5 @@
 using UnityEngine;
 
-public class PortraitIconAsEquip : MonoBehaviour
+public class PortraitIconAsEquip : PortraitIconBase
 {
 }

@@ -1,5 +1,5 @@
 using UnityEngine;
 
-public class PortraitIconAsGacha : MonoBehaviour
+public class PortraitIconAsGacha : PortraitIconBase
 {
 }

@@ -1,5 +1,5 @@
 using UnityEngine;
 
-public class PortraitIconAsGuildFlagSmall : MonoBehaviour
+public class PortraitIconAsGuildFlagSmall : PortraitIconBase
 {
 }

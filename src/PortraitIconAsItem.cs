@@ -1,5 +1,5 @@
 using UnityEngine;
 
-public class PortraitIconAsItem : MonoBehaviour
+public class PortraitIconAsItem : PortraitIconBase
 {
 }

@@ -1,5 +1,5 @@
 using UnityEngine;
 
-public class PortraitIconAsMonster : MonoBehaviour
+public class PortraitIconAsMonster : PortraitIconBase
 {
 }

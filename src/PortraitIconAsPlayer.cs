@@ -1,5 +1,5 @@
 using UnityEngine;
 
-public class PortraitIconAsPlayer : MonoBehaviour
+public class PortraitIconAsPlayer : PortraitIconBase
 {
 }

@@ -1,5 +1,5 @@
 using UnityEngine;
 
-public class PortraitIconAsPlayerInven : MonoBehaviour
+public class PortraitIconAsPlayerInven : PortraitIconBase
 {
 }
