@@ -1,5 +1,54 @@
 using UnityEngine;
 
+/// <summary>
+/// Soul gear detail: the owned piece or its table entry with icon and name; the force page button is the tutorial's target.
+/// </summary>
 public class SoulGearDetailPopup : WindowGUI
 {
+	[SerializeField]
+	private UIButton uiForcePageButton;
+
+	[SerializeField]
+	private PortraitIconAsSoulGear uiSoulGearIcon;
+
+	[SerializeField]
+	private UILabel uiNameLabel;
+
+	[SerializeField]
+	private UILabel uiEnchantLabel;
+
+	/// <summary>
+	/// A piece the lord does not own: no enchant and no force page.
+	/// </summary>
+	public void SetSoulGear(SoulGearTable table)
+	{
+		uiSoulGearIcon.UpdateDisplay(table);
+		uiNameLabel.text = table.name;
+		uiEnchantLabel.text = string.Empty;
+		uiForcePageButton.gameObject.SetActive(false);
+	}
+
+	public void SetSoulGear(InventorySoulGearData soulGear)
+	{
+		uiSoulGearIcon.UpdateDisplay(soulGear);
+		uiNameLabel.text = soulGear.name;
+		uiEnchantLabel.text = string.Format("+{0}", soulGear.enchantCount);
+		uiForcePageButton.gameObject.SetActive(true);
+	}
+
+	/// <summary>
+	/// Registers the button of the tutorial phase; a hidden button is not registered.
+	/// </summary>
+	public void OnRegisterEventButton(TutorialEventButton eventBtn, Transform tutorialPanelTrans, TutorialUIBtnPhase uiType)
+	{
+		UIButton target = null;
+		switch (uiType)
+		{
+			case TutorialUIBtnPhase.SoulGearForcePageButton:
+				target = uiForcePageButton;
+				break;
+		}
+		if (target != null && target.gameObject.activeSelf)
+			eventBtn.SetEventGameObject(target.gameObject, target.transform.parent, -1, true, true);
+	}
 }
