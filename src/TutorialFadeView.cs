@@ -71,6 +71,6 @@ public class TutorialFadeView : MonoBehaviour
 			return;
 		elapsedTime += Time.deltaTime;
 		if (fadeWidget != null)
-			fadeWidget.alpha = Mathf.Lerp(fromAlpha, toAlpha, Mathf.Clamp01(elapsedTime / fadeTime));
+			fadeWidget.alpha = fromAlpha + (toAlpha - fromAlpha) * Mathf.Clamp01(elapsedTime / fadeTime);
 	}
 }
