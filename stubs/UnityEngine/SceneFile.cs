@@ -1,5 +1,6 @@
 // Part of the UnityEngine stand-in: a scene file, for the host. It is a view file (ViewFile's format)
-// whose root, with its children, is put into the scene the way loading the scene would.
+// whose root stands for the scene: its children become the scene's root objects, as loading the
+// scene puts them in (references between them are paths from the scene root).
 using System.IO;
 using Newtonsoft.Json.Linq;
 
@@ -7,12 +8,12 @@ namespace UnityEngine
 {
     public static class SceneFile
     {
-        public static GameObject Load(string path)
+        public static void Load(string path)
         {
-            GameObject view = ViewFile.BuildView(JObject.Parse(File.ReadAllText(path)));
-            GameObject go = (GameObject)Object.Instantiate(view);
-            go.name = view.name;
-            return go;
+            GameObject scene = (GameObject)Object.Instantiate(ViewFile.BuildView(JObject.Parse(File.ReadAllText(path))));
+            foreach (Transform root in scene.transform.children.ToArray())
+                root.SetParent(null);
+            Engine.DestroyNow(scene);
         }
     }
 }

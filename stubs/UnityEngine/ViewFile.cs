@@ -11,7 +11,7 @@
 // fields ([x,y,z], [r,g,b,a]), arrays/lists, nested objects. A reference to an engine object is a string:
 // a path of child names under the root ("" or "." for the root itself) giving that GameObject, or its
 // component of the field's type; or "res:<path>" for another resource.
-// Every serialized GameObject or (non-abstract) Component field the file leaves null gets a blank child
+// Every serialized GameObject or (non-abstract) Component field the file leaves out gets a blank child
 // GameObject named after the field carrying that component (one level: blanks are not filled themselves).
 //
 // A data asset (Resources "<path>.asset.json", or a bundle entry) is
@@ -72,7 +72,7 @@ namespace UnityEngine
             }
             foreach (KeyValuePair<Component, JObject> p in made)
             {
-                FillBlanks(p.Key);
+                FillBlanks(p.Key, p.Value);
                 SerializedFields.FillDefaults(p.Key, 0);
             }
             return root;
@@ -143,10 +143,13 @@ namespace UnityEngine
         }
 
         // Missing art is a blank placeholder: each null GameObject/Component field gets a blank child carrying it.
-        static void FillBlanks(Component c)
+        // A field the view names, even as null (left unassigned in the scene), keeps what the view gives.
+        static void FillBlanks(Component c, JObject given)
         {
             foreach (System.Reflection.FieldInfo f in SerializedFields.Of(c.GetType()))
             {
+                if (given != null && given[f.Name] != null)
+                    continue;
                 Type type = f.FieldType;
                 bool isObject = type == typeof(GameObject);
                 if (!isObject && (!typeof(Component).IsAssignableFrom(type) || type.IsAbstract))
