@@ -71,6 +71,9 @@ public enum PotentialGrade
     Grade3 = 3,
     Grade4 = 4,
     Grade5 = 5,
+    // The lowest and highest grades by their quality names.
+    Normal = Grade1,
+    Legend = Grade5,
 }
 public enum PotentialGradeType
 {
@@ -78,6 +81,7 @@ public enum PotentialGradeType
     Perfect = 1,
     Lock = 2,
     None = 3,
+    Max = 4,
 }
 public enum PotentialPopupEventType
 {
@@ -261,6 +265,8 @@ public enum RegionType : byte
     TOGEventDungeon = 14,
     Count = 15,
     None = 16,
+    // The lobby's walkable map; past Count, so no per-region table has a slot for it.
+    Lobby = 17,
 }
 public enum RepeatPlayEvent
 {

@@ -14,6 +14,7 @@ public enum ErrorCodes : int
 	SUCCESS = 0,
 	// The other names the handlers give success.
 	NONE = SUCCESS,
+	None = SUCCESS,
 	OK = SUCCESS,
 	E_OK = SUCCESS,
 	Error_OK = SUCCESS,

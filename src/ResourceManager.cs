@@ -87,6 +87,15 @@ public class ResourceManager : MonoBehaviour
 	public const string GameDataResPath							= "/Resources/GameData/";
 	public const string TutorialDataPath						= "/Resources/Tutorial/";
 
+	// Slots of PathOfTileComponentPrefabs, in its order.
+	public enum PrefabType
+	{
+		Tile,
+		Decoration,
+		DecorationObject,
+		Ground
+	}
+
 	public static readonly string[] PathOfTileComponentPrefabs = { "/Resources/Map/Component/Tile",	
 														"/Resources/Map/Component/Decoration",
 														"/Resources/Map/Component/GameObject",

@@ -1,13 +1,13 @@
 /// <summary>
-/// Weapon starts at 1, so Count equals MarkOfHeroes at 3; loops from 1 to Count include it.
+/// Weapon starts at 1, so Count equals Accessory at 3; loops from 1 to Count include it.
 /// </summary>
 public enum SoulGearParts : byte
 {
 	Weapon = 1,
 	Wing,
-	MarkOfHeroes,
+	Accessory,
 	/// <summary>
-	/// Count shares the value 3 with MarkOfHeroes.
+	/// Count shares the value 3 with Accessory.
 	/// </summary>
 	Count = 3
 }

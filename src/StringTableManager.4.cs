@@ -1167,9 +1167,9 @@ public partial class StringTableManager : ScriptableObject {
             return StringTableManager.GetStringAtValue(26978);
         case UIText.LaboratorPopupReceiptAmountText:
             return StringTableManager.GetStringAtValue(26979);
-        case UIText.LaboratorPopupReceiptTime0:
+        case UIText.LaboratoryPopupReceiptZone0:
             return StringTableManager.GetStringAtValue(26980);
-        case UIText.LaboratorPopupReceiptTime1:
+        case UIText.LaboratoryPopupReceiptZone1:
             return StringTableManager.GetStringAtValue(26981);
         case UIText.EquipOptionChangeTitle:
             return StringTableManager.GetStringAtValue(26642);

@@ -1,6 +1,6 @@
 /// <summary>
-/// None is 255, so a zeroed field reads as MovableTile; MaxNum is 16 yet
-/// NonMovableTileInMovingRange at 17 lies past it, so loops up to MaxNum skip it.
+/// None is 255, so a zeroed field reads as MovableTile; Count is 16 yet
+/// NonMovableTileInMovingRange at 17 lies past it, so loops up to Count skip it.
 /// </summary>
 public enum TileAttribute : byte
 {
@@ -21,9 +21,9 @@ public enum TileAttribute : byte
 	AllAppointAttack = 13,
 	TeleportAffectedTile = 14,
 	TeleportAffectedAlly = 15,
-	MaxNum = 16,
+	Count = 16,
 	/// <summary>
-	/// Sits above MaxNum.
+	/// Sits above Count.
 	/// </summary>
 	NonMovableTileInMovingRange = 17
 }

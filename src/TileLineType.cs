@@ -1,10 +1,10 @@
 /// <summary>
-/// MaxNum is the count of line kinds, three.
+/// Count is the number of line kinds, three.
 /// </summary>
 public enum TileLineType : byte
 {
 	MovableTile,
 	CastableTile,
 	AffectableTile,
-	MaxNum
+	Count
 }

@@ -869,8 +869,8 @@ public enum UIText
     LaboratorPopupDrawCutsAmountText,// 드로우 컷 생산 : 수량씩 생산 + 무료보상
     LaboratorPopupDrawCutsFreeCountText, // 무료
     LaboratorPopupReceiptAmountText, // 개조설계도 생산 : 마나석 수량 씩 생산 + 씩 소모
-    LaboratorPopupReceiptTime0, // n 시간마다
-    LaboratorPopupReceiptTime1, // n 시간마다 +상시 가동 보상
+    LaboratoryPopupReceiptZone0, // n 시간마다
+    LaboratoryPopupReceiptZone1, // n 시간마다 +상시 가동 보상
     LaboratoryTodayCompleteCreate, // 금일중 생산 완료.
     LaboratoryAdditionalCreate, // 추가 생산
     LaboratoryDrawCutsAdditionalCounts, // 추가 생산은 최대 ㅁ회 가능합니다. 
@@ -1892,9 +1892,17 @@ public enum UIText
     AntiAddictionTimeOutForceLogout, // #금지된 태만 수집기[!cls][!once]게임이용시각을 초과하여 게임을 하던중 강제로 게임을 종료하셨습니다.[!once]$0월$ 흥건 명확한 액트가운드[!once]원거리 플레이 방지를 위해 계정연동이 제한됨을 알려드립니다.[!once]다시 플레이하시려면 [선주문]시 첫행[enter]가 되어 풀려나오는 시간을 확인해 주세요.[enter][count]명예점수 5% 하락 [동적1]5%[동적1]1스토리 챕터~냉기 빙벽실패[엔터][!once]아래는 남은 시간입니다.[!once]
     AntiAddictionRemineTimeNotice, // [에이피]남은 플레이시간 [$1568r][$1선물 상자rit][$]
     GuestAccountBindNotice, // [시스템]계정연동 후 다른어플에서 게임을 플레이한 이력이 있는 경우 계정연동이 불가능합니다.
+    GueseLoginTimeRemineNotice, // [pp]캐릭터 이벤트 진행중인 계정연동시 기록이 사라질수 있습니다. 이벤트 기간동안은 기기계정 로그인으로 플레이해주실 것을 권장드립니다.
+    CouponSuccess,
+    CLIENT_NOT_OPEN_DUNGEON_MSG,
+    // Read by their value as a string id: GetStringAtValue((int)UIText.X).
+    Season2HeroCardDroptitle,
+    Season2HeroCardSelectbtn,
+    Season2HeroCardDroptxt,
+    Season2HeroCardDropInfotxt,
     /// <summary>
     /// This is the last member, so its value is the member count minus one. New keys go after it so
     /// that no existing row moves.
     /// </summary>
-    GueseLoginTimeRemineNotice, // [pp]캐릭터 이벤트 진행중인 계정연동시 기록이 사라질수 있습니다. 이벤트 기간동안은 기기계정 로그인으로 플레이해주실 것을 권장드립니다.
+    ShorTermAttendanceCheckClientGuide,
 }
