@@ -800,6 +800,147 @@ public partial class StringTableManager : ScriptableObject
 	}
 	
 	/// <summary>
+	/// Id blocks of the texts that are keyed by an enum or a number rather than listed one by one:
+	/// each text's id is its block plus the key's value, written in hex in the table like every
+	/// other id. The blocks lie above the listed ids so no text of them moves.
+	/// </summary>
+	const int GuildTextIdBase				= 0x30000;
+	const int SpawnEventIdBase				= 0x31000;
+	const int GuildBattleIdBase				= 0x32000;
+	const int MenuTypeIdBase				= 0x33000;
+	const int ShopPopupIdBase				= 0x34000;
+	const int TipMessageIdBase				= 0x35000;
+	const int GameMessageIdBase				= 0x36000;
+	const int JobTypeIdBase					= 0x37000;
+	const int DungeonMissionIdBase			= 0x38000;
+	const int LanguageIdBase				= 0x39000;
+	const int GrowthTypeIdBase				= 0x3A000;
+	const int ArtifactNameIdBase			= 0x3B000;
+	const int ArtifactExplainIdBase			= 0x3C000;
+	const int GrowWayIdBase					= 0x3D000;
+	const int TutorialStringIdBase			= 0x3E000;
+	const int EquipQualityIdBase			= 0x3F000;
+	const int MissionTypeIdBase				= 0x40000;
+	const int EquipStatNameIdBase			= 0x50000;
+	const int SecretPotentialIdBase			= 0x51000;
+	const int DungeonTipIdBase				= 0x1000000;
+
+	public static string GetGuildText( GuildText type )					{ return GetStringAtValue( GuildTextIdBase + ( int )type ); }
+	public static string GetSpawnEventString( SpawnEventMessage type )	{ return GetStringAtValue( SpawnEventIdBase + ( int )type ); }
+	public static string GetString( MenuType type )						{ return GetStringAtValue( MenuTypeIdBase + ( int )type ); }
+	public static string GetString( ShopPopupMessage type )				{ return GetStringAtValue( ShopPopupIdBase + ( int )type ); }
+	public static string GetString( TipMessage type )					{ return GetStringAtValue( TipMessageIdBase + ( int )type ); }
+	public static string GetString( GameMessageType type )				{ return GetStringAtValue( GameMessageIdBase + ( int )type ); }
+	public static string GetString( JobType type )						{ return GetStringAtValue( JobTypeIdBase + ( int )type ); }
+	public static string GetString( DungeonMissionType type )			{ return GetStringAtValue( DungeonMissionIdBase + ( int )type ); }
+	public static string GetString( VALRITOLanguage language )			{ return GetStringAtValue( LanguageIdBase + ( int )language ); }
+	public static string GetString( GrowthType type )					{ return GetStringAtValue( GrowthTypeIdBase + ( int )type ); }
+	public static string GetString( ExpeditionArtifactType type )		{ return GetStringAtValue( ArtifactNameIdBase + ( int )type ); }
+	// The explanation is a format string that receives the artifact's value.
+	public static string GetArtifactExplain( ExpeditionArtifactType type )	{ return GetStringAtValue( ArtifactExplainIdBase + ( int )type ); }
+	public static string GetGrowWayString( StronWayCotent type )		{ return GetStringAtValue( GrowWayIdBase + ( int )type ); }
+	public static string GetTutorialString( TutorialStringType type )	{ return GetStringAtValue( TutorialStringIdBase + ( int )type ); }
+	// Mission kinds keep their table numbers (1001, 2001 ...), so their block is wider.
+	public static string GetString( MISSIONTYPE type )					{ return GetStringAtValue( MissionTypeIdBase + ( int )type ); }
+	// Index is an EquipStatIndex value.
+	public static string GetEquipStatName( int index )					{ return GetStringAtValue( EquipStatNameIdBase + index ); }
+	// The "not yet revealed" text of a potential slot, by its order on the item.
+	public static string GetSecretPotentialString( int order )			{ return GetStringAtValue( SecretPotentialIdBase + order ); }
+
+	// UIText keys whose value is itself the string id.
+	public static string GetStringAtValue( UIText id )
+	{
+		return GetStringAtValue( ( int )id );
+	}
+
+	public string GuildBattleText( GuildBattleStringMessage type )
+	{
+		return GetStringAtValue( GuildBattleIdBase + ( int )type );
+	}
+
+	/// <summary>
+	/// A guild skill's effect text is the description column of its row in the guild skill table.
+	/// </summary>
+	public string GuildSkillBattleText( int guildSkillId )
+	{
+		GuildSkillInfo info = GuildSkillInfoManager.GetDataWithValue( 0, guildSkillId );
+		return ( info != null ) ? info.skillDesc : string.Empty;
+	}
+
+	/// <summary>
+	/// The quality name wrapped in the quality's color tag: [RRGGBB]name[-]. A transcended item
+	/// takes the transcend color.
+	/// </summary>
+	public static string GetEquipQualityStringWithColor( EquipQuality quality, bool isTranscend )
+	{
+		string name = GetStringAtValue( EquipQualityIdBase + ( int )quality );
+		return string.Format( "[{0}]{1}[-]", DataFunc.ConvertColorToHex( ResourceManager.GetEquipQualityColor( quality, isTranscend ) ), name );
+	}
+
+	/// <summary>
+	/// A grade shown as its numeral text, as the slot rows of a grade are named.
+	/// </summary>
+	public static string GetSlotNumberString( int grade )
+	{
+		return NumberToRoma( grade );
+	}
+
+	/// <summary>
+	/// A potential's text: the option text of its type (id read from the decimal text of 1300 +
+	/// type - 1 as hex, as the option lists build it) formatted with its shown value.
+	/// </summary>
+	public static string GetPotentialString( PotentialData potential )
+	{
+		if ( potential == null || potential.type == PotentialType.None )
+			return string.Empty;
+
+		int id = DataFunc.ConvertHexU32( ( 1300 + ( int )potential.type - 1 ).ToString() );
+		float value = GetPotentialDisplayValue( potential.statDisplayType, true, potential.value );
+		return string.Format( GetStringAtValue( id ), value, value );
+	}
+
+	/// <summary>
+	/// The number shown for a stored potential power. Phase1 shows it as stored; Phase2 to Phase4
+	/// show a stored fraction as percent, per mille and per ten thousand. isRound rounds the shown
+	/// number to two decimals.
+	/// </summary>
+	public static float GetPotentialDisplayValue( StatDisplayType displayType, bool isRound, float power )
+	{
+		float value = power;
+		switch( displayType )
+		{
+			case StatDisplayType.Phase2:	value = power * 100f;		break;
+			case StatDisplayType.Phase3:	value = power * 1000f;		break;
+			case StatDisplayType.Phase4:	value = power * 10000f;		break;
+			default:													break;
+		}
+
+		return isRound ? ( float )System.Math.Round( value, 2 ) : value;
+	}
+
+	/// <summary>
+	/// The loading tip of a dungeon: the row at the tip block plus the dungeon id, empty when the
+	/// dungeon has none.
+	/// </summary>
+	public static string GetStringTipByDungeonID( int dungeonId )
+	{
+		return GetStringAtValue( DungeonTipIdBase + dungeonId );
+	}
+
+	/// <summary>
+	/// One of the general loading tips (see CreateTipDesce), picked at random; empty when the table
+	/// has none.
+	/// </summary>
+	public static string GetStringTipByRandom()
+	{
+		instance.CreateTipDesce();
+		if ( instance.tipDescs.Count == 0 )
+			return string.Empty;
+
+		return instance.tipDescs[ Random.Range( 0, instance.tipDescs.Count ) ];
+	}
+
+	/// <summary>
 	/// Only 1 through 10 have their own numeral text. Zero, negative numbers and anything above 10
 	/// share one fallback entry.
 	/// </summary>
