@@ -185,8 +185,8 @@ public enum EffectId
 	RewardScore1,
 	RewardScore2,
 	RewardIconEffectDungeonReward,
-	LaboratoryGeneCulture1,
-	LaboratoryGeneCulture2,
+	LaboratoryGeneCultureNormal,
+	LaboratoryGeneCultureJackpot,
 	AllStrategiesEffect,
 	AllStrategiesGUIUEffect,
 	ComposePotential1,
@@ -336,5 +336,8 @@ public enum EffectId
 	DirectLimitBreak,
 	LimitBreakStar,
 	ETC_UI_Repair_01,
-	ETC_UI_Repair_02
+	ETC_UI_Repair_02,
+	// A unit gathering as it despawns: M for monsters, P for the others.
+	Unit_gather_M_01,
+	Unit_gather_P_01
 }
