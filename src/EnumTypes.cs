@@ -417,6 +417,7 @@ public enum RewardType : byte
     WorldBossTube = 59,
     SpecialAwakening = 60,
     TicketDungeonTicket = 61,
+    Proof = 62,
 }
 /// <summary>
 /// Categories start at 1 and Count is 4, so an array of length Count indexed by category leaves

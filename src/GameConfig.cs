@@ -95,6 +95,9 @@ public class GameConfig
 
     public bool guildRaidRewardReceiveButton = false;
 
+    // Whether the server has coupon entry open, as its answer says.
+    public bool isOpenCoupon = false;
+
     private NativePlatformOption _nativePlatformOption = null;
 
     private int _optionSoundBGM = -1;
@@ -1642,6 +1645,16 @@ public class GameConfig
     }
 
     /// <summary>
+    /// What the lobby's more-info button opens, as saved in mainLobbyMode.
+    /// </summary>
+    public static class MainLobbyMode
+    {
+        public const int AttackTeamInventory = 0;
+        public const int LordMenu = 1;
+        public const int FavoriteCharacter = 2;
+    }
+
+    /// <summary>
     /// -1 means not loaded; with no file it stays -1 and the file is checked again on the next
     /// read.
     /// </summary>
@@ -1893,6 +1906,15 @@ public class GameConfig
             string savePath = UtilFunc.VALRITOSaveFilePath(VALRITOSaveDataType.VALRITOOptionData, "optionScene");
             ES2.Save(_optionScene, savePath);
         }
+    }
+
+    /// <summary>
+    /// The lowest of the graphic option values 0..2 (the one that turns outlines and extra effects
+    /// off).
+    /// </summary>
+    public static class OptionGraphicQuality
+    {
+        public const int Low = 0;
     }
 
     /// <summary>
