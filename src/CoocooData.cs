@@ -12,7 +12,7 @@ public enum CoocooGiftRewardType
 	None = -1,
 	Bonus,
 	Daily,
-	RenewBonus
+	RENEW_REWARD
 }
 public enum CoocooDungeonType
 {

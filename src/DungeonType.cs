@@ -25,5 +25,8 @@ public enum DungeonType : byte
     WorldBoss = 50,
     TOGTestRoom = 80,
     TicketDUngeon = 95,
-    None = 96
+    None = 96,
+    // The names the route table's filters give the hidden scenario and the infinity sub-stage.
+    Hide = HideScenario,
+    InfinitySub = InfinitySubStage
 }
