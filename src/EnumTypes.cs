@@ -71,6 +71,9 @@ public enum PotentialGrade
     Grade3 = 3,
     Grade4 = 4,
     Grade5 = 5,
+    // The lowest and highest grades by their quality names.
+    Normal = Grade1,
+    Legend = Grade5,
 }
 public enum PotentialGradeType
 {
@@ -78,6 +81,7 @@ public enum PotentialGradeType
     Perfect = 1,
     Lock = 2,
     None = 3,
+    Max = 4,
 }
 public enum PotentialPopupEventType
 {
@@ -263,6 +267,8 @@ public enum RegionType : byte
     TOGEventDungeon = 14,
     Count = 15,
     None = 16,
+    // The lobby's walkable map; past Count, so no per-region table has a slot for it.
+    Lobby = 17,
 }
 public enum RepeatPlayEvent
 {
@@ -413,6 +419,7 @@ public enum RewardType : byte
     WorldBossTube = 59,
     SpecialAwakening = 60,
     TicketDungeonTicket = 61,
+    Proof = 62,
 }
 /// <summary>
 /// Categories start at 1 and Count is 4, so an array of length Count indexed by category leaves
