@@ -692,7 +692,7 @@ public partial class NetworkManager : MonoBehaviour {
             return;
         }
 
-        WorldBossRaidManager.instance.SetAttackTeam(p.attack_teams);
+        WorldBossRaidManager.instance.SetAttackTeam(p.worldboss_attack_team);
     }
 
     public bool SendStartWorldBossRaid(string dungeonID)
@@ -896,7 +896,7 @@ public partial class NetworkManager : MonoBehaviour {
             return;
         }
 
-        WorldBossRaidManager.instance.SetMyInfo(r.has_cycle_reward, r.total_count);
+        WorldBossRaidManager.instance.SetMyInfo(r);
         WorldBossRaidManager.instance.UpdateTrophy(r.trophy_update_arr);
     }
 
@@ -916,7 +916,7 @@ public partial class NetworkManager : MonoBehaviour {
             return;
         }
 
-        WorldBossRaidManager.instance.SetMyInfo(r.has_cycle_reward, r.total_count);
+        WorldBossRaidManager.instance.SetMyInfo(r);
         WorldBossRaidManager.instance.UpdateTrophy(r.trophy_update_arr);
         EventGenerator.instance.UpdateGUI(GUIEventType.Open, WindowType.WorldBossLobby);
     }
@@ -981,15 +981,16 @@ public partial class NetworkManager : MonoBehaviour {
     private void OnGetRescueActivityRestult(string postString, string responseString)
     {
         Packet_WORLDBOSS_ACT_RESCUE p = UtilFunc.JsonDeserialize<Packet_WORLDBOSS_ACT_RESCUE>(postString);
-        ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+        Result_WORLDBOSS_ACT_RESCUE r = ParseRecievePacket<Result_WORLDBOSS_ACT_RESCUE>(p, responseString);
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
             return;
         }
 
-        // The reply's data is read by WorldBossRaidManager from the raw reply.
-        WorldBossRaidManager.instance.UpdateFromResponse(r.CMD, responseString);
+        WorldBossRaidManager.instance.SetWorldBossRaidInfoByBattleInfo(r.battle_info);
+        WorldBossRaidManager.instance.UpdateTrophy(r.trophy_update_arr);
+        EventGenerator.instance.UpdateWorldBossRaid(WorldBossEvent.WorldBossGetWorldBossRescueResult);
     }    
 
     public bool SendGetWorldBossRank(int cycleNo)
@@ -1004,15 +1005,14 @@ public partial class NetworkManager : MonoBehaviour {
     private void OnGetWorldBossRank(string postString, string responseString)
     {
         Packet_WORLDBOSS_GET_RANK p = UtilFunc.JsonDeserialize<Packet_WORLDBOSS_GET_RANK>(postString);
-        ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+        Result_WORLDBOSS_GET_RANK r = ParseRecievePacket<Result_WORLDBOSS_GET_RANK>(p, responseString);
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
             return;
         }
 
-        // The reply's data is read by WorldBossRaidManager from the raw reply.
-        WorldBossRaidManager.instance.UpdateFromResponse(r.CMD, responseString);
+        WorldBossRaidManager.instance.SetRankInfo(r);
     }
 
     public bool SendGetWorldBossTrophy(int cycleNo)
@@ -1026,15 +1026,14 @@ public partial class NetworkManager : MonoBehaviour {
     private void OnGetWorldBossTrophy(string postString, string responseString)
     {
         Packet_WORLDBOSS_GET_TROPHY p = UtilFunc.JsonDeserialize<Packet_WORLDBOSS_GET_TROPHY>(postString);
-        ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+        Result_WORLDBOSS_GET_TROPHY r = ParseRecievePacket<Result_WORLDBOSS_GET_TROPHY>(p, responseString);
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
             return;
         }
 
-        // The reply's data is read by WorldBossRaidManager from the raw reply.
-        WorldBossRaidManager.instance.UpdateFromResponse(r.CMD, responseString);
+        WorldBossRaidManager.instance.SetTrophies(r.trophy_arr);
     }
 
     public bool SendGetWorldBossCycleReward(int cycleNo)
@@ -1048,15 +1047,22 @@ public partial class NetworkManager : MonoBehaviour {
     private void OnGetWorldBossCycleReward(string postString, string responseString)
     {
         Packet_WORLDBOSS_GET_REWARD p = UtilFunc.JsonDeserialize<Packet_WORLDBOSS_GET_REWARD>(postString);
-        ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+        Result_WORLDBOSS_GET_REWARD r = ParseRecievePacket<Result_WORLDBOSS_GET_REWARD>(p, responseString);
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
             return;
         }
 
-        // The reply's data is read by WorldBossRaidManager from the raw reply.
-        WorldBossRaidManager.instance.UpdateFromResponse(r.CMD, responseString);
+        ApplyLordInfo(r.lord_info);
+        if (r.items != null)
+        {
+            foreach (ItemInfo item in r.items)
+            {
+                InventoryItemManager.instance.UpdateItem(item);
+            }
+        }
+        WorldBossRaidManager.instance.UpdateTrophy(r.trophy_update_arr);
     }
 
     public bool SendRepairBegin_UseTime(int pCycleIndex)
