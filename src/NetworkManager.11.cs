@@ -35,11 +35,13 @@ public partial class NetworkManager : MonoBehaviour {
 		if (r.ERROR != ErrorCode.None)
 		{
 			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			networkContentHelper.ProcessLogin();
 			return;
 		}
 
 		// The schedule itself is read by AchievementEventManager from the raw reply.
 		AchievementEventManager.instance.UpdateScheduleData(responseString);
+		networkContentHelper.ProcessLogin();
 	}
 
 	/// <summary>
@@ -756,7 +758,7 @@ public partial class NetworkManager : MonoBehaviour {
 			return;
 		}
 
-		DungeonBoardManager.instance.SetContents(p.board_code, r.top_list, r.board_list, p.next_board_idx > 0);
+		DungeonBoardManager.instance.SetContents(p.dg_code, r.top_list, r.board_list, p.board_idx > 0);
 		EventGenerator.instance.UpdateDungeonBoardNetwork(BoardNetworkEventType.ReadBoardContentsSucceeded);
 	}
 	
@@ -852,7 +854,7 @@ public partial class NetworkManager : MonoBehaviour {
 			return;
 		}
 
-		DungeonBoardManager.instance.SetContents(p.board_code, null, r.board_list, false);
+		DungeonBoardManager.instance.SetContents(p.dg_code, null, r.board_list, false);
 		EventGenerator.instance.UpdateDungeonBoardNetwork(BoardNetworkEventType.RegisterBoardContentSucceeded);
 	}
 	
@@ -883,7 +885,7 @@ public partial class NetworkManager : MonoBehaviour {
 			return;
 		}
 
-		DungeonBoardManager.instance.SetContents(p.board_code, null, r.board_list, false);
+		DungeonBoardManager.instance.SetContents(p.dg_code, null, r.board_list, false);
 		EventGenerator.instance.UpdateDungeonBoardNetwork(BoardNetworkEventType.DeleteBoardContentSucceeded);
 	}
 	
@@ -922,7 +924,7 @@ public partial class NetworkManager : MonoBehaviour {
 			return;
 		}
 
-		DungeonBoardManager.instance.SetContents(p.board_code, r.top_list, r.board_list, p.next_board_idx > 0);
+		DungeonBoardManager.instance.SetContents(p.dg_code, r.top_list, r.board_list, p.board_idx > 0);
 		EventGenerator.instance.UpdateDungeonBoardNetwork(BoardNetworkEventType.ReadBoardContentsSucceeded);
 	}
 	
@@ -1018,7 +1020,7 @@ public partial class NetworkManager : MonoBehaviour {
 			return;
 		}
 
-		DungeonBoardManager.instance.SetContents(p.board_code, null, r.board_list, false);
+		DungeonBoardManager.instance.SetContents(p.dg_code, null, r.board_list, false);
 		EventGenerator.instance.UpdateDungeonBoardNetwork(BoardNetworkEventType.RegisterBoardContentSucceeded);
 	}
 	
@@ -1049,7 +1051,7 @@ public partial class NetworkManager : MonoBehaviour {
 			return;
 		}
 
-		DungeonBoardManager.instance.SetContents(p.board_code, null, r.board_list, false);
+		DungeonBoardManager.instance.SetContents(p.dg_code, null, r.board_list, false);
 		EventGenerator.instance.UpdateDungeonBoardNetwork(BoardNetworkEventType.DeleteBoardContentSucceeded);
 	}
 
@@ -1085,7 +1087,7 @@ public partial class NetworkManager : MonoBehaviour {
 
 		// The coupon's goods arrive by mail.
 		EventGenerator.instance.UpdateMenuNotify(MenuNotifyType.MailNewRewardGet, true);
-		AlarmManager.instance.AlarmClientMessage(StringTableManager.GetString(UIText.CouponSuccess));
+		AlarmManager.instance.AlarmClientMessage(ClientMessage.CouponRecieveResultDesc);
 	}
 
 	#endregion
@@ -1240,7 +1242,8 @@ public partial class NetworkManager : MonoBehaviour {
         }
 
         AchievementManager.instance.UpdateAchievements(r.achieve_point, r.achieve_list);
-        SendGetPermanentAchievements((int)AchievementType.Normal);
+        // Tab 0 is the whole permanent list, as at login.
+        SendGetPermanentAchievements(0);
     }
 
 	/// <summary>
@@ -1399,11 +1402,8 @@ public partial class NetworkManager : MonoBehaviour {
 		if (r.ERROR != ErrorCode.None)
 		{
 			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
-			return;
 		}
-
-		LaboratoryManager.instance.UpdateToolInfo(r.info);
-		EventGenerator.instance.UpdateLaboratoryOpenComplete();
+		networkContentHelper.ProcessLogin();
 	}
 
 	bool SendGetLaboratoryInfoForRefresh()
@@ -1422,11 +1422,7 @@ public partial class NetworkManager : MonoBehaviour {
 		if (r.ERROR != ErrorCode.None)
 		{
 			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
-			return;
 		}
-
-		LaboratoryManager.instance.UpdateToolInfo(r.info);
-		EventGenerator.instance.UpdateLordInfo(LordFlag.Laboratory);
 	}
 	
 	/// <summary>
@@ -1456,9 +1452,7 @@ public partial class NetworkManager : MonoBehaviour {
 		}
 
 		ApplyLordInfo(r.lord_info);
-		LaboratoryManager.instance.UpdateToolInfo(r.info, r.multiple);
 		UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
-		EventGenerator.instance.UpdateLordInfo(LordFlag.Laboratory);
 	}
 
 	/// <summary>
@@ -1486,9 +1480,7 @@ public partial class NetworkManager : MonoBehaviour {
 		}
 
 		ApplyLordInfo(r.lord_info);
-		LaboratoryManager.instance.UpdateToolInfo(r.info, r.multiple);
 		UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
-		EventGenerator.instance.UpdateLordInfo(LordFlag.Laboratory);
 	}
 
 	/// <summary>
@@ -1516,9 +1508,7 @@ public partial class NetworkManager : MonoBehaviour {
 		}
 
 		ApplyLordInfo(r.lord_info);
-		LaboratoryManager.instance.UpdateToolInfo(r.info, r.multiple);
 		UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
-		EventGenerator.instance.UpdateLordInfo(LordFlag.Laboratory);
 	}
 
 	#endregion
@@ -1555,7 +1545,6 @@ public partial class NetworkManager : MonoBehaviour {
 		}
 
 		ApplyLordInfo(r.lord_info);
-		LaboratoryManager.instance.UpdateToolInfo(r.lab_info);
 		if (r.item != null) InventoryItemManager.instance.UpdateItem(r.item);
 		if (r.reward_genes != null) GeneDataManager.instance.UpdateGene(r.reward_genes);
 		if (r.reward_creature != null)
@@ -1566,7 +1555,6 @@ public partial class NetworkManager : MonoBehaviour {
 			RewardPopupManager.instance.PlayReward();
 		}
 		UpdateAchievements(null, false, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
-		EventGenerator.instance.UpdateLordInfo(LordFlag.Laboratory);
 	}
 	
 	/// <summary>
@@ -1597,7 +1585,6 @@ public partial class NetworkManager : MonoBehaviour {
 		}
 
 		ApplyLordInfo(r.lord_info);
-		LaboratoryManager.instance.UpdateToolInfo(r.lab_info);
 		if (r.item != null) InventoryItemManager.instance.UpdateItem(r.item);
 		if (r.reward_genes != null) GeneDataManager.instance.UpdateGene(r.reward_genes);
 		if (r.reward_creature != null)
@@ -1608,7 +1595,6 @@ public partial class NetworkManager : MonoBehaviour {
 			RewardPopupManager.instance.PlayReward();
 		}
 		UpdateAchievements(null, false, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
-		EventGenerator.instance.UpdateLordInfo(LordFlag.Laboratory);
 	}
 
 	#endregion
@@ -1635,10 +1621,23 @@ public partial class NetworkManager : MonoBehaviour {
 		if (r.ERROR != ErrorCode.None)
 		{
 			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			networkContentHelper.ProcessLogin();
 			return;
 		}
 
-		PVPManager.instance.SetDimensionHeroes(r.my_heroes);
+		// The stats come in the order of the dimension team's slots, as the game result sends them.
+		if (r.my_heroes != null)
+		{
+			for (int i = 0; i < r.my_heroes.Count; i++)
+			{
+				InventoryCreatureData creatureData = DimensionBreakManager.instance.myDimensionTeam.GetCreatureDataAt(i);
+				if (creatureData != null)
+				{
+					creatureData.SetDimensionStat(r.my_heroes[i]);
+				}
+			}
+		}
+		networkContentHelper.ProcessLogin();
 	}
 
 	/// <summary>
@@ -1671,7 +1670,11 @@ public partial class NetworkManager : MonoBehaviour {
 			return;
 		}
 
-		PVPManager.instance.SetDimensionPotionCount(r.potion_count);
+		// A restart spends a potion; the recovery timer runs on.
+		Result_UPDATE_RESET_COUNT staminaInfo = new Result_UPDATE_RESET_COUNT();
+		staminaInfo.potion_count = r.potion_count;
+		staminaInfo.left_seconds = (int)DimensionBreakManager.instance.myDimensionStaminaInfo.GetUpdateRemainTime();
+		DimensionBreakManager.instance.SetMyDimensionStaminaInfo(staminaInfo);
 		EventGenerator.instance.UpdateDimensionBreakNetwork(DimensionBreakNetworkEventType.StartDimensionBreakSucceeded);
 	}
 
@@ -1707,7 +1710,7 @@ public partial class NetworkManager : MonoBehaviour {
 			return;
 		}
 
-		PVPManager.instance.SetDimensionStageMatching(r);
+		DimensionBreakManager.instance.SetDimensionStageMatching(r);
 		EventGenerator.instance.UpdateDimensionBreakNetwork(DimensionBreakNetworkEventType.StartDimensionBreakSucceeded);
 	}
 
@@ -1742,7 +1745,7 @@ public partial class NetworkManager : MonoBehaviour {
 		}
 
 		ApplyLordInfo(r.lord_info);
-		PVPManager.instance.SetDimensionStageMatching(r);
+		DimensionBreakManager.instance.SetDimensionStageMatching(r);
 		EventGenerator.instance.UpdateDimensionBreakNetwork(DimensionBreakNetworkEventType.RematchingCurrentStageSucceeded);
 	}
 
@@ -1772,7 +1775,6 @@ public partial class NetworkManager : MonoBehaviour {
 		}
 
 		OnUpdateShopBuy(p.shop_code, r, false, false);
-		SendReqDimensionStageRematching(PVPManager.instance.dimensionStageNo, PVPManager.instance.dimensionDungeonId, PVPManager.instance.GetDimensionBreakMatchingCP());
 	}
 
 	/// <summary>
@@ -1798,7 +1800,7 @@ public partial class NetworkManager : MonoBehaviour {
 			return;
 		}
 
-		PVPManager.instance.SetDimensionPotionCount(r.potion_count, r.left_seconds);
+		DimensionBreakManager.instance.SetMyDimensionStaminaInfo(r);
 		EventGenerator.instance.UpdateDimensionBreakNetwork(DimensionBreakNetworkEventType.UpdateDimensionStaminaSucceeded);
 	}
 

@@ -27,7 +27,7 @@ public partial class NetworkManager : MonoBehaviour {
 		}
 
 		GuildSystemManager.instance.SetMyGuildInfo(r.guild_info, r.guild_member, r.attend_count, r.is_attand_reward);
-		EventGenerator.instance.UpdateGuildOpenLobby();
+		EventGenerator.instance.UpdateGuildOpenLobby(GuildSystemManager.instance.guildUserType);
 	}
 	#endregion
 
@@ -123,7 +123,7 @@ public partial class NetworkManager : MonoBehaviour {
 			return;
 		}
 
-		VisitManager.instance.SetVisitGuild(r.guild_info, r.guild_member);
+		GuildSystemManager.instance.SetVisitGuildInfo(new GuildCustomInfo(r.guild_info, GuildVisitType.Visitor));
 		EventGenerator.instance.UpdateGuildEvent(GuildEventType.VisitGuild);
 	}
 	#endregion
@@ -148,7 +148,7 @@ public partial class NetworkManager : MonoBehaviour {
 			return;
 		}
 
-		VisitManager.instance.SetVisitGuild(r.guild_info, r.guild_member);
+		GuildSystemManager.instance.SetVisitGuildInfo(new GuildCustomInfo(r.guild_info, GuildVisitType.Visitor));
 		EventGenerator.instance.UpdateGuildEvent(GuildEventType.VisitGuild);
 	}
 	#endregion
@@ -206,7 +206,8 @@ public partial class NetworkManager : MonoBehaviour {
 			return;
 		}
 
-		VisitManager.instance.SetVisitGuild(r.guild_info, null);
+		// Kept as the asked lord's visitor guild until the visit is made.
+		VisitManager.instance.SetVisitMemberGuildInfo(p.selected_lord_idx, r.guild_info);
 		EventGenerator.instance.UpdateGuildEvent(GuildEventType.VisitGuild);
 	}
 
@@ -220,7 +221,8 @@ public partial class NetworkManager : MonoBehaviour {
 			return;
 		}
 
-		VisitManager.instance.SetVisitGuild(r.guild_info, null);
+		// Kept as the asked lord's visitor guild until the visit is made.
+		VisitManager.instance.SetVisitMemberGuildInfo(p.selected_lord_idx, r.guild_info);
 		EventGenerator.instance.UpdateGuildEvent(GuildEventType.VisitGuild);
 	}
 	#endregion
@@ -346,7 +348,7 @@ public partial class NetworkManager : MonoBehaviour {
 		}
 
 		GuildRaidRankManager.instance.SetGuildMemberRanking(r.rank_list);
-		EventGenerator.instance.UpdateGuildRaidRankEvent();
+		EventGenerator.instance.UpdateGuildRaidRankEvent(GuildRaidRankEventType.MemberRanking);
 	}
 	#endregion
 
@@ -375,7 +377,7 @@ public partial class NetworkManager : MonoBehaviour {
 		}
 
 		GuildRaidManager.instance.SetGuildRanking(r.req_type, r.rank_list, r.last_rank_list);
-		EventGenerator.instance.UpdateGuildRaidRankEvent();
+		EventGenerator.instance.UpdateGuildRaidRankEvent(GuildRaidRankEventType.GuildRanking);
 	}
 	#endregion
 
@@ -664,10 +666,12 @@ public partial class NetworkManager : MonoBehaviour {
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            networkContentHelper.ProcessLogin();
             return;
         }
 
         WorldBossRaidManager.instance.attackTeam = r.worldboss_attack_team;
+        networkContentHelper.ProcessLogin();
     }
 
     public bool SendSetWorldBossRaidTeam(long[] attackTeams)
@@ -918,7 +922,8 @@ public partial class NetworkManager : MonoBehaviour {
 
         WorldBossRaidManager.instance.SetMyInfo(r);
         WorldBossRaidManager.instance.UpdateTrophy(r.trophy_update_arr);
-        EventGenerator.instance.UpdateGUI(GUIEventType.Open, WindowType.WorldBossLobby);
+        EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.WorldBossLobby);
+        GUIManager.instance.OpenWindow(WindowType.WorldBossLobby);
     }
 
     public bool SendGetContributeActivityResult(int cycleNo, int index)

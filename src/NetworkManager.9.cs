@@ -746,7 +746,8 @@ public partial class NetworkManager : MonoBehaviour
 
         LordUser lordUser = LordUserManager.instance.lordUser;
         GameStatistics.instance.Gold("경험치 합성", r.left_gold - lordUser.gold);
-        lordUser.SetGold(r.left_gold, r.left_cash_gold);
+        lordUser.gold = r.left_gold;
+        lordUser.cashGold = r.left_cash_gold;
         EventGenerator.instance.UpdateLordInfo(LordFlag.Gold);
 
         InventoryCreatureData creatureData = InventoryCreatureManager.instance.GetItem(p.origin_idx);
@@ -803,7 +804,7 @@ public partial class NetworkManager : MonoBehaviour
         {
             AttackTeamManager.instance.SetMember(i / 5, i % 5, p.attack_teams[i]);
         }
-        EventGenerator.instance.UpdateAttackTeamSave(AttackTeamSaveKind.SaveTeam);
+        EventGenerator.instance.UpdateAttackTeamSave(AttackTeamSaveKind.MemeberSave);
     }
     // 퀵슬롯 전투팀 슬롯 정보 획득
     public bool SendGetAttackTeam()
@@ -1032,7 +1033,8 @@ public partial class NetworkManager : MonoBehaviour
 
         LordUser lordUser = LordUserManager.instance.lordUser;
         GameStatistics.instance.Gold("장비 강화", r.left_gold - lordUser.gold);
-        lordUser.SetGold(r.left_gold, r.left_cash_gold);
+        lordUser.gold = r.left_gold;
+        lordUser.cashGold = r.left_cash_gold;
         if (r.event_coin != null)
         {
             lordUser.SetEventCoin(r.event_coin.ecoin_code, r.event_coin.ecoin_count);
@@ -1069,7 +1071,8 @@ public partial class NetworkManager : MonoBehaviour
 
         LordUser lordUser = LordUserManager.instance.lordUser;
         GameStatistics.instance.Gold("장비 강화", r.left_gold - lordUser.gold);
-        lordUser.SetGold(r.left_gold, r.left_cash_gold);
+        lordUser.gold = r.left_gold;
+        lordUser.cashGold = r.left_cash_gold;
         if (r.event_coin != null)
         {
             lordUser.SetEventCoin(r.event_coin.ecoin_code, r.event_coin.ecoin_count);
@@ -1250,6 +1253,13 @@ public partial class NetworkManager : MonoBehaviour
         }
 
         ApplyLordInfo(r.lord_info);
+        // The result window's rows are read from the pieces, so they are taken before the pieces
+        // leave the inventory.
+        EquipmentDisAssemblyResult disAssemblyResult = ItemTransfromResultContainer.instance.equipmentDisAssemblyResult;
+        if (r.disassembles != null)
+        {
+            disAssemblyResult.SetDisAssemblyReward(r.disassembles);
+        }
         foreach (long equipmentID in p.equip_list)
         {
             InventoryEquipmentManager.instance.RemoveItem(equipmentID);
@@ -1261,9 +1271,27 @@ public partial class NetworkManager : MonoBehaviour
                 InventoryItemManager.instance.UpdateItem(item);
             }
         }
+        // Alchemy: the point item, the grade's set progress and the equipments it made.
+        if (r.alchemy != null)
+        {
+            if (r.alchemy.item != null)
+            {
+                InventoryItemManager.instance.UpdateItem(r.alchemy.item);
+            }
+            if (r.alchemy.set_equipments_count != null)
+            {
+                LordUserManager.instance.lordUser.SetAlcemySetCount(r.alchemy.set_equipments_count.grade, r.alchemy.set_equipments_count.current_count);
+            }
+            if (r.alchemy.equipments != null)
+            {
+                foreach (EquipmentInfo equipment in r.alchemy.equipments)
+                {
+                    InventoryEquipmentManager.instance.AddItem(new InventoryEquipmentData(equipment));
+                    disAssemblyResult.AddRewardEquipment(equipment.equip_idx);
+                }
+            }
+        }
         UpdateEquipBooks(r.equip_books);
-        // The disassembly result window reads the rewards and the alchemy state kept here.
-        ItemTransfromResultContainer.instance.SetDisassembleResult(r.disassembles, r.alchemy);
         EventGenerator.instance.UpdateEquipInventory(EquipInventoryEventType.DisAssembly);
     }
 

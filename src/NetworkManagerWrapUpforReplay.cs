@@ -59,10 +59,7 @@ public partial class NetworkManager : MonoBehaviour
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
-            return;
         }
-
-        EventGenerator.instance.UpdateGameAgreement(GameAgreementEvent.Agreed);
     }
 
     public bool SendChangeNickName(string shopCode, string nickName)
@@ -88,7 +85,7 @@ public partial class NetworkManager : MonoBehaviour
 
         OnUpdateShopBuy(p.shop_code, r, false, false);
         LordUserManager.instance.lordUser.nickName = p.nick_name;
-        EventGenerator.instance.UpdateLordInfo(LordFlag.NickName);
+        EventGenerator.instance.UpdateLordInfo(LordFlag.All);
     }
 
     public bool SendGetEventCoinEvent()
@@ -537,7 +534,12 @@ public partial class NetworkManager : MonoBehaviour
             return;
         }
 
-        GameConfig.instance.isOpenCoupon = r.is_open;
+        // The coupon row of the option window's misc tab shows only while the server opens it.
+        OptionMiscTabPage miscTabPage = FindObjectOfType<OptionMiscTabPage>();
+        if (miscTabPage != null)
+        {
+            miscTabPage.EnableCouponMenu(r.is_open);
+        }
     }
 
     public bool SendLevelupPackageRewardRequest(int level)
@@ -558,7 +560,14 @@ public partial class NetworkManager : MonoBehaviour
             return;
         }
 
-        LordUserManager.instance.lordUser.levelupBonus = r.levelup_bonus;
+        // The reply lists every level whose package reward is now received.
+        if (r.levelup_bonus != null)
+        {
+            foreach (int level in r.levelup_bonus)
+            {
+                LordUserManager.instance.lordUser.SetLevelupPackageRewardReceived(level);
+            }
+        }
         EventGenerator.instance.UpdateLevelUpPackageMenuNotify();
     }
     public bool SendSweep(DungeonData dgData, int activeTeamIndex, long[] attackTeams, int sweepCount)
@@ -575,15 +584,23 @@ public partial class NetworkManager : MonoBehaviour
 
     private void OnSweepResult(string postString, string responseString)
     {
-        Packet_DUNGEON_SWEEP p = UtilFunc.JsonDeserialize<Packet_DUNGEON_SWEEP>(postString);
-        Result_DUNGEON_SWEEP r = ParseRecievePacket<Result_DUNGEON_SWEEP>(p, responseString);
+        // The sweep packet and its reply are TOG or normal dungeon types after the dungeon the
+        // request was made for.
+        Packet_SWEEP p = DungeonSweepPackgetFactory.instance.restoreSendPacket(postString);
+        Result_SWEEP r = DungeonSweepPackgetFactory.instance.createResultPacket(p, responseString);
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
             return;
         }
 
-        RepeatPlayManager.instance.SetSweepResult(r);
+        // The spent sweep tickets, then the rewards of the swept runs as a won game's.
+        if (r.update_item != null)
+        {
+            InventoryItemManager.instance.UpdateItem(r.update_item);
+        }
+        ExceuteDungeonReward(null, r, true, false);
+        SweepPlayManager.instance.OnSweepComplete(LordUserManager.instance.dungeonServerReward);
     }
 
     public bool SendRecommendHero(int dungeonID)
@@ -632,10 +649,12 @@ public partial class NetworkManager : MonoBehaviour
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            networkContentHelper.ProcessLogin();
             return;
         }
 
         ShopManager.instance.SetShopEvent(r.first_event, r.lord_shop_event);
+        networkContentHelper.ProcessLogin();
     }
 
     public bool SendGetSideMenuControlTable()
@@ -658,16 +677,16 @@ public partial class NetworkManager : MonoBehaviour
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
-            networkContentHelper.ProcessLogin();
             return;
         }
 
-        if (r.is_update)
+        // The main lobby asked for the table when it opened; its side buttons show by the rows'
+        // dates against the server time.
+        MainLobbyGUI mainLobby = GUIManager.instance.GetWindow(WindowType.MainLobby) as MainLobbyGUI;
+        if (mainLobby != null)
         {
-            SideMenuControlManager.instance.UpdateData(r.system_side_menu_control, r.local_time);
-    SideMenuControlManager.instance.SaveDataCache();
+            mainLobby.OnUpdateLobbyButtons(r.system_side_menu_control, r.local_time);
         }
-        networkContentHelper.ProcessLogin();
     }
 
     public bool SendGetRecommendEquipmentInfo()
@@ -737,10 +756,12 @@ public partial class NetworkManager : MonoBehaviour
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            networkContentHelper.ProcessLogin();
             return;
         }
 
         PresetTeamManager.instance.UpdateServerData(r.preset_info);
+        networkContentHelper.ProcessLogin();
     }
 
     public bool SendSetPresetInfo(int presetIndex, long[] members)
@@ -899,10 +920,12 @@ public partial class NetworkManager : MonoBehaviour
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            networkContentHelper.ProcessLogin();
             return;
         }
 
         WorldBossPresetTeamManager.instance.UpdateServerData(r.preset_info);
+        networkContentHelper.ProcessLogin();
     }
 
     public bool SendSetWorldBossPresetInfo(int presetIndex, long[] members)
@@ -990,15 +1013,33 @@ public partial class NetworkManager : MonoBehaviour
     private void OnGetBuffEventInfo(string postString, string responseString)
     {
         Packet_REQ_BUFF_EVENT p = UtilFunc.JsonDeserialize<Packet_REQ_BUFF_EVENT>(postString);
-        ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+        Result_REQ_BUFF_EVENT r = ParseRecievePacket<Result_REQ_BUFF_EVENT>(p, responseString);
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            networkContentHelper.ProcessLogin();
             return;
         }
 
-        // The reply's data is read by the event's manager from the raw reply.
-        EventManager.instance.UpdateFromResponse(r.CMD, responseString);
+        // A newer list replaces the saved one; otherwise the saved list is current.
+        if (r.is_update)
+        {
+            EventManager.instance.buffEvent.Clear();
+            if (r.buff_event_list != null)
+            {
+                foreach (BuffEvent buffEvent in r.buff_event_list)
+                {
+                    EventManager.instance.AddBuffEvent(buffEvent);
+                }
+            }
+            EventManager.instance.buffEventTableIdx = r.idx;
+            EventManager.instance.SaveBuffEventDataCache();
+        }
+        else
+        {
+            EventManager.instance.LoadBuffEventDataCache();
+        }
+        networkContentHelper.ProcessLogin();
     }
 
     public bool SendGetAttendanceMissionList()
@@ -1015,11 +1056,8 @@ public partial class NetworkManager : MonoBehaviour
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
-            return;
         }
-
-        // The reply's data is read by the event's manager from the raw reply.
-        EventManager.instance.UpdateFromResponse(r.CMD, responseString);
+        networkContentHelper.ProcessLogin();
     }
 
     public bool SendGetAttendanceMissionReward(int eventId, int eacv_code)
@@ -1038,11 +1076,7 @@ public partial class NetworkManager : MonoBehaviour
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
-            return;
         }
-
-        // The reply's data is read by the event's manager from the raw reply.
-        EventManager.instance.UpdateFromResponse(r.CMD, responseString);
     }
 
     public bool SendGetAttendanceMissionRewardFinal(int eventId, int reward_choice)
@@ -1061,11 +1095,7 @@ public partial class NetworkManager : MonoBehaviour
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
-            return;
         }
-
-        // The reply's data is read by the event's manager from the raw reply.
-        EventManager.instance.UpdateFromResponse(r.CMD, responseString);
     }
 
     public bool SendAttendanceMissionSetChoice(int eventId, int rewardId)
@@ -1084,11 +1114,7 @@ public partial class NetworkManager : MonoBehaviour
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
-            return;
         }
-
-        // The reply's data is read by the event's manager from the raw reply.
-        EventManager.instance.UpdateFromResponse(r.CMD, responseString);
     }
 
     public bool SendAttendanceMissionGetChoice(int eventId)
@@ -1106,11 +1132,7 @@ public partial class NetworkManager : MonoBehaviour
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
-            return;
         }
-
-        // The reply's data is read by the event's manager from the raw reply.
-        EventManager.instance.UpdateFromResponse(r.CMD, responseString);
     }
 
     public bool SendOnlineEventData()
@@ -1123,15 +1145,27 @@ public partial class NetworkManager : MonoBehaviour
     private void OnOnlineEventData(string postString, string responseString)
     {
         Packet_REQ_ONLINE_EVENT_DATA p = UtilFunc.JsonDeserialize<Packet_REQ_ONLINE_EVENT_DATA>(postString);
-        ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+        Result_REQ_ONLINE_EVENT_DATA r = ParseRecievePacket<Result_REQ_ONLINE_EVENT_DATA>(p, responseString);
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            networkContentHelper.ProcessLogin();
             return;
         }
 
-        // The reply's data is read by the event's manager from the raw reply.
-        EventManager.instance.UpdateFromResponse(r.CMD, responseString);
+        // Today's online time counts on from the server's figure; the taken rewards are listed anew.
+        LordUser lordUser = LordUserManager.instance.lordUser;
+        lordUser.ClearOnlineRewardInfo();
+        if (r.reward_list != null)
+        {
+            foreach (OnlineRewardInfo rewardInfo in r.reward_list)
+            {
+                lordUser.UpdateOnlineReward(rewardInfo);
+            }
+        }
+        lordUser.remainOnlineTime = r.online_seconds;
+        lordUser.isWorkingOnlineTime = true;
+        networkContentHelper.ProcessLogin();
     }
 
     public bool SendOnlineEventReward(int rewardTime)
@@ -1145,15 +1179,27 @@ public partial class NetworkManager : MonoBehaviour
     private void OnOnlineEventReward(string postString, string responseString)
     {
         Packet_REQ_ONLINE_EVENT_REWARD p = UtilFunc.JsonDeserialize<Packet_REQ_ONLINE_EVENT_REWARD>(postString);
-        ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+        Result_REQ_ONLINE_EVENT_REWARD r = ParseRecievePacket<Result_REQ_ONLINE_EVENT_REWARD>(p, responseString);
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
             return;
         }
 
-        // The reply's data is read by the event's manager from the raw reply.
-        EventManager.instance.UpdateFromResponse(r.CMD, responseString);
+        ApplyLordInfo(r.lord_info);
+        if (r.item_list != null)
+        {
+            foreach (ItemInfo item in r.item_list)
+            {
+                InventoryItemManager.instance.UpdateItem(item);
+            }
+        }
+        // The online window and its rows mark the taken time.
+        int rewardTime = LordUserManager.instance.lordUser.UpdateOnlineReward(r.online_reward);
+        if (Global.IsValidValue(rewardTime))
+        {
+            EventGenerator.instance.OnlineRewardEvent(OnlineRewardEvent.Reward, rewardTime);
+        }
     }
 
     public bool SendAskGetBingoView(int eventId)
@@ -1667,7 +1713,7 @@ public partial class NetworkManager : MonoBehaviour
         }
 
         SendGetMyGuildReRequestInfomation();
-        EventGenerator.instance.UpdateGuildMasterRequestMember((GuildManageType)p.manage_type);
+        EventGenerator.instance.UpdateGuildMasterRequestMember((GuildManageType)p.manage_idx);
     }
 
     public bool SendRecommedInvitedMemberList()
@@ -1836,8 +1882,8 @@ public partial class NetworkManager : MonoBehaviour
             return;
         }
 
-        GuildSystemManager.instance.SetNotice(p.message);
-        EventGenerator.instance.UpdateGuildNotice((byte)p.manage_idx, p.message);
+        // The guild lobby shows the notice and hands it to GuildSystemManager.
+        EventGenerator.instance.UpdateGuildNotice((byte)p.manage_idx, p.guild_message);
     }
 
     #endregion
