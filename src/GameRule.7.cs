@@ -891,4 +891,82 @@ public partial class GameRule : MonoBehaviour
 		// Cases that break after their checks, and types with no case, fire the effect.
 		return true;
     }
+
+    /// <summary>The living characters other than the center on the tiles of the range shape around it.</summary>
+    private static List<Character> GetNearCharacters(Character center, RangeType rangeType, int range)
+    {
+        List<Character> result = new List<Character>();
+        GameMapTile centerTile = center.assets.tile;
+        if (centerTile == null)
+            return result;
+
+        BetterList<PathPoint> tiles = AIManager.instance.GetTypeTiles(rangeType, range, new PathPoint(centerTile.indexX, centerTile.indexY, centerTile.indexZ), findTileOptions.OnlyEnableTileRange);
+        if (tiles == null)
+            return result;
+
+        for (int i = 0; i < tiles.size; i++)
+        {
+            GameMapTile tile = GameStage.currentMap[tiles[i].Y, tiles[i].Z, tiles[i].X];
+            if (tile == null || !tile.HasCharacterIgnoreItem)
+                continue;
+            Character member = tile.character;
+            if (member == null || member == center || member.DropOut || member.Destroyed || IsDeadCharacter(member))
+                continue;
+            if (!result.Contains(member))
+                result.Add(member);
+        }
+        return result;
+    }
+
+    /// <summary>How many allies (isAlly) or enemies of the caster stand within the range.</summary>
+    private static int GetNearCharacterCountInRange(Character caster, RangeType rangeType, int range, bool isAlly)
+    {
+        return GetNearCharacters(caster, rangeType, range).FindAll(e => (e.camp == caster.camp) == isAlly).Count;
+    }
+
+    /// <summary>How many characters of either side stand within the range of the caster.</summary>
+    private static int GetNearTargetCountInRange(Character caster, RangeType rangeType, int range)
+    {
+        return GetNearCharacters(caster, rangeType, range).Count;
+    }
+
+    private static bool IsTargetNearCaster(Character target, Character caster, RangeType rangeType, int range)
+    {
+        return GetNearCharacters(target, rangeType, range).Contains(caster);
+    }
+
+    /// <summary>How many of the affected targets stand on the way from the caster to the target.</summary>
+    private static int GetInnerAffectedTargetCount(Character caster, Character castTarget, List<Character> affectedTargets)
+    {
+        GameMapTile casterTile = caster.assets.tile;
+        GameMapTile targetTile = castTarget.assets.tile;
+        if (casterTile == null || targetTile == null || affectedTargets == null)
+            return 0;
+
+        int distance = casterTile.GetDistance(targetTile);
+        int count = 0;
+        foreach (Character affected in affectedTargets)
+        {
+            GameMapTile tile = affected.assets.tile;
+            if (affected == castTarget || affected == caster || tile == null)
+                continue;
+            if (casterTile.GetDistance(tile) + tile.GetDistance(targetTile) == distance)
+                count++;
+        }
+        return count;
+    }
+
+    /// <summary>Whether the character is a lord whose skill slots hold the skill.</summary>
+    private static bool HasLordSkill(ICharDataContainer data, int skillId)
+    {
+        LordPlayerDataContainer lordData = data as LordPlayerDataContainer;
+        if (lordData == null)
+            return false;
+        for (int i = 0; i < 5; i++)
+        {
+            if (lordData.skillId(i) == skillId)
+                return true;
+        }
+        return false;
+    }
 }

@@ -631,6 +631,47 @@ public partial class GameRule : MonoBehaviour {
 		
 		return true;
 	}
+
+	/// <summary>
+	/// A creature id is hex digits: group, job, three digits of numbering and the grade (job
+	/// level) last; e.g. 0x140001 is group 1, job 4, numbering 0, grade 1.
+	/// </summary>
+	public static CreatureNumberingInfo GetCreatureNumbering(int creatureID)
+	{
+		CreatureNumberingInfo info = new CreatureNumberingInfo();
+		info.SetCreatureGroupType((CreatureGroupType)((creatureID >> 20) & 0xF));
+		info.jobType = (JobType)((creatureID >> 16) & 0xF);
+		info.numbering = (creatureID >> 4) & 0xFFF;
+		info.jobLevel = (byte)(creatureID & 0xF);
+		return info;
+	}
+
+	/// <summary>The id of the same creature at another grade (the last hex digit).</summary>
+	public static int GetCreatureID(int creatureID, int grade = 1)
+	{
+		return (creatureID & ~0xF) | (grade & 0xF);
+	}
+
+	public static int GetCreatureID(CreatureNumberingInfo numberingInfo, int grade)
+	{
+		return ((int)numberingInfo.CreatureGroupType << 20) | ((int)numberingInfo.jobType << 16) | (numberingInfo.numbering << 4) | (grade & 0xF);
+	}
+
+	/// <summary>Whether two creature ids are grades of one creature.</summary>
+	public static bool IsSameCreature(int creatureID, int otherCreatureID)
+	{
+		return GetCreatureNumbering(creatureID).IsSameCreature(GetCreatureNumbering(otherCreatureID));
+	}
+
+	/// <summary>A monster id is the id of the dungeon it stands in followed by two hex digits of numbering.</summary>
+	public static MonsterNumberingInfo GetMonsterNumbering(int monsterID)
+	{
+		MonsterNumberingInfo info = new MonsterNumberingInfo();
+		info.dungeonID = monsterID >> 8;
+		info.numbering = monsterID & 0xFF;
+		return info;
+	}
+
 	#endregion
 
 	public static void SetStigmaCount2(Character caster, SkillEffectTable seData)

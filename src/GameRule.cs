@@ -23,6 +23,106 @@ public partial class GameRule : MonoBehaviour {
 		}
 	}
 
+	#region battle presentation settings (serialized tuning values)
+	public float viewSizeOfGameCamera = 5.0f;
+	public static float MaxZoomInCommonSize = 3.0f;
+	public static float MaxZoomOutCommonSize = 7.0f;
+	public float movingTimePerTile = 0.25f;
+	public float actionChangingDelay = 0.3f;
+	public float turnChangingDelay = 0.5f;
+	/// <summary>The delay of the turn being changed: turnChangingDelay, lengthened by a coocoo box.</summary>
+	public float actualTurnChangingDelay = 0.5f;
+	public float coocooBoxTurnChangingAdditionalTime = 0f;
+	public float GuildRaidSpawnAlramBoxOpenTime = 1.0f;
+
+	public float tileWaveHeight = 0.3f;
+	public float tileWaveHeightOffset = 0.05f;
+	public float tileWaveTime = 0.2f;
+	public float tileWaveDelay = 0.05f;
+	public Holoville.HOTween.EaseType tileWaveEaseType = Holoville.HOTween.EaseType.EaseOutQuad;
+	public float awakeningAttackTileHeightOffset = 0.5f;
+	public float awakeningAttackStartTileAnimationTime = 0.3f;
+	public Holoville.HOTween.EaseType awakeningAttackStartTileAnimationTimeEaseType = Holoville.HOTween.EaseType.EaseOutBack;
+	public float awakeningAttackEndTileAnimationTime = 0.3f;
+	public Holoville.HOTween.EaseType awakeningAttackEndTileAnimationEaseType = Holoville.HOTween.EaseType.EaseInQuad;
+
+	/// <summary>Shake amount and time per shake level.</summary>
+	public Vector3[] cameraShakeAmount = new Vector3[] { new Vector3(0.05f, 0.05f, 0f), new Vector3(0.1f, 0.1f, 0f), new Vector3(0.2f, 0.2f, 0f) };
+	public float[] cameraShakeTime = new float[] { 0.2f, 0.3f, 0.5f };
+	public List<CameraZoomInfo> cameraTagZoom = new List<CameraZoomInfo>();
+	public List<CameraZoomInfo> cameraCounterAttackZoom = new List<CameraZoomInfo>();
+	public List<SkillCameraZoomInfo> cameraSkillZoom = new List<SkillCameraZoomInfo>();
+	/// <summary>The zoom in at the start of an awakening attack and the zoom back at its end.</summary>
+	public CameraZoomInfo[] awakeningAttackZoom = new CameraZoomInfo[] { new CameraZoomInfo(), new CameraZoomInfo() };
+	public AnimationCurve cameraAwakeningAttackShakeCurve = new AnimationCurve(new Keyframe(0f, 0f), new Keyframe(0.5f, 1f), new Keyframe(1f, 0f));
+	public float cameraAwakeningAttackShakeTimeScale = 1.0f;
+	public float cameraAwakeningAttackShakeYPosition = 0.2f;
+
+	public float criticalZoonInMultiple = 0.8f;
+	public float criticalZoonInTime = 0.2f;
+	public float criticalZoonOutTime = 0.2f;
+	public float criticalTimeScale = 0.2f;
+	public float criticalTimeKeepTime = 1.0f;
+	/// <summary>Skills reaching farther than this use the long distance critical direction.</summary>
+	public float criticalLongDistance = 3f;
+	#endregion
+
+	#region seeded random (FSR)
+	/// <summary>
+	/// The state of the battle's seeded random sequence; kept in the snapshot so a resumed battle
+	/// rolls as the first run did.
+	/// </summary>
+	public static int fixedSeed = 1;
+
+	private static float NextFSR()
+	{
+		unchecked
+		{
+			fixedSeed = fixedSeed * 1103515245 + 12345;
+		}
+		return ((fixedSeed >> 8) & 0xFFFFFF) / (float)0x1000000;
+	}
+
+	/// <summary>A float in [min, max) from the seeded sequence.</summary>
+	public static float RandomRangeByFSR(float min, float max)
+	{
+		return min + (max - min) * NextFSR();
+	}
+
+	/// <summary>An int in [min, max) from the seeded sequence; min when the range is empty.</summary>
+	public static int RandomRangeByFSR(int min, int max)
+	{
+		if (max <= min)
+		{
+			return min;
+		}
+		return min + Mathf.Min((int)((max - min) * NextFSR()), max - min - 1);
+	}
+
+	/// <summary>Rolls a chance of 0 to 1 on the seeded sequence.</summary>
+	public static bool PassProbabilityByFSR(float probability, EffectPowerInfo epInfo = null)
+	{
+		float roll = NextFSR();
+		bool passed = roll < probability;
+		if (epInfo != null)
+		{
+			epInfo.Log("[Probability] {0}(roll) < {1}(probability) = {2}", roll, probability, passed);
+		}
+		return passed;
+	}
+	#endregion
+
+	#region clock
+	/// <summary>UTC seconds at the login reply.</summary>
+	public static double startSecond;
+
+	/// <summary>The UTC clock in seconds, the one startSecond is read on.</summary>
+	public static double totalSecond
+	{
+		get { return new TimeSpan(UtilFunc.GetUtcNow().Ticks).TotalSeconds; }
+	}
+	#endregion
+
 	public static List<CastPowerInfo> CalculateCastPower(Character caster, GameMapTile casterTile, Skill castSkill, Character castTarget, SkillAttackType attackType, bool isIntimacyCoop = false, bool ignoreDeadTarget = false)
 	{
 		List<CastPowerInfo> returnValue = new List<CastPowerInfo>();
@@ -832,4 +932,277 @@ public partial class GameRule : MonoBehaviour {
 
 		affectedTarget.assets.UpdateAllVFXs();
 	}
+
+	#region damage calculation steps
+	public static bool IsDeadCharacter(Character character)
+	{
+		return character == null || character.stats.IsDead();
+	}
+
+	/// <summary>Whether the character is already on its way out (dying or waiting to die).</summary>
+	public static bool HasDyingState(Character character)
+	{
+		return character.states.HasState<DyingState>() || character.states.HasState<DeferredDyingState>();
+	}
+
+	/// <summary>Whether the character's current state is one of the dying ones.</summary>
+	public static bool IsDyingState(Character character)
+	{
+		GameState state = character.states.TopState();
+		return state is MoribundState || state is DyingState || state is DeferredDyingState;
+	}
+
+	public static bool IsAttackState(Character character)
+	{
+		return character.states.TopState() is AttackState;
+	}
+
+	/// <summary>Damage over time and tile damage land at once, without a hit reaction.</summary>
+	public static bool IsInstantDamage(DamageType damageType)
+	{
+		return damageType != DamageType.Normal;
+	}
+
+	/// <summary>
+	/// How a kill went this turn: from full health in one turn is a one-kill, more damage than the
+	/// health left is an overkill.
+	/// </summary>
+	public static DamageAmountType GetDamageAmountType(int hpWhenStartingTurn, int maxHp, int totalDamage)
+	{
+		if (hpWhenStartingTurn >= maxHp && totalDamage >= maxHp)
+		{
+			return DamageAmountType.OneKill;
+		}
+		if (totalDamage > hpWhenStartingTurn)
+		{
+			return DamageAmountType.OverKill;
+		}
+		return DamageAmountType.NormalKill;
+	}
+
+	private static bool IsPreconditionPassedWhenCast(Character caster, Skill castSkill, SkillEffectTable skillEffect, Character affectedTarget, List<Character> affectedTargets, bool isProbabilityPassed, Character castTarget)
+	{
+		return CheckSkillEffectInvocationCondition(caster, skillEffect, affectedTarget, affectedTargets, isProbabilityPassed, false, castTarget, castSkill);
+	}
+
+	/// <summary>
+	/// The chance that the target dodges: its dodge rate less the caster's hit rate, 0 to 1.
+	/// </summary>
+	private static float CalculateHitRate(EffectPowerInfo epInfo, Character caster, Skill castSkill, SkillEffectTable skillEffect, Character affectedTarget, CastPowerInfo cpInfo)
+	{
+		float dodgeRate = affectedTarget.stats.CalculateDGR(epInfo.log) - caster.stats.CalculateHR(epInfo.log);
+		float missRate = Mathf.Clamp01(dodgeRate);
+		epInfo.Log("[MissRate] {0}(DGR - HR) = {1}", dodgeRate, missRate);
+		return missRate;
+	}
+
+	private static void CalculateCriticalRate(EffectPowerInfo epInfo, Character caster, Skill castSkill, SkillEffectTable skillEffect, CastPowerInfo cpInfo)
+	{
+		epInfo.isCritical = PassProbabilityByFSR(caster.stats.CalculateCR(epInfo.log), epInfo);
+	}
+
+	private static float CalculateCriticalDamageRate(EffectPowerInfo epInfo, Character caster, Skill castSkill, CastPowerInfo cpInfo)
+	{
+		return caster.stats.CalculateCDR(epInfo.log) + GetFinalEffectValue(epInfo, castSkill, SkillEffectType.CriticalDamageUp, cpInfo);
+	}
+
+	/// <summary>The least share of the full damage a hit does.</summary>
+	private static float CalculateMastery(EffectPowerInfo epInfo, Character caster)
+	{
+		return Mathf.Clamp01(caster.stats.CalculateMastery(epInfo.log));
+	}
+
+	/// <summary>The attack power the effect value scales: caster AP times the effect value.</summary>
+	private static EffectPowerInfo CalculateFinalAP(EffectPowerInfo epInfo, Character caster, Skill castSkill, SkillEffectTable skillEffect, float finalEffectValue, SkillAttackType attackType, CastPowerInfo cpInfo)
+	{
+		float ap = caster.stats.CalculateAP(0f, 0f, epInfo.log);
+		epInfo.finalPower = ap * finalEffectValue;
+		epInfo.Log("[FinalAP] {0}(AP) * {1}(finalEffectValue) = {2}(finalAP)", ap, finalEffectValue, epInfo.finalPower);
+		return epInfo;
+	}
+
+	/// <summary>Shares the damage summed once for the target out over all the targets.</summary>
+	private static EffectPowerInfo CalculateDamageDividing(EffectPowerInfo epInfo, Character caster, Skill castSkill, SkillEffectTable skillEffect, Character affectedTarget, int targetIndex, int targetCount, float damageSum)
+	{
+		epInfo.finalPower = targetCount > 0 ? damageSum / targetCount : damageSum;
+		epInfo.Log("[FinalAP] {0}(damageSum) / {1}(targetCount) = {2}(finalAP)", damageSum, targetCount, epInfo.finalPower);
+		return epInfo;
+	}
+
+	/// <summary>
+	/// The damage multiplier of the matchup: job, attack direction and the caster's terrain, with
+	/// the bonus for the number of targets the skill hits.
+	/// </summary>
+	private static float CalculateDamageRate(EffectPowerInfo epInfo, Character caster, Skill castSkill, SkillEffectTable skillEffect, Character castTarget, int targetCount, GameLogObject log)
+	{
+		BattleAdvantageType jobAdvantage = CompareJobAdvantage(caster, castTarget);
+		epInfo.jobFactor = 1.0f + GetJobFactorAdjust(jobAdvantage == BattleAdvantageType.Advantage, jobAdvantage == BattleAdvantageType.Disadvantage)
+			+ (jobAdvantage == BattleAdvantageType.Advantage ? JobAdvantageDamageRate : (jobAdvantage == BattleAdvantageType.Disadvantage ? -JobAdvantageDamageRate : 0f));
+		epInfo.directionFactor = CompareAttackDirectionAdvantage(caster, castTarget) == BattleAdvantageType.Advantage ? 1.0f + DirectionAdvantageDamageRate + GetDirectionFactorAdjust() : 1.0f;
+		epInfo.movingTypeFactor = 1.0f + caster.stats.GetDamageRateBonusWithMovingType(log);
+		float targetNumRate = 1.0f + castSkill.damageRate(targetCount);
+		float rate = epInfo.jobFactor * epInfo.directionFactor * epInfo.movingTypeFactor * targetNumRate;
+		GameLogObject.Log(log, "[DMR] {0}(job) * {1}(direction) * {2}(movingType) * {3}(targetNum) = {4}", epInfo.jobFactor, epInfo.directionFactor, epInfo.movingTypeFactor, targetNumRate, rate);
+		return rate;
+	}
+
+	private const float JobAdvantageDamageRate = 0.3f;
+	private const float DirectionAdvantageDamageRate = 0.2f;
+
+	/// <summary>The sum of the cast skill's own effects of the type at the skill's level.</summary>
+	private static float GetFinalEffectValue(EffectPowerInfo epInfo, Skill castSkill, SkillEffectType effectType, CastPowerInfo cpInfo)
+	{
+		float sum = 0f;
+		foreach (SkillEffectTable effect in castSkill.effectData)
+		{
+			if (effect != null && effect.IsEqual(effectType))
+			{
+				sum += effect.finalEffectValue(castSkill.level);
+			}
+		}
+		return sum;
+	}
+
+	/// <summary>How much more (or, negative, less) damage the target takes from this kind of hit.</summary>
+	private static float CalculateDamageTakenBonusRate(Character caster, Skill castSkill, SkillEffectTable castSkillEffect, Character affectedTarget, bool isCritical, GameLogObject log)
+	{
+		StatusEffectContainer effects = affectedTarget.effects;
+		float rate = isCritical
+			? effects.GetSumOfAllTakableEffectValues(SkillEffectType.CriticalHitDamageTakenUpRate, StatusEffectContainerType.All) - effects.GetSumOfAllTakableEffectValues(SkillEffectType.CriticalHitDamageTakenDownRate, StatusEffectContainerType.All)
+			: effects.GetSumOfAllTakableEffectValues(SkillEffectType.NormalHitDamageTakenUpRate, StatusEffectContainerType.All) - effects.GetSumOfAllTakableEffectValues(SkillEffectType.NormalHitDamageTakenDownRate, StatusEffectContainerType.All);
+		rate -= effects.GetSumOfAllTakableEffectValues(SkillEffectType.AllHitDamageTakenDownRate, StatusEffectContainerType.All);
+		GameLogObject.Log(log, "[DamageTakenBonusRate] {0}", rate);
+		return rate;
+	}
+
+	/// <summary>The cooperative attack share of the damage; other attacks keep it whole.</summary>
+	private static EffectPowerInfo CalculateCastPowerForOne(EffectPowerInfo epInfo, Character caster, GameMapTile casterTile, Skill castSkill, SkillEffectTable skillEffect, Character affectedTarget, int targetCount, SkillAttackType attackType, bool isIntimacyCoop, CastPowerInfo cpInfo)
+	{
+		if (attackType == SkillAttackType.CoOperative)
+		{
+			float coopRate = GetCoopDamageRate(isIntimacyCoop);
+			epInfo.finalPower = epInfo.finalPower * coopRate;
+			epInfo.Log("[FinalCastDamage] {0}(finalCastDamage) * {1}(coopRate) = {2}(finalCastDamage)", epInfo.prevPower, coopRate, epInfo.finalPower);
+		}
+		return epInfo;
+	}
+
+	/// <summary>The lowest damage cap on the effects; positive infinity when none caps it.</summary>
+	public static float GetFixedDamage(StatusEffectContainer effects)
+	{
+		if (!effects.HasTakableEffect(SkillEffectType.MaxDamageLimit))
+		{
+			return float.PositiveInfinity;
+		}
+		return effects.GetMinOfAllTakableEffectValues(SkillEffectType.MaxDamageLimit, StatusEffectContainerType.All);
+	}
+
+	/// <summary>The share of a hit the target's damage reduction takes away, 0 to 1.</summary>
+	public static float GetTargetReduceDamageRate(Character caster, Skill castSkill, SkillEffectTable castSkillEffect, Character target, bool isCoopPlay, GameLogObject log = null)
+	{
+		float rate = target.stats.CalculateDR(0f, log);
+		if (caster != null && caster.characterType == CharacterType.MapObject)
+		{
+			rate += target.effects.GetSumOfAllTakableEffectValues(SkillEffectType.ObjectDamageReduce, StatusEffectContainerType.All);
+		}
+		return Mathf.Clamp01(rate);
+	}
+
+	/// <summary>Reflected damage is capped and reduced like a hit on the one it returns to.</summary>
+	public static EffectPowerInfo AdjustReflectionDamage(EffectPowerInfo epInfo, Character owner)
+	{
+		float damage = Mathf.Min(epInfo.finalPower, GetFixedDamage(owner.effects));
+		epInfo.finalPower = damage * (1.0f - GetTargetReduceDamageRate(null, null, null, owner, false));
+		return epInfo;
+	}
+	#endregion
+
+	#region matchups
+	/// <summary>Rock beats scissors, scissors beat paper, paper beats rock.</summary>
+	public static BattleAdvantageType CompareJobAdvantage(Character caster, Character target)
+	{
+		if (caster == null || target == null)
+		{
+			return BattleAdvantageType.Normal;
+		}
+		JobType casterJob = caster.data.jobType;
+		JobType targetJob = target.data.jobType;
+		if (casterJob != JobType.None && GetAdvantageJopType(targetJob) == casterJob)
+		{
+			return BattleAdvantageType.Advantage;
+		}
+		if (targetJob != JobType.None && GetAdvantageJopType(casterJob) == targetJob)
+		{
+			return BattleAdvantageType.Disadvantage;
+		}
+		return BattleAdvantageType.Normal;
+	}
+
+	/// <summary>An attack from outside the way the target faces (its side or back) has the advantage.</summary>
+	public static BattleAdvantageType CompareAttackDirectionAdvantage(Character caster, Character target)
+	{
+		if (caster == null || target == null || caster.assets.tile == null || target.assets.tile == null)
+		{
+			return BattleAdvantageType.Normal;
+		}
+		DirectionType towardCaster = GetReverseDirectionByTarget(target.assets.tile, caster.assets.tile, target.assets.direction);
+		return towardCaster != target.assets.direction ? BattleAdvantageType.Advantage : BattleAdvantageType.Normal;
+	}
+
+	/// <summary>A caster standing on terrain it is at home in has the advantage.</summary>
+	public static BattleAdvantageType CompareMovingTypeAdvantage(Character caster)
+	{
+		return caster.stats.GetDamageRateBonusWithMovingType() > 0f ? BattleAdvantageType.Advantage : BattleAdvantageType.Normal;
+	}
+
+	/// <summary>Terrain only units of that moving type can cross (the rest block nobody).</summary>
+	public static bool IsMovingTypeForMoving(MovingType movingType)
+	{
+		return movingType == MovingType.Water || movingType == MovingType.Swamp || movingType == MovingType.Sky || movingType == MovingType.DeepWater;
+	}
+
+	/// <summary>Terrain that gives units of its moving type a damage bonus.</summary>
+	public static bool IsMovingTypeForDamageRateBonus(MovingType movingType)
+	{
+		switch (movingType)
+		{
+		case MovingType.Water:
+		case MovingType.Swamp:
+		case MovingType.Glacier:
+		case MovingType.Thornbush:
+		case MovingType.Lava:
+		case MovingType.Poison:
+			return true;
+		}
+		return false;
+	}
+
+	/// <summary>One more tile of moving range on terrain of the character's own moving type.</summary>
+	public static byte GetMovingRangeBonusWithMovingType(Character owner)
+	{
+		GameMapTile tile = owner.assets.tile;
+		if (tile == null || !IsMovingTypeForMoving(tile.movingType) || !owner.stats.HasMovingType(tile.movingType))
+		{
+			return 0;
+		}
+		return 1;
+	}
+
+	/// <summary>The moving type a tile resource is named after (longest name first); Land otherwise.</summary>
+	public static MovingType GetMovingTypeFromString(string resName)
+	{
+		MovingType found = MovingType.Land;
+		int foundLength = 0;
+		foreach (MovingType movingType in Enum.GetValues(typeof(MovingType)))
+		{
+			string name = movingType.ToString();
+			if (movingType != MovingType.None && name.Length > foundLength && resName.IndexOf(name, StringComparison.OrdinalIgnoreCase) >= 0)
+			{
+				found = movingType;
+				foundLength = name.Length;
+			}
+		}
+		return found;
+	}
+	#endregion
 }
