@@ -996,6 +996,39 @@ public partial class GameRule : UnityEngine.MonoBehaviour
 		return true;
 	}
 
+	/// <summary>
+	/// Whether the player has reached the dungeon: cleared it, or cleared the dungeon its route
+	/// comes from (the first dungeon of a route has none to clear).
+	/// </summary>
+	public static bool PossibleEnterDungeon(int dungeonID)
+	{
+		if (DungeonManager.instance.isClearDungeon(dungeonID, true))
+		{
+			return true;
+		}
+		RouteData route = RouteDataManager.GetRouteAtDungeonId(dungeonID);
+		if (route == null)
+		{
+			return false;
+		}
+		return Global.IsInvalidValue(route.predgId) || DungeonManager.instance.isClearDungeon(route.predgId, false);
+	}
+
+	/// <summary>Whether the player has reached the first dungeon of the region.</summary>
+	public static bool PossibleEnterRegion(int regionID, bool isShowAlarm = false)
+	{
+		List<RouteData> routes = RouteDataManager.GetRoutesInRegion(regionID, true, true);
+		if (routes.Count > 0 && PossibleEnterDungeon(routes[0].dgId))
+		{
+			return true;
+		}
+		if (isShowAlarm)
+		{
+			AlarmManager.instance.AlarmClientMessage(ClientMessage.PreventRegionEnter, null, false);
+		}
+		return false;
+	}
+
 	public static bool IsPopupDungeonListRegiond(int regionID)
 	{
 		RegionData data = RegionDataManager.GetData(regionID);

@@ -424,6 +424,8 @@ public partial class GameRule : MonoBehaviour
 		return true;
 	}
 
+	private long localInstanceID = 0;
+
 	public long GenerateInstanceID()
 	{
 		// Ids are only unique within this instance, because localInstanceID is a per-instance

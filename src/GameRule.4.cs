@@ -143,6 +143,10 @@ public partial class GameRule : MonoBehaviour {
         return bestData;
     }
 
+    /// <summary>Seconds the screen stays awake after control goes back to the system setting.</summary>
+    public float revertSleepTime = 60f;
+    private Coroutine revertToSystemSetting;
+
     /// <summary>
     /// -1 keeps the screen awake; -2 returns control to the system setting, at once or after
     /// revertSleepTime seconds. Any other value is ignored.

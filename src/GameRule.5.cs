@@ -710,6 +710,8 @@ public partial class GameRule : MonoBehaviour
         return stringBuilder.ToString();
     }
 
+    private static bool checkedInvalidRandAgrorateValue = false;
+
     public static void CheckInvalidRandAgrorateValue(int randAgrorate)
     {
         // Values from 0 to 99 pass. An out-of-range value is reported only once, because the
