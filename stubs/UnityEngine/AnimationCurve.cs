@@ -10,6 +10,12 @@ namespace UnityEngine
 	{
 		[SerializeField] private Keyframe[] m_Curve = new Keyframe[0];
 
+		public AnimationCurve(params Keyframe[] keys)
+		{
+			m_Curve = (Keyframe[])keys.Clone();
+			Array.Sort(m_Curve, (a, b) => a.time.CompareTo(b.time));
+		}
+
 		/// <summary>A copy of the keys, in time order.</summary>
 		public Keyframe[] keys
 		{

@@ -9,6 +9,14 @@ namespace UnityEngine
 		private float m_InTangent;
 		private float m_OutTangent;
 
+		public Keyframe(float time, float value)
+		{
+			m_Time = time;
+			m_Value = value;
+			m_InTangent = 0f;
+			m_OutTangent = 0f;
+		}
+
 		public float time { get { return m_Time; } }
 		internal float value { get { return m_Value; } }
 		internal float inTangent { get { return m_InTangent; } }
