@@ -126,7 +126,7 @@ public class BaseHUDGUI : MonoBehaviour
                 newIcon.transform.parent = uiBuffGrid != null ? uiBuffGrid.transform : transform;
                 buffDebuffList.Add(newIcon);
             }
-            buffDebuffList[i].UpdateIconSkill(effects[i].effectData, effects[i].remainTurnNum);
+            buffDebuffList[i].UpdateIconSkill(effects[i].statusEffectData, effects[i].remainTurnNum);
             buffDebuffList[i].gameObject.SetActive(true);
         }
         for (int i = effects.Count; i < buffDebuffList.Count; ++i)

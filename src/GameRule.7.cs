@@ -10,7 +10,7 @@ public partial class GameRule : MonoBehaviour
     /// Decides whether one skill effect fires for one target. Every case either returns at once or
     /// falls through to the final true, so a precondition type with no case always passes.
     /// </summary>
-    private static bool CheckSkillEffectInvocationCondition(Character caster, SkillEffectTable castSkillEffect, Character castTarget, List<Character> affectedTargets, bool isProbabilityPassed, bool isForcedPassed, Character selectedTarget = null, Skill castSkill = null)
+    public static bool CheckSkillEffectInvocationCondition(Character caster, SkillEffectTable castSkillEffect, Character castTarget, List<Character> affectedTargets, bool isProbabilityPassed, bool isForcedPassed, Character selectedTarget = null, Skill castSkill = null)
     {
         // Missing caster, effect or target can never fire, and this check even overrides a forced
         // pass.
