@@ -129,7 +129,7 @@ public class ChallengeMonsterBossAI : MonsterBossAI
 	{
 		// The default attack setting with no condition skill hands the whole search to the base
 		// logic, always with the portal enabled.
-		if(aiStateType.whoAttackType == default(ChallengeWhoAttack))
+		if(aiStateType.whoAttackType == default(SpawnAttackType))
 		{
 			if(aiStateType.conditionSkillIndexType == SpawnSkillSeqType.None)
 				return base.NormalStateFindTakeSkillTarget(true);
