@@ -138,4 +138,210 @@ public partial class GameStage : MonoBehaviour {
 		return members;
 	}
 	#endregion
+
+	#region camp counts
+	/// <summary>
+	/// The camp that takes the turn after the current one.
+	/// </summary>
+	public Camp nextCamp {
+		get { return allCamps.Count > 0 ? allCamps[(_currentCampIndex + 1) % allCamps.Count] : null; }
+	}
+
+	/// <summary>
+	/// The event objects of the loaded stage, kept for snapshots.
+	/// </summary>
+	public GameObject[] gameEventObjs;
+
+	private Camp GetCamp(GameCampType campType) {
+		return allCamps.Find(delegate(Camp c) { return c != null && c.campType == campType; });
+	}
+
+	public int GetCountOfCampMember(GameCampType campType) {
+		Camp camp = GetCamp(campType);
+		return camp != null ? camp.Count : 0;
+	}
+
+	public int GetCountOfCampMember(GameCampType campType, JobType jobType) {
+		Camp camp = GetCamp(campType);
+		return camp != null ? camp.CountOf(jobType) : 0;
+	}
+
+	public int GetCountOfCampMember(Character member) {
+		return member != null && member.camp != null ? member.camp.Count : 0;
+	}
+
+	public int GetCountOfCampMember(Character member, JobType jobType) {
+		return member != null && member.camp != null ? member.camp.CountOf(jobType) : 0;
+	}
+
+	public int GetCountOfCampMember(Character member, MovingType movingType) {
+		return member != null && member.camp != null ? member.camp.CountOf(movingType) : 0;
+	}
+
+	/// <summary>
+	/// Whether the member's camp has been filled, so its counts can be read.
+	/// </summary>
+	public bool CountOfCampMemberInited(Character member) {
+		return member != null && member.camp != null && member.camp.Count > 0;
+	}
+
+	/// <summary>
+	/// How many stigma effects of the given effect id the caster has put on the units of both
+	/// sides.
+	/// </summary>
+	public int GetCountOfStigma(Character caster, int skillEffectId) {
+		int count = 0;
+		foreach (Camp camp in allCamps) {
+			if (camp == null || (camp.campType != GameCampType.Player0 && camp.campType != GameCampType.Opponent0)) {
+				continue;
+			}
+			foreach (Character member in camp) {
+				foreach (StatusEffect effect in member.effects.GetAllTakableEffects(SkillEffectType.Stigma)) {
+					if (effect.caster == caster && effect.statusEffectId == skillEffectId) {
+						count++;
+					}
+				}
+			}
+		}
+		return count;
+	}
+
+	/// <summary>
+	/// The instance id of the member that acts after the current one in its camp; -1 when none.
+	/// </summary>
+	public long GetNextTurnCharacterInstanceId() {
+		Camp camp = currentCamp;
+		if (camp == null || camp.Count == 0) {
+			return -1;
+		}
+		int index = camp.currentMember != null ? camp.FindIndexOfMember(camp.currentMember) : -1;
+		Character next = camp[(index + 1) % camp.Count];
+		return next != null ? next.instanceID : -1;
+	}
+
+	/// <summary>
+	/// Takes down every camp of the stage with its listeners.
+	/// </summary>
+	public void RemoveCamp() {
+		foreach (Camp camp in allCamps) {
+			if (camp == null) {
+				continue;
+			}
+			camp.RemoveEvent();
+			UtilFunc.Destroy(camp.gameObject);
+		}
+		allCamps.Clear();
+		playerCamp = null;
+		opponentCamp = null;
+		mapobjCamp = null;
+	}
+	#endregion
+
+	#region spawning
+	private int _opponentSequence;
+
+	/// <summary>
+	/// How many opponents have joined the opponent camp by spawning.
+	/// </summary>
+	public int opponentSequence {
+		get { return _opponentSequence; }
+	}
+
+	/// <summary>
+	/// Builds an object of the given kind on spawnPoint (see CreateSpawningObject); with isJoinCamp
+	/// it also joins the camp or list of its kind (players, opponents, map objects, items, npcs).
+	/// </summary>
+	public Character SpawnObject(StageObjectType objectType, int dataId, GameMapTile spawnPoint, DirectionType direction,
+		float scale = 1f, string tagName = "", bool isShowVfx = false, SpawnContainerAdditionalData specialSpawnData = null,
+		InventoryCreatureData characterItem = null, bool isCallStartGame = false, bool[] isActiveEquip = null, bool isJoinCamp = false) {
+		Character spawned;
+		switch (objectType) {
+			case StageObjectType.Player:
+				spawned = CreateSpawningObject<Player>(objectType, dataId, spawnPoint, direction, scale, tagName, isShowVfx, specialSpawnData, characterItem, isCallStartGame, isActiveEquip);
+				break;
+			case StageObjectType.TutorialPlayer:
+				spawned = CreateSpawningObject<TutorialPlayer>(objectType, dataId, spawnPoint, direction, scale, tagName, isShowVfx, specialSpawnData, characterItem, isCallStartGame, isActiveEquip);
+				break;
+			case StageObjectType.NightmareNPCPlayer:
+				spawned = CreateSpawningObject<NightmareNPCPlayer>(objectType, dataId, spawnPoint, direction, scale, tagName, isShowVfx, specialSpawnData, characterItem, isCallStartGame, isActiveEquip);
+				break;
+			case StageObjectType.PVPMonster:
+				spawned = CreateSpawningObject<PVPMonster>(objectType, dataId, spawnPoint, direction, scale, tagName, isShowVfx, specialSpawnData, characterItem, isCallStartGame, isActiveEquip);
+				break;
+			case StageObjectType.Npc:
+				spawned = CreateSpawningObject<Npc>(objectType, dataId, spawnPoint, direction, scale, tagName, isShowVfx, specialSpawnData, characterItem, isCallStartGame, isActiveEquip);
+				break;
+			case StageObjectType.Monster:
+				spawned = CreateSpawningObject<Monster>(objectType, dataId, spawnPoint, direction, scale, tagName, isShowVfx, specialSpawnData, characterItem, isCallStartGame, isActiveEquip);
+				break;
+			default:
+				spawned = CreateSpawningObject<Character>(objectType, dataId, spawnPoint, direction, scale, tagName, isShowVfx, specialSpawnData, characterItem, isCallStartGame, isActiveEquip);
+				break;
+		}
+
+		if (spawned != null && isJoinCamp) {
+			JoinCamp(objectType, spawned);
+		}
+		return spawned;
+	}
+
+	private void JoinCamp(StageObjectType objectType, Character spawned) {
+		switch (objectType) {
+			case StageObjectType.Player:
+			case StageObjectType.TutorialPlayer:
+			case StageObjectType.NpcPlayer:
+			case StageObjectType.NightmareNPCPlayer:
+				if (playerCamp != null) {
+					playerCamp.AddMember(spawned);
+					_playerSequence++;
+				}
+				break;
+			case StageObjectType.Monster:
+			case StageObjectType.PVPMonster:
+				if (opponentCamp != null) {
+					opponentCamp.AddMember(spawned);
+					_opponentSequence++;
+				}
+				break;
+			case StageObjectType.MapObject:
+				if (mapobjCamp != null) {
+					mapobjCamp.AddMember(spawned);
+				}
+				break;
+			case StageObjectType.MapItem:
+				items.Add(spawned as MapItem);
+				break;
+			case StageObjectType.Npc:
+				npcs.Add(spawned as Npc);
+				break;
+		}
+	}
+	#endregion
+
+	#region stage parts
+	private GameObject _forwardEffectObj;
+
+	/// <summary>
+	/// Whether the stage's missions include sub missions (player units then follow quest AI).
+	/// </summary>
+	public bool HasSubMisson {
+		get { return missionMgr != null && missionMgr.subMissionList != null && missionMgr.subMissionList.size > 0; }
+	}
+
+	/// <summary>
+	/// Keeps the map's foreground (weather) effect object.
+	/// </summary>
+	public void SetForwardEffectObj(GameObject effectObj) {
+		_forwardEffectObj = effectObj;
+	}
+
+	/// <summary>
+	/// Shows or hides the map's weather effect (hidden while a full-screen skill plays).
+	/// </summary>
+	public void SetWeatherEffectOnOff(bool isOn) {
+		if (_forwardEffectObj != null) {
+			_forwardEffectObj.SetActive(isOn);
+		}
+	}
+	#endregion
 }
