@@ -37,7 +37,7 @@ public partial class GameStage : MonoBehaviour {
 	public GameStageType stageType;
 	public GameMissionManager missionMgr;
 	public TurnController turnController;
-	public tk2dSpriteCollectionData tk2dcollectionData;
+	public temptk2dCollectionList tk2dcollectionData = new temptk2dCollectionList();
 	public AwakeningSkillSkipButton awakeningSkillSkipButton;
 	public Transform missonPanelTrans;
 	public GameObject vignetteGUI;
@@ -85,7 +85,10 @@ public partial class GameStage : MonoBehaviour {
 	public bool isStartGame;
 	public bool isClearMission;
 	public bool isEndGameEventActive;
-	public int currentTurnNo;
+	/// <summary>
+	/// The round, from 0; 255 until the battle starts.
+	/// </summary>
+	public byte currentTurnNo = Global.InvalidValueU8;
 	public int maxTurnNo;
 	public GameCampType winCampType = GameCampType.Invalid;
 	public string loseReason = string.Empty;

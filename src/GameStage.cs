@@ -66,8 +66,8 @@ public partial class GameStage : MonoBehaviour {
         }
 
         string tileResPath = string.Format("Tile_{0}_01_01", sTileName);
-        // Tile10 uses a resource name with one fewer "_01" suffix than every other moving type.
-        if ((MovingType)ChangeMovingType == MovingType.Tile10) {
+        // DeepWater (tile 10) uses a resource name with one fewer "_01" suffix than every other moving type.
+        if ((MovingType)ChangeMovingType == MovingType.DeepWater) {
           tileResPath = string.Format("Tile_{0}_01", sTileName);
         }
 
@@ -194,7 +194,7 @@ public partial class GameStage : MonoBehaviour {
     GameMapTile orgTile = caster.assets.tile;
     GameMapTile targetTile = castee.assets.tile;
     float angle = 0F;
-    if (skillMoveType == SkillMoveType.RandomPick) {
+    if (skillMoveType == SkillMoveType.Rush) {
       angle = UtilFunc.GetAngle(new Vector2(castTargetTile.indexX, castTargetTile.indexZ),
                                 new Vector2(orgTile.indexX, orgTile.indexZ)) - 45F;
 
@@ -238,7 +238,7 @@ public partial class GameStage : MonoBehaviour {
             skillMoveRange = distance;
           }
 
-          // For Pull the vector runs from the caster to the target. Push, RandomPick and BackStep
+          // For Pull the vector runs from the caster to the target. Push, Rush and BackStep
           // run it from the target to the caster, which flips the direction.
           angle = UtilFunc.GetAngle(new Vector2(orgTile.indexX, orgTile.indexZ),
                                     new Vector2(castTargetTile.indexX, castTargetTile.indexZ)) - 45F;
@@ -773,7 +773,7 @@ public partial class GameStage : MonoBehaviour {
     // On a world boss stage, an empty player camp or map-object camp turns the victory into the
     // loser pose.
     if ((DungeonManager.instance.CurRegion != null) &&
-        DungeonManager.instance.CurRegion.regionType == (int)RegionType.Worldboss) {
+        DungeonManager.instance.CurRegion.regionType == (int)RegionType.WorldBossDungeon) {
       if (playerCamp.Count <= 0) {
         LoserActionPose(camp);
         return;

@@ -5,4 +5,5 @@ public enum ItemFunctionType
 {
 	GuildRaidKey,
 	PVPStaminaPotion,
+	RevivalStone,
 }
