@@ -413,10 +413,10 @@ public class Camp : MonoBehaviour, IEnumerable
                 {
                     CreatureOption creatureOption = CreatureOptionManager.instance.GetCreatureOption(cdata.creatureId);
                     character = ResourceManager.CreateCharacter(typeof(Player), cdata.creatureId,
-                                                                        opponentCamp: null
-                                                                        , isUseSoulgear: creatureOption.isShowSoulGear
-                                                                        , summonerInstance: null
-                                                                        ,parentGo:t.gameObject);
+                                                                        specaialSpawn: null
+                                                                        , isActiveEquip: creatureOption.isShowSoulGear
+                                                                        , characterItem: null
+                                                                        , charGo: t.gameObject);
 
                     character.assets.ResetPositionOnTile();
                     character.assets.ResetRotationOnTile(DirectionType.BackLeft);

@@ -130,7 +130,8 @@ public partial class GameStage : MonoBehaviour {
 		bool hasSubMissions = (snapInfo != null)
 			? subLoader.RestoreSubMissions(snapInfo.stageSubMissions.ToArray(), missonPanelTrans)
 			: subLoader.LoadSubMissionData(dungeonName, subject, missonPanelTrans);
-		_subMissionObj = UtilFunc.FindChildTransformWithName(missonPanelTrans, subLoader.objSubMissionName).gameObject;
+		Transform subMissionTrans = UtilFunc.FindChildTransformWithName(missonPanelTrans, subLoader.objSubMissionName);
+		_subMissionObj = subMissionTrans != null ? subMissionTrans.gameObject : null;
 		if (hasSubMissions) {
 			missionMgr.ChangeLimitTurnForSubMission(subLoader.limitTurn);
 		}
@@ -741,8 +742,10 @@ public partial class GameStage : MonoBehaviour {
 			Character player = SpawnObject(StageObjectType.Player, record.dataId, record.spawnTile, record.directionType,
 			                               record.spawningScale, record.tagName, true, null, record.creatureItemData, false,
 			                               option != null ? option.isShowSoulGear : null, true);
-			PostProcessIntrudedSpawnObject(player);
-			EffectManager.PlayEffect(EffectId.SpawnAlly, player.gameObject);
+			if (player != null) {
+				PostProcessIntrudedSpawnObject(player);
+				EffectManager.PlayEffect(EffectId.SpawnAlly, player.gameObject);
+			}
 		}
 
 		_resurrectablePlayerCount = 0;

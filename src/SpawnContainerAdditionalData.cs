@@ -27,7 +27,7 @@ public class SpawnContainerAdditionalData
     [SerializeField]
     public int createCreatureCount;
     [SerializeField]
-    public AIStateTypeData aIStateDataType;
+    public AIStateTypeData aIStateDataType = new AIStateTypeData();
     [SerializeField]
     public int creatureBonusLevel = 0;
     [SerializeField]
