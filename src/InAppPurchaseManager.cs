@@ -19,16 +19,34 @@ public class InAppPurchaseManager
 	}
 
 	private long _orderNumber;
+	/// <summary>The order the server opened for the purchase now under way.</summary>
 	public long orderNumber
 	{
 		get { return _orderNumber; }
+		set { _orderNumber = value; }
 	}
 
 	private InAppPurchaseManager()
 	{
 	}
 
-	/// <summary>The server has given out what the shop code sold: the transaction closes.</summary>
+	/// <summary>
+	/// The server allows the purchase of the shop code: the transaction opens and the order goes to
+	/// the store's checkout through the sign-in service's bridge; the order is kept so it can be
+	/// asked for again. The bridge answers whether it was paid.
+	/// </summary>
+	public void Purchase(string shopCode)
+	{
+		_IABTransaction = true;
+		NetworkManager.saveShopCode = shopCode;
+		NetworkManager.saveOrderNumber = _orderNumber.ToString();
+		NetworkManager.instance.OnTryPurchase(shopCode, NetworkManager.saveOrderNumber, NetworkDefine.urlShopServer);
+	}
+
+	/// <summary>
+	/// The transaction closes: the server has given out what the shop code sold (isSuccess), or the
+	/// store answered that the order was not paid.
+	/// </summary>
 	public void Consume(string shopCode, bool isSuccess)
 	{
 		_orderNumber = 0;

@@ -1865,7 +1865,7 @@ public partial class NetworkManager : MonoBehaviour
 		Packet_GET_SHOP_LIST PACKET = new Packet_GET_SHOP_LIST ();
 		// The client's shop open-time index is sent so the server can judge which shop list
 		// version the client holds.
-		PACKET.shop_time_idx = ShopManager.instance.shopOpenTimeIdx;
+		PACKET.shop_time_idx = ShopManager.instance.shopTimeIdx;
 
 		if(_Send.Invoke(NetworkDefine.urlShopServer, PACKET, OnShopListData) ) {
 			PacketLockManager.instance.waitingServerTime = 0f;

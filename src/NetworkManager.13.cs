@@ -378,7 +378,9 @@ public partial class NetworkManager : MonoBehaviour {
         }
         else
         {
+            // Not paid: the store transaction closes without goods.
             requestLateLevel = 0;
+            InAppPurchaseManager.instance.Consume(saveShopCode, false);
         }
 
 

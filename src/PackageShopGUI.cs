@@ -85,7 +85,9 @@ public class PackageShopGUI : WindowGUI
         GUIManager.instance.CloseWindow(WindowType.MessageBoxGUIIcon);
         GUIManager.instance.CloseWindow(WindowType.MessageBoxGUICount);
         GUIManager.instance.CloseWindow(WindowType.MessageBoxGUIComplete);
-        return base.CloseWindow();
+        bool isClosed = base.CloseWindow();
+        PackageShopManager.instance.OnPackageShopClosed();
+        return isClosed;
     }
 
     private void OnExitButtonPressed()

@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -14,6 +15,61 @@ public class ShopDataManager : ScriptableObject
 	public ShopData[] data
 	{
 		get { return _data; }
+	}
+
+	/// <summary>
+	/// Replaces the rows with the server's shop table (codes given in hex, texts taken in the game's
+	/// language); a null list keeps the rows as they are.
+	/// </summary>
+	public void SetShopData(List<ShopInfo> shopInfos)
+	{
+		if (shopInfos == null)
+		{
+			return;
+		}
+
+		int languageIndex = (int)GameConfig.instance.language;
+		_data = new ShopData[shopInfos.Count];
+		for (int i = 0; i < _data.Length; ++i)
+		{
+			ShopInfo info = shopInfos[i];
+			ShopData record = new ShopData();
+			record.shopId = DataFunc.ConvertHexU32(info.shop_code);
+			record.category = info.category;
+			record.count = info.count;
+			record.countBonus = info.count_bonus;
+			record.packageId = DataFunc.ConvertHexU32(info.package_code);
+			record.packageGroupid = info.package_group;
+			record.itemCategory = (byte)info.item_category;
+			record.itemId = DataFunc.ConvertHexU32(info.item_code);
+			record.firstBonus = info.first_bonus;
+			record.equiptable = info.equip_table;
+			record.equiptable2 = info.equip_table2;
+			record.cashPrice = info.cash_price;
+			record.cashPriceSale = info.cash_price_sale;
+			record.gamecashPrice = info.gamecash_price;
+			record.friendPrice = info.friend_price;
+			record.coinPrice = info.coin_price;
+			record.goldPrice = info.gold_price;
+			record.itemCodePrice = DataFunc.ConvertHexU32(info.item_code_price);
+			record.itemPrice = info.item_price;
+			record.tap = (byte)info.tab;
+			record.display = info.display_image;
+			record.displayNum = (byte)info.display_order;
+			record.sell = (byte)info.sell;
+			record.sale = info.sale;
+			record.frame = (byte)info.frame;
+			record.iconTag = (byte)info.icon_tag;
+			record.sellCountry = info.sell_country;
+			record.purchaselimittype = (byte)info.limit_type;
+			record.purchasecountperlimit = (byte)info.limit_max;
+			record.purchaselimithide = (byte)info.limit_hide;
+			record.tabId = info.tab_id;
+			record.name = info.shop_name[languageIndex];
+			record.desc = info.shop_desc[languageIndex];
+			record.priceId = DataFunc.ConvertHexU32(info.price_code);
+			_data[i] = record;
+		}
 	}
 
 	public static ShopDataManager instance
