@@ -1,6 +1,7 @@
 // Plain stand-in of the game's server: the small in-memory account of one lord and the accounts it knows.
 using System;
 using System.Collections.Generic;
+using System.Text.Json.Nodes;
 
 namespace GameServer
 {
@@ -34,6 +35,28 @@ namespace GameServer
 	/// holds the amount or the equipment/item code, Value2 an item's count. Kind is the mailbox
 	/// (the client's MailKind number) it is listed in, Type its MailSendType number.
 	/// </summary>
+	/// <summary>
+	/// The client's ClearStageInfo: a dungeon's best score and grade (a lower score_type is a
+	/// better grade) and how often it was won; a dungeon tried but never won has ClearCount 0.
+	/// </summary>
+	public class ClearStage
+	{
+		public string DungeonCode;
+		public int ScoreType;
+		public int Score;
+		public int ClearCount;
+	}
+
+	/// <summary>
+	/// A step of a lobby guide quest as CLEAR_LOBBY_QUEST set it.
+	/// </summary>
+	public class LobbyQuest
+	{
+		public int Code;
+		public int SubCode;
+		public int State;
+	}
+
 	public class Mail
 	{
 		public long Idx;
@@ -82,6 +105,49 @@ namespace GameServer
 		/// The lords that asked this one for friendship.
 		/// </summary>
 		public List<long> FriendRequests = new List<long>();
+		/// <summary>
+		/// The friends sent friendship points on PointsDay (the account's local date).
+		/// </summary>
+		public List<long> PointsSentTo = new List<long>();
+		public DateTime PointsDay;
+
+		/// <summary>
+		/// The 5 attack teams of 5 slots, flat (team i slot j at i*5+j), as SET_ATTACK_TEAM sent
+		/// them; the team in play; the names given by team.
+		/// </summary>
+		public long[] AttackTeams = new long[0];
+		public int ActiveTeam;
+		public SortedDictionary<int, string> TeamNames = new SortedDictionary<int, string>();
+		/// <summary>
+		/// The other teams (PvP attack and defense, world boss), flat, by the field that names
+		/// them in the answers.
+		/// </summary>
+		public Dictionary<string, long[]> Teams = new Dictionary<string, long[]>();
+
+		public List<ClearStage> ClearStages = new List<ClearStage>();
+		/// <summary>
+		/// The cleared tutorials' codes (decimal, as the client sends them).
+		/// </summary>
+		public List<string> ClearTutorials = new List<string>();
+		public List<LobbyQuest> LobbyQuests = new List<LobbyQuest>();
+		public int AchievePoint;
+
+		/// <summary>
+		/// The account's other lists as the client reads them, by name (see Packets.AccountLists):
+		/// rows in the client's format, added by the CMDs that give them.
+		/// </summary>
+		public Dictionary<string, JsonArray> Rows = new Dictionary<string, JsonArray>();
+
+		public JsonArray RowsOf(string name)
+		{
+			JsonArray rows;
+			if (!Rows.TryGetValue(name, out rows))
+			{
+				rows = new JsonArray();
+				Rows[name] = rows;
+			}
+			return rows;
+		}
 	}
 
 	/// <summary>

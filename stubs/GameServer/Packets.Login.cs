@@ -61,6 +61,7 @@ namespace GameServer
 			Session session = new Session();
 			session.Account = account;
 			session.AccessCode = SessionKey.Md5Hex(Guid.NewGuid().ToString());
+			session.LoginTime = DateTime.UtcNow;
 			string serverCode = SessionKey.Md5Hex(Guid.NewGuid().ToString());
 			session.Key = new SessionKey(loginCode, serverCode);
 			sessions[account.LordIdx] = session;

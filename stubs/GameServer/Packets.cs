@@ -16,6 +16,7 @@ namespace GameServer
 		public const int ALREADY_ACCOUNT = -1;
 		public const int ALREADY_HAS_NICK = -2;
 		public const int NOT_FOUND_ACCOUNT = -4;
+		public const int NOT_FOUND_CREATURE_IDX = -11;
 		public const int NOT_FOUND_NICK_NAME = -26;
 		public const int NOT_FOUND_ITEM = -40;
 		public const int NOT_ENOUGH_GOLD = -100;
@@ -43,6 +44,7 @@ namespace GameServer
 		public Account Account;
 		public string AccessCode;
 		public SessionKey Key;
+		public DateTime LoginTime;
 	}
 
 	/// <summary>
@@ -65,6 +67,12 @@ namespace GameServer
 		{
 			JsonNode node = Body[name];
 			return node == null ? 0 : node.GetValue<JsonElement>().GetInt64();
+		}
+
+		public bool Bool(string name)
+		{
+			JsonNode node = Body[name];
+			return node != null && node.GetValue<JsonElement>().GetBoolean();
 		}
 
 		public List<long> Longs(string name)
@@ -107,6 +115,7 @@ namespace GameServer
 			AddInventoryHandlers();
 			AddMailHandlers();
 			AddFriendHandlers();
+			AddLobbyHandlers();
 		}
 
 		public Session SessionOf(long lordIdx)
