@@ -1,18 +1,27 @@
 // Plain stand-in of the game's server: the mailbox (list by kind, read one mail and take its reward).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json.Nodes;
 
 namespace GameServer
 {
 	public partial class Packets
 	{
+		/// <summary>
+		/// SEND_MAIL's item_type for friendship points (the client's ItemKindCode.Point), the
+		/// mailbox they arrive in (MailKind.Friendpoint), their MailSendType (Present) and amount.
+		/// </summary>
+		const int FriendshipPointItem = 1, FriendPointMailbox = 1, PresentMail = 2, FriendshipPointsPerMail = 10;
 		const int Jewels = 1, Gold = 2, FriendshipPoints = 3, Manastones = 4, Coins = 5, Stamina = 6, EquipmentReward = 14, ItemReward = 17;
 
 		void AddMailHandlers()
 		{
 			Add("GET_MAIL_LIST", GetMailList);
 			Add("READ_MAIL", ReadMail);
+			Add("READ_MAIL_ALL", ReadMailAll);
+			Add("GET_MAIL_INFO", GetMailInfo);
+			Add("SEND_MAIL", SendMail);
 		}
 
 		/// <summary>
@@ -72,14 +81,49 @@ namespace GameServer
 		JsonObject ReadMail(Request request)
 		{
 			Account account = request.Account;
+			JsonObject answer = new JsonObject();
 			Mail mail = account.Mails.Find(m => m.Idx == request.Long("read_idx"));
+			int error = TakeMail(account, mail, answer);
+			if (error != ErrorCode.OK)
+				return Error(error);
+			answer["recv_mail"] = MailInfo(mail);
+			answer["lord_info"] = LordInfo(account);
+			return answer;
+		}
+
+		/// <summary>
+		/// Takes every mail of read_list; the answer carries the goods, items and equipment they
+		/// gave together, and error_list the mails that could not be taken.
+		/// </summary>
+		JsonObject ReadMailAll(Request request)
+		{
+			Account account = request.Account;
+			JsonObject answer = new JsonObject();
+			JsonArray errors = new JsonArray();
+			foreach (long idx in request.Longs("read_list"))
+			{
+				int error = TakeMail(account, account.Mails.Find(m => m.Idx == idx), answer);
+				if (error != ErrorCode.OK)
+					errors.Add(new JsonObject { ["mail_idx"] = idx, ["error_code"] = error });
+			}
+			if (errors.Count > 0)
+				answer["error_list"] = errors;
+			answer["lord_info"] = LordInfo(account);
+			return answer;
+		}
+
+		/// <summary>
+		/// Drops the mail and gives its reward, adding the equipment or item to the answer's
+		/// lists (an item's row holds its new count); an error when the mail is missing or expired.
+		/// </summary>
+		int TakeMail(Account account, Mail mail, JsonObject answer)
+		{
 			if (mail == null)
-				return Error(ErrorCode.MAIL_NOT_FOUND_MAIL);
+				return ErrorCode.MAIL_NOT_FOUND_MAIL;
 			account.Mails.Remove(mail);
 			if (mail.Expire <= DateTime.UtcNow)
-				return Error(ErrorCode.MAIL_EXPIRED);
+				return ErrorCode.MAIL_EXPIRED;
 
-			JsonObject answer = new JsonObject { ["recv_mail"] = MailInfo(mail) };
 			int amount;
 			int.TryParse(mail.Value1, out amount);
 			switch (mail.ItemType)
@@ -93,15 +137,89 @@ namespace GameServer
 			case EquipmentReward:
 				Equipment equipment = new Equipment { Idx = Accounts.NextIdx(), Code = mail.Value1 };
 				account.Equipments.Add(equipment);
-				answer["equipments"] = new JsonArray(EquipmentInfo(equipment));
+				ListOf(answer, "equipments").Add(EquipmentInfo(equipment));
 				break;
 			case ItemReward:
 				int count;
-				answer["items"] = new JsonArray(ItemInfo(AddItem(account, mail.Value1, int.TryParse(mail.Value2, out count) ? count : 1)));
+				Item item = AddItem(account, mail.Value1, int.TryParse(mail.Value2, out count) ? count : 1);
+				JsonArray items = ListOf(answer, "items");
+				for (int i = items.Count - 1; i >= 0; --i)
+				{
+					if ((long)items[i]["item_idx"] == item.Idx)
+						items.RemoveAt(i);
+				}
+				items.Add(ItemInfo(item));
 				break;
 			}
-			answer["lord_info"] = LordInfo(account);
-			return answer;
+			return ErrorCode.OK;
+		}
+
+		static JsonArray ListOf(JsonObject answer, string field)
+		{
+			JsonArray list = answer[field] as JsonArray;
+			if (list == null)
+			{
+				list = new JsonArray();
+				answer[field] = list;
+			}
+			return list;
+		}
+
+		/// <summary>
+		/// Drops the expired mails; the count of each mailbox and of the mails dropped.
+		/// </summary>
+		JsonObject GetMailInfo(Request request)
+		{
+			Account account = request.Account;
+			int expired = account.Mails.RemoveAll(m => m.Expire <= DateTime.UtcNow);
+			JsonArray counts = new JsonArray();
+			foreach (IGrouping<int, Mail> box in account.Mails.GroupBy(m => m.Kind))
+				counts.Add(new JsonObject { ["m_kind"] = box.Key, ["mail_count"] = box.Count() });
+			return new JsonObject { ["mail_expire_count"] = expired, ["mail_count_list"] = counts };
+		}
+
+		/// <summary>
+		/// Sends FriendshipPointsPerMail friendship points by mail to each friend of
+		/// recv_friend_list, once a day (the sender's day) per friend; send_count is how many
+		/// friends were sent points today.
+		/// </summary>
+		JsonObject SendMail(Request request)
+		{
+			Account me = request.Account;
+			if (request.Long("item_type") != FriendshipPointItem)
+				return Error(ErrorCode.NOT_ATTACK_MAIL);
+			DateTime today = DateTime.UtcNow.AddMinutes(me.ZoneOffset).Date;
+			if (me.PointsDay != today)
+			{
+				me.PointsDay = today;
+				me.PointsSentTo.Clear();
+			}
+			List<long> friends = request.Longs("recv_friend_list");
+			foreach (long idx in friends)
+			{
+				if (idx == me.LordIdx)
+					return Error(ErrorCode.MAIL_CANT_SEND_TO_ME);
+				if (!me.Friends.Contains(idx))
+					return Error(ErrorCode.FRIEND_NOT_FOUND);
+				if (me.PointsSentTo.Contains(idx))
+					return Error(ErrorCode.MAIL_ALREADY_SEND);
+			}
+			foreach (long idx in friends)
+			{
+				Mail mail = new Mail
+				{
+					Idx = Accounts.NextIdx(),
+					FromIdx = me.LordIdx,
+					FromNick = me.NickName,
+					Kind = FriendPointMailbox,
+					Type = PresentMail,
+					ItemType = FriendshipPoints,
+					Value1 = FriendshipPointsPerMail.ToString(),
+				};
+				Accounts.ByIdx(idx).Mails.Add(mail);
+				me.PointsSentTo.Add(idx);
+			}
+			return new JsonObject { ["send_count"] = me.PointsSentTo.Count };
 		}
 
 		Item AddItem(Account account, string code, int count)

@@ -18,6 +18,7 @@ namespace GameServer
 		public const int NOT_FOUND_ACCOUNT = -4;
 		public const int NOT_FOUND_CREATURE_IDX = -11;
 		public const int NOT_FOUND_NICK_NAME = -26;
+		public const int NOT_ATTACK_MAIL = -29;
 		public const int NOT_FOUND_ITEM = -40;
 		public const int NOT_ENOUGH_GOLD = -100;
 		public const int NOT_ENOUGH_JEWELRY = -101;
@@ -28,6 +29,8 @@ namespace GameServer
 		public const int FRIEND_ALREADY_HAS = -112;
 		public const int FRIEND_OVER_COUNT = -114;
 		public const int FRIEND_NOT_FOUND = -115;
+		public const int MAIL_CANT_SEND_TO_ME = -118;
+		public const int MAIL_ALREADY_SEND = -120;
 		public const int MAIL_NOT_FOUND_MAIL = -121;
 		public const int MAIL_EXPIRED = -122;
 		public const int EMPTY_PARAM = -1001;
@@ -116,6 +119,7 @@ namespace GameServer
 			AddMailHandlers();
 			AddFriendHandlers();
 			AddLobbyHandlers();
+			AddTableHandlers();
 		}
 
 		public Session SessionOf(long lordIdx)
