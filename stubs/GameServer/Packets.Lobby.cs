@@ -28,14 +28,15 @@ namespace GameServer
 		};
 
 		/// <summary>
-		/// The teams an account keeps as flat member lists: the get CMD and its field, the set CMD
-		/// and its field.
+		/// The teams an account keeps as flat member lists: the get CMD and the field of the team
+		/// (in its answer and in the set's request), the set CMD and the field its answer gives the
+		/// team in (null when it answers nothing).
 		/// </summary>
 		static readonly string[][] TeamLists =
 		{
 			new[] { "GET_ATTACK_TEAM_PVP", "pvp_attack_teams", null, null },
 			new[] { "GET_DEFENSE_TEAM_PVP", "pvp_defense_teams", "SET_DEFENSE_TEAM_PVP", "pvp_defense_teams" },
-			new[] { "WORLDBOSS_GET_ATTACK_TEAM", "worldboss_attack_team", "WORLDBOSS_SET_ATTACK_TEAM", "worldboss_attack_team" },
+			new[] { "WORLDBOSS_GET_ATTACK_TEAM", "worldboss_attack_team", "WORLDBOSS_SET_ATTACK_TEAM", null },
 		};
 
 		void AddLobbyHandlers()
@@ -47,10 +48,10 @@ namespace GameServer
 			}
 			foreach (string[] team in TeamLists)
 			{
-				string getField = team[1], setField = team[3];
-				Add(team[0], r => new JsonObject { [getField] = Longs(TeamOf(r.Account, getField)) });
+				string field = team[1], answerField = team[3];
+				Add(team[0], r => new JsonObject { [field] = Longs(TeamOf(r.Account, field)) });
 				if (team[2] != null)
-					Add(team[2], r => SetTeam(r, getField, setField));
+					Add(team[2], r => SetTeam(r, field, answerField));
 			}
 
 			Add("GET_MY_MASTERY_INFO", GetMyMasteryInfo);
@@ -94,14 +95,17 @@ namespace GameServer
 			return null;
 		}
 
-		JsonObject SetTeam(Request request, string getField, string setField)
+		JsonObject SetTeam(Request request, string field, string answerField)
 		{
-			List<long> members = request.Longs(setField);
+			List<long> members = request.Longs(field);
 			JsonObject error = TeamError(request.Account, members);
 			if (error != null)
 				return error;
-			request.Account.Teams[getField] = members.ToArray();
-			return new JsonObject { [getField] = Longs(members) };
+			request.Account.Teams[field] = members.ToArray();
+			JsonObject answer = new JsonObject();
+			if (answerField != null)
+				answer[answerField] = Longs(members);
+			return answer;
 		}
 
 		/// <summary>
