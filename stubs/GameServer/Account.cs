@@ -133,7 +133,7 @@ namespace GameServer
 		public int AchievePoint;
 
 		/// <summary>
-		/// The account's other lists as the client reads them, by name (see Packets.AccountLists):
+		/// The account's other lists as the client reads them, by name (see Packets.Lobby.cs):
 		/// rows in the client's format, added by the CMDs that give them.
 		/// </summary>
 		public Dictionary<string, JsonArray> Rows = new Dictionary<string, JsonArray>();
