@@ -5,5 +5,5 @@ public class BingoInfo
 	public BingoCardInfo special_print;
 	public int light;
 	public int bingo;
-	public List<BingoCardInfo> add_print_list;
+	public List<int> add_print_list;
 }

@@ -33,6 +33,18 @@ public class BingoManager
     }
 
     /// <summary>
+    /// A draw is a shop purchase; its answer carries the new bingo state for the bingo window.
+    /// </summary>
+    public void UpdateBingoCardInfo(Result_SHOP_BUY info)
+    {
+        BingoGUI gui = GUIManager.instance.GetWindow<BingoGUI>(WindowType.BingoGUI);
+        if (gui != null && info.bingo_info != null)
+        {
+            gui.UpdateBingoCardInfo(info);
+        }
+    }
+
+    /// <summary>
     /// Returns the first bingo schedule for this event whose start is at or before server time and
     /// whose end is after it; otherwise null.
     /// </summary>

@@ -274,7 +274,7 @@ public partial class NetworkManager : MonoBehaviour {
     private void OnGameResult(String postString, String responseString)
     {
         Packet_GAME_RESULT sendPacket = UtilFunc.JsonDeserialize<Packet_GAME_RESULT>(postString);
-        Result_GAME_RESULT result = this.ParseRecievePacket<Result_GAME_RESULT>(sendPacket, responseString);
+        Result_GAME_RESULT result = ParseRecievePacket<Result_GAME_RESULT>(sendPacket, responseString);
 
         // The raw request and reply are kept so ExcuteDungeonResult can parse and process them
         // again later.
@@ -320,7 +320,7 @@ public partial class NetworkManager : MonoBehaviour {
     {
 
         Packet_TOG_RESULT_GAME sendPacket = UtilFunc.JsonDeserialize<Packet_TOG_RESULT_GAME>(postString);
-        Result_TOG_RESULT_GAME result = this.ParseRecievePacket<Result_TOG_RESULT_GAME>(sendPacket, responseString);
+        Result_TOG_RESULT_GAME result = ParseRecievePacket<Result_TOG_RESULT_GAME>(sendPacket, responseString);
 
         dungeonPostString = postString;
         dungeonResponseString = responseString;
@@ -394,7 +394,7 @@ public partial class NetworkManager : MonoBehaviour {
     {
         //결과 처리 실패시 다시 처리한다. 
         Packet_GAME_RESULT sendPacket = UtilFunc.JsonDeserialize<Packet_GAME_RESULT>(dungeonPostString);
-        Result_GAME_RESULT result = this.ParseRecievePacket<Result_GAME_RESULT>(sendPacket, dungeonResponseString);
+        Result_GAME_RESULT result = ParseRecievePacket<Result_GAME_RESULT>(sendPacket, dungeonResponseString);
         if(FriendManager.instance.isTutorialDungeonList)
         {
             FriendManager.instance.Clear(FriendType.DungeonRecommendMercenary);
@@ -440,7 +440,7 @@ public partial class NetworkManager : MonoBehaviour {
     private void OnGetInfinityDungeonClear(string postString, string responseString)
     {
         Packet_INFINITY_CLEAR_LIST sendPacket = UtilFunc.JsonDeserialize<Packet_INFINITY_CLEAR_LIST>(postString);
-        Result_INFINITY_CLEAR_LIST result = this.ParseRecievePacket<Result_INFINITY_CLEAR_LIST>(sendPacket, responseString);
+        Result_INFINITY_CLEAR_LIST result = ParseRecievePacket<Result_INFINITY_CLEAR_LIST>(sendPacket, responseString);
 
         if ( result.ERROR != ErrorCodes.ERROR_SUCCESS)
         {
@@ -492,7 +492,7 @@ public partial class NetworkManager : MonoBehaviour {
     private void OnInfinityDungeonList(string postString, string responseString)
     {
         Packet_GET_INFINITY_LIST sendPacket = UtilFunc.JsonDeserialize<Packet_GET_INFINITY_LIST>(postString);
-        Result_GET_INFINITY_LIST result = this.ParseRecievePacket<Result_GET_INFINITY_LIST>(sendPacket, responseString);
+        Result_GET_INFINITY_LIST result = ParseRecievePacket<Result_GET_INFINITY_LIST>(sendPacket, responseString);
 
         DungeonInfinityManager.instance.isShowNewSeason = false;
 
@@ -603,7 +603,7 @@ public partial class NetworkManager : MonoBehaviour {
     private void OnInfinityDungeonStartGame(string postString, string responseString)
     {
         Packet_INFINITY_START_GAME sendPacket = UtilFunc.JsonDeserialize<Packet_INFINITY_START_GAME>(postString);
-        Result_INFINITY_START_GAME result = this.ParseRecievePacket<Result_INFINITY_START_GAME>(sendPacket, responseString);
+        Result_INFINITY_START_GAME result = ParseRecievePacket<Result_INFINITY_START_GAME>(sendPacket, responseString);
 
         if (result.ERROR != ErrorCodes.ERROR_SUCCESS)
         {
@@ -628,7 +628,7 @@ public partial class NetworkManager : MonoBehaviour {
     private void OnInfinityDungeonStartGame2nd(string postString, string responseString)
     {
         Packet_INFINITY_START_GAME_2ND sendPacket = UtilFunc.JsonDeserialize<Packet_INFINITY_START_GAME_2ND>(postString);
-        Result_INFINITY_START_GAME_2ND result = this.ParseRecievePacket<Result_INFINITY_START_GAME_2ND>(sendPacket, responseString);
+        Result_INFINITY_START_GAME_2ND result = ParseRecievePacket<Result_INFINITY_START_GAME_2ND>(sendPacket, responseString);
 
         if (result.ERROR != ErrorCodes.ERROR_SUCCESS)
         {
@@ -662,7 +662,7 @@ public partial class NetworkManager : MonoBehaviour {
     private void OnInfinityDungeonGameReulst(string postString, string responseString)
     {
         Packet_INFINITY_RESULT_GAME sendPacket = UtilFunc.JsonDeserialize<Packet_INFINITY_RESULT_GAME>(postString);
-        Result_GAME_RESULT result = this.ParseRecievePacket<Result_GAME_RESULT>(sendPacket, responseString);
+        Result_GAME_RESULT result = ParseRecievePacket<Result_GAME_RESULT>(sendPacket, responseString);
 
         dungeonPostString = postString;
         dungeonResponseString = responseString;

@@ -1,5 +1,6 @@
 using Ionic.Zlib;
 using System;
+using System.Collections.Generic;
 using UnityEngine;
 
 public partial class NetworkManager : MonoBehaviour
@@ -1256,7 +1257,7 @@ public partial class NetworkManager : MonoBehaviour
         }
 
         OnUpdateShopBuy(p.shop_code, r, true, false);
-        BingoManager.instance.UpdateBingoCardState(r.bingo_info);
+        BingoManager.instance.UpdateBingoCardInfo(r);
     }
 
     /// <summary>

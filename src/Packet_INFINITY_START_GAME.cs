@@ -1,8 +1,5 @@
-public class Packet_INFINITY_START_GAME : PacketAuth
+public class Packet_INFINITY_START_GAME : Packet_START_GAME
 {
-	public bool req_recommend_friend;
-	public string dg_code;
-
 	public Packet_INFINITY_START_GAME()
 	{
 		CMD = PACKET_CMD.INFINITY_START_GAME;

@@ -188,6 +188,16 @@ public class PresetTeamManager
 		return presetInfoList[teamIndex].preset_deck;
 	}
 
+	// The server's answer to a preset save: the one preset is stored, then every team is rebuilt.
+	public void UpdatePreset(int presetNo, PresetInfo preset)
+	{
+		if (preset != null)
+			preset.preset_no = presetNo;
+
+		UpdateServerData(preset);
+		UpdatePreset();
+	}
+
 	public void UpdatePreset()
 	{
 		// Rebuilds every team from scratch; call after preset data or the inventory changes.

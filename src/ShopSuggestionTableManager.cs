@@ -14,8 +14,8 @@ public class ShopSuggestionTable
     public string  endDate;
     public byte    suggestionItemType;
     public byte    suggestionImageType;
-    public uint    suggestionItemId;
-    public uint    place;
+    public int     suggestionItemId;
+    public int     place;
     public byte    displayNum;
     public string  image;
     public string  image1;

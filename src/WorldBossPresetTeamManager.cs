@@ -187,6 +187,16 @@ public class WorldBossPresetTeamManager{
 	/// stats never change the creatures actually owned; call after any UpdateServerData so indexes
 	/// line up.
 	/// </summary>
+	public void UpdatePreset(int presetNo, PresetInfo preset){
+		// The server's answer to a preset save: the one preset is stored, then every team is rebuilt.
+		if(preset != null){
+			preset.preset_no = presetNo;
+		}
+
+		UpdateServerData(preset);
+		UpdatePreset();
+	}
+
 	public void UpdatePreset(){
 		_presetCreatureDatas.Clear();
 		
