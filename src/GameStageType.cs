@@ -17,9 +17,9 @@ public enum GameStageType
 	NightMare,
 	Defense,
 	DefenseNormal,
-	PVP,
 	WorldBoss,
 	GuildRaidDungeon,
+	PVP,
 	MultiPlayGuildDungeon,
 	Tutorial
 }

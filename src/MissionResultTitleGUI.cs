@@ -44,10 +44,10 @@ public class MissionResultTitleGUI : WindowGUI
 
         if (isWin)
         {
-            uiGameResult.state = SpriteButton.ButtonState.On;
-            // Relies on enum order: every stage type from Main to GuildRaid inclusive gets mission
-            // titles, and all others get PvP titles.
-            if (GameStage.instance.stageType >= StageType.Main && GameStage.instance.stageType <= StageType.GuildRaid)
+            uiGameResult.state = ButtonState.On;
+            // Relies on enum order: every stage type from Normal to GuildRaidDungeon inclusive gets
+            // mission titles, and all others get PvP titles.
+            if (GameStage.instance.stageType >= GameStageType.Normal && GameStage.instance.stageType <= GameStageType.GuildRaidDungeon)
             {
                 uiWinTitle.text = (type == MAINSUBTYPE.MAIN) ? StringTableManager.GetString(UIText.MainMissionWin) : uiWinTitle.text = StringTableManager.GetString(UIText.ChallengeMissionWin);
             }
@@ -60,8 +60,8 @@ public class MissionResultTitleGUI : WindowGUI
         }
         else
         {
-            uiGameResult.state = SpriteButton.ButtonState.Off;
-            if (GameStage.instance.stageType >= StageType.Main && GameStage.instance.stageType <= StageType.GuildRaid)
+            uiGameResult.state = ButtonState.Off;
+            if (GameStage.instance.stageType >= GameStageType.Normal && GameStage.instance.stageType <= GameStageType.GuildRaidDungeon)
             {
                 uiLoseTitle.text = (type == MAINSUBTYPE.MAIN) ? StringTableManager.GetString(UIText.MainMissionLose) : uiWinTitle.text = StringTableManager.GetString(UIText.ChallengeMissionLose);
             }

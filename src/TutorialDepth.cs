@@ -1,7 +1,8 @@
 /// <summary>
-/// Depth layers a tutorial event button is raised to.
+/// Panel depths a tutorial event button is raised to (TutorialEventButton.SetEventGameObject's
+/// panelDepth); the message box layer is the top one the tutorial overlay uses.
 /// </summary>
-public enum TutorialDepth
+public static class TutorialDepth
 {
-	MessageBox,
+	public const int MessageBox = 9975;
 }

@@ -126,7 +126,7 @@ public class TutorialEventButton : MonoBehaviour
     /// <param name="panelDepth">Panel depth.</param>
     /// <param name="isEventAct">If set to <c>true</c> is event act.</param>
     /// <param name="OffCollider">If set to <c>true</c> off collider.</param>
-    public void SetEventGameObject(GameObject targetGo, Transform parentTrans, int panelDepth, bool isEventAct, bool OffCollider = true)
+    public void SetEventGameObject(GameObject targetGo, Transform parentTrans, int panelDepth = -1, bool isEventAct = true, bool OffCollider = true)
     {
         IsActEvent = isEventAct;
 
