@@ -167,11 +167,13 @@ public enum ButtonActionPhase : byte
 }
 
 /// <summary>
-/// None is 2, outside the on/off pair. The default value is Off.
+/// None is 2, outside the on/off pair. The default value is Off. Disable (a blinded board post)
+/// shows a SpriteOnOff's None images, like None.
 /// </summary>
 public enum ButtonState
 {
 	Off = 0,
 	On = 1,
 	None = 2,
+	Disable = 3,
 }

@@ -135,7 +135,7 @@ public class BattleStatusPopupGUI : WindowGUI
 		{
 			text = StringTableManager.GetString(UIText.BattleStatusResetPossible);
 		}
-		this.AddListItem(transform, battleStatusListItem, StringTableManager.GetString(UIText.BattleStatusDimensionBreak), text, RegionDataManager.GetData(1280), (!flag) ? BattleStatusLabelType.ResetPossible : BattleStatusLabelType.DateTime, flag);
+		this.AddListItem(transform, battleStatusListItem, StringTableManager.GetString(UIText.BattleStatusDimensionBreak), text, RegionDataManager.GetData(1280), (!flag) ? BattleStatusLabelType.Restartable : BattleStatusLabelType.DateTime, flag);
 		this.AddHeaderItem(transform, battleStatusHeaderItem, StringTableManager.GetString(UIText.BattleStatusLibraryInTheSky));
 		List<RegionData> list = DungeonManager.instance.GetRegionAsRegionGroup(RegionType.Defense, true);
 		List<RegionData> regionAsRegionGroup = DungeonManager.instance.GetRegionAsRegionGroup(RegionType.DefenseNormal, true);

@@ -28,10 +28,10 @@ public class ChattingManager
     private const int connectFailCountMax = 5;
     private int connectFailCount;
     /// <summary>
-    /// One slot per tab, so the initializer must have exactly (int)ChatTabType.MAX entries or the
+    /// One slot per tab, so the initializer must have exactly (int)ChatTabType.Max entries or the
     /// array declaration fails to compile.
     /// </summary>
-    private ChatData[] lastChat = new ChatData[(int)ChatTabType.MAX]{new ChatData(string.Empty, null),
+    private ChatData[] lastChat = new ChatData[(int)ChatTabType.Max]{new ChatData(string.Empty, null),
         new ChatData(string.Empty, null), new ChatData(string.Empty, null)};
 
     /// <summary>
@@ -77,11 +77,11 @@ public class ChattingManager
         EventGenerator.instance.OnChattingGuildNewAlram += OnChattingGuildNewAlram;
         EventGenerator.instance.OnLordLevelupAlarm += OnLordLevelupAlarm;
 
-        for (int i = 0; i < (int)ChatTabType.MAX; ++i)
+        for (int i = 0; i < (int)ChatTabType.Max; ++i)
         {
             chatTexts.Add(new Queue<ChatData>());
         }
-        for (int i = 0; i < (int)ChatTabType.MAX; ++i)
+        for (int i = 0; i < (int)ChatTabType.Max; ++i)
         {
             receiveMessageList.Add(new Queue<ChatPacket_ChatInfo>());
         }
@@ -113,7 +113,7 @@ public class ChattingManager
     /// </summary>
     private string GetAllText(ChatTabType tabType, bool isRemoveLastSpacing = true)
     {
-        if (chatTexts == null || chatTexts.Count < (int)ChatTabType.MAX)
+        if (chatTexts == null || chatTexts.Count < (int)ChatTabType.Max)
             return string.Empty;
 
         StringBuilder sb = new StringBuilder();
@@ -183,7 +183,7 @@ public class ChattingManager
         if (receiveMessageList == null)
             return;
 
-        if (receiveMessageList.Count != (int)ChatTabType.MAX)
+        if (receiveMessageList.Count != (int)ChatTabType.Max)
             return;
 
         // A packet's own tab wins over the type argument.
@@ -203,21 +203,21 @@ public class ChattingManager
         // GuildEvent, and Guild-tab lines except history are copied into the ALL queue as well.
         if (isGuildChat && GameConfig.instance.chattingWithGuild && packet != null)
         {
-            if (tabType == ChatTabType.ALL)
+            if (tabType == ChatTabType.Common)
             {
-                if (packet.type != ChatType.Normal && packet.type != ChatType.GuildEvent)
+                if (packet.type != ChatType.Message && packet.type != ChatType.GuildEvent)
                     return;
             }
             else if (tabType == ChatTabType.Guild)
             {
                 if (packet.type != ChatType.GuildHistory)
                 {
-                    var q = chatTexts[(int)ChatTabType.ALL];
+                    var q = chatTexts[(int)ChatTabType.Common];
                     if (q.Count >= 100)
                         q.Dequeue();
 
                     q.Enqueue(new ChatData(chatLog, chatTime));
-                    lastChat[(int)ChatTabType.ALL] = new ChatData(chatLog, chatTime);
+                    lastChat[(int)ChatTabType.Common] = new ChatData(chatLog, chatTime);
                 }
             }
         }
@@ -228,12 +228,12 @@ public class ChattingManager
             return;
         }
 
-        if (tabType == ChatTabType.ALL || tabType == ChatTabType.Guild || tabType == ChatTabType.Newbie)
+        if (tabType == ChatTabType.Common || tabType == ChatTabType.Guild || tabType == ChatTabType.Newbie)
         {
             var queueIndex = (int)tabType;
             // ALL-tab packets are stored under the common tab chosen by GameRule, matching where
             // OnChattingEvent stores the text.
-            if (tabType == ChatTabType.ALL)
+            if (tabType == ChatTabType.Common)
                 queueIndex = (int)GameRule.GetChattingCommonTabType();
 
             // Checks Count > 100 before enqueueing, so this queue can reach 101 packets, unlike
@@ -355,7 +355,7 @@ public class ChattingManager
         if (string.IsNullOrEmpty(str))
             return;
 
-        if (tabType == ChatTabType.ALL)
+        if (tabType == ChatTabType.Common)
             tabType = GameRule.GetChattingCommonTabType();
 
         var q = chatTexts[(int)tabType];
@@ -550,7 +550,7 @@ public class ChattingManager
                 {
                     foreach (ChatPacket_ChatInfo packet in receiveMessageList[i])
                     {
-                        if (packet.type != ChatType.Normal)
+                        if (packet.type != ChatType.Message)
                             continue;
 
                         if (instanceID != packet.instanceId)

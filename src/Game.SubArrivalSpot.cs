@@ -134,7 +134,7 @@ public class SubArrivalSpot : GameMissionEvent
         if (chr == null) return;
         if (chr.DropOut) return; // 퇴장한 캐릭터는 계산하지 않는다.
         // Only Player0 characters get the tile check. Other camps never trigger OnAscertainOnSpot.
-        if (chr.characterType != GameCampType.Player0) return;  // 가디언스 및 플레이어만 체크한다.
+        if (chr.camp.campType != GameCampType.Player0) return;  // 가디언스 및 플레이어만 체크한다.
 
         chr.OnTileTriggerEndTurnEvent -= OnAscertainOnSpot;
         chr.OnTileTriggerEndTurnEvent += OnAscertainOnSpot;

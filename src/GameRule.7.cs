@@ -439,10 +439,10 @@ public partial class GameRule : MonoBehaviour
                 break;
             case EffectConditionType.TargetHasDRDownConst: if (!castTarget.effects.HasTakableEffect(SkillEffectType.DR_DOWN_CONST)) return false; break;
             case EffectConditionType.CasterOnTile:
-                // The SuddenDeath value acts as a wildcard: any tile that is not Normal passes.
+                // The SuddenDeath value acts as a wildcard: any tile that is not plain Land passes.
                 if (preconditionValue == (int)MovingType.SuddenDeath)
                 {
-                    if (caster.assets.tile.movingType == MovingType.Normal)
+                    if (caster.assets.tile.movingType == MovingType.Land)
                         return false;
                 }
                 else
@@ -454,7 +454,7 @@ public partial class GameRule : MonoBehaviour
             case EffectConditionType.TargetOnTile:
                 if (preconditionValue == (int)MovingType.SuddenDeath)
                 {
-                    if (castTarget.assets.tile.movingType == MovingType.Normal)
+                    if (castTarget.assets.tile.movingType == MovingType.Land)
                         return false;
                 }
                 else

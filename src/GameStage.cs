@@ -66,8 +66,9 @@ public partial class GameStage : MonoBehaviour {
         }
 
         string tileResPath = string.Format("Tile_{0}_01_01", sTileName);
-        // Tile10 uses a resource name with one fewer "_01" suffix than every other moving type.
-        if ((MovingType)ChangeMovingType == MovingType.Tile10) {
+        // Deep water (tile 10) uses a resource name with one fewer "_01" suffix than every other
+        // moving type.
+        if ((MovingType)ChangeMovingType == MovingType.DeepWater) {
           tileResPath = string.Format("Tile_{0}_01", sTileName);
         }
 

@@ -4666,7 +4666,7 @@ public class StatContainer : IBasicDataContainer, IDataContainer{
 					hudTextType = (isCritical == true ? HudTextType.Critical : HudTextType.Damage);
 				}
 			}
-			else if ((byte)damageType >= (byte)DamageType.Poison && (byte)damageType <= (byte)DamageType.PoisonCurHP)
+			else if (damageType == DamageType.Dot)
 			{
 				hudTextType = HudTextType.ReportDebuff;
 			}
@@ -5019,7 +5019,7 @@ public class StatContainer : IBasicDataContainer, IDataContainer{
 					Mathf.FloorToInt(hitDamage),
 					(int)movingType, 0);
 
-        Damaged(hitDamage, Converter.ToDamageType(movingType), damagedCause, StringTableManager.GetString(movingType, MovingTypeStringType.TileName), false, 0, true, false);
+        Damaged(hitDamage, Converter.ToDamageType(movingType), damagedCause, StringTableManager.GetString(movingType, MovingTypeStringType.Normal), false, 0, true, false);
     }
 
 	/// <summary>
@@ -5109,7 +5109,7 @@ public class StatContainer : IBasicDataContainer, IDataContainer{
 	public void Ignore()
 	{
 		GUIManager.instance.uiGameGUI.ShowHUDTextForEffectPhysical(owner,
-                                                        StringTableManager.GetString(EffectStringVFXType.IgnoreDamage),
+                                                        StringTableManager.GetString(EffectStringVFXType.Ignore),
                                                         HudTextType.Dodge, true);
         EffectManager.PlayEffect(EffectId.IgnoreDamage, owner.gameObject);
     }
@@ -5117,7 +5117,7 @@ public class StatContainer : IBasicDataContainer, IDataContainer{
 	public void Dodge(Character caster, bool isCoopPlay)
 	{
 		GUIManager.instance.uiGameGUI.ShowHUDTextForEffectPhysical(owner,
-                                                        StringTableManager.GetString(EffectStringVFXType.Miss),
+                                                        StringTableManager.GetString(EffectStringVFXType.Dodge),
                                                         HudTextType.Dodge, true);
 		if (isCoopPlay == false)
         owner.PlayDodge(caster);
