@@ -139,7 +139,7 @@ public class DungeonDefenseManager
 
 		StatChangeTraceLogManager.instance.SetWaveCount(waveCount);
 
-		if (NetworkManager.instance.SendDefenseGameResult(LordUserManager.instance.lordUser.dungeonKey, (int)DungeonType.Defense, DungeonManager.instance.curDungeonId, dungeonClear, waveCount, AbusingScoreManager.instance.abusingScore, StatChangeTraceLogManager.instance.CompressedTraceLog()))
+		if (NetworkManager.instance.SendDefenseGameResult(LordUserManager.instance.lordUser.dungeonKey, LordUserManager.instance.lordData.lordGauge, DungeonManager.instance.curDungeonId, dungeonClear, waveCount, AbusingScoreManager.instance.abusingScore, StatChangeTraceLogManager.instance.CompressedTraceLog()))
 		{
 			// Set only when the send call reports success, so a failed send leaves it false.
 			isSentDungeonResult = true;

@@ -93,11 +93,6 @@ public class DungeonGUIManager : MonoBehaviour
 		OpenDungeonWindow(IsWorldRegion(regionID) ? WindowType.WorldDungeonList : WindowType.DungeonList);
 	}
 
-	public void OnEnterDungeonList(DungeonType dungeonType)
-	{
-		OnEnterDungeonList((int)dungeonType);
-	}
-
 	/// <summary>
 	/// Opens the detail of a dungeon, in the detail window of its region's kind.
 	/// </summary>

@@ -1,5 +1,6 @@
 /// <summary>
-/// Max is 5 for the base kinds; the infinity kinds run 20 to 28, with InfinityMax at 28.
+/// Max is 5 for the base kinds; the infinity kinds run 20 to 28, with InfinityMax at 28. EventCopy
+/// (an event dungeon, paying event coins) and Shadow follow WorldBoss.
 /// </summary>
 public enum DungeonType : byte
 {
@@ -23,6 +24,8 @@ public enum DungeonType : byte
     InfiniteWave,
     RecruitScenario,
     WorldBoss = 50,
+    EventCopy,
+    Shadow,
     TOGTestRoom = 80,
     TicketDUngeon = 95,
     None = 96,

@@ -344,19 +344,20 @@ public partial class GameRule : MonoBehaviour
 	/// </summary>
 	public static GameStageType GetGameStageTypeFromRegionId(int regionId)
 	{
-		if(regionId == (int)RegionType.Tutorial)
+		// The fixed region ids: tutorial 0x100, guild raid 0x400, dimension break 0x500, PvP 0x900.
+		if(regionId == 0x00000100)
 			return GameStageType.Tutorial;
 
 		if(IsChallangeIsland(regionId))
 			return GameStageType.ChallengeIsland;
 
-		if(regionId == (int)RegionType.PVP)
+		if(regionId == 0x00000900)
 			return GameStageType.PVP;
 
-		if(regionId == (int)RegionType.DimensionBreak)
+		if(regionId == 0x00000500)
 			return GameStageType.DimensionBreak;
 
-		if(regionId == (int)RegionType.GuildRaidDungeon)
+		if(regionId == 0x00000400)
 			return GameStageType.GuildRaidDungeon;
 
 		if(IsPopupDungeonListRegiond(regionId))
@@ -380,7 +381,7 @@ public partial class GameRule : MonoBehaviour
 		if(IsWorldBossDungeon(regionId))
 			return GameStageType.WorldBoss;
 		
-		if(regionId == (int)RegionType.Ticket)
+		if(instance.IsTicketDungeon(regionId))
 			return GameStageType.TicketDungeon;
 
 		if(instance.IsTOGEventRegion(regionId))
@@ -519,8 +520,10 @@ public partial class GameRule : MonoBehaviour
 
 	public bool IsTOGEventRegion(int regionID)
 	{
-		if(regionID == (int)RegionType.TOGEventNormal ||
-		   regionID == (int)RegionType.TOGEventHard)
+		// The normal and hard event tower regions, 0x498 and 0x499 (their dungeon ids are
+		// 0x498xxx and 0x499xxx).
+		if(regionID == 0x00000498 ||
+		   regionID == 0x00000499)
 		{
 			return true;
 		}
@@ -575,7 +578,7 @@ public partial class GameRule : MonoBehaviour
 		return curRegionType == RegionType.InfinityDungeon ||
 						curRegionType == RegionType.NightmareDungeon ||
 				GameRule.instance.IsTOGEventRegion(currentDungeonData.regionId) &&
-						currentDungeonData.dgType == DungeonType.TOGEvent80;
+						currentDungeonData.dgType == DungeonType.TOGTestRoom;
 	}
 
 	public static bool IsClearOnceDungeon(DungeonData dungeonData)
@@ -588,7 +591,7 @@ public partial class GameRule : MonoBehaviour
 	public static bool IsTogTestRoom(DungeonData dungeonData)
 	{
 		return instance.IsTOGEventRegion(dungeonData.regionId) &&
-			   dungeonData.dgType == DungeonType.TOGEvent80;
+			   dungeonData.dgType == DungeonType.TOGTestRoom;
 	}
 
 	public static bool IsTogTestRoomByDungeonID(int dungeonID)

@@ -731,7 +731,7 @@ public partial class GameRule : MonoBehaviour {
                     if (true == GuildSystemManager.instance.VesrifyTime(GuildPathType.AttendGuild))
                         GuildSystemManager.instance.OpenGuildMenu(GuildMenuOpenType.GuildOpen);
                     else
-                        GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(DungeonType.Guild);
+                        GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(1024);	// the guild raid region
                 }
                 break;
             case MoveToMenuType.DefenseLobby:

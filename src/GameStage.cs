@@ -774,7 +774,7 @@ public partial class GameStage : MonoBehaviour {
     // On a world boss stage, an empty player camp or map-object camp turns the victory into the
     // loser pose.
     if ((DungeonManager.instance.CurRegion != null) &&
-        DungeonManager.instance.CurRegion.regionType == (int)RegionType.Worldboss) {
+        DungeonManager.instance.CurRegion.regionType == (int)RegionType.WorldBossDungeon) {
       if (playerCamp.Count <= 0) {
         LoserActionPose(camp);
         return;

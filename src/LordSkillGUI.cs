@@ -52,7 +52,7 @@ public class LordSkillGUI : WindowGUI
     {
         // In the PVP arena the pick list's parent is hidden, so the skill chosen before the match
         // cannot be changed.
-        if (DungeonManager.instance.CurRegion.regionType == RegionType.PVPArena)
+        if (DungeonManager.instance.CurRegion.regionType == (int)RegionType.PVP)
         {
             uiLordSkillIconParent.transform.parent.gameObject.SetActive(false);
         }

@@ -465,9 +465,9 @@ public partial class NetworkManager : MonoBehaviour {
                 continue;
 
             DungeonData dungeonData = DungeonDataManager.GetData(DataFunc.ConvertHexU32(clear.dg_code));
-            // Every non-challenge clear counts toward the floor count, from any month; only clears
-            // from the current yymm are stored as clear records.
-            if (dungeonData != null && dungeonData.dgType != (byte)DungeonType.Challenge)
+            // Every clear but a side (challenge) stage's counts toward the floor count, from any
+            // month; only clears from the current yymm are stored as clear records.
+            if (dungeonData != null && dungeonData.dgType != (byte)DungeonType.InfinitySubStage)
             {
                 if (LordUserManager.instance != null && LordUserManager.instance.lordUser != null)
                     LordUserManager.instance.lordUser.infinityFloorCount++;

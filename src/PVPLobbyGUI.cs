@@ -289,7 +289,7 @@ public class PVPLobbyGUI : WindowGUI
 
         // The window stays open here; it closes only when the server replies, in
         // OnEventStartDimensionBreak.
-        DimensionBreakManager.instance.OnEnterDungeonList((int)DungeonType.DimensionBreak);
+        DimensionBreakManager.instance.OnEnterDungeonList(1280);	// the dimension break region
     }
 
     // GuildRaid Button을 눌렀을 때 호출될 콜백.
@@ -320,7 +320,7 @@ public class PVPLobbyGUI : WindowGUI
         }
         else
         {
-            GUIManager.instance.dungeonGUIManager.OnEnterDungeonList((int)DungeonType.NormalGuildRaid);
+            GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(1024);	// the guild raid region
             DungeonListMenuGUI dungeonMenuGUI = GUIManager.instance.GetWindow(WindowType.DungeonList) as DungeonListMenuGUI;
             dungeonMenuGUI.reservedReturnMenu = WindowType.PVPLobby;
         }
@@ -360,7 +360,7 @@ public class PVPLobbyGUI : WindowGUI
         if (eventType == DimensionBreakNetworkEventType.RespEnterDungeonList)
         {
             CloseWindow();
-            GUIManager.instance.dungeonGUIManager.OnEnterDungeonList((int)DungeonType.DimensionBreak);
+            GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(1280);	// the dimension break region
         }
         else
         {
