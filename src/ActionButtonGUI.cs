@@ -346,7 +346,7 @@ public class ActionButtonGUI : WindowGUI
         int uiIndex = 0;
         for (; uiIndexLoop < uiCastButtons.Length; uiIndexLoop++)
         {   
-            if (optionMode == DungeonUIMode.DUNGEONUI_MODE_LEFT)
+            if (optionMode == DungeonUIMode.Left)
             {
                 uiIndex = (uiCastButtons.Length - uiIndexLoop - 1);
             }

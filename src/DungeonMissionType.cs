@@ -1,5 +1,6 @@
 /// <summary>
-/// Main is 0, Sub00 to Sub09 are 1 to 10, and None is 11.
+/// Main is 0, Sub00 to Sub09 are 1 to 10, and None is 11. Subjugation (a defeat-all mission) follows
+/// None so the table numbers before it stay.
 /// </summary>
 public enum DungeonMissionType : byte
 {
@@ -14,5 +15,6 @@ public enum DungeonMissionType : byte
 	Sub07,
 	Sub08,
 	Sub09,
-	None
+	None,
+	Subjugation
 }

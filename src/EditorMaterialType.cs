@@ -1,5 +1,6 @@
 /// <summary>
-/// MaxNum is 5 and counts the tile materials; keep it last.
+/// MaxNum is 7 and counts the tile materials; keep it last. The invisible odd and even materials
+/// cover a tile's input plane.
 /// </summary>
 public enum EditorMaterialType
 {
@@ -8,5 +9,7 @@ public enum EditorMaterialType
 	TileHovered,
 	TileSelected,
 	TileTransparency,
+	MS_Odd_Invisible,
+	MS_Even_Invisible,
 	MaxNum
 }

@@ -329,7 +329,7 @@ public class EquipmentCoinEventPopup : WindowGUI
   {
     switch (invenEvent)
     {
-      case EquipInventoryEventType.Enchant:
+      case EquipInventoryEventType.Upgrade:
       break;
 
       default:

@@ -685,7 +685,7 @@ public class EquipmentDetailPopup : WindowGUI
 			if (setData == null || setData.goldPrice <= 0)
 				NetworkManager.instance.SendSetEquipment(-1, invenEquipData.instanceId, false, string.Empty);
 			else
-				ShopManager.instance.OpenShopMessageBox(OpenMessageBoxType.OK_CANCEL, new MessageBoxData.DelegateResultHanlder( UnSetEquipWithBelong ),  
+				ShopManager.instance.OpenShopMessageBox(OpenMessageBoxType.NormalPopupGUI, new MessageBoxData.DelegateResultHanlder( UnSetEquipWithBelong ),  
 				strBelong, setData.goldPrice.ToString(), "",	SpriteManager.GetShopMoneyIconName(RewardType.Gold), 0);
 		}
 		else			

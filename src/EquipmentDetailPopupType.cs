@@ -1,5 +1,6 @@
 /// <summary>
-/// None is last at 5.
+/// None is last at 6. EquipmentLevelUp_BaseRune shows a rune as the base of a level-up, with every
+/// button off.
 /// </summary>
 public enum EquipmentDetailPopupType
 {
@@ -8,5 +9,6 @@ public enum EquipmentDetailPopupType
 	EquipmentSet_Hero,
 	EquipmentCompose_Ingredient,
 	EquipmentCompose_Base,
+	EquipmentLevelUp_BaseRune,
 	None
 }

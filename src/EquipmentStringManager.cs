@@ -93,7 +93,7 @@ public class EquipmentStringManager
 	public static string EquipmentStateString(EquipTable table)
 	{
 		// Set equipment takes priority over the worn state, so only one state is ever shown.
-		if (table.equipType == ( int ) EquipType.set)	//! 세트 장비
+		if (table.equipType == ( int ) EquipType.Set)	//! 세트 장비
 		{
 			return StringTableManager.GetString(UIText.EquipSet);
 		}

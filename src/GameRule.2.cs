@@ -693,7 +693,7 @@ public partial class GameRule : UnityEngine.MonoBehaviour
 			// callback gets no parameters.
 			DungeonManager.instance.regionRefill = regionID;
 			string message = string.Format(StringTableManager.GetString(ClientMessage.DungeonNeedRechargeLeftEnterCount), data.gamecashPrice);
-			ShopManager.instance.OpenShopMessageBox(OpenMessageBoxType.OK, new MessageBoxData.DelegateResultHanlder(this.OnMessageBoxResultRechargeRegionClearCount), message, data.gamecashPrice.ToString(), string.Empty, SpriteManager.GetShopMoneyIconName(RewardType.RedRuby), 0, string.Empty, MessageBoxShowType.OK, null, null, null, null);
+			ShopManager.instance.OpenShopMessageBox(OpenMessageBoxType.NormalPopupGUI, new MessageBoxData.DelegateResultHanlder(this.OnMessageBoxResultRechargeRegionClearCount), message, data.gamecashPrice.ToString(), string.Empty, SpriteManager.GetShopMoneyIconName(RewardType.RedRuby), 0, string.Empty, MessageBoxShowType.OK, null, null, null, null);
 		}
 		return false;
 	}
@@ -761,7 +761,7 @@ public partial class GameRule : UnityEngine.MonoBehaviour
 			int num = GameDefs.DungeonLeftCountRechargeCost[dungeonClear.rechargeClearCount];
 			ShopData data2 = ShopDataManager.GetData(num);
 			string message = string.Format(StringTableManager.GetString(ClientMessage.DungeonNeedRechargeLeftEnterCount), data2.gamecashPrice);
-			ShopManager.instance.OpenShopMessageBox(OpenMessageBoxType.OK, new MessageBoxData.DelegateResultHanlder(this.OnMessageBoxResultRechargeDungeonClearCount), message, data2.gamecashPrice.ToString(), string.Empty, SpriteManager.GetShopMoneyIconName(RewardType.RedRuby), 0, string.Empty, MessageBoxShowType.OK, null, null, null, null);
+			ShopManager.instance.OpenShopMessageBox(OpenMessageBoxType.NormalPopupGUI, new MessageBoxData.DelegateResultHanlder(this.OnMessageBoxResultRechargeDungeonClearCount), message, data2.gamecashPrice.ToString(), string.Empty, SpriteManager.GetShopMoneyIconName(RewardType.RedRuby), 0, string.Empty, MessageBoxShowType.OK, null, null, null, null);
 		}
 		return false;
 	}

@@ -373,7 +373,7 @@ public class InventoryCreatureManager
     public void MakeNewOptainList(NewOptainCreatureTypes type)
     {
         string strTag = string.Empty;
-        if (NewOptainCreatureTypes.SubSceneChracter == type)
+        if (NewOptainCreatureTypes.SubScenario == type)
             strTag = SubSceneNewCreatureDataTag;
         else if (NewOptainCreatureTypes.HeroInventory == type)
             strTag = HeroInventoryNewCreatureDataTag;

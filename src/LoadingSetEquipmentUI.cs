@@ -115,7 +115,7 @@ public class LoadingSetEquipmentUI : MonoBehaviour
 		for(int i = 0;i < SetItemTableManager.instance.data.Length; ++i)
 		{
 			SetItemTable		setItemTable = SetItemTableManager.instance.data[i];
-			if(setItemTable.equipType != EquipType.Equip)
+			if(setItemTable.equipType != (byte)EquipType.Set)
 				continue;
 			if(GameRule.isLoadingHideEquipmentSet(setItemTable.setgroupid) == true)
 				continue;

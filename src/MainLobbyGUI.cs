@@ -2334,7 +2334,7 @@ public class MainLobbyGUI : WindowGUI
         LordUser lordUser = LordUserManager.instance.lordUser;
 
         MonthlyDeliveryType type = lordUser.GetCoocooGiftToastRequestedType();
-        if (type == MonthlyDeliveryType.Invalid)
+        if (type == MonthlyDeliveryType.None)
         {
             return;
         }
@@ -2583,7 +2583,7 @@ public class MainLobbyGUI : WindowGUI
             uiButtonEquipMenu.SetEvent(false, string.Empty);
             FindContentsBtnByMenuType(MoveToMenuType.ExpeditionMenu).SetEvent(false, string.Empty);
         }
-        else if (stateType == CoinEventStateType.ExistEvent)
+        else if (stateType == CoinEventStateType.ChangeEvent)
         {
             UpdateEventCoin();
         }

@@ -402,7 +402,7 @@ public partial class NetworkManager : MonoBehaviour {
 		{
 		// The none type sends nothing. Any type other than mon or rune falls through to "equip",
 		// so new SellItemType values are sold as equipment unless a case is added here.
-		case SellItemType.none:
+		case SellItemType.None:
 			return;
 			
 		case SellItemType.mon:

@@ -51,7 +51,7 @@ public class PVPBattleHistoryListTabPage : WindowGUI
 		if (this._battleHistoryItemCount == 0)
 		{
 			this.uiBattleHistoryEmpty.gameObject.SetActive(true);
-			if (this._viewType == PVPBattleType.OnlyOffense || this._viewType == PVPBattleType.OnlyRevengeOffense)
+			if (this._viewType == PVPBattleType.AllOffense || this._viewType == PVPBattleType.OnlyRevengeOffense)
 			{
 				this.uiBattleHistoryEmpty.text = StringTableManager.GetString(UIText.PVPOffenseHistoryEmpty);
 			}

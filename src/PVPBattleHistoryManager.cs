@@ -51,10 +51,8 @@ public class PVPBattleHistoryManager
 		switch (type)
 		{
 			case PVPBattleType.AllOffense:
-			case PVPBattleType.OnlyOffense:
 				return info.isOffense;
 			case PVPBattleType.AllDefense:
-			case PVPBattleType.OnlyDefense:
 				return !info.isOffense;
 			case PVPBattleType.OnlyRevengeOffense:
 				return info.isOffense && info.isRevenge && info.season == season;

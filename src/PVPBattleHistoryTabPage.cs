@@ -153,11 +153,11 @@ public class PVPBattleHistoryTabPage : PVPSubTabPage
 		if (this._selectedTabIndex == 0)
 		{
 			// Any checkbox state other than None counts as checked.
-			return (this.uiShowOnlyRevengeCheckBox.state != ButtonState.None) ? PVPBattleType.OnlyRevengeOffense : PVPBattleType.OnlyOffense;
+			return (this.uiShowOnlyRevengeCheckBox.state != ButtonState.None) ? PVPBattleType.OnlyRevengeOffense : PVPBattleType.AllOffense;
 		}
 		if (this._selectedTabIndex == 1)
 		{
-			return (this.uiShowOnlyRevengeCheckBox.state != ButtonState.None) ? PVPBattleType.OnlyRevengeDefense : PVPBattleType.OnlyDefense;
+			return (this.uiShowOnlyRevengeCheckBox.state != ButtonState.None) ? PVPBattleType.OnlyRevengeDefense : PVPBattleType.AllDefense;
 		}
 		// Reached while no tab is selected, during the pending request.
 		return PVPBattleType.Max;

@@ -94,7 +94,7 @@ public class PVPUserRankManager
 	/// One list per PVPRankType, each created in the constructor, so indexing by a valid type never
 	/// finds null.
 	/// </summary>
-	List<PVPUserRankInfo>[] _userRanks = new List<PVPUserRankInfo>[(int)PVPRankType.Count]; 
+	List<PVPUserRankInfo>[] _userRanks = new List<PVPUserRankInfo>[(int)PVPRankType.Max]; 
 
 	public static PVPUserRankManager instance
 	{
@@ -134,16 +134,16 @@ public class PVPUserRankManager
 			return null;
 		}
 
-		// Lookup order is World, then Friend, then League; the first match wins.
-		PVPUserRankInfo userRankInfo = _userRanks[(int)PVPRankType.World].Find (e => e.userId == userId);
+		// Lookup order is the whole ranking, then friends, then the past season; the first match wins.
+		PVPUserRankInfo userRankInfo = _userRanks[(int)PVPRankType.WholeRanking].Find (e => e.userId == userId);
 		if (userRankInfo == null)
 		{
-			userRankInfo = _userRanks[(int)PVPRankType.Friend].Find (e => e.userId == userId);
+			userRankInfo = _userRanks[(int)PVPRankType.FriendRanking].Find (e => e.userId == userId);
 		}
 
 		if (userRankInfo == null)
 		{
-			userRankInfo = _userRanks[(int)PVPRankType.League].Find (e => e.userId == userId);
+			userRankInfo = _userRanks[(int)PVPRankType.PastRanking].Find (e => e.userId == userId);
 		}
 
 		return userRankInfo;

@@ -651,7 +651,7 @@ public class RuneDetailPopup : EquipmentDetailPopup
             var message = StringTableManager.GetString(ClientMessage.ConfirmRuneUnSetWithBelong);
             var data = ShopDataManager.instance.GetDataWithRuneUnSetCount(invenRuneData.unSetCount);
 
-            ShopManager.instance.OpenShopMessageBox(OpenMessageBoxType.OK, UnSetRuneWithBelong, message, data.goldPrice.ToString(),
+            ShopManager.instance.OpenShopMessageBox(OpenMessageBoxType.NormalPopupGUI, UnSetRuneWithBelong, message, data.goldPrice.ToString(),
                     string.Empty, SpriteManager.GetShopMoneyIconName(RewardType.Gold));
         }
         else
