@@ -78,7 +78,7 @@ public class AttackMemberInfoInLobby : PortraitIconBase
 				break;
 			}
 			
-			case VisitMode.VisitFriend:
+			case VisitMode.Friend:
 			{
 				long lordUserId = GUIManager.instance.visitingLordID;
 				// The friend lookup result is dereferenced without a null check, unlike the

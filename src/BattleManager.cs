@@ -273,11 +273,11 @@ public class BattleManager : MonoBehaviour
 		
 		battleInfo.CheckTargetList();
 		
-		battleInfo.CheckAccomplishedCastees( (attackType == SkillAttackType.NormalAttack || attackType == SkillAttackType.CoOperative) );
+		battleInfo.CheckAccomplishedCastees( (attackType == SkillAttackType.Normal || attackType == SkillAttackType.CoOperative) );
 
 		// Normal and co-operative attacks always end the caster's turn; other attack types resume
 		// the turn, and only for the current turn caster.
-		if( ( attackType == SkillAttackType.NormalAttack || attackType == SkillAttackType.CoOperative ) )
+		if( ( attackType == SkillAttackType.Normal || attackType == SkillAttackType.CoOperative ) )
 		{
 			// From normal attack, finishing turn is a duty
 			StartCoroutine( CoFinishTurnWhenBattleStateEnds() );

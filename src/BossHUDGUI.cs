@@ -298,12 +298,12 @@ public class BossHUDGUI : WindowGUI
             return;
         } 
 
-        if ((flag & StatUpdateFlag.Hp) != 0)
+        if ((flag & StatUpdateFlag.HP) != 0)
         {
             this.SetHp(owner.stats.hp, owner.stats.maxHp);
         }
 
-        if ((flag & StatUpdateFlag.Mp) != 0)
+        if ((flag & StatUpdateFlag.MP) != 0)
         {
             this.SetMp(owner.stats.mp, owner.stats.maxMp);
         }

@@ -1340,7 +1340,7 @@ public class Character : MonoBehaviour
     {
 		if (specialspawn == null)
 			return;
-		if (specialspawn.spawnType != SpawnType.Normal)
+		if (specialspawn.spawnType != SpawnType.NormalOptionType)
 			return;
 
 		for (int i = 0; i < camp.Count; i++)

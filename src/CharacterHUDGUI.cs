@@ -311,8 +311,8 @@ public class CharacterHUDGUI : BaseHUDGUI
         if (this.owner != owner)
             return;
 
-        // Only the HP_MAX bits trigger a refresh. Other stat changes are ignored here.
-        if ((flag & StatUpdateFlag.HP_MAX) > 0)
+        // Only the HP bit (hp and max hp) triggers a refresh. Other stat changes are ignored here.
+        if ((flag & StatUpdateFlag.HP) > 0)
         {
             SetHp(owner.stats.hp, owner.stats.maxHp);
         }

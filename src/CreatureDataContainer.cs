@@ -1043,7 +1043,7 @@ public class CreatureDataContainer : IBasicDataContainer, IDataContainer, ICharD
             SpawnType stype = owner.specialspawn.spawnType;
             switch (stype)
             {
-                case SpawnType.TowerDefence_MonsterSkillUp:
+                case SpawnType.DefenseType:
                     {
                         if (Global.IsValidValue(owner.specialspawn.creatureBonusLevel))
                         {

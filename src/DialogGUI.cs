@@ -156,7 +156,7 @@ public class DialogGUI : WindowGUI
 
 	public void SetBackground(string spriteName)
 	{
-		if (curdialogueGUI.daialogGUIType == DialogueGUI.SubScenario)
+		if (curdialogueGUI.daialogGUIType == DialogueGUI.Talk)
 		{
 			// This assumes the scene layout sits at index 0 of uiDialogues.
 			DialogSceneGUI subSubScenario = uiDialogues[0] as DialogSceneGUI;

@@ -69,7 +69,7 @@ public partial class GameRule : MonoBehaviour {
 		bool useDoubleAttackCastPowerMultiplier = false;
 		float doubleAttackValue = -1f;
 		float doubleAttackValueCanBeReplacedWithNOI = -1f;
-		if(attackType == SkillAttackType.AnyAttack && castSkill.IsAwakeningSkill == false)
+		if(attackType == SkillAttackType.Normal && castSkill.IsAwakeningSkill == false)
 		{
 			doubleAttackValueCanBeReplacedWithNOI = Math.Max(caster.effects.GetMaxOfAllTakableEffectValues(SkillEffectType.DoubleAttack),
 															 caster.effects.GetMaxOfAllTakableEffectValues(SkillEffectType.DoubleAttackPassiveBuff));
@@ -341,7 +341,7 @@ public partial class GameRule : MonoBehaviour {
 							{
 								float suddenDeathChance = 0.0f;
 
-								if(attackType == SkillAttackType.AnyAttack)
+								if(attackType == SkillAttackType.Normal)
 								{
 									if(affectedTarget.HasImmuneEffect(SkillEffectType.SuddenDeathBuff) == false)
 									{
@@ -686,7 +686,7 @@ public partial class GameRule : MonoBehaviour {
 		float effectValue;
 		// The utility bonuses based on HP apply only to normal and passive attacks. Each bonus is
 		// skipped when the target is immune to it.
-		if(attackType == SkillAttackType.AnyAttack || attackType == SkillAttackType.Passive || attackType == SkillAttackType.PassiveNotAttack)
+		if(attackType == SkillAttackType.Normal || attackType == SkillAttackType.Passive || attackType == SkillAttackType.PassiveNotAttack)
 		{
 			// 타겟의 max hp에 비례하는 추가 대미지
 			if(affectedTarget.HasImmuneEffect(SkillEffectType.DamageDependsOnMaxHpUtility) == false)

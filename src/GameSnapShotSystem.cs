@@ -983,8 +983,8 @@ public class GameSnapShotSystem
         stageObjectSnapInfo.statChangeSets.hpChangeSet = stageObject.stats.hpChangeSet.ToPublicChanges();
         stageObjectSnapInfo.statChangeSets.hpInitValue = stageObject.stats.hpChangeSet.GetInitValue();
 
-        // 버프 정보
-        for (int i = 0; i < (int)(StatusEffectContainerType.Count); i++)
+        // 버프 정보 (the four single containers, Buff to ByTile)
+        for (int i = 0; i <= (int)StatusEffectContainerType.ByTile; i++)
         {
             List<StatusEffect> statusEffectContainer = stageObject.effects.GetEffectContainer((StatusEffectContainerType)i);
             foreach (StatusEffect statusEffect in statusEffectContainer)

@@ -195,7 +195,7 @@ public partial class GameStage : MonoBehaviour {
     GameMapTile orgTile = caster.assets.tile;
     GameMapTile targetTile = castee.assets.tile;
     float angle = 0F;
-    if (skillMoveType == SkillMoveType.RandomPick) {
+    if (skillMoveType == SkillMoveType.Rush) {
       angle = UtilFunc.GetAngle(new Vector2(castTargetTile.indexX, castTargetTile.indexZ),
                                 new Vector2(orgTile.indexX, orgTile.indexZ)) - 45F;
 
@@ -239,7 +239,7 @@ public partial class GameStage : MonoBehaviour {
             skillMoveRange = distance;
           }
 
-          // For Pull the vector runs from the caster to the target. Push, RandomPick and BackStep
+          // For Pull the vector runs from the caster to the target. Push, Rush and BackStep
           // run it from the target to the caster, which flips the direction.
           angle = UtilFunc.GetAngle(new Vector2(orgTile.indexX, orgTile.indexZ),
                                     new Vector2(castTargetTile.indexX, castTargetTile.indexZ)) - 45F;

@@ -928,9 +928,9 @@ public class LaboratoryGUI : WindowGUI
 		UISoundType	soundType	= UISoundType.LaboratoryGetEnergy;
 		switch (contentsType) {
 		case GoodsContentsType.Collection:	soundType = UISoundType.LaboratoryGetGold;														break;
-		case GoodsContentsType.DrawCuts:	soundType = jackpotRatio > 1f ? UISoundType.LaboratoryCollectionJackpot : UISoundType.LaboratoryCollectionNormal;	break;
+		case GoodsContentsType.DrawCuts:	soundType = jackpotRatio > 1f ? UISoundType.LaboratoryGetManaStoneJackpot : UISoundType.LaboratoryGetManaStone;	break;
 		case GoodsContentsType.Receipt:		soundType = UISoundType.LaboratoryGetEnergy;													break;
-		case GoodsContentsType.GeneCulture:	soundType = jackpotRatio > 1f ? UISoundType.LaboratoryCollectionJackpot : UISoundType.LaboratoryCollectionNormal;	break;
+		case GoodsContentsType.GeneCulture:	soundType = jackpotRatio > 1f ? UISoundType.LaboratoryGetManaStoneJackpot : UISoundType.LaboratoryGetManaStone;	break;
 		}
         SoundManager.PlaySFX(soundType, effectGO);
 

@@ -69,7 +69,7 @@ public static class NetworkDefine
     public static void SetServerAddresses()
     {
         serverAddresses = new string[1];
-        serverAddresses[(int)VALRITOServerNode.Game] = urlLiveGameServer;
+        serverAddresses[(int)VALRITOServerNode.Global] = urlLiveGameServer;
 
     }
 }

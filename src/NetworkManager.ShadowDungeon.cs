@@ -325,7 +325,7 @@ public partial class NetworkManager : MonoBehaviour
             {
                 VersionInfo versionInfo = resultData.version_info[i];
 
-                if (versionInfo.storetype != (int)StoreType.Google)
+                if (versionInfo.storetype != (int)StoreType.google)
                     continue;
 
                 // Only the first two version parts are compared, so "1.2.0" matches a client at

@@ -192,7 +192,7 @@ public class ScoreTableGUI : ScoreGUI
 	//------------------------------------------------------------------------------------
 	private void OnUpdateScoreTable(ScoreTableType type, int score)
 	{
-		if (type != ScoreTableType.Total)
+		if (type != ScoreTableType.Score)
 			return;
 
 		// Only applied while the table is active; scores that arrive while it is hidden are

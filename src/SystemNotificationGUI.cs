@@ -136,10 +136,10 @@ public class SystemNotificationGUI : WindowGUI
     IEnumerator CoPlayEndTweens()
     {
         GameObject iconUIEffect = null;
-        if(notifyIcon == SystemNotificationIcon.Achievement)
+        if(notifyIcon == SystemNotificationIcon.Trophy)
         {
             // 업적달성: 일러스트에 이펙트 추가
-            GameObject effectParent = uiIcons[(int)SystemNotificationIcon.Achievement].gameObject;
+            GameObject effectParent = uiIcons[(int)SystemNotificationIcon.Trophy].gameObject;
             SoundManager.PlaySFX(UISoundType.AchievementNotification, effectParent);
             iconUIEffect = EffectManager.PlayUIEffect(EffectId.AchievementNotification, effectParent);
         }

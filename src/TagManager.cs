@@ -758,7 +758,7 @@ public class TagManager
             tagInCharacter.skills.ApplyDefenseStancePassiveSkill();
         }
 
-        EventGenerator.instance.TagEvent(tagDirType == TagDirType.PlayerToMercenary ? TagEventType.MercenaryCharacterTagIn : TagEventType.OrgCharacterTagIn);
+        EventGenerator.instance.TagEvent(tagDirType == TagDirType.PlayerToMercenary ? TagEventType.MercenaryCharacterTagIn : TagEventType.MercenaryCharacterTagOut);
 
         EffectManager.PlayEffect(EffectId.SpawnTag, tagInCharacter.gameObject);
         GameCamera.MoveTo(tagInCharacter.assets.tile, 0.0f, 0.0f, false);

@@ -39,7 +39,7 @@ public class WaitEndMemberTurnTrigger : EventTrigger {
         }
 
         // Member watches only Player turns and Monster watches only Opponent0 turns.
-        if (objectType == StageObjectType.Member &&
+        if (objectType == StageObjectType.Player &&
             GameStage.instance.currentCamp.campType == GameCampType.Player) {
             ExcuteEvent( );
 

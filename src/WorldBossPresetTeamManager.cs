@@ -228,7 +228,7 @@ public class WorldBossPresetTeamManager{
 								continue;
 							}
 							
-							if(GameRule.instance.GetSaveSlotType(item.slot_no) == SavedSlotType.Equip){
+							if(GameRule.instance.GetSaveSlotType(item.slot_no) == SavedSlotType.Equipment){
 								InventoryEquipmentData equipData =
 									InventoryEquipmentManager.instance.GetItem(item.equip_idx);
 								
