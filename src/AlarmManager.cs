@@ -72,12 +72,12 @@ public class AlarmManager : MonoBehaviour
 	/// The error of a server reply: the server's own message when it sent one, else the text of its
 	/// error code.
 	/// </summary>
-	public void AlarmServerMessage(string cmd, ResultPacket result, MessageBoxData.DelegateResultHanlder onResult = null)
+	public void AlarmServerMessage(string cmd, ResultPacket result, MessageBoxData.DelegateResultHanlder onResult = null, bool allowBackgroundTouch = true)
 	{
-		AlarmServerMessage(cmd, result.ERROR, result.msg, onResult);
+		AlarmServerMessage(cmd, result.ERROR, result.msg, onResult, allowBackgroundTouch);
 	}
 
-	public void AlarmServerMessage(string cmd, ErrorCodes errorCode, string message, MessageBoxData.DelegateResultHanlder onResult = null, bool allowBackgroundTouch = true)
+	public void AlarmServerMessage(string cmd, ErrorCodes errorCode, string message = null, MessageBoxData.DelegateResultHanlder onResult = null, bool allowBackgroundTouch = true)
 	{
 		Debug.LogWarning(string.Format("[{0}] error {1} {2}", cmd, errorCode, message));
 

@@ -1292,7 +1292,7 @@ public class EventGenerator
         OnPostAfterReqGuildInfoEvent = (DelegatePostAfterReqGuildInfo)Delegate.RemoveAll(OnPostAfterReqGuildInfoEvent, OnPostAfterReqGuildInfoEvent);
     }
 
-    public void UpdateGuildNoticeEvent(GuildEvent eventType, GuildReserveEventData eventData)
+    public void UpdateGuildNoticeEvent(GuildEvent eventType, GuildReserveEventData eventData = null)
     {
         if(OnGuildNoticeEvent != null)
             OnGuildNoticeEvent(eventType, eventData);

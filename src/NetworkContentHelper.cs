@@ -87,11 +87,11 @@ public class NetworkContentHelper
 
         if (GuildSystemManager.instance.guildUserType == GuildUserType.NoMember)
         {
-            NetworkManager.instance.SendGuildNewInfoInviteList(0);
+            NetworkManager.instance.SendInviteGuildList();
         }
         else if (GuildSystemManager.instance.guildUserType == GuildUserType.Master)
         {
-            NetworkManager.instance.SendGuildNewInfoJoinGuildList();
+            NetworkManager.instance.SendGetRequestJoinGuildList(1);	// the simple list: only the new mark
         }
         else if (GuildSystemManager.instance.guildUserType == GuildUserType.Member)
         {
