@@ -1365,7 +1365,7 @@ public class Character : MonoBehaviour
 	/// </summary>
 	/// <param name="actionPhase">턴의 단계</param>
 	/// <param name="positionTile">이동했을 때 올 타일</param>
-	public void SetGameObjectMarks(ActionPhase actionPhase, GameMapTile positionTile, GameMapTile castTile, bool isCalledAtStartTurn, bool useDelay = true)
+	public void SetGameObjectMarks(ActionPhase actionPhase, GameMapTile positionTile, GameMapTile castTile, bool isCalledAtStartTurn = false, bool useDelay = true)
     {
         if (positionTile == null)
             return;

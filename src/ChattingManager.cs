@@ -303,7 +303,7 @@ public class ChattingManager
             else
                 chatlog = string.Format(StringTableManager.GetString(UIText.AntiAddictionRemineTimeNotice), remineTime);
 
-            EventGenerator.instance.UpdateChattingAdd(chatlog);
+            EventGenerator.instance.UpdateChattingAdd(chatlog, ChatTabType.Common);
         }
     }
 

@@ -153,7 +153,7 @@ public class EventGenerator
     public delegate void DelegateUpdateSelectMarkButtonEvent(SpriteOnOff button);
     public delegate void DelegateUpdateRequestNewMarkEvent();
     public delegate void DelegateUpdateNewUserAttendanceButtonEvent();
-    public delegate void DelegateUpdateRecommedHero(List<string> heroList);
+    public delegate void DelegateUpdateRecommedHero(List<int> heroList);
     public delegate void DelegateUpdatePresetInfo(PresetListPopupEventType presetListPopupEventType);
     public delegate void DelegateUpdateDungeonResultClose();
     public delegate void DelegateUpdateWorldBoss(WorldBossEvent worldBossEvent);
@@ -1423,7 +1423,7 @@ public class EventGenerator
         }
     }
 
-    public void UpdateRecommendHero(List<string> heroList)
+    public void UpdateRecommendHero(List<int> heroList)
     {
         if (OnUpdateRecommedHero != null)
             OnUpdateRecommedHero(heroList);

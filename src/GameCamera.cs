@@ -501,7 +501,7 @@ public class GameCamera : MonoBehaviour {
 		isInertiaMoving = false;
 	}
 	
-	public static void RestoreZoomWhenViewIsAligned(float zoomTime, float zoomDelay = 0f)
+	public static void RestoreZoomWhenViewIsAligned(float zoomTime = 0.125f, float zoomDelay = 0f)
 	{
 		if (instance.isAlignedView)
 		{

@@ -578,7 +578,7 @@ public partial class GameRule : MonoBehaviour
 		return curRegionType == RegionType.InfinityDungeon ||
 						curRegionType == RegionType.NightmareDungeon ||
 				GameRule.instance.IsTOGEventRegion(currentDungeonData.regionId) &&
-						currentDungeonData.dgType == DungeonType.TOGTestRoom;
+						currentDungeonData.dgType == (byte)DungeonType.TOGTestRoom;
 	}
 
 	public static bool IsClearOnceDungeon(DungeonData dungeonData)
@@ -591,7 +591,7 @@ public partial class GameRule : MonoBehaviour
 	public static bool IsTogTestRoom(DungeonData dungeonData)
 	{
 		return instance.IsTOGEventRegion(dungeonData.regionId) &&
-			   dungeonData.dgType == DungeonType.TOGTestRoom;
+			   dungeonData.dgType == (byte)DungeonType.TOGTestRoom;
 	}
 
 	public static bool IsTogTestRoomByDungeonID(int dungeonID)

@@ -104,7 +104,7 @@ public partial class GameRule : MonoBehaviour {
 			// the same target reuses that result.
 			int missedFromLastEpInfo = -1;
 
-			bool isEffectInvocationChancePassed = PassProbabilityByFSR(castSkill.effectInvocationChance());
+			bool isEffectInvocationChancePassed = PassProbabilityByFSR(castSkill.effectInvocationChance(null));
 			// Each invocation update here is paired with a matching call with false after the
 			// effect loop. Keep the two in step.
 			caster.effects.UpdateInvocations(UpdatingInvocationTiming.InovateWhileActiveSkillCastOnlyForCaster, affectedTarget, true, castSkill);
@@ -169,7 +169,7 @@ public partial class GameRule : MonoBehaviour {
 					epInfo.finalPower = 0.0f;
 					if(passProbability_SkillPower)
 					{
-						if(affectedTarget.HasImmuneEffect(skillEffect.skillEffectType))
+						if(affectedTarget.HasImmuneEffect((SkillEffectType)skillEffect.skillEffectType))
 						{
 							epInfo.isImmune = true;
 							epInfo.Log("[Immune] Target has '{0}' immune.", skillEffect.skillEffectType);

@@ -861,7 +861,7 @@ public class LaboratoryGUI : WindowGUI
 		if (creatureInfo != null) {
 			// Adds the hero to the inventory, then queues it in the reward popup as a DNA recruit
 			// and records it in the statistics.
-			InventoryCreatureData creature	= new InventoryCreatureData(creatureInfo);
+			InventoryCreatureData creature	= new InventoryCreatureData(creatureInfo, LordType.NONE);
 			
 			if (creature != null) {
 				InventoryCreatureManager.instance.AddItem(creature);

@@ -138,7 +138,7 @@ public class LogReporter : MonoBehaviour
 	/// characters. Each piece goes in the stack trace slot as JSON holding its 1-based index and
 	/// the piece count.
 	/// </summary>
-	public void SendLogToServerLess4Kb(string message, string logString, LogType type)
+	public void SendLogToServerLess4Kb(string message, string logString, LogType type = LogType.Exception)
 	{
 		byte[] zippedData = Ionic.Zlib.DeflateStream.CompressString (logString);
 

@@ -248,7 +248,7 @@ public class PVPManager
 
 		_myPVPResetMatchingInfo.SetData(resetMatchingInfo);
 	}
-	public void ResetMyPVPResetMatchingInfo(int resetCount)
+	public void ResetMyPVPResetMatchingInfo(int resetCount = 1)
 	{
 		PVPResetMatchingInfo.Data resetMatchingInfo = new PVPResetMatchingInfo.Data();
 		resetMatchingInfo.curValue = resetCount;

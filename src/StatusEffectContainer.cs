@@ -276,7 +276,7 @@ public class StatusEffectContainer : IBasicDataContainer, IDataContainer
     /// <summary>
     /// 특정 효과타입을 가진 스킬로부터 자신에게 적용된 효과를 가져온다
     /// </summary>
-    public StatusEffect GetEffect(SkillEffectType effectType, StatusEffectContainerType containerType)
+    public StatusEffect GetEffect(SkillEffectType effectType, StatusEffectContainerType containerType = StatusEffectContainerType.All)
     {
         for (int i = 0; i < this.effectLists.Length; i++)
         {
@@ -747,7 +747,7 @@ public class StatusEffectContainer : IBasicDataContainer, IDataContainer
     /// <summary>
     /// 가지고 있는 모든 Takable한 상태이상의 현재값의 합계를 반환한다.
     /// </summary>
-    public float GetSumOfAllTakableEffectValues(SkillEffectType effectType, StatusEffectContainerType containerType)
+    public float GetSumOfAllTakableEffectValues(SkillEffectType effectType, StatusEffectContainerType containerType = StatusEffectContainerType.All)
     {
         float sum = 0f;
 
@@ -828,7 +828,7 @@ public class StatusEffectContainer : IBasicDataContainer, IDataContainer
     /// <summary>
     /// 가지고 있는 모든 Takable한 상태이상의 현재값의 최대값.
     /// </summary>
-    public float GetMaxOfAllTakableEffectValues(SkillEffectType effectType, StatusEffectContainerType containerType)
+    public float GetMaxOfAllTakableEffectValues(SkillEffectType effectType, StatusEffectContainerType containerType = StatusEffectContainerType.All)
     {
         float max = -Mathf.Infinity;
 

@@ -110,7 +110,7 @@ public class TextFlowController
         return copyColorText;
     }
 
-    public string ChangeTextWithLine(string originalText, int readMaxLength, bool IsIgnoreblank)
+    public string ChangeTextWithLine(string originalText, int readMaxLength, bool IsIgnoreblank = false)
     {
         int curLength = 0;
         int coloraCount = 0;
