@@ -411,12 +411,7 @@ public class Camp : MonoBehaviour, IEnumerable
                 // and AddMember then ignores it.
                 if ( mdata == null && campType == GameCampType.Player)
                 {
-                    CreatureOption creatureOption = CreatureOptionManager.instance.GetCreatureOption(cdata.creatureId);
-                    character = ResourceManager.CreateCharacter(typeof(Player), cdata.creatureId,
-                                                                        opponentCamp: null
-                                                                        , isUseSoulgear: creatureOption.isShowSoulGear
-                                                                        , summonerInstance: null
-                                                                        ,parentGo:t.gameObject);
+                    character = ResourceManager.CreateCharacter(typeof(Player), cdata.creatureId, null, null, null, t.gameObject);
 
                     character.assets.ResetPositionOnTile();
                     character.assets.ResetRotationOnTile(DirectionType.BackLeft);
@@ -1055,7 +1050,7 @@ public class Camp : MonoBehaviour, IEnumerable
             if (characterInCamp == caster)
                 continue;
 
-            if (characterInCamp.GetCooperativePlayType(caster, casterTarget) == CooperativePlayType.Offense)
+            if (characterInCamp.GetCooperativePlayType(caster, casterTarget) == CoopPlayType.Offence)
                 return true;
         }
 
@@ -1074,7 +1069,7 @@ public class Camp : MonoBehaviour, IEnumerable
             if (characterInCamp == caster)
                 continue;
 
-            if (characterInCamp.GetCooperativePlayType(caster, casterTarget) == CooperativePlayType.Offense)
+            if (characterInCamp.GetCooperativePlayType(caster, casterTarget) == CoopPlayType.Offence)
             {
                 // In guild raid dungeons, the first offense partner found decides the result, and
                 // the advantage needs an intimacy relationship with the caster.
@@ -1115,7 +1110,7 @@ public class Camp : MonoBehaviour, IEnumerable
             if (characterInCamp == caster)
                 continue;
 
-            if (characterInCamp.GetCooperativePlayType(caster, casterTarget) == CooperativePlayType.Offense)
+            if (characterInCamp.GetCooperativePlayType(caster, casterTarget) == CoopPlayType.Offence)
             {
                 coopMembers.Add(characterInCamp);
                 characterInCamp.assets.hud.ShowCoopIcon(true);

@@ -125,7 +125,7 @@ public class CrystalPlayerAction : MonoBehaviour
         cameraActionSkill.PlayActionDirecting((CrystalSkillEffectId)CrystalSkillManager.instance.selectedBattleSkillID, directionIndex, owner.assets.tile, currentCamerasize);
 
         // 2015.05.18 리더 스킬 사용시에는 Shadow를 Off/On
-        if(GameConfig.instance.optionGraphicQuality != GraphicQualityType.Low)
+        if(GameConfig.instance.optionGraphicQuality != GameConfig.OptionGraphicQuality.Low)
             GameStage.instance.SetWeatherEffectOnOff(false);
 
         // 2015.10.28 UI 잔재 남아 있는 것을 강제로 없애주기 위해 추가
@@ -206,7 +206,7 @@ public class CrystalPlayerAction : MonoBehaviour
 	 */
     IEnumerator OnRemoveLordPlayer()
     {
-        if (GameConfig.instance.optionGraphicQuality != GraphicQualityType.Low)
+        if (GameConfig.instance.optionGraphicQuality != GameConfig.OptionGraphicQuality.Low)
             GameStage.instance.SetWeatherEffectOnOff(true);
 
 		// The 0.2 s wait lets effects created by the skill appear before they are removed.

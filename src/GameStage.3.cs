@@ -85,7 +85,7 @@ public partial class GameStage : MonoBehaviour {
 	public bool isStartGame;
 	public bool isClearMission;
 	public bool isEndGameEventActive;
-	public int currentTurnNo;
+	public byte currentTurnNo;
 	public int maxTurnNo;
 	public GameCampType winCampType = GameCampType.Invalid;
 	public string loseReason = string.Empty;

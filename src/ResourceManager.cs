@@ -466,7 +466,7 @@ public class ResourceManager : MonoBehaviour
 	#region CreateCharacter
 
 	// 캐릭터 생성.
-	public static Character CreateCharacter(Type charType, int dataId, SpawnContainerAdditionalData specaialSpawn, bool[] isActiveEquip, InventoryCreatureData characterItem, GameObject charGo)
+	public static Character CreateCharacter(Type charType, int dataId, SpawnContainerAdditionalData specaialSpawn, bool[] isActiveEquip, InventoryCreatureData characterItem, GameObject charGo = null)
 	{
 		Character character = null;
 

@@ -2,7 +2,7 @@ using UnityEngine;
 using System;
 using System.Collections.Generic;
 
-public class SkillContainer : IBasicDataContainer
+public class SkillContainer : IBasicDataContainer, IDataContainer
 {
     public const byte MaxSkillNum = 5;
     public const byte MaxSkillEffectNum = 5;
