@@ -1,7 +1,7 @@
-public class CostumeInfo_forFriend
+/// <summary>
+/// A costume of another player: the costume with the code of the hero that wears it.
+/// </summary>
+public class CostumeInfo_forFriend : CostumeInfo
 {
-	public string costume_code;
-	public long costume_idx;
-	public long crs_idx;
 	public string crs_code;
 }

@@ -1,6 +1,7 @@
-public class EquipmentInfo_forFriend
+/// <summary>
+/// An equipment of another player: the equipment with the code of the hero that wears it.
+/// </summary>
+public class EquipmentInfo_forFriend : EquipmentInfo
 {
-	public long equip_idx;
-	public long crs_idx;
 	public string crs_code;
 }

@@ -96,7 +96,7 @@ public class GachaDirector : MonoBehaviour
     // 옆에 징표 누르면 연출됨
     private void ShowArrowMark(Transform parentTran)
     {
-        GameObject goArrowEffect = EffectManager.PlayEffect(EffectId.ShopArrowButton);
+        GameObject goArrowEffect = EffectManager.PlayEffect(EffectId.ShopArrowButton, null);
         if(goArrowEffect == null)
            return;
 

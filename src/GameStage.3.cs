@@ -37,7 +37,7 @@ public partial class GameStage : MonoBehaviour {
 	public GameStageType stageType;
 	public GameMissionManager missionMgr;
 	public TurnController turnController;
-	public tk2dSpriteCollectionData tk2dcollectionData;
+	public temptk2dCollectionList tk2dcollectionData = new temptk2dCollectionList();
 	public AwakeningSkillSkipButton awakeningSkillSkipButton;
 	public Transform missonPanelTrans;
 	public GameObject vignetteGUI;

@@ -43,7 +43,7 @@ public class GuildRaidMapBonusListElement : cUIScrollListBase
 		bool isRed=true;
 
 		uiEffectTitle.text=skillData.skillName;
-		uiEffectDesc.text=SkillStringManager.SkillString(skillData);
+		uiEffectDesc.text=SkillStringManager.SkillString(skillData, -1L, 1);
 		uiEffectCondition.text=skillData.precondition;
 		uiEffectIcon.atlas=AtlasManager.GetAtlasSelf(AtlasManager.GetAtlasAsSkillIconName(skillData.iconName));
 		uiEffectIcon.spriteName=skillData.iconName;

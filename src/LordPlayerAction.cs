@@ -367,7 +367,7 @@ public class LordPlayerAction : MonoBehaviour
         SoundManager.PlayEffect(this.vfx.vfxFrames[currentFrameNo].projectileSound, this.ownerGo, false);
         if (this.IsCameraShake)
         {
-            GameCamera.instance.ShakeCamera(GameCameraShakeType.Sine, float.MaxValue);
+            GameCamera.instance.ShakeCamera((int)GameCameraShakeType.Sine, float.MaxValue);
         }
     }
 

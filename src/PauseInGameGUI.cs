@@ -343,15 +343,15 @@ public class PauseInGameGUI : WindowGUI
 
 
 
-	public void InitMission(int count)
+	public void InitMission(GameMission count)
 	{
-        uiMissionInfo.Init(count);
+        uiMissionInfo.Init((int)count);
 
 		// The arena panel is filled only in arcade stages, but the regular mission panel is always
 		// filled.
 		if (GameStage.instance.stageType == GameStageType.ArcadeDungeon)
 		{
-            uiArenaInfo.Init(count);
+            uiArenaInfo.Init((int)count);
 		}
 	}
 

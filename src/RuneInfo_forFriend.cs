@@ -1,6 +1,7 @@
-public class RuneInfo_forFriend
+/// <summary>
+/// A rune of another player: the rune with the code of the hero that wears it.
+/// </summary>
+public class RuneInfo_forFriend : RuneInfo
 {
-	public long rune_idx;
-	public long crs_idx;
 	public string crs_code;
 }
