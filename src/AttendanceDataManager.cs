@@ -116,10 +116,11 @@ public class AttendanceDataManager : ScriptableObject
 	}
 
 	/// <summary>
-	/// Replaces the rows with the server's list; null entries are skipped. A null list leaves the
-	/// rows as they are and returns false. Id columns arrive as hex text.
+	/// Replaces the rows with the server's list, keyed at two levels (the inner entries are the
+	/// rows, in order); null entries are skipped. A null list leaves the rows as they are and
+	/// returns false. Id columns arrive as hex text.
 	/// </summary>
-	public bool SetAttendanceData(List<AttendanceInfo> infoList)
+	public bool SetAttendanceData(Dictionary<string, Dictionary<string, AttendanceInfo>> infoList)
 	{
 		if (infoList == null)
 		{
@@ -127,7 +128,8 @@ public class AttendanceDataManager : ScriptableObject
 		}
 
 		List<AttendanceData> rows = new List<AttendanceData>();
-		foreach (AttendanceInfo info in infoList)
+		foreach (Dictionary<string, AttendanceInfo> group in infoList.Values)
+		foreach (AttendanceInfo info in group.Values)
 		{
 			if (info == null)
 			{

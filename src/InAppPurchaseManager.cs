@@ -22,6 +22,7 @@ public class InAppPurchaseManager
 	public long orderNumber
 	{
 		get { return _orderNumber; }
+		set { _orderNumber = value; }
 	}
 
 	private InAppPurchaseManager()

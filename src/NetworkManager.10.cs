@@ -1631,8 +1631,8 @@ public partial class NetworkManager : MonoBehaviour
 		Result_REQ_START_PVP r = ParseRecievePacket<Result_REQ_START_PVP>(p, responseString);
 		if (r.ERROR != ErrorCode.None)
 		{
-			PVPManager.instance.OnStartGameFailed(r.ERROR);
-			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			// Shows the alarm itself, or the check-time event instead of it.
+			PVPManager.instance.OnStartGameFailed(r.CMD, r.ERROR);
 			return;
 		}
 

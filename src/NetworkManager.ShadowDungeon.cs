@@ -105,7 +105,7 @@ public partial class NetworkManager : MonoBehaviour
             return true;
         }
 
-        ExceuteDungeonReward<Packet_NIGHTMARE_RESULT_GAME, Result_NIGHTMARE_RESULT_GAME>(postData, resultData, postData.is_win, true);
+        ExceuteDungeonReward(postData, resultData, postData.is_win, true);
 
         return true;
     }

@@ -1,4 +1,4 @@
 public class Packet_GAME_RESULT_BASE : PacketAuth
 {
-	public ClearStageInfo clear_stage;
+	public ClearStageInfo clear_stage = new ClearStageInfo();
 }

@@ -1,10 +1,9 @@
-public class Packet_NIGHTMARE_RESULT_GAME : PacketAuth
+public class Packet_NIGHTMARE_RESULT_GAME : Packet_GAME_RESULT_BASE
 {
 	public bool is_win;
 	public int score_bonus;
 	public string replay_data;
 	public int dungeon_key;
-	public ClearStageInfo clear_stage;
 
 	public Packet_NIGHTMARE_RESULT_GAME()
 	{
