@@ -267,7 +267,7 @@ public class PVPBattleHistoryListItem : MonoBehaviour
 	
 	private void OnConfirmRevengeMessageResult(MessageBoxResult result)
 	{
-		if (result.resultType != TouchResultType.OK)
+		if (result.resultType != MessageBoxResultType.OK)
 		{
 			return;
 		}

@@ -106,7 +106,7 @@ public class PVPMonster : Monster {
     protected override void InitAI() {
         switch (monsterAIType) {
             case MonsterType.PVP:
-                ai = mai = new PlayerAI(this, isSkipThisTurn: true);
+                ai = mai = new PlayerAI(this, true);	// a PvP player AI
                 break;
         }
     }
