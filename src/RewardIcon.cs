@@ -131,7 +131,7 @@ public class RewardIcon : MonoBehaviour
 
 	public void ShowIconAsCostume(CostumeData costumeData)
 	{
-		PortraitIconAsConstume icon = ShowIcon(widgets.constumeIconPrefab, RewardType.Costume, costumeData == null ? -1 : costumeData.id, -1,
+		PortraitIconAsConstume icon = ShowIcon(widgets.constumeIconPrefab, RewardType.Costume, costumeData == null ? -1 : costumeData.costumeNumber, -1,
 			costumeData == null ? null : costumeData.costumeName, false);
 		icon.UpdateDisplay(costumeData);
 	}
