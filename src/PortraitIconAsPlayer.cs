@@ -36,10 +36,10 @@ public class PortraitIconAsPlayer : PortraitIconBase
 		if (data == null)
 			return;
 
-		dataID = data.id;
+		dataID = data.creatureId;
 		UpdateDisplay(data);
-		uiCreatureIlust.atlas = AtlasManager.GetAtlasAsCreatureIcon(AtlasType.PlayerIcon, data.illustName);
-		uiCreatureIlust.spriteName = data.illustName;
+		uiCreatureIlust.atlas = AtlasManager.GetAtlasAsCreatureIcon(AtlasType.PlayerIcon, data.creatureIcon);
+		uiCreatureIlust.spriteName = data.creatureIcon;
 		if (uiNameLabel != null)
 			uiNameLabel.text = data.name;
 		SetActive(uiNameGroup, true);
