@@ -1,5 +1,106 @@
 using UnityEngine;
 
+/// <summary>
+/// The hero menu: the chosen hero (owned, or from the tables when not owned) with its portrait,
+/// name and level, and its detail page; the exit button leads back where the menu was entered
+/// from.
+/// </summary>
 public class HeroInfoMenuGUISeason2 : WindowGUI
 {
+#pragma warning disable 649
+	[SerializeField] private HeroInfoDetailInfoGUISeason2 _uiMenuDetailInfo;
+	[SerializeField] private PortraitIconAsPlayer uiPortrait;
+	[SerializeField] private UILabel uiNameLabel;
+	[SerializeField] private UILabel uiLevelLabel;
+	[SerializeField] private UIButton uiExitButton;
+	/// The menu's buttons and the tutorial phases that point at them, pair by pair.
+	[SerializeField] private TutorialUIBtnPhase[] buttonPhases;
+	[SerializeField] private UIButton[] phaseButtons;
+#pragma warning restore 649
+
+	private HeroInfoMenuTrasnferType backMenu = HeroInfoMenuTrasnferType.HeroInfoMenuToLobby;
+
+	public HeroInfoDetailInfoGUISeason2 uiMenuDetailInfo
+	{
+		get { return _uiMenuDetailInfo; }
+	}
+
+	protected override void Awake()
+	{
+		UIEventListener.Get(uiExitButton.gameObject).onClick += OnExitButton;
+	}
+
+	public void SetBackMenu(HeroInfoMenuTrasnferType type)
+	{
+		backMenu = type;
+	}
+
+	/// <summary>
+	/// None shows the hero alone; the stat and potential menus open its detail page.
+	/// </summary>
+	public void OpenMenu(HeroMenuType type)
+	{
+		if (type == HeroMenuType.None)
+			_uiMenuDetailInfo.CloseWindow();
+		else
+			_uiMenuDetailInfo.OpenWindow();
+	}
+
+	public void OnSelectItemAtInvenData(InventoryCreatureData creature, HeroMenuType type)
+	{
+		CreatureData data = CreatureDataManager.GetData(creature.dataId);
+		if (data != null)
+			uiPortrait.UpdateDisplayAtNameGroup(data);
+		uiNameLabel.text = creature.name;
+		uiLevelLabel.text = creature.level.ToString();
+		OpenMenu(type);
+	}
+
+	/// <summary>
+	/// A hero from the tables: the owned copy is shown when there is one, otherwise the table's
+	/// hero at level 1.
+	/// </summary>
+	public void OnSelectItemAtCreatureData(CreatureData data, InventoryCreatureData owned, HeroMenuType type)
+	{
+		if (owned != null)
+		{
+			OnSelectItemAtInvenData(owned, type);
+			return;
+		}
+
+		uiPortrait.UpdateDisplayAtNameGroup(data);
+		uiNameLabel.text = data.name;
+		uiLevelLabel.text = "1";
+		OpenMenu(type);
+	}
+
+	private void OnExitButton(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		CloseWindow();
+		switch (backMenu)
+		{
+			case HeroInfoMenuTrasnferType.HeroInfoMenuToAttendanceMissionHeroSelect:
+				GUIManager.instance.OpenWindow(WindowType.HeroSelectPopupGUI);
+				break;
+			case HeroInfoMenuTrasnferType.HeroInfoMenuToCretureInventory:
+				GUIManager.instance.OpenWindow(WindowType.InventoryCreature);
+				break;
+			default:
+				GUIManager.instance.OpenWindow(WindowType.MainLobby);
+				break;
+		}
+	}
+
+	public void OnRegisterEventButton(TutorialEventButton eventBtn, Transform tutorialPanelTrans, TutorialUIBtnPhase uiType)
+	{
+		for (int i = 0; i < buttonPhases.Length && i < phaseButtons.Length; ++i)
+		{
+			if (buttonPhases[i] == uiType && phaseButtons[i].gameObject.activeSelf)
+			{
+				eventBtn.SetEventGameObject(phaseButtons[i].gameObject, phaseButtons[i].transform.parent, -1, true, true);
+				return;
+			}
+		}
+	}
 }
