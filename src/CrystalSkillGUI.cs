@@ -1,5 +1,30 @@
 using UnityEngine;
 
+/// <summary>
+/// The crystal (leader) skill buttons of the battle: the reservation mark of a skill waiting for
+/// the turn, hidden while a crystal skill plays and shown again when it ends.
+/// </summary>
 public class CrystalSkillGUI : WindowGUI
 {
+#pragma warning disable 649
+	[SerializeField] private GameObject uiSkillButtons;
+	[SerializeField] private GameObject uiReserveMark;
+#pragma warning restore 649
+
+	/// The reserved skill has been cast: its reservation mark goes.
+	public void CancelReservedCrystalSkill()
+	{
+		uiReserveMark.SetActive(false);
+	}
+
+	public void ExcuteCrystalSkill()
+	{
+		uiReserveMark.SetActive(false);
+		uiSkillButtons.SetActive(false);
+	}
+
+	public void EndCrystalSkill()
+	{
+		uiSkillButtons.SetActive(true);
+	}
 }
