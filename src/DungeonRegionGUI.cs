@@ -1,5 +1,32 @@
 using UnityEngine;
 
+/// <summary>
+/// A region on the dungeon world map: its name from the region table, and the flicker played
+/// when the region has just opened.
+/// </summary>
 public class DungeonRegionGUI : MonoBehaviour
 {
+#pragma warning disable 649
+	[SerializeField] private int _regionID;
+	[SerializeField] private UILabel uiNameLabel;
+	[SerializeField] private GameObject uiFlicEffect;
+#pragma warning restore 649
+
+	public int regionID
+	{
+		get { return _regionID; }
+	}
+
+	public void InitRegion()
+	{
+		RegionData region = RegionDataManager.GetData(_regionID);
+		uiNameLabel.text = region == null ? string.Empty : region.regionName;
+		uiFlicEffect.SetActive(false);
+	}
+
+	public void OnAniFlicByNewRegion()
+	{
+		uiFlicEffect.SetActive(true);
+		AnimationUtil.PlayTween(uiFlicEffect, true);
+	}
 }
