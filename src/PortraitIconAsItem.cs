@@ -1,5 +1,23 @@
 using UnityEngine;
 
+/// <summary>
+/// Portrait icon of an item or a currency, with its count and a background behind it.
+/// </summary>
 public class PortraitIconAsItem : PortraitIconBase
 {
+#pragma warning disable 649
+	[SerializeField] private UILabel uiCountLabel;
+	[SerializeField] private GameObject uiBackground;
+#pragma warning restore 649
+
+	public void UpdateDisplayAtCount(int count)
+	{
+		uiCountLabel.text = string.Format("x{0}", count);
+		uiCountLabel.gameObject.SetActive(count > 0);
+	}
+
+	public void UpdateDisplayAtBackground(bool isShow)
+	{
+		uiBackground.SetActive(isShow);
+	}
 }

@@ -1,5 +1,24 @@
 using UnityEngine;
 
+/// <summary>
+/// Portrait icon of a monster, with its count and level labels.
+/// </summary>
 public class PortraitIconAsMonster : PortraitIconBase
 {
+#pragma warning disable 649
+	[SerializeField] private UILabel uiCountLabel;
+	[SerializeField] private GameObject uiLevelGroup;
+#pragma warning restore 649
+
+	public void UpdateDisplayAtCount(int count)
+	{
+		uiCountLabel.text = string.Format("x{0}", count);
+		uiCountLabel.gameObject.SetActive(count > 0);
+	}
+
+	/// Shows or hides the level over the icon.
+	public void HideLevelOnOff(bool isShow)
+	{
+		uiLevelGroup.SetActive(isShow);
+	}
 }
