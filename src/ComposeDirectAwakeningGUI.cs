@@ -1,5 +1,21 @@
 using UnityEngine;
 
+/// <summary>
+/// The direction of a hero's awakening: the hero's name with its portraits before and after.
+/// </summary>
 public class ComposeDirectAwakeningGUI : MonoBehaviour
 {
+#pragma warning disable 649
+	[SerializeField] private UILabel uiNameLabel;
+	[SerializeField] private UISprite uiBeforePortrait;
+	[SerializeField] private UISprite uiAfterPortrait;
+#pragma warning restore 649
+
+	public void SetDirect(long instanceID, int beforeID, int afterID)
+	{
+		InventoryCreatureData creature = InventoryCreatureManager.instance.GetItem(instanceID);
+		uiNameLabel.text = creature == null ? string.Empty : creature.name;
+		ComposeDirectPortrait.Show(uiBeforePortrait, beforeID);
+		ComposeDirectPortrait.Show(uiAfterPortrait, afterID);
+	}
 }

@@ -1,5 +1,25 @@
 using UnityEngine;
 
+/// <summary>
+/// The direction of an equipment smelt or transcend: the same effect object shows the group of
+/// the one being played.
+/// </summary>
 public class ComposeDirectEquipSmeltGUI : MonoBehaviour
 {
+#pragma warning disable 649
+	[SerializeField] private GameObject uiSmeltGroup;
+	[SerializeField] private GameObject uiTranscendGroup;
+#pragma warning restore 649
+
+	public void SetSmeltDirect()
+	{
+		uiTranscendGroup.SetActive(false);
+		uiSmeltGroup.SetActive(true);
+	}
+
+	public void SetTranscendDirect()
+	{
+		uiSmeltGroup.SetActive(false);
+		uiTranscendGroup.SetActive(true);
+	}
 }
