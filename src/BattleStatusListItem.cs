@@ -24,7 +24,7 @@ public class BattleStatusListItem : MonoBehaviour
 		if (labelColors != null && (int)labelType < labelColors.Length)
 			uiInfoLabel.color = labelColors[(int)labelType];
 
-		TimeSpan remain;
+		TimeSpan remain = TimeSpan.Zero;
 		isUpdateTime = needUpdateTime && TimeSpan.TryParse(info, out remain);
 		remainSeconds = isUpdateTime ? remain.TotalSeconds : 0;
 		name = regionData == null ? content : regionData.regionName;
