@@ -14,12 +14,25 @@ public class DungeonListMenuGUI : WindowGUI
 	[SerializeField]
 	private UIButton uiBackButton;
 
+	[SerializeField]
+	private UILabel uiRegionNameLabel;
+
 	[HideInInspector]
 	public WindowType reservedReturnMenu = WindowType.None;
 
 	protected override void Awake()
 	{
 		UIEventListener.Get(uiBackButton.gameObject).onClick += OnBackButton;
+	}
+
+	/// <summary>
+	/// Shows the name of the region entered (DungeonManager.curRegionId).
+	/// </summary>
+	public override bool OpenWindow()
+	{
+		RegionData region = RegionDataManager.GetData(DungeonManager.instance.curRegionId);
+		uiRegionNameLabel.text = region == null ? string.Empty : region.regionName;
+		return base.OpenWindow();
 	}
 
 	/// <summary>

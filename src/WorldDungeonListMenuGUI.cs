@@ -1,7 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Region dungeon list: the back button and the dungeon buttons are the tutorial's targets.
+/// Region dungeon list: on open it shows the current region (DungeonManager.curRegionId) with one
+/// button per dungeon of the region, the current dungeon lit; a dungeon button opens its detail.
+/// The back button and the dungeon buttons are the tutorial's targets.
 /// </summary>
 public class WorldDungeonListMenuGUI : WindowGUI
 {
@@ -14,9 +16,54 @@ public class WorldDungeonListMenuGUI : WindowGUI
 	[SerializeField]
 	private UIButton uiThirdDungeonButton;
 
+	[SerializeField]
+	private UILabel uiRegionNameLabel;
+
+	/// The region's dungeon buttons in table order (the first and third among them).
+	[SerializeField]
+	private SpriteOnOff[] uiDungeonButtons;
+
+	private readonly System.Collections.Generic.List<DungeonData> dungeons = new System.Collections.Generic.List<DungeonData>();
+
 	protected override void Awake()
 	{
 		UIEventListener.Get(uiBackButton.gameObject).onClick += OnCloseButton;
+		for (int i = 0; i < uiDungeonButtons.Length; ++i)
+			UIEventListener.Get(uiDungeonButtons[i].gameObject).onClick += OnDungeonButton;
+	}
+
+	public override bool OpenWindow()
+	{
+		DungeonManager dungeonManager = DungeonManager.instance;
+		RegionData region = RegionDataManager.GetData(dungeonManager.curRegionId);
+		uiRegionNameLabel.text = region == null ? string.Empty : region.regionName;
+
+		dungeons.Clear();
+		dungeons.AddRange(dungeonManager.GetDungeonsInRegion(dungeonManager.curRegionId));
+		for (int i = 0; i < uiDungeonButtons.Length; ++i)
+		{
+			bool isShown = i < dungeons.Count;
+			uiDungeonButtons[i].gameObject.SetActive(isShown);
+			if (!isShown)
+				continue;
+
+			uiDungeonButtons[i].SetLabel(dungeons[i].dgName);
+			uiDungeonButtons[i].state = dungeons[i].dgId == dungeonManager.curDungeonId ? ButtonState.On : ButtonState.Off;
+		}
+		return base.OpenWindow();
+	}
+
+	private void OnDungeonButton(GameObject go)
+	{
+		for (int i = 0; i < uiDungeonButtons.Length && i < dungeons.Count; ++i)
+		{
+			if (uiDungeonButtons[i].gameObject != go)
+				continue;
+
+			SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+			GUIManager.instance.dungeonGUIManager.OnEnterDungeonDetail(dungeons[i].dgId);
+			return;
+		}
 	}
 
 	private void OnCloseButton(GameObject go)
