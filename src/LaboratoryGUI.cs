@@ -861,7 +861,7 @@ public class LaboratoryGUI : WindowGUI
 		if (creatureInfo != null) {
 			// Adds the hero to the inventory, then queues it in the reward popup as a DNA recruit
 			// and records it in the statistics.
-			InventoryCreatureData creature	= new InventoryCreatureData(creatureInfo);
+			InventoryCreatureData creature	= new InventoryCreatureData(creatureInfo, LordType.NONE);
 			
 			if (creature != null) {
 				InventoryCreatureManager.instance.AddItem(creature);
@@ -928,9 +928,9 @@ public class LaboratoryGUI : WindowGUI
 		UISoundType	soundType	= UISoundType.LaboratoryGetEnergy;
 		switch (contentsType) {
 		case GoodsContentsType.Collection:	soundType = UISoundType.LaboratoryGetGold;														break;
-		case GoodsContentsType.DrawCuts:	soundType = jackpotRatio > 1f ? UISoundType.LaboratoryCollectionJackpot : UISoundType.LaboratoryCollectionNormal;	break;
+		case GoodsContentsType.DrawCuts:	soundType = jackpotRatio > 1f ? UISoundType.LaboratoryGetManaStoneJackpot : UISoundType.LaboratoryGetManaStone;	break;
 		case GoodsContentsType.Receipt:		soundType = UISoundType.LaboratoryGetEnergy;													break;
-		case GoodsContentsType.GeneCulture:	soundType = jackpotRatio > 1f ? UISoundType.LaboratoryCollectionJackpot : UISoundType.LaboratoryCollectionNormal;	break;
+		case GoodsContentsType.GeneCulture:	soundType = jackpotRatio > 1f ? UISoundType.LaboratoryGetManaStoneJackpot : UISoundType.LaboratoryGetManaStone;	break;
 		}
         SoundManager.PlaySFX(soundType, effectGO);
 

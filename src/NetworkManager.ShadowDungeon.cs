@@ -105,7 +105,7 @@ public partial class NetworkManager : MonoBehaviour
             return true;
         }
 
-        ExceuteDungeonReward<Packet_NIGHTMARE_RESULT_GAME, Result_NIGHTMARE_RESULT_GAME>(postData, resultData, postData.is_win, true);
+        ExceuteDungeonReward(postData, resultData, postData.is_win, true);
 
         return true;
     }
@@ -325,7 +325,7 @@ public partial class NetworkManager : MonoBehaviour
             {
                 VersionInfo versionInfo = resultData.version_info[i];
 
-                if (versionInfo.storetype != (int)StoreType.Google)
+                if (versionInfo.storetype != (int)StoreType.google)
                     continue;
 
                 // Only the first two version parts are compared, so "1.2.0" matches a client at
