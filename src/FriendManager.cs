@@ -323,7 +323,7 @@ public class FriendManager
 			for (int i = 0; i < friendContainer.Count; i++)
 			{
 				FriendInfo friendInfo = friendContainer[i];
-				friendInfo.isSendFriendshipPoint = false;
+				friendInfo.isSendPoint = false;
 			}
 		}
 	}
