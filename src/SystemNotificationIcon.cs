@@ -4,6 +4,8 @@
 public enum SystemNotificationIcon
 {
 	Trophy,
+	/// <summary>An achievement reached shows the trophy.</summary>
+	Achievement = Trophy,
 	FriendshipPoint,
 	Mission,
 	Nightmare,
