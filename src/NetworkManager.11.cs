@@ -31,7 +31,7 @@ public partial class NetworkManager : MonoBehaviour {
 	private void OnAchieveEventData(string postString, string responseString)
 	{
 		Packet_GET_ACHIEVENT_SCHEDULE p = UtilFunc.JsonDeserialize<Packet_GET_ACHIEVENT_SCHEDULE>(postString);
-		ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+		Result_ACHIEVENT_SCHEDULE r = ParseRecievePacket<Result_ACHIEVENT_SCHEDULE>(p, responseString);
 		if (r.ERROR != ErrorCode.None)
 		{
 			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
@@ -39,8 +39,7 @@ public partial class NetworkManager : MonoBehaviour {
 			return;
 		}
 
-		// The schedule itself is read by AchievementEventManager from the raw reply.
-		AchievementEventManager.instance.UpdateScheduleData(responseString);
+		AchievementEventManager.instance.UpdateScheduleData(r);
 		networkContentHelper.ProcessLogin();
 	}
 

@@ -1052,10 +1052,26 @@ public partial class NetworkManager : MonoBehaviour
     private void OnGetAttendanceMissionList(string postString, string responseString)
     {
         Packet_REQ_ACHIEVE_EVENT_LIST p = UtilFunc.JsonDeserialize<Packet_REQ_ACHIEVE_EVENT_LIST>(postString);
-        ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+        Result_REQ_ACHIEVE_EVENT_LIST r = ParseRecievePacket<Result_REQ_ACHIEVE_EVENT_LIST>(p, responseString);
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+        }
+        else
+        {
+            if (r.reward_info != null)
+            {
+                AchievementEventManager.instance.UpdateAchievementEventRewardInfo(r.reward_info);
+            }
+            if (r.activate_event_achieve != null)
+            {
+                AchievementEventManager.instance.UpdateAchievementEventList(r.activate_event_achieve, false, true);
+            }
+            // Outside the login the list was asked for the mission popup: the player sees it now.
+            if (GameApp.instance.gameSceneType != GameSceneType.Login)
+            {
+                AchievementEventManager.instance.SetAchievementsIdentified();
+            }
         }
         networkContentHelper.ProcessLogin();
     }
@@ -1072,10 +1088,16 @@ public partial class NetworkManager : MonoBehaviour
     private void OnGetAttendanceMissionReward(string postString, string responseString)
     {
         Packet_REQ_ACHIEVE_EVENT_REWARD p = UtilFunc.JsonDeserialize<Packet_REQ_ACHIEVE_EVENT_REWARD>(postString);
-        ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+        Result_REQ_ACHIEVE_EVENT_REWARD r = ParseRecievePacket<Result_REQ_ACHIEVE_EVENT_REWARD>(p, responseString);
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+        ApplyLordInfo(r.lord_info);
+        if (r.activate_event_achieve != null)
+        {
+            AchievementEventManager.instance.UpdateAchievementEventList(r.activate_event_achieve, false, true);
         }
     }
 
@@ -1091,10 +1113,16 @@ public partial class NetworkManager : MonoBehaviour
     private void OnGetAttendanceMissionRewardFinal(string postString, string responseString)
     {
         Packet_REQ_ACHIEVE_EVENT_REWARD_FINAL p = UtilFunc.JsonDeserialize<Packet_REQ_ACHIEVE_EVENT_REWARD_FINAL>(postString);
-        ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+        Result_REQ_ACHIEVE_EVENT_REWARD_FINAL r = ParseRecievePacket<Result_REQ_ACHIEVE_EVENT_REWARD_FINAL>(p, responseString);
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+        ApplyLordInfo(r.lord_info);
+        if (r.reward_info != null)
+        {
+            AchievementEventManager.instance.SetAchievementEventRewardInfo(r.reward_info);
         }
     }
 
@@ -1110,10 +1138,15 @@ public partial class NetworkManager : MonoBehaviour
     private void OnAttendanceMissionSetChoice(string postString, string responseString)
     {
         Packet_REQ_ACHIEVE_EVENT_SET_CHOICE p = UtilFunc.JsonDeserialize<Packet_REQ_ACHIEVE_EVENT_SET_CHOICE>(postString);
-        ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+        Result_REQ_ACHIEVE_EVENT_SET_CHOICE r = ParseRecievePacket<Result_REQ_ACHIEVE_EVENT_SET_CHOICE>(p, responseString);
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+        if (r.reward_info != null)
+        {
+            AchievementEventManager.instance.SetAchievementEventRewardInfo(r.reward_info);
         }
     }
 
@@ -1128,10 +1161,15 @@ public partial class NetworkManager : MonoBehaviour
     private void OnAttendanceMissionGetChoice(string postString, string responseString)
     {
         Packet_REQ_ACHIEVE_EVENT_GET_CHOICE p = UtilFunc.JsonDeserialize<Packet_REQ_ACHIEVE_EVENT_GET_CHOICE>(postString);
-        ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+        Result_REQ_ACHIEVE_EVENT_GET_CHOICE r = ParseRecievePacket<Result_REQ_ACHIEVE_EVENT_GET_CHOICE>(p, responseString);
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+        if (r.reward_info != null)
+        {
+            AchievementEventManager.instance.SetAchievementEventRewardInfo(r.reward_info);
         }
     }
 
