@@ -169,7 +169,7 @@ public partial class GameRule : MonoBehaviour {
 		bool useDoubleAttackCastPowerMultiplier = false;
 		float doubleAttackValue = -1f;
 		float doubleAttackValueCanBeReplacedWithNOI = -1f;
-		if(attackType == SkillAttackType.AnyAttack && castSkill.IsAwakeningSkill == false)
+		if(attackType == SkillAttackType.Normal && castSkill.IsAwakeningSkill == false)
 		{
 			doubleAttackValueCanBeReplacedWithNOI = Math.Max(caster.effects.GetMaxOfAllTakableEffectValues(SkillEffectType.DoubleAttack),
 															 caster.effects.GetMaxOfAllTakableEffectValues(SkillEffectType.DoubleAttackPassiveBuff));
@@ -204,7 +204,7 @@ public partial class GameRule : MonoBehaviour {
 			// the same target reuses that result.
 			int missedFromLastEpInfo = -1;
 
-			bool isEffectInvocationChancePassed = PassProbabilityByFSR(castSkill.effectInvocationChance());
+			bool isEffectInvocationChancePassed = PassProbabilityByFSR(castSkill.effectInvocationChance(null));
 			// Each invocation update here is paired with a matching call with false after the
 			// effect loop. Keep the two in step.
 			caster.effects.UpdateInvocations(UpdatingInvocationTiming.InovateWhileActiveSkillCastOnlyForCaster, affectedTarget, true, castSkill);
@@ -269,7 +269,7 @@ public partial class GameRule : MonoBehaviour {
 					epInfo.finalPower = 0.0f;
 					if(passProbability_SkillPower)
 					{
-						if(affectedTarget.HasImmuneEffect(skillEffect.skillEffectType))
+						if(affectedTarget.HasImmuneEffect((SkillEffectType)skillEffect.skillEffectType))
 						{
 							epInfo.isImmune = true;
 							epInfo.Log("[Immune] Target has '{0}' immune.", skillEffect.skillEffectType);
@@ -441,7 +441,7 @@ public partial class GameRule : MonoBehaviour {
 							{
 								float suddenDeathChance = 0.0f;
 
-								if(attackType == SkillAttackType.AnyAttack)
+								if(attackType == SkillAttackType.Normal)
 								{
 									if(affectedTarget.HasImmuneEffect(SkillEffectType.SuddenDeathBuff) == false)
 									{
@@ -786,7 +786,7 @@ public partial class GameRule : MonoBehaviour {
 		float effectValue;
 		// The utility bonuses based on HP apply only to normal and passive attacks. Each bonus is
 		// skipped when the target is immune to it.
-		if(attackType == SkillAttackType.AnyAttack || attackType == SkillAttackType.Passive || attackType == SkillAttackType.PassiveNotAttack)
+		if(attackType == SkillAttackType.Normal || attackType == SkillAttackType.Passive || attackType == SkillAttackType.PassiveNotAttack)
 		{
 			// 타겟의 max hp에 비례하는 추가 대미지
 			if(affectedTarget.HasImmuneEffect(SkillEffectType.DamageDependsOnMaxHpUtility) == false)

@@ -66,7 +66,8 @@ public partial class GameStage : MonoBehaviour {
         }
 
         string tileResPath = string.Format("Tile_{0}_01_01", sTileName);
-        // DeepWater (tile 10) uses a resource name with one fewer "_01" suffix than every other moving type.
+        // Deep water (tile 10) uses a resource name with one fewer "_01" suffix than every other
+        // moving type.
         if ((MovingType)ChangeMovingType == MovingType.DeepWater) {
           tileResPath = string.Format("Tile_{0}_01", sTileName);
         }
