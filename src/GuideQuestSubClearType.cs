@@ -1,5 +1,6 @@
 /// <summary>
-/// Guide quest conditions whose clearing shows the sub clear window.
+/// The clear condition of a guide sub quest, as the clearType column of the sub quest table numbers
+/// it. The first ones are the events that report to the guide quest and show the sub clear window.
 /// </summary>
 public enum GuideQuestSubClearType
 {
@@ -11,4 +12,13 @@ public enum GuideQuestSubClearType
 	OwnCharacter,
 	PVPWin,
 	SkillLevelup,
+	ClearAllSubQuest,
+	ScenarioDungeon,
+	CoCoDungeon,
+	RebirthDungeon,
+	SmeltDungeon,
+	OwnCharacterInInventory,
+	SetEquipment,
+	ExpeditionLevel,
+	GeneCulture,
 }

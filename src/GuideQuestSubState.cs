@@ -1,4 +1,9 @@
+/// <summary>
+/// Where a guide sub quest stands; the number is the quest_state the server keeps and is sent.
+/// </summary>
 public enum GuideQuestSubState
 {
-	CLEAR_AND_NEED_REWARD
+	PROGRESS,
+	CLEAR_AND_NEED_REWARD,
+	REWARD_COMPLETE,
 }

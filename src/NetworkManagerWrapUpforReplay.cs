@@ -186,7 +186,7 @@ public partial class NetworkManager : MonoBehaviour
     private void OnGetClearGuideQuest(string postString, string responseString)
     {
         Packet_GET_CLEAR_LOBBY_QUEST p = UtilFunc.JsonDeserialize<Packet_GET_CLEAR_LOBBY_QUEST>(postString);
-        ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+        Result_GET_CLEAR_LOBBY_QUST r = ParseRecievePacket<Result_GET_CLEAR_LOBBY_QUST>(p, responseString);
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
@@ -194,7 +194,7 @@ public partial class NetworkManager : MonoBehaviour
             return;
         }
 
-        GuideQuestManager.instance.UpdateFromResponse(responseString);
+        GuideQuestManager.instance.SetQuestList(r.lobby_quest_list);
         networkContentHelper.ProcessLogin();
     }
     public bool SendDefenseStartGame(int dungeonId, bool req_recommend_friend)
