@@ -229,7 +229,7 @@ public partial class NetworkManager : MonoBehaviour {
     /// Resets client reward, server reward and score together so no leftover from a previous battle
     /// shows up.
     /// </summary>
-    private static void ClearRewardBeforeStartGame()
+    internal static void ClearRewardBeforeStartGame()
     {
         LordUserManager.instance.dungeonClientReward.ClearReward();
         LordUserManager.instance.dungeonServerReward.ClearReward();
@@ -241,7 +241,7 @@ public partial class NetworkManager : MonoBehaviour {
     /// and dungeon of the current dungeon; gameEventInfo stays null in that case and the reward
     /// type list is built from null.
     /// </summary>
-    private static void UpdateEventInfo(Result_START_GAME_2ND result)
+    internal static void UpdateEventInfo(Result_START_GAME_2ND result)
     {
         GameEventInfo gameEventInfo = null;
         if (null == result.event_table)
