@@ -327,6 +327,14 @@ public class PVPManager
 			return;
 		}
 
+		_oppPVPTeam.SetData(MakeOppTeamData(rawOppPVPTeamInfo));
+	}
+
+	/// <summary>
+	/// The opponent team's data from a matched lord; each creature gets a fresh local instance id.
+	/// </summary>
+	public static PVPMonsterManager.Data MakeOppTeamData(MatchingLordInfo rawOppPVPTeamInfo)
+	{
 		PVPMonsterManager.Data oppPVPTeamData = new PVPMonsterManager.Data();
 		oppPVPTeamData.userId = rawOppPVPTeamInfo.opp_lord_idx;
 		oppPVPTeamData.nickName = rawOppPVPTeamInfo.nick_name;
@@ -352,7 +360,7 @@ public class PVPManager
 		oppPVPTeamData.retentionSoulGears = rawOppPVPTeamInfo.all_soulgears;
 		oppPVPTeamData.grade = DataFunc.ConvertHexU32(rawOppPVPTeamInfo.grade_code);
 
-		_oppPVPTeam.SetData(oppPVPTeamData);
+		return oppPVPTeamData;
 	}
 
 	public void SetOppPVPTeam(PVPMonsterManager pvpMonsterManager)
