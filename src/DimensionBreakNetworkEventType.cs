@@ -10,5 +10,6 @@ public enum DimensionBreakNetworkEventType
 	ChangeDimensionTeamSucceeded,
 	ChangeDimensionTeamFailed,
 	UpdateDimensionStaminaSucceeded,
-	UpdateDimensionStaminaFailed
+	UpdateDimensionStaminaFailed,
+	RespEnterDungeonList
 }

@@ -332,7 +332,7 @@ public class PVPVSInfoGUI : WindowGUI
         }
         else if (GameStage.instance.stageType == GameStageType.DimensionBreak)
         {
-            return DimensionBreakManager.instance.currentDimensionStageInfo.oppDimensionTeam.GetCreatureDataAt(index);
+            return DimensionBreakManager.instance.dimensionStageInfo.oppDimensionTeam.GetCreatureDataAt(index);
         }
         else if (GameStage.instance.stageType == GameStageType.ArcadeDungeon)
         {
