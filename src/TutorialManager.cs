@@ -795,7 +795,7 @@ public class TutorialManager
 		this.tutorialDirectingSkipStep = TutorialSkipStep.SubStoryRead;
 		
 		int subScenarioID = 1;
-		SubScenarioClearManager.instance.ReadStoryResponse( subScenarioID, 0 );
+		SubScenarioClearManager.instance.SetRead( subScenarioID );
 		
 		if( this._IsTutorialSkipEvent == false )
 			EventGenerator.instance.UpdateSubScenarioEvent( SubScenarioEvent.Read, subScenarioID );
@@ -813,7 +813,7 @@ public class TutorialManager
 		
 		int subScenarioID = 1;
 		
-		SubScenarioClearManager.instance.SubScenarioRewardGet( subScenarioID );
+		SubScenarioClearManager.instance.SetReward( subScenarioID );
 		EventGenerator.instance.UpdateSubScenarioEvent( SubScenarioEvent.Reawrd, subScenarioID );
 		
 		serverReward = null;
