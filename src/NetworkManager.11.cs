@@ -1403,6 +1403,10 @@ public partial class NetworkManager : MonoBehaviour {
 		{
 			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
 		}
+		else
+		{
+			LaboratoryManager.instance.SetToolInfos(r.info);
+		}
 		networkContentHelper.ProcessLogin();
 	}
 
@@ -1422,7 +1426,9 @@ public partial class NetworkManager : MonoBehaviour {
 		if (r.ERROR != ErrorCode.None)
 		{
 			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			return;
 		}
+		LaboratoryManager.instance.SetToolInfos(r.info);
 	}
 	
 	/// <summary>
@@ -1453,6 +1459,7 @@ public partial class NetworkManager : MonoBehaviour {
 
 		ApplyLordInfo(r.lord_info);
 		UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
+		LaboratoryManager.instance.ApplyUse(GoodsContentsType.Collection, r.info, p.use_cash, r.multiple);
 	}
 
 	/// <summary>
@@ -1481,6 +1488,7 @@ public partial class NetworkManager : MonoBehaviour {
 
 		ApplyLordInfo(r.lord_info);
 		UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
+		LaboratoryManager.instance.ApplyUse(GoodsContentsType.DrawCuts, r.info, p.use_cash, r.multiple);
 	}
 
 	/// <summary>
@@ -1509,6 +1517,7 @@ public partial class NetworkManager : MonoBehaviour {
 
 		ApplyLordInfo(r.lord_info);
 		UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
+		LaboratoryManager.instance.ApplyUse(GoodsContentsType.Receipt, r.info, p.use_cash, r.multiple);
 	}
 
 	#endregion
@@ -1546,8 +1555,22 @@ public partial class NetworkManager : MonoBehaviour {
 
 		ApplyLordInfo(r.lord_info);
 		if (r.item != null) InventoryItemManager.instance.UpdateItem(r.item);
-		if (r.reward_genes != null) GeneDataManager.instance.UpdateGene(r.reward_genes);
-		if (r.reward_creature != null)
+		LaboratoryManager.instance.SetToolInfo(r.lab_info);
+		GeneData geneData = null;
+		int geneCount = 0;
+		if (r.reward_genes != null)
+		{
+			GeneData geneBefore = GeneDataManager.instance.GetGeneData(DataFunc.ConvertHexU32(r.reward_genes.gene_code));
+			geneCount = r.reward_genes.gene_count - (geneBefore != null ? geneBefore.haveCount : 0);
+			geneData = GeneDataManager.instance.UpdateGene(r.reward_genes);
+		}
+		// The open laboratory plays the reward (it adds the hero) and ends the culture.
+		LaboratoryGUI window = GUIManager.instance.GetWindow<LaboratoryGUI>(WindowType.LaboratoryGUI);
+		if (window != null && window.isOpened)
+		{
+			window.ProcessGeneReward(r.reward_creature, geneData, geneCount);
+		}
+		else if (r.reward_creature != null)
 		{
 			InventoryCreatureData creatureData = new InventoryCreatureData(r.reward_creature, LordType.NONE);
 			InventoryCreatureManager.instance.AddItem(creatureData);
@@ -1586,6 +1609,7 @@ public partial class NetworkManager : MonoBehaviour {
 
 		ApplyLordInfo(r.lord_info);
 		if (r.item != null) InventoryItemManager.instance.UpdateItem(r.item);
+		LaboratoryManager.instance.SetToolInfo(r.lab_info);
 		if (r.reward_genes != null) GeneDataManager.instance.UpdateGene(r.reward_genes);
 		if (r.reward_creature != null)
 		{
