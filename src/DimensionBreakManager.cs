@@ -50,6 +50,14 @@ public class DimensionBreakManager
 	public PVPTeamManager myDimensionTeam { get { return _myDimensionTeam; } }
 	public StaminaInfo myDimensionStaminaInfo { get { return _myDimensionStaminaInfo; } }
 
+	/// <summary>
+	/// Moves the manager's device files to the current format at login. The run, the stage and the
+	/// potions are all kept by the server, so this manager has no file of its own to move.
+	/// </summary>
+	public static void EnsureNewFileFormat()
+	{
+	}
+
 	/// <summary>Entering the lobby: the run starts blank until the server sends it.</summary>
 	public void InitMyDimensionBreakInfo()
 	{
