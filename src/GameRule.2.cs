@@ -693,7 +693,7 @@ public partial class GameRule : UnityEngine.MonoBehaviour
 			// callback gets no parameters.
 			DungeonManager.instance.regionRefill = regionID;
 			string message = string.Format(StringTableManager.GetString(ClientMessage.DungeonNeedRechargeLeftEnterCount), data.gamecashPrice);
-			ShopManager.instance.OpenShopMessageBox(OpenMessageBoxType.OK, new MessageBoxData.DelegateResultHanlder(this.OnMessageBoxResultRechargeRegionClearCount), message, data.gamecashPrice.ToString(), string.Empty, SpriteManager.GetShopMoneyIconName(RewardType.RedRuby), 0, string.Empty, MessageBoxShowType.OK, null, null, null, null);
+			ShopManager.instance.OpenShopMessageBox(OpenMessageBoxType.NormalPopupGUI, new MessageBoxData.DelegateResultHanlder(this.OnMessageBoxResultRechargeRegionClearCount), message, data.gamecashPrice.ToString(), string.Empty, SpriteManager.GetShopMoneyIconName(RewardType.RedRuby), 0, string.Empty, MessageBoxShowType.OK, null, null, null, null);
 		}
 		return false;
 	}
@@ -761,7 +761,7 @@ public partial class GameRule : UnityEngine.MonoBehaviour
 			int num = GameDefs.DungeonLeftCountRechargeCost[dungeonClear.rechargeClearCount];
 			ShopData data2 = ShopDataManager.GetData(num);
 			string message = string.Format(StringTableManager.GetString(ClientMessage.DungeonNeedRechargeLeftEnterCount), data2.gamecashPrice);
-			ShopManager.instance.OpenShopMessageBox(OpenMessageBoxType.OK, new MessageBoxData.DelegateResultHanlder(this.OnMessageBoxResultRechargeDungeonClearCount), message, data2.gamecashPrice.ToString(), string.Empty, SpriteManager.GetShopMoneyIconName(RewardType.RedRuby), 0, string.Empty, MessageBoxShowType.OK, null, null, null, null);
+			ShopManager.instance.OpenShopMessageBox(OpenMessageBoxType.NormalPopupGUI, new MessageBoxData.DelegateResultHanlder(this.OnMessageBoxResultRechargeDungeonClearCount), message, data2.gamecashPrice.ToString(), string.Empty, SpriteManager.GetShopMoneyIconName(RewardType.RedRuby), 0, string.Empty, MessageBoxShowType.OK, null, null, null, null);
 		}
 		return false;
 	}
@@ -994,6 +994,39 @@ public partial class GameRule : UnityEngine.MonoBehaviour
 			}
 		}
 		return true;
+	}
+
+	/// <summary>
+	/// Whether the player has reached the dungeon: cleared it, or cleared the dungeon its route
+	/// comes from (the first dungeon of a route has none to clear).
+	/// </summary>
+	public static bool PossibleEnterDungeon(int dungeonID)
+	{
+		if (DungeonManager.instance.isClearDungeon(dungeonID, true))
+		{
+			return true;
+		}
+		RouteData route = RouteDataManager.GetRouteAtDungeonId(dungeonID);
+		if (route == null)
+		{
+			return false;
+		}
+		return Global.IsInvalidValue(route.predgId) || DungeonManager.instance.isClearDungeon(route.predgId, false);
+	}
+
+	/// <summary>Whether the player has reached the first dungeon of the region.</summary>
+	public static bool PossibleEnterRegion(int regionID, bool isShowAlarm = false)
+	{
+		List<RouteData> routes = RouteDataManager.GetRoutesInRegion(regionID, true, true);
+		if (routes.Count > 0 && PossibleEnterDungeon(routes[0].dgId))
+		{
+			return true;
+		}
+		if (isShowAlarm)
+		{
+			AlarmManager.instance.AlarmClientMessage(ClientMessage.PreventRegionEnter, null, false);
+		}
+		return false;
 	}
 
 	public static bool IsPopupDungeonListRegiond(int regionID)
