@@ -1050,4 +1050,24 @@ public partial class GameRule : UnityEngine.MonoBehaviour
 		RegionType regionType = (RegionType)data.regionType;
 		return regionType == RegionType.LostIsland;
 	}
+
+	/// <summary>
+	/// The gene (creature id) a dungeon rewards in any of its missions, looked up from the main
+	/// mission up through the sub missions (GetDungeonIDAsMissionNo); missionIdx gets the mission
+	/// number. -1 for both when no mission rewards a gene.
+	/// </summary>
+	public static int GetGeneIDInDungeonAllMission(int dungeonID, out int missionIdx)
+	{
+		for (int missionNo = (int)DungeonMissionType.Main; missionNo <= (int)DungeonMissionType.Sub08; missionNo++)
+		{
+			DungeonData data = DungeonDataManager.GetData(GetDungeonIDAsMissionNo(dungeonID, missionNo));
+			if (data != null && Global.IsValidValue(data.dungeonGeneId))
+			{
+				missionIdx = missionNo;
+				return data.dungeonGeneId;
+			}
+		}
+		missionIdx = -1;
+		return -1;
+	}
 }

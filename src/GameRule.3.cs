@@ -1190,4 +1190,16 @@ public partial class GameRule : MonoBehaviour
 		
 		return dungeonData.dgName;
 	}
+
+	/// <summary>
+	/// The common end of a second start answer (defense, riddle and event tower dungeons), after
+	/// its handler has taken stamina and achievements: the lord gauge starts at 15, the dungeon's
+	/// reward preview is kept, and the battle gets ready.
+	/// </summary>
+	public static void StartGame2nd(Result_START_GAME_2ND result)
+	{
+		LordUserManager.instance.lordData.SetLordGauge(15);
+		LordUserManager.instance.dungeonClientReward.DungeonStart(result.game_reward, result.is_win_box);
+		GUIManager.instance.dungeonGUIManager.OnStartGameCompleted();
+	}
 }

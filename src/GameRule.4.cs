@@ -950,4 +950,108 @@ public partial class GameRule : MonoBehaviour {
         }
     }
 
+
+    /// <summary>
+    /// The window a lobby menu opens, for closing it again from a top info bar. Menus without a
+    /// window of their own give None.
+    /// </summary>
+    public static WindowType GetWindowTypeAsMenuType(MenuType menuType)
+    {
+        switch (menuType)
+        {
+            case MenuType.Lobby:
+                return WindowType.MainLobby;
+            case MenuType.WorldMap:
+                return WindowType.DungeonWorldMap;
+            case MenuType.Shop:
+                return WindowType.PackageShop;
+            case MenuType.NormalShop:
+                return WindowType.NormalShop;
+            case MenuType.GachaShop:
+                return WindowType.GachaShop;
+            case MenuType.PVPLobby:
+                return WindowType.PVPLobby;
+            case MenuType.PVPMain:
+                return WindowType.PVP;
+            case MenuType.BattleArena:
+                return WindowType.Arena;
+            case MenuType.DailyDungeon:
+                return WindowType.DungeonDaily;
+            case MenuType.DefenseList:
+                return WindowType.DefenseList;
+            case MenuType.GuildLobby:
+                return WindowType.GuildLobbyGUI;
+            case MenuType.GuildManager:
+                return WindowType.GuildManagerGUI;
+            case MenuType.Laboratory:
+                return WindowType.LaboratoryGUI;
+            case MenuType.GrowStrongWayMenu:
+                return WindowType.GrowStrongPopupGUI;
+        }
+
+        return WindowType.None;
+    }
+
+    /// <summary>
+    /// A battle window holds one anchor object per DungeonUIMode (Left, Right); the one of the
+    /// chosen option shows and the others hide.
+    /// </summary>
+    public static void ChangeDungeonUIMode(GameObject[] anchorObjects)
+    {
+        if (anchorObjects == null)
+        {
+            return;
+        }
+
+        int mode = GameConfig.instance.optionDungeonUI;
+        for (int i = 0; i < anchorObjects.Length; i++)
+        {
+            if (anchorObjects[i] != null)
+            {
+                anchorObjects[i].SetActive(i == mode);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Heavy-hit feedback. Vibration is the device's work, which this build has none of.
+    /// </summary>
+    public void Vibrate()
+    {
+    }
+
+    /// <summary>
+    /// The frame cap of the graphics option (0..2). Frame pacing is the device's work; the engine
+    /// here steps a fixed time each frame, so there is nothing to set.
+    /// </summary>
+    public static void ChangeMaxFrameRate(int optionGraphicFrame)
+    {
+    }
+
+    /// <summary>
+    /// Turns the outline of every model template under go on or off, with the outline widths of
+    /// the given material mode. False when go holds no template yet, so the caller tries again.
+    /// </summary>
+    public static bool CharacterOutlineOnOff(GameObject go, bool isOn, ResourceTemplate.MaterialMode materialMode = ResourceTemplate.MaterialMode.GUI)
+    {
+        if (go == null)
+        {
+            return false;
+        }
+
+        ResourceTemplate[] templates = go.GetComponentsInChildren<ResourceTemplate>(true);
+        foreach (ResourceTemplate template in templates)
+        {
+            template.ChangeOutlineWidthWithMode(materialMode, isOn ? 1f : 0f);
+        }
+        return templates.Length > 0;
+    }
+
+    /// <summary>
+    /// The tab that common chat goes to: lords put in the newbie channel chat under the newbie tab.
+    /// </summary>
+    public static ChatTabType GetChattingCommonTabType()
+    {
+        return (GameConfig.instance.chattingChannel >= (int)ChattingChannel.NewbieChannel) ? ChatTabType.Newbie : ChatTabType.Common;
+    }
 }

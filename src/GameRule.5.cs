@@ -926,4 +926,238 @@ public partial class GameRule : MonoBehaviour
         }
         return 1.0f;
     }
+
+    #region CombatPower
+    /// <summary>
+    /// A creature's combat power: its stats weighted by the first row of the combat power table
+    /// (statCombatpower is the percent of that sum that counts), its skill levels times
+    /// skillCombatpower, the powers of its potentials, of each worn equipment and rune (upgrade
+    /// power by grade, quality and enchant count, plus the powers of their random options), then
+    /// the set bonuses: their constant adds, their rate multiplies. useCache reads the creature's
+    /// cached value, which it fills through this call without the cache.
+    /// </summary>
+    public static int GetCombatPower(InventoryCreatureData creatureData, bool useCache = false)
+    {
+        if (creatureData == null)
+        {
+            return 0;
+        }
+        if (useCache)
+        {
+            return creatureData.cachedCombatPower;
+        }
+
+        CombatPowerTable weight = CombatPowerTableManager.GetDataAtIndex(0);
+        if (weight == null)
+        {
+            return 0;
+        }
+
+        float statPower = StatContainer.CalculateMaxHp(creatureData) * weight.hp
+            + StatContainer.CalculateMaxMp(creatureData) * weight.mp
+            + StatContainer.CalculateMPR(creatureData) * weight.mpRegen
+            + StatContainer.CalculateAP(creatureData) * weight.attackPoint
+            + StatContainer.CalculateMovingRange(creatureData) * weight.movePoint
+            + StatContainer.CalculateDR(creatureData) * weight.dr
+            + StatContainer.CalculateCR(creatureData) * weight.cr
+            + StatContainer.CalculateDGR(creatureData) * weight.dgrf
+            + StatContainer.CalculateHR(creatureData) * weight.hr
+            + StatContainer.CalculateCAR(creatureData) * weight.car
+            + StatContainer.CalculateCADR(creatureData) * weight.cadr
+            + StatContainer.CalculateMastery(creatureData) * weight.mastery;
+        float power = statPower * weight.statCombatpower / 100f;
+
+        for (int i = 0; i < 5; i++)
+        {
+            int skillID = creatureData.skillId(i);
+            if (Global.IsValidValue(skillID))
+            {
+                power += creatureData.skillLevel(skillID) * weight.skillCombatpower;
+            }
+        }
+
+        foreach (PotentialData potential in creatureData.potentials)
+        {
+            power += GetCombatPowerOfPotential(potential);
+        }
+
+        foreach (InventoryEquipmentData equip in creatureData.GetAllEquipment())
+        {
+            power += GetCombatPowerOfEquipment(equip);
+        }
+
+        foreach (InventoryRuneData rune in creatureData.GetAllRune())
+        {
+            power += GetCombatPowerOfRune(rune);
+        }
+
+        float setConst;
+        float setRate;
+        creatureData.GetEquipmentSetEffectCombatPower(out setConst, out setRate);
+        return Mathf.RoundToInt((power + setConst) * (1f + setRate));
+    }
+
+    /// <summary>
+    /// The share of one potential in a creature's combat power: its row's power in the potential
+    /// table.
+    /// </summary>
+    public static int GetCombatPowerOfPotential(PotentialData potential)
+    {
+        if (potential == null || Global.IsInvalidValue(potential.dataID))
+        {
+            return 0;
+        }
+        PotentialTable table = PotentialTableManager.GetData(potential.dataID);
+        return (table != null) ? table.combatpower : 0;
+    }
+
+    private static float GetCombatPowerOfEquipment(InventoryEquipmentData equip)
+    {
+        if (equip == null || equip.data == null)
+        {
+            return 0f;
+        }
+
+        float power = 0f;
+        foreach (CombatPowerTable2 row in CombatPowerTable2Manager.instance.data)
+        {
+            if (row.grade == equip.data.equipGrade && row.quality == equip.data.quality)
+            {
+                int upgrade = Mathf.Clamp(equip.enchantCount, 0, CombatPowerTable2.iUpgrade10 - CombatPowerTable2.iUpgrade0);
+                power += Convert.ToSingle(row.GetValueAtIndex(CombatPowerTable2.iUpgrade0 + upgrade));
+                break;
+            }
+        }
+
+        for (int i = 0; i < equip.potentials.Length; i++)
+        {
+            RandOptionTable option = equip.GetRandOptionTable(i);
+            if (option != null)
+            {
+                power += option.combatpower;
+            }
+        }
+        return power;
+    }
+
+    private static float GetCombatPowerOfRune(InventoryRuneData rune)
+    {
+        if (rune == null || rune.data == null)
+        {
+            return 0f;
+        }
+
+        float power = 0f;
+        foreach (CombatPowerTableRune row in CombatPowerTableRuneManager.instance.data)
+        {
+            if (row.grade == rune.data.runeGrade && row.quality == rune.data.runeQuality)
+            {
+                int upgrade = Mathf.Clamp(rune.enchantCount, 0, CombatPowerTableRune.iUpgrade15 - CombatPowerTableRune.iUpgrade0);
+                power += Convert.ToSingle(row.GetValueAtIndex(CombatPowerTableRune.iUpgrade0 + upgrade));
+                break;
+            }
+        }
+
+        for (int i = 0; i < rune.potentials.Length; i++)
+        {
+            RuneOption option = rune.GetRandOptionTable(i);
+            if (option != null)
+            {
+                power += option.combatpower;
+            }
+        }
+        return power;
+    }
+
+    /// <summary>
+    /// The combat power the creature would have with item worn in place of what it wears in that
+    /// slot; the creature is left as it was.
+    /// </summary>
+    public static int FetchSimulatedCombatPower(InventoryCreatureData creatureData, InventoryEquipmentData item)
+    {
+        if (creatureData == null || item == null || item.data == null)
+        {
+            return GetCombatPower(creatureData);
+        }
+
+        InventoryEquipmentData[] slots = creatureData.GetAllEquipment();
+        int index = EnumFunctions.instance.GetIndex((EquipCategory)item.data.equipCategory, (int)item.data.equipGrade);
+        InventoryEquipmentData worn = slots[index];
+        slots[index] = item;
+        creatureData.UpdateDynamicData();
+        int power = GetCombatPower(creatureData);
+        slots[index] = worn;
+        creatureData.UpdateDynamicData();
+        return power;
+    }
+
+    public static int FetchSimulatedCombatPower(InventoryCreatureData creatureData, InventoryRuneData item)
+    {
+        if (creatureData == null || item == null || item.data == null)
+        {
+            return GetCombatPower(creatureData);
+        }
+
+        InventoryRuneData[] slots = creatureData.GetAllRune();
+        int index = EnumFunctions.instance.GetIndex((RuneCategory)item.data.runeSlot, 1);
+        InventoryRuneData worn = slots[index];
+        slots[index] = item;
+        creatureData.UpdateDynamicData();
+        int power = GetCombatPower(creatureData);
+        slots[index] = worn;
+        creatureData.UpdateDynamicData();
+        return power;
+    }
+
+    /// <summary>
+    /// A stat value as its label shows it: whole numbers (with thousands separators for combat
+    /// power) or a percent; with isColor the text takes the colour of a gain (Win) or a loss
+    /// (Lose), with isSign an arrow marks it.
+    /// </summary>
+    public string GetCombatString(HeroStatType statType, int value, bool isPercent = false, bool isColor = false, CombatPowerSignType colorType = CombatPowerSignType.None, bool isSign = false, CombatPowerSignType signType = CombatPowerSignType.None)
+    {
+        string text;
+        if (isPercent)
+        {
+            text = string.Format(StringTableManager.GetString(UIText.StatPercent), value);
+        }
+        else if (statType == HeroStatType.CombatPower)
+        {
+            text = value.ToString("N0");
+        }
+        else
+        {
+            text = string.Format(StringTableManager.GetString(UIText.StatInteger), value);
+        }
+
+        if (isSign && signType == CombatPowerSignType.Win)
+        {
+            text += "▲";
+        }
+        else if (isSign && signType == CombatPowerSignType.Lose)
+        {
+            text += "▼";
+        }
+
+        if (isColor && (colorType == CombatPowerSignType.Win || colorType == CombatPowerSignType.Lose))
+        {
+            text = string.Format("[{0}]{1}[-]", NGUIText.EncodeColor(ResourceManager.GetCombatColor(colorType == CombatPowerSignType.Win)), text);
+        }
+        return text;
+    }
+    #endregion
+
+    /// <summary>
+    /// How full the exp gauge of the current level is (0..1): maxExp is the total exp at which the
+    /// level ends, needExp the exp the level takes, exp the creature's total. A level that takes no
+    /// exp (the last) shows full.
+    /// </summary>
+    public static float GetEXPPercent(int maxExp, int exp, int needExp)
+    {
+        if (needExp <= 0)
+        {
+            return 1f;
+        }
+        return Mathf.Clamp01(1f - (float)(maxExp - exp) / needExp);
+    }
 }

@@ -969,4 +969,112 @@ public partial class GameRule : MonoBehaviour
         }
         return false;
     }
+
+    /// <summary>
+    /// Whether caster can cast skill on target now: a target still in the battle and alive, the
+    /// skill castable (its costs only with isCheckCastCosts; an unable-to-act state is ignored with
+    /// ignoreActableState, as a skill cast before death is), the target in the skill's range and
+    /// of its target type, and with directDamageOnly the skill dealing direct damage to it.
+    /// </summary>
+    public static bool IsCastableSkillToTarget(Character caster, Skill skill, Character target, bool isCheckCastCosts, bool directDamageOnly = false, bool ignoreActableState = false)
+    {
+        if (caster == null || skill == null || target == null || target.DropOut || target.stats.IsDead())
+        {
+            return false;
+        }
+        if (!skill.IsCastable(isCheckCastCosts, !ignoreActableState))
+        {
+            return false;
+        }
+        if (!skill.IsCastableRange(target.assets.tile) || !skill.IsProperSkillTargetType(caster, target))
+        {
+            return false;
+        }
+        return !directDamageOnly || skill.IsDirectDamageSkill(caster, target);
+    }
+
+    /// <summary>
+    /// Whether this cast of caster lands an effect of the given type on target.
+    /// </summary>
+    public static bool IsSkillEffectCastedToTarget(Character caster, SkillEffectType effectType, Character target, List<CastPowerInfo> castPowerInfos)
+    {
+        if (castPowerInfos == null)
+        {
+            return false;
+        }
+        foreach (CastPowerInfo cpInfo in castPowerInfos)
+        {
+            if (cpInfo.caster != caster || cpInfo.target != target)
+            {
+                continue;
+            }
+            foreach (EffectPowerInfo epInfo in cpInfo.epInfos)
+            {
+                SkillEffectTable effect = cpInfo.castSkill.effectData[epInfo.index];
+                if (epInfo.isHited && effect != null && effect.IsEqual(effectType))
+                {
+                    return true;
+                }
+            }
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// Whether a guild raid map bonus (a dungeon passive skill) works in this battle: some
+    /// creature of the player's camp meets the precondition of one of its effects.
+    /// </summary>
+    public static bool CheckGuildRaidPassiveSkillInvocationCondition(int skillID)
+    {
+        List<CreatureDataContainer> members = new List<CreatureDataContainer>();
+        foreach (Character member in GameStage.instance.playerCamp)
+        {
+            CreatureDataContainer creatureData = member.data as CreatureDataContainer;
+            if (creatureData != null)
+            {
+                members.Add(creatureData);
+            }
+        }
+        return IsGuildRaidPassiveSkillInvoked(skillID, members);
+    }
+
+    /// <summary>
+    /// The same check before the battle, over the members of the attack team to be played.
+    /// </summary>
+    public static bool CheckGuildRaidPassiveSkillAtAttackTeam(int skillID)
+    {
+        List<CreatureDataContainer> members = new List<CreatureDataContainer>();
+        foreach (long instanceID in AttackTeamManager.instance.GetCurrentTeamInstanceIdList())
+        {
+            members.Add(InventoryCreatureManager.instance.GetItem(instanceID));
+        }
+        return IsGuildRaidPassiveSkillInvoked(skillID, members);
+    }
+
+    private static bool IsGuildRaidPassiveSkillInvoked(int skillID, List<CreatureDataContainer> members)
+    {
+        SkillData data = SkillDataManager.GetData(skillID);
+        if (data == null)
+        {
+            return false;
+        }
+
+        int[] effectIDs = { data.effect01, data.effect02, data.effect03, data.effect04 };
+        foreach (int effectID in effectIDs)
+        {
+            SkillEffectTable effect = Global.IsValidValue(effectID) ? SkillEffectTableManager.GetData(effectID) : null;
+            if (effect == null)
+            {
+                continue;
+            }
+            foreach (CreatureDataContainer member in members)
+            {
+                if (IsPreconditionPassedForBonusEffect(member, (EffectConditionType)effect.precondition, effect.preconValue2))
+                {
+                    return true;
+                }
+            }
+        }
+        return false;
+    }
 }

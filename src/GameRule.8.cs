@@ -689,4 +689,57 @@ public partial class GameRule : MonoBehaviour {
 			}
 		}
 	}
+
+	/// <summary>
+	/// The lord's creature ids are player creatures of job Max (0x14000N: the lord's grades).
+	/// </summary>
+	public bool IsLordTableID(int creatureID)
+	{
+		CreatureNumberingInfo info = GetCreatureNumbering(creatureID);
+		return info.CreatureGroupType == CreatureGroupType.Player && info.jobType == JobType.Max;
+	}
+
+	/// <summary>
+	/// Creatures marked not for sale in the creature table are kept out of the collection lists.
+	/// </summary>
+	public static bool isHideCreature(int creatureID)
+	{
+		CreatureData data = CreatureDataManager.GetData(creatureID);
+		return data != null && data.notsale != 0;
+	}
+
+	/// <summary>
+	/// The loading screen shows neither hidden creatures nor the lord.
+	/// </summary>
+	public static bool isLoadingHideCreature(int creatureID)
+	{
+		return isHideCreature(creatureID) || instance.IsLordTableID(creatureID);
+	}
+
+	/// <summary>
+	/// The lord whose costume collection and mastery add to a creature's stats: the user's own
+	/// lord for the user's creatures, the arena opponent's for the opponent's creatures (inventory
+	/// data of LordType.Monster), none for friends, mercenaries, npcs and map objects.
+	/// </summary>
+	public LordData GetProperLordData(ICharDataContainer dataContainer)
+	{
+		CreatureDataContainer creatureData = dataContainer as CreatureDataContainer;
+		if (creatureData == null)
+		{
+			return null;
+		}
+
+		switch (creatureData.lordBelongType)
+		{
+		case LordType.None:
+		case LordType.Mine:
+		case LordType.Lord:
+		case LordType.User:
+		case LordType.PlayerLocal:
+			return LordUserManager.instance.lordData;
+		case LordType.Monster:
+			return (creatureData is InventoryCreatureData) ? PVPManager.instance.oppPVPTeam.lordData : null;
+		}
+		return null;
+	}
 }
