@@ -28,5 +28,7 @@ public enum DungeonType : byte
     None = 96,
     // The names the route table's filters give the hidden scenario and the infinity sub-stage.
     Hide = HideScenario,
-    InfinitySub = InfinitySubStage
+    InfinitySub = InfinitySubStage,
+    // The tower event's test rooms, type 80.
+    TOGEvent80 = TOGTestRoom
 }

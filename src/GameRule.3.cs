@@ -340,23 +340,27 @@ public partial class GameRule : MonoBehaviour
 
 	/// <summary>
 	/// The order of these checks matters. The first region classification that matches wins, and
-	/// anything unmatched is treated as Normal.
+	/// anything unmatched is treated as Normal. The RegionType checks read the region's type in the
+	/// region table (region ids are 0x100 and the like).
 	/// </summary>
 	public static GameStageType GetGameStageTypeFromRegionId(int regionId)
 	{
-		if(regionId == (int)RegionType.Tutorial)
+		RegionData regionData = RegionDataManager.GetData(regionId);
+		int regionType = (regionData != null) ? regionData.regionType : (int)RegionType.None;
+
+		if(regionType == (int)RegionType.Tutorial)
 			return GameStageType.Tutorial;
 
 		if(IsChallangeIsland(regionId))
 			return GameStageType.ChallengeIsland;
 
-		if(regionId == (int)RegionType.PVP)
+		if(regionType == (int)RegionType.PVP)
 			return GameStageType.PVP;
 
-		if(regionId == (int)RegionType.DimensionBreak)
+		if(regionType == (int)RegionType.DimensionBreak)
 			return GameStageType.DimensionBreak;
 
-		if(regionId == (int)RegionType.GuildRaidDungeon)
+		if(regionType == (int)RegionType.GuildRaidDungeon)
 			return GameStageType.GuildRaidDungeon;
 
 		if(IsPopupDungeonListRegiond(regionId))
@@ -380,7 +384,7 @@ public partial class GameRule : MonoBehaviour
 		if(IsWorldBossDungeon(regionId))
 			return GameStageType.WorldBoss;
 		
-		if(regionId == (int)RegionType.Ticket)
+		if(regionType == (int)RegionType.Ticket)
 			return GameStageType.TicketDungeon;
 
 		if(instance.IsTOGEventRegion(regionId))
@@ -521,8 +525,9 @@ public partial class GameRule : MonoBehaviour
 
 	public bool IsTOGEventRegion(int regionID)
 	{
-		if(regionID == (int)RegionType.TOGEventNormal ||
-		   regionID == (int)RegionType.TOGEventHard)
+		RegionData regionData = RegionDataManager.GetData(regionID);
+		if(regionData != null &&
+		   (regionData.regionType == (int)RegionType.TOGEventNormal || regionData.regionType == (int)RegionType.TOGEventHard))
 		{
 			return true;
 		}
@@ -577,7 +582,7 @@ public partial class GameRule : MonoBehaviour
 		return curRegionType == RegionType.InfinityDungeon ||
 						curRegionType == RegionType.NightmareDungeon ||
 				GameRule.instance.IsTOGEventRegion(currentDungeonData.regionId) &&
-						currentDungeonData.dgType == DungeonType.TOGEvent80;
+						(DungeonType)currentDungeonData.dgType == DungeonType.TOGEvent80;
 	}
 
 	public static bool IsClearOnceDungeon(DungeonData dungeonData)
@@ -590,7 +595,7 @@ public partial class GameRule : MonoBehaviour
 	public static bool IsTogTestRoom(DungeonData dungeonData)
 	{
 		return instance.IsTOGEventRegion(dungeonData.regionId) &&
-			   dungeonData.dgType == DungeonType.TOGEvent80;
+			   (DungeonType)dungeonData.dgType == DungeonType.TOGEvent80;
 	}
 
 	public static bool IsTogTestRoomByDungeonID(int dungeonID)
@@ -1201,5 +1206,62 @@ public partial class GameRule : MonoBehaviour
 		LordUserManager.instance.lordData.SetLordGauge(15);
 		LordUserManager.instance.dungeonClientReward.DungeonStart(result.game_reward, result.is_win_box);
 		GUIManager.instance.dungeonGUIManager.OnStartGameCompleted();
+	}
+
+	/// <summary>
+	/// Guild raid dungeons lie in region 0x400. The id comes in its hex digits read as decimal
+	/// (0x400080 as 400080), as the popup table keeps it.
+	/// </summary>
+	public bool IsGuildRaidDungeon(int dungeonIDDigits)
+	{
+		return dungeonIDDigits / 1000 == 400;
+	}
+
+	public bool IsCoocooRegion(int regionID)
+	{
+		return System.Array.IndexOf(GameDefs.CoocooRegionID, regionID) >= 0;
+	}
+
+	/// <summary>
+	/// The dungeon score grade of a guild raid grade: each three steps (b1..b3, a1..a3, s1..s3,
+	/// ss1..ss3) make one grade.
+	/// </summary>
+	public ScoreGradeType GetScoreGradeAsGuildRaidScoreGrade(GuildRaidScoreGradeType gradeType)
+	{
+		switch ((int)gradeType / 3)
+		{
+		case 0:
+			return (gradeType == GuildRaidScoreGradeType.None) ? ScoreGradeType.None : ScoreGradeType.B;
+		case 1:
+			return ScoreGradeType.A;
+		case 2:
+			return ScoreGradeType.S;
+		case 3:
+			return ScoreGradeType.SS;
+		}
+		return ScoreGradeType.None;
+	}
+
+	/// <summary>
+	/// How far a score fills the bar of its guild raid grade (0..1).
+	/// </summary>
+	public float GetGuildRaidGradeOfFillmount(GuildRaidScoreGradeType gradeType, int score)
+	{
+		int min;
+		int max;
+		GuildRaidRewardManager.instance.GetScoreMinMaxInGrade(gradeType, out min, out max);
+		if (max <= min)
+		{
+			return (gradeType == GuildRaidScoreGradeType.None) ? 0f : 1f;
+		}
+		return Mathf.Clamp01((float)(score - min) / (max - min));
+	}
+
+	/// <summary>
+	/// Each tab of the guild raid reward window lists the rewards of its own type.
+	/// </summary>
+	public bool IsRightGuildRaidRewardTabAndRewardType(GuildRaidRewardTabType tabType, GuildRaidRewardType rewardType)
+	{
+		return (int)tabType == (int)rewardType;
 	}
 }

@@ -1054,4 +1054,85 @@ public partial class GameRule : MonoBehaviour {
     {
         return (GameConfig.instance.chattingChannel >= (int)ChattingChannel.NewbieChannel) ? ChatTabType.Newbie : ChatTabType.Common;
     }
+
+    /// <summary>
+    /// A countdown of the scheduler: expired once leftTime seconds have passed since elapsedBase
+    /// (a negative leftTime is not counting); elapsedTime gets the time it expired at, the new base.
+    /// </summary>
+    public bool IsExpiredUpdateTime(double currentTotalSeconds, double leftTime, double elapsedBase, out double elapsedTime)
+    {
+        elapsedTime = currentTotalSeconds;
+        return leftTime >= 0 && currentTotalSeconds - elapsedBase >= leftTime;
+    }
+
+    /// <summary>
+    /// Time left as the largest two units ("n days m hours", "n hours m minutes") down to "n
+    /// minutes" or "n seconds"; withLeft words it as time left.
+    /// </summary>
+    public string GetRemainingTimeString(float seconds, bool withLeft)
+    {
+        System.TimeSpan span = System.TimeSpan.FromSeconds(Mathf.Max(0f, seconds));
+        if (span.Days > 0)
+        {
+            return withLeft ? string.Format(StringTableManager.GetString(UIText.CommonDayHourLeft), span.Days, span.Hours)
+                            : string.Format(StringTableManager.GetString(UIText.CommonDay), span.Days);
+        }
+        if (span.Hours > 0)
+        {
+            return string.Format(StringTableManager.GetString(withLeft ? UIText.CommonHourMinuteLeft : UIText.CommonHourMinute), span.Hours, span.Minutes);
+        }
+        if (span.Minutes > 0)
+        {
+            return string.Format(StringTableManager.GetString(withLeft ? UIText.CommonMinuteLeft : UIText.CommonMinute), span.Minutes);
+        }
+        return string.Format(StringTableManager.GetString(withLeft ? UIText.CommonSecondLeft : UIText.CommonSecond), span.Seconds);
+    }
+
+    /// <summary>
+    /// A countdown to a moment as a clock (hh:mm:ss); isExpired once nothing is left.
+    /// </summary>
+    public string GetDestTimeString(float leftTime, out bool isExpired)
+    {
+        isExpired = leftTime <= 0f;
+        System.TimeSpan span = System.TimeSpan.FromSeconds(Mathf.Max(0f, leftTime));
+        return string.Format("{0:00}:{1:00}:{2:00}", (int)span.TotalHours, span.Minutes, span.Seconds);
+    }
+
+    /// <summary>
+    /// How long ago a local time was: minutes, hours or days earlier, or "long ago" past a month.
+    /// </summary>
+    public string GetElapsedTimeString(System.DateTime localTime)
+    {
+        System.TimeSpan span = UtilFunc.GetUtcNow().AddMinutes(UtilFunc.GetUtcOffset()) - localTime;
+        if (span.TotalDays >= 30)
+        {
+            return StringTableManager.GetString(UIText.CommonLongTimeAgo);
+        }
+        if (span.TotalDays >= 1)
+        {
+            return string.Format(StringTableManager.GetString(UIText.CommonDayEarlier), span.Days);
+        }
+        if (span.TotalHours >= 1)
+        {
+            return string.Format(StringTableManager.GetString(UIText.CommonHourEarlier), span.Hours);
+        }
+        return string.Format(StringTableManager.GetString(UIText.CommonMinuteEarlier), Mathf.Max(1, span.Minutes));
+    }
+
+    /// <summary>
+    /// A saved team deck names its items by slot: the creature's 15 equipment slots (0..14), then
+    /// its 3 rune slots (15..17).
+    /// </summary>
+    public SavedSlotType GetSaveSlotType(int slotNo)
+    {
+        if (slotNo >= 0 && slotNo < 15)
+        {
+            return SavedSlotType.Equipment;
+        }
+        if (slotNo >= 15 && slotNo < 18)
+        {
+            return SavedSlotType.Rune;
+        }
+        return SavedSlotType.None;
+    }
 }

@@ -1160,4 +1160,116 @@ public partial class GameRule : MonoBehaviour
         }
         return Mathf.Clamp01(1f - (float)(maxExp - exp) / needExp);
     }
+
+    /// <summary>
+    /// Equipment that has a slot: a weapon, shield or accessory of a grade a creature has slots
+    /// for.
+    /// </summary>
+    public static bool IsEnableEquip(EquipTable data)
+    {
+        if (data == null || data.equipCategory < (byte)EquipCategory.Weapon || data.equipCategory >= (byte)EquipCategory.Count)
+        {
+            return false;
+        }
+        int index = EnumFunctions.instance.GetIndex((EquipCategory)data.equipCategory, data.equipGrade);
+        return index >= 0 && index < 15;
+    }
+
+    /// <summary>
+    /// A rune that has a slot: weapon, shield or accessory.
+    /// </summary>
+    public static bool IsEnableRune(RuneTable data)
+    {
+        return data != null && data.runeSlot >= (byte)RuneCategory.Weapon && data.runeSlot < (byte)RuneCategory.Count;
+    }
+
+    /// <summary>
+    /// Magic equipment: a magic kind in the equipment table (golden axe 1, angel shoes 12..15).
+    /// </summary>
+    public static bool isMagicEquip(EquipTable data)
+    {
+        return data != null && data.magicequip != 0 && Global.IsValidValue(data.magicequip);
+    }
+
+    /// <summary>
+    /// Random options (potentials) an item of a quality can hold: none for Normal, one more per
+    /// quality up to four for Legend.
+    /// </summary>
+    public static int GetPossiblePotentialCount(EquipQuality quality)
+    {
+        return Mathf.Clamp((int)quality - (int)EquipQuality.Normal, 0, 4);
+    }
+
+    public static int GetPossiblePotentialCount(RuneQuality quality)
+    {
+        return Mathf.Clamp((int)quality - (int)RuneQuality.Normal, 0, 4);
+    }
+
+    /// <summary>
+    /// The arrow of one stat of an item against the item it would replace (none without one).
+    /// </summary>
+    public static StatUpDownType CompareEquipStat(InventoryEquipmentData equip, InventoryEquipmentData compare, int statIndex)
+    {
+        if (equip == null || compare == null)
+        {
+            return StatUpDownType.None;
+        }
+        return CompareStatValue(equip.GetValueAtIndex(statIndex), compare.GetValueAtIndex(statIndex));
+    }
+
+    public static StatUpDownType CompareRuneStat(InventoryRuneData rune, InventoryRuneData compare, int statIndex)
+    {
+        if (rune == null || compare == null)
+        {
+            return StatUpDownType.None;
+        }
+        return CompareStatValue(rune.GetValueAtIndex(statIndex), compare.GetValueAtIndex(statIndex));
+    }
+
+    private static StatUpDownType CompareStatValue(float value, float compareValue)
+    {
+        if (value > compareValue)
+        {
+            return StatUpDownType.Up;
+        }
+        return (value < compareValue) ? StatUpDownType.Down : StatUpDownType.Stay;
+    }
+
+    /// <summary>
+    /// The smelting material an item is: the material whose icon the item shows.
+    /// </summary>
+    public SmeltMaterialType GetSmeltType(int itemID)
+    {
+        Item item = ItemManager.GetItem(itemID);
+        if (item != null)
+        {
+            foreach (SmeltMaterialType type in Enum.GetValues(typeof(SmeltMaterialType)))
+            {
+                if (type != SmeltMaterialType.None && SpriteManager.GetSmeltMaterialType(type) == item.itemImage)
+                {
+                    return type;
+                }
+            }
+        }
+        return SmeltMaterialType.None;
+    }
+
+    /// <summary>
+    /// The option change stone an item is: the stone whose icon the item shows.
+    /// </summary>
+    public OptionChangeStoneType GetOptionChangeStoneType(int itemID)
+    {
+        Item item = ItemManager.GetItem(itemID);
+        if (item != null)
+        {
+            foreach (OptionChangeStoneType type in Enum.GetValues(typeof(OptionChangeStoneType)))
+            {
+                if (type != OptionChangeStoneType.None && SpriteManager.GetOptionChangeStoneType(type) == item.itemImage)
+                {
+                    return type;
+                }
+            }
+        }
+        return OptionChangeStoneType.None;
+    }
 }

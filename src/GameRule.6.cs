@@ -218,4 +218,28 @@ public partial class GameRule : MonoBehaviour
         return true;
     }
 
+
+    /// <summary>
+    /// Cooperative attacks join only an active skill that deals direct damage.
+    /// </summary>
+    public bool IsCastableSkillWithCoopPlay(Skill skill)
+    {
+        return skill != null && skill.IsActive() && skill.IsDirectSkill();
+    }
+
+    /// <summary>
+    /// The level a skill has for its owner in battle (base, bonus and the stage's fixed level).
+    /// </summary>
+    public byte GetSkillLevel(SkillData skillData, Character owner)
+    {
+        return owner.data.skillLevel(skillData.skillId);
+    }
+
+    /// <summary>
+    /// The level a creature has learned a skill to, without equipment bonuses.
+    /// </summary>
+    public int GetSkillBaseLevel(SkillData skillData, InventoryCreatureData creatureData)
+    {
+        return creatureData.SkillBaseLevel(skillData.skillId);
+    }
 }

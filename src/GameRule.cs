@@ -1205,4 +1205,27 @@ public partial class GameRule : MonoBehaviour {
 		return found;
 	}
 	#endregion
+
+	/// <summary>All four advantages at once: cooperation, job, terrain and direction.</summary>
+	public static bool IsEnableAllStrategies(Character caster, Character target)
+	{
+		return caster.camp.CanGetCoopPlayAdvantage(caster, target)
+			&& CompareJobAdvantage(caster, target) == BattleAdvantageType.Advantage
+			&& CompareMovingTypeAdvantage(caster) == BattleAdvantageType.Advantage
+			&& CompareAttackDirectionAdvantage(caster, target) == BattleAdvantageType.Advantage;
+	}
+
+	/// <summary>
+	/// The least hp a character can start a battle with: its table's base hp (gear and bonuses only
+	/// add); a start below it counts as a changed stat.
+	/// </summary>
+	public int GetAllowedMinHp(Character owner)
+	{
+		return owner.data.baseHp;
+	}
+
+	public int GetAllowedMinMp(Character owner)
+	{
+		return owner.data.baseMp;
+	}
 }

@@ -12,6 +12,10 @@ public enum MovingType : byte
 	SuddenDeath = 9,
 	DeepWater = 0xA,
 	/// <summary>
+	/// Plain ground, the terrain no effect condition singles out.
+	/// </summary>
+	Normal = Land,
+	/// <summary>
 	/// 255 is kept apart from the terrain values, which run from 0 to 10.
 	/// </summary>
 	None = byte.MaxValue

@@ -823,11 +823,14 @@ public partial class StringTableManager : ScriptableObject
 	const int MissionTypeIdBase				= 0x40000;
 	const int EquipStatNameIdBase			= 0x50000;
 	const int SecretPotentialIdBase			= 0x51000;
+	const int MenuLockIdBase				= 0x52000;
 	const int DungeonTipIdBase				= 0x1000000;
 
 	public static string GetGuildText( GuildText type )					{ return GetStringAtValue( GuildTextIdBase + ( int )type ); }
 	public static string GetSpawnEventString( SpawnEventMessage type )	{ return GetStringAtValue( SpawnEventIdBase + ( int )type ); }
 	public static string GetString( MenuType type )						{ return GetStringAtValue( MenuTypeIdBase + ( int )type ); }
+	// The message that a menu is still locked (the dungeon to clear first).
+	public static string GetString( MenuLockType type )					{ return GetStringAtValue( MenuLockIdBase + ( int )type ); }
 	public static string GetString( ShopPopupMessage type )				{ return GetStringAtValue( ShopPopupIdBase + ( int )type ); }
 	public static string GetString( TipMessage type )					{ return GetStringAtValue( TipMessageIdBase + ( int )type ); }
 	public static string GetString( GameMessageType type )				{ return GetStringAtValue( GameMessageIdBase + ( int )type ); }
