@@ -1264,4 +1264,134 @@ public partial class GameRule : MonoBehaviour
 	{
 		return (int)tabType == (int)rewardType;
 	}
+
+	/// <summary>
+	/// Whether a creature can still take exp from composing: it exists and is below the level cap
+	/// of its rebirth. reason gets the message when needDisableMessage.
+	/// </summary>
+	public static bool CanCreatureComposeEXP(long instanceId, bool needDisableMessage, out string reason)
+	{
+		reason = string.Empty;
+
+		InventoryCreatureData inventoryCreature = InventoryCreatureManager.instance.GetItem(instanceId);
+		if(inventoryCreature == null)
+		{
+			if(needDisableMessage)
+			{
+				reason = StringTableManager.GetString(ErrorCodes.ERROR_NOT_FOUND_CREATURE_CODE);
+			}
+			return false;
+		}
+
+		if(inventoryCreature.level >= GetMaxLevelAsRebirth(inventoryCreature.rebirthCount, inventoryCreature))
+		{
+			if(needDisableMessage)
+			{
+				reason = StringTableManager.GetString(ClientMessage.MaxLevel);
+			}
+			return false;
+		}
+
+		return true;
+	}
+
+	/// <summary>
+	/// Tells the creature's skills and friendship steps that a grade or level rise opened (the
+	/// learn-skill table at the old against the new grade and level).
+	/// </summary>
+	public static void NotifyOpenSkill(long instanceId, int pastGrade, int pastLevel, int grade, int level)
+	{
+		LearnSkillTable before = LearnSkillTableManager.instance.GetLearnSkillTable(pastGrade, pastLevel);
+		LearnSkillTable after = LearnSkillTableManager.instance.GetLearnSkillTable(grade, level);
+		if(after == null)
+		{
+			return;
+		}
+
+		bool[] wasOpen = (before != null)
+			? new bool[] { before.skill1, before.skill2, before.skill3, before.skill4, before.loveC2, before.loveC3 }
+			: new bool[6];
+		bool[] isOpen = { after.skill1, after.skill2, after.skill3, after.skill4, after.loveC2, after.loveC3 };
+		CreatureInventoryEventType[] events = {
+			CreatureInventoryEventType.OpenSecondSkill, CreatureInventoryEventType.OpenThirdSkill,
+			CreatureInventoryEventType.OpenPassiveSkill, CreatureInventoryEventType.OpenAwakeningSkill,
+			CreatureInventoryEventType.OpenLoveC2, CreatureInventoryEventType.OpenLoveC3 };
+
+		for(int i = 0; i < events.Length; i++)
+		{
+			if(isOpen[i] && !wasOpen[i])
+			{
+				EventGenerator.instance.UpdateInventoryCreature(events[i], instanceId, true);
+			}
+		}
+	}
+
+	/// <summary>
+	/// The id of the lowest grade of a creature that the creature table has.
+	/// </summary>
+	public int GetOriginalCreatureBaseTableID(int creatureID)
+	{
+		for(int grade = 0; grade <= 0xF; grade++)
+		{
+			int id = GetCreatureID(creatureID, grade);
+			if(CreatureDataManager.GetData(id) != null)
+			{
+				return id;
+			}
+		}
+		return creatureID;
+	}
+
+	/// <summary>
+	/// A creature made from another lord's data (a friend's mercenary, a saved tag partner): the
+	/// creature with its worn equipment, runes, costume and soul gear and the costumes and soul gear
+	/// it owns, none of it put into the user's inventories.
+	/// </summary>
+	public InventoryCreatureData CreateDummyInventoryCreature(CreatureInfo creatureInfo, LordType lordType,
+		CostumeInfo_forFriend costume, List<CostumeInfo_forFriend> retentionCostumes, List<EquipmentInfo_forFriend> equipments,
+		List<SoulGearInfo> soulGears, List<SoulGearInfo> retentionSoulGears, List<RuneInfo_forFriend> runes)
+	{
+		InventoryCreatureData creature = new InventoryCreatureData(creatureInfo, lordType);
+		if(equipments != null)
+		{
+			foreach(EquipmentInfo_forFriend equipment in equipments)
+			{
+				creature.SetEquipmentWithoutInventory(new InventoryEquipmentData(equipment));
+			}
+		}
+		if(runes != null)
+		{
+			foreach(RuneInfo_forFriend rune in runes)
+			{
+				creature.SetRuneWithoutInventory(new InventoryRuneData(rune));
+			}
+		}
+		if(retentionCostumes != null)
+		{
+			foreach(CostumeInfo_forFriend retention in retentionCostumes)
+			{
+				creature.AddRetentionCostumes(new InventoryCostumeData(retention));
+			}
+		}
+		if(costume != null)
+		{
+			creature.SetCostome(new InventoryCostumeData(costume), true);
+		}
+		if(retentionSoulGears != null)
+		{
+			foreach(SoulGearInfo retention in retentionSoulGears)
+			{
+				creature.AddRetentionSoulGear(new InventorySoulGearData(retention, false));
+			}
+		}
+		if(soulGears != null)
+		{
+			foreach(SoulGearInfo soulGear in soulGears)
+			{
+				creature.SetSoulGear(new InventorySoulGearData(soulGear, false), true);
+			}
+		}
+		creature.UpdateDynamicData();
+		return creature;
+	}
 }

@@ -1135,4 +1135,151 @@ public partial class GameRule : MonoBehaviour {
         }
         return SavedSlotType.None;
     }
+
+    /// <summary>
+    /// The starter package tab of the newbie shop shows to new accounts (a week from sign-up).
+    /// </summary>
+    public bool IsShowNewbieTabStarterPackageTab()
+    {
+        return LordUserManager.instance.lordUser.isNewbieUser;
+    }
+
+    /// <summary>
+    /// The level-up package tab shows while some level reward of the package is not yet received.
+    /// </summary>
+    public bool IsShowNewbieTabLevelupPackageTab()
+    {
+        LordUser lordUser = LordUserManager.instance.lordUser;
+        for (int i = 0; LvUpRewardManager.GetDataAtIndex(i) != null; i++)
+        {
+            if (!lordUser.IsLevelupPackageRewardReceived(LvUpRewardManager.GetDataAtIndex(i).levelAchieve))
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// The newbie shop's lobby button shows while either of its tabs does.
+    /// </summary>
+    public bool IsShowNewbieIcon()
+    {
+        return IsShowNewbieTabStarterPackageTab() || IsShowNewbieTabLevelupPackageTab();
+    }
+
+    /// <summary>
+    /// Whether a saved deck item is equipment that is gone from the inventory (spent in alchemy).
+    /// </summary>
+    public bool isAlchemySavedEquipment(HiredSoldierEquip savedItem)
+    {
+        return GetSaveSlotType(savedItem.slot_no) == SavedSlotType.Equipment
+            && InventoryEquipmentManager.instance.GetItem(savedItem.equip_idx) == null;
+    }
+
+    /// <summary>
+    /// Equipment sets the hide table keeps off the loading screen (its row for the set group, the
+    /// group id read as decimal, has loading 1).
+    /// </summary>
+    public static bool isLoadingHideEquipmentSet(int setGroupID)
+    {
+        EquipHideTable row = EquipHideTableManager.GetDataWithValue(0, DataFunc.ConverHexToDec(setGroupID));
+        return row != null && row.loading == 1;
+    }
+
+    /// <summary>
+    /// Lord skills work once the lord reaches the lowest level the lord skill table opens one at.
+    /// </summary>
+    public static bool IsOverMinLevelLearnableLordSkill()
+    {
+        int lordLevel = LordUserManager.instance.lordData.lordLevel;
+        foreach (ActiveSkillValue skillValue in ActiveSkillValueManager.instance.data)
+        {
+            if (lordLevel >= skillValue.userLevel)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// The nickname rule: 2 to 12 characters, letters and digits only (any script), and none of the
+    /// banned strings of the common table or of the game's language, in any case. With showAlarm
+    /// the player is told what is wrong.
+    /// </summary>
+    public bool VerifyNickName(string nickName, bool showAlarm = false)
+    {
+        string name = (nickName == null) ? string.Empty : nickName.Trim();
+        if (name.Length < 2)
+        {
+            return RefuseNickName(showAlarm, string.Format(StringTableManager.GetString(ClientMessage.MinNickNameLength), 2));
+        }
+        if (name.Length > 12)
+        {
+            return RefuseNickName(showAlarm, string.Format(StringTableManager.GetString(ClientMessage.MaxNickNameLength), 12));
+        }
+        foreach (char c in name)
+        {
+            if (!char.IsLetterOrDigit(c))
+            {
+                return RefuseNickName(showAlarm, StringTableManager.GetString(ClientMessage.InvalidUserText));
+            }
+        }
+
+        string lowerName = name.ToLowerInvariant();
+        foreach (string banned in GetBannedStrings())
+        {
+            if (!string.IsNullOrEmpty(banned) && lowerName.Contains(banned.ToLowerInvariant()))
+            {
+                return RefuseNickName(showAlarm, StringTableManager.GetString(ClientMessage.UsedBannedText));
+            }
+        }
+        return true;
+    }
+
+    private static bool RefuseNickName(bool showAlarm, string message)
+    {
+        if (showAlarm)
+        {
+            AlarmManager.instance.AlarmClientMessage(message);
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// The banned strings of the common table and of the table of the game's language.
+    /// </summary>
+    private static List<string> GetBannedStrings()
+    {
+        List<string> banned = new List<string>();
+        foreach (BannedStringTable row in BannedStringTableManager.instance.data)
+        {
+            banned.Add(row.text);
+        }
+
+        switch (GameConfig.instance.language)
+        {
+            case VALRITOLanguage.English:
+                foreach (BannedStringTableEnglish row in BannedStringTableEnglishManager.instance.data)
+                {
+                    banned.Add(row.text);
+                }
+                break;
+            case VALRITOLanguage.Japanese:
+                foreach (BannedStringTableese row in BannedStringTableeseManager.instance.data)
+                {
+                    banned.Add(row.text);
+                }
+                break;
+            case VALRITOLanguage.Chinese:
+            case VALRITOLanguage.Chinese_CN:
+                foreach (BannedStringTableChinese row in BannedStringTableChineseManager.instance.data)
+                {
+                    banned.Add(row.text);
+                }
+                break;
+        }
+        return banned;
+    }
 }

@@ -700,20 +700,34 @@ public partial class GameRule : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Creatures marked not for sale in the creature table are kept out of the collection lists.
+	/// Creatures the hide table keeps out of the hero lists (its row for any grade of the creature
+	/// has herolist 1).
 	/// </summary>
 	public static bool isHideCreature(int creatureID)
 	{
-		CreatureData data = CreatureDataManager.GetData(creatureID);
-		return data != null && data.notsale != 0;
+		CreatureHideTable row = GetCreatureHideRow(creatureID);
+		return row != null && row.herolist == 1;
 	}
 
 	/// <summary>
-	/// The loading screen shows neither hidden creatures nor the lord.
+	/// Creatures the hide table keeps off the loading screen (loading 1).
 	/// </summary>
 	public static bool isLoadingHideCreature(int creatureID)
 	{
-		return isHideCreature(creatureID) || instance.IsLordTableID(creatureID);
+		CreatureHideTable row = GetCreatureHideRow(creatureID);
+		return row != null && row.loading == 1;
+	}
+
+	private static CreatureHideTable GetCreatureHideRow(int creatureID)
+	{
+		foreach (CreatureHideTable row in CreatureHideTableManager.instance.data)
+		{
+			if (IsSameCreature(row.creatureId, creatureID))
+			{
+				return row;
+			}
+		}
+		return null;
 	}
 
 	/// <summary>
