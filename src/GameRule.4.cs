@@ -950,4 +950,336 @@ public partial class GameRule : MonoBehaviour {
         }
     }
 
+
+    /// <summary>
+    /// The window a lobby menu opens, for closing it again from a top info bar. Menus without a
+    /// window of their own give None.
+    /// </summary>
+    public static WindowType GetWindowTypeAsMenuType(MenuType menuType)
+    {
+        switch (menuType)
+        {
+            case MenuType.Lobby:
+                return WindowType.MainLobby;
+            case MenuType.WorldMap:
+                return WindowType.DungeonWorldMap;
+            case MenuType.Shop:
+                return WindowType.PackageShop;
+            case MenuType.NormalShop:
+                return WindowType.NormalShop;
+            case MenuType.GachaShop:
+                return WindowType.GachaShop;
+            case MenuType.PVPLobby:
+                return WindowType.PVPLobby;
+            case MenuType.PVPMain:
+                return WindowType.PVP;
+            case MenuType.BattleArena:
+                return WindowType.Arena;
+            case MenuType.DailyDungeon:
+                return WindowType.DungeonDaily;
+            case MenuType.DefenseList:
+                return WindowType.DefenseList;
+            case MenuType.GuildLobby:
+                return WindowType.GuildLobbyGUI;
+            case MenuType.GuildManager:
+                return WindowType.GuildManagerGUI;
+            case MenuType.Laboratory:
+                return WindowType.LaboratoryGUI;
+            case MenuType.GrowStrongWayMenu:
+                return WindowType.GrowStrongPopupGUI;
+        }
+
+        return WindowType.None;
+    }
+
+    /// <summary>
+    /// A battle window holds one anchor object per DungeonUIMode (Left, Right); the one of the
+    /// chosen option shows and the others hide.
+    /// </summary>
+    public static void ChangeDungeonUIMode(GameObject[] anchorObjects)
+    {
+        if (anchorObjects == null)
+        {
+            return;
+        }
+
+        int mode = GameConfig.instance.optionDungeonUI;
+        for (int i = 0; i < anchorObjects.Length; i++)
+        {
+            if (anchorObjects[i] != null)
+            {
+                anchorObjects[i].SetActive(i == mode);
+            }
+        }
+    }
+
+    /// <summary>
+    /// Heavy-hit feedback. Vibration is the device's work, which this build has none of.
+    /// </summary>
+    public void Vibrate()
+    {
+    }
+
+    /// <summary>
+    /// The frame cap of the graphics option (0..2). Frame pacing is the device's work; the engine
+    /// here steps a fixed time each frame, so there is nothing to set.
+    /// </summary>
+    public static void ChangeMaxFrameRate(int optionGraphicFrame)
+    {
+    }
+
+    /// <summary>
+    /// Turns the outline of every model template under go on or off, with the outline widths of
+    /// the given material mode. False when go holds no template yet, so the caller tries again.
+    /// </summary>
+    public static bool CharacterOutlineOnOff(GameObject go, bool isOn, ResourceTemplate.MaterialMode materialMode = ResourceTemplate.MaterialMode.GUI)
+    {
+        if (go == null)
+        {
+            return false;
+        }
+
+        ResourceTemplate[] templates = go.GetComponentsInChildren<ResourceTemplate>(true);
+        foreach (ResourceTemplate template in templates)
+        {
+            template.ChangeOutlineWidthWithMode(materialMode, isOn ? 1f : 0f);
+        }
+        return templates.Length > 0;
+    }
+
+    /// <summary>
+    /// The tab that common chat goes to: lords put in the newbie channel chat under the newbie tab.
+    /// </summary>
+    public static ChatTabType GetChattingCommonTabType()
+    {
+        return (GameConfig.instance.chattingChannel >= (int)ChattingChannel.NewbieChannel) ? ChatTabType.Newbie : ChatTabType.Common;
+    }
+
+    /// <summary>
+    /// A countdown of the scheduler: expired once leftTime seconds have passed since elapsedBase
+    /// (a negative leftTime is not counting); elapsedTime gets the time it expired at, the new base.
+    /// </summary>
+    public bool IsExpiredUpdateTime(double currentTotalSeconds, double leftTime, double elapsedBase, out double elapsedTime)
+    {
+        elapsedTime = currentTotalSeconds;
+        return leftTime >= 0 && currentTotalSeconds - elapsedBase >= leftTime;
+    }
+
+    /// <summary>
+    /// Time left as the largest two units ("n days m hours", "n hours m minutes") down to "n
+    /// minutes" or "n seconds"; withLeft words it as time left.
+    /// </summary>
+    public string GetRemainingTimeString(float seconds, bool withLeft)
+    {
+        System.TimeSpan span = System.TimeSpan.FromSeconds(Mathf.Max(0f, seconds));
+        if (span.Days > 0)
+        {
+            return withLeft ? string.Format(StringTableManager.GetString(UIText.CommonDayHourLeft), span.Days, span.Hours)
+                            : string.Format(StringTableManager.GetString(UIText.CommonDay), span.Days);
+        }
+        if (span.Hours > 0)
+        {
+            return string.Format(StringTableManager.GetString(withLeft ? UIText.CommonHourMinuteLeft : UIText.CommonHourMinute), span.Hours, span.Minutes);
+        }
+        if (span.Minutes > 0)
+        {
+            return string.Format(StringTableManager.GetString(withLeft ? UIText.CommonMinuteLeft : UIText.CommonMinute), span.Minutes);
+        }
+        return string.Format(StringTableManager.GetString(withLeft ? UIText.CommonSecondLeft : UIText.CommonSecond), span.Seconds);
+    }
+
+    /// <summary>
+    /// A countdown to a moment as a clock (hh:mm:ss); isExpired once nothing is left.
+    /// </summary>
+    public string GetDestTimeString(float leftTime, out bool isExpired)
+    {
+        isExpired = leftTime <= 0f;
+        System.TimeSpan span = System.TimeSpan.FromSeconds(Mathf.Max(0f, leftTime));
+        return string.Format("{0:00}:{1:00}:{2:00}", (int)span.TotalHours, span.Minutes, span.Seconds);
+    }
+
+    /// <summary>
+    /// How long ago a local time was: minutes, hours or days earlier, or "long ago" past a month.
+    /// </summary>
+    public string GetElapsedTimeString(System.DateTime localTime)
+    {
+        System.TimeSpan span = UtilFunc.GetUtcNow().AddMinutes(UtilFunc.GetUtcOffset()) - localTime;
+        if (span.TotalDays >= 30)
+        {
+            return StringTableManager.GetString(UIText.CommonLongTimeAgo);
+        }
+        if (span.TotalDays >= 1)
+        {
+            return string.Format(StringTableManager.GetString(UIText.CommonDayEarlier), span.Days);
+        }
+        if (span.TotalHours >= 1)
+        {
+            return string.Format(StringTableManager.GetString(UIText.CommonHourEarlier), span.Hours);
+        }
+        return string.Format(StringTableManager.GetString(UIText.CommonMinuteEarlier), Mathf.Max(1, span.Minutes));
+    }
+
+    /// <summary>
+    /// A saved team deck names its items by slot: the creature's 15 equipment slots (0..14), then
+    /// its 3 rune slots (15..17).
+    /// </summary>
+    public SavedSlotType GetSaveSlotType(int slotNo)
+    {
+        if (slotNo >= 0 && slotNo < 15)
+        {
+            return SavedSlotType.Equipment;
+        }
+        if (slotNo >= 15 && slotNo < 18)
+        {
+            return SavedSlotType.Rune;
+        }
+        return SavedSlotType.None;
+    }
+
+    /// <summary>
+    /// The starter package tab of the newbie shop shows to new accounts (a week from sign-up).
+    /// </summary>
+    public bool IsShowNewbieTabStarterPackageTab()
+    {
+        return LordUserManager.instance.lordUser.isNewbieUser;
+    }
+
+    /// <summary>
+    /// The level-up package tab shows while some level reward of the package is not yet received.
+    /// </summary>
+    public bool IsShowNewbieTabLevelupPackageTab()
+    {
+        LordUser lordUser = LordUserManager.instance.lordUser;
+        for (int i = 0; LvUpRewardManager.GetDataAtIndex(i) != null; i++)
+        {
+            if (!lordUser.IsLevelupPackageRewardReceived(LvUpRewardManager.GetDataAtIndex(i).levelAchieve))
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// The newbie shop's lobby button shows while either of its tabs does.
+    /// </summary>
+    public bool IsShowNewbieIcon()
+    {
+        return IsShowNewbieTabStarterPackageTab() || IsShowNewbieTabLevelupPackageTab();
+    }
+
+    /// <summary>
+    /// Whether a saved deck item is equipment that is gone from the inventory (spent in alchemy).
+    /// </summary>
+    public bool isAlchemySavedEquipment(HiredSoldierEquip savedItem)
+    {
+        return GetSaveSlotType(savedItem.slot_no) == SavedSlotType.Equipment
+            && InventoryEquipmentManager.instance.GetItem(savedItem.equip_idx) == null;
+    }
+
+    /// <summary>
+    /// Equipment sets the hide table keeps off the loading screen (its row for the set group, the
+    /// group id read as decimal, has loading 1).
+    /// </summary>
+    public static bool isLoadingHideEquipmentSet(int setGroupID)
+    {
+        EquipHideTable row = EquipHideTableManager.GetDataWithValue(0, DataFunc.ConverHexToDec(setGroupID));
+        return row != null && row.loading == 1;
+    }
+
+    /// <summary>
+    /// Lord skills work once the lord reaches the lowest level the lord skill table opens one at.
+    /// </summary>
+    public static bool IsOverMinLevelLearnableLordSkill()
+    {
+        int lordLevel = LordUserManager.instance.lordData.lordLevel;
+        foreach (ActiveSkillValue skillValue in ActiveSkillValueManager.instance.data)
+        {
+            if (lordLevel >= skillValue.userLevel)
+            {
+                return true;
+            }
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// The nickname rule: 2 to 12 characters, letters and digits only (any script), and none of the
+    /// banned strings of the common table or of the game's language, in any case. With showAlarm
+    /// the player is told what is wrong.
+    /// </summary>
+    public bool VerifyNickName(string nickName, bool showAlarm = false)
+    {
+        string name = (nickName == null) ? string.Empty : nickName.Trim();
+        if (name.Length < 2)
+        {
+            return RefuseNickName(showAlarm, string.Format(StringTableManager.GetString(ClientMessage.MinNickNameLength), 2));
+        }
+        if (name.Length > 12)
+        {
+            return RefuseNickName(showAlarm, string.Format(StringTableManager.GetString(ClientMessage.MaxNickNameLength), 12));
+        }
+        foreach (char c in name)
+        {
+            if (!char.IsLetterOrDigit(c))
+            {
+                return RefuseNickName(showAlarm, StringTableManager.GetString(ClientMessage.InvalidUserText));
+            }
+        }
+
+        string lowerName = name.ToLowerInvariant();
+        foreach (string banned in GetBannedStrings())
+        {
+            if (!string.IsNullOrEmpty(banned) && lowerName.Contains(banned.ToLowerInvariant()))
+            {
+                return RefuseNickName(showAlarm, StringTableManager.GetString(ClientMessage.UsedBannedText));
+            }
+        }
+        return true;
+    }
+
+    private static bool RefuseNickName(bool showAlarm, string message)
+    {
+        if (showAlarm)
+        {
+            AlarmManager.instance.AlarmClientMessage(message);
+        }
+        return false;
+    }
+
+    /// <summary>
+    /// The banned strings of the common table and of the table of the game's language.
+    /// </summary>
+    private static List<string> GetBannedStrings()
+    {
+        List<string> banned = new List<string>();
+        foreach (BannedStringTable row in BannedStringTableManager.instance.data)
+        {
+            banned.Add(row.text);
+        }
+
+        switch (GameConfig.instance.language)
+        {
+            case VALRITOLanguage.English:
+                foreach (BannedStringTableEnglish row in BannedStringTableEnglishManager.instance.data)
+                {
+                    banned.Add(row.text);
+                }
+                break;
+            case VALRITOLanguage.Japanese:
+                foreach (BannedStringTableese row in BannedStringTableeseManager.instance.data)
+                {
+                    banned.Add(row.text);
+                }
+                break;
+            case VALRITOLanguage.Chinese:
+            case VALRITOLanguage.Chinese_CN:
+                foreach (BannedStringTableChinese row in BannedStringTableChineseManager.instance.data)
+                {
+                    banned.Add(row.text);
+                }
+                break;
+        }
+        return banned;
+    }
 }

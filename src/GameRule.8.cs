@@ -689,4 +689,71 @@ public partial class GameRule : MonoBehaviour {
 			}
 		}
 	}
+
+	/// <summary>
+	/// The lord's creature ids are player creatures of job Max (0x14000N: the lord's grades).
+	/// </summary>
+	public bool IsLordTableID(int creatureID)
+	{
+		CreatureNumberingInfo info = GetCreatureNumbering(creatureID);
+		return info.CreatureGroupType == CreatureGroupType.Player && info.jobType == JobType.Max;
+	}
+
+	/// <summary>
+	/// Creatures the hide table keeps out of the hero lists (its row for any grade of the creature
+	/// has herolist 1).
+	/// </summary>
+	public static bool isHideCreature(int creatureID)
+	{
+		CreatureHideTable row = GetCreatureHideRow(creatureID);
+		return row != null && row.herolist == 1;
+	}
+
+	/// <summary>
+	/// Creatures the hide table keeps off the loading screen (loading 1).
+	/// </summary>
+	public static bool isLoadingHideCreature(int creatureID)
+	{
+		CreatureHideTable row = GetCreatureHideRow(creatureID);
+		return row != null && row.loading == 1;
+	}
+
+	private static CreatureHideTable GetCreatureHideRow(int creatureID)
+	{
+		foreach (CreatureHideTable row in CreatureHideTableManager.instance.data)
+		{
+			if (IsSameCreature(row.creatureId, creatureID))
+			{
+				return row;
+			}
+		}
+		return null;
+	}
+
+	/// <summary>
+	/// The lord whose costume collection and mastery add to a creature's stats: the user's own
+	/// lord for the user's creatures, the arena opponent's for the opponent's creatures (inventory
+	/// data of LordType.Monster), none for friends, mercenaries, npcs and map objects.
+	/// </summary>
+	public LordData GetProperLordData(ICharDataContainer dataContainer)
+	{
+		CreatureDataContainer creatureData = dataContainer as CreatureDataContainer;
+		if (creatureData == null)
+		{
+			return null;
+		}
+
+		switch (creatureData.lordBelongType)
+		{
+		case LordType.None:
+		case LordType.Mine:
+		case LordType.Lord:
+		case LordType.User:
+		case LordType.PlayerLocal:
+			return LordUserManager.instance.lordData;
+		case LordType.Monster:
+			return (creatureData is InventoryCreatureData) ? PVPManager.instance.oppPVPTeam.lordData : null;
+		}
+		return null;
+	}
 }
