@@ -340,8 +340,7 @@ public partial class GameRule : MonoBehaviour
 
 	/// <summary>
 	/// The order of these checks matters. The first region classification that matches wins, and
-	/// anything unmatched is treated as Normal. The RegionType checks read the region's type in the
-	/// region table (region ids are 0x100 and the like).
+	/// anything unmatched is treated as Normal.
 	/// </summary>
 	public static GameStageType GetGameStageTypeFromRegionId(int regionId)
 	{
