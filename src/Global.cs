@@ -2,10 +2,8 @@ using System;
 using UnityEngine;
 using System.Globalization;
 
-public class Global
+public static class Global
 {
-	public Global() {}
-
 	public readonly static int Infinite = -1;
 
 	/// <summary>
@@ -30,7 +28,7 @@ public class Global
 	public const float InvalidCoord = float.MinValue;
 	public const string InvalidValueStr = "-1";
 
-	public static bool IsInvalidValue(int value) { return value == Global.InvalidValue; }
+	public static bool IsInvalidValue(this int value) { return value == Global.InvalidValue; }
 	public static bool IsInvalidValue(uint value) { return value == Global.InvalidValueU32; }
 	public static bool IsInvalidValue(byte value) { return value == Global.InvalidValueU8; }
 	/// <summary>
@@ -52,11 +50,11 @@ public class Global
 	/// </summary>
 	public static bool IsInvalidValue(string value) { return string.IsNullOrEmpty(value) || value.Equals(Global.InvalidValueStr); }
 
-	public static bool IsValidValue(int value) { return value != Global.InvalidValue; }
+	public static bool IsValidValue(this int value) { return value != Global.InvalidValue; }
 	public static bool IsValidValue(uint value) { return value != Global.InvalidValueU32; }
 	public static bool IsValidValue(byte value) { return value != Global.InvalidValueU8; }
 	public static bool IsValidValue(float value) { return value != Global.InvalidValue; }
-	public static bool IsValidValue(long value) { return value != Global.InvalidValue; }
+	public static bool IsValidValue(this long value) { return value != Global.InvalidValue; }
 	public static bool IsValidValue(Vector3 value) { return value.x != Global.InvalidValue; }
 	public static bool IsValidValue(Color value) { return value.r != Global.InvalidValue; }
 	public static bool IsValidValue(string value) { return !string.IsNullOrEmpty(value) && value != Global.InvalidValueStr; }

@@ -823,6 +823,7 @@ public partial class StringTableManager : ScriptableObject
 	const int MissionTypeIdBase				= 0x40000;
 	const int EquipStatNameIdBase			= 0x50000;
 	const int SecretPotentialIdBase			= 0x51000;
+	const int MenuLockIdBase				= 0x52000;
 	const int DungeonTipIdBase				= 0x1000000;
 
 	public static string GetGuildText( GuildText type )					{ return GetStringAtValue( GuildTextIdBase + ( int )type ); }
@@ -846,6 +847,8 @@ public partial class StringTableManager : ScriptableObject
 	public static string GetEquipStatName( int index )					{ return GetStringAtValue( EquipStatNameIdBase + index ); }
 	// The "not yet revealed" text of a potential slot, by its order on the item.
 	public static string GetSecretPotentialString( int order )			{ return GetStringAtValue( SecretPotentialIdBase + order ); }
+	// The message shown while a menu is still locked.
+	public static string GetString( MenuLockType type )				{ return GetStringAtValue( MenuLockIdBase + ( int )type ); }
 
 	// UIText keys whose value is itself the string id.
 	public static string GetStringAtValue( UIText id )
