@@ -21,9 +21,15 @@ public class Camp : MonoBehaviour, IEnumerable
     int startMemberCount;
     CoopPlayDirectionGUI coopPlayGUI;
 
-    public IEnumerator GetEnumerator()
+    // Typed, so a foreach over a camp reads its members as characters.
+    public CharacterEnumerator GetEnumerator()
     {
         return new CharacterEnumerator(members);
+    }
+
+    IEnumerator IEnumerable.GetEnumerator()
+    {
+        return GetEnumerator();
     }
 
     public GameCampType campType { get; set; }

@@ -24,3 +24,5 @@ namespace EnumDefine { internal static class NamespaceMarker { } }
 namespace Ea { internal static class NamespaceMarker { } }
 namespace CreatureAction { internal static class NamespaceMarker { } }
 namespace BattleTweak { internal static class NamespaceMarker { } }
+namespace Game { internal static class NamespaceMarker { } }
+namespace Common { internal static class NamespaceMarker { } }
