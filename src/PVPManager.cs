@@ -644,6 +644,27 @@ public class PVPManager
 		_seasonRewardInfo.SetData(rewardInfoData);
 	}
 
+	/// <summary>
+	/// The server's answer to a ranked start, entered as the friendly start enters: the dungeon its
+	/// hex code names, its key and replay flag, and for a revenge the opponent it sends (a matched
+	/// opponent was set before the request).
+	/// </summary>
+	public void StartGame(int dungeonKey, string dgCode, bool replay, MatchingLordInfo revengeLordInfo)
+	{
+		GUIManager.instance.CloseWindow(WindowType.InputBreaker);
+
+		DungeonManager.instance.SetCurrentDungeon(DataFunc.ConvertHexU32(dgCode));
+		LordUserManager.instance.lordUser.dungeonKey = dungeonKey;
+		LordUserManager.instance.lordUser.replay = replay;
+		SetOppPVPTeam(revengeLordInfo);
+
+		LordUserManager.instance.dungeonClientReward.DungeonStart(null);
+		BattleManager.instance.tagManager.ClearFriendInfoForMercenary();
+		GameApp.instance.SetGameSceneType(GameSceneType.Dungeon);
+
+		OnStartGameCompleted();
+	}
+
 	public void OnStartGameCompleted()
 	{
 		// The loading screen is hidden and listeners notified before the stage starts.
