@@ -404,12 +404,12 @@ public class Camp : MonoBehaviour, IEnumerable
         {
             foreach (ResourceTemplate t in templates)
             {
-                CreatureData cdata = CreatureDataManager.GetDataWithValue(DataAttr.unitResourceKey, t.name);
+                CreatureData cdata = CreatureDataManager.GetDataWithValue(CreatureData.iGraphicPrefeb, t.name);
 
                 if (cdata == null)
                     continue;
 
-                MonsterData mdata = MonsterDataManager.GetDataWithValue(DataAttr.characterId,(object)( cdata.creatureId));
+                MonsterData mdata = MonsterDataManager.GetDataWithValue(MonsterData.iCreatureid,(object)( cdata.creatureId));
 
                 Character character = null;
                 // Map templates with no monster data become player units, and templates with
