@@ -721,7 +721,7 @@ public partial class GameRule : MonoBehaviour {
             case MoveToMenuType.GuildRaidLobby:
                 {
                     // Besides the guild unlock, the player must currently be in a guild.
-                    if (CanOpenMenuByDungeonClear(MenuLockType.Guild) == false || GuildSystemManager.instance.guilduserinfo.guildState != GuildType.JOINED)
+                    if (CanOpenMenuByDungeonClear(MenuLockType.Guild) == false || GuildSystemManager.instance.guilduserinfo.guildState != GuildStateType.JOINED)
                     {
                         AlarmManager.instance.AlarmClientMessage(ClientMessage.AchiveConfirmNoneMove);
                         return false;
