@@ -167,7 +167,8 @@ public class StatusEffect : IBasicDataContainer
 
 	#region turns
 	public int turnEnd { get { return skill.data.turnEnd; } }
-	public int turnNoWithoutCorrection { get { return _turnNo; } }
+	// As stored and restored (snapshot, copies): a byte, as the constructor takes it.
+	public byte turnNoWithoutCorrection { get { return (byte)_turnNo; } }
 
 	/// <summary>
 	/// Turns run so far, never past the effect's last turn.
