@@ -50,7 +50,7 @@ public class BattleInfoGUI : WindowGUI
 				newIcon.transform.parent = uiBuffGrid.transform;
 				buffDebuffList.Add(newIcon);
 			}
-			buffDebuffList[i].UpdateIconSkill(effects[i].effectData, effects[i].remainTurnNum);
+			buffDebuffList[i].UpdateIconSkill(effects[i].statusEffectData, effects[i].remainTurnNum);
 			buffDebuffList[i].gameObject.SetActive(true);
 		}
 		for (int i = effects.Count; i < buffDebuffList.Count; ++i)
