@@ -46,6 +46,10 @@ public class EventMoveState : GameStateWithAsset
     public static bool IsUsedPortal { get; private set; }
     private float movespeed = 1f;
     private bool isEnableMoveTile;
+    /// <summary>
+    /// Set when the last Awake found no path to the destination, so the move ended at once.
+    /// </summary>
+    public bool FailFindPath { get; private set; }
     #endregion
 
     #region mono methods
@@ -55,6 +59,7 @@ public class EventMoveState : GameStateWithAsset
         // Reset on every Awake, so ExitComplete only unlocks a grid cell when this run was the one
         // that opened it.
         isEnableMoveTile = false;
+        FailFindPath = false;
 
         if (parameters == null)
         {
@@ -124,6 +129,7 @@ public class EventMoveState : GameStateWithAsset
             }
             else
             {
+                FailFindPath = true;
                 this.ExitComplete();
             }
         }
