@@ -110,10 +110,47 @@ public partial class NetworkManager : MonoBehaviour
             return;
         }
 
+        // As the buff event list: a newer table replaces the saved one, otherwise the saved one is
+        // current; then the running coin event's texts are taken from it.
+        EventManager eventManager = EventManager.instance;
         if (r.is_update)
         {
-            EventCoinManager.instance.UpdateEventTable(r.event_coin_time_idx, r.system_event_coin_event, r.system_event_coin_reward, r.system_event_coin_equip_success_prob);
+            eventManager.EventCoinClear();
+            if (r.system_event_coin_event != null)
+            {
+                foreach (SystemEventCoinEventTable row in r.system_event_coin_event)
+                {
+                    EventCoinEventInfo info = new EventCoinEventInfo();
+                    info.AddEventCoinEventInfo(row);
+                    eventManager.AddEventInfo(info);
+                }
+            }
+            if (r.system_event_coin_reward != null)
+            {
+                foreach (SystemEventCoinRewardTable row in r.system_event_coin_reward)
+                {
+                    EventCoinRewardInfo info = new EventCoinRewardInfo();
+                    info.AddEventCoinRewardInfo(row);
+                    eventManager.AddEventRewardInfo(info);
+                }
+            }
+            if (r.system_event_coin_equip_success_prob != null)
+            {
+                foreach (SystemEventCoinEquipSuccessProb row in r.system_event_coin_equip_success_prob)
+                {
+                    EventCoinEquipSuccessInfo info = new EventCoinEquipSuccessInfo();
+                    info.AddEventCoinEquipSuccessInfo(row);
+                    eventManager.AddEventEquipSuccessInfo(info);
+                }
+            }
+            eventManager.eventCoinEventTableIdx = r.event_coin_time_idx;
+            eventManager.SaveEventCoinDataCache();
         }
+        else
+        {
+            eventManager.LoadEventCoinDataCache();
+        }
+        eventManager.SetCurrentEventCoin();
         networkContentHelper.ProcessLogin();
     }
 
@@ -708,10 +745,7 @@ public partial class NetworkManager : MonoBehaviour
             return;
         }
 
-        if (r.is_update)
-        {
-            RecommendEquipmentManager.instance.SaveDataCache(r.system_recommend_equipments, r.local_time);
-        }
+        // Nothing in the game reads the recommended equipment, so the answer is only acknowledged.
         networkContentHelper.ProcessLogin();
     }
 
