@@ -282,13 +282,25 @@ public partial class NetworkManager : MonoBehaviour
 			return;
 		}
 
-		foreach (ItemInfo item in r.item_list)
+		ProcessSoulGearMake(r.soulgear, r.item_list, false);
+	}
+
+	/// <summary>
+	/// Applies a made soul gear and the materials left; the tutorial hands in its own. A skipped
+	/// tutorial step tells no screen (the skip closes the soul gear windows itself).
+	/// </summary>
+	public void ProcessSoulGearMake(SoulGearInfo soulgear, List<ItemInfo> itemList, bool isSkip)
+	{
+		foreach (ItemInfo item in itemList)
 		{
 			InventoryItemManager.instance.UpdateItem(item);
 		}
-		InventorySoulGearData soulGearData = new InventorySoulGearData(r.soulgear, true);
+		InventorySoulGearData soulGearData = new InventorySoulGearData(soulgear, true);
 		InventorySoulGearManager.instance.AddItem(soulGearData);
-		EventGenerator.instance.UpdateInventoryCreature(CreatureInventoryEventType.UpdateSoulGearEquip, -1, true);
+		if (isSkip == false)
+		{
+			EventGenerator.instance.UpdateInventoryCreature(CreatureInventoryEventType.UpdateSoulGearEquip, -1, true);
+		}
 	}
 
 	public bool SendSetSoulGear(long creatureInstanceID, long soulGearInstanceID)
@@ -310,22 +322,38 @@ public partial class NetworkManager : MonoBehaviour
 			return;
 		}
 
-		// The reply carries no data: the soul gear is moved from its wearer (if any) onto the
-		// creature named in the request; crs_idx -1 takes it off.
-		InventorySoulGearData soulGearData = InventorySoulGearManager.instance.GetItem(p.sg_idx);
-		InventoryCreatureData oldWearer = InventoryCreatureManager.instance.GetItem(soulGearData.creatureInstanceID);
-		if (oldWearer != null)
+		// The reply carries no data: the request names the soul gear and the creature.
+		SoulGearInfo soulGear = new SoulGearInfo();
+		soulGear.sg_idx = p.sg_idx;
+		ProcessSetSoulGear(p.crs_idx, new List<SoulGearInfo> { soulGear }, false);
+	}
+
+	/// <summary>
+	/// Moves each soul gear from its wearer (if any) onto the creature; -1 takes them off. The
+	/// tutorial hands in its own; a skipped step tells no screen.
+	/// </summary>
+	public void ProcessSetSoulGear(long crsIdx, List<SoulGearInfo> soulGears, bool isSkip)
+	{
+		foreach (SoulGearInfo soulGear in soulGears)
 		{
-			oldWearer.UnsetSoulGear(p.sg_idx);
+			InventorySoulGearData soulGearData = InventorySoulGearManager.instance.GetItem(soulGear.sg_idx);
+			InventoryCreatureData oldWearer = InventoryCreatureManager.instance.GetItem(soulGearData.creatureInstanceID);
+			if (oldWearer != null)
+			{
+				oldWearer.UnsetSoulGear(soulGear.sg_idx);
+			}
+			soulGearData.SetEquipCreature(crsIdx);
+			InventoryCreatureData newWearer = InventoryCreatureManager.instance.GetItem(crsIdx);
+			if (newWearer != null)
+			{
+				newWearer.SetSoulGear(soulGearData);
+			}
 		}
-		soulGearData.SetEquipCreature(p.crs_idx);
-		InventoryCreatureData newWearer = InventoryCreatureManager.instance.GetItem(p.crs_idx);
-		if (newWearer != null)
+		AttackTeamManager.instance.ReCreateMember(crsIdx);
+		if (isSkip == false)
 		{
-			newWearer.SetSoulGear(soulGearData);
+			EventGenerator.instance.UpdateInventoryCreature(CreatureInventoryEventType.UpdateSoulGearEquip, crsIdx, true);
 		}
-		AttackTeamManager.instance.ReCreateMember(p.crs_idx);
-		EventGenerator.instance.UpdateInventoryCreature(CreatureInventoryEventType.UpdateSoulGearEquip, p.crs_idx, true);
 	}
 
 	public bool SendSoulGearEnchant(long base_idx, long itemInstanceID)
@@ -347,13 +375,25 @@ public partial class NetworkManager : MonoBehaviour
 			return;
 		}
 
-		ApplyLordInfo(r.lord_info);
-		foreach (ItemInfo item in r.item_list)
+		ProcessEnchantSoulGear(r.lord_info, r.item_list, r.is_win, r.soulgear, false);
+	}
+
+	/// <summary>
+	/// Applies a soul gear grade up: lord, materials left and the gear as it now is. The tutorial
+	/// hands in its own (no lord info); a skipped step tells no screen.
+	/// </summary>
+	public void ProcessEnchantSoulGear(LordInfo lordInfo, List<ItemInfo> itemList, bool isWin, SoulGearInfo soulgear, bool isSkip)
+	{
+		ApplyLordInfo(lordInfo);
+		foreach (ItemInfo item in itemList)
 		{
 			InventoryItemManager.instance.UpdateItem(item);
 		}
-		InventorySoulGearManager.instance.UpdateItem(r.soulgear);
-		EventGenerator.instance.UpdateInventoryCreature(CreatureInventoryEventType.UpdateSoulGearEquip, r.soulgear.crs_idx, r.is_win);
+		InventorySoulGearManager.instance.UpdateItem(soulgear);
+		if (isSkip == false)
+		{
+			EventGenerator.instance.UpdateInventoryCreature(CreatureInventoryEventType.UpdateSoulGearEquip, soulgear.crs_idx, isWin);
+		}
 	}
 
 	#endregion
