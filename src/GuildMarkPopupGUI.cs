@@ -306,7 +306,7 @@ public class GuildMarkPopupGUI : WindowGUI
 		if( type == GuildUserType.NoMember || type == GuildUserType.None)
 		{
 			// Non-members have no stored guild emblem, so a provisional mark is shown instead.
-			GuildMarkServerData	imaginalCustom = GuildSystemManager.instance.GetImaginalMarkData(false);
+			string[]	imaginalCustom = GuildSystemManager.instance.GetImaginalMarkData(false);
 			uiFlagIcon.UpdateGuildMark( imaginalCustom );
 			uiCashMarkGo.SetActive( !isEa );
 			uiEditCompleteButton.gameObject.SetActive(!isEa);
@@ -314,7 +314,7 @@ public class GuildMarkPopupGUI : WindowGUI
 		}
 		else
 		{
-			GuildMarkServerData	guildCustom = GuildSystemManager.instance.guilduserinfo.guildInfo.ParsingGuildMarkData();
+			string[]	guildCustom = GuildSystemManager.instance.guilduserinfo.guildInfo.ParsingGuildMarkData();
 			uiFlagIcon.UpdateGuildMark( guildCustom );
 			uiCashMarkGo.SetActive( isEa );
 			uiEditCompleteButton.gameObject.SetActive(isEa);
