@@ -73,7 +73,7 @@ public class AchievementManager
 
 		int tab = (int)achievement.type;
 		UIText tabTitle = tab >= 1 && tab <= 5 ? (UIText)((int)UIText.AchievementDaily + tab - 1) : UIText.AchievementMisc;
-		return new SystemNotification(StringTableManager.GetString(UIText.AchievementPoint), StringTableManager.GetString(tabTitle), SystemNotificationIcon.Trophy);
+		return new SystemNotification(StringTableManager.GetString(UIText.AchievementPoint), StringTableManager.GetString(tabTitle), SystemNotificationIcon.Achievement);
 	}
 
 	/// <summary>The achievement's reward was taken; rewardPoint more achievement points with it.</summary>
