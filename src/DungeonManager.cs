@@ -524,7 +524,7 @@ public class DungeonManager
 		if (isShowPopup)
 		{
 			ShopData data = ShopDataManager.GetData(StaminaRechargeShopId);
-			ShopManager.instance.OpenShopMessageBox(OpenMessageBoxType.NormalPopupGUI, new MessageBoxData.DelegateResultHanlder(OnMessageBoxResultChargeStamina), StringTableManager.GetString(MessageBoxType.ChargeStamina), data.gamecashPrice.ToString(), string.Empty, SpriteManager.GetShopMoneyIconName(RewardType.RedRuby), 0, string.Empty, MessageBoxShowType.OK, null, null, null, null);
+			ShopManager.instance.OpenShopMessageBox(OpenMessageBoxType.OK, new MessageBoxData.DelegateResultHanlder(OnMessageBoxResultChargeStamina), StringTableManager.GetString(MessageBoxType.ChargeStamina), data.gamecashPrice.ToString(), string.Empty, SpriteManager.GetShopMoneyIconName(RewardType.RedRuby), 0, string.Empty, MessageBoxShowType.OK, null, null, null, null);
 		}
 		return false;
 	}
