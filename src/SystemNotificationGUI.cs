@@ -10,7 +10,7 @@ public class SystemNotificationGUI : WindowGUI
     [SerializeField] UILabel uiBody;
     [SerializeField] UITweener[] uiBeginTweeners;
     [SerializeField] UITweener[] uiEndTweeners;
-    [SerializeField] UISprite[] uiIcons = new UISprite[5];
+    [SerializeField] UISprite[] uiIcons = new UISprite[(int)SystemNotificationIcon.Max];
 
     SystemNotificationIcon notifyIcon = SystemNotificationIcon.Max;
 
