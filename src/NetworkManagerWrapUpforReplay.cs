@@ -900,6 +900,7 @@ public partial class NetworkManager : MonoBehaviour
         }
 
         PresetTeamManager.instance.SetTeamName(p.preset_no, p.preset_name);
+        EventGenerator.instance.UpdatePresetInfo(PresetListPopupEventType.ChangePresetName);
     }
 
     public bool SendGetWorldBossPresetInfo()
@@ -1001,6 +1002,7 @@ public partial class NetworkManager : MonoBehaviour
         }
 
         WorldBossPresetTeamManager.instance.SetTeamName(p.preset_no, p.preset_name);
+        EventGenerator.instance.UpdatePresetInfo(PresetListPopupEventType.ChangePresetName);
     }
 
     public bool SendEventBuffInfo()
