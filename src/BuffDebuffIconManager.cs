@@ -33,8 +33,8 @@ public static class BuffDebuffIconManager
 			return;
 		}
 		StatusEffect effect = effects[index];
-		isPlayer = effect.effectData.IsBuff();
-		isMonster = effect.effectData.IsDebuff();
-		icon.UpdateIconSkill(effect.effectData, effect.remainTurnNum);
+		isPlayer = effect.statusEffectData.IsBuff();
+		isMonster = effect.statusEffectData.IsDebuff();
+		icon.UpdateIconSkill(effect.statusEffectData, effect.remainTurnNum);
 	}
 }
