@@ -849,8 +849,6 @@ public partial class StringTableManager : ScriptableObject
 	public static string GetEquipStatName( int index )					{ return GetStringAtValue( EquipStatNameIdBase + index ); }
 	// The "not yet revealed" text of a potential slot, by its order on the item.
 	public static string GetSecretPotentialString( int order )			{ return GetStringAtValue( SecretPotentialIdBase + order ); }
-	// The message shown while a menu is still locked.
-	public static string GetString( MenuLockType type )				{ return GetStringAtValue( MenuLockIdBase + ( int )type ); }
 
 	// UIText keys whose value is itself the string id.
 	public static string GetStringAtValue( UIText id )

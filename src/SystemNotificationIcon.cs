@@ -1,5 +1,5 @@
 /// <summary>
-/// Max is the count of icons, six, not an icon.
+/// Max is the count of icons, five, not an icon.
 /// </summary>
 public enum SystemNotificationIcon
 {
@@ -10,6 +10,5 @@ public enum SystemNotificationIcon
 	Mission,
 	Nightmare,
 	WorldBossTrophy,
-	Achievement,
 	Max
 }
