@@ -933,6 +933,50 @@ public partial class GameRule : MonoBehaviour {
 		affectedTarget.assets.UpdateAllVFXs();
 	}
 
+	/// <summary>
+	/// Whether the buffs gathered for copying already hold this status effect (the same skill
+	/// effect, taken from another target).
+	/// </summary>
+	private static bool CheckCopyBuffOverlap(List<StatusEffect> copyableEffects, StatusEffect statusEffect)
+	{
+		foreach(StatusEffect copyable in copyableEffects)
+		{
+			if(copyable.statusEffectId == statusEffect.statusEffectId)
+				return true;
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// Damage on a protected target (one carrying its protector's ProtectionSlave effect) is
+	/// shared: the protector takes the effect value's percent of it, as a cast power of its own
+	/// marked targetIsProtector, and the target keeps the rest. No sharing when the protector is
+	/// gone, dead, or the target itself.
+	/// </summary>
+	private static void CheckProtection(Character caster, GameMapTile casterTile, Skill castSkill, SkillEffectTable skillEffect, List<Character> affectedTargets, Character affectedTarget, SkillAttackType attackType, EffectPowerInfo epInfo, bool isIntimacyCoop, List<CastPowerInfo> returnValue)
+	{
+		StatusEffect slaveEffect = affectedTarget.effects.GetTakableEffect(SkillEffectType.ProtectionSlave, StatusEffectContainerType.All);
+		if(slaveEffect == null)
+			return;
+
+		Character protector = slaveEffect.caster;
+		if(protector == null || protector == affectedTarget || protector.DropOut || protector.stats.IsDead())
+			return;
+
+		float share = Mathf.Clamp01(slaveEffect.finalEffectValue(SkillEffectType.ProtectionSlave) / 100f);
+		if(share <= 0f)
+			return;
+
+		EffectPowerInfo protectorEPInfo = new EffectPowerInfo(epInfo);
+		protectorEPInfo.finalPower = epInfo.finalPower * share;
+		epInfo.finalPower -= protectorEPInfo.finalPower;
+		epInfo.Log("[Protection] {0}(protector:{1}) takes {2}, {3} left", share, protector.name, protectorEPInfo.finalPower, epInfo.finalPower);
+
+		CastPowerInfo protectorCPInfo = new CastPowerInfo(caster, castSkill, protector, affectedTarget, true, attackType);
+		protectorCPInfo.Add(protectorEPInfo);
+		returnValue.Add(protectorCPInfo);
+	}
+
 	#region damage calculation steps
 	public static bool IsDeadCharacter(Character character)
 	{
