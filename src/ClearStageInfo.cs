@@ -10,7 +10,7 @@ public class ClearStageInfo
 	}
 
 	/// <summary>
-	/// The clear of a dungeon, named by its id in hex as the server writes dg_code.
+	/// A clear of the dungeon made on the client; its code is written in hex like the server's.
 	/// </summary>
 	public ClearStageInfo(int dungeonId)
 	{

@@ -340,27 +340,23 @@ public partial class GameRule : MonoBehaviour
 
 	/// <summary>
 	/// The order of these checks matters. The first region classification that matches wins, and
-	/// anything unmatched is treated as Normal. The RegionType checks read the region's type in the
-	/// region table (region ids are 0x100 and the like).
+	/// anything unmatched is treated as Normal.
 	/// </summary>
 	public static GameStageType GetGameStageTypeFromRegionId(int regionId)
 	{
-		RegionData regionData = RegionDataManager.GetData(regionId);
-		int regionType = (regionData != null) ? regionData.regionType : (int)RegionType.None;
-
-		if(regionType == (int)RegionType.Tutorial)
+		if(regionId == (int)RegionType.Tutorial)
 			return GameStageType.Tutorial;
 
 		if(IsChallangeIsland(regionId))
 			return GameStageType.ChallengeIsland;
 
-		if(regionType == (int)RegionType.PVP)
+		if(regionId == (int)RegionType.PVP)
 			return GameStageType.PVP;
 
-		if(regionType == (int)RegionType.DimensionBreak)
+		if(regionId == (int)RegionType.DimensionBreak)
 			return GameStageType.DimensionBreak;
 
-		if(regionType == (int)RegionType.GuildRaidDungeon)
+		if(regionId == (int)RegionType.GuildRaidDungeon)
 			return GameStageType.GuildRaidDungeon;
 
 		if(IsPopupDungeonListRegiond(regionId))
@@ -384,7 +380,7 @@ public partial class GameRule : MonoBehaviour
 		if(IsWorldBossDungeon(regionId))
 			return GameStageType.WorldBoss;
 		
-		if(regionType == (int)RegionType.Ticket)
+		if(regionId == (int)RegionType.Ticket)
 			return GameStageType.TicketDungeon;
 
 		if(instance.IsTOGEventRegion(regionId))
@@ -525,9 +521,8 @@ public partial class GameRule : MonoBehaviour
 
 	public bool IsTOGEventRegion(int regionID)
 	{
-		RegionData regionData = RegionDataManager.GetData(regionID);
-		if(regionData != null &&
-		   (regionData.regionType == (int)RegionType.TOGEventNormal || regionData.regionType == (int)RegionType.TOGEventHard))
+		if(regionID == (int)RegionType.TOGEventNormal ||
+		   regionID == (int)RegionType.TOGEventHard)
 		{
 			return true;
 		}
