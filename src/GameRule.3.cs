@@ -1389,4 +1389,16 @@ public partial class GameRule : MonoBehaviour
 		creature.UpdateDynamicData();
 		return creature;
 	}
+
+	/// <summary>
+	/// A resurrection bought with cash is spent at once: the fallen party of the running battle
+	/// comes back.
+	/// </summary>
+	public void ResurrectionWithCash()
+	{
+		if(GameStage.instance != null)
+		{
+			GameStage.instance.ResurrectPlayers();
+		}
+	}
 }
