@@ -1272,4 +1272,21 @@ public partial class GameRule : MonoBehaviour
         }
         return OptionChangeStoneType.None;
     }
+    /// <summary>
+    /// A guild flag from the server's two numbers, as PortraitIconAsGuildFlagSmall packs them (panel =
+    /// trim * 256 + trim colour, logo = mark * 256 + mark colour): four strings in EditGuildMarkType
+    /// order. An unset flag gives the first mark and trim in the first colours.
+    /// </summary>
+    public string[] ParsingGuildMark(int panel, int logo)
+    {
+        if (Global.IsInvalidValue(panel)) panel = 0;
+        if (Global.IsInvalidValue(logo)) logo = 0;
+
+        string[] data = new string[4];
+        data[(int)EditGuildMarkType.Mark] = PortraitIconAsGuildFlagSmall.MarkSpriteName(logo / 256);
+        data[(int)EditGuildMarkType.MarkColor] = (logo % 256).ToString();
+        data[(int)EditGuildMarkType.Trim] = PortraitIconAsGuildFlagSmall.TrimSpriteName(panel / 256);
+        data[(int)EditGuildMarkType.TrimColor] = (panel % 256).ToString();
+        return data;
+    }
 }
