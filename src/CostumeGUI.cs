@@ -1,5 +1,115 @@
+using System.Collections.Generic;
 using UnityEngine;
 
+/// <summary>
+/// The costume room: the creature's model in the costume shown, with the creature's and the
+/// costume's names, and the costumes on offer for that creature; picking one shows the model in it.
+/// </summary>
 public class CostumeGUI : WindowGUI
 {
+#pragma warning disable 649
+	[SerializeField] private Transform uiModelParent;
+	[SerializeField] private UILabel uiCreatureNameLabel;
+	[SerializeField] private UILabel uiCostumeNameLabel;
+	[SerializeField] private UITable uiCostumeTable;
+	[SerializeField] private GameObject uiCloseButton;
+#pragma warning restore 649
+
+	private GameObject model;
+	private CreatureData curCreatureData;
+	private bool isModelAnimation;
+	private bool isModelShowEffect;
+	private readonly List<CostumeData> costumes = new List<CostumeData>();
+	private readonly List<PortraitIconAsConstume> costumeIcons = new List<PortraitIconAsConstume>();
+
+	protected override void Awake()
+	{
+		base.Awake();
+		UIEventListener.Get(uiCloseButton).onClick += OnCloseButton;
+	}
+
+	/// <summary>
+	/// Shows the creature in the costume (null: its own look); the model is made with the given
+	/// animation and effect settings.
+	/// </summary>
+	public void SetCreatureCostume(CreatureData creatureData, CostumeData costumeData, bool isAnimation, bool isShowEffect)
+	{
+		isModelAnimation = isAnimation;
+		isModelShowEffect = isShowEffect;
+		if (curCreatureData != creatureData)
+		{
+			curCreatureData = creatureData;
+			UpdateCostumeList();
+		}
+		ShowCostume(costumeData);
+	}
+
+	private void ShowCostume(CostumeData costumeData)
+	{
+		if (model != null)
+			Destroy(model);
+
+		model = ResourceManager.CreateCreaturePrefabInLobby(curCreatureData.creatureId, isModelAnimation, isModelShowEffect, null, costumeData);
+		if (model != null)
+		{
+			model.transform.parent = uiModelParent;
+			model.transform.localPosition = Vector3.zero;
+			model.transform.localRotation = Quaternion.identity;
+		}
+
+		uiCreatureNameLabel.text = curCreatureData.name;
+		uiCostumeNameLabel.text = costumeData == null ? string.Empty : costumeData.costumeName;
+	}
+
+	private void UpdateCostumeList()
+	{
+		costumes.Clear();
+		foreach (CostumeShowData showData in InventoryCostumeManager.instance.costumeShowList)
+		{
+			if (showData.creatureData == null || showData.creatureData.creatureId != curCreatureData.creatureId)
+				continue;
+			foreach (CostumeShowElementData element in showData.CostumeShowElementDataList)
+				costumes.Add(element.costumeData);
+		}
+
+		WidgetGUIPrefabs widgets = GUIManager.instance.GetWindow(WindowType.WidgetGUIPrefabs) as WidgetGUIPrefabs;
+		for (int i = costumeIcons.Count; i < costumes.Count; i++)
+		{
+			PortraitIconAsConstume icon = Instantiate(widgets.constumeIconPrefab) as PortraitIconAsConstume;
+			UtilFunc.SetTransform(icon.gameObject, uiCostumeTable.transform, widgets.constumeIconPrefab.transform);
+			icon.portraitIndex = i;
+			icon.OnSelectPortraitEvent += OnSelectCostume;
+			costumeIcons.Add(icon);
+		}
+		for (int i = 0; i < costumeIcons.Count; i++)
+		{
+			bool isShow = i < costumes.Count;
+			costumeIcons[i].gameObject.SetActive(isShow);
+			if (isShow)
+				costumeIcons[i].UpdateDisplay(costumes[i]);
+		}
+		uiCostumeTable.Reposition();
+	}
+
+	private void OnSelectCostume(PortraitIconBase item)
+	{
+		if (item.portraitIndex < 0 || item.portraitIndex >= costumes.Count)
+			return;
+
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		ShowCostume(costumes[item.portraitIndex]);
+	}
+
+	private void OnCloseButton(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
+		CloseWindow();
+	}
+
+	public override bool CloseWindow()
+	{
+		if (model != null)
+			Destroy(model);
+		return base.CloseWindow();
+	}
 }
