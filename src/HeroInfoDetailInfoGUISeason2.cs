@@ -17,6 +17,15 @@ public class HeroInfoDetailInfoGUISeason2 : WindowGUI
 	[SerializeField]
 	private UIButton uiSkillUpButton;
 
+	[SerializeField]
+	private HeroInfoPotentialUPGUI _uiMenuPotentailUP;
+
+	/// The potential page of the hero shown.
+	public HeroInfoPotentialUPGUI uiMenuPotentailUP
+	{
+		get { return _uiMenuPotentailUP; }
+	}
+
 	/// <summary>
 	/// Registers the button of the tutorial phase; a hidden button is not registered.
 	/// </summary>

@@ -53,6 +53,7 @@ public class HeroInfoMenuGUISeason2 : WindowGUI
 			uiPortrait.UpdateDisplayAtNameGroup(data);
 		uiNameLabel.text = creature.name;
 		uiLevelLabel.text = creature.level.ToString();
+		_uiMenuDetailInfo.uiMenuPotentailUP.SetCreature(creature);
 		OpenMenu(type);
 	}
 
