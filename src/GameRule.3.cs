@@ -344,20 +344,19 @@ public partial class GameRule : MonoBehaviour
 	/// </summary>
 	public static GameStageType GetGameStageTypeFromRegionId(int regionId)
 	{
-		// The fixed region ids: tutorial 0x100, guild raid 0x400, dimension break 0x500, PvP 0x900.
-		if(regionId == 0x00000100)
+		if(regionId == (int)RegionType.Tutorial)
 			return GameStageType.Tutorial;
 
 		if(IsChallangeIsland(regionId))
 			return GameStageType.ChallengeIsland;
 
-		if(regionId == 0x00000900)
+		if(regionId == (int)RegionType.PVP)
 			return GameStageType.PVP;
 
-		if(regionId == 0x00000500)
+		if(regionId == (int)RegionType.DimensionBreak)
 			return GameStageType.DimensionBreak;
 
-		if(regionId == 0x00000400)
+		if(regionId == (int)RegionType.GuildRaidDungeon)
 			return GameStageType.GuildRaidDungeon;
 
 		if(IsPopupDungeonListRegiond(regionId))
@@ -381,7 +380,7 @@ public partial class GameRule : MonoBehaviour
 		if(IsWorldBossDungeon(regionId))
 			return GameStageType.WorldBoss;
 		
-		if(instance.IsTicketDungeon(regionId))
+		if(regionId == (int)RegionType.Ticket)
 			return GameStageType.TicketDungeon;
 
 		if(instance.IsTOGEventRegion(regionId))
@@ -522,10 +521,8 @@ public partial class GameRule : MonoBehaviour
 
 	public bool IsTOGEventRegion(int regionID)
 	{
-		// The normal and hard event tower regions, 0x498 and 0x499 (their dungeon ids are
-		// 0x498xxx and 0x499xxx).
-		if(regionID == 0x00000498 ||
-		   regionID == 0x00000499)
+		if(regionID == (int)RegionType.TOGEventNormal ||
+		   regionID == (int)RegionType.TOGEventHard)
 		{
 			return true;
 		}
@@ -580,7 +577,7 @@ public partial class GameRule : MonoBehaviour
 		return curRegionType == RegionType.InfinityDungeon ||
 						curRegionType == RegionType.NightmareDungeon ||
 				GameRule.instance.IsTOGEventRegion(currentDungeonData.regionId) &&
-						currentDungeonData.dgType == (byte)DungeonType.TOGTestRoom;
+						(DungeonType)currentDungeonData.dgType == DungeonType.TOGEvent80;
 	}
 
 	public static bool IsClearOnceDungeon(DungeonData dungeonData)
@@ -593,7 +590,7 @@ public partial class GameRule : MonoBehaviour
 	public static bool IsTogTestRoom(DungeonData dungeonData)
 	{
 		return instance.IsTOGEventRegion(dungeonData.regionId) &&
-			   dungeonData.dgType == (byte)DungeonType.TOGTestRoom;
+			   (DungeonType)dungeonData.dgType == DungeonType.TOGEvent80;
 	}
 
 	public static bool IsTogTestRoomByDungeonID(int dungeonID)
@@ -1192,5 +1189,216 @@ public partial class GameRule : MonoBehaviour
 		}
 		
 		return dungeonData.dgName;
+	}
+
+	/// <summary>
+	/// The common end of a second start answer (defense, riddle and event tower dungeons), after
+	/// its handler has taken stamina and achievements: the lord gauge starts at 15, the dungeon's
+	/// reward preview is kept, and the battle gets ready.
+	/// </summary>
+	public static void StartGame2nd(Result_START_GAME_2ND result)
+	{
+		LordUserManager.instance.lordData.SetLordGauge(15);
+		LordUserManager.instance.dungeonClientReward.DungeonStart(result.game_reward, result.is_win_box);
+		GUIManager.instance.dungeonGUIManager.OnStartGameCompleted();
+	}
+
+	/// <summary>
+	/// Guild raid dungeons lie in region 0x400. The id comes in its hex digits read as decimal
+	/// (0x400080 as 400080), as the popup table keeps it.
+	/// </summary>
+	public bool IsGuildRaidDungeon(int dungeonIDDigits)
+	{
+		return dungeonIDDigits / 1000 == 400;
+	}
+
+	public bool IsCoocooRegion(int regionID)
+	{
+		return System.Array.IndexOf(GameDefs.CoocooRegionID, regionID) >= 0;
+	}
+
+	/// <summary>
+	/// The dungeon score grade of a guild raid grade: each three steps (b1..b3, a1..a3, s1..s3,
+	/// ss1..ss3) make one grade.
+	/// </summary>
+	public ScoreGradeType GetScoreGradeAsGuildRaidScoreGrade(GuildRaidScoreGradeType gradeType)
+	{
+		switch ((int)gradeType / 3)
+		{
+		case 0:
+			return (gradeType == GuildRaidScoreGradeType.None) ? ScoreGradeType.None : ScoreGradeType.B;
+		case 1:
+			return ScoreGradeType.A;
+		case 2:
+			return ScoreGradeType.S;
+		case 3:
+			return ScoreGradeType.SS;
+		}
+		return ScoreGradeType.None;
+	}
+
+	/// <summary>
+	/// How far a score fills the bar of its guild raid grade (0..1).
+	/// </summary>
+	public float GetGuildRaidGradeOfFillmount(GuildRaidScoreGradeType gradeType, int score)
+	{
+		int min;
+		int max;
+		GuildRaidRewardManager.instance.GetScoreMinMaxInGrade(gradeType, out min, out max);
+		if (max <= min)
+		{
+			return (gradeType == GuildRaidScoreGradeType.None) ? 0f : 1f;
+		}
+		return Mathf.Clamp01((float)(score - min) / (max - min));
+	}
+
+	/// <summary>
+	/// Each tab of the guild raid reward window lists the rewards of its own type.
+	/// </summary>
+	public bool IsRightGuildRaidRewardTabAndRewardType(GuildRaidRewardTabType tabType, GuildRaidRewardType rewardType)
+	{
+		return (int)tabType == (int)rewardType;
+	}
+
+	/// <summary>
+	/// Whether a creature can still take exp from composing: it exists and is below the level cap
+	/// of its rebirth. reason gets the message when needDisableMessage.
+	/// </summary>
+	public static bool CanCreatureComposeEXP(long instanceId, bool needDisableMessage, out string reason)
+	{
+		reason = string.Empty;
+
+		InventoryCreatureData inventoryCreature = InventoryCreatureManager.instance.GetItem(instanceId);
+		if(inventoryCreature == null)
+		{
+			if(needDisableMessage)
+			{
+				reason = StringTableManager.GetString(ErrorCodes.ERROR_NOT_FOUND_CREATURE_CODE);
+			}
+			return false;
+		}
+
+		if(inventoryCreature.level >= GetMaxLevelAsRebirth(inventoryCreature.rebirthCount, inventoryCreature))
+		{
+			if(needDisableMessage)
+			{
+				reason = StringTableManager.GetString(ClientMessage.MaxLevel);
+			}
+			return false;
+		}
+
+		return true;
+	}
+
+	/// <summary>
+	/// Tells the creature's skills and friendship steps that a grade or level rise opened (the
+	/// learn-skill table at the old against the new grade and level).
+	/// </summary>
+	public static void NotifyOpenSkill(long instanceId, int pastGrade, int pastLevel, int grade, int level)
+	{
+		LearnSkillTable before = LearnSkillTableManager.instance.GetLearnSkillTable(pastGrade, pastLevel);
+		LearnSkillTable after = LearnSkillTableManager.instance.GetLearnSkillTable(grade, level);
+		if(after == null)
+		{
+			return;
+		}
+
+		bool[] wasOpen = (before != null)
+			? new bool[] { before.skill1, before.skill2, before.skill3, before.skill4, before.loveC2, before.loveC3 }
+			: new bool[6];
+		bool[] isOpen = { after.skill1, after.skill2, after.skill3, after.skill4, after.loveC2, after.loveC3 };
+		CreatureInventoryEventType[] events = {
+			CreatureInventoryEventType.OpenSecondSkill, CreatureInventoryEventType.OpenThirdSkill,
+			CreatureInventoryEventType.OpenPassiveSkill, CreatureInventoryEventType.OpenAwakeningSkill,
+			CreatureInventoryEventType.OpenLoveC2, CreatureInventoryEventType.OpenLoveC3 };
+
+		for(int i = 0; i < events.Length; i++)
+		{
+			if(isOpen[i] && !wasOpen[i])
+			{
+				EventGenerator.instance.UpdateInventoryCreature(events[i], instanceId, true);
+			}
+		}
+	}
+
+	/// <summary>
+	/// The id of the lowest grade of a creature that the creature table has.
+	/// </summary>
+	public int GetOriginalCreatureBaseTableID(int creatureID)
+	{
+		for(int grade = 0; grade <= 0xF; grade++)
+		{
+			int id = GetCreatureID(creatureID, grade);
+			if(CreatureDataManager.GetData(id) != null)
+			{
+				return id;
+			}
+		}
+		return creatureID;
+	}
+
+	/// <summary>
+	/// A creature made from another lord's data (a friend's mercenary, a saved tag partner): the
+	/// creature with its worn equipment, runes, costume and soul gear and the costumes and soul gear
+	/// it owns, none of it put into the user's inventories.
+	/// </summary>
+	public InventoryCreatureData CreateDummyInventoryCreature(CreatureInfo creatureInfo, LordType lordType,
+		CostumeInfo_forFriend costume, List<CostumeInfo_forFriend> retentionCostumes, List<EquipmentInfo_forFriend> equipments,
+		List<SoulGearInfo> soulGears, List<SoulGearInfo> retentionSoulGears, List<RuneInfo_forFriend> runes)
+	{
+		InventoryCreatureData creature = new InventoryCreatureData(creatureInfo, lordType);
+		if(equipments != null)
+		{
+			foreach(EquipmentInfo_forFriend equipment in equipments)
+			{
+				creature.SetEquipmentWithoutInventory(new InventoryEquipmentData(equipment));
+			}
+		}
+		if(runes != null)
+		{
+			foreach(RuneInfo_forFriend rune in runes)
+			{
+				creature.SetRuneWithoutInventory(new InventoryRuneData(rune));
+			}
+		}
+		if(retentionCostumes != null)
+		{
+			foreach(CostumeInfo_forFriend retention in retentionCostumes)
+			{
+				creature.AddRetentionCostumes(new InventoryCostumeData(retention));
+			}
+		}
+		if(costume != null)
+		{
+			creature.SetCostome(new InventoryCostumeData(costume), true);
+		}
+		if(retentionSoulGears != null)
+		{
+			foreach(SoulGearInfo retention in retentionSoulGears)
+			{
+				creature.AddRetentionSoulGear(new InventorySoulGearData(retention, false));
+			}
+		}
+		if(soulGears != null)
+		{
+			foreach(SoulGearInfo soulGear in soulGears)
+			{
+				creature.SetSoulGear(new InventorySoulGearData(soulGear, false), true);
+			}
+		}
+		creature.UpdateDynamicData();
+		return creature;
+	}
+
+	/// <summary>
+	/// A resurrection bought with cash is spent at once: the fallen party of the running battle
+	/// comes back.
+	/// </summary>
+	public void ResurrectionWithCash()
+	{
+		if(GameStage.instance != null)
+		{
+			GameStage.instance.ResurrectPlayers();
+		}
 	}
 }

@@ -85,7 +85,10 @@ public partial class GameStage : MonoBehaviour {
 	public bool isStartGame;
 	public bool isClearMission;
 	public bool isEndGameEventActive;
-	public byte currentTurnNo;
+	/// <summary>
+	/// The round, from 0; 255 until the battle starts.
+	/// </summary>
+	public byte currentTurnNo = Global.InvalidValueU8;
 	public int maxTurnNo;
 	public GameCampType winCampType = GameCampType.Invalid;
 	public string loseReason = string.Empty;

@@ -110,10 +110,47 @@ public partial class NetworkManager : MonoBehaviour
             return;
         }
 
+        // As the buff event list: a newer table replaces the saved one, otherwise the saved one is
+        // current; then the running coin event's texts are taken from it.
+        EventManager eventManager = EventManager.instance;
         if (r.is_update)
         {
-            EventCoinManager.instance.UpdateEventTable(r.event_coin_time_idx, r.system_event_coin_event, r.system_event_coin_reward, r.system_event_coin_equip_success_prob);
+            eventManager.EventCoinClear();
+            if (r.system_event_coin_event != null)
+            {
+                foreach (SystemEventCoinEventTable row in r.system_event_coin_event)
+                {
+                    EventCoinEventInfo info = new EventCoinEventInfo();
+                    info.AddEventCoinEventInfo(row);
+                    eventManager.AddEventInfo(info);
+                }
+            }
+            if (r.system_event_coin_reward != null)
+            {
+                foreach (SystemEventCoinRewardTable row in r.system_event_coin_reward)
+                {
+                    EventCoinRewardInfo info = new EventCoinRewardInfo();
+                    info.AddEventCoinRewardInfo(row);
+                    eventManager.AddEventRewardInfo(info);
+                }
+            }
+            if (r.system_event_coin_equip_success_prob != null)
+            {
+                foreach (SystemEventCoinEquipSuccessProb row in r.system_event_coin_equip_success_prob)
+                {
+                    EventCoinEquipSuccessInfo info = new EventCoinEquipSuccessInfo();
+                    info.AddEventCoinEquipSuccessInfo(row);
+                    eventManager.AddEventEquipSuccessInfo(info);
+                }
+            }
+            eventManager.eventCoinEventTableIdx = r.event_coin_time_idx;
+            eventManager.SaveEventCoinDataCache();
         }
+        else
+        {
+            eventManager.LoadEventCoinDataCache();
+        }
+        eventManager.SetCurrentEventCoin();
         networkContentHelper.ProcessLogin();
     }
 
@@ -187,7 +224,7 @@ public partial class NetworkManager : MonoBehaviour
     private void OnGetClearGuideQuest(string postString, string responseString)
     {
         Packet_GET_CLEAR_LOBBY_QUEST p = UtilFunc.JsonDeserialize<Packet_GET_CLEAR_LOBBY_QUEST>(postString);
-        ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+        Result_GET_CLEAR_LOBBY_QUST r = ParseRecievePacket<Result_GET_CLEAR_LOBBY_QUST>(p, responseString);
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
@@ -195,7 +232,7 @@ public partial class NetworkManager : MonoBehaviour
             return;
         }
 
-        GuideQuestManager.instance.UpdateFromResponse(responseString);
+        GuideQuestManager.instance.SetQuestList(r.lobby_quest_list);
         networkContentHelper.ProcessLogin();
     }
     public bool SendDefenseStartGame(int dungeonId, bool req_recommend_friend)
@@ -708,10 +745,7 @@ public partial class NetworkManager : MonoBehaviour
             return;
         }
 
-        if (r.is_update)
-        {
-            RecommendEquipmentManager.instance.SaveDataCache(r.system_recommend_equipments, r.local_time);
-        }
+        // Nothing in the game reads the recommended equipment, so the answer is only acknowledged.
         networkContentHelper.ProcessLogin();
     }
 
@@ -1055,10 +1089,26 @@ public partial class NetworkManager : MonoBehaviour
     private void OnGetAttendanceMissionList(string postString, string responseString)
     {
         Packet_REQ_ACHIEVE_EVENT_LIST p = UtilFunc.JsonDeserialize<Packet_REQ_ACHIEVE_EVENT_LIST>(postString);
-        ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+        Result_REQ_ACHIEVE_EVENT_LIST r = ParseRecievePacket<Result_REQ_ACHIEVE_EVENT_LIST>(p, responseString);
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+        }
+        else
+        {
+            if (r.reward_info != null)
+            {
+                AchievementEventManager.instance.UpdateAchievementEventRewardInfo(r.reward_info);
+            }
+            if (r.activate_event_achieve != null)
+            {
+                AchievementEventManager.instance.UpdateAchievementEventList(r.activate_event_achieve, false, true);
+            }
+            // Outside the login the list was asked for the mission popup: the player sees it now.
+            if (GameApp.instance.gameSceneType != GameSceneType.Login)
+            {
+                AchievementEventManager.instance.SetAchievementsIdentified();
+            }
         }
         networkContentHelper.ProcessLogin();
     }
@@ -1075,10 +1125,16 @@ public partial class NetworkManager : MonoBehaviour
     private void OnGetAttendanceMissionReward(string postString, string responseString)
     {
         Packet_REQ_ACHIEVE_EVENT_REWARD p = UtilFunc.JsonDeserialize<Packet_REQ_ACHIEVE_EVENT_REWARD>(postString);
-        ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+        Result_REQ_ACHIEVE_EVENT_REWARD r = ParseRecievePacket<Result_REQ_ACHIEVE_EVENT_REWARD>(p, responseString);
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+        ApplyLordInfo(r.lord_info);
+        if (r.activate_event_achieve != null)
+        {
+            AchievementEventManager.instance.UpdateAchievementEventList(r.activate_event_achieve, false, true);
         }
     }
 
@@ -1094,10 +1150,16 @@ public partial class NetworkManager : MonoBehaviour
     private void OnGetAttendanceMissionRewardFinal(string postString, string responseString)
     {
         Packet_REQ_ACHIEVE_EVENT_REWARD_FINAL p = UtilFunc.JsonDeserialize<Packet_REQ_ACHIEVE_EVENT_REWARD_FINAL>(postString);
-        ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+        Result_REQ_ACHIEVE_EVENT_REWARD_FINAL r = ParseRecievePacket<Result_REQ_ACHIEVE_EVENT_REWARD_FINAL>(p, responseString);
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+        ApplyLordInfo(r.lord_info);
+        if (r.reward_info != null)
+        {
+            AchievementEventManager.instance.SetAchievementEventRewardInfo(r.reward_info);
         }
     }
 
@@ -1113,10 +1175,15 @@ public partial class NetworkManager : MonoBehaviour
     private void OnAttendanceMissionSetChoice(string postString, string responseString)
     {
         Packet_REQ_ACHIEVE_EVENT_SET_CHOICE p = UtilFunc.JsonDeserialize<Packet_REQ_ACHIEVE_EVENT_SET_CHOICE>(postString);
-        ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+        Result_REQ_ACHIEVE_EVENT_SET_CHOICE r = ParseRecievePacket<Result_REQ_ACHIEVE_EVENT_SET_CHOICE>(p, responseString);
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+        if (r.reward_info != null)
+        {
+            AchievementEventManager.instance.SetAchievementEventRewardInfo(r.reward_info);
         }
     }
 
@@ -1131,10 +1198,15 @@ public partial class NetworkManager : MonoBehaviour
     private void OnAttendanceMissionGetChoice(string postString, string responseString)
     {
         Packet_REQ_ACHIEVE_EVENT_GET_CHOICE p = UtilFunc.JsonDeserialize<Packet_REQ_ACHIEVE_EVENT_GET_CHOICE>(postString);
-        ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+        Result_REQ_ACHIEVE_EVENT_GET_CHOICE r = ParseRecievePacket<Result_REQ_ACHIEVE_EVENT_GET_CHOICE>(p, responseString);
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            return;
+        }
+        if (r.reward_info != null)
+        {
+            AchievementEventManager.instance.SetAchievementEventRewardInfo(r.reward_info);
         }
     }
 

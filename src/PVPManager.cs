@@ -327,6 +327,14 @@ public class PVPManager
 			return;
 		}
 
+		_oppPVPTeam.SetData(MakeOppTeamData(rawOppPVPTeamInfo));
+	}
+
+	/// <summary>
+	/// The opponent team's data from a matched lord; each creature gets a fresh local instance id.
+	/// </summary>
+	public static PVPMonsterManager.Data MakeOppTeamData(MatchingLordInfo rawOppPVPTeamInfo)
+	{
 		PVPMonsterManager.Data oppPVPTeamData = new PVPMonsterManager.Data();
 		oppPVPTeamData.userId = rawOppPVPTeamInfo.opp_lord_idx;
 		oppPVPTeamData.nickName = rawOppPVPTeamInfo.nick_name;
@@ -352,7 +360,7 @@ public class PVPManager
 		oppPVPTeamData.retentionSoulGears = rawOppPVPTeamInfo.all_soulgears;
 		oppPVPTeamData.grade = DataFunc.ConvertHexU32(rawOppPVPTeamInfo.grade_code);
 
-		_oppPVPTeam.SetData(oppPVPTeamData);
+		return oppPVPTeamData;
 	}
 
 	public void SetOppPVPTeam(PVPMonsterManager pvpMonsterManager)
@@ -642,6 +650,27 @@ public class PVPManager
 		rewardInfoData.grade = DataFunc.ConvertHexU32(rawMyRewardInfo.grade_code);
 
 		_seasonRewardInfo.SetData(rewardInfoData);
+	}
+
+	/// <summary>
+	/// The server's answer to a ranked start, entered as the friendly start enters: the dungeon its
+	/// hex code names, its key and replay flag, and for a revenge the opponent it sends (a matched
+	/// opponent was set before the request).
+	/// </summary>
+	public void StartGame(int dungeonKey, string dgCode, bool replay, MatchingLordInfo revengeLordInfo)
+	{
+		GUIManager.instance.CloseWindow(WindowType.InputBreaker);
+
+		DungeonManager.instance.SetCurrentDungeon(DataFunc.ConvertHexU32(dgCode));
+		LordUserManager.instance.lordUser.dungeonKey = dungeonKey;
+		LordUserManager.instance.lordUser.replay = replay;
+		SetOppPVPTeam(revengeLordInfo);
+
+		LordUserManager.instance.dungeonClientReward.DungeonStart(null);
+		BattleManager.instance.tagManager.ClearFriendInfoForMercenary();
+		GameApp.instance.SetGameSceneType(GameSceneType.Dungeon);
+
+		OnStartGameCompleted();
 	}
 
 	public void OnStartGameCompleted()
