@@ -8,12 +8,13 @@ using System.Collections.Generic;
 public class GuildSkillEffect
 {
 	/// <summary>
-	/// The effects the battle's buff icons tell apart.
+	/// The effects the battle's buff icons and the move range tell apart.
 	/// </summary>
 	public enum EffectId
 	{
 		DamageResistFromBoss,
 		HpHealFortime,
+		MoveDown,
 	}
 
 	public GuildSkillEffect(byte effectTarget, GuildSkillData data, GuildSkillInfo dataInfo)
