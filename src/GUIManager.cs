@@ -286,10 +286,19 @@ public class GUIManager : MonoBehaviour
 
 	#region Visit
 
+	/// <summary>
+	/// While a visit lasts the heroes and the team (the PvP team for a PvP visit) read the visited
+	/// lord's visit caches; VisitMode.None brings back the player's own.
+	/// </summary>
 	public void SetVisitMode(VisitMode mode, long lordID = -1)
 	{
 		visitMode = mode;
 		visitingLordID = lordID;
+		bool isVisit = mode != VisitMode.None;
+		bool isPvpVisit = mode == VisitMode.PVP || mode == VisitMode.PVPResult;
+		InventoryCreatureManager.instance.SetVisitMode(isVisit, lordID);
+		AttackTeamManager.instance.SetVisitMode(isVisit && !isPvpVisit, lordID);
+		PVPManager.instance.visiteePVPTeam.SetVisitMode(isPvpVisit, lordID);
 	}
 
 	#endregion

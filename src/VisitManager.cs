@@ -53,6 +53,81 @@ public class VisitManager
 		reserveVisitorGuild.Add(lordidx, visitorInfo);
 	}
 	
+	/// <summary>
+	/// Takes the visit reply the reserved visit asked for: the visited lord's heroes, each with its
+	/// max level and its worn equipment, runes, costume and soul gears (the items name their hero by
+	/// creature code, the soul gears by hero id), go into the heroes' visit cache, its attack teams
+	/// (flat, team by team) into the team's visit cache (the PvP team for a PvP visit), and the
+	/// visit goes on as one with cached data does. The lord's masteries are not kept: a friend's
+	/// heroes are shown without lord bonuses.
+	/// </summary>
+	public void SetVisitData(LordInfo lordInfo, List<CreatureInfo> creatures, List<CreatrureLevelMaxInfo> creatureLevelMaxList,
+		List<EquipmentInfo_forFriend> equipments, List<RuneInfo_forFriend> runes, string[] attackTeams, List<MasteryInfo> lordMastery,
+		List<CostumeInfo_forFriend> costumes, List<CostumeInfo_forFriend> allCostumes, List<SoulGearInfo> soulgears, List<SoulGearInfo> allSoulgears)
+	{
+		long lordId = lordInfo.lord_idx;
+		VisitMode visitmode = GUIManager.instance.visitReserveMode;
+		GUIManager.instance.visitReserveMode = VisitMode.None;
+
+		// A lord seen before in another kind of visit keeps no old heroes.
+		InventoryCreatureManager.instance.ClearVisitCache(lordId);
+		GUIManager.instance.SetVisitMode(visitmode, lordId);
+
+		if (creatures != null)
+		{
+			foreach (CreatureInfo info in creatures)
+			{
+				InventoryCreatureData creature = GameRule.instance.CreateDummyInventoryCreature(info, LordType.Friend,
+					Find(costumes, delegate(CostumeInfo_forFriend e) { return IsSameCreature(info, e.crs_code); }),
+					FindAll(allCostumes, delegate(CostumeInfo_forFriend e) { return IsSameCreature(info, e.crs_code); }),
+					FindAll(equipments, delegate(EquipmentInfo_forFriend e) { return IsSameCreature(info, e.crs_code); }),
+					FindAll(soulgears, delegate(SoulGearInfo e) { return e.crs_idx == info.crs_idx; }),
+					FindAll(allSoulgears, delegate(SoulGearInfo e) { return e.crs_idx == info.crs_idx; }),
+					FindAll(runes, delegate(RuneInfo_forFriend e) { return IsSameCreature(info, e.crs_code); }));
+				CreatrureLevelMaxInfo levelMax = Find(creatureLevelMaxList, delegate(CreatrureLevelMaxInfo e) { return e.crs_idx == info.crs_idx; });
+				if (levelMax != null)
+				{
+					creature.SetMaxLevel(levelMax.level_max);
+				}
+				InventoryCreatureManager.instance.AddOwnedCreature(creature);
+			}
+		}
+
+		TeamManager team = (visitmode == VisitMode.PVP || visitmode == VisitMode.PVPResult) ? (TeamManager)PVPManager.instance.visiteePVPTeam : AttackTeamManager.instance;
+		if (attackTeams != null)
+		{
+			for (int i = 0; i < attackTeams.Length; i++)
+			{
+				long instanceId;
+				if (long.TryParse(attackTeams[i], out instanceId))
+				{
+					team.SetMember(i / team.maxTeamMemberCount, i % team.maxTeamMemberCount, instanceId);
+				}
+			}
+		}
+
+		SetVisitMode(lordId);
+		if (visitmode != VisitMode.VisitGuildMember)
+		{
+			EventGenerator.instance.UpdateGuildLobbyClose();
+		}
+	}
+
+	private static bool IsSameCreature(CreatureInfo creature, string crsCode)
+	{
+		return GameRule.IsSameCreature(DataFunc.ConvertHexU32(creature.crs_code), DataFunc.ConvertHexU32(crsCode));
+	}
+
+	private static T Find<T>(List<T> list, System.Predicate<T> match) where T : class
+	{
+		return (list == null) ? null : list.Find(match);
+	}
+
+	private static List<T> FindAll<T>(List<T> list, System.Predicate<T> match)
+	{
+		return (list == null) ? null : list.FindAll(match);
+	}
+
 	//방문하고자 하는 유저의 정보를 조회, 세팅하고 게임 무대를 방문모드로 변경
 	private void SetVisitMode(long lordidx)
 	{
