@@ -1158,33 +1158,9 @@ public partial class NetworkManager : MonoBehaviour
 			return;
 		}
 
-		ApplyLordInfo(r.lord_info);
-		if (r.creature_info != null)
-		{
-			InventoryCreatureManager.instance.UpdateItem(r.creature_info.crs_idx, r.creature_info);
-			EventGenerator.instance.UpdateInventoryCreature(CreatureInventoryEventType.ExpeditionReward, r.creature_info.crs_idx, true);
-		}
-		if (r.event_coin_info != null)
-		{
-			LordUserManager.instance.lordUser.SetEventCoin(r.event_coin_info.ecoin_code, r.event_coin_info.ecoin_count);
-			EventGenerator.instance.UpdateLordInfo(LordFlag.EventCoin);
-		}
-		if (r.gene != null)
-		{
-			GeneDataManager.instance.UpdateGene(r.gene);
-		}
-		if (r.gene_creature != null)
-		{
-			InventoryCreatureData creatureData = new InventoryCreatureData(r.gene_creature, LordType.NONE);
-			InventoryCreatureManager.instance.AddItem(creatureData);
-			RewardPopupManager.instance.AddRewardHero(creatureData, RecruitType.DNA);
-			RewardPopupManager.instance.PlayReward();
-		}
-		if (r.item != null)
-		{
-			InventoryItemManager.instance.UpdateItem(r.item);
-			EventGenerator.instance.UpdateExpeditionEvent(ExpeditionEvent.DiscoverArtifact, r.ex_slot);
-		}
+		ExpeditionManager.instance.expeditionServerReward.ProcessReward(ExpeditionManager.instance.GetExpeditionAtIndex(r.ex_slot), r.ex_slot,
+			r.event_coin_info != null ? r.event_coin_info.ecoin_code : 0, r.lord_info, r.creature_info,
+			r.event_coin_info != null ? r.event_coin_info.ecoin_count : 0, r.gene, r.gene_creature, r.item);
 		UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
 		ExpeditionManager.instance.FinishExpedition(r.ex_slot);
 		EventGenerator.instance.UpdateExpeditionEvent(ExpeditionEvent.Reward, r.ex_slot);
