@@ -9,6 +9,10 @@ public static class Program
 	// Frames run after the first scene loads, before the first typed line is read.
 	public const int StartFrames = 300;
 
+	// The stand-in of the game's server and chat server; its port is the GAME_SERVER_PORT setting
+	// (0 or unset: a free port).
+	public static GameServer.Server Server;
+
 	public static int Main(string[] args)
 	{
 		Start();
@@ -31,6 +35,23 @@ public static class Program
 		Engine.PlayerPrefsPath = Path.Combine(home, "persistent", "playerprefs.json");
 		Directory.CreateDirectory(Engine.PersistentDataPath);
 		Directory.CreateDirectory(Engine.TemporaryCachePath);
+
+		if (Server == null)
+		{
+			int port;
+			int.TryParse(Environment.GetEnvironmentVariable("GAME_SERVER_PORT"), out port);
+			Server = new GameServer.Server();
+			Server.Start(port);
+		}
+		// Every server address the game names points at the stand-in on this machine.
+		foreach (string url in new string[] { NetworkDefine.urlLiveGameServer, NetworkDefine.urlQAGameServer, NetworkDefine.urlDevGameServer,
+			NetworkDefine.urlDevGameServer2, NetworkDefine.urlDevGameServer3, NetworkDefine.urlDevGameServer4, NetworkDefine.urlPatchServer })
+			Engine.HostAddresses[new Uri(url).Host] = Server.Url;
+		NetworkDefine.urlGameServer = Server.Url;
+		NetworkDefine.urlShopServer = Server.Url;
+		NetworkDefine.urlExceptionServer = Server.Url;
+		NetworkDefine.urlPatchServer = Server.Url;
+		NetworkDefine.urlChatServer = Server.ChatUrl;
 
 		string scenes = Path.Combine(AppContext.BaseDirectory, "Scenes");
 		foreach (string file in Directory.GetFiles(scenes, "*.json"))

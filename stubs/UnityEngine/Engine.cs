@@ -27,6 +27,24 @@ namespace UnityEngine
         // Where Debug.Log* writes (the console unless the host sets another writer, e.g. TextWriter.Null).
         public static TextWriter LogOutput = Console.Out;
 
+        // The device's name lookup: a host name the game names, mapped to the address ("http://127.0.0.1:port")
+        // that requests for it reach. The host points the game's servers at the stand-ins on this machine.
+        public static readonly Dictionary<string, string> HostAddresses = new Dictionary<string, string>();
+
+        // The address a request for this URI reaches.
+        public static Uri Resolve(Uri uri)
+        {
+            string address;
+            if (uri.IsFile || !HostAddresses.TryGetValue(uri.Host, out address))
+                return uri;
+            Uri to = new Uri(address);
+            UriBuilder b = new UriBuilder(uri);
+            b.Scheme = to.Scheme;
+            b.Host = to.Host;
+            b.Port = to.Port;
+            return b.Uri;
+        }
+
         // What Application.OpenURL was asked to open, and whether Application.Quit was called.
         public static readonly List<string> OpenedUrls = new List<string>();
         public static bool QuitRequested;

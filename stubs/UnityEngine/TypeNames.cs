@@ -17,7 +17,11 @@ namespace UnityEngine
             List<Assembly> assemblies = new List<Assembly>(AppDomain.CurrentDomain.GetAssemblies());
             try
             {
-                assemblies.Insert(0, Assembly.Load("Game"));
+                // The game and the libraries it uses, loaded or not yet (as Unity has them all loaded).
+                Assembly game = Assembly.Load("Game");
+                assemblies.Insert(0, game);
+                foreach (AssemblyName r in game.GetReferencedAssemblies())
+                    assemblies.Add(Assembly.Load(r));
             }
             catch (System.IO.IOException)
             {

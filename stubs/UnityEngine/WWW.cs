@@ -87,7 +87,7 @@ namespace UnityEngine
         {
             try
             {
-                Uri uri = new Uri(address);
+                Uri uri = Engine.Resolve(new Uri(address));
                 if (uri.IsFile)
                     return File.ReadAllBytes(uri.LocalPath);
                 HttpRequestMessage message = new HttpRequestMessage(postData == null ? HttpMethod.Get : HttpMethod.Post, uri);

@@ -38,7 +38,7 @@ namespace BestHTTP.SocketIO
 		/// </summary>
 		public SocketManager(Uri uri, SocketOptions options)
 		{
-			UriBuilder builder = new UriBuilder(uri);
+			UriBuilder builder = new UriBuilder(UnityEngine.Engine.Resolve(uri));
 			builder.Scheme = uri.Scheme == Uri.UriSchemeHttps ? "wss" : "ws";
 			builder.Query = "EIO=3&transport=websocket";
 			webSocketUri = builder.Uri;
