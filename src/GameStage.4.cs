@@ -54,7 +54,7 @@ public partial class GameStage : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Builds what the map file does not hold: the camps, the main and challenge missions, the
+	/// Builds what the map file does not hold: the map's tile grid and path finder, the camps, the main and challenge missions, the
 	/// stage's game events and the battle windows. Progress is reported up to 1, after which the
 	/// loading screen wakes the stage (AwakeGameStage).
 	/// </summary>
@@ -64,6 +64,7 @@ public partial class GameStage : MonoBehaviour {
 		string subject = stageSubject.ToString();
 
 		stageType = GameRule.GetGameStageTypeFromRegionId(dungeon.regionId);
+		currentMap.GameMapInit();
 		turnController = new TurnController();
 		battleExitState = BattleReserveExitState.None;
 		currentTurnNo = Global.InvalidValueU8;

@@ -16,7 +16,7 @@
 //
 // A data asset (Resources "<path>.asset.json", or a bundle entry) is
 //   { "type": "SomeManager", "fields": { ...serialized fields by name, lists of row objects... } }
-// or { "type": "TextAsset", "text": "..." }; in a bundle, a reference string names another asset of it.
+// or { "type": "TextAsset", "text": "..." } (a binary one, like a .bytes file: "bytes": "<base64>"); in a bundle, a reference string names another asset of it.
 using System;
 using System.Collections.Generic;
 using System.Text;
@@ -39,7 +39,8 @@ namespace UnityEngine
             }
             if (typeName == "TextAsset")
             {
-                asset = new TextAsset(Encoding.UTF8.GetBytes((string)entry["text"] ?? ""));
+                string bytes = (string)entry["bytes"];
+                asset = new TextAsset(bytes != null ? Convert.FromBase64String(bytes) : Encoding.UTF8.GetBytes((string)entry["text"] ?? ""));
             }
             else
             {

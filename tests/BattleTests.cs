@@ -1,0 +1,103 @@
+using System;
+using System.IO;
+using System.Reflection;
+using System.Text;
+using UnityEngine;
+using Xunit;
+
+// Job 13: a battle as a dungeon entered from the lobby runs it, on a small map and members made for the test.
+public class BattleTests
+{
+	const string Dungeon = "Dungeon_T_01";
+
+	// A bundle as the game would have it after download (and decryption, for data tables), cached under its path.
+	static void HandBundle(string path, string json)
+	{
+		AssetBundle bundle = AssetBundle.CreateFromMemoryImmediate(Encoding.UTF8.GetBytes(json));
+		typeof(AssetBundleManager).GetMethod("RegisterAssetBundle", BindingFlags.Instance | BindingFlags.NonPublic)
+			.Invoke(AssetBundleManager.instance, new object[] { path, bundle });
+	}
+
+	static void HandTable(string table, string type, string rows)
+	{
+		HandBundle(ResourceManager.GetAssetBundlePath("/Resources/datatable_cn", table, false),
+			"{ \"" + table + "\": { \"type\": \"" + type + "\", \"fields\": { \"_data\": [" + rows + "] } } }");
+	}
+
+	static void HandPrefab(string directory, string name, string components)
+	{
+		HandBundle(ResourceManager.GetAssetBundlePath(directory, name, false),
+			"{ \"" + name + "\": { \"name\": \"" + name + "\", \"components\": [" + components + "] } }");
+	}
+
+	// The map file as the map editor writes it: floor 2 (the play floor) holds the walkable tiles of the rows given ('#' no tile).
+	static byte[] MapFile(params string[] rows)
+	{
+		MemoryStream ms = new MemoryStream();
+		BinaryWriter w = new BinaryWriter(ms);
+		w.Write(Dungeon);
+		w.Write(0f); w.Write(0f); w.Write(1f); w.Write(1f);
+		w.Write(rows[0].Length); w.Write(rows.Length); w.Write(3);
+		w.Write(1); w.Write(1); w.Write(1);
+		w.Write("Normal"); w.Write(""); w.Write(""); w.Write("");
+		w.Write(0f);
+		for (int y = 0; y < 3; y++)
+			for (int z = 0; z < rows.Length; z++)
+				for (int x = 0; x < rows[z].Length; x++)
+				{
+					bool has = y == 2 && rows[z][x] != '#';
+					w.Write(has);
+					if (!has)
+						continue;
+					w.Write(x * 100f); w.Write(z * -50f); w.Write(0f);
+					w.Write(x); w.Write(y); w.Write(z);
+					w.Write((byte)5); w.Write(true); w.Write(false); w.Write(false); w.Write(false); w.Write(false);
+					w.Write((byte)0);
+					w.Write(-1); w.Write(false); w.Write((byte)0);
+					w.Write(false);
+					w.Write(true); w.Write("TempRes"); w.Write(0f); w.Write(0f); w.Write(0f); w.Write(1f); w.Write(1f);
+					w.Write(1f); w.Write(1f); w.Write(1f); w.Write(1f);
+					w.Write(false);
+					w.Write(0);
+				}
+		return ms.ToArray();
+	}
+
+	static void HandDungeon(string[] rows)
+	{
+		UnityEngine.Engine.Reset();
+		ResourceManager.ClearLoadedAssetBundles();
+		HandTable("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 1, \"_regionId\": 1, \"_miNo\": 1, \"_mapPrefeb\": \"" + Dungeon + "\", \"_bgTheme\": \"\", \"_dungeonWeather\": \"\" }");
+		HandTable("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 1, \"_regionType\": 0 }");
+		HandTable("missiondata_cn", "MissionDataManager", "{ \"_missionId\": 1, \"_missionType\": \"kill\", \"_turnlimit\": 10 }");
+		HandPrefab("/Resources/Map/Background", "Background", "");
+		HandPrefab("/Resources/Map/Background", "Forground", "{ \"type\": \"MeshRenderer\" }");
+		HandPrefab(ResourceManager.PathOfTileComponentPrefabs[0] + "/", "TempRes", "{ \"type\": \"tk2dSprite\" }");
+		string subject = ((DungeonMissionType)1).ToString();
+		HandBundle(ResourceManager.GetAssetBundlePath(ResourceManager.GameDataResPath + GameStage.GetResRegionPath(Dungeon, true), Dungeon + "_" + subject),
+			"{ \"" + Dungeon + "\": { \"type\": \"TextAsset\", \"bytes\": \"" + Convert.ToBase64String(MapFile(rows)) + "\" } }");
+		DungeonManager.instance.SetCurrentDungeon(1);
+	}
+
+	[Fact]
+	public void DungeonStageLoadsItsMapCampsAndMission()
+	{
+		HandDungeon(new[] { ".....", ".###.", "....." });
+		DungeonMissionType subject = (DungeonMissionType)DungeonManager.instance.curMissionNo;
+		Assert.True(new LoadGameMap().LoadGameMapToReadBinary(Dungeon, subject, false, true));
+		float progress = 0;
+		GameStage.instance.OnLoadProgressEvent += p => progress = p;
+		GameStage.instance.LoadGameStage(subject, false);
+
+		Assert.Equal(1f, progress);
+		Assert.Equal(GameCampType.Player0, GameStage.instance.playerCamp.campType);
+		Assert.Equal(GameCampType.Opponent0, GameStage.instance.opponentCamp.campType);
+		Assert.IsType<MainMissionKill>(GameStage.instance.missionMgr.mainMission);
+
+		GameMap map = GameStage.currentMap;
+		Assert.Null(map.GetMapTileOnTheMap(2, 1, 2));
+		// Members walk the rows around the missing tiles: from the middle of the top row to the middle of the bottom one.
+		System.Collections.Generic.List<PathFinderNode> path = map.FindPath(map.GetMapTileOnTheMap(2, 0, 2), map.GetMapTileOnTheMap(2, 2, 2), true);
+		Assert.Equal(7, path.Count);
+	}
+}
