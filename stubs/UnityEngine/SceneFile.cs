@@ -10,9 +10,16 @@ namespace UnityEngine
     {
         public static void Load(string path)
         {
-            GameObject scene = (GameObject)Object.Instantiate(ViewFile.BuildView(JObject.Parse(File.ReadAllText(path))));
-            foreach (Transform root in scene.transform.children.ToArray())
-                root.SetParent(null);
+            // The scene's objects are all in place as roots before any of them gets Awake/OnEnable,
+            // as in Unity (so DontDestroyOnLoad in Awake keeps the object itself).
+            GameObject view = ViewFile.BuildView(JObject.Parse(File.ReadAllText(path)));
+            view.SetActive(false);
+            GameObject scene = (GameObject)Object.Instantiate(view);
+            Transform[] roots = scene.transform.children.ToArray();
+            foreach (Transform root in roots)
+                root.Detach();
+            foreach (Transform root in roots)
+                Engine.Sync(root.gameObject, true);
             Engine.DestroyNow(scene);
         }
     }

@@ -68,6 +68,13 @@ namespace UnityEngine
             newParent.children.Add(this);
         }
 
+        // Makes this object a root without keeping its world placement or running messages (scene loading).
+        internal void Detach()
+        {
+            Engine.RemoveRef(parentTransform.children, this);
+            parentTransform = null;
+        }
+
         static float Divide(float a, float b)
         {
             return b == 0f ? a : a / b;
