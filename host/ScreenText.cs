@@ -25,7 +25,7 @@ public static class ScreenText
 			Show(child, output, line != null ? depth + 1 : depth);
 	}
 
-	// What a person sees of an object: a window's name, a label's text, a button or an input.
+	// What a person sees of an object: a window's name, a label's text as printed, a button or an input.
 	static string Describe(GameObject go)
 	{
 		string text = "";
@@ -33,12 +33,12 @@ public static class ScreenText
 		{
 			if (IsWindow(c))
 				text += " [window " + c.GetType().Name + "]";
-			else if (c is UIButton || c is UIEventListener)
+			else if ((c is UIButton || c is UIEventListener) && !text.Contains(" [button]"))
 				text += " [button]";
 			else if (c is UIInput)
 				text += " [input] " + ((UIInput)c).value;
 			else if (c is UILabel && !string.IsNullOrEmpty(((UILabel)c).text))
-				text += " \"" + ((UILabel)c).text + "\"";
+				text += " \"" + NGUIText.StripSymbols(((UILabel)c).text) + "\"";
 		}
 		return text.Length == 0 ? null : text;
 	}

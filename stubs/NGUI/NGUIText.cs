@@ -70,7 +70,7 @@ public static class NGUIText
 	}
 
 	/// <summary>The text as printed: tags removed, escaped brackets back to one bracket.</summary>
-	internal static string StripSymbols(string text)
+	public static string StripSymbols(string text)
 	{
 		if (string.IsNullOrEmpty(text))
 		{
