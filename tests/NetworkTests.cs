@@ -1,0 +1,86 @@
+using System;
+using System.Reflection;
+using System.Text.Json.Nodes;
+using UnityEngine;
+using Xunit;
+
+// Jobs: a request goes out through the client's own Send method under the session key, the
+// server stand-in answers it and the client's handler applies the answer or reports its error.
+public class NetworkTests : IDisposable
+{
+	const int MaxFrames = 300;
+
+	readonly GameServer.Server server = new GameServer.Server();
+	readonly GameServer.Account lord;
+	readonly System.IO.StringWriter log = new System.IO.StringWriter();
+
+	// Logged in behind the key: the server opens the session through its own LOGIN handling, and
+	// the client gets what its OnLogin would set from that answer (lord, access code, session key).
+	public NetworkTests()
+	{
+		Engine.Reset();
+		Engine.LogOutput = log;
+		server.Start(0);
+		NetworkDefine.urlGameServer = server.Url;
+		NetworkDefine.urlChatServer = server.ChatUrl;
+		lord = server.Packets.Accounts.Create("site-lord", "Lord", server.Packets.NewAccount);
+
+		new GameObject("NetworkManager").AddComponent<NetworkManager>();
+		// As the title scene holds them: the UI camera, and the packet lock that turns its input off.
+		GameObject camera = new GameObject("Camera");
+		camera.transform.parent = new GameObject("UI Root").AddComponent<UIRoot>().transform;
+		camera.AddComponent<Camera>();
+		new GameObject("PacketLockManager").AddComponent<PacketLockManager>().uiCamera = camera.AddComponent<UICamera>();
+
+		const string loginCode = "client-login-code";
+		JsonNode login = JsonNode.Parse(server.Packets.Answer("{\"CMD\":\"LOGIN\",\"site_user_id\":\"site-lord\",\"login_code\":\"" + loginCode + "\"}"));
+		string serverCode = (string)login["server_code"];
+		SetStatic(typeof(SecureDataManager), "authKey", GameServer.SessionKey.Md5Hex(loginCode + serverCode).Substring(0, 32));
+		SetStatic(typeof(SecureDataManager), "authIV", GameServer.SessionKey.Md5Hex(serverCode + loginCode).Substring(0, 16));
+		SetYelshoiDefault(false);
+		NetworkManager.instance.SetAuth((long)login["lord_idx"], (string)login["access_code"]);
+		LordUserManager.instance.lordData.lordID = lord.LordIdx;
+	}
+
+	public void Dispose()
+	{
+		server.Dispose();
+		SetYelshoiDefault(true);
+		Engine.Reset();
+		Engine.LogOutput = Console.Out;
+	}
+
+	static void SetStatic(Type type, string name, object value)
+	{
+		type.GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, value);
+	}
+
+	// NetworkYelshoi (internal) encrypts under the session key once its default key is off.
+	static void SetYelshoiDefault(bool isDefault)
+	{
+		Type yelshoi = typeof(NetworkManager).Assembly.GetType("NetworkYelshoi");
+		object instance = yelshoi.GetProperty("instance").GetValue(null);
+		yelshoi.GetField("isUserDefaultYelshoi", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(instance, isDefault);
+	}
+
+	// Runs frames until the condition holds, at most MaxFrames.
+	void RunUntil(Func<bool> done)
+	{
+		for (int i = 0; i < MaxFrames && !done(); i++)
+			Engine.Frame();
+		Assert.True(done(), "no answer within " + MaxFrames + " frames; log:\n" + log);
+	}
+
+	[Fact]
+	public void MailListAnswerFillsTheMailBox()
+	{
+		GameServer.Mail mail = new GameServer.Mail { Kind = (int)MailKind.Mail, ItemType = 2, Value1 = "500", FromNick = "Operator" };
+		server.Packets.GiveMail(lord.LordIdx, mail);
+
+		Assert.True(NetworkManager.instance.SendGetMailList(MailKind.Mail, 0, 20));
+		RunUntil(() => MailManager.instance.GetMailBox(MailKind.Mail).GetMail(mail.Idx) != null);
+
+		MailInfo info = MailManager.instance.GetMailBox(MailKind.Mail).GetMail(mail.Idx);
+		Assert.Equal("500", info[0]);
+	}
+}
