@@ -25,12 +25,8 @@ public class NetworkTests : IDisposable
 		NetworkDefine.urlChatServer = server.ChatUrl;
 		lord = server.Packets.Accounts.Create("site-lord", "Lord", server.Packets.NewAccount);
 
-		new GameObject("NetworkManager").AddComponent<NetworkManager>();
-		// As the title scene holds them: the UI camera, and the packet lock that turns its input off.
-		GameObject camera = new GameObject("Camera");
-		camera.transform.parent = new GameObject("UI Root").AddComponent<UIRoot>().transform;
-		camera.AddComponent<Camera>();
-		new GameObject("PacketLockManager").AddComponent<PacketLockManager>().uiCamera = camera.AddComponent<UICamera>();
+		// The title scene holds the network manager, the packet lock, the UI the message box goes under.
+		SceneFile.Load(System.IO.Path.Combine(AppContext.BaseDirectory, "Scenes", "TitleScene.json"));
 
 		const string loginCode = "client-login-code";
 		JsonNode login = JsonNode.Parse(server.Packets.Answer("{\"CMD\":\"LOGIN\",\"site_user_id\":\"site-lord\",\"login_code\":\"" + loginCode + "\"}"));
@@ -46,6 +42,7 @@ public class NetworkTests : IDisposable
 	{
 		server.Dispose();
 		SetYelshoiDefault(true);
+		SetStatic(typeof(StringTableManager), "_instance", null);
 		Engine.Reset();
 		Engine.LogOutput = Console.Out;
 	}
@@ -82,5 +79,24 @@ public class NetworkTests : IDisposable
 
 		MailInfo info = MailManager.instance.GetMailBox(MailKind.Mail).GetMail(mail.Idx);
 		Assert.Equal("500", info[0]);
+	}
+
+	[Fact]
+	public void UnknownNickIsReportedInTheMessageBox()
+	{
+		// The string table as its data-table bundle gives it (the project ships no tables).
+		string path = ResourceManager.GetAssetBundlePath("/Resources/datatable_cn", "stringtable_cn", false);
+		AssetBundle bundle = AssetBundle.CreateFromMemoryImmediate(System.Text.Encoding.UTF8.GetBytes(
+			"{ \"stringtable_cn\": { \"type\": \"StringTableManager\", \"fields\": { \"_data\": [ { \"_id\": 28711, \"_text\": \"No lord of that name\" } ] } } }"));
+		typeof(AssetBundleManager).GetMethod("RegisterAssetBundle", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(AssetBundleManager.instance, new object[] { path, bundle });
+		ResourceManager.ClearLoadedAssetBundles();
+		SetStatic(typeof(StringTableManager), "_instance", null);
+
+		Assert.True(NetworkManager.instance.SendSearchFriend("Nobody"));
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+
+		UILabel desc = (UILabel)typeof(MessageBoxGUI).GetField("uiDesc", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(MessageBoxManager.instance.messageBox);
+		Assert.Equal("No lord of that name", desc.text);
+		Assert.False(PacketLockManager.instance.IsLock("REQ_SEARCH_FRIEND"));
 	}
 }
