@@ -8,7 +8,7 @@ using Xunit;
 // server stand-in answers it and the client's handler applies the answer or reports its error.
 public class NetworkTests : IDisposable
 {
-	const int MaxFrames = 300;
+	const int MaxFrames = 1000;
 
 	readonly GameServer.Server server = new GameServer.Server();
 	readonly GameServer.Account lord;
@@ -36,10 +36,19 @@ public class NetworkTests : IDisposable
 		SetYelshoiDefault(false);
 		NetworkManager.instance.SetAuth((long)login["lord_idx"], (string)login["access_code"]);
 		LordUserManager.instance.lordData.lordID = lord.LordIdx;
+
+		// The string table as its data-table bundle gives it (the project ships no tables).
+		string path = ResourceManager.GetAssetBundlePath("/Resources/datatable_cn", "stringtable_cn", false);
+		AssetBundle bundle = AssetBundle.CreateFromMemoryImmediate(System.Text.Encoding.UTF8.GetBytes("{ \"stringtable_cn\": { \"type\": \"StringTableManager\", \"fields\": { \"_data\": [ " +
+			"{ \"_id\": 28711, \"_text\": \"No lord of that name\" }, { \"_id\": 9221, \"_text\": \"Joined the newcomers' channel\" } ] } } }"));
+		typeof(AssetBundleManager).GetMethod("RegisterAssetBundle", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(AssetBundleManager.instance, new object[] { path, bundle });
+		ResourceManager.ClearLoadedAssetBundles();
+		SetStatic(typeof(StringTableManager), "_instance", null);
 	}
 
 	public void Dispose()
 	{
+		NetworkManager.instance.ChattingLogout();
 		server.Dispose();
 		SetYelshoiDefault(true);
 		SetStatic(typeof(StringTableManager), "_instance", null);
@@ -60,11 +69,14 @@ public class NetworkTests : IDisposable
 		yelshoi.GetField("isUserDefaultYelshoi", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(instance, isDefault);
 	}
 
-	// Runs frames until the condition holds, at most MaxFrames.
+	// Runs frames until the condition holds, at most MaxFrames (a few ms apart, for the chat socket's thread).
 	void RunUntil(Func<bool> done)
 	{
 		for (int i = 0; i < MaxFrames && !done(); i++)
+		{
 			Engine.Frame();
+			System.Threading.Thread.Sleep(5);
+		}
 		Assert.True(done(), "no answer within " + MaxFrames + " frames; log:\n" + log);
 	}
 
@@ -84,19 +96,27 @@ public class NetworkTests : IDisposable
 	[Fact]
 	public void UnknownNickIsReportedInTheMessageBox()
 	{
-		// The string table as its data-table bundle gives it (the project ships no tables).
-		string path = ResourceManager.GetAssetBundlePath("/Resources/datatable_cn", "stringtable_cn", false);
-		AssetBundle bundle = AssetBundle.CreateFromMemoryImmediate(System.Text.Encoding.UTF8.GetBytes(
-			"{ \"stringtable_cn\": { \"type\": \"StringTableManager\", \"fields\": { \"_data\": [ { \"_id\": 28711, \"_text\": \"No lord of that name\" } ] } } }"));
-		typeof(AssetBundleManager).GetMethod("RegisterAssetBundle", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(AssetBundleManager.instance, new object[] { path, bundle });
-		ResourceManager.ClearLoadedAssetBundles();
-		SetStatic(typeof(StringTableManager), "_instance", null);
-
 		Assert.True(NetworkManager.instance.SendSearchFriend("Nobody"));
 		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
 
 		UILabel desc = (UILabel)typeof(MessageBoxGUI).GetField("uiDesc", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(MessageBoxManager.instance.messageBox);
 		Assert.Equal("No lord of that name", desc.text);
 		Assert.False(PacketLockManager.instance.IsLock("REQ_SEARCH_FRIEND"));
+	}
+
+	[Fact]
+	public void ChatMessageComesBackToTheChatTab()
+	{
+		ChattingManager.instance.Init();
+		LordUserManager.instance.lordUser.nickName = lord.NickName;
+		ChatTabType tab = ChatTabType.Newbie;
+
+		NetworkManager.instance.ChattingConnect();
+		// A lord below level 20 is put in the newcomers' channel once the chat login is answered.
+		RunUntil(() => ChattingManager.instance.GetText(tab) == "Joined the newcomers' channel");
+		Assert.Equal(tab, GameRule.GetChattingCommonTabType());
+
+		NetworkManager.instance.ChattingSendText("Hello all", ChatTabType.Common);
+		RunUntil(() => ChattingManager.instance.GetText(tab).Contains("Hello all"));
 	}
 }
