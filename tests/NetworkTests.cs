@@ -36,11 +36,13 @@ public class NetworkTests : IDisposable
 		SetYelshoiDefault(false);
 		NetworkManager.instance.SetAuth((long)login["lord_idx"], (string)login["access_code"]);
 		LordUserManager.instance.lordData.lordID = lord.LordIdx;
+		LordUserManager.instance.lordUser.nickName = (string)login["nick_name"];
 
 		// The string table as its data-table bundle gives it (the project ships no tables).
 		string path = ResourceManager.GetAssetBundlePath("/Resources/datatable_cn", "stringtable_cn", false);
 		AssetBundle bundle = AssetBundle.CreateFromMemoryImmediate(System.Text.Encoding.UTF8.GetBytes("{ \"stringtable_cn\": { \"type\": \"StringTableManager\", \"fields\": { \"_data\": [ " +
-			"{ \"_id\": 28711, \"_text\": \"No lord of that name\" }, { \"_id\": 9221, \"_text\": \"Joined the newcomers' channel\" } ] } } }"));
+			"{ \"_id\": 28711, \"_text\": \"No lord of that name\" }, { \"_id\": 9221, \"_text\": \"Joined the newcomers' channel\" }, " +
+			"{ \"_id\": 29273, \"_text\": \"Packet error\" } ] } } }"));
 		typeof(AssetBundleManager).GetMethod("RegisterAssetBundle", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(AssetBundleManager.instance, new object[] { path, bundle });
 		ResourceManager.ClearLoadedAssetBundles();
 		SetStatic(typeof(StringTableManager), "_instance", null);
@@ -67,6 +69,12 @@ public class NetworkTests : IDisposable
 		Type yelshoi = typeof(NetworkManager).Assembly.GetType("NetworkYelshoi");
 		object instance = yelshoi.GetProperty("instance").GetValue(null);
 		yelshoi.GetField("isUserDefaultYelshoi", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(instance, isDefault);
+	}
+
+	static string MessageText()
+	{
+		object desc = typeof(MessageBoxGUI).GetField("uiDesc", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(MessageBoxManager.instance.messageBox);
+		return ((UILabel)desc).text;
 	}
 
 	// Runs frames until the condition holds, at most MaxFrames (a few ms apart, for the chat socket's thread).
@@ -99,16 +107,30 @@ public class NetworkTests : IDisposable
 		Assert.True(NetworkManager.instance.SendSearchFriend("Nobody"));
 		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
 
-		UILabel desc = (UILabel)typeof(MessageBoxGUI).GetField("uiDesc", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(MessageBoxManager.instance.messageBox);
-		Assert.Equal("No lord of that name", desc.text);
+		Assert.Equal("No lord of that name", MessageText());
 		Assert.False(PacketLockManager.instance.IsLock("REQ_SEARCH_FRIEND"));
+	}
+
+	// A request under a key the server no longer holds (the lord logged in again elsewhere) gets an
+	// answer the client can't read: reported as a packet error, nothing applied.
+	[Fact]
+	public void AnswerUnderAnotherKeyIsReportedAsPacketError()
+	{
+		server.Packets.Answer("{\"CMD\":\"LOGIN\",\"site_user_id\":\"site-lord\",\"login_code\":\"other-device\"}");
+		GameServer.Mail mail = new GameServer.Mail { Kind = (int)MailKind.Mail, ItemType = 2, Value1 = "500" };
+		server.Packets.GiveMail(lord.LordIdx, mail);
+
+		Assert.True(NetworkManager.instance.SendGetMailList(MailKind.Mail, 0, 20));
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+
+		Assert.Equal("Packet error", MessageText());
+		Assert.Null(MailManager.instance.GetMailBox(MailKind.Mail).GetMail(mail.Idx));
 	}
 
 	[Fact]
 	public void ChatMessageComesBackToTheChatTab()
 	{
 		ChattingManager.instance.Init();
-		LordUserManager.instance.lordUser.nickName = lord.NickName;
 		ChatTabType tab = ChatTabType.Newbie;
 
 		NetworkManager.instance.ChattingConnect();
