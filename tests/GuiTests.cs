@@ -1,0 +1,128 @@
+using System;
+using System.Collections.Generic;
+using System.IO;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// The GUI: every window comes up from its view through GUIManager and goes down again; a message box
+// hands the button the user clicks back to the job that asked.
+public class GuiTests
+{
+	// Windows whose opening reads what lies past the hidden key: a table of the encrypted datatable
+	// bundles (named), or state that needs one.
+	static readonly Dictionary<WindowType, string> PastTheKey = new Dictionary<WindowType, string>
+	{
+		{ WindowType.Dialog, "opens through OpenDialogueWindow with a scenario's lines" },
+		{ WindowType.MainLobby, "PackageShopSuggestion; the side-menu request needs the session" },
+		{ WindowType.PVP, "PackageEventControl" },
+		{ WindowType.NormalShop, "ShopData" },
+		{ WindowType.GachaShop, "ShopData" },
+		{ WindowType.MiniShop, "ShopListTable" },
+		{ WindowType.WorldChoiceLobby, "RouteData" },
+		{ WindowType.DungeonWorldMap, "RegionData" },
+		{ WindowType.WorldDungeonList, "RegionData" },
+		{ WindowType.DungeonList, "RegionData" },
+		{ WindowType.DungeonClearRegionDirect, "RegionData" },
+		{ WindowType.BattleStatusPopupGUI, "RegionData" },
+		{ WindowType.LaboratoryGUI, "LaboratoryCooltime" },
+		{ WindowType.GrowStrongPopupGUI, "GuideTitle" },
+		{ WindowType.HeroSelectPopupGUI, "AchieveEventSchedule (no schedule: reward id -1 fails ConvertDecToHex)" },
+		{ WindowType.GuildRaidMapBonusPopupGUI, "DungeonPassiveTable" },
+		{ WindowType.GuildRaidMapBonusGUI, "DungeonPassiveTable" },
+		{ WindowType.GuildRaidCharacterDetailPopup, "a running battle stage" },
+	};
+
+	// Windows whose OpenWindow declines without game data the test can't give: their view is switched on.
+	static readonly Dictionary<WindowType, string> OpenedPlainly = new Dictionary<WindowType, string>
+	{
+		{ WindowType.ActionButtonGUI, "needs the acting unit of a battle" },
+		{ WindowType.ShorTermAttendancePopupGUI, "needs the lord's attendance data from login" },
+		{ WindowType.ShortTermDormantAttendancePopupGUI, "needs the lord's attendance data from login" },
+		{ WindowType.EventAttendancePopupGUI, "needs the lord's attendance data from login" },
+		{ WindowType.VideoPlayerGUI, "without movies in its view it reports an error and closes at once" },
+	};
+
+	// The game scene as host/Scenes/GameScene.json builds it, with what the title scene leaves behind
+	// (InputController, SoundManager) and the string table the patch leaves (read unencrypted; empty).
+	static void LoadGameScene()
+	{
+		Engine.Reset();
+		string table = ResourceManager.GetAssetBundlePath("/Resources/datatable_cn", "stringtable_cn", false);
+		Directory.CreateDirectory(Path.GetDirectoryName(table));
+		File.WriteAllText(table, "{ \"stringtable_cn\": { \"type\": \"StringTableManager\", \"fields\": { \"_data\": [] } } }");
+		new GameObject("InputController").AddComponent<InputController>();
+		new GameObject("SoundManager").AddComponent<SoundManager>();
+		SceneFile.Load(Path.Combine(AppContext.BaseDirectory, "Scenes", "GameScene.json"));
+		Engine.Frame();
+	}
+
+	static void UnloadStringTable()
+	{
+		typeof(StringTableManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		File.Delete(ResourceManager.GetAssetBundlePath("/Resources/datatable_cn", "stringtable_cn", false));
+	}
+
+	[Fact]
+	public void EveryWindowOpensFromItsViewAndCloses()
+	{
+		LoadGameScene();
+		List<string> failed = new List<string>();
+		try
+		{
+			foreach (WindowType type in Enum.GetValues(typeof(WindowType)))
+			{
+				if (ResourceManager.GetPathGUI(type) == "" || PastTheKey.ContainsKey(type))
+					continue;
+				try
+				{
+					WindowGUI window = GUIManager.instance.GetWindow(type);
+					if (OpenedPlainly.ContainsKey(type))
+						window.gameObject.SetActive(true);
+					else
+						GUIManager.instance.OpenWindow(type);
+					Engine.Frame();
+					bool up = window.isOpened;
+					GUIManager.instance.CloseWindow(type);
+					Engine.Frame();
+					if (!up || window.isOpened)
+						failed.Add(type + (up ? " stays open" : " does not open"));
+				}
+				catch (Exception e)
+				{
+					failed.Add(type + ": " + e);
+				}
+			}
+		}
+		finally
+		{
+			UnloadStringTable();
+		}
+		Assert.Empty(failed);
+	}
+
+	[Fact]
+	public void MessageBoxHandsTheClickedButtonToItsCaller()
+	{
+		LoadGameScene();
+		try
+		{
+			foreach (string button in new[] { "uiOKButton", "uiCancelButton" })
+			{
+				List<MessageBoxResultType> results = new List<MessageBoxResultType>();
+				// As a job asks (GuildManagePopupGUI's disband question): OK/Cancel with its handler.
+				AlarmManager.instance.AlarmClientMessageSelectType("Disband the guild?", r => results.Add(r.resultType), false);
+				MessageBoxGUI box = MessageBoxManager.instance.messageBox;
+				Assert.True(box.isOpened);
+				Assert.True(UICamera.Click(box.transform.Find(button).gameObject));
+				Engine.Frame();
+				Assert.Equal(new[] { button == "uiOKButton" ? MessageBoxResultType.OK : MessageBoxResultType.Cancel }, results);
+				Assert.False(box.isOpened);
+			}
+		}
+		finally
+		{
+			UnloadStringTable();
+		}
+	}
+}
