@@ -6,9 +6,6 @@ using UnityEngine;
 
 public static class Program
 {
-	// Frames run after the first scene loads, before the first typed line is read.
-	public const int StartFrames = 300;
-
 	// The stand-in of the game's server and chat server; its port is the GAME_SERVER_PORT setting
 	// (0 or unset: a free port).
 	public static GameServer.Server Server;
@@ -16,7 +13,6 @@ public static class Program
 	public static int Main(string[] args)
 	{
 		Start();
-		Engine.Frames(StartFrames);
 		string line;
 		while (!Engine.QuitRequested && (line = Console.ReadLine()) != null)
 		{

@@ -43,6 +43,7 @@ public static class ScreenText
 		return text.Length == 0 ? null : text;
 	}
 
+	// A window is a WindowGUI, or a screen of the game's own named ...GUI (the logo).
 	static bool IsWindow(Component c)
 	{
 		for (System.Type t = c.GetType(); t != null; t = t.BaseType)
@@ -50,7 +51,7 @@ public static class ScreenText
 			if (t.Name == "WindowGUI")
 				return true;
 		}
-		return false;
+		return c is MonoBehaviour && c.GetType().Assembly.GetName().Name == "Game" && c.GetType().Name.EndsWith("GUI");
 	}
 
 	static string PathOf(Transform t)
