@@ -165,6 +165,7 @@ namespace UnityEngine
             pendingLoads.Clear();
             scenes.Clear();
             OpenedUrls.Clear();
+            HostAddresses.Clear();
             LoadedLevel = null;
             QuitRequested = false;
             Time.time = 0f;
