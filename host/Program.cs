@@ -41,12 +41,11 @@ public static class Program
 		}
 		// Every server address the game names points at the stand-in on this machine.
 		foreach (string url in new string[] { NetworkDefine.urlLiveGameServer, NetworkDefine.urlQAGameServer, NetworkDefine.urlDevGameServer,
-			NetworkDefine.urlDevGameServer2, NetworkDefine.urlDevGameServer3, NetworkDefine.urlDevGameServer4, NetworkDefine.urlPatchServer })
+			NetworkDefine.urlDevGameServer2, NetworkDefine.urlDevGameServer3, NetworkDefine.urlDevGameServer4, NetworkDefine.urlPatchChinaLive })
 			Engine.HostAddresses[new Uri(url).Host] = Server.Url;
 		NetworkDefine.urlGameServer = Server.Url;
 		NetworkDefine.urlShopServer = Server.Url;
 		NetworkDefine.urlExceptionServer = Server.Url;
-		NetworkDefine.urlPatchServer = Server.Url;
 		NetworkDefine.urlChatServer = Server.ChatUrl;
 
 		string scenes = Path.Combine(AppContext.BaseDirectory, "Scenes");
