@@ -148,7 +148,7 @@ namespace UnityEngine
             }
         }
 
-        // Clears every object, scene, coroutine and timer, and restarts time (the path settings stay).
+        // Clears every object, scene, host address, coroutine and timer, and restarts time (the path settings stay).
         public static void Reset()
         {
             foreach (GameObject go in objects)
@@ -164,6 +164,7 @@ namespace UnityEngine
             pendingDestroys.Clear();
             pendingLoads.Clear();
             scenes.Clear();
+            HostAddresses.Clear();
             OpenedUrls.Clear();
             LoadedLevel = null;
             QuitRequested = false;
