@@ -166,7 +166,6 @@ namespace UnityEngine
             scenes.Clear();
             HostAddresses.Clear();
             OpenedUrls.Clear();
-            HostAddresses.Clear();
             LoadedLevel = null;
             QuitRequested = false;
             Time.time = 0f;
