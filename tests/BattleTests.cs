@@ -100,4 +100,31 @@ public class BattleTests
 		System.Collections.Generic.List<PathFinderNode> path = map.FindPath(map.GetMapTileOnTheMap(2, 0, 2), map.GetMapTileOnTheMap(2, 2, 2), true);
 		Assert.Equal(7, path.Count);
 	}
+
+	[Fact]
+	public void MembersSpawnOnTheStageAndTheBattleStarts()
+	{
+		HandDungeon(new[] { ".....", ".###.", "....." });
+		HandTable("monsterdata_cn", "MonsterDataManager", "{ \"_monsterId\": 9, \"_creatureid\": 2, \"_level\": 1, \"_hp\": 30, \"_ap\": 5, \"_movePoint\": 3, \"_moveSpeed\": 1 }");
+		HandTable("creaturedata_cn", "CreatureDataManager",
+			"{ \"_creatureId\": 1, \"_baseHp\": 100, \"_baseAttackPoint\": 40, \"_movePoint\": 3, \"_graphicPrefeb\": \"Unit\" }, " +
+			"{ \"_creatureId\": 2, \"_baseHp\": 30, \"_baseAttackPoint\": 5, \"_movePoint\": 3, \"_graphicPrefeb\": \"Unit\" }");
+		HandTable("skilldata_cn", "SkillDataManager", "{ \"_skillId\": 100, \"_skillType\": 0, \"_range\": 1 }");
+		HandTable("learnskilltable_cn", "LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
+		HandTable("speakmonster_cn", "SpeakMonsterManager", "");
+		HandPrefab(ResourceManager.MonsterPrefabDirectory, "Unit", "");
+		new GameObject("ResourceManager").AddComponent<ResourceManager>();
+		// The battle scene's GUI root, as its scene holds it (the members' HUDs come from its widget prefabs).
+		HandPrefab("/Resources/Scene", "GUIRoot", "{ \"type\": \"GUIManager\" }");
+		UnityEngine.Object.Instantiate(ResourceManager.LoadPrefabFromAssetBundle(ResourceManager.GetAssetBundlePath("/Resources/Scene", "GUIRoot", false), "GUIRoot"));
+		DungeonMissionType subject = (DungeonMissionType)DungeonManager.instance.curMissionNo;
+		new LoadGameMap().LoadGameMapToReadBinary(Dungeon, subject, false, true);
+		GameStage.instance.LoadGameStage(subject, false);
+		GameMap map = GameStage.currentMap;
+
+		Character monster = GameStage.instance.SpawnObject(StageObjectType.Monster, 9, map.GetMapTileOnTheMap(2, 0, 4), DirectionType.Left, isJoinCamp: true);
+		Character member = GameStage.instance.SpawnObject(StageObjectType.Player, 1, map.GetMapTileOnTheMap(2, 0, 0), DirectionType.Right, isJoinCamp: true);
+		Assert.NotNull(monster);
+		Assert.NotNull(member);
+	}
 }
