@@ -112,10 +112,14 @@ public class BattleTests
 		HandTable("skilldata_cn", "SkillDataManager", "{ \"_skillId\": 100, \"_skillType\": 0, \"_range\": 1 }");
 		HandTable("learnskilltable_cn", "LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
 		HandTable("speakmonster_cn", "SpeakMonsterManager", "");
+		HandTable("equipsetbonustable_cn", "EquipSetBonusTableManager", "");
+		HandTable("stringtable_cn", "StringTableManager", "");
+		HandTable("scoretable_cn", "ScoreTableManager", "{ \"_killScore\": 10, \"_standard\": 100 }");
+		HandTable("leveltable6_cn", "LevelTable6Manager", "{ \"_level\": 1 }");
 		HandPrefab(ResourceManager.MonsterPrefabDirectory, "Unit", "");
 		new GameObject("ResourceManager").AddComponent<ResourceManager>();
-		// The battle scene's GUI root, as its scene holds it (the members' HUDs come from its widget prefabs).
-		HandPrefab("/Resources/Scene", "GUIRoot", "{ \"type\": \"GUIManager\" }");
+		// The battle scene's GUI root, input and battle manager, as its scene holds them (the members' HUDs come from its widget prefabs).
+		HandPrefab("/Resources/Scene", "GUIRoot", "{ \"type\": \"GUIManager\" }, { \"type\": \"InputController\" }, { \"type\": \"BattleManager\" }");
 		UnityEngine.Object.Instantiate(ResourceManager.LoadPrefabFromAssetBundle(ResourceManager.GetAssetBundlePath("/Resources/Scene", "GUIRoot", false), "GUIRoot"));
 		DungeonMissionType subject = (DungeonMissionType)DungeonManager.instance.curMissionNo;
 		new LoadGameMap().LoadGameMapToReadBinary(Dungeon, subject, false, true);
@@ -126,5 +130,11 @@ public class BattleTests
 		Character member = GameStage.instance.SpawnObject(StageObjectType.Player, 1, map.GetMapTileOnTheMap(2, 0, 0), DirectionType.Right, isJoinCamp: true);
 		Assert.NotNull(monster);
 		Assert.NotNull(member);
+
+		GameStage.instance.AwakeGameStage(false);
+		GameStage.instance.ActionEventNextGameEvent();
+		Assert.True(GameStage.instance.isStartGame);
+		Assert.Same(GameStage.instance.playerCamp, GameStage.instance.currentCamp);
+		Assert.Equal(0, GameStage.instance.currentTurnNo);
 	}
 }
