@@ -107,13 +107,16 @@ public class BattleTests
 		HandDungeon(new[] { ".....", ".###.", "....." });
 		HandTable("monsterdata_cn", "MonsterDataManager", "{ \"_monsterId\": 9, \"_creatureid\": 2, \"_level\": 1, \"_hp\": 30, \"_ap\": 5, \"_movePoint\": 3, \"_moveSpeed\": 1 }");
 		HandTable("creaturedata_cn", "CreatureDataManager",
-			"{ \"_creatureId\": 1, \"_baseHp\": 100, \"_baseAttackPoint\": 40, \"_movePoint\": 3, \"_graphicPrefeb\": \"Unit\" }, " +
+			"{ \"_creatureId\": 1, \"_baseHp\": 100, \"_baseAttackPoint\": 40, \"_movePoint\": 3, \"_skill0\": 100, \"_graphicPrefeb\": \"Unit\" }, " +
 			"{ \"_creatureId\": 2, \"_baseHp\": 30, \"_baseAttackPoint\": 5, \"_movePoint\": 3, \"_graphicPrefeb\": \"Unit\" }");
-		HandTable("skilldata_cn", "SkillDataManager", "{ \"_skillId\": 100, \"_skillType\": 0, \"_range\": 1 }");
+		HandTable("skilldata_cn", "SkillDataManager", "{ \"_skillId\": 100, \"_skillTarget\": 1, \"_targetNo\": 1, \"_range\": 1, \"_effectChance\": 1, \"_effect01\": 200, \"_effect02\": -1, \"_effect03\": -1, \"_effect04\": -1 }");
+		HandTable("skilleffecttable_cn", "SkillEffectTableManager", "{ \"_skillEffectId\": 200, \"_effectTarget\": 1, \"_effectValue\": 1, \"_effectChance\": 1 }");
 		HandTable("learnskilltable_cn", "LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
 		HandTable("speakmonster_cn", "SpeakMonsterManager", "");
 		HandTable("equipsetbonustable_cn", "EquipSetBonusTableManager", "");
 		HandTable("stringtable_cn", "StringTableManager", "");
+		HandTable("jpvoicetable_cn", "JPVoiceTableManager", "");
+		HandTable("skillleveltable_cn", "SkillLevelTableManager", "");
 		HandTable("scoretable_cn", "ScoreTableManager", "{ \"_killScore\": 10, \"_standard\": 100 }");
 		HandTable("leveltable6_cn", "LevelTable6Manager", "{ \"_level\": 1 }");
 		HandPrefab(ResourceManager.MonsterPrefabDirectory, "Unit", "");
@@ -136,5 +139,10 @@ public class BattleTests
 		Assert.True(GameStage.instance.isStartGame);
 		Assert.Same(GameStage.instance.playerCamp, GameStage.instance.currentCamp);
 		Assert.Equal(0, GameStage.instance.currentTurnNo);
+
+		((Player)member).SetAutoPlay(true);
+		UnityEngine.Engine.Frames(300);
+		// The member (on auto) walks its found path along the top row up to the monster.
+		Assert.Same(map.GetMapTileOnTheMap(2, 0, 3), member.assets.tile);
 	}
 }

@@ -12,7 +12,8 @@
 // a path of child names under the root ("" or "." for the root itself) giving that GameObject, or its
 // component of the field's type; or "res:<path>" for another resource.
 // Every serialized GameObject or (non-abstract) Component field the file leaves out gets a blank child
-// GameObject named after the field carrying that component (one level: blanks are not filled themselves).
+// GameObject named after the field carrying that component (one level: blanks get no blanks themselves,
+// only the empty arrays, lists and strings Unity's deserializer leaves).
 //
 // A data asset (Resources "<path>.asset.json", or a bundle entry) is
 //   { "type": "SomeManager", "fields": { ...serialized fields by name, lists of row objects... } }
@@ -163,7 +164,10 @@ namespace UnityEngine
                 if (isObject)
                     filler = blank;
                 else
+                {
                     filler = blank.AttachComponent(type, true);
+                    SerializedFields.FillDefaults(filler, 0);
+                }
                 f.SetValue(c, filler);
             }
         }
