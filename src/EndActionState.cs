@@ -1,5 +1,6 @@
 /// <summary>
-/// Closes the member's action once the states queued before it (a move, an attack) have played.
+/// Closes the member's action once the states queued before it (a move, an attack) have played;
+/// an AI-run member then acts again.
 /// </summary>
 public class EndActionState : GameState
 {
@@ -14,7 +15,12 @@ public class EndActionState : GameState
 
 		this.Exit();
 
-		if (CheckNullException())
-			this.owner.EndAction();
+		if (!CheckNullException())
+			return;
+
+		this.owner.EndAction();
+		// A member run by its AI goes on with the AI's next phase (a cast after the walk, or the end of its turn).
+		if (this.owner.isRunningAI)
+			this.owner.states.PushToBack<StartActionState>();
 	}
 }

@@ -102,7 +102,7 @@ public class BattleTests
 	}
 
 	[Fact]
-	public void MembersSpawnOnTheStageAndTheBattleStarts()
+	public void SpawnedMembersBattleAndTheMemberOnAutoWalksToTheMonster()
 	{
 		HandDungeon(new[] { ".....", ".###.", "....." });
 		HandTable("monsterdata_cn", "MonsterDataManager", "{ \"_monsterId\": 9, \"_creatureid\": 2, \"_level\": 1, \"_hp\": 30, \"_ap\": 5, \"_movePoint\": 3, \"_moveSpeed\": 1 }");
@@ -141,8 +141,15 @@ public class BattleTests
 		Assert.Equal(0, GameStage.instance.currentTurnNo);
 
 		((Player)member).SetAutoPlay(true);
-		UnityEngine.Engine.Frames(300);
-		// The member (on auto) walks its found path along the top row up to the monster.
-		Assert.Same(map.GetMapTileOnTheMap(2, 0, 3), member.assets.tile);
+		// The member (on auto) walks its found path along the top row up to the monster, then its turn passes to the monster's camp.
+		System.Collections.Generic.List<string> walked = new System.Collections.Generic.List<string>();
+		for (int f = 0; f < 300 && GameStage.instance.currentCamp == GameStage.instance.playerCamp; f++)
+		{
+			UnityEngine.Engine.Frame();
+			if (!walked.Contains(member.assets.tile.name))
+				walked.Add(member.assets.tile.name);
+		}
+		Assert.Equal(new[] { "MapTile-2-0-0", "MapTile-2-0-1", "MapTile-2-0-2", "MapTile-2-0-3" }, walked);
+		Assert.Same(GameStage.instance.opponentCamp, GameStage.instance.currentCamp);
 	}
 }
