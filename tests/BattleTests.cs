@@ -100,4 +100,56 @@ public class BattleTests
 		System.Collections.Generic.List<PathFinderNode> path = map.FindPath(map.GetMapTileOnTheMap(2, 0, 2), map.GetMapTileOnTheMap(2, 2, 2), true);
 		Assert.Equal(7, path.Count);
 	}
+
+	[Fact]
+	public void SpawnedMembersBattleAndTheMemberOnAutoWalksToTheMonster()
+	{
+		HandDungeon(new[] { ".....", ".###.", "....." });
+		HandTable("monsterdata_cn", "MonsterDataManager", "{ \"_monsterId\": 9, \"_creatureid\": 2, \"_level\": 1, \"_hp\": 30, \"_ap\": 5, \"_movePoint\": 3, \"_moveSpeed\": 1 }");
+		HandTable("creaturedata_cn", "CreatureDataManager",
+			"{ \"_creatureId\": 1, \"_baseHp\": 100, \"_baseAttackPoint\": 40, \"_movePoint\": 3, \"_skill0\": 100, \"_graphicPrefeb\": \"Unit\" }, " +
+			"{ \"_creatureId\": 2, \"_baseHp\": 30, \"_baseAttackPoint\": 5, \"_movePoint\": 3, \"_graphicPrefeb\": \"Unit\" }");
+		HandTable("skilldata_cn", "SkillDataManager", "{ \"_skillId\": 100, \"_skillTarget\": 1, \"_targetNo\": 1, \"_range\": 1, \"_effectChance\": 1, \"_effect01\": 200, \"_effect02\": -1, \"_effect03\": -1, \"_effect04\": -1 }");
+		HandTable("skilleffecttable_cn", "SkillEffectTableManager", "{ \"_skillEffectId\": 200, \"_effectTarget\": 1, \"_effectValue\": 1, \"_effectChance\": 1 }");
+		HandTable("learnskilltable_cn", "LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
+		HandTable("speakmonster_cn", "SpeakMonsterManager", "");
+		HandTable("equipsetbonustable_cn", "EquipSetBonusTableManager", "");
+		HandTable("stringtable_cn", "StringTableManager", "");
+		HandTable("jpvoicetable_cn", "JPVoiceTableManager", "");
+		HandTable("skillleveltable_cn", "SkillLevelTableManager", "");
+		HandTable("scoretable_cn", "ScoreTableManager", "{ \"_killScore\": 10, \"_standard\": 100 }");
+		HandTable("leveltable6_cn", "LevelTable6Manager", "{ \"_level\": 1 }");
+		HandPrefab(ResourceManager.MonsterPrefabDirectory, "Unit", "");
+		new GameObject("ResourceManager").AddComponent<ResourceManager>();
+		// The battle scene's GUI root, input and battle manager, as its scene holds them (the members' HUDs come from its widget prefabs).
+		HandPrefab("/Resources/Scene", "GUIRoot", "{ \"type\": \"GUIManager\" }, { \"type\": \"InputController\" }, { \"type\": \"BattleManager\" }");
+		UnityEngine.Object.Instantiate(ResourceManager.LoadPrefabFromAssetBundle(ResourceManager.GetAssetBundlePath("/Resources/Scene", "GUIRoot", false), "GUIRoot"));
+		DungeonMissionType subject = (DungeonMissionType)DungeonManager.instance.curMissionNo;
+		new LoadGameMap().LoadGameMapToReadBinary(Dungeon, subject, false, true);
+		GameStage.instance.LoadGameStage(subject, false);
+		GameMap map = GameStage.currentMap;
+
+		Character monster = GameStage.instance.SpawnObject(StageObjectType.Monster, 9, map.GetMapTileOnTheMap(2, 0, 4), DirectionType.Left, isJoinCamp: true);
+		Character member = GameStage.instance.SpawnObject(StageObjectType.Player, 1, map.GetMapTileOnTheMap(2, 0, 0), DirectionType.Right, isJoinCamp: true);
+		Assert.NotNull(monster);
+		Assert.NotNull(member);
+
+		GameStage.instance.AwakeGameStage(false);
+		GameStage.instance.ActionEventNextGameEvent();
+		Assert.True(GameStage.instance.isStartGame);
+		Assert.Same(GameStage.instance.playerCamp, GameStage.instance.currentCamp);
+		Assert.Equal(0, GameStage.instance.currentTurnNo);
+
+		((Player)member).SetAutoPlay(true);
+		// The member (on auto) walks its found path along the top row up to the monster, then its turn passes to the monster's camp.
+		System.Collections.Generic.List<string> walked = new System.Collections.Generic.List<string>();
+		for (int f = 0; f < 300 && GameStage.instance.currentCamp == GameStage.instance.playerCamp; f++)
+		{
+			UnityEngine.Engine.Frame();
+			if (!walked.Contains(member.assets.tile.name))
+				walked.Add(member.assets.tile.name);
+		}
+		Assert.Equal(new[] { "MapTile-2-0-0", "MapTile-2-0-1", "MapTile-2-0-2", "MapTile-2-0-3" }, walked);
+		Assert.Same(GameStage.instance.opponentCamp, GameStage.instance.currentCamp);
+	}
 }
