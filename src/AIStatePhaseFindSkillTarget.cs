@@ -165,6 +165,8 @@ public class AIStatePhaseFindSkillTarget : AIStatePhase
 	{
 		Character owner = ai.owner;
 		GameMapTile targetTile = target.assets.tile;
+		// The roll-back returns to where the unit stands now (after a walk, not where its turn began).
+		ai.BackUpAssetTile();
 		foreach (GameMapTile tile in tiles)
 		{
 			ai.ChangeAssetTile(tile);

@@ -105,12 +105,12 @@ public class BattleTests
 	public void SpawnedMembersBattleAndTheMemberOnAutoWalksToTheMonster()
 	{
 		HandDungeon(new[] { ".....", ".###.", "....." });
-		HandTable("monsterdata_cn", "MonsterDataManager", "{ \"_monsterId\": 9, \"_creatureid\": 2, \"_level\": 1, \"_hp\": 30, \"_ap\": 5, \"_movePoint\": 3, \"_moveSpeed\": 1 }");
+		HandTable("monsterdata_cn", "MonsterDataManager", "{ \"_monsterId\": 9, \"_boss\": 1, \"_creatureid\": 2, \"_level\": 1, \"_hp\": 30, \"_ap\": 5, \"_movePoint\": 3, \"_moveSpeed\": 1 }");
 		HandTable("creaturedata_cn", "CreatureDataManager",
 			"{ \"_creatureId\": 1, \"_baseHp\": 100, \"_baseAttackPoint\": 40, \"_movePoint\": 3, \"_skill0\": 100, \"_graphicPrefeb\": \"Unit\" }, " +
 			"{ \"_creatureId\": 2, \"_baseHp\": 30, \"_baseAttackPoint\": 5, \"_movePoint\": 3, \"_graphicPrefeb\": \"Unit\" }");
 		HandTable("skilldata_cn", "SkillDataManager", "{ \"_skillId\": 100, \"_skillTarget\": 1, \"_targetNo\": 1, \"_range\": 1, \"_effectChance\": 1, \"_effect01\": 200, \"_effect02\": -1, \"_effect03\": -1, \"_effect04\": -1 }");
-		HandTable("skilleffecttable_cn", "SkillEffectTableManager", "{ \"_skillEffectId\": 200, \"_effectTarget\": 1, \"_effectValue\": 1, \"_effectChance\": 1 }");
+		HandTable("skilleffecttable_cn", "SkillEffectTableManager", "{ \"_skillEffectId\": 200, \"_effectTarget\": 0, \"_effectValue\": 1, \"_effectChance\": 1 }");
 		HandTable("learnskilltable_cn", "LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
 		HandTable("speakmonster_cn", "SpeakMonsterManager", "");
 		HandTable("equipsetbonustable_cn", "EquipSetBonusTableManager", "");
@@ -120,7 +120,10 @@ public class BattleTests
 		HandTable("scoretable_cn", "ScoreTableManager", "{ \"_killScore\": 10, \"_standard\": 100 }");
 		HandTable("leveltable6_cn", "LevelTable6Manager", "{ \"_level\": 1 }");
 		HandPrefab(ResourceManager.MonsterPrefabDirectory, "Unit", "");
+		foreach (string mark in new[] { "ETC_T_Castrange_Opponent_01", "ETC_T_Affectedrange_Opponent_01" })
+			HandPrefab(EffectManager.EffectPath, mark, "");
 		new GameObject("ResourceManager").AddComponent<ResourceManager>();
+		new GameObject("SoundManager").AddComponent<SoundManager>();
 		// The battle scene's GUI root, input and battle manager, as its scene holds them (the members' HUDs come from its widget prefabs).
 		HandPrefab("/Resources/Scene", "GUIRoot", "{ \"type\": \"GUIManager\" }, { \"type\": \"InputController\" }, { \"type\": \"BattleManager\" }");
 		UnityEngine.Object.Instantiate(ResourceManager.LoadPrefabFromAssetBundle(ResourceManager.GetAssetBundlePath("/Resources/Scene", "GUIRoot", false), "GUIRoot"));
@@ -141,7 +144,7 @@ public class BattleTests
 		Assert.Equal(0, GameStage.instance.currentTurnNo);
 
 		((Player)member).SetAutoPlay(true);
-		// The member (on auto) walks its found path along the top row up to the monster, then its turn passes to the monster's camp.
+		// The member (on auto) walks its found path along the top row up to the monster.
 		System.Collections.Generic.List<string> walked = new System.Collections.Generic.List<string>();
 		for (int f = 0; f < 300 && GameStage.instance.currentCamp == GameStage.instance.playerCamp; f++)
 		{
@@ -150,6 +153,8 @@ public class BattleTests
 				walked.Add(member.assets.tile.name);
 		}
 		Assert.Equal(new[] { "MapTile-2-0-0", "MapTile-2-0-1", "MapTile-2-0-2", "MapTile-2-0-3" }, walked);
+		// From there it attacks: the monster's HP drops before the turn passes to the monster's camp.
+		Assert.True(monster.stats.hp < 30);
 		Assert.Same(GameStage.instance.opponentCamp, GameStage.instance.currentCamp);
 	}
 }
