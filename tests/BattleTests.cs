@@ -105,10 +105,10 @@ public class BattleTests
 	public void SpawnedMembersBattleAndTheMemberOnAutoWalksToTheMonster()
 	{
 		HandDungeon(new[] { ".....", ".###.", "....." });
-		HandTable("monsterdata_cn", "MonsterDataManager", "{ \"_monsterId\": 9, \"_boss\": 1, \"_creatureid\": 2, \"_level\": 1, \"_hp\": 30, \"_ap\": 5, \"_movePoint\": 3, \"_moveSpeed\": 1 }");
+		HandTable("monsterdata_cn", "MonsterDataManager", "{ \"_monsterId\": 9, \"_boss\": 1, \"_creatureid\": 2, \"_level\": 1, \"_hp\": 20, \"_ap\": 5, \"_movePoint\": 3, \"_moveSpeed\": 1 }");
 		HandTable("creaturedata_cn", "CreatureDataManager",
 			"{ \"_creatureId\": 1, \"_baseHp\": 100, \"_baseAttackPoint\": 40, \"_movePoint\": 3, \"_skill0\": 100, \"_graphicPrefeb\": \"Unit\" }, " +
-			"{ \"_creatureId\": 2, \"_baseHp\": 30, \"_baseAttackPoint\": 5, \"_movePoint\": 3, \"_graphicPrefeb\": \"Unit\" }");
+			"{ \"_creatureId\": 2, \"_baseHp\": 20, \"_baseAttackPoint\": 5, \"_movePoint\": 3, \"_graphicPrefeb\": \"Unit\" }");
 		HandTable("skilldata_cn", "SkillDataManager", "{ \"_skillId\": 100, \"_skillTarget\": 1, \"_targetNo\": 1, \"_range\": 1, \"_effectChance\": 1, \"_effect01\": 200, \"_effect02\": -1, \"_effect03\": -1, \"_effect04\": -1 }");
 		HandTable("skilleffecttable_cn", "SkillEffectTableManager", "{ \"_skillEffectId\": 200, \"_effectTarget\": 0, \"_effectValue\": 1, \"_effectChance\": 1 }");
 		HandTable("learnskilltable_cn", "LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
@@ -119,6 +119,7 @@ public class BattleTests
 		HandTable("skillleveltable_cn", "SkillLevelTableManager", "");
 		HandTable("scoretable_cn", "ScoreTableManager", "{ \"_killScore\": 10, \"_standard\": 100 }");
 		HandTable("leveltable6_cn", "LevelTable6Manager", "{ \"_level\": 1 }");
+		HandTable("etcfx_cn", "ETCFXManager", "");
 		HandPrefab(ResourceManager.MonsterPrefabDirectory, "Unit", "");
 		foreach (string mark in new[] { "ETC_T_Castrange_Opponent_01", "ETC_T_Affectedrange_Opponent_01" })
 			HandPrefab(EffectManager.EffectPath, mark, "");
@@ -153,8 +154,8 @@ public class BattleTests
 				walked.Add(member.assets.tile.name);
 		}
 		Assert.Equal(new[] { "MapTile-2-0-0", "MapTile-2-0-1", "MapTile-2-0-2", "MapTile-2-0-3" }, walked);
-		// From there it attacks: the monster's HP drops before the turn passes to the monster's camp.
-		Assert.True(monster.stats.hp < 30);
+		// From there it attacks and kills the monster before the turn passes to the monster's camp.
+		Assert.True(monster.stats.IsDead());
 		Assert.Same(GameStage.instance.opponentCamp, GameStage.instance.currentCamp);
 	}
 }
