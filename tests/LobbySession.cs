@@ -1,0 +1,109 @@
+using System;
+using System.Reflection;
+using System.Text.Json.Nodes;
+using UnityEngine;
+using Xunit;
+
+// The lobby behind the key, shared by the lobby tests: the server stand-in runs, the lord is logged
+// in with the session key the handshake gives (the server's own LOGIN answer), the lobby's scene is
+// loaded and the lord's info is taken as OnGetMyInfo takes it after login.
+public abstract class LobbySession : IDisposable
+{
+	protected readonly GameServer.Server server = new GameServer.Server();
+	protected readonly GameServer.Account lord;
+	protected readonly System.IO.StringWriter log = new System.IO.StringWriter();
+	protected readonly string accessCode;
+
+	protected LobbySession()
+	{
+		Engine.Reset();
+		Engine.LogOutput = log;
+		server.Start(0);
+		NetworkDefine.urlGameServer = server.Url;
+		lord = server.Packets.Accounts.Create("site-lord", "Lord", server.Packets.NewAccount);
+		SceneFile.Load(System.IO.Path.Combine(AppContext.BaseDirectory, "Scenes", "TitleScene.json"));
+
+		JsonNode login = Login("site-lord", "client-login-code");
+		string serverCode = (string)login["server_code"];
+		SetStatic(typeof(SecureDataManager), "authKey", GameServer.SessionKey.Md5Hex("client-login-code" + serverCode).Substring(0, 32));
+		SetStatic(typeof(SecureDataManager), "authIV", GameServer.SessionKey.Md5Hex(serverCode + "client-login-code").Substring(0, 16));
+		SetYelshoiDefault(false);
+		accessCode = (string)login["access_code"];
+		NetworkManager.instance.SetAuth((long)login["lord_idx"], accessCode);
+		LordUserManager.instance.lordData.lordID = lord.LordIdx;
+
+		// The string table as its data-table bundle gives it (the project ships no tables).
+		HandDecryptedBundle("stringtable_cn", "StringTableManager", "");
+		SetStatic(typeof(StringTableManager), "_instance", null);
+
+		ClearManagers();
+
+		// The lobby's scene, and the lord's info as OnGetMyInfo takes it after login.
+		SceneFile.Load(System.IO.Path.Combine(AppContext.BaseDirectory, "Scenes", "GameScene.json"));
+		Engine.Frame();
+		JsonNode myInfo = Answer(lord, "GET_MY_INFO", "");
+		LordUserManager.instance.UpdateServerData(UtilFunc.JsonDeserialize<LordInfo>(myInfo["my_info"].ToJsonString()));
+	}
+
+	// The managers are process-wide singletons: each test class empties those it reads.
+	protected virtual void ClearManagers()
+	{
+	}
+
+	public virtual void Dispose()
+	{
+		server.Dispose();
+		SetYelshoiDefault(true);
+		SetStatic(typeof(StringTableManager), "_instance", null);
+		ResourceManager.ClearLoadedAssetBundles();
+		Engine.Reset();
+		Engine.LogOutput = Console.Out;
+	}
+
+	protected JsonNode Login(string siteUser, string loginCode)
+	{
+		return JsonNode.Parse(server.Packets.Answer("{\"CMD\":\"LOGIN\",\"site_user_id\":\"" + siteUser + "\",\"login_code\":\"" + loginCode + "\"}"));
+	}
+
+	// A request of another lord's device (or of this one, outside the client): the server's plain answer.
+	// fields is the rest of the JSON body, e.g. "\"friend_idx\":5".
+	protected JsonNode Answer(GameServer.Account account, string cmd, string fields)
+	{
+		string code = account == lord ? accessCode : (string)Login(account.SiteUserId, "other-" + account.LordIdx)["access_code"];
+		return JsonNode.Parse(server.Packets.Answer("{\"CMD\":\"" + cmd + "\",\"lord_idx\":" + account.LordIdx + ",\"access_code\":\"" + code + "\"" + (fields.Length > 0 ? "," + fields : "") + "}"));
+	}
+
+	protected static void SetStatic(Type type, string name, object value)
+	{
+		type.GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, value);
+	}
+
+	static void SetYelshoiDefault(bool isDefault)
+	{
+		Type yelshoi = typeof(NetworkManager).Assembly.GetType("NetworkYelshoi");
+		object instance = yelshoi.GetProperty("instance").GetValue(null);
+		yelshoi.GetField("isUserDefaultYelshoi", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(instance, isDefault);
+	}
+
+	// The decrypted data-table bundle, as AssetBundleManager would hold it (decryption needs the hidden key).
+	// rows: the table's rows as JSON objects of their serialized fields, comma separated.
+	protected static void HandDecryptedBundle(string table, string type, string rows)
+	{
+		string path = ResourceManager.GetAssetBundlePath("/Resources/datatable_cn", table, false);
+		AssetBundle bundle = AssetBundle.CreateFromMemoryImmediate(System.Text.Encoding.UTF8.GetBytes(
+			"{ \"" + table + "\": { \"type\": \"" + type + "\", \"fields\": { \"_data\": [ " + rows + " ] } } }"));
+		typeof(AssetBundleManager).GetMethod("RegisterAssetBundle", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(AssetBundleManager.instance, new object[] { path, bundle });
+		ResourceManager.ClearLoadedAssetBundles();
+	}
+
+	// Runs frames until the client's handler has applied the server's answer.
+	protected void RunUntil(Func<bool> done)
+	{
+		for (int i = 0; i < 1000 && !done(); i++)
+		{
+			Engine.Frame();
+			System.Threading.Thread.Sleep(5);
+		}
+		Assert.True(done(), "no answer; log:\n" + log);
+	}
+}
