@@ -31,6 +31,13 @@ public static class Program
 		Engine.PlayerPrefsPath = Path.Combine(home, "persistent", "playerprefs.json");
 		Directory.CreateDirectory(Engine.PersistentDataPath);
 		Directory.CreateDirectory(Engine.TemporaryCachePath);
+		// The data path holds the data the patch keeps, already current: the shipped bundles (src/Resources/**/*.unity3d).
+		foreach (string file in Directory.GetFiles(Engine.ResourcesPath, "*.unity3d", SearchOption.AllDirectories))
+		{
+			string to = Path.Combine(Global.defaultDataPath, "Resources", Path.GetRelativePath(Engine.ResourcesPath, file));
+			Directory.CreateDirectory(Path.GetDirectoryName(to));
+			File.Copy(file, to, true);
+		}
 
 		if (Server == null)
 		{

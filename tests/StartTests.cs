@@ -23,21 +23,33 @@ public class StartTests
 		Assert.True(TitleSceneManager.instance.uiPatchGUI.isOpened);
 	}
 
-	// The first packet (GET_SERVER_INFO under the default key) can't leave without the hidden key
-	// resource; behind it, its reply is handed to the client's own handler, as the requester would.
+	// The first packets (GET_SERVER_INFO under the default key) can't leave without the hidden key
+	// resource; behind it, their replies are handed to the client's own handlers, as the requester would.
+	// The title then shows its text from the string bundle that ships in src/Resources.
 	[Fact]
-	public void PatchCheckEndsAndAsksForTheServerInfo()
+	public void PatchCheckEndsAndTheTitleShowsTheStringTableText()
 	{
 		Engine.Reset();
+		typeof(StringTableManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		Program.Start();
 		Engine.Frames(120);
 
+		Answer("OnGetPreServerInfo");
+		Engine.Frames(600);
+		Assert.Equal(GameUpdateStatus.Queried, NetworkManager.instance.gameUpdateStatus);
+
+		Answer("OnGetServerInfo");
+		Engine.Frames(60);
+		TitleGUI_CN title = (TitleGUI_CN)Object.FindObjectOfType(typeof(TitleGUI_CN));
+		UIButton touch = (UIButton)typeof(TitleGUI_CN).GetField("uiLoginButton", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(title);
+		Assert.Equal("Touch the screen to start", touch.titleText);
+	}
+
+	static void Answer(string handler)
+	{
 		string post = UtilFunc.JsonSerialize(new Packet_GET_SERVER_INFO());
 		PacketLockManager.instance.Unlock("GET_SERVER_INFO", ErrorCodes.SUCCESS);
-		typeof(NetworkManager).GetMethod("OnGetPreServerInfo", BindingFlags.NonPublic | BindingFlags.Instance)
+		typeof(NetworkManager).GetMethod(handler, BindingFlags.NonPublic | BindingFlags.Instance)
 			.Invoke(NetworkManager.instance, new object[] { post, Program.Server.Packets.Answer(post) });
-		Engine.Frames(600);
-
-		Assert.Equal(GameUpdateStatus.Queried, NetworkManager.instance.gameUpdateStatus);
 	}
 }
