@@ -31,6 +31,7 @@ public class StartTests
 	{
 		Engine.Reset();
 		typeof(StringTableManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		ResourceManager.ClearLoadedAssetBundles();
 		Program.Start();
 		Engine.Frames(120);
 
