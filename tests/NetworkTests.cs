@@ -1,10 +1,11 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
-// Jobs: a request goes out through the client's own Send method under the session key, the
+// Jobs (6 chat and the network under all): a request goes out through the client's own Send method under the session key, the
 // server stand-in answers it and the client's handler applies the answer or reports its error.
 public class NetworkTests : IDisposable
 {
@@ -42,7 +43,8 @@ public class NetworkTests : IDisposable
 		string path = ResourceManager.GetAssetBundlePath("/Resources/datatable_cn", "stringtable_cn", false);
 		AssetBundle bundle = AssetBundle.CreateFromMemoryImmediate(System.Text.Encoding.UTF8.GetBytes("{ \"stringtable_cn\": { \"type\": \"StringTableManager\", \"fields\": { \"_data\": [ " +
 			"{ \"_id\": 28711, \"_text\": \"No lord of that name\" }, { \"_id\": 9221, \"_text\": \"Joined the newcomers' channel\" }, " +
-			"{ \"_id\": 29273, \"_text\": \"Packet error\" } ] } } }"));
+			"{ \"_id\": 29273, \"_text\": \"Packet error\" }, { \"_id\": 26181, \"_text\": \"Joined channel {0}\" }, " +
+			"{ \"_id\": 90199, \"_text\": \"Joined the guild chat\" } ] } } }"));
 		typeof(AssetBundleManager).GetMethod("RegisterAssetBundle", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(AssetBundleManager.instance, new object[] { path, bundle });
 		ResourceManager.ClearLoadedAssetBundles();
 		SetStatic(typeof(StringTableManager), "_instance", null);
@@ -51,6 +53,7 @@ public class NetworkTests : IDisposable
 	public void Dispose()
 	{
 		NetworkManager.instance.ChattingLogout();
+		GuildSystemManager.instance.SetMyGuildInfo(null, null, 0, false);
 		server.Dispose();
 		SetYelshoiDefault(true);
 		SetStatic(typeof(StringTableManager), "_instance", null);
@@ -140,5 +143,28 @@ public class NetworkTests : IDisposable
 
 		NetworkManager.instance.ChattingSendText("Hello all", ChatTabType.Common);
 		RunUntil(() => ChattingManager.instance.GetText(tab).Contains("Hello all"));
+	}
+
+	// A guild member's chat joins its guild's room at login; the lord changes channel as the channel
+	// popup does, and its messages come back to the common and guild tabs.
+	[Fact]
+	public void ChannelChangeAndGuildChatReachTheirTabs()
+	{
+		ChattingManager.instance.Init();
+		GuildSystemManager.instance.SetMyGuildInfo(new GuildInfo { guild_idx = 1, guild_state = (int)GuildStateType.JOINED, guild_name = "Guild" },
+			new List<GuildMember> { new GuildMember { guild_lord_idx = lord.LordIdx, member_type = (int)GuildMemberType.General } }, 0, false);
+
+		NetworkManager.instance.ChattingConnect();
+		RunUntil(() => ChattingManager.instance.GetText(ChatTabType.Guild) == "Joined the guild chat");
+
+		NetworkManager.instance.ChattingChannelJoin(7, ChatTabType.Common);
+		RunUntil(() => ChattingManager.instance.GetText(ChatTabType.Common) == "Joined channel 7");
+		Assert.Equal(7, GameConfig.instance.chattingChannel);
+
+		NetworkManager.instance.ChattingSendText("Hello channel", ChatTabType.Common);
+		RunUntil(() => ChattingManager.instance.GetText(ChatTabType.Common).Contains("Hello channel"));
+
+		NetworkManager.instance.ChattingSendText("Hello guild", ChatTabType.Guild);
+		RunUntil(() => ChattingManager.instance.GetText(ChatTabType.Guild).Contains("Hello guild"));
 	}
 }

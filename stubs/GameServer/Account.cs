@@ -148,6 +148,11 @@ namespace GameServer
 			}
 			return rows;
 		}
+
+		/// <summary>
+		/// The terms the lord agreed to (TERMS_CONDITIONS' tnc_num), 0 before.
+		/// </summary>
+		public int TermsAgreed;
 	}
 
 	/// <summary>

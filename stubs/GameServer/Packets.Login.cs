@@ -1,4 +1,4 @@
-// Plain stand-in of the game's server: the start and login chain (server list, login handshake, account, nick name, my info, time zone, logout).
+// Plain stand-in of the game's server: the start and login chain (server list, login handshake, account, nick name and its binding to the sign-in account, terms, my info, time zone, logout).
 using System;
 using System.Text.Json.Nodes;
 
@@ -17,7 +17,7 @@ namespace GameServer
 
 		void AddLoginHandlers()
 		{
-			foreach (string cmd in new[] { "GET_SERVER_INFO", "LOGIN", "LOGIN_ANDROID", "CREATE_ACCOUNT", "CHECK_NICK_NAME" })
+			foreach (string cmd in new[] { "GET_SERVER_INFO", "LOGIN", "LOGIN_ANDROID", "CREATE_ACCOUNT", "CHECK_NICK_NAME", "CHECK_Tsi_Bind" })
 				beforeLogin.Add(cmd);
 
 			Add("GET_SERVER_INFO", GetServerInfo);
@@ -25,6 +25,8 @@ namespace GameServer
 			Add("LOGIN_ANDROID", Login);
 			Add("CREATE_ACCOUNT", CreateAccount);
 			Add("CHECK_NICK_NAME", CheckNickName);
+			Add("CHECK_Tsi_Bind", BindSignIn);
+			Add("TERMS_CONDITIONS", TermsConditions);
 			Add("GET_MY_INFO", GetMyInfo);
 			Add("CHANGE_COUNTRY", ChangeCountry);
 			Add("LOGOUT", Logout);
@@ -96,6 +98,31 @@ namespace GameServer
 		{
 			int error = NickNameError(request.Str("nick_name"));
 			return error == ErrorCode.OK ? new JsonObject() : Error(error);
+		}
+
+		/// <summary>
+		/// The nickname window's binding: the sign-in account (uid) gets its lord under the nick.
+		/// </summary>
+		JsonObject BindSignIn(Request request)
+		{
+			string siteUserId = request.Str("uid");
+			string nickName = request.Str("nick_name");
+			if (string.IsNullOrEmpty(siteUserId))
+				return Error(ErrorCode.EMPTY_PARAM);
+			if (Accounts.BySite(siteUserId) != null)
+				return Error(ErrorCode.ALREADY_ACCOUNT);
+			int nickError = NickNameError(nickName);
+			if (nickError != ErrorCode.OK)
+				return Error(nickError);
+
+			Account account = Accounts.Create(siteUserId, nickName, NewAccount);
+			return new JsonObject { ["nick_name"] = account.NickName };
+		}
+
+		JsonObject TermsConditions(Request request)
+		{
+			request.Account.TermsAgreed = (int)request.Long("tnc_num");
+			return new JsonObject();
 		}
 
 		int NickNameError(string nickName)
