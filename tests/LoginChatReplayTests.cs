@@ -1,0 +1,89 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// Jobs 3 (log in: past the handshake, the login chain fills the lord and opens the lobby) and
+// 4 (nickname and terms), through the title's windows and the client's Send methods.
+public class LoginChatReplayTests : LobbySession
+{
+	protected override void ClearManagers()
+	{
+		HandDecryptedBundle("bannedstringtable_cn", "BannedStringTableManager", "{ \"_id\": 1, \"_text\": \"GM\" }");
+		HandDecryptedBundle("bannedstringtablechinese_cn", "BannedStringTableChineseManager", "");
+		SetStatic(typeof(BannedStringTableManager), "_instance", null);
+		SetStatic(typeof(BannedStringTableChineseManager), "_instance", null);
+	}
+
+	// Every data table the login chain reads, as its decrypted bundle with no rows (the tables a
+	// manager names "<name>_cn" after its class).
+	static void HandEmptyTables()
+	{
+		foreach (Type type in typeof(GameApp).Assembly.GetTypes())
+		{
+			FieldInfo instance = type.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static);
+			if (!type.IsSubclassOf(typeof(ScriptableObject)) || type.GetMethod("LoadDataCache") == null || instance == null || !type.Name.EndsWith("Manager"))
+				continue;
+			if (type != typeof(StringTableManager))
+				HandDecryptedBundle(type.Name.Substring(0, type.Name.Length - 7).ToLowerInvariant() + "_cn", type.Name, "");
+			instance.SetValue(null, null);
+		}
+	}
+
+	public override void Dispose()
+	{
+		NetworkManager.premiumAccount = false;
+		base.Dispose();
+	}
+
+	static T Field<T>(object window, string name)
+	{
+		return (T)window.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+	}
+
+	// A new sign-in account names its lord in the nickname window (a banned nick is refused by
+	// GameRule.VerifyNickName before anything is sent); then the lord agrees to the terms.
+	[Fact]
+	public void NicknameWindowMakesTheLordAndTheTermsAreAgreed()
+	{
+		GameApp.instance.InitializeGame();
+		// The server list answers that this is a premium account: the window binds the sign-in account.
+		NetworkManager.premiumAccount = true;
+		NetworkManager.instance.siteID = "site-new";
+		GUIManager.instance.OpenWindow(WindowType.MakeNickname);
+		MakeNicknameGUI window = GUIManager.instance.GetWindow<MakeNicknameGUI>(WindowType.MakeNickname);
+		UILabel nick = Field<UILabel>(window, "_uiNicknameLabel");
+		GameObject bind = Field<UIButton>(window, "bangdingButton").gameObject;
+
+		nick.text = "TheGmLord";
+		Assert.True(UICamera.Click(bind));
+		nick.text = "NewLord";
+		Assert.True(UICamera.Click(bind));
+		RunUntil(() => !window.isOpened);
+		Assert.Equal("NewLord", server.Packets.Accounts.BySite("site-new").NickName);
+		Assert.Null(server.Packets.Accounts.ByNick("TheGmLord"));
+
+		GUIManager.instance.OpenWindow(WindowType.PolicyTerms);
+		PolicyTermsGUI terms = GUIManager.instance.GetWindow<PolicyTermsGUI>(WindowType.PolicyTerms);
+		Assert.True(UICamera.Click(Field<UIButton>(terms, "OKButton").gameObject));
+		RunUntil(() => lord.TermsAgreed == 1);
+		Assert.Equal((int)PolicyTermsAgreement.Agree, GameConfig.instance.policyTermsAgreement);
+	}
+
+	// OnLogin's handshake needs the hidden key: the session opens as LobbySession opens it, then the
+	// client's last login request (GET_MY_INFO) fills the lord and its batch opens the main lobby.
+	[Fact]
+	public void LoginChainFillsTheLordAndOpensTheLobby()
+	{
+		lord.Gold = 4321;
+		HandEmptyTables();
+		GameApp.instance.InitializeGame();
+		GUIManager.instance.OpenWindow(WindowType.Title);
+
+		Assert.True(NetworkManager.instance.SendGetMyInfo());
+		RunUntil(() => GameApp.instance.gameSceneType == GameSceneType.Lobby);
+
+		Assert.Equal(4321, LordUserManager.instance.lordUser.gold);
+		Assert.True(GUIManager.instance.GetWindow(WindowType.MainLobby).isOpened);
+	}
+}
