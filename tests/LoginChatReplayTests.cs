@@ -7,32 +7,39 @@ using Xunit;
 // 4 (nickname and terms), through the title's windows and the client's Send methods.
 public class LoginChatReplayTests : LobbySession
 {
+	readonly string shopServer = NetworkDefine.urlShopServer;
+
 	protected override void ClearManagers()
 	{
 		HandDecryptedBundle("bannedstringtable_cn", "BannedStringTableManager", "{ \"_id\": 1, \"_text\": \"GM\" }");
 		HandDecryptedBundle("bannedstringtablechinese_cn", "BannedStringTableChineseManager", "");
 		SetStatic(typeof(BannedStringTableManager), "_instance", null);
 		SetStatic(typeof(BannedStringTableChineseManager), "_instance", null);
+		InventoryCreatureManager.instance.Clear();
 	}
 
 	// Every data table the login chain reads, as its decrypted bundle with no rows (the tables a
-	// manager names "<name>_cn" after its class).
-	static void HandEmptyTables()
+	// manager names "<name>_cn" after its class); the managers load them again.
+	static void HandEmptyTables(bool hand)
 	{
 		foreach (Type type in typeof(GameApp).Assembly.GetTypes())
 		{
-			FieldInfo instance = type.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static);
-			if (!type.IsSubclassOf(typeof(ScriptableObject)) || type.GetMethod("LoadDataCache") == null || instance == null || !type.Name.EndsWith("Manager"))
+			if (!type.IsSubclassOf(typeof(ScriptableObject)) || !type.Name.EndsWith("Manager") || type == typeof(StringTableManager))
 				continue;
-			if (type != typeof(StringTableManager))
+			if (hand)
 				HandDecryptedBundle(type.Name.Substring(0, type.Name.Length - 7).ToLowerInvariant() + "_cn", type.Name, "");
-			instance.SetValue(null, null);
+			foreach (FieldInfo instance in type.GetFields(BindingFlags.NonPublic | BindingFlags.Static))
+				if (instance.FieldType == type)
+					instance.SetValue(null, null);
 		}
 	}
 
 	public override void Dispose()
 	{
 		NetworkManager.premiumAccount = false;
+		NetworkDefine.urlShopServer = shopServer;
+		InventoryCreatureManager.instance.Clear();
+		HandEmptyTables(false);
 		base.Dispose();
 	}
 
@@ -76,7 +83,18 @@ public class LoginChatReplayTests : LobbySession
 	public void LoginChainFillsTheLordAndOpensTheLobby()
 	{
 		lord.Gold = 4321;
-		HandEmptyTables();
+		// The server list names the shop server; the game scene holds the scheduler and event poster (host/Scenes/GameScene.json leaves them out).
+		NetworkDefine.urlShopServer = server.Url;
+		new GameObject("GameScheduler").AddComponent<GameScheduler>();
+		new GameObject("EventPostGenerator").AddComponent<EventPostGenerator>();
+		HandDecryptedBundle("creaturedata_cn", "CreatureDataManager", "{ \"_creatureId\": 1, \"_baseHp\": 100, \"_levelType\": 2, \"_graphicPrefeb\": \"Unit\" }");
+		HandDecryptedBundle("learnskilltable_cn", "LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
+		HandEmptyTables(true);
+		GameServer.Creature hero = new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" };
+		lord.Creatures.Add(hero);
+		// OnGetMyCreatureInfo keeps its answer under the hidden key before it adds the lord's
+		// creatures: the creature is added as it adds it.
+		InventoryCreatureManager.instance.AddOwnedCreature(new InventoryCreatureData(new CreatureInfo { crs_idx = hero.Idx, crs_code = hero.Code, crs_level = 1, grade = 1 }, LordType.PlayerLocal));
 		GameApp.instance.InitializeGame();
 		GUIManager.instance.OpenWindow(WindowType.Title);
 
