@@ -83,7 +83,8 @@ public class LoginChatReplayTests : LobbySession
 	public void LoginChainFillsTheLordAndOpensTheLobby()
 	{
 		lord.Gold = 4321;
-		// The server list names the shop server; the game scene holds the scheduler and event poster (host/Scenes/GameScene.json leaves them out).
+		// The server list (no shop server in it) makes the game server the shop server; the game scene
+		// holds the scheduler and event poster (host/Scenes/GameScene.json leaves them out).
 		NetworkDefine.urlShopServer = server.Url;
 		new GameObject("GameScheduler").AddComponent<GameScheduler>();
 		new GameObject("EventPostGenerator").AddComponent<EventPostGenerator>();
