@@ -1,0 +1,108 @@
+using System;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// Jobs 3 (log in: past the handshake, the login chain fills the lord and opens the lobby) and
+// 4 (nickname and terms), through the title's windows and the client's Send methods.
+public class LoginChatReplayTests : LobbySession
+{
+	readonly string shopServer = NetworkDefine.urlShopServer;
+
+	protected override void ClearManagers()
+	{
+		HandDecryptedBundle("bannedstringtable_cn", "BannedStringTableManager", "{ \"_id\": 1, \"_text\": \"GM\" }");
+		HandDecryptedBundle("bannedstringtablechinese_cn", "BannedStringTableChineseManager", "");
+		SetStatic(typeof(BannedStringTableManager), "_instance", null);
+		SetStatic(typeof(BannedStringTableChineseManager), "_instance", null);
+		InventoryCreatureManager.instance.Clear();
+	}
+
+	// Every data table the login chain reads, as its decrypted bundle with no rows (the tables a
+	// manager names "<name>_cn" after its class); the managers load them again.
+	static void HandEmptyTables(bool hand)
+	{
+		foreach (Type type in typeof(GameApp).Assembly.GetTypes())
+		{
+			if (!type.IsSubclassOf(typeof(ScriptableObject)) || !type.Name.EndsWith("Manager") || type == typeof(StringTableManager))
+				continue;
+			if (hand)
+				HandDecryptedBundle(type.Name.Substring(0, type.Name.Length - 7).ToLowerInvariant() + "_cn", type.Name, "");
+			foreach (FieldInfo instance in type.GetFields(BindingFlags.NonPublic | BindingFlags.Static))
+				if (instance.FieldType == type)
+					instance.SetValue(null, null);
+		}
+	}
+
+	public override void Dispose()
+	{
+		NetworkManager.premiumAccount = false;
+		NetworkDefine.urlShopServer = shopServer;
+		InventoryCreatureManager.instance.Clear();
+		HandEmptyTables(false);
+		base.Dispose();
+	}
+
+	static T Field<T>(object window, string name)
+	{
+		return (T)window.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
+	}
+
+	// A new sign-in account names its lord in the nickname window (a banned nick is refused by
+	// GameRule.VerifyNickName before anything is sent); then the lord agrees to the terms.
+	[Fact]
+	public void NicknameWindowMakesTheLordAndTheTermsAreAgreed()
+	{
+		GameApp.instance.InitializeGame();
+		// The server list answers that this is a premium account: the window binds the sign-in account.
+		NetworkManager.premiumAccount = true;
+		NetworkManager.instance.siteID = "site-new";
+		GUIManager.instance.OpenWindow(WindowType.MakeNickname);
+		MakeNicknameGUI window = GUIManager.instance.GetWindow<MakeNicknameGUI>(WindowType.MakeNickname);
+		UILabel nick = Field<UILabel>(window, "_uiNicknameLabel");
+		GameObject bind = Field<UIButton>(window, "bangdingButton").gameObject;
+
+		nick.text = "TheGmLord";
+		Assert.True(UICamera.Click(bind));
+		nick.text = "NewLord";
+		Assert.True(UICamera.Click(bind));
+		RunUntil(() => !window.isOpened);
+		Assert.Equal("NewLord", server.Packets.Accounts.BySite("site-new").NickName);
+		Assert.Null(server.Packets.Accounts.ByNick("TheGmLord"));
+
+		GUIManager.instance.OpenWindow(WindowType.PolicyTerms);
+		PolicyTermsGUI terms = GUIManager.instance.GetWindow<PolicyTermsGUI>(WindowType.PolicyTerms);
+		Assert.True(UICamera.Click(Field<UIButton>(terms, "OKButton").gameObject));
+		RunUntil(() => lord.TermsAgreed == 1);
+		Assert.Equal((int)PolicyTermsAgreement.Agree, GameConfig.instance.policyTermsAgreement);
+	}
+
+	// OnLogin's handshake needs the hidden key: the session opens as LobbySession opens it, then the
+	// client's last login request (GET_MY_INFO) fills the lord and its batch opens the main lobby.
+	[Fact]
+	public void LoginChainFillsTheLordAndOpensTheLobby()
+	{
+		lord.Gold = 4321;
+		// The server list (no shop server in it) makes the game server the shop server; the game scene
+		// holds the scheduler and event poster (host/Scenes/GameScene.json leaves them out).
+		NetworkDefine.urlShopServer = server.Url;
+		new GameObject("GameScheduler").AddComponent<GameScheduler>();
+		new GameObject("EventPostGenerator").AddComponent<EventPostGenerator>();
+		HandDecryptedBundle("creaturedata_cn", "CreatureDataManager", "{ \"_creatureId\": 1, \"_baseHp\": 100, \"_levelType\": 2, \"_graphicPrefeb\": \"Unit\" }");
+		HandDecryptedBundle("learnskilltable_cn", "LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
+		HandEmptyTables(true);
+		GameServer.Creature hero = new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" };
+		lord.Creatures.Add(hero);
+		// OnGetMyCreatureInfo keeps its answer under the hidden key before it adds the lord's
+		// creatures: the creature is added as it adds it.
+		InventoryCreatureManager.instance.AddOwnedCreature(new InventoryCreatureData(new CreatureInfo { crs_idx = hero.Idx, crs_code = hero.Code, crs_level = 1, grade = 1 }, LordType.PlayerLocal));
+		GameApp.instance.InitializeGame();
+		GUIManager.instance.OpenWindow(WindowType.Title);
+
+		Assert.True(NetworkManager.instance.SendGetMyInfo());
+		RunUntil(() => GameApp.instance.gameSceneType == GameSceneType.Lobby);
+
+		Assert.Equal(4321, LordUserManager.instance.lordUser.gold);
+		Assert.True(GUIManager.instance.GetWindow(WindowType.MainLobby).isOpened);
+	}
+}
