@@ -125,4 +125,39 @@ public class GuiTests
 			UnloadStringTable();
 		}
 	}
+
+	// Job 35: the login screen's account button asks for its touch sound and the intro movie (blank
+	// placeholders: no art is shipped); the movie plays with its music and, at its end, the nickname
+	// window opens.
+	[Fact]
+	public void IntroMoviePlaysWithItsSoundsAndEndsOnTheNicknameWindow()
+	{
+		LoadGameScene();
+		SoundManager.currentScene = SoundSceneType.None;
+		try
+		{
+			LoginGUI login = GUIManager.instance.GetWindow(WindowType.Login) as LoginGUI;
+			GUIManager.instance.OpenWindow(WindowType.Login);
+			Engine.Frame();
+			Assert.True(UICamera.Click(login.transform.Find("uiIDCreateButton").gameObject));
+
+			AudioSource touch = GameObject.Find("One shot audio").GetComponent<AudioSource>();
+			Assert.Equal("UI_Button_OK", touch.clip.name);
+			Assert.True(GUIMovieManager.instance.IsPlaying());
+			Assert.NotNull(GUIManager.instance.uiAnchor.transform.Find("MovieClip-Intro"));
+			AudioSource music = SoundManager.instance.GetComponent<AudioSource>();
+			Assert.Equal("BGM_Intro_FlashMovie", music.clip.name);
+			Assert.True(music.isPlaying);
+			Assert.False(login.isOpened);
+
+			for (int i = 0; i < 200 && !GUIManager.instance.IsOpen(WindowType.MakeNickname); i++)
+				Engine.Frame();
+			Assert.True(GUIManager.instance.IsOpen(WindowType.MakeNickname));
+			Assert.False(GUIMovieManager.instance.IsPlaying());
+		}
+		finally
+		{
+			UnloadStringTable();
+		}
+	}
 }
