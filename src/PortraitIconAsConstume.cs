@@ -1,5 +1,18 @@
 using UnityEngine;
 
+/// <summary>
+/// Portrait icon of a costume: the costume's illustration. dataID is the costume number.
+/// </summary>
 public class PortraitIconAsConstume : PortraitIconBase
 {
+	public override void UpdateDisplay(CostumeData costumeData)
+	{
+		base.UpdateDisplay(costumeData);
+		if (costumeData == null)
+			return;
+
+		dataID = costumeData.costumeNumber;
+		uiCreatureIlust.atlas = AtlasManager.GetAtlasAsCreatureIcon(AtlasType.PlayerIcon, costumeData.costumeIcon);
+		uiCreatureIlust.spriteName = costumeData.costumeIcon;
+	}
 }

@@ -1,5 +1,38 @@
 using UnityEngine;
 
+/// <summary>
+/// Portrait icon of an owned hero in the hero inventories: its illustration (the worn costume's),
+/// its level and the mark of a selected hero. dataID is the hero's creature id.
+/// </summary>
 public class PortraitIconAsPlayerInven : PortraitIconBase
 {
+#pragma warning disable 649
+	[SerializeField] private UILabel uiLevelLabel;
+	[SerializeField] private GameObject uiSelectMark;
+#pragma warning restore 649
+
+	public override void UpdateDisplay(InventoryDataBase item)
+	{
+		base.UpdateDisplay(item);
+		InventoryCreatureData creature = item as InventoryCreatureData;
+		if (creature == null)
+			return;
+
+		dataID = creature.dataId;
+		uiCreatureIlust.atlas = AtlasManager.GetAtlasAsCreatureIcon(AtlasType.PlayerIcon, creature.iconName);
+		uiCreatureIlust.spriteName = creature.iconName;
+		UpdateDisplayAtLevel(creature.level);
+		UpdateDisplayAtSelect(false);
+	}
+
+	public override void UpdateDisplayAtLevel(int level)
+	{
+		uiLevelLabel.text = string.Format("Lv.{0}", level);
+	}
+
+	public override void UpdateDisplayAtSelect(bool selected)
+	{
+		isSelected = selected;
+		uiSelectMark.SetActive(selected);
+	}
 }
