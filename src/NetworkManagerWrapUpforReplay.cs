@@ -850,6 +850,12 @@ public partial class NetworkManager : MonoBehaviour
         {
             InventoryRuneManager.instance.UpdateItem(rune);
         }
+        // The preset's members make the team of the slot it was applied to.
+        AttackTeamManager.instance.playedTeamIndex = r.active_slot;
+        for (int i = 0; r.attack_team != null && i < r.attack_team.Length; ++i)
+        {
+            AttackTeamManager.instance.SetMember(p.attack_team_slot_no, i, r.attack_team[i]);
+        }
         EventGenerator.instance.UpdateAttackTeam();
     }
 

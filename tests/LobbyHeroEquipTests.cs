@@ -1,4 +1,5 @@
 using System;
+using System.Collections.Generic;
 using System.Reflection;
 using System.Text.Json.Nodes;
 using UnityEngine;
@@ -9,10 +10,22 @@ using Xunit;
 // against the server stand-in.
 public class LobbyHeroEquipTests : LobbySession
 {
-	static readonly System.Collections.Generic.List<Type> handedTables = new System.Collections.Generic.List<Type>();
+	static readonly List<Type> handedTables = new List<Type>();
 
 	protected override void ClearManagers()
 	{
+		InventoryCreatureManager.instance.Clear();
+		InventoryEquipmentManager.instance.Clear();
+		InventoryRuneManager.instance.Clear();
+		InventorySoulGearManager.instance.Clear();
+		AttackTeamManager.instance.Clear();
+		PresetTeamManager.instance.presetInfoList.Clear();
+		PresetTeamManager.instance.presetNameList.Clear();
+		// The scheduler's clocks as login and OnGetMyInfo start them (a day to the next midnight).
+		GameScheduler.instance.StartSchduling();
+		GameScheduler.instance.SetLeftTimeToUTCMidnight(DateTime.UtcNow);
+		GameScheduler.instance.leftTimeToUpdateDailyData = (int)GameScheduler.instance.leftTimeToUTCMidnight;
+		GameScheduler.instance.leftTimeToMidnightInULT = (int)GameScheduler.instance.leftTimeToUTCMidnight;
 	}
 
 	public override void Dispose()
@@ -60,5 +73,131 @@ public class LobbyHeroEquipTests : LobbySession
 		Engine.Frame();
 		Assert.False(lobby.isOpened);
 		Assert.True(GUIManager.instance.GetWindow(WindowType.InventoryCreature).isOpened);
+	}
+
+	// The lord's heroes of the creature table's hero 1, at these levels, in the inventory as its
+	// login request fills it.
+	GameServer.Creature[] Heroes(params int[] levels)
+	{
+		Table("CreatureDataManager", "{ \"_creatureId\": 1, \"_levelType\": 2, \"_baseHp\": 100, \"_baseAttackPoint\": 40, \"_movePoint\": 3, \"_skill0\": -1, \"_skill1\": -1, \"_skill2\": -1, \"_skill3\": -1, \"_skill4\": -1 }");
+		Table("LevelTable1Manager", "{ \"_level\": 1, \"_needExp\": 100, \"_totalExp\": 100 }, { \"_level\": 2, \"_needExp\": 100, \"_totalExp\": 200 }, { \"_level\": 3, \"_needExp\": 100, \"_totalExp\": 300 }");
+		Table("LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
+		foreach (string table in new[] { "GradeRewardManager", "SkillLevelTableManager", "SkillDataManager", "CreatureHideTableManager" })
+			Table(table, "");
+		List<GameServer.Creature> heroes = new List<GameServer.Creature>();
+		foreach (int level in levels)
+		{
+			GameServer.Creature hero = new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1", Level = level };
+			lord.Creatures.Add(hero);
+			heroes.Add(hero);
+		}
+		// OnGetMyCreatureInfo keeps its answer encrypted with the hidden key: the list is taken as it takes it.
+		foreach (JsonNode info in Answer(lord, "GET_MY_CREATURE_INFO", "")["creatures"].AsArray())
+			InventoryCreatureManager.instance.AddOwnedCreature(new InventoryCreatureData(UtilFunc.JsonDeserialize<CreatureInfo>(info.ToJsonString()), LordType.PlayerLocal));
+		return heroes.ToArray();
+	}
+
+	[Fact]
+	public void ComposingAMaterialHeroLevelsTheHeroUpForGold()
+	{
+		GameServer.Creature[] heroes = Heroes(1, 2);
+		int gold = LordUserManager.instance.lordUser.gold;
+
+		Assert.True(NetworkManager.instance.SendSumExpCreature(heroes[0].Idx, new List<long> { heroes[1].Idx }));
+		RunUntil(() => !InventoryCreatureManager.instance.HasItem(heroes[1].Idx));
+
+		Assert.Equal(3, InventoryCreatureManager.instance.GetItem(heroes[0].Idx).level);
+		Assert.Equal(gold - 200, LordUserManager.instance.lordUser.gold);
+		Assert.Single(lord.Creatures);
+	}
+
+	[Fact]
+	public void ComposingWithoutTheGoldIsRefusedAndKeepsBothHeroes()
+	{
+		GameServer.Creature[] heroes = Heroes(1, 2);
+		lord.Gold = 100;
+
+		Assert.True(NetworkManager.instance.SendSumExpCreature(heroes[0].Idx, new List<long> { heroes[1].Idx }));
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+
+		Assert.True(InventoryCreatureManager.instance.HasItem(heroes[1].Idx));
+		Assert.Equal(1, InventoryCreatureManager.instance.GetItem(heroes[0].Idx).level);
+		Assert.Equal(2, lord.Creatures.Count);
+	}
+
+	[Fact]
+	public void EquipmentGoesOnTheHeroAndComesOffFromItsDetailPopup()
+	{
+		GameServer.Creature hero = Heroes(1)[0];
+		Table("EquipTableManager", "{ \"_equipId\": 17 }");
+		Table("EnchantDataManager", "");
+		Table("TranscendEnchantManager", "");
+		Table("SpecialOptionTableManager", "");
+		GameServer.Equipment sword = new GameServer.Equipment { Idx = server.Packets.Accounts.NextIdx(), Code = "11" };
+		lord.Equipments.Add(sword);
+		Assert.True(NetworkManager.instance.SendGetMyEquipmentInfo(new List<long>()));
+		RunUntil(() => InventoryEquipmentManager.instance.HasItem(sword.Idx));
+
+		Assert.True(NetworkManager.instance.SendSetEquipment(hero.Idx, sword.Idx, false));
+		RunUntil(() => InventoryEquipmentManager.instance.GetItem(sword.Idx).creatureInstanceID == hero.Idx);
+		Assert.Contains(InventoryEquipmentManager.instance.GetItem(sword.Idx), InventoryEquipmentManager.instance.usedItems);
+		Assert.Equal(hero.Idx, sword.CreatureIdx);
+
+		Assert.True(NetworkManager.instance.SendSetEquipment(-1, sword.Idx, false));
+		RunUntil(() => InventoryEquipmentManager.instance.GetItem(sword.Idx).creatureInstanceID == -1);
+		Assert.Equal(-1, sword.CreatureIdx);
+	}
+
+	[Fact]
+	public void RuneAndSoulGearGoOnTheHero()
+	{
+		GameServer.Creature hero = Heroes(1)[0];
+		Table("RuneTableManager", "{ \"_runeId\": 33 }");
+		Table("RuneEnchantStatManager", "");
+		Table("SoulGearTableManager", "{ \"_soulgearId\": 65, \"_partsType\": 1, \"_creatureId\": 1 }");
+		long runeIdx = server.Packets.Accounts.NextIdx(), gearIdx = server.Packets.Accounts.NextIdx();
+		lord.RowsOf("runes").Add(new JsonObject { ["rune_idx"] = runeIdx, ["rune_code"] = "21", ["crs_idx"] = -1, ["options"] = new JsonArray() });
+		lord.RowsOf("soulgears").Add(new JsonObject { ["sg_idx"] = gearIdx, ["sg_code"] = "41", ["crs_idx"] = -1 });
+		Assert.True(NetworkManager.instance.SendGetMyRuneInfo());
+		Assert.True(NetworkManager.instance.SendGetMySoulGearInfo());
+		RunUntil(() => InventoryRuneManager.instance.GetItem(runeIdx) != null && InventorySoulGearManager.instance.GetItem(gearIdx) != null);
+
+		Assert.True(NetworkManager.instance.SendSetRune(hero.Idx, runeIdx));
+		Assert.True(NetworkManager.instance.SendSetSoulGear(hero.Idx, gearIdx));
+		RunUntil(() => InventorySoulGearManager.instance.GetItem(gearIdx).creatureInstanceID == hero.Idx);
+
+		Assert.Equal(hero.Idx, InventoryRuneManager.instance.GetItem(runeIdx).creatureInstanceID);
+		Assert.Equal(hero.Idx, (long)lord.RowsOf("runes")[0]["crs_idx"]);
+		Assert.Equal(hero.Idx, (long)lord.RowsOf("soulgears")[0]["crs_idx"]);
+	}
+
+	[Fact]
+	public void TeamSavedAsANamedPresetIsAppliedToAnotherTeam()
+	{
+		GameServer.Creature[] heroes = Heroes(1, 1);
+		long[] teams = new long[25];
+		for (int i = 0; i < teams.Length; i++)
+			teams[i] = -1;
+		teams[0] = heroes[0].Idx;
+		teams[1] = heroes[1].Idx;
+		Assert.True(NetworkManager.instance.SendSaveAttackTeam(0, teams));
+		RunUntil(() => AttackTeamManager.instance.GetMember(0, 1) == heroes[1].Idx);
+
+		Assert.True(NetworkManager.instance.SendSetPresetInfo(2, new[] { heroes[1].Idx, heroes[0].Idx, -1L, -1L, -1L }));
+		RunUntil(() => PresetTeamManager.instance.GetMember(2, 0) == heroes[1].Idx);
+
+		// Named in the preset name window, as the preset list opens it.
+		GUIManager.instance.OpenWindow(WindowType.PresetNamePopup);
+		PresetNamePopup popup = GUIManager.instance.GetWindow(WindowType.PresetNamePopup) as PresetNamePopup;
+		popup.SetData(2, false);
+		Field<UIInput>(popup, "uiNameInput").value = "Front";
+		Assert.True(UICamera.Click(Field<GameObject>(popup, "uiOkButton")));
+		RunUntil(() => PresetTeamManager.instance.GetTeamName(2) == "Front");
+		Assert.Equal("Front", lord.PresetNames[2]);
+
+		Assert.True(NetworkManager.instance.SendApplyPresetInfo(2, 3));
+		RunUntil(() => AttackTeamManager.instance.GetMember(3, 0) == heroes[1].Idx);
+		Assert.Equal(heroes[0].Idx, AttackTeamManager.instance.GetMember(3, 1));
+		Assert.Equal(heroes[1].Idx, lord.AttackTeams[15]);
 	}
 }

@@ -148,6 +148,11 @@ namespace GameServer
 			}
 			return rows;
 		}
+
+		/// <summary>
+		/// The names given to the team presets, by preset number.
+		/// </summary>
+		public SortedDictionary<int, string> PresetNames = new SortedDictionary<int, string>();
 	}
 
 	/// <summary>

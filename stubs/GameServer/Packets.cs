@@ -120,6 +120,10 @@ namespace GameServer
 			AddFriendHandlers();
 			AddLobbyHandlers();
 			AddTableHandlers();
+			AddHeroHandlers();
+			AddEquipmentHandlers();
+			AddRuneHandlers();
+			AddPresetHandlers();
 		}
 
 		public Session SessionOf(long lordIdx)

@@ -1,0 +1,71 @@
+// Plain stand-in of the game's server: team presets applied to an attack team, and their names.
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+
+namespace GameServer
+{
+	public partial class Packets
+	{
+		const int AttackTeamCount = 5;
+		const int AttackTeamSize = 5;
+
+		void AddPresetHandlers()
+		{
+			Add("APPLY_PRESET_INFO", ApplyPresetInfo);
+			Add("SET_PRESET_NAME", SetPresetName);
+		}
+
+		/// <summary>
+		/// The saved preset preset_no becomes the members of the attack team attack_team_slot_no;
+		/// the answer gives that team and the team in play. This server keeps no decks with the
+		/// presets, so no equipment or rune moves.
+		/// </summary>
+		JsonObject ApplyPresetInfo(Request request)
+		{
+			Account account = request.Account;
+			int slot = (int)request.Long("attack_team_slot_no");
+			int presetNo = (int)request.Long("preset_no");
+			if (slot < 0 || slot >= AttackTeamCount)
+				return Error(ErrorCode.INVALID_PACKET);
+			JsonNode preset = null;
+			foreach (JsonNode row in account.RowsOf("presets"))
+			{
+				if ((int)row["preset_no"] == presetNo)
+					preset = row;
+			}
+			if (preset == null)
+				return Error(ErrorCode.INVALID_PACKET);
+
+			long[] teams = new long[AttackTeamCount * AttackTeamSize];
+			for (int i = 0; i < teams.Length; i++)
+				teams[i] = i < account.AttackTeams.Length ? account.AttackTeams[i] : -1;
+			List<long> members = new List<long>();
+			for (int j = 0; j < AttackTeamSize; j++)
+			{
+				JsonArray team = (JsonArray)preset["preset_team"];
+				teams[slot * AttackTeamSize + j] = j < team.Count ? (long)team[j] : -1;
+				members.Add(teams[slot * AttackTeamSize + j]);
+			}
+			account.AttackTeams = teams;
+			return new JsonObject
+			{
+				["equipments"] = new JsonArray(),
+				["runes"] = new JsonArray(),
+				["active_slot"] = account.ActiveTeam,
+				["attack_team"] = Longs(members),
+			};
+		}
+
+		JsonObject SetPresetName(Request request)
+		{
+			int presetNo = (int)request.Long("preset_no");
+			string name = request.Str("preset_name");
+			if (presetNo < 0 || presetNo >= PresetMax)
+				return Error(ErrorCode.INVALID_PACKET);
+			if (string.IsNullOrEmpty(name))
+				return Error(ErrorCode.EMPTY_PARAM);
+			request.Account.PresetNames[presetNo] = name;
+			return new JsonObject();
+		}
+	}
+}
