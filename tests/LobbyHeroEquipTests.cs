@@ -50,19 +50,25 @@ public class LobbyHeroEquipTests : LobbySession
 		return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
 	}
 
+	// The lobby window with the package tables it reads (none running).
+	static MainLobbyGUI Lobby()
+	{
+		foreach (string table in new[] { "ShopSuggestionTableManager", "PackagePopUpTableManager" })
+			Table(table, "");
+		return GUIManager.instance.GetWindow(WindowType.MainLobby) as MainLobbyGUI;
+	}
+
 	[Fact]
 	public void LobbyShowsTheLordAndItsUnlockedMenusAndOpensTheHeroes()
 	{
 		// The equipment menu opens once its dungeon is cleared; the shop's is not.
 		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = GameRule.GetDungeonIDAsOpenMenu(MenuLockType.EquipSet).ToString("x"), ClearCount = 1 });
-		foreach (string table in new[] { "ShopSuggestionTableManager", "PackagePopUpTableManager" })
-			Table(table, "");
 		Assert.True(NetworkManager.instance.SendGetClearStage());
 		RunUntil(() => GameRule.CanOpenMenuByDungeonClear(MenuLockType.EquipSet));
 
+		MainLobbyGUI lobby = Lobby();
 		GUIManager.instance.OpenWindow(WindowType.MainLobby);
 		Engine.Frame();
-		MainLobbyGUI lobby = GUIManager.instance.GetWindow(WindowType.MainLobby) as MainLobbyGUI;
 		LordInfoLobbyGUI info = Field<LordInfoLobbyGUI>(lobby, "uiLordInfo");
 		Assert.Equal("Lord", Field<UILabel>(info, "uiNickNameLabel").text);
 		Assert.Equal(lord.Gold.ToString(), Field<UILabel>(info, "uiGoldLabel").text);
@@ -106,9 +112,11 @@ public class LobbyHeroEquipTests : LobbySession
 		Assert.True(NetworkManager.instance.SendSumExpCreature(heroes[0].Idx, new List<long> { heroes[1].Idx }));
 		RunUntil(() => !InventoryCreatureManager.instance.HasItem(heroes[1].Idx));
 
-		Assert.Equal(3, InventoryCreatureManager.instance.GetItem(heroes[0].Idx).level);
 		Assert.Equal(gold - 200, LordUserManager.instance.lordUser.gold);
 		Assert.Single(lord.Creatures);
+		// The hero's page, as the lobby opens it, shows the new level.
+		Lobby().GoToHeroInfo(InventoryCreatureManager.instance.GetItem(heroes[0].Idx), HeroMenuType.None);
+		Assert.Equal("3", Field<UILabel>(GUIManager.instance.GetWindow(WindowType.HeroInfo), "uiLevelLabel").text);
 	}
 
 	[Fact]
@@ -126,7 +134,7 @@ public class LobbyHeroEquipTests : LobbySession
 	}
 
 	[Fact]
-	public void EquipmentGoesOnTheHeroAndComesOffFromItsDetailPopup()
+	public void EquipmentGoesOnTheHeroAndComesOff()
 	{
 		GameServer.Creature hero = Heroes(1)[0];
 		Table("EquipTableManager", "{ \"_equipId\": 17 }");
@@ -143,6 +151,7 @@ public class LobbyHeroEquipTests : LobbySession
 		Assert.Contains(InventoryEquipmentManager.instance.GetItem(sword.Idx), InventoryEquipmentManager.instance.usedItems);
 		Assert.Equal(hero.Idx, sword.CreatureIdx);
 
+		// Taken off as the detail popup's take-off button sends it (its view's icons are list items not made here).
 		Assert.True(NetworkManager.instance.SendSetEquipment(-1, sword.Idx, false));
 		RunUntil(() => InventoryEquipmentManager.instance.GetItem(sword.Idx).creatureInstanceID == -1);
 		Assert.Equal(-1, sword.CreatureIdx);
@@ -175,13 +184,10 @@ public class LobbyHeroEquipTests : LobbySession
 	public void TeamSavedAsANamedPresetIsAppliedToAnotherTeam()
 	{
 		GameServer.Creature[] heroes = Heroes(1, 1);
-		long[] teams = new long[25];
-		for (int i = 0; i < teams.Length; i++)
-			teams[i] = -1;
-		teams[0] = heroes[0].Idx;
-		teams[1] = heroes[1].Idx;
-		Assert.True(NetworkManager.instance.SendSaveAttackTeam(0, teams));
-		RunUntil(() => AttackTeamManager.instance.GetMember(0, 1) == heroes[1].Idx);
+		// The hero chosen into the first team's first empty slot.
+		AttackTeamManager.instance.SendForceSetMemberInTeam(1);
+		RunUntil(() => AttackTeamManager.instance.GetMember(0, 0) == heroes[0].Idx);
+		Assert.Equal(heroes[0].Idx, lord.AttackTeams[0]);
 
 		Assert.True(NetworkManager.instance.SendSetPresetInfo(2, new[] { heroes[1].Idx, heroes[0].Idx, -1L, -1L, -1L }));
 		RunUntil(() => PresetTeamManager.instance.GetMember(2, 0) == heroes[1].Idx);
