@@ -21,6 +21,10 @@ public class LobbyHeroEquipTests : LobbySession
 		AttackTeamManager.instance.Clear();
 		PresetTeamManager.instance.presetInfoList.Clear();
 		PresetTeamManager.instance.presetNameList.Clear();
+	}
+
+	public LobbyHeroEquipTests()
+	{
 		// The scheduler's clocks as login and OnGetMyInfo start them (a day to the next midnight).
 		GameScheduler.instance.StartSchduling();
 		GameScheduler.instance.SetLeftTimeToUTCMidnight(DateTime.UtcNow);
