@@ -43,6 +43,11 @@ public abstract class LobbySession : IDisposable
 		Engine.Frame();
 		JsonNode myInfo = Answer(lord, "GET_MY_INFO", "");
 		LordUserManager.instance.UpdateServerData(UtilFunc.JsonDeserialize<LordInfo>(myInfo["my_info"].ToJsonString()));
+		// The scheduler's clocks as login and OnGetMyInfo start them (a day to the next midnight).
+		GameScheduler.instance.StartSchduling();
+		GameScheduler.instance.SetLeftTimeToUTCMidnight(DateTime.UtcNow);
+		GameScheduler.instance.leftTimeToUpdateDailyData = (int)GameScheduler.instance.leftTimeToUTCMidnight;
+		GameScheduler.instance.leftTimeToMidnightInULT = (int)GameScheduler.instance.leftTimeToUTCMidnight;
 	}
 
 	// The managers are process-wide singletons: each test class empties those it reads.

@@ -83,11 +83,8 @@ public class LoginChatReplayTests : LobbySession
 	public void LoginChainFillsTheLordAndOpensTheLobby()
 	{
 		lord.Gold = 4321;
-		// The server list (no shop server in it) makes the game server the shop server; the game scene
-		// holds the scheduler and event poster (host/Scenes/GameScene.json leaves them out).
+		// The server list (no shop server in it) makes the game server the shop server.
 		NetworkDefine.urlShopServer = server.Url;
-		new GameObject("GameScheduler").AddComponent<GameScheduler>();
-		new GameObject("EventPostGenerator").AddComponent<EventPostGenerator>();
 		HandDecryptedBundle("creaturedata_cn", "CreatureDataManager", "{ \"_creatureId\": 1, \"_baseHp\": 100, \"_levelType\": 2, \"_graphicPrefeb\": \"Unit\" }");
 		HandDecryptedBundle("learnskilltable_cn", "LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
 		HandEmptyTables(true);

@@ -153,6 +153,11 @@ namespace GameServer
 		/// The terms the lord agreed to (TERMS_CONDITIONS' tnc_num), 0 before.
 		/// </summary>
 		public int TermsAgreed;
+
+		/// <summary>
+		/// The names given to the team presets, by preset number.
+		/// </summary>
+		public SortedDictionary<int, string> PresetNames = new SortedDictionary<int, string>();
 	}
 
 	/// <summary>

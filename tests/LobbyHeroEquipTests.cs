@@ -1,0 +1,204 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Text.Json.Nodes;
+using UnityEngine;
+using Xunit;
+
+// Jobs 5, 7, 8, 9, 10 behind the key: the main lobby, heroes, equipment, runes and soul gear, the
+// attack team and presets, each through the client's own window, manager, Send method and handler
+// against the server stand-in.
+public class LobbyHeroEquipTests : LobbySession
+{
+	static readonly List<Type> handedTables = new List<Type>();
+
+	protected override void ClearManagers()
+	{
+		InventoryCreatureManager.instance.Clear();
+		InventoryEquipmentManager.instance.Clear();
+		InventoryRuneManager.instance.Clear();
+		InventorySoulGearManager.instance.Clear();
+		AttackTeamManager.instance.Clear();
+		PresetTeamManager.instance.presetInfoList.Clear();
+		PresetTeamManager.instance.presetNameList.Clear();
+	}
+
+	public override void Dispose()
+	{
+		foreach (Type table in handedTables)
+			SetStatic(table, "_instance", null);
+		handedTables.Clear();
+		base.Dispose();
+	}
+
+	// A table (its manager's type name) handed in decrypted with these rows; dropped after the test.
+	static void Table(string type, string rows)
+	{
+		HandDecryptedBundle(type.Substring(0, type.Length - "Manager".Length).ToLowerInvariant() + "_cn", type, rows);
+		Type manager = typeof(GameRule).Assembly.GetType(type);
+		SetStatic(manager, "_instance", null);
+		handedTables.Add(manager);
+	}
+
+	static T Field<T>(object owner, string name)
+	{
+		return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+	}
+
+	// The lobby window with the package tables it reads (none running).
+	static MainLobbyGUI Lobby()
+	{
+		foreach (string table in new[] { "ShopSuggestionTableManager", "PackagePopUpTableManager" })
+			Table(table, "");
+		return GUIManager.instance.GetWindow(WindowType.MainLobby) as MainLobbyGUI;
+	}
+
+	[Fact]
+	public void LobbyShowsTheLordAndItsUnlockedMenusAndOpensTheHeroes()
+	{
+		// The equipment menu opens once its dungeon is cleared; the shop's is not.
+		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = GameRule.GetDungeonIDAsOpenMenu(MenuLockType.EquipSet).ToString("x"), ClearCount = 1 });
+		Assert.True(NetworkManager.instance.SendGetClearStage());
+		RunUntil(() => GameRule.CanOpenMenuByDungeonClear(MenuLockType.EquipSet));
+
+		MainLobbyGUI lobby = Lobby();
+		GUIManager.instance.OpenWindow(WindowType.MainLobby);
+		Engine.Frame();
+		LordInfoLobbyGUI info = Field<LordInfoLobbyGUI>(lobby, "uiLordInfo");
+		Assert.Equal("Lord", Field<UILabel>(info, "uiNickNameLabel").text);
+		Assert.Equal(lord.Gold.ToString(), Field<UILabel>(info, "uiGoldLabel").text);
+		Assert.Equal(ButtonState.On, Field<MenuButton>(lobby, "uiButtonEquipMenu").state);
+		Assert.Equal(ButtonState.Off, Field<MenuButton>(lobby, "uiButtonShop").state);
+
+		Assert.True(UICamera.Click(Field<MenuButton>(lobby, "uiButtonCreatureInfo").gameObject));
+		Engine.Frame();
+		Assert.False(lobby.isOpened);
+		Assert.True(GUIManager.instance.GetWindow(WindowType.InventoryCreature).isOpened);
+	}
+
+	// The lord's heroes of the creature table's hero 1, at these levels, in the inventory as its
+	// login request fills it.
+	GameServer.Creature[] Heroes(params int[] levels)
+	{
+		Table("CreatureDataManager", "{ \"_creatureId\": 1, \"_levelType\": 2, \"_baseHp\": 100, \"_baseAttackPoint\": 40, \"_movePoint\": 3, \"_skill0\": -1, \"_skill1\": -1, \"_skill2\": -1, \"_skill3\": -1, \"_skill4\": -1 }");
+		Table("LevelTable1Manager", "{ \"_level\": 1, \"_needExp\": 100, \"_totalExp\": 100 }, { \"_level\": 2, \"_needExp\": 100, \"_totalExp\": 200 }, { \"_level\": 3, \"_needExp\": 100, \"_totalExp\": 300 }");
+		Table("LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
+		foreach (string table in new[] { "GradeRewardManager", "SkillLevelTableManager", "SkillDataManager", "CreatureHideTableManager" })
+			Table(table, "");
+		List<GameServer.Creature> heroes = new List<GameServer.Creature>();
+		foreach (int level in levels)
+		{
+			GameServer.Creature hero = new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1", Level = level };
+			lord.Creatures.Add(hero);
+			heroes.Add(hero);
+		}
+		// OnGetMyCreatureInfo keeps its answer encrypted with the hidden key: the list is taken as it takes it.
+		foreach (JsonNode info in Answer(lord, "GET_MY_CREATURE_INFO", "")["creatures"].AsArray())
+			InventoryCreatureManager.instance.AddOwnedCreature(new InventoryCreatureData(UtilFunc.JsonDeserialize<CreatureInfo>(info.ToJsonString()), LordType.PlayerLocal));
+		return heroes.ToArray();
+	}
+
+	[Fact]
+	public void ComposingAMaterialHeroLevelsTheHeroUpForGold()
+	{
+		GameServer.Creature[] heroes = Heroes(1, 2);
+		int gold = LordUserManager.instance.lordUser.gold;
+
+		Assert.True(NetworkManager.instance.SendSumExpCreature(heroes[0].Idx, new List<long> { heroes[1].Idx }));
+		RunUntil(() => !InventoryCreatureManager.instance.HasItem(heroes[1].Idx));
+
+		Assert.Equal(gold - 200, LordUserManager.instance.lordUser.gold);
+		Assert.Single(lord.Creatures);
+		// The hero's page, as the lobby opens it, shows the new level.
+		Lobby().GoToHeroInfo(InventoryCreatureManager.instance.GetItem(heroes[0].Idx), HeroMenuType.None);
+		Assert.Equal("3", Field<UILabel>(GUIManager.instance.GetWindow(WindowType.HeroInfo), "uiLevelLabel").text);
+	}
+
+	[Fact]
+	public void ComposingWithoutTheGoldIsRefusedAndKeepsBothHeroes()
+	{
+		GameServer.Creature[] heroes = Heroes(1, 2);
+		lord.Gold = 100;
+
+		Assert.True(NetworkManager.instance.SendSumExpCreature(heroes[0].Idx, new List<long> { heroes[1].Idx }));
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+
+		Assert.True(InventoryCreatureManager.instance.HasItem(heroes[1].Idx));
+		Assert.Equal(1, InventoryCreatureManager.instance.GetItem(heroes[0].Idx).level);
+		Assert.Equal(2, lord.Creatures.Count);
+	}
+
+	[Fact]
+	public void EquipmentGoesOnTheHeroAndComesOff()
+	{
+		GameServer.Creature hero = Heroes(1)[0];
+		Table("EquipTableManager", "{ \"_equipId\": 17 }");
+		Table("EnchantDataManager", "");
+		Table("TranscendEnchantManager", "");
+		Table("SpecialOptionTableManager", "");
+		GameServer.Equipment sword = new GameServer.Equipment { Idx = server.Packets.Accounts.NextIdx(), Code = "11" };
+		lord.Equipments.Add(sword);
+		Assert.True(NetworkManager.instance.SendGetMyEquipmentInfo(new List<long>()));
+		RunUntil(() => InventoryEquipmentManager.instance.HasItem(sword.Idx));
+
+		Assert.True(NetworkManager.instance.SendSetEquipment(hero.Idx, sword.Idx, false));
+		RunUntil(() => InventoryEquipmentManager.instance.GetItem(sword.Idx).creatureInstanceID == hero.Idx);
+		Assert.Contains(InventoryEquipmentManager.instance.GetItem(sword.Idx), InventoryEquipmentManager.instance.usedItems);
+		Assert.Equal(hero.Idx, sword.CreatureIdx);
+
+		// Taken off as the detail popup's take-off button sends it (its view's icons are list items not made here).
+		Assert.True(NetworkManager.instance.SendSetEquipment(-1, sword.Idx, false));
+		RunUntil(() => InventoryEquipmentManager.instance.GetItem(sword.Idx).creatureInstanceID == -1);
+		Assert.Equal(-1, sword.CreatureIdx);
+	}
+
+	[Fact]
+	public void RuneAndSoulGearGoOnTheHero()
+	{
+		GameServer.Creature hero = Heroes(1)[0];
+		Table("RuneTableManager", "{ \"_runeId\": 33 }");
+		Table("RuneEnchantStatManager", "");
+		Table("SoulGearTableManager", "{ \"_soulgearId\": 65, \"_partsType\": 1, \"_creatureId\": 1 }");
+		long runeIdx = server.Packets.Accounts.NextIdx(), gearIdx = server.Packets.Accounts.NextIdx();
+		lord.RowsOf("runes").Add(new JsonObject { ["rune_idx"] = runeIdx, ["rune_code"] = "21", ["crs_idx"] = -1, ["options"] = new JsonArray() });
+		lord.RowsOf("soulgears").Add(new JsonObject { ["sg_idx"] = gearIdx, ["sg_code"] = "41", ["crs_idx"] = -1 });
+		Assert.True(NetworkManager.instance.SendGetMyRuneInfo());
+		Assert.True(NetworkManager.instance.SendGetMySoulGearInfo());
+		RunUntil(() => InventoryRuneManager.instance.GetItem(runeIdx) != null && InventorySoulGearManager.instance.GetItem(gearIdx) != null);
+
+		Assert.True(NetworkManager.instance.SendSetRune(hero.Idx, runeIdx));
+		Assert.True(NetworkManager.instance.SendSetSoulGear(hero.Idx, gearIdx));
+		RunUntil(() => InventorySoulGearManager.instance.GetItem(gearIdx).creatureInstanceID == hero.Idx);
+
+		Assert.Equal(hero.Idx, InventoryRuneManager.instance.GetItem(runeIdx).creatureInstanceID);
+		Assert.Equal(hero.Idx, (long)lord.RowsOf("runes")[0]["crs_idx"]);
+		Assert.Equal(hero.Idx, (long)lord.RowsOf("soulgears")[0]["crs_idx"]);
+	}
+
+	[Fact]
+	public void TeamSavedAsANamedPresetIsAppliedToAnotherTeam()
+	{
+		GameServer.Creature[] heroes = Heroes(1, 1);
+		// The hero chosen into the first team's first empty slot.
+		AttackTeamManager.instance.SendForceSetMemberInTeam(1);
+		RunUntil(() => AttackTeamManager.instance.GetMember(0, 0) == heroes[0].Idx);
+		Assert.Equal(heroes[0].Idx, lord.AttackTeams[0]);
+
+		Assert.True(NetworkManager.instance.SendSetPresetInfo(2, new[] { heroes[1].Idx, heroes[0].Idx, -1L, -1L, -1L }));
+		RunUntil(() => PresetTeamManager.instance.GetMember(2, 0) == heroes[1].Idx);
+
+		// Named in the preset name window, as the preset list opens it.
+		GUIManager.instance.OpenWindow(WindowType.PresetNamePopup);
+		PresetNamePopup popup = GUIManager.instance.GetWindow(WindowType.PresetNamePopup) as PresetNamePopup;
+		popup.SetData(2, false);
+		Field<UIInput>(popup, "uiNameInput").value = "Front";
+		Assert.True(UICamera.Click(Field<GameObject>(popup, "uiOkButton")));
+		RunUntil(() => PresetTeamManager.instance.GetTeamName(2) == "Front");
+		Assert.Equal("Front", lord.PresetNames[2]);
+
+		Assert.True(NetworkManager.instance.SendApplyPresetInfo(2, 3));
+		RunUntil(() => AttackTeamManager.instance.GetMember(3, 0) == heroes[1].Idx);
+		Assert.Equal(heroes[0].Idx, AttackTeamManager.instance.GetMember(3, 1));
+		Assert.Equal(heroes[1].Idx, lord.AttackTeams[15]);
+	}
+}
