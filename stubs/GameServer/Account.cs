@@ -148,6 +148,18 @@ namespace GameServer
 			}
 			return rows;
 		}
+
+		/// <summary>
+		/// The unspent lord points of the battle and support masteries, and how often a mastery
+		/// tree was reset (each reset costs more).
+		/// </summary>
+		public int BattlePoint;
+		public int SupportPoint;
+		public int MasteryResetCount;
+		/// <summary>
+		/// The coupons this lord used.
+		/// </summary>
+		public List<string> UsedCoupons = new List<string>();
 	}
 
 	/// <summary>

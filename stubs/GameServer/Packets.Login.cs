@@ -165,6 +165,8 @@ namespace GameServer
 				["rune_max"] = RuneMax,
 				["preset_max"] = PresetMax,
 				["friend_max"] = FriendMax,
+				["bt_lord_point"] = account.BattlePoint,
+				["ut_lord_point"] = account.SupportPoint,
 			};
 		}
 

@@ -120,6 +120,10 @@ namespace GameServer
 			AddFriendHandlers();
 			AddLobbyHandlers();
 			AddTableHandlers();
+			AddLordHandlers();
+			AddEventHandlers();
+			AddBoardHandlers();
+			AddOptionHandlers();
 		}
 
 		public Session SessionOf(long lordIdx)

@@ -1,0 +1,166 @@
+using System;
+using System.Collections;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// Lobby jobs 29 (lord mastery), 30 (online reward), 31 (guide quest, tutorial step), 32 (dungeon
+// board) and 33 (coupon) behind the key, each through the client's own managers and Send methods
+// against the server stand-in.
+public class LobbyLordEventTests : LobbySession
+{
+	protected override void ClearManagers()
+	{
+		LordMasteryUpgradeController.instance.Clear();
+		LordUserManager.instance.lordData.lordMasteryPower.Clear();
+		typeof(TutorialManager).GetProperty("serverReward").SetValue(TutorialManager.instance, null);
+		SetStatic(typeof(MasteryDataManager), "_instance", null);
+		SetStatic(typeof(OnlineRewardManager), "_instance", null);
+		SetStatic(typeof(LobbyQuestSubManager), "_instance", null);
+		SetStatic(typeof(LobbyQuestManager), "_instance", null);
+		GuideQuestManager.instance.SetQuestList(null);
+		((IDictionary)typeof(TutorialManager).GetField("tutorialClear", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(TutorialManager.instance)).Clear();
+		DungeonBoardManager.instance.Clear();
+		((IDictionary)typeof(MailManager).GetField("_mailBoxes", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(MailManager.instance)).Clear();
+	}
+
+	// The mailbox and the tables handed in are left empty for the tests that follow.
+	public override void Dispose()
+	{
+		ClearManagers();
+		base.Dispose();
+	}
+
+	// The lord's info again, as the login's GET_MY_INFO gives it, after the server changed it.
+	void TakeMyInfo()
+	{
+		LordUserManager.instance.UpdateServerData(UtilFunc.JsonDeserialize<LordInfo>(Answer(lord, "GET_MY_INFO", "")["my_info"].ToJsonString()));
+	}
+
+	[Fact]
+	public void MasteryLevelsLearnedSpendLordPointsAndResetGivesThemBackForGold()
+	{
+		// RiseAttack (id 17, hex 11) of the battle tree: one point a level, five levels.
+		HandDecryptedBundle("masterydata_cn", "MasteryDataManager", "{ \"_lmasteryId\": 17, \"_category\": 1, \"_rowNo\": 1, \"_columnNo\": 1, \"_masteryidRequire\": -1, \"_lordpointUse\": 1, \"_maxNo\": 5, \"_masteryFactor\": 0.1 }");
+		server.Packets.Masteries["11"] = new GameServer.MasteryRule { PointUse = 1, MaxLevel = 5 };
+		lord.BattlePoint = 3;
+		TakeMyInfo();
+		// As login builds the masteries and the mastery window opens on the battle tree.
+		LordUserManager.instance.lordData.lordMasteryPower.Create();
+		LordMasteryUpgradeController controller = LordMasteryUpgradeController.instance;
+		controller.Create();
+		controller.currentMasteryType = LordMasteryType.BattleMastery;
+		controller.Init();
+		LordMasteryUpgrade attack = controller.GetMastery(17);
+
+		controller.ReserveUpMasteryPoint(attack);
+		controller.ReserveUpMasteryPoint(attack);
+		controller.RequestUpgrade();
+		RunUntil(() => attack.originalMastery.masteryLevel == 2);
+		Assert.Equal(1, LordUserManager.instance.lordData.battlePoint);
+		Assert.Equal(1, lord.BattlePoint);
+
+		int gold = lord.Gold;
+		controller.RequestInitMastery();
+		Engine.Frame();
+		Assert.True(UICamera.Click(MessageBoxManager.instance.messageBox.transform.Find("uiOKButton").gameObject));
+		RunUntil(() => attack.originalMastery.masteryLevel == 0);
+		Assert.Equal(3, LordUserManager.instance.lordData.battlePoint);
+		Assert.Equal(gold - 2000, LordUserManager.instance.lordUser.gold);
+	}
+
+	[Fact]
+	public void OnlineRewardIsTakenOnceItsMinuteIsOnline()
+	{
+		HandDecryptedBundle("onlinereward_cn", "OnlineRewardManager", "{ \"_id\": 1, \"_time\": 1 }");
+		server.Packets.OnlineRewards[1] = new GameServer.Mail { ItemType = (int)ServerResourceType.Gold, Value1 = "300" };
+		server.Packets.SessionOf(lord.LordIdx).LoginTime = DateTime.UtcNow.AddSeconds(-90);
+		int gold = LordUserManager.instance.lordUser.gold;
+
+		Assert.True(NetworkManager.instance.SendOnlineEventData());
+		RunUntil(() => LordUserManager.instance.lordUser.remainOnlineTime >= 60f);
+		// The reward button asks for the reward whose time has come, as OnlineRewardGUI does.
+		Assert.Equal(0f, LordUserManager.instance.lordUser.GetLeftNextOnlineReward());
+		Assert.True(NetworkManager.instance.SendOnlineEventReward(1));
+		RunUntil(() => LordUserManager.instance.lordUser.IsRewardedOnlineRewardTime(1));
+
+		Assert.Equal(gold + 300, LordUserManager.instance.lordUser.gold);
+		Assert.Equal(gold + 300, lord.Gold);
+	}
+
+	[Fact]
+	public void GuideStepClearedByItsEventIsKeptByTheServer()
+	{
+		HandDecryptedBundle("lobbyquest_cn", "LobbyQuestManager", "{ \"_questId\": 1 }");
+		HandDecryptedBundle("lobbyquestsub_cn", "LobbyQuestSubManager",
+			"{ \"_questSubId\": 11, \"_questId\": 1, \"_clearType\": 0 }, { \"_questSubId\": 12, \"_questId\": 1, \"_clearType\": 0 }");
+		GuideQuestManager.instance.SetQuestList(new List<LobbyQuestInfo>());
+		List<int> cleared = new List<int>();
+		EventGenerator.instance.OnGuideQuestSubClearEvent += cleared.Add;
+
+		GuideQuestManager.instance.CheckQuestClear(GuideQuestSubClearType.ChangePotential);
+		RunUntil(() => cleared.Count == 1);
+
+		Assert.Equal(11, cleared[0]);
+		Assert.Equal(GuideQuestSubState.CLEAR_AND_NEED_REWARD, GuideQuestManager.instance.CurrentQuestSub.state);
+		GameServer.LobbyQuest step = Assert.Single(lord.LobbyQuests);
+		Assert.Equal((int)GuideQuestSubState.CLEAR_AND_NEED_REWARD, step.State);
+	}
+
+	[Fact]
+	public void TutorialStepOfTheFirstDungeonIsClearedOnce()
+	{
+		Assert.True(TutorialManager.instance.SendRequestTutorialProgress(1048608));
+		RunUntil(() => TutorialManager.instance.IsGetTutorialClear(TutorialNumbering.Substory));
+
+		Assert.Equal(new[] { "1000" }, lord.ClearTutorials);
+		Assert.False(TutorialManager.instance.SendRequestTutorialProgress(1048608));
+	}
+
+	[Fact]
+	public void BoardPostsAreRegisteredReadLikedAndDeleted()
+	{
+		const string board = "100020";
+		GameServer.Account other = server.Packets.Accounts.Create("site-other", "Other", server.Packets.NewAccount);
+		Answer(other, "REGISTER_DUNGEON_BOARD", "\"dg_code\":\"" + board + "\",\"content\":\"Bring healers\"");
+		DungeonBoardManager posts = DungeonBoardManager.instance;
+
+		Assert.True(NetworkManager.instance.SendReadDungeonBoardContents(board, -1));
+		RunUntil(() => posts.GetCount(board) == 1);
+		Assert.True(NetworkManager.instance.SendRegisterDungeonBoardContent(board, "Boss at the gate"));
+		RunUntil(() => posts.GetCount(board) == 2);
+		BoardBaseContent mine = posts.GetBoardContentAt(board, 0);
+		BoardBaseContent theirs = posts.GetBoardContentAt(board, 1);
+		Assert.Equal("Boss at the gate", mine.content);
+		Assert.Equal("Other", theirs.writerNickName);
+
+		Assert.True(NetworkManager.instance.SendLikeDungeonBoardContent(board, theirs.contentId));
+		RunUntil(() => theirs.likeCount == 1);
+
+		Assert.True(NetworkManager.instance.SendDeleteDungeonBoardContent(board, mine.contentId));
+		RunUntil(() => posts.GetCount(board) == 1);
+		Assert.Equal(theirs.contentId, posts.GetBoardContentAt(board, 0).contentId);
+	}
+
+	[Fact]
+	public void CouponSendsItsMailOnceAndIsRefusedTheSecondTime()
+	{
+		NetworkDefine.urlShopServer = server.Url;
+		server.Packets.Coupons["SPRING"] = new GameServer.Mail { Kind = (int)MailKind.Mail, ItemType = (int)ServerResourceType.Gold, Value1 = "1000" };
+		MailBox box = MailManager.instance.GetMailBox(MailKind.Mail);
+		MessageBoxGUI message = MessageBoxManager.instance.messageBox;
+
+		Assert.True(NetworkManager.instance.SendUseCoupon(CouponType.Common_Coupon, "SPRING"));
+		RunUntil(() => message.isOpened);
+		Assert.True(UICamera.Click(message.transform.Find("uiOKButton").gameObject));
+		RunUntil(() => !message.isOpened);
+		Assert.True(NetworkManager.instance.SendGetMailList(MailKind.Mail, 0, 20));
+		RunUntil(() => box.GetMail(lord.Mails[0].Idx) != null);
+
+		Assert.True(NetworkManager.instance.SendUseCoupon(CouponType.Common_Coupon, "SPRING"));
+		RunUntil(() => message.isOpened);
+		Assert.Contains("[USE_COUPON_CN] error ERROR_COUPON_ALREAD_USED", log.ToString());
+		Assert.Single(lord.Mails);
+	}
+}
