@@ -5,9 +5,9 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Lobby jobs 29 (lord mastery), 30 (online reward), 31 (guide quest, tutorial step), 32 (dungeon
-// board) and 33 (coupon) behind the key, each through the client's own managers and Send methods
-// against the server stand-in.
+// Lobby jobs 29 (lord mastery), 30 (online reward), 31 (guide quest, tutorial step, grow-strong
+// tips), 32 (dungeon board) and 33 (coupon) behind the key, each through the client's own managers,
+// windows and Send methods against the server stand-in.
 public class LobbyLordEventTests : LobbySession
 {
 	protected override void ClearManagers()
@@ -19,6 +19,8 @@ public class LobbyLordEventTests : LobbySession
 		SetStatic(typeof(OnlineRewardManager), "_instance", null);
 		SetStatic(typeof(LobbyQuestSubManager), "_instance", null);
 		SetStatic(typeof(LobbyQuestManager), "_instance", null);
+		SetStatic(typeof(GuideTitleManager), "_instance", null);
+		SetStatic(typeof(GuideDetailManager), "_instance", null);
 		GuideQuestManager.instance.SetQuestList(null);
 		((IDictionary)typeof(TutorialManager).GetField("tutorialClear", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(TutorialManager.instance)).Clear();
 		DungeonBoardManager.instance.Clear();
@@ -116,6 +118,25 @@ public class LobbyLordEventTests : LobbySession
 
 		Assert.Equal(new[] { "1000" }, lord.ClearTutorials);
 		Assert.False(TutorialManager.instance.SendRequestTutorialProgress(1048608));
+	}
+
+	[Fact]
+	public void GrowStrongTipsListTheirTitlesAndATitleOpensItsDetails()
+	{
+		HandDecryptedBundle("guidetitle_cn", "GuideTitleManager", "{ \"_titleId\": 1, \"_titlestring\": 16 }, { \"_titleId\": 2, \"_titlestring\": 17 }");
+		HandDecryptedBundle("guidedetail_cn", "GuideDetailManager", "{ \"_titleId\": 2, \"_straplineOrder\": 1 }, { \"_titleId\": 2, \"_straplineOrder\": 2 }, { \"_titleId\": 1 }");
+		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.GrowStrongPopupGUI);
+		GrowStrongHelpTipGUI tips = GUIManager.instance.GetWindow<GrowStrongHelpTipGUI>(WindowType.GrowStrongPopupGUI);
+
+		tips.OpenWindow();
+		List<GameObject> titles = (List<GameObject>)typeof(GrowStrongHelpTipGUI).GetField("listItemGos", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tips);
+		Assert.Equal(2, titles.Count);
+		Assert.True(UICamera.Click(titles[1]));
+
+		GrowStrongDetailHelpTipGUI details = GUIManager.instance.GetWindow<GrowStrongDetailHelpTipGUI>(WindowType.GrowStrongDetailPopupGUI);
+		Assert.True(details.isOpened);
+		List<GuideDetail> shown = (List<GuideDetail>)typeof(GrowStrongDetailHelpTipGUI).GetField("guideDetailInfo", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(details);
+		Assert.Equal(new[] { 1, 2 }, shown.ConvertAll(d => (int)d.straplineOrder));
 	}
 
 	[Fact]
