@@ -4,7 +4,7 @@ using System.Linq;
 using System.Reflection;
 using Xunit;
 
-// Rules the jobs rest on: list sorting (job 37), the nickname rule (job 4), path finding on the tile grid (job 12).
+// Rules the jobs rest on: list sorting (job 37: friends, heroes by each key in both orders), the nickname rule (job 4), path finding on the tile grid (job 12).
 public class RulesTests
 {
 	static FriendInfo Friend(string nick)
@@ -32,6 +32,67 @@ public class RulesTests
 		finally
 		{
 			GameConfig.instance.SetInverseOrder(1);
+		}
+	}
+
+	// A decrypted data-table bundle, as AssetBundleManager would hold it.
+	static void HandTable(string table, string type, string rows)
+	{
+		string path = ResourceManager.GetAssetBundlePath("/Resources/datatable_cn", table, false);
+		UnityEngine.AssetBundle bundle = UnityEngine.AssetBundle.CreateFromMemoryImmediate(System.Text.Encoding.UTF8.GetBytes(
+			"{ \"" + table + "\": { \"type\": \"" + type + "\", \"fields\": { \"_data\": [ " + rows + " ] } } }"));
+		typeof(AssetBundleManager).GetMethod("RegisterAssetBundle", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(AssetBundleManager.instance, new object[] { path, bundle });
+	}
+
+	// Three heroes whose levels, grades, ids, names and ages each order them differently.
+	static List<InventoryCreatureData> Heroes()
+	{
+		HandTable("creaturedata_cn", "CreatureDataManager", "{ \"_creatureId\": 1114145, \"_name\": \"Cy\", \"_levelType\": 1 }, { \"_creatureId\": 1179697, \"_name\": \"Al\", \"_levelType\": 1 }, { \"_creatureId\": 1245201, \"_name\": \"Bo\", \"_levelType\": 1 }");
+		HandTable("gradereward_cn", "GradeRewardManager", "");
+		foreach (int table in new[] { 1, 2, 3 })
+			HandTable("leveltable" + table + "_cn", "LevelTable" + table + "Manager", "");
+		return new List<InventoryCreatureData>
+		{
+			new InventoryCreatureData(new CreatureInfo { crs_idx = 2, crs_code = "130011", crs_level = 5, grade = 1 }, LordType.None),
+			new InventoryCreatureData(new CreatureInfo { crs_idx = 3, crs_code = "110021", crs_level = 1, grade = 2 }, LordType.None),
+			new InventoryCreatureData(new CreatureInfo { crs_idx = 1, crs_code = "120031", crs_level = 9, grade = 3 }, LordType.None),
+		};
+	}
+
+	[Fact]
+	public void HeroListSortsByEachKeyInBothOrders()
+	{
+		UnityEngine.Engine.Reset();
+		// The lobby's scene holds the event posters a hero's data reports to.
+		UnityEngine.SceneFile.Load(Path.Combine(System.AppContext.BaseDirectory, "Scenes", "GameScene.json"));
+		List<InventoryCreatureData> heroes = Heroes();
+		var keys = new (InventoryCreatureSortType key, System.Func<InventoryCreatureData, string> value, string first)[]
+		{
+			(InventoryCreatureSortType.Level, h => h.level.ToString(), "9,5,1"),
+			(InventoryCreatureSortType.Grade, h => h.grade.ToString(), "3,2,1"),
+			(InventoryCreatureSortType.DataId, h => h.name, "Bo,Al,Cy"),
+			(InventoryCreatureSortType.JobType, h => h.jobType.ToString(), "Paper,Scissors,Rock"),
+			(InventoryCreatureSortType.Time, h => h.instanceId.ToString(), "3,2,1"),
+			(InventoryCreatureSortType.Name, h => h.name, "Al,Bo,Cy"),
+		};
+		try
+		{
+			foreach (var k in keys)
+			{
+				GameConfig.instance.SetInverseOrder(1);
+				GameRule.SortBySortType(heroes, k.key);
+				Assert.Equal(k.key + ":" + k.first, k.key + ":" + string.Join(",", heroes.Select(k.value)));
+				GameConfig.instance.SetInverseOrder(2);
+				GameRule.SortBySortType(heroes, k.key);
+				Assert.Equal(k.key + ":" + string.Join(",", k.first.Split(',').Reverse()), k.key + ":" + string.Join(",", heroes.Select(k.value)));
+			}
+		}
+		finally
+		{
+			GameConfig.instance.SetInverseOrder(1);
+			foreach (System.Type t in new[] { typeof(CreatureDataManager), typeof(GradeRewardManager), typeof(LevelTable1Manager), typeof(LevelTable2Manager), typeof(LevelTable3Manager) })
+				t.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+			ResourceManager.ClearLoadedAssetBundles();
 		}
 	}
 
