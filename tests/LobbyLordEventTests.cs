@@ -27,11 +27,12 @@ public class LobbyLordEventTests : LobbySession
 		((IDictionary)typeof(MailManager).GetField("_mailBoxes", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(MailManager.instance)).Clear();
 	}
 
-	// The mailbox and the tables handed in are left empty for the tests that follow.
+	// The mailbox and the tables handed in are left empty for the tests that follow (once the
+	// bundles are gone, so no table loads again).
 	public override void Dispose()
 	{
-		ClearManagers();
 		base.Dispose();
+		ClearManagers();
 	}
 
 	// The lord's info again, as the login's GET_MY_INFO gives it, after the server changed it.
