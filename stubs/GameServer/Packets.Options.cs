@@ -1,4 +1,4 @@
-// Plain stand-in of the game's server: the option window's coupons (open or not, use one; its goods arrive by mail).
+// Plain stand-in of the game's server: the option window's coupons (use one; its goods arrive by mail).
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
@@ -11,13 +11,12 @@ namespace GameServer
 
 		/// <summary>
 		/// The coupons by code, set by the server's operators (or a test): the mail each one sends
-		/// to the lord that uses it. Coupons are open while there is one.
+		/// to the lord that uses it.
 		/// </summary>
 		public readonly Dictionary<string, Mail> Coupons = new Dictionary<string, Mail>();
 
 		void AddOptionHandlers()
 		{
-			Add("GET_COUPON_OPEN_INFO", r => new JsonObject { ["is_open"] = Coupons.Count > 0 });
 			Add("USE_COUPON_CN", UseCoupon);
 		}
 
