@@ -59,10 +59,19 @@ public class RulesTests
 		};
 	}
 
+	// The managers keep the tables they loaded (other tests load their own).
+	static void ForgetHeroTables()
+	{
+		foreach (System.Type t in new[] { typeof(CreatureDataManager), typeof(GradeRewardManager), typeof(LevelTable1Manager), typeof(LevelTable2Manager), typeof(LevelTable3Manager) })
+			t.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		ResourceManager.ClearLoadedAssetBundles();
+	}
+
 	[Fact]
 	public void HeroListSortsByEachKeyInBothOrders()
 	{
 		UnityEngine.Engine.Reset();
+		ForgetHeroTables();
 		// The lobby's scene holds the event posters a hero's data reports to.
 		UnityEngine.SceneFile.Load(Path.Combine(System.AppContext.BaseDirectory, "Scenes", "GameScene.json"));
 		List<InventoryCreatureData> heroes = Heroes();
@@ -90,9 +99,7 @@ public class RulesTests
 		finally
 		{
 			GameConfig.instance.SetInverseOrder(1);
-			foreach (System.Type t in new[] { typeof(CreatureDataManager), typeof(GradeRewardManager), typeof(LevelTable1Manager), typeof(LevelTable2Manager), typeof(LevelTable3Manager) })
-				t.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
-			ResourceManager.ClearLoadedAssetBundles();
+			ForgetHeroTables();
 		}
 	}
 
