@@ -158,6 +158,18 @@ namespace GameServer
 		/// The names given to the team presets, by preset number.
 		/// </summary>
 		public SortedDictionary<int, string> PresetNames = new SortedDictionary<int, string>();
+
+		/// <summary>
+		/// The unspent lord points of the battle and support masteries, and how often a mastery
+		/// tree was reset (each reset costs more).
+		/// </summary>
+		public int BattlePoint;
+		public int SupportPoint;
+		public int MasteryResetCount;
+		/// <summary>
+		/// The coupons this lord used.
+		/// </summary>
+		public List<string> UsedCoupons = new List<string>();
 	}
 
 	/// <summary>

@@ -124,6 +124,10 @@ namespace GameServer
 			AddEquipmentHandlers();
 			AddRuneHandlers();
 			AddPresetHandlers();
+			AddLordHandlers();
+			AddEventHandlers();
+			AddBoardHandlers();
+			AddOptionHandlers();
 		}
 
 		public Session SessionOf(long lordIdx)
