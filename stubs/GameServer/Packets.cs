@@ -120,6 +120,7 @@ namespace GameServer
 			AddFriendHandlers();
 			AddLobbyHandlers();
 			AddTableHandlers();
+			AddGuildHandlers();
 		}
 
 		public Session SessionOf(long lordIdx)
