@@ -12,6 +12,28 @@ public class LobbyDungeonGuildTests : LobbySession
 	}
 
 	[Fact]
+	public void ClearedDungeonSweptThreeTimesSpendsItsStaminaAndCountsTheClears()
+	{
+		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 257, \"_regionId\": 1, \"_costStamina\": 6 }");
+		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 1, \"_regionType\": 0 }");
+		server.Packets.DungeonStamina["101"] = 6;
+		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = "101", ClearCount = 1 });
+
+		// The dungeon list learns the lord's clears; the dungeon's info is opened and offers the sweep.
+		Assert.True(NetworkManager.instance.SendGetClearStage());
+		RunUntil(() => DungeonManager.instance.isClearDungeon(257));
+		DungeonManager.instance.SetCurrentDungeon(257);
+		Assert.True(GameRule.IsCanDungeonSweep(DungeonManager.instance.curDungeon));
+
+		Assert.True(NetworkManager.instance.SendSweep(DungeonManager.instance.curDungeon, 0, new long[] { -1, -1, -1, -1, -1 }, 3));
+		RunUntil(() => !PacketLockManager.instance.IsLock("DUNGEON_SWEEP"));
+		Assert.Equal(50 - 3 * 6, lord.Stamina);
+		Assert.Equal(4, lord.ClearStages[0].ClearCount);
+		Assert.False(SweepPlayManager.instance.isSweeping);
+		Assert.DoesNotContain("DUNGEON_SWEEP", log.ToString());
+	}
+
+	[Fact]
 	public void GuildFoundByNameJoinedAndEnteredWithAttendanceChecked()
 	{
 		GameServer.Account master = server.Packets.Accounts.Create("site-master", "Master", server.Packets.NewAccount);

@@ -121,6 +121,7 @@ namespace GameServer
 			AddLobbyHandlers();
 			AddTableHandlers();
 			AddGuildHandlers();
+			AddDungeonHandlers();
 		}
 
 		public Session SessionOf(long lordIdx)
