@@ -11,6 +11,13 @@ public class LobbyDungeonGuildTests : LobbySession
 		GuildSystemManager.instance.SetRecommendGuildList(null);
 	}
 
+	public override void Dispose()
+	{
+		SetStatic(typeof(DungeonDataManager), "_instance", null);
+		SetStatic(typeof(RegionDataManager), "_instance", null);
+		base.Dispose();
+	}
+
 	[Fact]
 	public void ClearedDungeonSweptThreeTimesSpendsItsStaminaAndCountsTheClears()
 	{

@@ -148,6 +148,24 @@ namespace GameServer
 			}
 			return rows;
 		}
+
+		/// <summary>
+		/// PvP: the honour points, the games played and won, the PvP stamina, and the game started
+		/// (its dungeon key, 0 when none, and its opponent).
+		/// </summary>
+		public int PvpScore;
+		public int PvpGames;
+		public int PvpWins;
+		public int PvpStamina = 5;
+		public int PvpKey;
+		public long PvpOpponent;
+
+		/// <summary>
+		/// World boss: the cycle of the lord's voyage, the distance rowed in it and when.
+		/// </summary>
+		public int WorldBossCycle;
+		public int WorldBossDistance;
+		public DateTime WorldBossRowed;
 	}
 
 	/// <summary>
@@ -226,6 +244,11 @@ namespace GameServer
 			byIdx[account.LordIdx] = account;
 			byNick[nickName] = account;
 			return account;
+		}
+
+		public IEnumerable<Account> All
+		{
+			get { return byIdx.Values; }
 		}
 	}
 }

@@ -122,6 +122,8 @@ namespace GameServer
 			AddTableHandlers();
 			AddGuildHandlers();
 			AddDungeonHandlers();
+			AddPvpHandlers();
+			AddWorldBossHandlers();
 		}
 
 		public Session SessionOf(long lordIdx)

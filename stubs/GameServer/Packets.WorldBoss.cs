@@ -1,0 +1,113 @@
+// Plain stand-in of the game's server: the world boss (the cycle running, the lord's voyage and ship, rowing, the cycle's ranking).
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json.Nodes;
+
+namespace GameServer
+{
+	public partial class Packets
+	{
+		/// <summary>
+		/// The client's WorldBossCycleState.Battle and WorldBossMyState.Voyage; the ship's hit
+		/// points and parts.
+		/// </summary>
+		const int WorldBossBattle = 1, WorldBossVoyage = 1, ShipHp = 100, ShipParts = 5;
+		const int ERROR_WORLDBOSS_DIFFERENT_CYCLE_NO = -851;
+
+		/// <summary>
+		/// The cycle running (its number, start and end); a test may start another.
+		/// </summary>
+		public int WorldBossCycle = 1;
+		public DateTime WorldBossStart = DateTime.UtcNow.Date;
+		public DateTime WorldBossEnd = DateTime.UtcNow.Date.AddDays(7);
+
+		void AddWorldBossHandlers()
+		{
+			Add("WORLDBOSS_GET_MY_INFO", WorldBossMyInfo);
+			Add("WORLDBOSS_RESULT_ROWING", WorldBossRowing);
+			Add("WORLDBOSS_GET_RANK", WorldBossRank);
+		}
+
+		/// <summary>
+		/// The distance a lord rowed in the running cycle; this server scores a voyage by it (no raid
+		/// is scored here).
+		/// </summary>
+		int WorldBossDistance(Account account)
+		{
+			return account.WorldBossCycle == WorldBossCycle ? account.WorldBossDistance : 0;
+		}
+
+		JsonNode WorldBossBattleInfo(Account account)
+		{
+			return new JsonObject
+			{
+				["cycle_no"] = WorldBossCycle,
+				["cycle_state"] = WorldBossBattle,
+				["my_state"] = WorldBossVoyage,
+				["total_score"] = WorldBossDistance(account),
+				["rowing_distance"] = WorldBossDistance(account),
+				["rowing_update_date"] = account.WorldBossRowed,
+				["start_date"] = WorldBossStart,
+				["end_date"] = WorldBossEnd,
+			};
+		}
+
+		/// <summary>
+		/// The lords that rowed in the running cycle, farthest first.
+		/// </summary>
+		List<Account> WorldBossRanked()
+		{
+			return Accounts.All.Where(a => WorldBossDistance(a) > 0).OrderByDescending(WorldBossDistance).ThenBy(a => a.LordIdx).ToList();
+		}
+
+		JsonNode WorldBossRankInfo(Account account, List<Account> ranked)
+		{
+			return new JsonObject { ["nick_name"] = account.NickName, ["rank"] = ranked.IndexOf(account) + 1, ["score"] = WorldBossDistance(account) };
+		}
+
+		JsonObject WorldBossMyInfo(Request request)
+		{
+			List<Account> ranked = WorldBossRanked();
+			return new JsonObject
+			{
+				["battle_info"] = WorldBossBattleInfo(request.Account),
+				["ship_info"] = new JsonObject { ["ship_hp"] = ShipHp, ["max_ship_hp"] = ShipHp, ["part_level"] = new JsonArray(new JsonNode[ShipParts].Select(p => (JsonNode)0).ToArray()) },
+				["boss_info"] = new JsonObject { ["boss_index"] = 0 },
+				["event_info"] = new JsonArray(),
+				["my_rank_info"] = WorldBossRankInfo(request.Account, ranked),
+				["total_count"] = ranked.Count,
+			};
+		}
+
+		/// <summary>
+		/// A rowing of the running cycle: a success adds its distance to the lord's voyage.
+		/// </summary>
+		JsonObject WorldBossRowing(Request request)
+		{
+			Account account = request.Account;
+			if (request.Long("cycle_no") != WorldBossCycle)
+				return Error(ERROR_WORLDBOSS_DIFFERENT_CYCLE_NO);
+			if (request.Bool("is_success"))
+			{
+				account.WorldBossDistance = WorldBossDistance(account) + (int)request.Long("rowing_distance");
+				account.WorldBossCycle = WorldBossCycle;
+				account.WorldBossRowed = DateTime.UtcNow;
+			}
+			return new JsonObject { ["battle_info"] = WorldBossBattleInfo(account) };
+		}
+
+		JsonObject WorldBossRank(Request request)
+		{
+			if (request.Long("cycle_no") != WorldBossCycle)
+				return Error(ERROR_WORLDBOSS_DIFFERENT_CYCLE_NO);
+			List<Account> ranked = WorldBossRanked();
+			return new JsonObject
+			{
+				["rank_list"] = List(ranked, a => WorldBossRankInfo(a, ranked)),
+				["my_rank_info"] = WorldBossRankInfo(request.Account, ranked),
+				["total_count"] = ranked.Count,
+			};
+		}
+	}
+}

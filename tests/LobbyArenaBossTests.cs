@@ -1,0 +1,104 @@
+using System;
+using System.Linq;
+using Xunit;
+
+// Jobs 14 (PvP arena) and 20 (world boss) behind the key, each through the client's own managers
+// and Send methods against the server stand-in.
+public class LobbyArenaBossTests : LobbySession
+{
+	// The tables an opponent's team and the world boss ship are built with.
+	static readonly Type[] Tables = { typeof(MasteryDataManager), typeof(CreatureDataManager), typeof(ExpeditionPartTableManager) };
+
+	protected override void ClearManagers()
+	{
+		foreach (Type table in Tables)
+			SetStatic(table, "_instance", null);
+		HandDecryptedBundle("masterydata_cn", "MasteryDataManager", "");
+		HandDecryptedBundle("creaturedata_cn", "CreatureDataManager", "{ \"_creatureId\": 1, \"_baseHp\": 100 }");
+		HandDecryptedBundle("expeditionparttable_cn", "ExpeditionPartTableManager", "");
+		PVPManager.instance.Shutdown();
+	}
+
+	public override void Dispose()
+	{
+		foreach (Type table in Tables)
+			SetStatic(table, "_instance", null);
+		base.Dispose();
+	}
+
+	static long[] GiveCreatures(GameServer.Account account, int count)
+	{
+		for (int i = 0; i < count; i++)
+			account.Creatures.Add(new GameServer.Creature { Idx = 5000 + account.Creatures.Count + 10 * (int)(account.LordIdx % 100), Code = "1" });
+		return account.Creatures.Select(c => c.Idx).ToArray();
+	}
+
+	[Fact]
+	public void PvpDefenseRegisteredRivalMatchedAndAWinRaisesTheRank()
+	{
+		GameServer.Account rival = server.Packets.Accounts.Create("site-rival", "Rival", server.Packets.NewAccount);
+		rival.PvpScore = 5;
+		Answer(rival, "SET_DEFENSE_TEAM_PVP", "\"pvp_defense_teams\":[" + string.Join(",", GiveCreatures(rival, 4)) + "]");
+
+		long[] team = GiveCreatures(lord, 4);
+		Assert.True(NetworkManager.instance.SendReqRegisterPVPDefense(team));
+		RunUntil(() => PVPManager.instance.myPVPDefenseTeam.isValidTeamComposition);
+		Assert.True(NetworkManager.instance.SendGetMyPVPRankingInfo());
+		RunUntil(() => PVPManager.instance.myRankInfo.rank == 2);
+
+		Assert.True(NetworkManager.instance.SendReqPVPMatching(true));
+		RunUntil(() => PVPManager.instance.myMatchingPVPTeams.Count == 1);
+		Assert.Equal(rival.LordIdx, PVPManager.instance.myMatchingPVPTeams[0].userId);
+
+		// The game against the rival starts with its key (the battle is job 12's) and is won.
+		int key = (int)Answer(lord, "REQ_START_PVP", "\"opp_lord_idx\":" + rival.LordIdx + ",\"attack_team\":[" + string.Join(",", team) + "]")["dungeon_key"];
+		Assert.True(NetworkManager.instance.SendReqPVPResult(0x901, key, true, 0, string.Empty));
+		RunUntil(() => PVPManager.instance.myRankInfo.honourPoint == 10);
+		Assert.Equal(1, PVPManager.instance.myRankInfo.rank);
+		Assert.Equal(1, lord.PvpWins);
+	}
+
+	[Fact]
+	public void WorldBossLobbyEnteredRowingLengthensTheVoyageAndRanksTheLord()
+	{
+		GameServer.Account rower = server.Packets.Accounts.Create("site-rower", "Rower", server.Packets.NewAccount);
+		Answer(rower, "WORLDBOSS_RESULT_ROWING", "\"cycle_no\":1,\"is_success\":true,\"rowing_distance\":30");
+
+		WorldBossRaidManager.instance.EnterWorldBossLobby();
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.WorldBossLobby));
+		WorldBossRaidInfo voyage = WorldBossRaidManager.instance.worldBossRaidInfo;
+		Assert.Equal(1, voyage.cycleNo);
+		Assert.Equal(0, voyage.rowingDistance);
+
+		// The rowing game ends with 50 rowed.
+		Assert.True(NetworkManager.instance.SendWorldBossResultRowing(voyage.cycleNo, true, 50));
+		RunUntil(() => voyage.rowingDistance == 50);
+
+		Assert.True(NetworkManager.instance.SendGetWorldBossRank(voyage.cycleNo));
+		RunUntil(() => WorldBossRaidManager.instance.rankList != null && WorldBossRaidManager.instance.rankList.Length == 2);
+		Assert.Equal("Lord", WorldBossRaidManager.instance.rankList[0].nick_name);
+		Assert.Equal(1, WorldBossRaidManager.instance.myRankInfo.rank);
+	}
+
+	[Fact]
+	public void RowingForAnEndedWorldBossCycleIsRefusedAndTheVoyageKeepsItsLength()
+	{
+		WorldBossRaidManager.instance.EnterWorldBossLobby();
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.WorldBossLobby));
+		server.Packets.WorldBossCycle = 2;
+		WorldBossEvent answered = WorldBossEvent.WorldBossGetWorldBossInfo;
+		EventGenerator.DelegateUpdateWorldBoss onEvent = e => answered = e;
+		EventGenerator.instance.OnUpdateWorldBoss += onEvent;
+		try
+		{
+			Assert.True(NetworkManager.instance.SendWorldBossResultRowing(1, true, 50));
+			RunUntil(() => answered == WorldBossEvent.WorldBossInfoNotAvailableEvent);
+		}
+		finally
+		{
+			EventGenerator.instance.OnUpdateWorldBoss -= onEvent;
+		}
+		Assert.Equal(0, lord.WorldBossDistance);
+		Assert.Equal(0, WorldBossRaidManager.instance.worldBossRaidInfo.rowingDistance);
+	}
+}
