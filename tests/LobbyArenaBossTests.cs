@@ -2,20 +2,26 @@ using System;
 using System.Linq;
 using Xunit;
 
-// Jobs 14 (PvP arena) and 20 (world boss) behind the key, each through the client's own managers
+// Jobs 14 (PvP arena), 15 (arcade arena league) and 20 (world boss) behind the key, each through the client's own managers
 // and Send methods against the server stand-in.
 public class LobbyArenaBossTests : LobbySession
 {
-	// The tables an opponent's team and the world boss ship are built with.
-	static readonly Type[] Tables = { typeof(MasteryDataManager), typeof(CreatureDataManager), typeof(ExpeditionPartTableManager) };
+	// The tables an opponent's team, the world boss ship and the arena week are built with.
+	static readonly Type[] Tables = { typeof(MasteryDataManager), typeof(CreatureDataManager), typeof(GradeRewardManager), typeof(SkillLevelTableManager),
+		typeof(LearnSkillTableManager), typeof(EquipSetBonusTableManager), typeof(LevelTable1Manager), typeof(ExpeditionPartTableManager),
+		typeof(ArenaScheduleManager), typeof(ArenaRuleDataManager) };
 
 	protected override void ClearManagers()
 	{
 		foreach (Type table in Tables)
 			SetStatic(table, "_instance", null);
 		HandDecryptedBundle("masterydata_cn", "MasteryDataManager", "");
-		HandDecryptedBundle("creaturedata_cn", "CreatureDataManager", "{ \"_creatureId\": 1, \"_baseHp\": 100 }");
-		HandDecryptedBundle("expeditionparttable_cn", "ExpeditionPartTableManager", "");
+		HandDecryptedBundle("creaturedata_cn", "CreatureDataManager", "{ \"_creatureId\": 1, \"_baseHp\": 100, \"_levelType\": 2, \"_skill0\": -1 }");
+		HandDecryptedBundle("leveltable1_cn", "LevelTable1Manager", "{ \"_level\": 1 }");
+		HandDecryptedBundle("learnskilltable_cn", "LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
+		foreach (string[] table in new[] { new[] { "gradereward_cn", "GradeRewardManager" }, new[] { "skillleveltable_cn", "SkillLevelTableManager" },
+			new[] { "equipsetbonustable_cn", "EquipSetBonusTableManager" }, new[] { "expeditionparttable_cn", "ExpeditionPartTableManager" } })
+			HandDecryptedBundle(table[0], table[1], "");
 		PVPManager.instance.Shutdown();
 	}
 
@@ -56,6 +62,32 @@ public class LobbyArenaBossTests : LobbySession
 		RunUntil(() => PVPManager.instance.myRankInfo.honourPoint == 10);
 		Assert.Equal(1, PVPManager.instance.myRankInfo.rank);
 		Assert.Equal(1, lord.PvpWins);
+	}
+
+	[Fact]
+	public void ArenaLeaguesSecondWeekRegistersAnEmptyTeamAndBringsTheWeeksRule()
+	{
+		HandDecryptedBundle("arenaschedule_cn", "ArenaScheduleManager", "{ \"_eventNo\": 2, \"_ruleId01\": 7 }");
+		HandDecryptedBundle("arenaruledata_cn", "ArenaRuleDataManager", "{ \"_ruleId\": 7, \"_ruleEffectType\": 7, \"_value01\": 3 }");
+		server.Packets.ArenaSeasonStart = DateTime.UtcNow.Date.AddDays(-7);
+		ArcadeDungeonManager.instance.CurrentWeek = 1;
+		ArcadeNetworkEventType answered = ArcadeNetworkEventType.GetMatchingFailed;
+		EventGenerator.DelegateArcadeNetwork onEvent = (e, error) => answered = e;
+		EventGenerator.instance.OnArcadeNetworkEvent += onEvent;
+		try
+		{
+			Assert.True(NetworkManager.instance.UpdateArcadeDungeonList(1, 0));
+			RunUntil(() => answered == ArcadeNetworkEventType.NeedAttackTeamUpdate);
+		}
+		finally
+		{
+			EventGenerator.instance.OnArcadeNetworkEvent -= onEvent;
+		}
+		Assert.Equal(2, ArcadeDungeonManager.instance.CurrentWeek);
+		Assert.All(lord.Teams["attack_teams"], idx => Assert.Equal(-1, idx));
+		Assert.True(ArcadeDungeonManager.instance.GetArcadeRuleFlag(ArcadeDungeonRule.LimitMaximumMove));
+		Assert.Equal(3f, ArcadeDungeonManager.instance.GetRuleValue(ArcadeDungeonRule.LimitMaximumMove, 0));
+		Assert.False(ArcadeDungeonManager.instance.GetArcadeRuleFlag(ArcadeDungeonRule.AdjustAP));
 	}
 
 	[Fact]

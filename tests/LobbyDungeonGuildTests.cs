@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-// Jobs 11 (dungeons) and 18 (guild) behind the key, each through the client's own managers, Send
+// Jobs 11 (dungeons), 16 (infinity dungeon) and 18 (guild) behind the key, each through the client's own managers, Send
 // methods and windows against the server stand-in.
 public class LobbyDungeonGuildTests : LobbySession
 {
@@ -15,6 +15,8 @@ public class LobbyDungeonGuildTests : LobbySession
 	{
 		SetStatic(typeof(DungeonDataManager), "_instance", null);
 		SetStatic(typeof(RegionDataManager), "_instance", null);
+		SetStatic(typeof(InfinityDungeonDataManager), "_instance", null);
+		SetStatic(typeof(InfinityDungeonScheduleManager), "_instance", null);
 		base.Dispose();
 	}
 
@@ -38,6 +40,30 @@ public class LobbyDungeonGuildTests : LobbySession
 		Assert.Equal(4, lord.ClearStages[0].ClearCount);
 		Assert.False(SweepPlayManager.instance.isSweeping);
 		Assert.DoesNotContain("DUNGEON_SWEEP", log.ToString());
+	}
+
+	[Fact]
+	public void InfinityDungeonListBringsTheMonthsSeasonAndTheServersTables()
+	{
+		HandDecryptedBundle("infinitydungeondata_cn", "InfinityDungeonDataManager", "");
+		HandDecryptedBundle("infinitydungeonschedule_cn", "InfinityDungeonScheduleManager", "");
+		DungeonInfinityManager.instance.yymm = 0;
+		DungeonInfinityManager.instance.infinityDungeonSystemListVersion = -1;
+		server.Packets.Tables["GET_INFINITY_LIST"].Idx = 3;
+		InfinityDungeonEvent answered = InfinityDungeonEvent.EnterPreventByNotUpdate;
+		EventGenerator.DelegateInfinityDungeonEvent onEvent = (e, alarm) => answered = e;
+		EventGenerator.instance.OnInfinityDungeonEvent += onEvent;
+		try
+		{
+			Assert.True(NetworkManager.instance.SendInfinityDungeonList(0, -1));
+			RunUntil(() => answered == InfinityDungeonEvent.UpdateInifnityData);
+		}
+		finally
+		{
+			EventGenerator.instance.OnInfinityDungeonEvent -= onEvent;
+		}
+		Assert.Equal(DateTime.UtcNow.Year % 100 * 100 + DateTime.UtcNow.Month, DungeonInfinityManager.instance.yymm);
+		Assert.Equal(3, DungeonInfinityManager.instance.infinityDungeonSystemListVersion);
 	}
 
 	[Fact]

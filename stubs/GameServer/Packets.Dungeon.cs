@@ -1,4 +1,4 @@
-// Plain stand-in of the game's server: dungeons outside battle (sweeping a cleared dungeon).
+// Plain stand-in of the game's server: dungeons outside battle (sweeping a cleared dungeon, the infinity dungeon's season and tables).
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
@@ -18,6 +18,19 @@ namespace GameServer
 		void AddDungeonHandlers()
 		{
 			Add("DUNGEON_SWEEP", Sweep);
+			Tables["GET_INFINITY_LIST"] = new ServerTable("system_infinity_data", "system_infinity_stage");
+			Add("GET_INFINITY_LIST", InfinityList);
+		}
+
+		/// <summary>
+		/// The infinity dungeon's season (yymm, the month running) and its tables when the client
+		/// holds another version of them.
+		/// </summary>
+		JsonObject InfinityList(Request request)
+		{
+			JsonObject answer = Versioned(request, Tables["GET_INFINITY_LIST"], "system_infinity_update_idx");
+			answer["yymm"] = DateTime.UtcNow.Year % 100 * 100 + DateTime.UtcNow.Month;
+			return answer;
 		}
 
 		/// <summary>

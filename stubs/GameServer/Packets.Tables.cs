@@ -60,13 +60,13 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The CMDs of content this server doesn't run, answered with none of it: no arcade arena team, no timed event rewards
-		/// (the client waits its own default), no cash purchase events (purchases answer unpaid,
+		/// The CMDs of content this server doesn't run, answered with none of it: no timed event
+		/// rewards (the client waits its own default), no cash purchase events (purchases answer unpaid,
 		/// so no first purchase is made), no achievement events.
 		/// </summary>
 		static readonly string[] ContentNotRun =
 		{
-			"ARENA_GET_ATTACK_TEAM", "GET_EVENT_REWARD", "GET_MY_SHOP_EVENT_INFO", "REQ_ACHIEVE_EVENT_LIST",
+			"GET_EVENT_REWARD", "GET_MY_SHOP_EVENT_INFO", "REQ_ACHIEVE_EVENT_LIST",
 		};
 
 		/// <summary>

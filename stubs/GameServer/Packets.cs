@@ -124,6 +124,7 @@ namespace GameServer
 			AddDungeonHandlers();
 			AddPvpHandlers();
 			AddWorldBossHandlers();
+			AddArenaHandlers();
 		}
 
 		public Session SessionOf(long lordIdx)
