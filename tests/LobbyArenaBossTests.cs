@@ -2,8 +2,8 @@ using System;
 using System.Linq;
 using Xunit;
 
-// Jobs 14 (PvP arena), 15 (arcade arena league) and 20 (world boss) behind the key, each through the client's own managers
-// and Send methods against the server stand-in.
+// Jobs 14 (PvP arena), 15 (arcade arena league) and 20 (world boss) behind the key, each through
+// the client's own managers and Send methods against the server stand-in.
 public class LobbyArenaBossTests : LobbySession
 {
 	// The tables an opponent's team, the world boss ship and the arena week are built with.
@@ -32,10 +32,10 @@ public class LobbyArenaBossTests : LobbySession
 		base.Dispose();
 	}
 
-	static long[] GiveCreatures(GameServer.Account account, int count)
+	long[] GiveCreatures(GameServer.Account account, int count)
 	{
 		for (int i = 0; i < count; i++)
-			account.Creatures.Add(new GameServer.Creature { Idx = 5000 + account.Creatures.Count + 10 * (int)(account.LordIdx % 100), Code = "1" });
+			account.Creatures.Add(new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" });
 		return account.Creatures.Select(c => c.Idx).ToArray();
 	}
 

@@ -1,14 +1,15 @@
 using System;
 using Xunit;
 
-// Jobs 11 (dungeons), 16 (infinity dungeon) and 18 (guild) behind the key, each through the client's own managers, Send
-// methods and windows against the server stand-in.
+// Jobs 11 (dungeons), 16 (infinity dungeon), 18 (guild) and 19 (guild raid) behind the key, each
+// through the client's own managers, Send methods and windows against the server stand-in.
 public class LobbyDungeonGuildTests : LobbySession
 {
 	protected override void ClearManagers()
 	{
 		GuildSystemManager.instance.SetMyGuildInfo(null, null, 0, false);
 		GuildSystemManager.instance.SetRecommendGuildList(null);
+		GuildRaidRankManager.instance.SetGuildMemberRanking(null);
 	}
 
 	public override void Dispose()
@@ -45,18 +46,19 @@ public class LobbyDungeonGuildTests : LobbySession
 	[Fact]
 	public void InfinityDungeonListBringsTheMonthsSeasonAndTheServersTables()
 	{
+		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "");
 		HandDecryptedBundle("infinitydungeondata_cn", "InfinityDungeonDataManager", "");
 		HandDecryptedBundle("infinitydungeonschedule_cn", "InfinityDungeonScheduleManager", "");
 		DungeonInfinityManager.instance.yymm = 0;
 		DungeonInfinityManager.instance.infinityDungeonSystemListVersion = -1;
 		server.Packets.Tables["GET_INFINITY_LIST"].Idx = 3;
-		InfinityDungeonEvent answered = InfinityDungeonEvent.EnterPreventByNotUpdate;
-		EventGenerator.DelegateInfinityDungeonEvent onEvent = (e, alarm) => answered = e;
+		System.Collections.Generic.List<InfinityDungeonEvent> answered = new System.Collections.Generic.List<InfinityDungeonEvent>();
+		EventGenerator.DelegateInfinityDungeonEvent onEvent = (e, alarm) => answered.Add(e);
 		EventGenerator.instance.OnInfinityDungeonEvent += onEvent;
 		try
 		{
 			Assert.True(NetworkManager.instance.SendInfinityDungeonList(0, -1));
-			RunUntil(() => answered == InfinityDungeonEvent.UpdateInifnityData);
+			RunUntil(() => answered.Contains(InfinityDungeonEvent.UpdateInifnityData));
 		}
 		finally
 		{
@@ -64,6 +66,7 @@ public class LobbyDungeonGuildTests : LobbySession
 		}
 		Assert.Equal(DateTime.UtcNow.Year % 100 * 100 + DateTime.UtcNow.Month, DungeonInfinityManager.instance.yymm);
 		Assert.Equal(3, DungeonInfinityManager.instance.infinityDungeonSystemListVersion);
+		Assert.DoesNotContain(InfinityDungeonEvent.EnterPreventByNotUpdate, answered);
 	}
 
 	[Fact]
@@ -88,6 +91,27 @@ public class LobbyDungeonGuildTests : LobbySession
 		Assert.Equal(1, GuildSystemManager.instance.todayAttendanceCount);
 		Assert.True(GuildSystemManager.instance.GetFindMemberInMenu(lord.LordIdx).is_attendace);
 		Assert.False(GuildSystemManager.instance.GetFindMemberInMenu(master.LordIdx).is_attendace);
+	}
+
+	[Fact]
+	public void GuildRaidScoresOfTheMembersRankThem()
+	{
+		GameServer.Account master = server.Packets.Accounts.Create("site-master", "Master", server.Packets.NewAccount);
+		Answer(master, "REQ_ESTABLISH_GUILD", "\"guild_name\":\"Knights\"");
+		server.Packets.GuildOf(master.LordIdx).Members.Add(lord.LordIdx);
+
+		// Each member plays a raid game (the battle is job 12's): its start gives the key, its result brings the score.
+		foreach (GameServer.Account member in new[] { lord, master })
+		{
+			int key = (int)Answer(member, "REQ_START_GAME_GUILD", "\"dg_code\":\"501\"")["dungeon_key"];
+			Answer(member, "REQ_RESULT_GAME_GUILD", "\"dungeon_key\":" + key + ",\"clear_stage\":{\"dg_code\":\"501\",\"score\":" + (member == lord ? 80 : 120) + "}");
+		}
+
+		Assert.True(NetworkManager.instance.SendGetGuildRaidMemberRanking());
+		RunUntil(() => GuildRaidRankManager.instance.myGuildAttendence == 2);
+		Assert.Equal("Master", GuildRaidRankManager.instance.GetGuildMemberRankInfo(0).friend_nick);
+		Assert.Equal(120, GuildRaidRankManager.instance.GetGuildMemberRankInfo(0).rank_score);
+		Assert.Equal(lord.LordIdx, GuildRaidRankManager.instance.GetGuildMemberRankInfo(1).friend_idx);
 	}
 
 	[Fact]

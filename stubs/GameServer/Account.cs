@@ -166,6 +166,14 @@ namespace GameServer
 		public int WorldBossCycle;
 		public int WorldBossDistance;
 		public DateTime WorldBossRowed;
+
+		/// <summary>
+		/// Guild raid: the game started (its dungeon key, 0 when none), the games played and the
+		/// score they reached together.
+		/// </summary>
+		public int GuildRaidKey;
+		public int GuildRaidGames;
+		public int GuildRaidScore;
 	}
 
 	/// <summary>

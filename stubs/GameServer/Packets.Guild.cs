@@ -1,6 +1,7 @@
-// Plain stand-in of the game's server: guilds (found, search by name, join, the lord's guild with its members, attendance checked on entering).
+// Plain stand-in of the game's server: guilds (found, search by name, join, the lord's guild with its members, attendance checked on entering) and the guild raid (a game's start and score, the members' ranking).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json.Nodes;
 
 namespace GameServer
@@ -29,7 +30,8 @@ namespace GameServer
 		/// GuildMemberType numbers.
 		/// </summary>
 		const int GuildMemberMax = 30, GuildJoined = 2, GuildGeneral = 0, GuildMaster = 1;
-		const int ERROR_GUILD_ALREADY_JOINED = -900, ERROR_GUILD_EXIST_NAME = -902, ERROR_GUILD_OVER_MAX = -907, ERROR_GUILD_NOT_EXIST = -917;
+		const int ERROR_GUILD_ALREADY_JOINED = -900, ERROR_GUILD_EXIST_NAME = -902, ERROR_GUILD_OVER_MAX = -907, ERROR_GUILD_NOT_MEMBER = -912, ERROR_GUILD_NOT_EXIST = -917;
+		const int ERROR_DUNGEON_KEY_FAIL = -37;
 
 		public readonly List<Guild> Guilds = new List<Guild>();
 
@@ -39,6 +41,9 @@ namespace GameServer
 			Add("REQ_ESTABLISH_GUILD", EstablishGuild);
 			Add("REQ_SEARCH_GUILD", SearchGuild);
 			Add("REQ_JOIN_GUILD", JoinGuild);
+			Add("REQ_START_GAME_GUILD", StartGuildRaid);
+			Add("REQ_RESULT_GAME_GUILD", GuildRaidResult);
+			Add("GET_MY_RANK_LIST_GUILD", GuildRaidMemberRanking);
 		}
 
 		public Guild GuildOf(long lordIdx)
@@ -153,6 +158,59 @@ namespace GameServer
 				return Error(ERROR_GUILD_OVER_MAX);
 			guild.Members.Add(request.Account.LordIdx);
 			return new JsonObject();
+		}
+
+		/// <summary>
+		/// A guild raid game of a guild member: its dungeon key.
+		/// </summary>
+		JsonObject StartGuildRaid(Request request)
+		{
+			Account account = request.Account;
+			if (GuildOf(account.LordIdx) == null)
+				return Error(ERROR_GUILD_NOT_MEMBER);
+			JsonObject error = TeamError(account, request.Longs("attack_team"));
+			if (error != null)
+				return error;
+			account.GuildRaidKey = gameKeys.Next(1, int.MaxValue);
+			return new JsonObject
+			{
+				["dungeon_key"] = account.GuildRaidKey,
+				["left_stamina"] = account.Stamina,
+				["lord_info"] = LordInfo(account),
+				["rank_list"] = GuildRaidRanks(GuildOf(account.LordIdx)),
+			};
+		}
+
+		/// <summary>
+		/// The started game's result (its key must match): its score adds to the member's.
+		/// </summary>
+		JsonObject GuildRaidResult(Request request)
+		{
+			Account account = request.Account;
+			if (account.GuildRaidKey == 0 || request.Long("dungeon_key") != account.GuildRaidKey)
+				return Error(ERROR_DUNGEON_KEY_FAIL);
+			JsonObject sent = request.Body["clear_stage"] as JsonObject;
+			account.GuildRaidKey = 0;
+			account.GuildRaidGames++;
+			account.GuildRaidScore += sent == null || sent["score"] == null ? 0 : (int)sent["score"];
+			return new JsonObject { ["lord_info"] = LordInfo(account) };
+		}
+
+		/// <summary>
+		/// The members of the guild that played the raid, best score first.
+		/// </summary>
+		JsonArray GuildRaidRanks(Guild guild)
+		{
+			IEnumerable<Account> played = guild.Members.Select(Accounts.ByIdx).Where(a => a.GuildRaidGames > 0).OrderByDescending(a => a.GuildRaidScore);
+			return List(played, a => (JsonNode)new JsonObject { ["friend_idx"] = a.LordIdx, ["friend_nick"] = a.NickName, ["rank_score"] = a.GuildRaidScore });
+		}
+
+		JsonObject GuildRaidMemberRanking(Request request)
+		{
+			Guild guild = GuildOf(request.Account.LordIdx);
+			if (guild == null)
+				return Error(ERROR_GUILD_NOT_MEMBER);
+			return new JsonObject { ["rank_list"] = GuildRaidRanks(guild) };
 		}
 	}
 }

@@ -15,7 +15,7 @@ namespace GameServer
 		const int PvpStaminaMax = 5, PvpGameCost = 1, PvpWinScore = 10, PvpMatches = 3;
 		const int ERROR_PVP_DIFF_KEY = -204, ERROR_PVP_NO_MORE_STAMINA = -207, ERROR_PVP_NO_ONE_MATCHING = -213, ERROR_PVP_NOT_FOUND_MY_TEAM = -216;
 
-		readonly Random pvpKeys = new Random();
+		readonly Random gameKeys = new Random();
 
 		void AddPvpHandlers()
 		{
@@ -105,7 +105,7 @@ namespace GameServer
 			if (me.PvpStamina < PvpGameCost)
 				return Error(ERROR_PVP_NO_MORE_STAMINA);
 			me.PvpStamina -= PvpGameCost;
-			me.PvpKey = pvpKeys.Next(1, int.MaxValue);
+			me.PvpKey = gameKeys.Next(1, int.MaxValue);
 			me.PvpOpponent = opponent.LordIdx;
 			return new JsonObject { ["left_stamina"] = me.PvpStamina, ["dungeon_key"] = me.PvpKey };
 		}
