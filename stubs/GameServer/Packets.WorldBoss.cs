@@ -72,7 +72,7 @@ namespace GameServer
 			return new JsonObject
 			{
 				["battle_info"] = WorldBossBattleInfo(request.Account),
-				["ship_info"] = new JsonObject { ["ship_hp"] = ShipHp, ["max_ship_hp"] = ShipHp, ["part_level"] = new JsonArray(new JsonNode[ShipParts].Select(p => (JsonNode)0).ToArray()) },
+				["ship_info"] = new JsonObject { ["ship_hp"] = ShipHp, ["max_ship_hp"] = ShipHp, ["part_level"] = Longs(new long[ShipParts]) },
 				["boss_info"] = new JsonObject { ["boss_index"] = 0 },
 				["event_info"] = new JsonArray(),
 				["my_rank_info"] = WorldBossRankInfo(request.Account, ranked),
