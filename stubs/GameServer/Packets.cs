@@ -128,6 +128,11 @@ namespace GameServer
 			AddEventHandlers();
 			AddBoardHandlers();
 			AddOptionHandlers();
+			AddGuildHandlers();
+			AddDungeonHandlers();
+			AddPvpHandlers();
+			AddWorldBossHandlers();
+			AddArenaHandlers();
 		}
 
 		public Session SessionOf(long lordIdx)

@@ -1,0 +1,138 @@
+using System;
+using Xunit;
+
+// Jobs 11 (dungeons), 16 (infinity dungeon), 18 (guild) and 19 (guild raid) behind the key, each
+// through the client's own managers, Send methods and windows against the server stand-in.
+public class LobbyDungeonGuildTests : LobbySession
+{
+	protected override void ClearManagers()
+	{
+		GuildSystemManager.instance.SetMyGuildInfo(null, null, 0, false);
+		GuildSystemManager.instance.SetRecommendGuildList(null);
+		GuildRaidRankManager.instance.SetGuildMemberRanking(null);
+	}
+
+	public override void Dispose()
+	{
+		SetStatic(typeof(DungeonDataManager), "_instance", null);
+		SetStatic(typeof(RegionDataManager), "_instance", null);
+		SetStatic(typeof(InfinityDungeonDataManager), "_instance", null);
+		SetStatic(typeof(InfinityDungeonScheduleManager), "_instance", null);
+		base.Dispose();
+	}
+
+	[Fact]
+	public void ClearedDungeonSweptThreeTimesSpendsItsStaminaAndCountsTheClears()
+	{
+		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 257, \"_regionId\": 1, \"_costStamina\": 6 }");
+		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 1, \"_regionType\": 0 }");
+		server.Packets.DungeonStamina["101"] = 6;
+		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = "101", ClearCount = 1 });
+
+		// The dungeon list learns the lord's clears; the dungeon's info is opened and offers the sweep.
+		Assert.True(NetworkManager.instance.SendGetClearStage());
+		RunUntil(() => DungeonManager.instance.isClearDungeon(257));
+		DungeonManager.instance.SetCurrentDungeon(257);
+		Assert.True(GameRule.IsCanDungeonSweep(DungeonManager.instance.curDungeon));
+
+		Assert.True(NetworkManager.instance.SendSweep(DungeonManager.instance.curDungeon, 0, new long[] { -1, -1, -1, -1, -1 }, 3));
+		RunUntil(() => !PacketLockManager.instance.IsLock("DUNGEON_SWEEP"));
+		Assert.Equal(50 - 3 * 6, lord.Stamina);
+		Assert.Equal(4, lord.ClearStages[0].ClearCount);
+		Assert.False(SweepPlayManager.instance.isSweeping);
+		Assert.DoesNotContain("DUNGEON_SWEEP", log.ToString());
+	}
+
+	[Fact]
+	public void InfinityDungeonListBringsTheMonthsSeasonAndTheServersTables()
+	{
+		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "");
+		HandDecryptedBundle("infinitydungeondata_cn", "InfinityDungeonDataManager", "");
+		HandDecryptedBundle("infinitydungeonschedule_cn", "InfinityDungeonScheduleManager", "");
+		DungeonInfinityManager.instance.yymm = 0;
+		DungeonInfinityManager.instance.infinityDungeonSystemListVersion = -1;
+		server.Packets.Tables["GET_INFINITY_LIST"].Idx = 3;
+		System.Collections.Generic.List<InfinityDungeonEvent> answered = new System.Collections.Generic.List<InfinityDungeonEvent>();
+		EventGenerator.DelegateInfinityDungeonEvent onEvent = (e, alarm) => answered.Add(e);
+		EventGenerator.instance.OnInfinityDungeonEvent += onEvent;
+		try
+		{
+			Assert.True(NetworkManager.instance.SendInfinityDungeonList(0, -1));
+			RunUntil(() => answered.Contains(InfinityDungeonEvent.UpdateInifnityData));
+		}
+		finally
+		{
+			EventGenerator.instance.OnInfinityDungeonEvent -= onEvent;
+		}
+		Assert.Equal(DateTime.UtcNow.Year % 100 * 100 + DateTime.UtcNow.Month, DungeonInfinityManager.instance.yymm);
+		Assert.Equal(3, DungeonInfinityManager.instance.infinityDungeonSystemListVersion);
+		Assert.DoesNotContain(InfinityDungeonEvent.EnterPreventByNotUpdate, answered);
+	}
+
+	[Fact]
+	public void GuildFoundByNameJoinedAndEnteredWithAttendanceChecked()
+	{
+		GameServer.Account master = server.Packets.Accounts.Create("site-master", "Master", server.Packets.NewAccount);
+		Assert.Equal(0, (int)Answer(master, "REQ_ESTABLISH_GUILD", "\"guild_name\":\"Knights\"")["ERROR"]);
+
+		Assert.True(NetworkManager.instance.SendNoMemberGetRecommnedGuildList("knig"));
+		RunUntil(() => GuildSystemManager.instance.guildrecommnedlist.Count == 1);
+		GuildInfo found = GuildSystemManager.instance.guildrecommnedlist[0];
+		Assert.Equal("Master", found.guild_master_name);
+		Assert.True(NetworkManager.instance.SendNoMemberGuildJoin(found.guild_idx));
+		RunUntil(() => server.Packets.GuildOf(lord.LordIdx) != null);
+
+		// The lobby's guild button: the guild comes with its members, entering checks attendance, the guild lobby opens.
+		GuildSystemManager.instance.OpenGuildMenu(GuildMenuOpenType.GuildOpen);
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.GuildLobbyGUI));
+		Assert.Equal(GuildUserType.Member, GuildSystemManager.instance.guildUserType);
+		Assert.Equal("Knights", GuildSystemManager.instance.guilduserinfo.guildName);
+		Assert.Equal(2, GuildSystemManager.instance.guilduserinfo.guildMemberList.Count);
+		Assert.Equal(1, GuildSystemManager.instance.todayAttendanceCount);
+		Assert.True(GuildSystemManager.instance.GetFindMemberInMenu(lord.LordIdx).is_attendace);
+		Assert.False(GuildSystemManager.instance.GetFindMemberInMenu(master.LordIdx).is_attendace);
+	}
+
+	[Fact]
+	public void GuildRaidScoresOfTheMembersRankThem()
+	{
+		GameServer.Account master = server.Packets.Accounts.Create("site-master", "Master", server.Packets.NewAccount);
+		Answer(master, "REQ_ESTABLISH_GUILD", "\"guild_name\":\"Knights\"");
+		server.Packets.GuildOf(master.LordIdx).Members.Add(lord.LordIdx);
+
+		// Each member plays a raid game (the battle is job 12's): its start gives the key, its result brings the score.
+		foreach (GameServer.Account member in new[] { lord, master })
+		{
+			int key = (int)Answer(member, "REQ_START_GAME_GUILD", "\"dg_code\":\"501\"")["dungeon_key"];
+			Answer(member, "REQ_RESULT_GAME_GUILD", "\"dungeon_key\":" + key + ",\"clear_stage\":{\"dg_code\":\"501\",\"score\":" + (member == lord ? 80 : 120) + "}");
+		}
+
+		Assert.True(NetworkManager.instance.SendGetGuildRaidMemberRanking());
+		RunUntil(() => GuildRaidRankManager.instance.myGuildAttendence == 2);
+		Assert.Equal("Master", GuildRaidRankManager.instance.GetGuildMemberRankInfo(0).friend_nick);
+		Assert.Equal(120, GuildRaidRankManager.instance.GetGuildMemberRankInfo(0).rank_score);
+		Assert.Equal(lord.LordIdx, GuildRaidRankManager.instance.GetGuildMemberRankInfo(1).friend_idx);
+	}
+
+	[Fact]
+	public void GuildOfATakenNameIsRefusedAndTheLordStaysWithout()
+	{
+		GameServer.Account master = server.Packets.Accounts.Create("site-master", "Master", server.Packets.NewAccount);
+		Answer(master, "REQ_ESTABLISH_GUILD", "\"guild_name\":\"Knights\"");
+		ErrorCodes refused = ErrorCodes.SUCCESS;
+		EventGenerator.DelegateRequstErrorProcess onError = e => refused = e;
+		EventGenerator.instance.OnGuildRequstErrorProcess += onError;
+		try
+		{
+			Assert.True(NetworkManager.instance.SendNoMemberBuildGuild("Knights", 1, 2));
+			RunUntil(() => refused != ErrorCodes.SUCCESS);
+		}
+		finally
+		{
+			EventGenerator.instance.OnGuildRequstErrorProcess -= onError;
+		}
+		Assert.Equal(ErrorCodes.ERROR_GUILD_EXIST_NAME, refused);
+		Assert.Null(server.Packets.GuildOf(lord.LordIdx));
+		Assert.Equal(GuildUserType.NoMember, GuildSystemManager.instance.guildUserType);
+	}
+}
