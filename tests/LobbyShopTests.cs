@@ -1,45 +1,106 @@
 using System;
 using System.Reflection;
+using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
-// Job 21 (shops): a cash purchase goes to the store through the sign-in service's bridge, which
-// answers unpaid; nothing is given and the transaction closes.
-public class LobbyShopTests : IDisposable
+// Jobs 21 (shops) and 22 (gacha): the shop list comes from the server's shop table, a product is
+// bought with goods from its list item and its message box, a draw product draws and plays its
+// direction; a cash purchase goes to the store through the sign-in service's bridge, which answers
+// unpaid.
+public class LobbyShopTests : LobbySession
 {
-	readonly System.IO.StringWriter log = new System.IO.StringWriter();
-
-	public LobbyShopTests()
+	static readonly string[] ShopTables =
 	{
-		Engine.Reset();
-		Engine.LogOutput = log;
-		// The title scene holds the network manager (the bridge's answers go to it) and the packet lock.
-		SceneFile.Load(System.IO.Path.Combine(AppContext.BaseDirectory, "Scenes", "TitleScene.json"));
-		ResourceManager.ClearLoadedAssetBundles();
-		SetStatic(typeof(ShopDataManager), "_instance", null);
-		SetStatic(typeof(CashPriceTableManager), "_instance", null);
+		"shopdata_cn ShopDataManager", "shopcontentsdata_cn ShopContentsDataManager", "packagedata_cn PackageDataManager",
+		"packageeventcontrol_cn PackageEventControlManager", "packagepopuptable_cn PackagePopUpTableManager",
+		"shopsuggestiontable_cn ShopSuggestionTableManager", "shoplisttable_cn ShopListTableManager", "cashpricetable_cn CashPriceTableManager",
+	};
+
+	protected override void ClearManagers()
+	{
+		NetworkDefine.urlShopServer = server.Url;
+		ShopManager.instance.shopTimeIdx = 0;
+		foreach (string table in ShopTables)
+			SetStatic(typeof(ShopManager).Assembly.GetType(table.Split(' ')[1]), "_instance", null);
+		InventoryEquipmentManager.instance.Clear();
+		InventoryItemManager.instance.Clear();
 	}
 
-	public void Dispose()
+	public override void Dispose()
 	{
-		SetStatic(typeof(ShopDataManager), "_instance", null);
-		SetStatic(typeof(CashPriceTableManager), "_instance", null);
-		Engine.Reset();
-		Engine.LogOutput = Console.Out;
+		ClearManagers();
+		base.Dispose();
 	}
 
-	static void SetStatic(Type type, string name, object value)
+	// The shop tables as the lobby's shop button takes them from the server (the client's own
+	// tables are the decrypted bundles, emptied by the server's), holding one product of the tab.
+	void OpenShop(WindowType shop, string product)
 	{
-		type.GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, value);
+		foreach (string table in ShopTables)
+			HandDecryptedBundle(table.Split(' ')[0], table.Split(' ')[1], "");
+		((JsonArray)server.Packets.Tables["GET_SHOP_LIST"].Fields["shop_list"]).Add(JsonNode.Parse(product));
+		ShopManager.instance.ShopListTableID = 7;
+		Assert.True(NetworkManager.instance.SendShopDataList());
+		RunUntil(() => ShopDataManager.instance.data.Length == 1);
+		GUIManager.instance.OpenWindow(shop);
 	}
 
-	// The decrypted data-table bundle, as AssetBundleManager would hold it (decryption needs the hidden key).
-	static void HandDecryptedBundle(string table, string type, string rows)
+	static string Product(string code, int tab, int category, string itemCode, int count, string price)
 	{
-		string path = ResourceManager.GetAssetBundlePath("/Resources/datatable_cn", table, false);
-		AssetBundle bundle = AssetBundle.CreateFromMemoryImmediate(System.Text.Encoding.UTF8.GetBytes(
-			"{ \"" + table + "\": { \"type\": \"" + type + "\", \"fields\": { \"_data\": [ " + rows + " ] } } }"));
-		typeof(AssetBundleManager).GetMethod("RegisterAssetBundle", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(AssetBundleManager.instance, new object[] { path, bundle });
+		return "{ \"shop_code\": \"" + code + "\", \"item_category\": " + category + ", \"item_code\": \"" + itemCode + "\", \"count\": " + count
+			+ ", " + price + ", \"tab\": " + tab + ", \"tab_id\": 7, \"package_code\": \"0\", \"item_code_price\": \"0\", \"price_code\": \"0\""
+			+ ", \"shop_name\": [\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"Product\"], \"shop_desc\": [\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\"] }";
+	}
+
+	// The list item's buy button, then OK in the price box it asks with.
+	static void BuyFromList(WindowType shop)
+	{
+		NormalShopListItem item = GUIManager.instance.GetWindow(shop).GetComponentInChildren<NormalShopListItem>();
+		Assert.True(UICamera.Click(item.transform.Find("uiBuyButton").gameObject));
+		Engine.Frame();
+		WindowGUI box = GUIManager.instance.GetWindow(WindowType.MessageBoxGUIIcon);
+		Assert.True(UICamera.Click(box.transform.Find("uiOKButton").gameObject));
+	}
+
+	[Fact]
+	public void JewelsBuyAShopProductAndItsGoldComes()
+	{
+		OpenShop(WindowType.NormalShop, Product("1A01", 1, 2, "0", 5000, "\"gamecash_price\": 40"));
+		int gold = LordUserManager.instance.lordUser.gold, jewels = lord.Jewelry;
+
+		BuyFromList(WindowType.NormalShop);
+		RunUntil(() => LordUserManager.instance.lordUser.gold == gold + 5000);
+
+		Assert.Equal(jewels - 40, lord.Jewelry);
+		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
+	}
+
+	[Fact]
+	public void DrawProductDrawsFromItsTableAndShowsTheResults()
+	{
+		server.Packets.DrawTables[9] = new System.Collections.Generic.List<string> { "5101" };
+		OpenShop(WindowType.GachaShop, Product("1B01", 3, 19, "0", 2, "\"gamecash_price\": 30, \"equip_table\": 9"));
+		int jewels = lord.Jewelry;
+
+		BuyFromList(WindowType.GachaShop);
+		RunUntil(() => InventoryEquipmentManager.instance.count == 2);
+
+		Assert.Equal(jewels - 30, lord.Jewelry);
+		Assert.Equal(2, GachaManager.instance.newGachaDirector.gachaResultItemList.Count);
+	}
+
+	[Fact]
+	public void ShopRefusesAProductThePlayerCantPayFor()
+	{
+		OpenShop(WindowType.NormalShop, Product("1A02", 1, 2, "0", 1000, "\"gold_price\": 999999"));
+		int gold = lord.Gold;
+
+		NetworkManager.instance.SendShopBuy("1A02", 1);
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+
+		Assert.Equal(gold, lord.Gold);
+		Assert.Equal(gold, LordUserManager.instance.lordUser.gold);
 	}
 
 	// The server allowed the purchase (OnShopInit kept the order, OnShopEnableBuy starts the checkout).

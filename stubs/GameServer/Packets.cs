@@ -120,6 +120,7 @@ namespace GameServer
 			AddFriendHandlers();
 			AddLobbyHandlers();
 			AddTableHandlers();
+			AddShopHandlers();
 		}
 
 		public Session SessionOf(long lordIdx)
