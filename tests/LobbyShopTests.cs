@@ -5,8 +5,8 @@ using UnityEngine;
 using Xunit;
 
 // Jobs 21 (shops) and 22 (gacha): the shop list comes from the server's shop table, a product is
-// bought with goods from its list item and its message box, a draw product draws and plays its
-// direction; a cash purchase goes to the store through the sign-in service's bridge, which answers
+// bought with goods from its list item and its message box, a draw product of the gacha shop draws
+// from the server's draw table into the inventory; a cash purchase goes to the store through the sign-in service's bridge, which answers
 // unpaid.
 public class LobbyShopTests : LobbySession
 {
@@ -17,11 +17,17 @@ public class LobbyShopTests : LobbySession
 		"shopsuggestiontable_cn ShopSuggestionTableManager", "shoplisttable_cn ShopListTableManager", "cashpricetable_cn CashPriceTableManager",
 	};
 
+	// The tables a new piece of equipment reads beside its own row.
+	static readonly string[] EquipmentTables = { "enchantdata_cn EnchantDataManager", "transcendenchant_cn TranscendEnchantManager", "specialoptiontable_cn SpecialOptionTableManager" };
+
 	protected override void ClearManagers()
 	{
 		NetworkDefine.urlShopServer = server.Url;
 		ShopManager.instance.shopTimeIdx = 0;
 		foreach (string table in ShopTables)
+			SetStatic(typeof(ShopManager).Assembly.GetType(table.Split(' ')[1]), "_instance", null);
+		SetStatic(typeof(EquipTableManager), "_instance", null);
+		foreach (string table in EquipmentTables)
 			SetStatic(typeof(ShopManager).Assembly.GetType(table.Split(' ')[1]), "_instance", null);
 		InventoryEquipmentManager.instance.Clear();
 		InventoryItemManager.instance.Clear();
@@ -77,9 +83,12 @@ public class LobbyShopTests : LobbySession
 	}
 
 	[Fact]
-	public void DrawProductDrawsFromItsTableAndShowsTheResults()
+	public void DrawProductDrawsFromItsTableIntoTheInventory()
 	{
 		server.Packets.DrawTables[9] = new System.Collections.Generic.List<string> { "5101" };
+		HandDecryptedBundle("equiptable_cn", "EquipTableManager", "{ \"_equipId\": 20737, \"_equipName\": \"Sword\" }");
+		foreach (string table in EquipmentTables)
+			HandDecryptedBundle(table.Split(' ')[0], table.Split(' ')[1], "");
 		OpenShop(WindowType.GachaShop, Product("1B01", 3, 19, "0", 2, "\"gamecash_price\": 30, \"equip_table\": 9"));
 		int jewels = lord.Jewelry;
 
@@ -87,7 +96,7 @@ public class LobbyShopTests : LobbySession
 		RunUntil(() => InventoryEquipmentManager.instance.count == 2);
 
 		Assert.Equal(jewels - 30, lord.Jewelry);
-		Assert.Equal(2, GachaManager.instance.newGachaDirector.gachaResultItemList.Count);
+		Assert.All(InventoryEquipmentManager.instance.items, e => Assert.Equal(0x5101, e.dataId));
 	}
 
 	[Fact]
