@@ -121,6 +121,7 @@ namespace GameServer
 			AddLobbyHandlers();
 			AddTableHandlers();
 			AddShopHandlers();
+			AddAchievementHandlers();
 		}
 
 		public Session SessionOf(long lordIdx)

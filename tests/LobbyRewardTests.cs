@@ -1,0 +1,85 @@
+using System;
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+using Xunit;
+
+// Jobs 25 (achievements), 26 (attendance), 27 (laboratory) and 28 (expedition): each reward taken
+// through the client's own manager and Send method against the server stand-in, the lord's goods
+// and the manager's marks changed as the server says.
+public class LobbyRewardTests : LobbySession
+{
+	protected override void ClearManagers()
+	{
+		AchievementManager.instance.Clear();
+		SetStatic(typeof(AchieveDataManager), "_instance", null);
+	}
+
+	public override void Dispose()
+	{
+		ClearManagers();
+		base.Dispose();
+	}
+
+	// Achievements of the achievement table (the decrypted bundle and the server's own), reached
+	// on the server; the list of their tab read as the achievement menu reads it.
+	Achievement[] ReachAchievements(AchievementType tab, string rowsName, int itemType, string amount, params int[] numbers)
+	{
+		List<string> rows = new List<string>();
+		foreach (int number in numbers)
+		{
+			rows.Add("{ \"_achieveNumber\": " + number + ", \"_achieveTap\": " + (int)tab + ", \"_resourceType\": " + itemType + ", \"_resourceCount\": " + amount + " }");
+			server.Packets.AchieveRewards[number] = new GameServer.AchieveReward { ItemType = itemType, Value1 = amount, Point = 5 };
+			lord.RowsOf(rowsName).Add(JsonNode.Parse(tab == AchievementType.Daily
+				? "{ \"acv_daily_code\": \"" + number.ToString("X") + "\", \"daily_count\": 3, \"is_achieve\": true, \"is_reward\": false }"
+				: "{ \"acv_permanent_code\": \"" + number.ToString("X") + "\", \"permanent_count\": 3, \"is_achieve\": true }"));
+		}
+		HandDecryptedBundle("achievedata_cn", "AchieveDataManager", string.Join(",", rows));
+
+		Assert.True(NetworkManager.instance.SendGetAchievements(tab));
+		Achievement[] achievements = Array.ConvertAll(numbers, n => AchievementManager.instance.GetAchievement(tab, n));
+		RunUntil(() => Array.TrueForAll(achievements, a => a.isSubjected));
+		return achievements;
+	}
+
+	[Fact]
+	public void DailyAchievementRewardGivesItsGoldAndPoints()
+	{
+		Achievement achievement = ReachAchievements(AchievementType.Daily, "daily_achieves", 2, "300", 0x100001)[0];
+		int gold = LordUserManager.instance.lordUser.gold;
+
+		Assert.True(NetworkManager.instance.SendReqAchievementReward(0x100001));
+		RunUntil(() => achievement.isRewarded);
+
+		Assert.Equal(gold + 300, LordUserManager.instance.lordUser.gold);
+		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
+		Assert.Equal(5, AchievementManager.instance.achievementPoint);
+	}
+
+	[Fact]
+	public void RewardAllTakesEveryReachedPermanentAchievement()
+	{
+		Achievement[] achievements = ReachAchievements((AchievementType)2, "permanent_achieves", 5, "7", 0x200001, 0x200002);
+
+		Assert.True(NetworkManager.instance.SendReqAchievementReward(new List<string> { "200001", "200002" }));
+		RunUntil(() => Array.TrueForAll(achievements, a => a.isRewarded));
+
+		Assert.Equal(14, LordUserManager.instance.lordUser.coin);
+		Assert.Equal(10, AchievementManager.instance.achievementPoint);
+		Assert.Empty(lord.RowsOf("permanent_achieves"));
+	}
+
+	[Fact]
+	public void AchievementRewardTakenTwiceIsRefused()
+	{
+		Achievement achievement = ReachAchievements(AchievementType.Daily, "daily_achieves", 2, "300", 0x100002)[0];
+		Assert.True(NetworkManager.instance.SendReqAchievementReward(0x100002));
+		RunUntil(() => achievement.isRewarded);
+		int gold = lord.Gold;
+
+		Assert.True(NetworkManager.instance.SendReqAchievementReward(0x100002));
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+
+		Assert.Equal(gold, lord.Gold);
+		Assert.Equal(gold, LordUserManager.instance.lordUser.gold);
+	}
+}
