@@ -12,6 +12,7 @@ public class LobbyRewardTests : LobbySession
 	{
 		AchievementManager.instance.Clear();
 		SetStatic(typeof(AchieveDataManager), "_instance", null);
+		ExpeditionManager.instance.expeditionContainer.Clear();
 	}
 
 	public override void Dispose()
@@ -81,5 +82,25 @@ public class LobbyRewardTests : LobbySession
 
 		Assert.Equal(gold, lord.Gold);
 		Assert.Equal(gold, LordUserManager.instance.lordUser.gold);
+	}
+
+	[Fact]
+	public void ExpeditionStartsForItsPointsAndBringsBackItsGold()
+	{
+		server.Packets.ExpeditionRegions["2A"] = new GameServer.ExpeditionRegion { Seconds = 0, Cost = 20, Gold = 700 };
+		lord.FriendshipPoint = 50;
+
+		Assert.True(NetworkManager.instance.SendStartExpedition(1, 0x2A, -1, new long[0], new string[0]));
+		RunUntil(() => ExpeditionManager.instance.GetExpeditionAtIndex(1) != null);
+		ExpeditionInfo expedition = ExpeditionManager.instance.GetExpeditionAtIndex(1);
+		Assert.Equal(0x2A, expedition.regionID);
+		Assert.Equal(30, LordUserManager.instance.lordUser.friendShipPoint);
+		int gold = LordUserManager.instance.lordUser.gold;
+
+		Assert.True(NetworkManager.instance.SendRewardExpedition(expedition.expeditionID, false));
+		RunUntil(() => ExpeditionManager.instance.GetExpeditionAtIndex(1) == null);
+
+		Assert.Equal(gold + 700, LordUserManager.instance.lordUser.gold);
+		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
 	}
 }

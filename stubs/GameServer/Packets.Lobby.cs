@@ -19,7 +19,6 @@ namespace GameServer
 			new[] { "GET_MY_SOULGEAR_INFO", "soulgears", "soulgears" },
 			new[] { "INFINITY_CLEAR_LIST", "clear_list", "infinity_clears" },
 			new[] { "GET_MY_READ_SUB_STORY_INFO", "read_sub_stories", "read_sub_stories" },
-			new[] { "GET_MY_EXPEDITION_INFO", "expeditions", "expeditions" },
 			new[] { "GET_PRESET_INFO", "preset_info", "presets" },
 			new[] { "WORLDBOSS_PRESET_INFO_GET", "preset_info", "worldboss_presets" },
 			new[] { "GET_LABORATORY_INFO", "info", "laboratory_tools" },

@@ -122,6 +122,7 @@ namespace GameServer
 			AddTableHandlers();
 			AddShopHandlers();
 			AddAchievementHandlers();
+			AddExpeditionHandlers();
 		}
 
 		public Session SessionOf(long lordIdx)
