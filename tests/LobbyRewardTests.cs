@@ -13,6 +13,8 @@ public class LobbyRewardTests : LobbySession
 		AchievementManager.instance.Clear();
 		SetStatic(typeof(AchieveDataManager), "_instance", null);
 		ExpeditionManager.instance.expeditionContainer.Clear();
+		LaboratoryManager.instance.SetToolInfo(new Laboratory_tool_info { tool_type = 1, level = 1 });
+		SetStatic(typeof(LaboratoryCooltimeManager), "_instance", null);
 	}
 
 	public override void Dispose()
@@ -102,5 +104,23 @@ public class LobbyRewardTests : LobbySession
 
 		Assert.Equal(gold + 700, LordUserManager.instance.lordUser.gold);
 		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
+	}
+
+	[Fact]
+	public void LaboratoryCollectsTheGoldItsToolGathered()
+	{
+		// The collection tool's first level, in the laboratory table and the server's; full after an hour.
+		HandDecryptedBundle("laboratorycooltime_cn", "LaboratoryCooltimeManager", "{ \"_workIdx\": 1, \"_level\": 1, \"_reward\": 500, \"_cooltime\": 3600, \"_cashCount\": 3 }");
+		server.Packets.CollectionLevels.Add(new GameServer.LaboratoryLevel { Seconds = 3600, Reward = 500, CashCount = 3 });
+		lord.RowsOf("laboratory_tools").Add(new JsonObject { ["tool_type"] = 1, ["level"] = 1, ["exp"] = 0, ["use_count"] = 0, ["cash_count"] = 0, ["start_time"] = DateTime.UtcNow.AddHours(-2) });
+		int gold = LordUserManager.instance.lordUser.gold;
+		Assert.Equal(500, GoodsCollectionManager.instance.GetCurrentAmount(GoodsCollectionType.Gold));
+
+		GoodsCollectionManager.instance.DoCollect(GoodsCollectionType.Gold, false);
+		RunUntil(() => LordUserManager.instance.lordUser.gold != gold);
+
+		Assert.Equal(gold + 500, LordUserManager.instance.lordUser.gold);
+		Assert.Equal(1, LaboratoryManager.instance.GetToolInfo(GoodsContentsType.Collection).use_count);
+		Assert.Equal(3600, GoodsCollectionManager.instance.GetRemainTimeForFull(GoodsCollectionType.Gold));
 	}
 }

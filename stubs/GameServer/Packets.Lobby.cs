@@ -21,7 +21,6 @@ namespace GameServer
 			new[] { "GET_MY_READ_SUB_STORY_INFO", "read_sub_stories", "read_sub_stories" },
 			new[] { "GET_PRESET_INFO", "preset_info", "presets" },
 			new[] { "WORLDBOSS_PRESET_INFO_GET", "preset_info", "worldboss_presets" },
-			new[] { "GET_LABORATORY_INFO", "info", "laboratory_tools" },
 			new[] { "GET_MY_HEROES", "my_heroes", "dimension_heroes" },
 			new[] { "GET_MY_SHOP_POPUP_INFO", "popup_list", "shop_popups" },
 		};

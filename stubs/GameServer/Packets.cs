@@ -123,6 +123,7 @@ namespace GameServer
 			AddShopHandlers();
 			AddAchievementHandlers();
 			AddExpeditionHandlers();
+			AddLaboratoryHandlers();
 		}
 
 		public Session SessionOf(long lordIdx)
