@@ -15,6 +15,7 @@ public class LobbyRewardTests : LobbySession
 		ExpeditionManager.instance.expeditionContainer.Clear();
 		LaboratoryManager.instance.SetToolInfo(new Laboratory_tool_info { tool_type = 1, level = 1 });
 		SetStatic(typeof(LaboratoryCooltimeManager), "_instance", null);
+		SetStatic(typeof(AttendanceDataManager), "_instance", null);
 	}
 
 	public override void Dispose()
@@ -122,5 +123,37 @@ public class LobbyRewardTests : LobbySession
 		Assert.Equal(gold + 500, LordUserManager.instance.lordUser.gold);
 		Assert.Equal(1, LaboratoryManager.instance.GetToolInfo(GoodsContentsType.Collection).use_count);
 		Assert.Equal(3600, GoodsCollectionManager.instance.GetRemainTimeForFull(GoodsCollectionType.Gold));
+	}
+
+	[Fact]
+	public void NextDaysLoginChecksAttendanceAndTheLobbyShowsTheTable()
+	{
+		JsonObject table = (JsonObject)server.Packets.Tables["GET_ATTENDANCE_LIST"].Fields["attendance_list"];
+		table["1"] = JsonNode.Parse("{ \"1\": { \"attend_count\": 1, \"attend_year\": \"0\", \"reward_gold\": 100 }, \"2\": { \"attend_count\": 2, \"attend_year\": \"0\", \"reward_gold\": 200 } }");
+		lord.AttendDay = lord.AttendDay.AddDays(-1);
+		int gold = lord.Gold;
+
+		// The lord comes back the next day: the login answer, as OnLogin takes its attendance.
+		JsonNode login = LogInAgain("next-day");
+		LordUserManager.instance.lordUser.attendanceCheckCount = (int)login["attend_count"];
+		Assert.Equal(2, LordUserManager.instance.lordUser.attendanceCheckCount);
+		Assert.Equal(gold + 200, lord.Gold);
+
+		// The lobby's attendance chain asks for the attendance table and opens its popup.
+		HandDecryptedBundle("attendancedata_cn", "AttendanceDataManager", "");
+		Assert.True(NetworkManager.instance.SendRequestAttendanceList(AttendanceDataManager.LoadData()));
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.AttendanceCheckPopupGUI));
+		Assert.Equal(200, AttendanceDataManager.GetDataAtIndex(1).attendanceGold);
+	}
+
+	// A new login of the lord; the client takes its session key and access code as at the first.
+	JsonNode LogInAgain(string loginCode)
+	{
+		JsonNode login = Login(lord.SiteUserId, loginCode);
+		string serverCode = (string)login["server_code"];
+		SetStatic(typeof(SecureDataManager), "authKey", GameServer.SessionKey.Md5Hex(loginCode + serverCode).Substring(0, 32));
+		SetStatic(typeof(SecureDataManager), "authIV", GameServer.SessionKey.Md5Hex(serverCode + loginCode).Substring(0, 16));
+		NetworkManager.instance.SetAuth((long)login["lord_idx"], (string)login["access_code"]);
+		return login;
 	}
 }

@@ -148,6 +148,12 @@ namespace GameServer
 			}
 			return rows;
 		}
+
+		/// <summary>
+		/// The day of the attendance table the lord reached, and the (local) day it was checked.
+		/// </summary>
+		public int AttendCount;
+		public DateTime AttendDay;
 	}
 
 	/// <summary>

@@ -124,6 +124,7 @@ namespace GameServer
 			AddAchievementHandlers();
 			AddExpeditionHandlers();
 			AddLaboratoryHandlers();
+			AddAttendanceHandlers();
 		}
 
 		public Session SessionOf(long lordIdx)
