@@ -4,9 +4,10 @@ using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
-// Jobs 21 (shops) and 22 (gacha): the shop list comes from the server's shop table, a product is
-// bought with goods from its list item and its message box, a draw product of the gacha shop draws
-// from the server's draw table into the inventory; a cash purchase goes to the store through the sign-in service's bridge, which answers
+// Jobs 21 (shops) and 22 (gacha): the shop list comes from the server's shop table; a product is
+// bought with goods from its list item and message box and earns mileage, which buys a reward;
+// equipment is sold; a draw product of the gacha shop draws from the server's draw table into the
+// inventory; a cash purchase goes to the store through the sign-in service's bridge, which answers
 // unpaid.
 public class LobbyShopTests : LobbySession
 {
@@ -27,6 +28,9 @@ public class LobbyShopTests : LobbySession
 		foreach (string table in ShopTables)
 			SetStatic(typeof(ShopManager).Assembly.GetType(table.Split(' ')[1]), "_instance", null);
 		SetStatic(typeof(EquipTableManager), "_instance", null);
+		SetStatic(typeof(ItemManager), "_instance", null);
+		SetStatic(typeof(ItemTypeManager), "_instance", null);
+		SetStatic(typeof(MileageRewardManager), "_instance", null);
 		foreach (string table in EquipmentTables)
 			SetStatic(typeof(ShopManager).Assembly.GetType(table.Split(' ')[1]), "_instance", null);
 		InventoryEquipmentManager.instance.Clear();
@@ -70,16 +74,44 @@ public class LobbyShopTests : LobbySession
 	}
 
 	[Fact]
-	public void JewelsBuyAShopProductAndItsGoldComes()
+	public void JewelsBuyAShopProductItsGoldAndMileageWhichBuysAReward()
 	{
+		// The mileage item, in the item tables, and a mileage reward; the product gives 10 points, the reward costs 8.
+		HandDecryptedBundle("item_cn", "ItemManager", "{ \"_itemid\": 2424833, \"_name\": \"Mileage\" }");
+		HandDecryptedBundle("itemtype_cn", "ItemTypeManager", "{ \"_itemid\": 2424833 }");
+		HandDecryptedBundle("mileagereward_cn", "MileageRewardManager", "{ \"rewardId\": 1, \"neededPoint\": 8 }");
+		((JsonArray)server.Packets.Tables["GET_SHOP_LIST"].Fields["shop_mileage"]).Add(JsonNode.Parse("{ \"shop_code\": \"1A01\", \"reward_point\": 10 }"));
+		((JsonArray)server.Packets.Tables["GET_SHOP_LIST"].Fields["shop_reward_mileage"]).Add(JsonNode.Parse("{ \"reward_id\": 1, \"needed_point\": 8, \"res_type\": 5, \"value_01\": \"3\" }"));
 		OpenShop(WindowType.NormalShop, Product("1A01", 1, 2, "0", 5000, "\"gamecash_price\": 40"));
 		int gold = LordUserManager.instance.lordUser.gold, jewels = lord.Jewelry;
 
 		BuyFromList(WindowType.NormalShop);
 		RunUntil(() => LordUserManager.instance.lordUser.gold == gold + 5000);
-
 		Assert.Equal(jewels - 40, lord.Jewelry);
-		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
+		Assert.Equal(10, MileageRewardManager.instance.currentMileage);
+
+		Assert.True(NetworkManager.instance.SendGetMileageReward(1));
+		RunUntil(() => MileageRewardManager.instance.currentMileage == 2);
+		Assert.Equal("3", lord.Mails[0].Value1);
+	}
+
+	[Fact]
+	public void SoldEquipmentLeavesTheInventoryForItsPrice()
+	{
+		HandDecryptedBundle("equiptable_cn", "EquipTableManager", "{ \"_equipId\": 20737, \"_equipName\": \"Sword\" }");
+		foreach (string table in EquipmentTables)
+			HandDecryptedBundle(table.Split(' ')[0], table.Split(' ')[1], "");
+		GameServer.Equipment sword = new GameServer.Equipment { Idx = 77, Code = "5101" };
+		lord.Equipments.Add(sword);
+		server.Packets.SellPrices["5101"] = 250;
+		InventoryEquipmentManager.instance.AddItem(new InventoryEquipmentData(new EquipmentInfo { equip_idx = 77, equip_code = "5101", crs_idx = -1 }));
+		int gold = LordUserManager.instance.lordUser.gold;
+
+		NetworkManager.instance.SendShopSell(SellItemType.equip, new System.Collections.Generic.List<long> { 77 });
+		RunUntil(() => InventoryEquipmentManager.instance.count == 0);
+
+		Assert.Equal(gold + 250, LordUserManager.instance.lordUser.gold);
+		Assert.Empty(lord.Equipments);
 	}
 
 	[Fact]
