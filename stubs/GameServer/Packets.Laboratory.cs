@@ -40,14 +40,20 @@ namespace GameServer
 			JsonArray tools = (JsonArray)request.Account.RowsOf("laboratory_tools").DeepClone();
 			foreach (JsonNode tool in tools)
 			{
-				if (tool["start_time"] != null && (int)tool["tool_type"] == CollectionTool)
+				if ((int)tool["tool_type"] == CollectionTool)
 					tool["left_seconds"] = LeftSeconds(tool);
 			}
 			return new JsonObject { ["info"] = tools };
 		}
 
+		/// <summary>
+		/// The seconds the collection tool needs to be full (0 when the table has no row of its
+		/// level or it never began to fill).
+		/// </summary>
 		int LeftSeconds(JsonNode tool)
 		{
+			if ((int)tool["level"] > CollectionLevels.Count || tool["start_time"] == null)
+				return 0;
 			int seconds = CollectionLevels[(int)tool["level"] - 1].Seconds;
 			return Math.Max(0, seconds - (int)(DateTime.UtcNow - (DateTime)tool["start_time"]).TotalSeconds);
 		}
@@ -69,6 +75,8 @@ namespace GameServer
 				tool = new JsonObject { ["tool_type"] = CollectionTool, ["level"] = 1, ["exp"] = 0, ["use_count"] = 0, ["cash_count"] = 0, ["start_time"] = account.RegDate };
 				tools.Add(tool);
 			}
+			if ((int)tool["level"] > CollectionLevels.Count)
+				return Error(ErrorCode.INVALID_PACKET);
 			LaboratoryLevel level = CollectionLevels[(int)tool["level"] - 1];
 			bool useCash = request.Bool("use_cash");
 			if (useCash && (int)tool["cash_count"] >= level.CashCount)

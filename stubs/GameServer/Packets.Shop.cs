@@ -58,7 +58,8 @@ namespace GameServer
 		{
 			Account account = request.Account;
 			JsonObject product = ShopProduct(request.Str("shop_code"));
-			if (product == null)
+			List<string> table = null;
+			if (product == null || Field(product, "item_category") == ShopDraw && !DrawTables.TryGetValue(Field(product, "equip_table"), out table))
 				return Error(SHOP_NOT_FOUND_CODE);
 			int buyCount = Math.Max(1, (int)request.Long("buy_count"));
 			int jewels = Field(product, "gamecash_price") * buyCount, gold = Field(product, "gold_price") * buyCount, points = Field(product, "friend_price") * buyCount;
@@ -85,7 +86,6 @@ namespace GameServer
 					GiveReward(account, EquipmentReward, code, null, answer);
 				break;
 			case ShopDraw:
-				List<string> table = DrawTables[Field(product, "equip_table")];
 				for (int i = 0; i < count; ++i)
 				{
 					string drawn = table[draws.Next(table.Count)];
