@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Text.Json.Nodes;
 using UnityEngine;
@@ -7,7 +8,7 @@ using Xunit;
 // Jobs 21 (shops) and 22 (gacha): the shop list comes from the server's shop table; a product is
 // bought with goods from its list item and message box and earns mileage, which buys a reward;
 // equipment is sold; a draw product of the gacha shop draws from the server's draw table into the
-// inventory; a cash purchase goes to the store through the sign-in service's bridge, which answers
+// inventory and its direction shows the results; a cash purchase goes to the store through the sign-in service's bridge, which answers
 // unpaid.
 public class LobbyShopTests : LobbySession
 {
@@ -31,6 +32,7 @@ public class LobbyShopTests : LobbySession
 		SetStatic(typeof(ItemManager), "_instance", null);
 		SetStatic(typeof(ItemTypeManager), "_instance", null);
 		SetStatic(typeof(MileageRewardManager), "_instance", null);
+		SetStatic(typeof(ETCFXManager), "_instance", null);
 		foreach (string table in EquipmentTables)
 			SetStatic(typeof(ShopManager).Assembly.GetType(table.Split(' ')[1]), "_instance", null);
 		InventoryEquipmentManager.instance.Clear();
@@ -61,6 +63,14 @@ public class LobbyShopTests : LobbySession
 		return "{ \"shop_code\": \"" + code + "\", \"item_category\": " + category + ", \"item_code\": \"" + itemCode + "\", \"count\": " + count
 			+ ", " + price + ", \"tab\": " + tab + ", \"tab_id\": 7, \"package_code\": \"0\", \"item_code_price\": \"0\", \"price_code\": \"0\""
 			+ ", \"shop_name\": [\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"Product\"], \"shop_desc\": [\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\"] }";
+	}
+
+	static void HandPrefab(string directory, string name, string components)
+	{
+		AssetBundle bundle = AssetBundle.CreateFromMemoryImmediate(System.Text.Encoding.UTF8.GetBytes(
+			"{ \"" + name + "\": { \"name\": \"" + name + "\", \"components\": [" + components + "] } }"));
+		typeof(AssetBundleManager).GetMethod("RegisterAssetBundle", BindingFlags.Instance | BindingFlags.NonPublic)
+			.Invoke(AssetBundleManager.instance, new object[] { ResourceManager.GetAssetBundlePath(directory, name, false), bundle });
 	}
 
 	// The list item's buy button, then OK in the price box it asks with.
@@ -115,12 +125,15 @@ public class LobbyShopTests : LobbySession
 	}
 
 	[Fact]
-	public void DrawProductDrawsFromItsTableIntoTheInventory()
+	public void DrawProductDrawsFromItsTableAndTheDirectionShowsTheResults()
 	{
 		server.Packets.DrawTables[9] = new System.Collections.Generic.List<string> { "5101" };
 		HandDecryptedBundle("equiptable_cn", "EquipTableManager", "{ \"_equipId\": 20737, \"_equipName\": \"Sword\" }");
 		foreach (string table in EquipmentTables)
 			HandDecryptedBundle(table.Split(' ')[0], table.Split(' ')[1], "");
+		// The direction's art as its bundles give it (missing art): the gacha effect's etcfx row and its prefab.
+		HandDecryptedBundle("etcfx_cn", "ETCFXManager", string.Join(",", Enumerable.Repeat("{}", (int)EffectId.GachaEquip)) + ", { \"_prefab\": \"GachaFx\" }");
+		HandPrefab(EffectManager.EffectPath, "GachaFx", "{ \"type\": \"NewGachaDirector\" }");
 		OpenShop(WindowType.GachaShop, Product("1B01", 3, 19, "0", 2, "\"gamecash_price\": 30, \"equip_table\": 9"));
 		int jewels = lord.Jewelry;
 
@@ -129,6 +142,8 @@ public class LobbyShopTests : LobbySession
 
 		Assert.Equal(jewels - 30, lord.Jewelry);
 		Assert.All(InventoryEquipmentManager.instance.items, e => Assert.Equal(0x5101, e.dataId));
+		Assert.Equal(2, GachaManager.instance.newGachaDirector.gachaResultItemList.Count);
+		Assert.True(GUIManager.instance.IsOpen(WindowType.Gacha));
 	}
 
 	[Fact]
