@@ -3,9 +3,10 @@ using System.Collections.Generic;
 using System.Text.Json.Nodes;
 using Xunit;
 
-// Jobs 25 (achievements), 26 (attendance), 27 (laboratory) and 28 (expedition): each reward taken
-// through the client's own manager and Send method against the server stand-in, the lord's goods
-// and the manager's marks changed as the server says.
+// Jobs 25 (achievements: daily reward, reward all), 26 (attendance: checked at the day's first
+// login, the lobby's popup), 27 (laboratory: goods collection) and 28 (expedition: start, reward):
+// each through the client's own manager and Send method against the server stand-in's tables, the
+// lord's goods and the manager's marks changed as the server says.
 public class LobbyRewardTests : LobbySession
 {
 	protected override void ClearManagers()

@@ -8,8 +8,8 @@ using Xunit;
 // Jobs 21 (shops) and 22 (gacha): the shop list comes from the server's shop table; a product is
 // bought with goods from its list item and message box and earns mileage, which buys a reward;
 // equipment is sold; a draw product of the gacha shop draws from the server's draw table into the
-// inventory and its direction shows the results; a cash purchase goes to the store through the sign-in service's bridge, which answers
-// unpaid.
+// inventory and its direction shows the results; a cash purchase goes to the store through the
+// sign-in service's bridge, which answers unpaid.
 public class LobbyShopTests : LobbySession
 {
 	static readonly string[] ShopTables =
@@ -22,19 +22,24 @@ public class LobbyShopTests : LobbySession
 	// The tables a new piece of equipment reads beside its own row.
 	static readonly string[] EquipmentTables = { "enchantdata_cn EnchantDataManager", "transcendenchant_cn TranscendEnchantManager", "specialoptiontable_cn SpecialOptionTableManager" };
 
+	// The equipment table holding the sword (code 5101), and the tables beside it, empty.
+	static void HandEquipmentTables()
+	{
+		HandDecryptedBundle("equiptable_cn", "EquipTableManager", "{ \"_equipId\": 20737, \"_equipName\": \"Sword\" }");
+		foreach (string table in EquipmentTables)
+			HandDecryptedBundle(table.Split(' ')[0], table.Split(' ')[1], "");
+	}
+
 	protected override void ClearManagers()
 	{
 		NetworkDefine.urlShopServer = server.Url;
 		ShopManager.instance.shopTimeIdx = 0;
 		foreach (string table in ShopTables)
 			SetStatic(typeof(ShopManager).Assembly.GetType(table.Split(' ')[1]), "_instance", null);
-		SetStatic(typeof(EquipTableManager), "_instance", null);
-		SetStatic(typeof(ItemManager), "_instance", null);
-		SetStatic(typeof(ItemTypeManager), "_instance", null);
-		SetStatic(typeof(MileageRewardManager), "_instance", null);
-		SetStatic(typeof(ETCFXManager), "_instance", null);
 		foreach (string table in EquipmentTables)
 			SetStatic(typeof(ShopManager).Assembly.GetType(table.Split(' ')[1]), "_instance", null);
+		foreach (Type table in new[] { typeof(EquipTableManager), typeof(ItemManager), typeof(ItemTypeManager), typeof(MileageRewardManager), typeof(ETCFXManager) })
+			SetStatic(table, "_instance", null);
 		InventoryEquipmentManager.instance.Clear();
 		InventoryItemManager.instance.Clear();
 	}
@@ -65,6 +70,7 @@ public class LobbyShopTests : LobbySession
 			+ ", \"shop_name\": [\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"Product\"], \"shop_desc\": [\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\"] }";
 	}
 
+	// An art bundle's prefab, as ResourceManager loads it (the project ships no art).
 	static void HandPrefab(string directory, string name, string components)
 	{
 		AssetBundle bundle = AssetBundle.CreateFromMemoryImmediate(System.Text.Encoding.UTF8.GetBytes(
@@ -108,11 +114,8 @@ public class LobbyShopTests : LobbySession
 	[Fact]
 	public void SoldEquipmentLeavesTheInventoryForItsPrice()
 	{
-		HandDecryptedBundle("equiptable_cn", "EquipTableManager", "{ \"_equipId\": 20737, \"_equipName\": \"Sword\" }");
-		foreach (string table in EquipmentTables)
-			HandDecryptedBundle(table.Split(' ')[0], table.Split(' ')[1], "");
-		GameServer.Equipment sword = new GameServer.Equipment { Idx = 77, Code = "5101" };
-		lord.Equipments.Add(sword);
+		HandEquipmentTables();
+		lord.Equipments.Add(new GameServer.Equipment { Idx = 77, Code = "5101" });
 		server.Packets.SellPrices["5101"] = 250;
 		InventoryEquipmentManager.instance.AddItem(new InventoryEquipmentData(new EquipmentInfo { equip_idx = 77, equip_code = "5101", crs_idx = -1 }));
 		int gold = LordUserManager.instance.lordUser.gold;
@@ -128,9 +131,7 @@ public class LobbyShopTests : LobbySession
 	public void DrawProductDrawsFromItsTableAndTheDirectionShowsTheResults()
 	{
 		server.Packets.DrawTables[9] = new System.Collections.Generic.List<string> { "5101" };
-		HandDecryptedBundle("equiptable_cn", "EquipTableManager", "{ \"_equipId\": 20737, \"_equipName\": \"Sword\" }");
-		foreach (string table in EquipmentTables)
-			HandDecryptedBundle(table.Split(' ')[0], table.Split(' ')[1], "");
+		HandEquipmentTables();
 		// The direction's art as its bundles give it (missing art): the gacha effect's etcfx row and its prefab.
 		HandDecryptedBundle("etcfx_cn", "ETCFXManager", string.Join(",", Enumerable.Repeat("{}", (int)EffectId.GachaEquip)) + ", { \"_prefab\": \"GachaFx\" }");
 		HandPrefab(EffectManager.EffectPath, "GachaFx", "{ \"type\": \"NewGachaDirector\" }");
@@ -152,6 +153,7 @@ public class LobbyShopTests : LobbySession
 		OpenShop(WindowType.NormalShop, Product("1A02", 1, 2, "0", 1000, "\"gold_price\": 999999"));
 		int gold = lord.Gold;
 
+		// Past the list item's own check of the price, as a stale client would send it.
 		NetworkManager.instance.SendShopBuy("1A02", 1);
 		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
 
