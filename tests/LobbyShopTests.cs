@@ -1,45 +1,164 @@
 using System;
+using System.Linq;
 using System.Reflection;
+using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
-// Job 21 (shops): a cash purchase goes to the store through the sign-in service's bridge, which
-// answers unpaid; nothing is given and the transaction closes.
-public class LobbyShopTests : IDisposable
+// Jobs 21 (shops) and 22 (gacha): the shop list comes from the server's shop table; a product is
+// bought with goods from its list item and message box and earns mileage, which buys a reward;
+// equipment is sold; a draw product of the gacha shop draws from the server's draw table into the
+// inventory and its direction shows the results; a cash purchase goes to the store through the
+// sign-in service's bridge, which answers unpaid.
+public class LobbyShopTests : LobbySession
 {
-	readonly System.IO.StringWriter log = new System.IO.StringWriter();
-
-	public LobbyShopTests()
+	static readonly string[] ShopTables =
 	{
-		Engine.Reset();
-		Engine.LogOutput = log;
-		// The title scene holds the network manager (the bridge's answers go to it) and the packet lock.
-		SceneFile.Load(System.IO.Path.Combine(AppContext.BaseDirectory, "Scenes", "TitleScene.json"));
-		ResourceManager.ClearLoadedAssetBundles();
-		SetStatic(typeof(ShopDataManager), "_instance", null);
-		SetStatic(typeof(CashPriceTableManager), "_instance", null);
+		"shopdata_cn ShopDataManager", "shopcontentsdata_cn ShopContentsDataManager", "packagedata_cn PackageDataManager",
+		"packageeventcontrol_cn PackageEventControlManager", "packagepopuptable_cn PackagePopUpTableManager",
+		"shopsuggestiontable_cn ShopSuggestionTableManager", "shoplisttable_cn ShopListTableManager", "cashpricetable_cn CashPriceTableManager",
+	};
+
+	// The tables a new piece of equipment reads beside its own row.
+	static readonly string[] EquipmentTables = { "enchantdata_cn EnchantDataManager", "transcendenchant_cn TranscendEnchantManager", "specialoptiontable_cn SpecialOptionTableManager" };
+
+	// The equipment table holding the sword (code 5101), and the tables beside it, empty.
+	static void HandEquipmentTables()
+	{
+		HandDecryptedBundle("equiptable_cn", "EquipTableManager", "{ \"_equipId\": 20737, \"_equipName\": \"Sword\" }");
+		foreach (string table in EquipmentTables)
+			HandDecryptedBundle(table.Split(' ')[0], table.Split(' ')[1], "");
 	}
 
-	public void Dispose()
+	protected override void ClearManagers()
 	{
-		SetStatic(typeof(ShopDataManager), "_instance", null);
-		SetStatic(typeof(CashPriceTableManager), "_instance", null);
-		Engine.Reset();
-		Engine.LogOutput = Console.Out;
+		NetworkDefine.urlShopServer = server.Url;
+		ShopManager.instance.shopTimeIdx = 0;
+		foreach (string table in ShopTables)
+			SetStatic(typeof(ShopManager).Assembly.GetType(table.Split(' ')[1]), "_instance", null);
+		foreach (string table in EquipmentTables)
+			SetStatic(typeof(ShopManager).Assembly.GetType(table.Split(' ')[1]), "_instance", null);
+		foreach (Type table in new[] { typeof(EquipTableManager), typeof(ItemManager), typeof(ItemTypeManager), typeof(MileageRewardManager), typeof(ETCFXManager) })
+			SetStatic(table, "_instance", null);
+		InventoryEquipmentManager.instance.Clear();
+		InventoryItemManager.instance.Clear();
 	}
 
-	static void SetStatic(Type type, string name, object value)
+	public override void Dispose()
 	{
-		type.GetField(name, BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, value);
+		ClearManagers();
+		base.Dispose();
 	}
 
-	// The decrypted data-table bundle, as AssetBundleManager would hold it (decryption needs the hidden key).
-	static void HandDecryptedBundle(string table, string type, string rows)
+	// The shop tables as the lobby's shop button takes them from the server (the client's own
+	// tables are the decrypted bundles, emptied by the server's), holding one product of the tab.
+	void OpenShop(WindowType shop, string product)
 	{
-		string path = ResourceManager.GetAssetBundlePath("/Resources/datatable_cn", table, false);
+		foreach (string table in ShopTables)
+			HandDecryptedBundle(table.Split(' ')[0], table.Split(' ')[1], "");
+		((JsonArray)server.Packets.Tables["GET_SHOP_LIST"].Fields["shop_list"]).Add(JsonNode.Parse(product));
+		ShopManager.instance.ShopListTableID = 7;
+		Assert.True(NetworkManager.instance.SendShopDataList());
+		RunUntil(() => ShopDataManager.instance.data.Length == 1);
+		GUIManager.instance.OpenWindow(shop);
+	}
+
+	static string Product(string code, int tab, int category, string itemCode, int count, string price)
+	{
+		return "{ \"shop_code\": \"" + code + "\", \"item_category\": " + category + ", \"item_code\": \"" + itemCode + "\", \"count\": " + count
+			+ ", " + price + ", \"tab\": " + tab + ", \"tab_id\": 7, \"package_code\": \"0\", \"item_code_price\": \"0\", \"price_code\": \"0\""
+			+ ", \"shop_name\": [\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"Product\"], \"shop_desc\": [\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\"] }";
+	}
+
+	// An art bundle's prefab, as ResourceManager loads it (the project ships no art).
+	static void HandPrefab(string directory, string name, string components)
+	{
 		AssetBundle bundle = AssetBundle.CreateFromMemoryImmediate(System.Text.Encoding.UTF8.GetBytes(
-			"{ \"" + table + "\": { \"type\": \"" + type + "\", \"fields\": { \"_data\": [ " + rows + " ] } } }"));
-		typeof(AssetBundleManager).GetMethod("RegisterAssetBundle", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(AssetBundleManager.instance, new object[] { path, bundle });
+			"{ \"" + name + "\": { \"name\": \"" + name + "\", \"components\": [" + components + "] } }"));
+		typeof(AssetBundleManager).GetMethod("RegisterAssetBundle", BindingFlags.Instance | BindingFlags.NonPublic)
+			.Invoke(AssetBundleManager.instance, new object[] { ResourceManager.GetAssetBundlePath(directory, name, false), bundle });
+	}
+
+	// The list item's buy button, then OK in the price box it asks with.
+	static void BuyFromList(WindowType shop)
+	{
+		NormalShopListItem item = GUIManager.instance.GetWindow(shop).GetComponentInChildren<NormalShopListItem>();
+		Assert.True(UICamera.Click(item.transform.Find("uiBuyButton").gameObject));
+		Engine.Frame();
+		WindowGUI box = GUIManager.instance.GetWindow(WindowType.MessageBoxGUIIcon);
+		Assert.True(UICamera.Click(box.transform.Find("uiOKButton").gameObject));
+	}
+
+	[Fact]
+	public void JewelsBuyAShopProductItsGoldAndMileageWhichBuysAReward()
+	{
+		// The mileage item, in the item tables, and a mileage reward; the product gives 10 points, the reward costs 8.
+		HandDecryptedBundle("item_cn", "ItemManager", "{ \"_itemid\": 2424833, \"_name\": \"Mileage\" }");
+		HandDecryptedBundle("itemtype_cn", "ItemTypeManager", "{ \"_itemid\": 2424833 }");
+		HandDecryptedBundle("mileagereward_cn", "MileageRewardManager", "{ \"rewardId\": 1, \"neededPoint\": 8 }");
+		((JsonArray)server.Packets.Tables["GET_SHOP_LIST"].Fields["shop_mileage"]).Add(JsonNode.Parse("{ \"shop_code\": \"1A01\", \"reward_point\": 10 }"));
+		((JsonArray)server.Packets.Tables["GET_SHOP_LIST"].Fields["shop_reward_mileage"]).Add(JsonNode.Parse("{ \"reward_id\": 1, \"needed_point\": 8, \"res_type\": 5, \"value_01\": \"3\" }"));
+		OpenShop(WindowType.NormalShop, Product("1A01", 1, 2, "0", 5000, "\"gamecash_price\": 40"));
+		int gold = LordUserManager.instance.lordUser.gold, jewels = lord.Jewelry;
+
+		BuyFromList(WindowType.NormalShop);
+		RunUntil(() => LordUserManager.instance.lordUser.gold == gold + 5000);
+		Assert.Equal(jewels - 40, lord.Jewelry);
+		Assert.Equal(10, MileageRewardManager.instance.currentMileage);
+
+		Assert.True(NetworkManager.instance.SendGetMileageReward(1));
+		RunUntil(() => MileageRewardManager.instance.currentMileage == 2);
+		Assert.Equal("3", lord.Mails[0].Value1);
+	}
+
+	[Fact]
+	public void SoldEquipmentLeavesTheInventoryForItsPrice()
+	{
+		HandEquipmentTables();
+		lord.Equipments.Add(new GameServer.Equipment { Idx = 77, Code = "5101" });
+		server.Packets.SellPrices["5101"] = 250;
+		InventoryEquipmentManager.instance.AddItem(new InventoryEquipmentData(new EquipmentInfo { equip_idx = 77, equip_code = "5101", crs_idx = -1 }));
+		int gold = LordUserManager.instance.lordUser.gold;
+
+		NetworkManager.instance.SendShopSell(SellItemType.equip, new System.Collections.Generic.List<long> { 77 });
+		RunUntil(() => InventoryEquipmentManager.instance.count == 0);
+
+		Assert.Equal(gold + 250, LordUserManager.instance.lordUser.gold);
+		Assert.Empty(lord.Equipments);
+	}
+
+	[Fact]
+	public void DrawProductDrawsFromItsTableAndTheDirectionShowsTheResults()
+	{
+		server.Packets.DrawTables[9] = new System.Collections.Generic.List<string> { "5101" };
+		HandEquipmentTables();
+		// The direction's art as its bundles give it (missing art): the gacha effect's etcfx row and its prefab.
+		HandDecryptedBundle("etcfx_cn", "ETCFXManager", string.Join(",", Enumerable.Repeat("{}", (int)EffectId.GachaEquip)) + ", { \"_prefab\": \"GachaFx\" }");
+		HandPrefab(EffectManager.EffectPath, "GachaFx", "{ \"type\": \"NewGachaDirector\" }");
+		OpenShop(WindowType.GachaShop, Product("1B01", 3, 19, "0", 2, "\"gamecash_price\": 30, \"equip_table\": 9"));
+		int jewels = lord.Jewelry;
+
+		BuyFromList(WindowType.GachaShop);
+		RunUntil(() => InventoryEquipmentManager.instance.count == 2);
+
+		Assert.Equal(jewels - 30, lord.Jewelry);
+		Assert.All(InventoryEquipmentManager.instance.items, e => Assert.Equal(0x5101, e.dataId));
+		Assert.Equal(2, GachaManager.instance.newGachaDirector.gachaResultItemList.Count);
+		Assert.True(GUIManager.instance.IsOpen(WindowType.Gacha));
+	}
+
+	[Fact]
+	public void ShopRefusesAProductThePlayerCantPayFor()
+	{
+		OpenShop(WindowType.NormalShop, Product("1A02", 1, 2, "0", 1000, "\"gold_price\": 999999"));
+		int gold = lord.Gold;
+
+		// Past the list item's own check of the price, as a stale client would send it.
+		NetworkManager.instance.SendShopBuy("1A02", 1);
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+
+		Assert.Equal(gold, lord.Gold);
+		Assert.Equal(gold, LordUserManager.instance.lordUser.gold);
 	}
 
 	// The server allowed the purchase (OnShopInit kept the order, OnShopEnableBuy starts the checkout).

@@ -196,6 +196,12 @@ namespace GameServer
 		public int GuildRaidKey;
 		public int GuildRaidGames;
 		public int GuildRaidScore;
+
+		/// <summary>
+		/// The day of the attendance table the lord reached, and the (local) day it was checked.
+		/// </summary>
+		public int AttendCount;
+		public DateTime AttendDay;
 	}
 
 	/// <summary>

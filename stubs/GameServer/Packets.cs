@@ -133,6 +133,11 @@ namespace GameServer
 			AddPvpHandlers();
 			AddWorldBossHandlers();
 			AddArenaHandlers();
+			AddShopHandlers();
+			AddAchievementHandlers();
+			AddExpeditionHandlers();
+			AddLaboratoryHandlers();
+			AddAttendanceHandlers();
 		}
 
 		public Session SessionOf(long lordIdx)
