@@ -21,6 +21,7 @@ public class GameOverGUI : WindowGUI
 		isExpectRefreshPacket = false;
 		if (uiWin != null)
 			uiWin.OnAllCompleteEvent += OnDirectComplete;
+		EventGenerator.instance.OnDungeonEvent += OnDungeonEvent;
 	}
 
 	protected override void OnDisable()
@@ -28,6 +29,19 @@ public class GameOverGUI : WindowGUI
 		base.OnDisable();
 		if (uiWin != null)
 			uiWin.OnAllCompleteEvent -= OnDirectComplete;
+		EventGenerator.instance.OnDungeonEvent -= OnDungeonEvent;
+	}
+
+	/// <summary>Plays the win directing, or the lose one with the stage's lose reason.</summary>
+	public override bool OpenWindow()
+	{
+		if (!base.OpenWindow())
+			return false;
+		if (GameStage.instance.winCampType == GameCampType.Player0)
+			uiWin.UpdateDisplay();
+		else
+			uiLose.UpdateDisplay(GameStage.instance.loseReason);
+		return true;
 	}
 
 	protected override void Update()
@@ -38,8 +52,18 @@ public class GameOverGUI : WindowGUI
 			OnDirectComplete();
 	}
 
+	/// <summary>A result that came during the directing is run now; a later one is run by its handler.</summary>
 	private void OnDirectComplete()
 	{
 		isExpectRefreshPacket = true;
+		if (!string.IsNullOrEmpty(NetworkManager.instance.dungeonResponseString))
+			NetworkManager.instance.ExcuteDungeonResult();
+	}
+
+	/// <summary>The applied result opens the result window over this one.</summary>
+	private void OnDungeonEvent(DungeonEvent dungeonEvent)
+	{
+		if (dungeonEvent == DungeonEvent.ReadyDungeonResultData)
+			GUIManager.instance.OpenWindow(WindowType.DungeonResult);
 	}
 }

@@ -119,6 +119,9 @@ public class GameOverWinGUI : MonoBehaviour
         uiGrade.spriteName = SpriteManager.GetScoreGradeSprite(grade);
 
         SoundManager.PlaySFX(UISoundType.GameOverGrade, uiGrade.gameObject);
+
+        if (OnAllCompleteEvent != null)
+            OnAllCompleteEvent();
     }
 
 

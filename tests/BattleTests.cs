@@ -5,8 +5,9 @@ using System.Text;
 using UnityEngine;
 using Xunit;
 
-// Job 13: a battle as a dungeon entered from the lobby runs it, on a small map and members made for the test.
-public class BattleTests
+// Jobs 12 and 13: a battle as a dungeon entered from the lobby runs it, on a small map and members made
+// for the test, and its result sent to the server stand-in and applied.
+public class BattleTests : LobbySession
 {
 	const string Dungeon = "Dungeon_T_01";
 
@@ -20,6 +21,9 @@ public class BattleTests
 
 	static void HandTable(string table, string type, string rows)
 	{
+		FieldInfo loaded = typeof(GameStage).Assembly.GetType(type).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static);
+		if (loaded != null)
+			loaded.SetValue(null, null);
 		HandBundle(ResourceManager.GetAssetBundlePath("/Resources/datatable_cn", table, false),
 			"{ \"" + table + "\": { \"type\": \"" + type + "\", \"fields\": { \"_data\": [" + rows + "] } } }");
 	}
@@ -63,13 +67,14 @@ public class BattleTests
 		return ms.ToArray();
 	}
 
-	static void HandDungeon(string[] rows)
+	static void HandDungeon(string[] rows, int turnLimit = 10)
 	{
-		UnityEngine.Engine.Reset();
 		ResourceManager.ClearLoadedAssetBundles();
 		HandTable("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 1, \"_regionId\": 1, \"_miNo\": 1, \"_mapPrefeb\": \"" + Dungeon + "\", \"_bgTheme\": \"\", \"_dungeonWeather\": \"\" }");
 		HandTable("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 1, \"_regionType\": 0 }");
-		HandTable("missiondata_cn", "MissionDataManager", "{ \"_missionId\": 1, \"_missionType\": \"kill\", \"_turnlimit\": 10 }");
+		HandTable("missiondata_cn", "MissionDataManager", "{ \"_missionId\": 1, \"_missionType\": \"kill\", \"_missionTarget\": \"-1\", \"_turnlimit\": " + turnLimit + " }");
+		// The route of the first coocoo dungeon (the daily dungeons' menu opens after the one before it).
+		HandTable("routedata_cn", "RouteDataManager", "{ \"_routeId\": 0, \"_regionId\": 1792, \"_dgId\": 3, \"_predgId\": 2, \"_nextdgId\": 4 }");
 		HandPrefab("/Resources/Map/Background", "Background", "");
 		HandPrefab("/Resources/Map/Background", "Forground", "{ \"type\": \"MeshRenderer\" }");
 		HandPrefab(ResourceManager.PathOfTileComponentPrefabs[0] + "/", "TempRes", "{ \"type\": \"tk2dSprite\" }");
@@ -101,20 +106,20 @@ public class BattleTests
 		Assert.Equal(7, path.Count);
 	}
 
-	[Fact]
-	public void SpawnedMembersBattleAndTheMemberOnAutoWalksToTheMonster()
+	// The battle scene's tables and prefabs, the stage loaded as the dungeon's loading does, a monster and a member spawned
+	// by the start script, and the battle started.
+	static Character[] StartBattle(string[] rows, int turnLimit, int memberHp, int memberAttack, int monsterAttack)
 	{
-		HandDungeon(new[] { ".....", ".###.", "....." });
-		HandTable("monsterdata_cn", "MonsterDataManager", "{ \"_monsterId\": 9, \"_boss\": 1, \"_creatureid\": 2, \"_level\": 1, \"_hp\": 20, \"_ap\": 5, \"_movePoint\": 3, \"_moveSpeed\": 1 }");
+		HandDungeon(rows, turnLimit);
+		HandTable("monsterdata_cn", "MonsterDataManager", "{ \"_monsterId\": 9, \"_boss\": 1, \"_creatureid\": 2, \"_level\": 1, \"_hp\": 20, \"_ap\": " + monsterAttack + ", \"_movePoint\": 3, \"_moveSpeed\": 1 }");
 		HandTable("creaturedata_cn", "CreatureDataManager",
-			"{ \"_creatureId\": 1, \"_baseHp\": 100, \"_baseAttackPoint\": 40, \"_movePoint\": 3, \"_skill0\": 100, \"_graphicPrefeb\": \"Unit\" }, " +
-			"{ \"_creatureId\": 2, \"_baseHp\": 20, \"_baseAttackPoint\": 5, \"_movePoint\": 3, \"_graphicPrefeb\": \"Unit\" }");
+			"{ \"_creatureId\": 1, \"_baseHp\": " + memberHp + ", \"_baseAttackPoint\": " + memberAttack + ", \"_movePoint\": 3, \"_skill0\": 100, \"_graphicPrefeb\": \"Unit\" }, " +
+			"{ \"_creatureId\": 2, \"_baseHp\": 20, \"_baseAttackPoint\": " + monsterAttack + ", \"_movePoint\": 3, \"_skill0\": 100, \"_graphicPrefeb\": \"Unit\" }");
 		HandTable("skilldata_cn", "SkillDataManager", "{ \"_skillId\": 100, \"_skillTarget\": 1, \"_targetNo\": 1, \"_range\": 1, \"_effectChance\": 1, \"_effect01\": 200, \"_effect02\": -1, \"_effect03\": -1, \"_effect04\": -1 }");
 		HandTable("skilleffecttable_cn", "SkillEffectTableManager", "{ \"_skillEffectId\": 200, \"_effectTarget\": 0, \"_effectValue\": 1, \"_effectChance\": 1 }");
 		HandTable("learnskilltable_cn", "LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
 		HandTable("speakmonster_cn", "SpeakMonsterManager", "");
 		HandTable("equipsetbonustable_cn", "EquipSetBonusTableManager", "");
-		HandTable("stringtable_cn", "StringTableManager", "");
 		HandTable("jpvoicetable_cn", "JPVoiceTableManager", "");
 		HandTable("skillleveltable_cn", "SkillLevelTableManager", "");
 		HandTable("scoretable_cn", "ScoreTableManager", "{ \"_killScore\": 10, \"_standard\": 100 }");
@@ -125,37 +130,44 @@ public class BattleTests
 			HandPrefab(EffectManager.EffectPath, mark, "");
 		new GameObject("ResourceManager").AddComponent<ResourceManager>();
 		new GameObject("SoundManager").AddComponent<SoundManager>();
-		// The battle scene's GUI root, input and battle manager, as its scene holds them (the members' HUDs come from its widget prefabs).
-		HandPrefab("/Resources/Scene", "GUIRoot", "{ \"type\": \"GUIManager\" }, { \"type\": \"InputController\" }, { \"type\": \"BattleManager\" }");
-		UnityEngine.Object.Instantiate(ResourceManager.LoadPrefabFromAssetBundle(ResourceManager.GetAssetBundlePath("/Resources/Scene", "GUIRoot", false), "GUIRoot"));
+		// The battle scene's input and battle manager, as its scene holds them (the lobby's GUI manager stays).
+		HandPrefab("/Resources/Scene", "BattleRoot", "{ \"type\": \"InputController\" }, { \"type\": \"BattleManager\" }");
+		UnityEngine.Object.Instantiate(ResourceManager.LoadPrefabFromAssetBundle(ResourceManager.GetAssetBundlePath("/Resources/Scene", "BattleRoot", false), "BattleRoot"));
 		DungeonMissionType subject = (DungeonMissionType)DungeonManager.instance.curMissionNo;
 		new LoadGameMap().LoadGameMapToReadBinary(Dungeon, subject, false, true);
 		GameStage.instance.LoadGameStage(subject, false);
+		Engine.Frame();
 		GameMap map = GameStage.currentMap;
 
-		Character monster = GameStage.instance.SpawnObject(StageObjectType.Monster, 9, map.GetMapTileOnTheMap(2, 0, 4), DirectionType.Left, isJoinCamp: true);
+		Character monster = GameStage.instance.SpawnObject(StageObjectType.Monster, 9, map.GetMapTileOnTheMap(2, 0, rows[0].Length - 1), DirectionType.Left, isJoinCamp: true);
 		Character member = GameStage.instance.SpawnObject(StageObjectType.Player, 1, map.GetMapTileOnTheMap(2, 0, 0), DirectionType.Right, isJoinCamp: true);
-		Assert.NotNull(monster);
-		Assert.NotNull(member);
-
 		GameStage.instance.AwakeGameStage(false);
 		GameStage.instance.ActionEventNextGameEvent();
+		return new[] { member, monster };
+	}
+
+	[Fact]
+	public void TheMemberOnAutoWalksKillsTheMonsterAndTheWinIsReportedAndApplied()
+	{
+		Character[] sides = StartBattle(new[] { ".....", ".###.", "....." }, 10, 100, 40, 5);
+		Character member = sides[0], monster = sides[1];
 		Assert.True(GameStage.instance.isStartGame);
 		Assert.Same(GameStage.instance.playerCamp, GameStage.instance.currentCamp);
-		Assert.Equal(0, GameStage.instance.currentTurnNo);
 
 		((Player)member).SetAutoPlay(true);
-		// The member (on auto) walks its found path along the top row up to the monster.
+		// The member (on auto) walks its found path along the top row up to the monster and attacks it.
 		System.Collections.Generic.List<string> walked = new System.Collections.Generic.List<string>();
-		for (int f = 0; f < 300 && GameStage.instance.currentCamp == GameStage.instance.playerCamp; f++)
+		for (int f = 0; f < 300 && !monster.stats.IsDead(); f++)
 		{
-			UnityEngine.Engine.Frame();
+			Engine.Frame();
 			if (!walked.Contains(member.assets.tile.name))
 				walked.Add(member.assets.tile.name);
 		}
 		Assert.Equal(new[] { "MapTile-2-0-0", "MapTile-2-0-1", "MapTile-2-0-2", "MapTile-2-0-3" }, walked);
-		// From there it attacks and kills the monster before the turn passes to the monster's camp.
 		Assert.True(monster.stats.IsDead());
-		Assert.Same(GameStage.instance.opponentCamp, GameStage.instance.currentCamp);
+
+		// The kill mission is won; the result goes to the server and its answer is applied.
+		RunUntil(() => GameStage.instance.missionMgr.isCheckMssionCompleted && DungeonManager.instance.GetDungeonClear(1) != null);
+		Assert.True(LordUserManager.instance.dungeonClientReward.winner);
 	}
 }
