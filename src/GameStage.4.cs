@@ -858,10 +858,11 @@ public partial class GameStage : MonoBehaviour {
 
 	#region other
 	/// <summary>
-	/// Records the running battle at a member's turn start, so it can be resumed.
+	/// Records the running battle at a member's turn start, so it can be resumed; the hidden
+	/// System0 camp's turn (its Ruler stands on no tile) is not a point to resume from.
 	/// </summary>
 	public void CreateSnapShot() {
-		if (!isStartGame || IsBattleExitState || isEndGameEventActive) {
+		if (!isStartGame || IsBattleExitState || isEndGameEventActive || currentCamp.campType == GameCampType.System0) {
 			return;
 		}
 		GameSnapShotSystem.instance.CreateSnapShot(stageType);

@@ -22,7 +22,8 @@ public class StartActionState : GameState
 		this.owner.StartAction();
 		this.Exit();
 
-		if (this.owner.stats.IsDead() || !GameStage.instance.isStartGame)
+		// The hidden System0 Ruler has no HP (it counts as dead): its AI ends its turn in DeathState.
+		if ((this.owner.stats.IsDead() && this.owner.characterType != CharacterType.Ruler) || !GameStage.instance.isStartGame)
 			return;
 
 		if (this.owner.IsControllable() && !this.owner.isRunningAI)

@@ -11,6 +11,11 @@ public class BattleTests : LobbySession
 {
 	const string Dungeon = "Dungeon_T_01";
 
+	protected override void ClearManagers()
+	{
+		((System.Collections.IDictionary)typeof(DungeonManager).GetField("_dungeonClears", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(DungeonManager.instance)).Clear();
+	}
+
 	// A bundle as the game would have it after download (and decryption, for data tables), cached under its path.
 	static void HandBundle(string path, string json)
 	{
@@ -169,5 +174,21 @@ public class BattleTests : LobbySession
 		// The kill mission is won; the result goes to the server and its answer is applied.
 		RunUntil(() => GameStage.instance.missionMgr.isCheckMssionCompleted && DungeonManager.instance.GetDungeonClear(1) != null);
 		Assert.True(LordUserManager.instance.dungeonClientReward.winner);
+	}
+
+	[Fact]
+	public void TurnsPassTheMonstersAIStrikesBackAndTheTurnLimitLoses()
+	{
+		// Neither side can kill the other within the mission's two turns.
+		Character[] sides = StartBattle(new[] { ".....", ".###.", "....." }, 2, 100, 1, 1);
+		Character member = sides[0], monster = sides[1];
+		((Player)member).SetAutoPlay(true);
+
+		RunUntil(() => GameStage.instance.missionMgr.isCheckMssionCompleted && GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Assert.Equal(2, GameStage.instance.currentTurnNo);
+		Assert.True(member.stats.hp < 100 && monster.stats.hp < 20);
+		Assert.False(LordUserManager.instance.dungeonClientReward.winner);
+		Assert.Equal(GameLoseType.TurnOver, LordUserManager.instance.dungeonClientReward.loseType);
+		Assert.Null(DungeonManager.instance.GetDungeonClear(1));
 	}
 }
