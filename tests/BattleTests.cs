@@ -2,6 +2,7 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Text;
+using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
@@ -10,6 +11,8 @@ using Xunit;
 public class BattleTests : LobbySession
 {
 	const string Dungeon = "Dungeon_T_01";
+	// The play floor's rows: members walk the top row (or the bottom one) around the missing tiles.
+	static readonly string[] Rows = { ".....", ".###.", "....." };
 
 	protected override void ClearManagers()
 	{
@@ -92,7 +95,7 @@ public class BattleTests : LobbySession
 	[Fact]
 	public void DungeonStageLoadsItsMapCampsAndMission()
 	{
-		HandDungeon(new[] { ".....", ".###.", "....." });
+		HandDungeon(Rows);
 		DungeonMissionType subject = (DungeonMissionType)DungeonManager.instance.curMissionNo;
 		Assert.True(new LoadGameMap().LoadGameMapToReadBinary(Dungeon, subject, false, true));
 		float progress = 0;
@@ -111,14 +114,13 @@ public class BattleTests : LobbySession
 		Assert.Equal(7, path.Count);
 	}
 
-	// The battle scene's tables and prefabs, the stage loaded as the dungeon's loading does, a monster and a member spawned
-	// by the start script, and the battle started.
-	static Character[] StartBattle(string[] rows, int turnLimit, int memberHp, int memberAttack, int monsterAttack)
+	// The battle's tables and prefabs: the dungeon, a member (creature 1) and a monster (9) of the given strength.
+	static void HandBattle(string[] rows, int turnLimit, int memberHp, int memberAttack, int monsterAttack)
 	{
 		HandDungeon(rows, turnLimit);
 		HandTable("monsterdata_cn", "MonsterDataManager", "{ \"_monsterId\": 9, \"_boss\": 1, \"_creatureid\": 2, \"_level\": 1, \"_hp\": 20, \"_ap\": " + monsterAttack + ", \"_movePoint\": 3, \"_moveSpeed\": 1 }");
 		HandTable("creaturedata_cn", "CreatureDataManager",
-			"{ \"_creatureId\": 1, \"_baseHp\": " + memberHp + ", \"_baseAttackPoint\": " + memberAttack + ", \"_movePoint\": 3, \"_skill0\": 100, \"_graphicPrefeb\": \"Unit\" }, " +
+			"{ \"_creatureId\": 1, \"_levelType\": 2, \"_baseHp\": " + memberHp + ", \"_baseAttackPoint\": " + memberAttack + ", \"_movePoint\": 3, \"_skill0\": 100, \"_graphicPrefeb\": \"Unit\" }, " +
 			"{ \"_creatureId\": 2, \"_baseHp\": 20, \"_baseAttackPoint\": " + monsterAttack + ", \"_movePoint\": 3, \"_skill0\": 100, \"_graphicPrefeb\": \"Unit\" }");
 		HandTable("skilldata_cn", "SkillDataManager", "{ \"_skillId\": 100, \"_skillTarget\": 1, \"_targetNo\": 1, \"_range\": 1, \"_effectChance\": 1, \"_effect01\": 200, \"_effect02\": -1, \"_effect03\": -1, \"_effect04\": -1 }");
 		HandTable("skilleffecttable_cn", "SkillEffectTableManager", "{ \"_skillEffectId\": 200, \"_effectTarget\": 0, \"_effectValue\": 1, \"_effectChance\": 1 }");
@@ -129,10 +131,18 @@ public class BattleTests : LobbySession
 		HandTable("skillleveltable_cn", "SkillLevelTableManager", "");
 		HandTable("scoretable_cn", "ScoreTableManager", "{ \"_killScore\": 10, \"_standard\": 100 }");
 		HandTable("leveltable6_cn", "LevelTable6Manager", "{ \"_level\": 1 }");
+		HandTable("leveltable1_cn", "LevelTable1Manager", "{ \"_level\": 1, \"_needExp\": 100, \"_totalExp\": 100 }");
 		HandTable("etcfx_cn", "ETCFXManager", "");
+		HandTable("gradereward_cn", "GradeRewardManager", "");
+		HandTable("creaturehidetable_cn", "CreatureHideTableManager", "");
 		HandPrefab(ResourceManager.MonsterPrefabDirectory, "Unit", "");
 		foreach (string mark in new[] { "ETC_T_Castrange_Opponent_01", "ETC_T_Affectedrange_Opponent_01" })
 			HandPrefab(EffectManager.EffectPath, mark, "");
+	}
+
+	// The stage loaded as the dungeon's loading does, a monster and a member spawned by the start script, and the battle started.
+	static Character[] StartBattle(string[] rows, InventoryCreatureData memberItem = null)
+	{
 		new GameObject("ResourceManager").AddComponent<ResourceManager>();
 		new GameObject("SoundManager").AddComponent<SoundManager>();
 		// The battle scene's input and battle manager, as its scene holds them (the lobby's GUI manager stays).
@@ -145,7 +155,7 @@ public class BattleTests : LobbySession
 		GameMap map = GameStage.currentMap;
 
 		Character monster = GameStage.instance.SpawnObject(StageObjectType.Monster, 9, map.GetMapTileOnTheMap(2, 0, rows[0].Length - 1), DirectionType.Left, isJoinCamp: true);
-		Character member = GameStage.instance.SpawnObject(StageObjectType.Player, 1, map.GetMapTileOnTheMap(2, 0, 0), DirectionType.Right, isJoinCamp: true);
+		Character member = GameStage.instance.SpawnObject(StageObjectType.Player, 1, map.GetMapTileOnTheMap(2, 0, 0), DirectionType.Right, characterItem: memberItem, isJoinCamp: true);
 		GameStage.instance.AwakeGameStage(false);
 		GameStage.instance.ActionEventNextGameEvent();
 		return new[] { member, monster };
@@ -154,7 +164,19 @@ public class BattleTests : LobbySession
 	[Fact]
 	public void TheMemberOnAutoWalksKillsTheMonsterAndTheWinIsReportedAndApplied()
 	{
-		Character[] sides = StartBattle(new[] { ".....", ".###.", "....." }, 10, 100, 40, 5);
+		// The member is the lord's creature of the team in play, as the lobby holds it.
+		GameServer.Creature creature = new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" };
+		lord.Creatures.Add(creature);
+		lord.AttackTeams = new long[] { creature.Idx, -1, -1, -1, -1 };
+		HandBattle(Rows, 10, 100, 40, 5);
+		// (the game scene's event poster, which the lobby scene file does not hold yet)
+		new GameObject("EventPostGenerator").AddComponent<EventPostGenerator>();
+		JsonNode owned = Answer(lord, "GET_MY_CREATURE_INFO", "")["creatures"][0];
+		InventoryCreatureData memberItem = new InventoryCreatureData(UtilFunc.JsonDeserialize<CreatureInfo>(owned.ToJsonString()), LordType.PlayerLocal);
+		InventoryCreatureManager.instance.AddOwnedCreature(memberItem);
+		int gold = LordUserManager.instance.lordUser.gold;
+
+		Character[] sides = StartBattle(Rows, memberItem);
 		Character member = sides[0], monster = sides[1];
 		Assert.True(GameStage.instance.isStartGame);
 		Assert.Same(GameStage.instance.playerCamp, GameStage.instance.currentCamp);
@@ -172,15 +194,23 @@ public class BattleTests : LobbySession
 		Assert.True(monster.stats.IsDead());
 
 		// The kill mission is won; the result goes to the server and its answer is applied.
-		RunUntil(() => GameStage.instance.missionMgr.isCheckMssionCompleted && DungeonManager.instance.GetDungeonClear(1) != null);
+		RunUntil(() => GameStage.instance.missionMgr.isCheckMssionCompleted && GUIManager.instance.IsOpen(WindowType.DungeonResult));
 		Assert.True(LordUserManager.instance.dungeonClientReward.winner);
+		Assert.NotNull(DungeonManager.instance.GetDungeonClear(1));
+		// Its rewards: the lord's gold for the win and the kill, the member's exp, the first clear's jewels.
+		Assert.Equal(gold + 110, LordUserManager.instance.lordUser.gold);
+		DungeonServerReward rewards = LordUserManager.instance.dungeonServerReward;
+		Assert.Contains(rewards.creatureStatusList, c => c.instanceID == creature.Idx && c.exp == 20);
+		Assert.True(rewards.firstClearReward.isFirstClear);
+		Assert.Equal(50, rewards.firstClearReward.firstRewardCash);
 	}
 
 	[Fact]
 	public void TurnsPassTheMonstersAIStrikesBackAndTheTurnLimitLoses()
 	{
 		// Neither side can kill the other within the mission's two turns.
-		Character[] sides = StartBattle(new[] { ".....", ".###.", "....." }, 2, 100, 1, 1);
+		HandBattle(Rows, 2, 100, 1, 1);
+		Character[] sides = StartBattle(Rows);
 		Character member = sides[0], monster = sides[1];
 		((Player)member).SetAutoPlay(true);
 

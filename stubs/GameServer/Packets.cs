@@ -120,6 +120,7 @@ namespace GameServer
 			AddFriendHandlers();
 			AddLobbyHandlers();
 			AddTableHandlers();
+			AddBattleHandlers();
 		}
 
 		public Session SessionOf(long lordIdx)
