@@ -32,16 +32,13 @@ public class GameOverGUI : WindowGUI
 		EventGenerator.instance.OnDungeonEvent -= OnDungeonEvent;
 	}
 
-	/// <summary>Plays the win directing, or the lose one with the stage's lose reason.</summary>
-	public override bool OpenWindow()
+	/// <summary>Plays the win directing, or the lose one with its reason.</summary>
+	public void UpdateDisplay(bool isWin, string loseReason)
 	{
-		if (!base.OpenWindow())
-			return false;
-		if (GameStage.instance.winCampType == GameCampType.Player0)
+		if (isWin)
 			uiWin.UpdateDisplay();
 		else
-			uiLose.UpdateDisplay(GameStage.instance.loseReason);
-		return true;
+			uiLose.UpdateDisplay(loseReason);
 	}
 
 	protected override void Update()

@@ -583,6 +583,7 @@ public partial class GameStage : MonoBehaviour {
 
 		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.GameOver);
 		GUIManager.instance.OpenWindow(WindowType.GameOver);
+		GUIManager.instance.GetWindow<GameOverGUI>(WindowType.GameOver).UpdateDisplay(winCampType == GameCampType.Player0, loseReason);
 	}
 	#endregion
 

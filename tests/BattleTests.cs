@@ -120,11 +120,13 @@ public class BattleTests : LobbySession
 		HandDungeon(rows, turnLimit);
 		HandTable("monsterdata_cn", "MonsterDataManager", "{ \"_monsterId\": 9, \"_boss\": 1, \"_creatureid\": 2, \"_level\": 1, \"_hp\": 20, \"_ap\": " + monsterAttack + ", \"_movePoint\": 3, \"_moveSpeed\": 1 }");
 		HandTable("creaturedata_cn", "CreatureDataManager",
-			"{ \"_creatureId\": 1, \"_levelType\": 2, \"_baseHp\": " + memberHp + ", \"_baseAttackPoint\": " + memberAttack + ", \"_movePoint\": 3, \"_skill0\": 100, \"_graphicPrefeb\": \"Unit\" }, " +
+			"{ \"_creatureId\": 1, \"_levelType\": 2, \"_baseHp\": " + memberHp + ", \"_baseAttackPoint\": " + memberAttack + ", \"_movePoint\": 3, \"_skill0\": 100, \"_skill1\": 101, \"_graphicPrefeb\": \"Unit\" }, " +
 			"{ \"_creatureId\": 2, \"_baseHp\": 20, \"_baseAttackPoint\": " + monsterAttack + ", \"_movePoint\": 3, \"_skill0\": 100, \"_graphicPrefeb\": \"Unit\" }");
-		HandTable("skilldata_cn", "SkillDataManager", "{ \"_skillId\": 100, \"_skillTarget\": 1, \"_targetNo\": 1, \"_range\": 1, \"_effectChance\": 1, \"_effect01\": 200, \"_effect02\": -1, \"_effect03\": -1, \"_effect04\": -1 }");
-		HandTable("skilleffecttable_cn", "SkillEffectTableManager", "{ \"_skillEffectId\": 200, \"_effectTarget\": 0, \"_effectValue\": 1, \"_effectChance\": 1 }");
-		HandTable("learnskilltable_cn", "LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
+		HandTable("skilldata_cn", "SkillDataManager", "{ \"_skillId\": 100, \"_skillTarget\": 1, \"_targetNo\": 1, \"_range\": 1, \"_effectChance\": 1, \"_effect01\": 200, \"_effect02\": -1, \"_effect03\": -1, \"_effect04\": -1 }, " +
+			"{ \"_skillId\": 101, \"_turnEnd\": 2, \"_skillTarget\": 1, \"_targetNo\": 1, \"_range\": 1, \"_effectChance\": 1, \"_effect01\": 201, \"_effect02\": -1, \"_effect03\": -1, \"_effect04\": -1 }");
+		HandTable("skilleffecttable_cn", "SkillEffectTableManager", "{ \"_skillEffectId\": 200, \"_effectTarget\": 0, \"_effectValue\": 1, \"_effectChance\": 1 }, " +
+			"{ \"_skillEffectId\": 201, \"_skillEffectType\": 18, \"_skillAffectedType\": 4, \"_effectTarget\": 0, \"_effectValue\": -2, \"_effectChance\": 1 }");
+		HandTable("learnskilltable_cn", "LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0, \"_skill1\": true }");
 		HandTable("speakmonster_cn", "SpeakMonsterManager", "");
 		HandTable("equipsetbonustable_cn", "EquipSetBonusTableManager", "");
 		HandTable("jpvoicetable_cn", "JPVoiceTableManager", "");
@@ -209,14 +211,17 @@ public class BattleTests : LobbySession
 	public void TurnsPassTheMonstersAIStrikesBackAndTheTurnLimitLoses()
 	{
 		// Neither side can kill the other within the mission's two turns.
-		HandBattle(Rows, 2, 100, 1, 1);
+		HandBattle(Rows, 2, 100, 1, 5);
 		Character[] sides = StartBattle(Rows);
 		Character member = sides[0], monster = sides[1];
+		float monsterAP = monster.stats.CalculateAP();
 		((Player)member).SetAutoPlay(true);
 
 		RunUntil(() => GameStage.instance.missionMgr.isCheckMssionCompleted && GUIManager.instance.IsOpen(WindowType.DungeonResult));
 		Assert.Equal(2, GameStage.instance.currentTurnNo);
 		Assert.True(member.stats.hp < 100 && monster.stats.hp < 20);
+		// The member cast its skill 1, whose debuff lowers the monster's attack point.
+		Assert.Equal(monsterAP - 2, monster.stats.CalculateAP());
 		Assert.False(LordUserManager.instance.dungeonClientReward.winner);
 		Assert.Equal(GameLoseType.TurnOver, LordUserManager.instance.dungeonClientReward.loseType);
 		Assert.Null(DungeonManager.instance.GetDungeonClear(1));
