@@ -137,6 +137,7 @@ public class BattleTests : LobbySession
 		HandTable("etcfx_cn", "ETCFXManager", "");
 		HandTable("gradereward_cn", "GradeRewardManager", "");
 		HandTable("creaturehidetable_cn", "CreatureHideTableManager", "");
+		HandTable("creaturechangedata_cn", "CreatureChangeDataManager", "");
 		HandPrefab(ResourceManager.MonsterPrefabDirectory, "Unit", "");
 		foreach (string mark in new[] { "ETC_T_Castrange_Opponent_01", "ETC_T_Affectedrange_Opponent_01" })
 			HandPrefab(EffectManager.EffectPath, mark, "");
