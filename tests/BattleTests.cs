@@ -154,6 +154,7 @@ public class BattleTests : LobbySession
 		DungeonMissionType subject = (DungeonMissionType)DungeonManager.instance.curMissionNo;
 		new LoadGameMap().LoadGameMapToReadBinary(Dungeon, subject, false, true);
 		GameStage.instance.LoadGameStage(subject, false);
+		// A frame of the loading: the missions start (the kill mission counts the monsters spawned after it).
 		Engine.Frame();
 		GameMap map = GameStage.currentMap;
 

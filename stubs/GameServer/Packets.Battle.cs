@@ -2,7 +2,6 @@
 // clear record the lobby part keeps: a win gives the lord gold and exp, the creatures of the team in
 // play exp, and a first clear its reward.
 using System;
-using System.Collections.Generic;
 using System.Text.Json.Nodes;
 
 namespace GameServer
