@@ -21,6 +21,7 @@ public class GameOverGUI : WindowGUI
 		isExpectRefreshPacket = false;
 		if (uiWin != null)
 			uiWin.OnAllCompleteEvent += OnDirectComplete;
+		EventGenerator.instance.OnDungeonEvent += OnDungeonEvent;
 	}
 
 	protected override void OnDisable()
@@ -28,6 +29,16 @@ public class GameOverGUI : WindowGUI
 		base.OnDisable();
 		if (uiWin != null)
 			uiWin.OnAllCompleteEvent -= OnDirectComplete;
+		EventGenerator.instance.OnDungeonEvent -= OnDungeonEvent;
+	}
+
+	/// <summary>Plays the win directing, or the lose one with its reason.</summary>
+	public void UpdateDisplay(bool isWin, string loseReason)
+	{
+		if (isWin)
+			uiWin.UpdateDisplay();
+		else
+			uiLose.UpdateDisplay(loseReason);
 	}
 
 	protected override void Update()
@@ -38,8 +49,18 @@ public class GameOverGUI : WindowGUI
 			OnDirectComplete();
 	}
 
+	/// <summary>A result that came during the directing is run now; a later one is run by its handler.</summary>
 	private void OnDirectComplete()
 	{
 		isExpectRefreshPacket = true;
+		if (!string.IsNullOrEmpty(NetworkManager.instance.dungeonResponseString))
+			NetworkManager.instance.ExcuteDungeonResult();
+	}
+
+	/// <summary>The applied result opens the result window over this one.</summary>
+	private void OnDungeonEvent(DungeonEvent dungeonEvent)
+	{
+		if (dungeonEvent == DungeonEvent.ReadyDungeonResultData)
+			GUIManager.instance.OpenWindow(WindowType.DungeonResult);
 	}
 }

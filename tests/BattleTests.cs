@@ -2,13 +2,22 @@ using System;
 using System.IO;
 using System.Reflection;
 using System.Text;
+using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
-// Job 13: a battle as a dungeon entered from the lobby runs it, on a small map and members made for the test.
-public class BattleTests
+// Jobs 12 and 13: a battle as a dungeon entered from the lobby runs it, on a small map and members made
+// for the test, and its result sent to the server stand-in and applied.
+public class BattleTests : LobbySession
 {
 	const string Dungeon = "Dungeon_T_01";
+	// The play floor's rows: members walk the top row (or the bottom one) around the missing tiles.
+	static readonly string[] Rows = { ".....", ".###.", "....." };
+
+	protected override void ClearManagers()
+	{
+		((System.Collections.IDictionary)typeof(DungeonManager).GetField("_dungeonClears", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(DungeonManager.instance)).Clear();
+	}
 
 	// A bundle as the game would have it after download (and decryption, for data tables), cached under its path.
 	static void HandBundle(string path, string json)
@@ -20,6 +29,9 @@ public class BattleTests
 
 	static void HandTable(string table, string type, string rows)
 	{
+		FieldInfo loaded = typeof(GameStage).Assembly.GetType(type).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static);
+		if (loaded != null)
+			loaded.SetValue(null, null);
 		HandBundle(ResourceManager.GetAssetBundlePath("/Resources/datatable_cn", table, false),
 			"{ \"" + table + "\": { \"type\": \"" + type + "\", \"fields\": { \"_data\": [" + rows + "] } } }");
 	}
@@ -63,13 +75,14 @@ public class BattleTests
 		return ms.ToArray();
 	}
 
-	static void HandDungeon(string[] rows)
+	static void HandDungeon(string[] rows, int turnLimit = 10)
 	{
-		UnityEngine.Engine.Reset();
 		ResourceManager.ClearLoadedAssetBundles();
 		HandTable("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 1, \"_regionId\": 1, \"_miNo\": 1, \"_mapPrefeb\": \"" + Dungeon + "\", \"_bgTheme\": \"\", \"_dungeonWeather\": \"\" }");
 		HandTable("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 1, \"_regionType\": 0 }");
-		HandTable("missiondata_cn", "MissionDataManager", "{ \"_missionId\": 1, \"_missionType\": \"kill\", \"_turnlimit\": 10 }");
+		HandTable("missiondata_cn", "MissionDataManager", "{ \"_missionId\": 1, \"_missionType\": \"kill\", \"_missionTarget\": \"-1\", \"_turnlimit\": " + turnLimit + " }");
+		// The route of the first coocoo dungeon (the daily dungeons' menu opens after the one before it).
+		HandTable("routedata_cn", "RouteDataManager", "{ \"_routeId\": 0, \"_regionId\": 1792, \"_dgId\": 3, \"_predgId\": 2, \"_nextdgId\": 4 }");
 		HandPrefab("/Resources/Map/Background", "Background", "");
 		HandPrefab("/Resources/Map/Background", "Forground", "{ \"type\": \"MeshRenderer\" }");
 		HandPrefab(ResourceManager.PathOfTileComponentPrefabs[0] + "/", "TempRes", "{ \"type\": \"tk2dSprite\" }");
@@ -82,7 +95,7 @@ public class BattleTests
 	[Fact]
 	public void DungeonStageLoadsItsMapCampsAndMission()
 	{
-		HandDungeon(new[] { ".....", ".###.", "....." });
+		HandDungeon(Rows);
 		DungeonMissionType subject = (DungeonMissionType)DungeonManager.instance.curMissionNo;
 		Assert.True(new LoadGameMap().LoadGameMapToReadBinary(Dungeon, subject, false, true));
 		float progress = 0;
@@ -101,61 +114,116 @@ public class BattleTests
 		Assert.Equal(7, path.Count);
 	}
 
-	[Fact]
-	public void SpawnedMembersBattleAndTheMemberOnAutoWalksToTheMonster()
+	// The battle's tables and prefabs: the dungeon, a member (creature 1) and a monster (9) of the given strength.
+	static void HandBattle(string[] rows, int turnLimit, int memberHp, int memberAttack, int monsterAttack)
 	{
-		HandDungeon(new[] { ".....", ".###.", "....." });
-		HandTable("monsterdata_cn", "MonsterDataManager", "{ \"_monsterId\": 9, \"_boss\": 1, \"_creatureid\": 2, \"_level\": 1, \"_hp\": 20, \"_ap\": 5, \"_movePoint\": 3, \"_moveSpeed\": 1 }");
+		HandDungeon(rows, turnLimit);
+		HandTable("monsterdata_cn", "MonsterDataManager", "{ \"_monsterId\": 9, \"_boss\": 1, \"_creatureid\": 2, \"_level\": 1, \"_hp\": 20, \"_ap\": " + monsterAttack + ", \"_movePoint\": 3, \"_moveSpeed\": 1 }");
 		HandTable("creaturedata_cn", "CreatureDataManager",
-			"{ \"_creatureId\": 1, \"_baseHp\": 100, \"_baseAttackPoint\": 40, \"_movePoint\": 3, \"_skill0\": 100, \"_graphicPrefeb\": \"Unit\" }, " +
-			"{ \"_creatureId\": 2, \"_baseHp\": 20, \"_baseAttackPoint\": 5, \"_movePoint\": 3, \"_graphicPrefeb\": \"Unit\" }");
-		HandTable("skilldata_cn", "SkillDataManager", "{ \"_skillId\": 100, \"_skillTarget\": 1, \"_targetNo\": 1, \"_range\": 1, \"_effectChance\": 1, \"_effect01\": 200, \"_effect02\": -1, \"_effect03\": -1, \"_effect04\": -1 }");
-		HandTable("skilleffecttable_cn", "SkillEffectTableManager", "{ \"_skillEffectId\": 200, \"_effectTarget\": 0, \"_effectValue\": 1, \"_effectChance\": 1 }");
-		HandTable("learnskilltable_cn", "LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
+			"{ \"_creatureId\": 1, \"_levelType\": 2, \"_baseHp\": " + memberHp + ", \"_baseAttackPoint\": " + memberAttack + ", \"_movePoint\": 3, \"_skill0\": 100, \"_skill1\": 101, \"_graphicPrefeb\": \"Unit\" }, " +
+			"{ \"_creatureId\": 2, \"_baseHp\": 20, \"_baseAttackPoint\": " + monsterAttack + ", \"_movePoint\": 3, \"_skill0\": 100, \"_graphicPrefeb\": \"Unit\" }");
+		HandTable("skilldata_cn", "SkillDataManager", "{ \"_skillId\": 100, \"_skillTarget\": 1, \"_targetNo\": 1, \"_range\": 1, \"_effectChance\": 1, \"_effect01\": 200, \"_effect02\": -1, \"_effect03\": -1, \"_effect04\": -1 }, " +
+			"{ \"_skillId\": 101, \"_turnEnd\": 2, \"_skillTarget\": 1, \"_targetNo\": 1, \"_range\": 1, \"_effectChance\": 1, \"_effect01\": 201, \"_effect02\": -1, \"_effect03\": -1, \"_effect04\": -1 }");
+		HandTable("skilleffecttable_cn", "SkillEffectTableManager", "{ \"_skillEffectId\": 200, \"_effectTarget\": 0, \"_effectValue\": 1, \"_effectChance\": 1 }, " +
+			"{ \"_skillEffectId\": 201, \"_skillEffectType\": 18, \"_skillAffectedType\": 4, \"_effectTarget\": 0, \"_effectValue\": -2, \"_effectChance\": 1 }");
+		HandTable("learnskilltable_cn", "LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0, \"_skill1\": true }");
 		HandTable("speakmonster_cn", "SpeakMonsterManager", "");
 		HandTable("equipsetbonustable_cn", "EquipSetBonusTableManager", "");
-		HandTable("stringtable_cn", "StringTableManager", "");
 		HandTable("jpvoicetable_cn", "JPVoiceTableManager", "");
 		HandTable("skillleveltable_cn", "SkillLevelTableManager", "");
 		HandTable("scoretable_cn", "ScoreTableManager", "{ \"_killScore\": 10, \"_standard\": 100 }");
 		HandTable("leveltable6_cn", "LevelTable6Manager", "{ \"_level\": 1 }");
+		HandTable("leveltable1_cn", "LevelTable1Manager", "{ \"_level\": 1, \"_needExp\": 100, \"_totalExp\": 100 }");
 		HandTable("etcfx_cn", "ETCFXManager", "");
+		HandTable("gradereward_cn", "GradeRewardManager", "");
+		HandTable("creaturehidetable_cn", "CreatureHideTableManager", "");
+		HandTable("creaturechangedata_cn", "CreatureChangeDataManager", "");
 		HandPrefab(ResourceManager.MonsterPrefabDirectory, "Unit", "");
 		foreach (string mark in new[] { "ETC_T_Castrange_Opponent_01", "ETC_T_Affectedrange_Opponent_01" })
 			HandPrefab(EffectManager.EffectPath, mark, "");
+	}
+
+	// The stage loaded as the dungeon's loading does, a monster and a member spawned by the start script, and the battle started.
+	static Character[] StartBattle(string[] rows, InventoryCreatureData memberItem = null)
+	{
 		new GameObject("ResourceManager").AddComponent<ResourceManager>();
 		new GameObject("SoundManager").AddComponent<SoundManager>();
-		// The battle scene's GUI root, input and battle manager, as its scene holds them (the members' HUDs come from its widget prefabs).
-		HandPrefab("/Resources/Scene", "GUIRoot", "{ \"type\": \"GUIManager\" }, { \"type\": \"InputController\" }, { \"type\": \"BattleManager\" }");
-		UnityEngine.Object.Instantiate(ResourceManager.LoadPrefabFromAssetBundle(ResourceManager.GetAssetBundlePath("/Resources/Scene", "GUIRoot", false), "GUIRoot"));
+		// The battle scene's input and battle manager, as its scene holds them (the lobby's GUI manager stays).
+		HandPrefab("/Resources/Scene", "BattleRoot", "{ \"type\": \"InputController\" }, { \"type\": \"BattleManager\" }");
+		UnityEngine.Object.Instantiate(ResourceManager.LoadPrefabFromAssetBundle(ResourceManager.GetAssetBundlePath("/Resources/Scene", "BattleRoot", false), "BattleRoot"));
 		DungeonMissionType subject = (DungeonMissionType)DungeonManager.instance.curMissionNo;
 		new LoadGameMap().LoadGameMapToReadBinary(Dungeon, subject, false, true);
 		GameStage.instance.LoadGameStage(subject, false);
+		// A frame of the loading: the missions start (the kill mission counts the monsters spawned after it).
+		Engine.Frame();
 		GameMap map = GameStage.currentMap;
 
-		Character monster = GameStage.instance.SpawnObject(StageObjectType.Monster, 9, map.GetMapTileOnTheMap(2, 0, 4), DirectionType.Left, isJoinCamp: true);
-		Character member = GameStage.instance.SpawnObject(StageObjectType.Player, 1, map.GetMapTileOnTheMap(2, 0, 0), DirectionType.Right, isJoinCamp: true);
-		Assert.NotNull(monster);
-		Assert.NotNull(member);
-
+		Character monster = GameStage.instance.SpawnObject(StageObjectType.Monster, 9, map.GetMapTileOnTheMap(2, 0, rows[0].Length - 1), DirectionType.Left, isJoinCamp: true);
+		Character member = GameStage.instance.SpawnObject(StageObjectType.Player, 1, map.GetMapTileOnTheMap(2, 0, 0), DirectionType.Right, characterItem: memberItem, isJoinCamp: true);
 		GameStage.instance.AwakeGameStage(false);
 		GameStage.instance.ActionEventNextGameEvent();
+		return new[] { member, monster };
+	}
+
+	[Fact]
+	public void TheMemberOnAutoWalksKillsTheMonsterAndTheWinIsReportedAndApplied()
+	{
+		// The member is the lord's creature of the team in play, as the lobby holds it.
+		GameServer.Creature creature = new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" };
+		lord.Creatures.Add(creature);
+		lord.AttackTeams = new long[] { creature.Idx, -1, -1, -1, -1 };
+		HandBattle(Rows, 10, 100, 40, 5);
+		JsonNode owned = Answer(lord, "GET_MY_CREATURE_INFO", "")["creatures"][0];
+		InventoryCreatureData memberItem = new InventoryCreatureData(UtilFunc.JsonDeserialize<CreatureInfo>(owned.ToJsonString()), LordType.PlayerLocal);
+		InventoryCreatureManager.instance.AddOwnedCreature(memberItem);
+		int gold = LordUserManager.instance.lordUser.gold;
+
+		Character[] sides = StartBattle(Rows, memberItem);
+		Character member = sides[0], monster = sides[1];
 		Assert.True(GameStage.instance.isStartGame);
 		Assert.Same(GameStage.instance.playerCamp, GameStage.instance.currentCamp);
-		Assert.Equal(0, GameStage.instance.currentTurnNo);
 
 		((Player)member).SetAutoPlay(true);
-		// The member (on auto) walks its found path along the top row up to the monster.
+		// The member (on auto) walks its found path along the top row up to the monster and attacks it.
 		System.Collections.Generic.List<string> walked = new System.Collections.Generic.List<string>();
-		for (int f = 0; f < 300 && GameStage.instance.currentCamp == GameStage.instance.playerCamp; f++)
+		for (int f = 0; f < 300 && !monster.stats.IsDead(); f++)
 		{
-			UnityEngine.Engine.Frame();
+			Engine.Frame();
 			if (!walked.Contains(member.assets.tile.name))
 				walked.Add(member.assets.tile.name);
 		}
 		Assert.Equal(new[] { "MapTile-2-0-0", "MapTile-2-0-1", "MapTile-2-0-2", "MapTile-2-0-3" }, walked);
-		// From there it attacks and kills the monster before the turn passes to the monster's camp.
 		Assert.True(monster.stats.IsDead());
-		Assert.Same(GameStage.instance.opponentCamp, GameStage.instance.currentCamp);
+
+		// The kill mission is won; the result goes to the server and its answer is applied.
+		RunUntil(() => GameStage.instance.missionMgr.isCheckMssionCompleted && GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Assert.True(LordUserManager.instance.dungeonClientReward.winner);
+		Assert.NotNull(DungeonManager.instance.GetDungeonClear(1));
+		// Its rewards: the lord's gold for the win and the kill, the member's exp, the first clear's jewels.
+		Assert.Equal(gold + 110, LordUserManager.instance.lordUser.gold);
+		DungeonServerReward rewards = LordUserManager.instance.dungeonServerReward;
+		Assert.Contains(rewards.creatureStatusList, c => c.instanceID == creature.Idx && c.exp == 20);
+		Assert.True(rewards.firstClearReward.isFirstClear);
+		Assert.Equal(50, rewards.firstClearReward.firstRewardCash);
+	}
+
+	[Fact]
+	public void TurnsPassTheMonstersAIStrikesBackAndTheTurnLimitLoses()
+	{
+		// Neither side can kill the other within the mission's two turns.
+		HandBattle(Rows, 2, 100, 1, 5);
+		Character[] sides = StartBattle(Rows);
+		Character member = sides[0], monster = sides[1];
+		float monsterAP = monster.stats.CalculateAP();
+		((Player)member).SetAutoPlay(true);
+
+		RunUntil(() => GameStage.instance.missionMgr.isCheckMssionCompleted && GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Assert.Equal(2, GameStage.instance.currentTurnNo);
+		Assert.True(member.stats.hp < 100 && monster.stats.hp < 20);
+		// The member cast its skill 1, whose debuff lowers the monster's attack point.
+		Assert.Equal(monsterAP - 2, monster.stats.CalculateAP());
+		Assert.False(LordUserManager.instance.dungeonClientReward.winner);
+		Assert.Equal(GameLoseType.TurnOver, LordUserManager.instance.dungeonClientReward.loseType);
+		Assert.Null(DungeonManager.instance.GetDungeonClear(1));
 	}
 }

@@ -138,6 +138,7 @@ namespace GameServer
 			AddExpeditionHandlers();
 			AddLaboratoryHandlers();
 			AddAttendanceHandlers();
+			AddBattleHandlers();
 		}
 
 		public Session SessionOf(long lordIdx)
