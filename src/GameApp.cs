@@ -232,7 +232,8 @@ public class GameApp : MonoBehaviour
 
 	/// <summary>
 	/// Resumes the stage kept in the loaded snapshot after the server accepted its dungeon key:
-	/// the snapshot's team, lord gauge, dungeon and key are put back and its stage is loaded.
+	/// the snapshot's team, lord gauge, dungeon and key (and its PvP or defense state) are put back
+	/// and its stage is loaded.
 	/// The server's rebirth answer needs no client state: the restored stage keeps its own.
 	/// </summary>
 	public void RestoreGameStage(bool useReborn)
@@ -244,6 +245,10 @@ public class GameApp : MonoBehaviour
 		LordUserManager.instance.lordUser.dungeonKey = basis.lordUser_dungeonKey;
 		LordUserManager.instance.lordUser.replay = basis.lordUser_replay;
 		DungeonManager.instance.SetCurrentDungeon(basis.lordUser_dungeonID);
+		if (basis.pvpBasis != null)
+			PVPManager.instance.RestoreBasisInfo(basis.pvpBasis);
+		if (basis.defenseBasis != null)
+			DungeonDefenseManager.instance.RestoreDefenseData(basis.defenseBasis.defenseData);
 
 		StartGameStage(true);
 	}

@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using UnityEngine;
+using SnapInfo = GameSnapShotSystem.InGameSnapInfo;
 
 /// <summary>
 /// The stage's running state: the one stage of a battle, its map, camps, turn counters, the
@@ -345,6 +346,254 @@ public partial class GameStage : MonoBehaviour {
 		if (_forwardEffectObj != null) {
 			_forwardEffectObj.SetActive(isOn);
 		}
+	}
+	#endregion
+
+	#region restore
+	/// <summary>
+	/// Puts back the units of the snapshot: each where it stood at its turn start, joined to its
+	/// camp in the order it had, with its stats, status effects, skill cooldowns and AI state;
+	/// then the unit tagged out, the resurrection records and the taken and changed tiles.
+	/// </summary>
+	private void RestoreStageObjects(SnapInfo snapInfo) {
+		GameSnapShotSystem.BasisSnapInfo basis = GameSnapShotSystem.instance.basisSnapInfo;
+		TagManager tagManager = BattleManager.instance.tagManager;
+		if (basis != null && basis.tagBasis != null) {
+			tagManager.RestoreBasisInfo(basis.tagBasis);
+		}
+
+		List<SnapInfo.StageObjectSnapInfo> infos = new List<SnapInfo.StageObjectSnapInfo>(snapInfo.stageObjects);
+		List<Character> restored = new List<Character>();
+		foreach (SnapInfo.StageObjectSnapInfo info in snapInfo.stageObjects) {
+			restored.Add(RestoreStageObject(info, true));
+		}
+		SnapInfo.StageMiscSnapInfo misc = snapInfo.stageMisc;
+		if (misc.tagStatus != null) {
+			Character tagOutted = null;
+			if (misc.tagStatus.tagOuttedOriginalCharacter != null) {
+				tagOutted = RestoreStageObject(misc.tagStatus.tagOuttedOriginalCharacter, false);
+				infos.Add(misc.tagStatus.tagOuttedOriginalCharacter);
+				restored.Add(tagOutted);
+			}
+			tagManager.RestoreTagStatusInfo(misc.tagStatus, tagOutted);
+		}
+		// Once every unit stands again, the casters of the effects are found on their tiles.
+		for (int i = 0; i < restored.Count; i++) {
+			if (restored[i] != null) {
+				RestoreUnitState(restored[i], infos[i]);
+			}
+		}
+
+		foreach (SnapInfo.StageMiscSnapInfo.ResurrectablePlayerSnapInfo info in misc.resurrectablePlayers) {
+			if (_resurrectablePlayerCount >= _resurrectablePlayers.Length) {
+				break;
+			}
+			ResurrectionCharacter record = new ResurrectionCharacter();
+			record.dataId = info.dataId;
+			record.spawnTile = currentMap.FindTileWithText(info.spawnTileName);
+			record.directionType = info.directionType;
+			record.spawningScale = info.spawningScale;
+			record.tagName = info.tagName;
+			record.creatureItemData = InventoryCreatureManager.instance.GetItem(info.creatureIdForItemData);
+			_resurrectablePlayers[_resurrectablePlayerCount++] = record;
+		}
+		foreach (SnapInfo.StageMiscSnapInfo.OccupyTileSnapInfo info in misc.occupiedTiles) {
+			currentMap.FindTileWithText(info.tileName).SetOccupyType(info.occupyCampType);
+		}
+		foreach (SnapInfo.StageMiscSnapInfo.SwitchTileSnapInfo info in misc.switchedTiles) {
+			GameMapTile tile = currentMap.FindTileWithText(info.tileName);
+			tile.RestoreSwichTile(info.switchTileName, info.isEnableMove);
+			currentMap.switchedTiles.Add(tile);
+		}
+		foreach (SnapInfo.StageMiscSnapInfo.MovingTypeChangedTileSnapInfo info in misc.TypeChangedTiles) {
+			GameMapTile tile = currentMap.FindTileWithText(info.tileName);
+			tile.AddRestoreInfo(info.RemainingTurn, CharacterOnTile(info.ownerPositionName));
+			tile.movingType = info.ChangedMovingType;
+			tile.RestoreSwichTile(info.switchTileName, info.isEnableMove);
+			currentMap.TypeChangedTiles.Add(tile);
+		}
+	}
+
+	private static Character CharacterOnTile(string tileName) {
+		GameMapTile tile = currentMap.FindTileWithText(tileName);
+		return tile != null ? tile.character : null;
+	}
+
+	/// <summary>
+	/// Spawns one unit of the snapshot (a player with its creature, or the friend's mercenary)
+	/// and gives it back its place history, stats, skill cooldowns and AI state.
+	/// </summary>
+	private Character RestoreStageObject(SnapInfo.StageObjectSnapInfo info, bool isJoinCamp) {
+		SnapInfo.StageObjectSnapInfo.SpawnSnapInfo spawn = info.spawn;
+		InventoryCreatureData item = InventoryCreatureManager.instance.GetItem(spawn.creatureIdForItemData);
+		InventoryCreatureData mercenary = BattleManager.instance.tagManager.mercenaryCreatureData;
+		if (item == null && mercenary != null && mercenary.instanceId == spawn.creatureIdForItemData) {
+			item = mercenary;
+		}
+		Character chr = SpawnObject(spawn.stageObjectType, spawn.dataId, currentMap.FindTileWithText(spawn.spawnTileName), spawn.directionType,
+		                            spawn.spawningScale, spawn.tagName, false, RestoreSpecialSpawnData(spawn.specialSpawnData), item, false, null, isJoinCamp);
+		if (chr == null) {
+			return null;
+		}
+
+		chr.assets.diableRoatate = spawn.diableRoatate;
+		chr.SetLastPositionTile(currentMap.FindTileWithText(spawn.lastPositionTileName));
+		chr.haveStayedHistory = spawn.haveStayHistory;
+		chr.SetLastActiveSkill(spawn.lastActiveSkillId);
+
+		SnapInfo.StageObjectSnapInfo.StatSnapInfo stats = info.stats;
+		chr.stats.level = stats.level;
+		chr.stats.exp = stats.exp;
+		chr.stats.maxStartHP = stats.maxStartHP;
+		chr.stats.maxStartMP = stats.maxStartMP;
+		chr.stats.startAP = stats.startAP;
+		chr.stats.startDR = stats.startDR;
+		chr.stats.startDGR = stats.startDGR;
+		chr.stats.startHR = stats.startHR;
+		chr.stats.startCR = stats.startCR;
+		chr.stats.startMastery = stats.startMastery;
+		chr.stats.startMovingRange = stats.startMovingRange;
+		chr.stats.startCAR = stats.startCAR;
+		chr.stats.startCADR = stats.startCADR;
+		chr.stats.awakeningSkillUsed = stats.awakeningSkillUsed;
+		chr.data.phaseAP = stats.phaseAP;
+		chr.data.phaseDR = stats.phaseDR;
+		chr.data.phaseDGR = stats.phaseDGR;
+		chr.data.phaseHR = stats.phaseHR;
+		chr.data.phaseCR = stats.phaseCR;
+		chr.data.phaseMastery = stats.phaseMastery;
+		chr.data.phaseMovePoint = stats.phaseMovePoint;
+		chr.data.phaseMPRegen = stats.phaseMPRegen;
+		chr.data.phaseCAR = stats.phaseCAR;
+		chr.data.phaseCADR = stats.phaseCADR;
+
+		foreach (SnapInfo.StageObjectSnapInfo.SkillSnapInfo skillInfo in info.skillInfoList) {
+			for (int slot = 0; slot < chr.skills.skillCount; slot++) {
+				Skill skill = chr.skills[slot];
+				if (skill != null && skill.data.skillId == skillInfo.skillId) {
+					skill.SetRemainCoolTime((byte)skillInfo.remainCoolTime);
+				}
+			}
+		}
+
+		CharactersAI ai = chr.ai as CharactersAI;
+		if (ai != null) {
+			ai.restorePreUsedSkillIndex = info.aiData.MonsterAI_preUsedSkillIndex;
+			if (ai is MonsterBossAI) {
+				((MonsterBossAI)ai).restoreReserveNextUsingSkillIndex = info.aiData.MonsterBossAI_reserveNextUsingSkillIndex;
+			}
+			if (ai is RaidMonsterAI) {
+				((RaidMonsterAI)ai).restoreProgressTurn = info.aiData.GuildRaidMonster_ProgressTurn;
+				((RaidMonsterAI)ai).restoreNextAIIndex = info.aiData.GuildRaidMonster_NextAIIndex;
+			}
+			if (ai is RaidMonsterBossAI) {
+				((RaidMonsterBossAI)ai).restoreProgressTurn = info.aiData.GuildRaidMonster_ProgressTurn;
+				((RaidMonsterBossAI)ai).restoreNextAIIndex = info.aiData.GuildRaidMonster_NextAIIndex;
+			}
+			if (ai is DefenseMonsterAI) {
+				((DefenseMonsterAI)ai).isFindTargetTile = info.aiData.IsFindTargetTile;
+			}
+		}
+		return chr;
+	}
+
+	private static SpawnContainerAdditionalData RestoreSpecialSpawnData(SnapInfo.StageObjectSnapInfo.SpawnSnapInfo.SpecialSpawnDataSnapInfo info) {
+		if (info == null) {
+			return null;
+		}
+		SpawnContainerAdditionalData data = new SpawnContainerAdditionalData(info.spawnType);
+		data.creaturetype = info.creatureType;
+		data.creatureId = info.creatureId;
+		data.spawntile = currentMap.FindTileWithText(info.creatureSpawnTileName);
+		data.direction = info.creatureDirectionType;
+		data.parentTagName = info.creatureParentTagName;
+		data.createCreatureCount = info.creatureCreatedCount;
+		data.teleportTile = currentMap.FindTileWithText(info.teleportTileName);
+		data.teleportInTurn = info.teleportInTurn;
+		data.aIStateDataType = info.aIStateDataType;
+		data.creatureBonusLevel = info.infinityLevel;
+		data.creatureBonusSkillLevel = info.infinitySkillLevel;
+		data.raidAIData = info.raidAIData;
+		return data;
+	}
+
+	/// <summary>
+	/// The unit's status effects, each pushed again by its caster's skill (the unit's own when the
+	/// caster is gone), then its hp and mp as they were, with the record of its hp changes.
+	/// </summary>
+	private static void RestoreUnitState(Character chr, SnapInfo.StageObjectSnapInfo info) {
+		foreach (SnapInfo.StageObjectSnapInfo.StatusEffectSnapInfo effect in info.statusEffects) {
+			Character caster = CharacterOnTile(effect.skillCasterTileName) ?? chr;
+			SkillData skillData = SkillDataOverlappedManager.GetData(effect.skillId, caster.instanceID);
+			chr.effects.RestoreEffect(effect.containerType, skillData != null ? new Skill(caster, skillData, effect.rootSkillId) : null,
+			                          effect.effectIndex, effect.effectPower, effect.turnNo, effect.isInvoked, effect.conditionCount,
+			                          (SkillFromType)effect.skillFromType, effect.isCopiedEffect, effect.copyBuffSkillId,
+			                          CharacterOnTile(effect.copyBuffSkillCasterTileName), effect.trapTileName);
+		}
+
+		chr.stats.maxHp = info.stats.maxHp;
+		chr.stats.hp = info.stats.hp;
+		chr.stats.maxMp = info.stats.maxMp;
+		chr.stats.mp = info.stats.mp;
+		chr.stats.hpChangeSet.Restore(info.statChangeSets.hpChangeSet, info.statChangeSets.hpInitValue);
+	}
+
+	/// <summary>
+	/// The battle of the snapshot goes on: the camps in its turn order, its units resumed, the
+	/// turn, its member indexes, the random sequence, the play settings, the score and the lord
+	/// skills' influences, and the member whose turn it was takes it again.
+	/// </summary>
+	private void ResumeGame(SnapInfo snapInfo) {
+		SnapInfo.PlayResumeSnapInfo resume = snapInfo.playResume;
+		isStartGame = true;
+
+		firstTurnCamp = resume.firstTurnCamp;
+		Camp first = firstTurnCamp == GameCampType.Opponent0 ? opponentCamp : playerCamp;
+		Camp second = first == playerCamp ? opponentCamp : playerCamp;
+		allCamps.Remove(first);
+		allCamps.Remove(second);
+		allCamps.Insert(0, first);
+		allCamps.Insert(1, second);
+		_playerCampIndex = allCamps.IndexOf(playerCamp);
+
+		foreach (Camp camp in allCamps) {
+			camp.ResumeGame();
+		}
+		playerCamp.CountStartType();
+		playerCamp.SetStartMemberCount(playerCamp.Count);
+		currentTurnNo = resume.currentTurnNo;
+		_currentCampIndex = resume.currentCampIndex;
+		Camp current = currentCamp;
+		current.currentMemberIndex = resume.currentCampMemberIndex;
+		(current == playerCamp ? opponentCamp : playerCamp).currentMemberIndex = resume.opponentCampMemberIndex;
+		current.lastRemovedMemberIndex = resume.currentCampLastRemovedMemberIndex;
+		opponentCamp.lastRemovedMemberIndex = resume.opponentCampLastRemovedMemberIndex;
+		current.SetStartMemberCount(resume.currentCampStartMemberCount);
+		opponentCamp.SetStartMemberCount(resume.opponentCampStartMemberCount);
+		stageOpponentCount = opponentCamp.StartMemberCount;
+		foreach (Character player in playerCamp) {
+			player.OnDeadEvent += OnDieEventPlayer;
+		}
+		RegisterGameOverEvent();
+		UpdateStageConditions();
+
+		maxTurnNo = missionMgr.maxLimitTurn;
+		ScoreManager.instance.StartGame();
+		ScoreManager.instance.RestoreTotalScore(snapInfo.stageMisc.totalScore);
+		if (missionMgr.mainMission != null) {
+			missionMgr.StartGame();
+		}
+		missionMgr.SetMissionToMissionGUI();
+		LordActiveSkillManager.instance.RestoreInfluences(snapInfo.lordSkillInfluences);
+
+		GameConfig.instance.dungeonTimeScale = snapInfo.playConfig.playSpeedScale;
+		GameConfig.instance.SetAutoPlay(snapInfo.playConfig.isAutoPlay);
+		GameConfig.instance.isAutoLordSkill = snapInfo.playConfig.isAutoLordSkill;
+		GameRule.fixedSeed = resume.currentFixedSeed;
+
+		AIManager.instance.UnLockWholeTiles();
+		AIManager.instance.LockWholeTiles();
+		current.ResumeTurn();
 	}
 	#endregion
 }

@@ -82,6 +82,9 @@ public partial class GameStage : MonoBehaviour {
 		ReportLoadProgress(0.7f);
 
 		LoadGameEvents(dungeonName, subject, snapInfo);
+		if (snapInfo != null) {
+			RestoreStageObjects(snapInfo);
+		}
 
 		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.Dialog);
 		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.PauseInGameGUI);
@@ -189,6 +192,7 @@ public partial class GameStage : MonoBehaviour {
 					_gameEventIndex = i;
 				}
 			}
+			ResumeGame(GameSnapShotSystem.instance.inGameSnapInfo);
 		} else {
 			ActivateNextGameEvent();
 		}

@@ -90,6 +90,16 @@ public class StatChangeSet
 		return new List<Change>(changes);
 	}
 
+	/// <summary>
+	/// Puts back the start value and the changes a snapshot kept (ToPublicChanges, GetInitValue).
+	/// </summary>
+	public void Restore(List<Change> savedChanges, int savedInitValue)
+	{
+		initValue = savedInitValue;
+		changes.Clear();
+		changes.AddRange(savedChanges);
+	}
+
 	private static int NumberingOf(Character character)
 	{
 		return (character != null && character.data != null) ? character.data.numbering : 0;

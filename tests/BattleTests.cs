@@ -8,7 +8,7 @@ using Xunit;
 // Job 13: a battle as a dungeon entered from the lobby runs it, on a small map and members made for the test.
 public class BattleTests
 {
-	const string Dungeon = "Dungeon_T_01";
+	internal const string Dungeon = "Dungeon_T_01";
 
 	// A bundle as the game would have it after download (and decryption, for data tables), cached under its path.
 	static void HandBundle(string path, string json)
@@ -18,13 +18,13 @@ public class BattleTests
 			.Invoke(AssetBundleManager.instance, new object[] { path, bundle });
 	}
 
-	static void HandTable(string table, string type, string rows)
+	internal static void HandTable(string table, string type, string rows)
 	{
 		HandBundle(ResourceManager.GetAssetBundlePath("/Resources/datatable_cn", table, false),
 			"{ \"" + table + "\": { \"type\": \"" + type + "\", \"fields\": { \"_data\": [" + rows + "] } } }");
 	}
 
-	static void HandPrefab(string directory, string name, string components)
+	internal static void HandPrefab(string directory, string name, string components)
 	{
 		HandBundle(ResourceManager.GetAssetBundlePath(directory, name, false),
 			"{ \"" + name + "\": { \"name\": \"" + name + "\", \"components\": [" + components + "] } }");
@@ -63,7 +63,7 @@ public class BattleTests
 		return ms.ToArray();
 	}
 
-	static void HandDungeon(string[] rows)
+	internal static void HandDungeon(string[] rows)
 	{
 		UnityEngine.Engine.Reset();
 		ResourceManager.ClearLoadedAssetBundles();
