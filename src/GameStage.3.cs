@@ -540,8 +540,9 @@ public partial class GameStage : MonoBehaviour {
 
 	/// <summary>
 	/// The battle of the snapshot goes on: the camps in its turn order, its units resumed, the
-	/// turn, its member indexes, the random sequence, the play settings, the score and the lord
-	/// skills' influences, and the member whose turn it was takes it again.
+	/// turn, its member indexes, the random sequence, the play settings, the score, the lord
+	/// skills' influences and the crystal skills' effects, and the member whose turn it was takes
+	/// it again.
 	/// </summary>
 	private void ResumeGame(SnapInfo snapInfo) {
 		SnapInfo.PlayResumeSnapInfo resume = snapInfo.playResume;
@@ -585,6 +586,16 @@ public partial class GameStage : MonoBehaviour {
 		}
 		missionMgr.SetMissionToMissionGUI();
 		LordActiveSkillManager.instance.RestoreInfluences(snapInfo.lordSkillInfluences);
+		foreach (SnapInfo.CrystalSkillEffectSnapInfo info in snapInfo.crystalSkillIEffectList) {
+			foreach (CrystalSkillInfo skillInfo in CrystalSkillInfoManager.instance.data) {
+				foreach (CrystalSkillEffect effect in CrystalSkillManager.instance.GetSkillByCrystalSkillId(skillInfo.crystalSkillId).crystalSkillEffectList) {
+					if (effect.effectData.crystalSkillEffectId == info.skillEffectId && (int)effect.effectTarget == info.effectTarget) {
+						effect.RestoreEffect(info);
+						CrystalSkillManager.instance.PushLordSkillEffect(effect);
+					}
+				}
+			}
+		}
 
 		GameConfig.instance.dungeonTimeScale = snapInfo.playConfig.playSpeedScale;
 		GameConfig.instance.SetAutoPlay(snapInfo.playConfig.isAutoPlay);
