@@ -10,7 +10,7 @@ using Xunit;
 // for the test, and its result sent to the server stand-in and applied.
 public class BattleTests : LobbySession
 {
-	const string Dungeon = "Dungeon_T_01";
+	internal const string Dungeon = "Dungeon_T_01";
 	// The play floor's rows: members walk the top row (or the bottom one) around the missing tiles.
 	static readonly string[] Rows = { ".....", ".###.", "....." };
 
@@ -27,7 +27,7 @@ public class BattleTests : LobbySession
 			.Invoke(AssetBundleManager.instance, new object[] { path, bundle });
 	}
 
-	static void HandTable(string table, string type, string rows)
+	internal static void HandTable(string table, string type, string rows)
 	{
 		FieldInfo loaded = typeof(GameStage).Assembly.GetType(type).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static);
 		if (loaded != null)
@@ -36,7 +36,7 @@ public class BattleTests : LobbySession
 			"{ \"" + table + "\": { \"type\": \"" + type + "\", \"fields\": { \"_data\": [" + rows + "] } } }");
 	}
 
-	static void HandPrefab(string directory, string name, string components)
+	internal static void HandPrefab(string directory, string name, string components)
 	{
 		HandBundle(ResourceManager.GetAssetBundlePath(directory, name, false),
 			"{ \"" + name + "\": { \"name\": \"" + name + "\", \"components\": [" + components + "] } }");
@@ -75,7 +75,7 @@ public class BattleTests : LobbySession
 		return ms.ToArray();
 	}
 
-	static void HandDungeon(string[] rows, int turnLimit = 10)
+	internal static void HandDungeon(string[] rows, int turnLimit = 10)
 	{
 		ResourceManager.ClearLoadedAssetBundles();
 		HandTable("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 1, \"_regionId\": 1, \"_miNo\": 1, \"_mapPrefeb\": \"" + Dungeon + "\", \"_bgTheme\": \"\", \"_dungeonWeather\": \"\" }");

@@ -65,6 +65,8 @@ public class RulesTests
 		foreach (System.Type t in new[] { typeof(CreatureDataManager), typeof(GradeRewardManager), typeof(LevelTable1Manager), typeof(LevelTable2Manager), typeof(LevelTable3Manager) })
 			t.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		ResourceManager.ClearLoadedAssetBundles();
+		// Out of any dungeon a battle test left (its region's buff events would apply).
+		typeof(DungeonManager).GetField("_curRegion", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(DungeonManager.instance, null);
 	}
 
 	[Fact]
