@@ -1088,7 +1088,9 @@ public partial class NetworkManager : MonoBehaviour {
             return;
         }
 
+        WorldBossRaidManager.instance.SetWorldBossShipInfo(r.ship_info);
         WorldBossRaidManager.instance.UpdateTrophy(r.trophy_update_arr);
+        EventGenerator.instance.UpdateWorldBossRaid(WorldBossEvent.SHIP_REPAIR_USE_TIME);
     }
 
     public bool SendRepairImmediatly(int pCycleIndex)
@@ -1110,8 +1112,11 @@ public partial class NetworkManager : MonoBehaviour {
         }
 
         ApplyLordInfo(r.lord_info);
-
+        WorldBossRaidManager.instance.SetWorldBossRaidInfoByBattleInfo(r.battle_info);
+        WorldBossRaidManager.instance.SetWorldBossShipInfo(r.ship_info);
+        WorldBossRaidManager.instance.SetEventInfo(r.event_info);
         WorldBossRaidManager.instance.UpdateTrophy(r.trophy_update_arr);
+        EventGenerator.instance.UpdateWorldBossRaid(WorldBossEvent.SHIP_REPAIR_USE_CASH);
     }
 
     public bool SendRepairResult(int pCycleIndex)
@@ -1132,7 +1137,10 @@ public partial class NetworkManager : MonoBehaviour {
             return;
         }
 
+        WorldBossRaidManager.instance.SetWorldBossRaidInfoByBattleInfo(r.battle_info);
+        WorldBossRaidManager.instance.SetWorldBossShipInfo(r.ship_info);
         WorldBossRaidManager.instance.UpdateTrophy(r.trophy_update_arr);
+        EventGenerator.instance.UpdateWorldBossRaid(WorldBossEvent.SHIP_REPAIR_USE_TIME);
     }
 
     public bool SendShipSkillLv(int pCycleIndex, int pIndexSkill)

@@ -113,6 +113,25 @@ public class LobbyArenaBossTests : LobbySession
 	}
 
 	[Fact]
+	public void WorldBossShipDamagedInBattleIsRepairedByTimeInTheLobby()
+	{
+		int key = (int)Answer(lord, "WORLDBOSS_START_GAME", "\"cycle_no\":1,\"dg_code\":\"a1\"")["dungeon_key"];
+		Answer(lord, "WORLDBOSS_RESULT_GAME", "\"cycle_no\":1,\"dg_code\":\"a1\",\"dungeon_key\":" + key + ",\"is_win\":true,\"score\":500,\"ship_hp\":60");
+		WorldBossRaidManager.instance.EnterWorldBossLobby();
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.WorldBossLobby));
+		WorldBossShipInfo ship = WorldBossRaidManager.instance.worldBossShipInfo;
+		Assert.Equal(60, ship.currentShipHp);
+
+		Assert.True(NetworkManager.instance.SendRepairBegin_UseTime(1));
+		RunUntil(() => ship.isRepairing);
+		// Two repair periods (an hour each, 10 hp each) pass.
+		lord.WorldBossRepairStart = ship.repairStartTime.AddMinutes(-130);
+		Assert.True(NetworkManager.instance.SendRepairResult(1));
+		RunUntil(() => ship.currentShipHp == 80);
+		Assert.True(ship.isRepairing);
+	}
+
+	[Fact]
 	public void RowingForAnEndedWorldBossCycleIsRefusedAndTheVoyageKeepsItsLength()
 	{
 		WorldBossRaidManager.instance.EnterWorldBossLobby();

@@ -1,4 +1,4 @@
-// Plain stand-in of the game's server: the world boss (the cycle running, the lord's voyage and ship, rowing, the cycle's ranking).
+// Plain stand-in of the game's server: the world boss (the cycle running, the lord's voyage and ship, rowing, the cycle's ranking; the raid, repair, rescue and rewards in Packets.WorldBoss2.cs).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -27,15 +27,23 @@ namespace GameServer
 			Add("WORLDBOSS_GET_MY_INFO", WorldBossMyInfo);
 			Add("WORLDBOSS_RESULT_ROWING", WorldBossRowing);
 			Add("WORLDBOSS_GET_RANK", WorldBossRank);
+			AddWorldBoss2Handlers();
 		}
 
 		/// <summary>
-		/// The distance a lord rowed in the running cycle; this server scores a voyage by it (no raid
-		/// is scored here).
+		/// The distance a lord rowed in the running cycle.
 		/// </summary>
 		int WorldBossDistance(Account account)
 		{
 			return account.WorldBossCycle == WorldBossCycle ? account.WorldBossDistance : 0;
+		}
+
+		/// <summary>
+		/// A lord's score in the running cycle: the distance rowed and the raids' score.
+		/// </summary>
+		long WorldBossTotal(Account account)
+		{
+			return account.WorldBossCycle == WorldBossCycle ? account.WorldBossDistance + account.WorldBossScore : 0;
 		}
 
 		JsonNode WorldBossBattleInfo(Account account)
@@ -44,10 +52,12 @@ namespace GameServer
 			{
 				["cycle_no"] = WorldBossCycle,
 				["cycle_state"] = WorldBossBattle,
-				["my_state"] = WorldBossVoyage,
-				["total_score"] = WorldBossDistance(account),
+				["my_state"] = account.WorldBossState,
+				["voyage_count"] = account.WorldBossVoyages,
+				["total_score"] = WorldBossTotal(account),
 				["rowing_distance"] = WorldBossDistance(account),
 				["rowing_update_date"] = account.WorldBossRowed,
+				["play_date"] = account.WorldBossPlayed,
 				["start_date"] = WorldBossStart,
 				["end_date"] = WorldBossEnd,
 			};
@@ -58,23 +68,25 @@ namespace GameServer
 		/// </summary>
 		List<Account> WorldBossRanked()
 		{
-			return Accounts.All.Where(a => WorldBossDistance(a) > 0).OrderByDescending(WorldBossDistance).ThenBy(a => a.LordIdx).ToList();
+			return Accounts.All.Where(a => WorldBossTotal(a) > 0).OrderByDescending(WorldBossTotal).ThenBy(a => a.LordIdx).ToList();
 		}
 
 		JsonNode WorldBossRankInfo(Account account, List<Account> ranked)
 		{
-			return new JsonObject { ["nick_name"] = account.NickName, ["rank"] = ranked.IndexOf(account) + 1, ["score"] = WorldBossDistance(account) };
+			return new JsonObject { ["nick_name"] = account.NickName, ["rank"] = ranked.IndexOf(account) + 1, ["score"] = WorldBossTotal(account) };
 		}
 
 		JsonObject WorldBossMyInfo(Request request)
 		{
+			WorldBossRollOver(request.Account);
 			List<Account> ranked = WorldBossRanked();
 			return new JsonObject
 			{
 				["battle_info"] = WorldBossBattleInfo(request.Account),
-				["ship_info"] = new JsonObject { ["ship_hp"] = ShipHp, ["max_ship_hp"] = ShipHp, ["part_level"] = Longs(new long[ShipParts]) },
+				["ship_info"] = WorldBossShipInfo(request.Account),
 				["boss_info"] = new JsonObject { ["boss_index"] = 0 },
-				["event_info"] = new JsonArray(),
+				["event_info"] = WorldBossEventInfo(request.Account),
+				["has_cycle_reward"] = request.Account.WorldBossUnrewarded > 0 ? 1 : 0,
 				["my_rank_info"] = WorldBossRankInfo(request.Account, ranked),
 				["total_count"] = ranked.Count,
 			};
@@ -90,8 +102,8 @@ namespace GameServer
 				return Error(ERROR_WORLDBOSS_DIFFERENT_CYCLE_NO);
 			if (request.Bool("is_success"))
 			{
-				account.WorldBossDistance = WorldBossDistance(account) + (int)request.Long("rowing_distance");
-				account.WorldBossCycle = WorldBossCycle;
+				WorldBossRollOver(account);
+				account.WorldBossDistance += (int)request.Long("rowing_distance");
 				account.WorldBossRowed = DateTime.UtcNow;
 			}
 			return new JsonObject { ["battle_info"] = WorldBossBattleInfo(account) };
