@@ -16,6 +16,7 @@ public class LobbyHeroEquipTests : LobbySession
 	{
 		InventoryCreatureManager.instance.Clear();
 		InventoryEquipmentManager.instance.Clear();
+		InventoryItemManager.instance.Clear();
 		InventoryRuneManager.instance.Clear();
 		InventorySoulGearManager.instance.Clear();
 		AttackTeamManager.instance.Clear();
@@ -150,6 +151,32 @@ public class LobbyHeroEquipTests : LobbySession
 		Assert.True(NetworkManager.instance.SendSetEquipment(-1, sword.Idx, false));
 		RunUntil(() => InventoryEquipmentManager.instance.GetItem(sword.Idx).creatureInstanceID == -1);
 		Assert.Equal(-1, sword.CreatureIdx);
+	}
+
+	[Fact]
+	public void DisassembledEquipmentLeavesTheInventoryForGoldAndStones()
+	{
+		Table("EquipTableManager", "{ \"_equipId\": 17 }");
+		Table("EnchantDataManager", "");
+		Table("TranscendEnchantManager", "");
+		Table("SpecialOptionTableManager", "");
+		Table("ItemManager", "{ \"_itemid\": 11 }, { \"_itemid\": 31 }");
+		Table("ItemTypeManager", "{ \"_itemid\": 11 }, { \"_itemid\": 31 }");
+		GameServer.Equipment sword = new GameServer.Equipment { Idx = server.Packets.Accounts.NextIdx(), Code = "11" };
+		lord.Equipments.Add(sword);
+		Assert.True(NetworkManager.instance.SendGetMyEquipmentInfo(new List<long>()));
+		RunUntil(() => InventoryEquipmentManager.instance.HasItem(sword.Idx));
+		int gold = LordUserManager.instance.lordUser.gold;
+
+		Assert.True(NetworkManager.instance.SendDisAssemblyEquipment(new List<long> { sword.Idx }));
+		RunUntil(() => !InventoryEquipmentManager.instance.HasItem(sword.Idx));
+
+		Assert.Empty(lord.Equipments);
+		Assert.True(LordUserManager.instance.lordUser.gold > gold);
+		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
+		// A metal (B) and a convert stone (1F), as the stand-in's settings give them.
+		Assert.Equal(1, InventoryItemManager.instance.GetItemCount(0xB));
+		Assert.Equal(1, InventoryItemManager.instance.GetItemCount(0x1F));
 	}
 
 	[Fact]

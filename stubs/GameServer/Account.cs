@@ -27,6 +27,11 @@ namespace GameServer
 		public string Code;
 		public long CreatureIdx = -1;
 		public bool Locked;
+		/// <summary>
+		/// The grade ups (enchant count) and the options' codes (decimal), by position.
+		/// </summary>
+		public int Enchant;
+		public List<string> Options = new List<string>();
 	}
 
 	/// <summary>

@@ -1,13 +1,58 @@
-// Plain stand-in of the game's server: equipment worn by the heroes (put on, taken off).
+// Plain stand-in of the game's server: equipment worn by the heroes (put on, taken off, swapped),
+// its grade ups, transcending, options, smelting, disassembly, diverting and the equipment book.
+using System;
+using System.Collections.Generic;
 using System.Text.Json.Nodes;
 
 namespace GameServer
 {
 	public partial class Packets
 	{
+		/// <summary>
+		/// This server keeps no equipment tables; what they would give is these plain settings. A
+		/// grade up costs EnchantGold times the count it reaches and succeeds EnchantChance in 100,
+		/// up to EnchantMax; a piece at EnchantMax transcends for TranscendGold up to TranscendMax.
+		/// Smelting gives SmeltCount of the metal MetalCode; disassembly DisassembleGold, one metal
+		/// and one convert stone (ConvertCode) a piece. MetalMixCount metals make one of the next
+		/// (code + 1). An option change costs one OptionChangeItem and draws from OptionCodes.
+		/// </summary>
+		const int EnchantMax = 9;
+		const int TranscendMax = 12;
+		const int EnchantGold = 1000;
+		const int EnchantChance = 100;
+		const int TranscendGold = 5000;
+		const string MetalCode = "B";
+		const int SmeltCount = 3;
+		const string ConvertCode = "1F";
+		const int DisassembleGold = 500;
+		const int MetalMixCount = 3;
+		const string OptionChangeItem = "20";
+		static readonly string[] OptionCodes = { "1", "2", "3", "4", "5", "6" };
+
+		const int ERROR_NOT_FOUND_EQUIP = -32;
+		const int ERROR_ALREADY_MAX_ENCHANT = -59;
+		const int ERROR_EQUIPMENT_ALREADY_EQUIP = -72;
+		const int ERROR_NOT_MAX_ENCHANT = -76;
+		const int ERROR_HAS_NOT_OPTION = -78;
+		const int ERROR_EQUIPMENT_HAS_LOCK = -79;
+		const int ERROR_EQUIPMENT_TRANSCEND_OVER_MAX = -80;
+
 		void AddEquipmentHandlers()
 		{
 			Add("SET_EQUIPMENT", SetEquipment);
+			Add("SET_EQUIPMENT_LIST", SetEquipmentList);
+			Add("EQUIPMENT_UNDRESS", EquipmentUndress);
+			Add("EQUIPMENT_SWAP", EquipmentSwap);
+			Add("GRADEUP_EQUIPMENT", r => GradeUpEquipment(r, false));
+			Add("EQUIPMENT_AUTO_GRADEUP", r => GradeUpEquipment(r, true));
+			Add("TRANSCEND_EQUIPMENT", TranscendEquipment);
+			Add("EQUIPMENT_OPTION_CHANGE", EquipmentOptionChange);
+			Add("SMELT_EQUIPMENT", SmeltEquipment);
+			Add("METAL_PROCCESS", MetalProcess);
+			Add("EQUIPMENT_DISASSEMBLE", EquipmentDisassemble);
+			Add("EQUIPMENT_DIVERT", EquipmentDivert);
+			Add("GET_EQUIP_BOOK", GetEquipBook);
+			Add("GET_RECOMMEND_EQUIPMENTS", r => new JsonObject { ["is_update"] = false, ["system_recommend_equipments"] = new JsonArray(), ["local_time"] = DateTime.UtcNow.AddHours(r.Account.ZoneOffset) });
 		}
 
 		/// <summary>
@@ -25,9 +70,322 @@ namespace GameServer
 			if (creatureIdx >= 0 && account.Creatures.Find(c => c.Idx == creatureIdx) == null)
 				return Error(ErrorCode.NOT_FOUND_CREATURE_IDX);
 
-			equipment.CreatureIdx = creatureIdx < 0 ? -1 : creatureIdx;
-			JsonObject equip = new JsonObject { ["equip_idx"] = equipment.Idx, ["crs_idx"] = equipment.CreatureIdx };
-			return new JsonObject { ["lord_info"] = LordInfo(account), ["equips"] = new JsonArray(equip) };
+			return Worn(account, new List<Equipment> { equipment }, e => creatureIdx < 0 ? -1 : creatureIdx);
+		}
+
+		/// <summary>
+		/// Puts the piece on the hero "to" (-1: off) and lists the move as the client applies it: a
+		/// worn piece first comes off (crs_idx -1), then goes on.
+		/// </summary>
+		static void Move(JsonArray equips, Equipment piece, long to)
+		{
+			if (piece.CreatureIdx >= 0)
+				equips.Add(new JsonObject { ["equip_idx"] = piece.Idx, ["crs_idx"] = -1 });
+			piece.CreatureIdx = to;
+			if (to >= 0)
+				equips.Add(new JsonObject { ["equip_idx"] = piece.Idx, ["crs_idx"] = to });
+		}
+
+		/// <summary>
+		/// The answer of the wear CMDs: the pieces moved to their new wearers (-1: off).
+		/// </summary>
+		static JsonObject Worn(Account account, List<Equipment> pieces, Func<Equipment, long> to)
+		{
+			JsonArray equips = new JsonArray();
+			foreach (Equipment piece in pieces)
+				Move(equips, piece, to(piece));
+			return new JsonObject { ["lord_info"] = LordInfo(account), ["equips"] = equips };
+		}
+
+		/// <summary>
+		/// Every piece of equip_idx_list goes onto the hero crs_idx (no slots known, as SET_EQUIPMENT).
+		/// </summary>
+		JsonObject SetEquipmentList(Request request)
+		{
+			Account account = request.Account;
+			long creatureIdx = request.Long("crs_idx");
+			List<long> idxs = request.Longs("equip_idx_list");
+			List<Equipment> pieces = account.Equipments.FindAll(e => idxs.Contains(e.Idx));
+			if (pieces.Count != idxs.Count)
+				return Error(ErrorCode.NOT_FOUND_ITEM);
+			if (account.Creatures.Find(c => c.Idx == creatureIdx) == null)
+				return Error(ErrorCode.NOT_FOUND_CREATURE_IDX);
+			return Worn(account, pieces, e => creatureIdx);
+		}
+
+		/// <summary>
+		/// Takes off every piece the hero wears (the grades of grade_list are the table's, which
+		/// this server doesn't keep).
+		/// </summary>
+		JsonObject EquipmentUndress(Request request)
+		{
+			Account account = request.Account;
+			long creatureIdx = request.Long("crs_idx");
+			if (account.Creatures.Find(c => c.Idx == creatureIdx) == null)
+				return Error(ErrorCode.NOT_FOUND_CREATURE_IDX);
+			return Worn(account, account.Equipments.FindAll(e => e.CreatureIdx == creatureIdx), e => -1);
+		}
+
+		/// <summary>
+		/// The two heroes (crs_idx_01, crs_idx_02) trade all their pieces.
+		/// </summary>
+		JsonObject EquipmentSwap(Request request)
+		{
+			Account account = request.Account;
+			long first = request.Long("crs_idx_01"), second = request.Long("crs_idx_02");
+			if (first == second || account.Creatures.Find(c => c.Idx == first) == null || account.Creatures.Find(c => c.Idx == second) == null)
+				return Error(ErrorCode.NOT_FOUND_CREATURE_IDX);
+			return Worn(account, account.Equipments.FindAll(e => e.CreatureIdx == first || e.CreatureIdx == second), e => e.CreatureIdx == first ? second : first);
+		}
+
+		/// <summary>
+		/// Grades the piece base_idx up, one count a time, until it reaches the count asked
+		/// (auto: set_enchant_cnt; else one count more), a grade up fails or the gold runs out.
+		/// </summary>
+		JsonObject GradeUpEquipment(Request request, bool auto)
+		{
+			Account account = request.Account;
+			Equipment equipment = account.Equipments.Find(e => e.Idx == request.Long("base_idx"));
+			if (equipment == null)
+				return Error(ERROR_NOT_FOUND_EQUIP);
+			if (equipment.Enchant >= EnchantMax)
+				return Error(ERROR_ALREADY_MAX_ENCHANT);
+			int target = auto ? Math.Min((int)request.Long("set_enchant_cnt"), EnchantMax) : equipment.Enchant + 1;
+			if (account.Gold < EnchantGold * (equipment.Enchant + 1))
+				return Error(ErrorCode.NOT_ENOUGH_GOLD);
+
+			bool success = true;
+			while (success && equipment.Enchant < target && account.Gold >= EnchantGold * (equipment.Enchant + 1))
+			{
+				account.Gold -= EnchantGold * (equipment.Enchant + 1);
+				success = draws.Next(100) < EnchantChance;
+				if (success)
+					equipment.Enchant++;
+			}
+			return new JsonObject { ["left_gold"] = account.Gold, ["left_cash_gold"] = 0, ["is_success"] = success, ["equipment"] = EquipmentInfo(equipment) };
+		}
+
+		/// <summary>
+		/// A piece at its highest grade goes one count past it, for gold and a material: another
+		/// piece (material_type 0, stuff_idx, used up) or one item (item_code).
+		/// </summary>
+		JsonObject TranscendEquipment(Request request)
+		{
+			Account account = request.Account;
+			Equipment equipment = account.Equipments.Find(e => e.Idx == request.Long("base_idx"));
+			bool byPiece = request.Long("material_type") == 0;
+			Equipment stuff = account.Equipments.Find(e => e.Idx == request.Long("stuff_idx") && e != equipment);
+			Item item = account.Items.Find(i => i.Code == request.Str("item_code") && i.Count > 0);
+			if (equipment == null || (byPiece && stuff == null))
+				return Error(ERROR_NOT_FOUND_EQUIP);
+			if (!byPiece && item == null)
+				return Error(ErrorCode.NOT_ENOUGH_ITEM_COUNT);
+			if (equipment.Enchant < EnchantMax)
+				return Error(ERROR_NOT_MAX_ENCHANT);
+			if (equipment.Enchant >= TranscendMax)
+				return Error(ERROR_EQUIPMENT_TRANSCEND_OVER_MAX);
+			if (byPiece && (stuff.CreatureIdx >= 0 || stuff.Locked))
+				return Error(stuff.Locked ? ERROR_EQUIPMENT_HAS_LOCK : ERROR_EQUIPMENT_ALREADY_EQUIP);
+			if (account.Gold < TranscendGold)
+				return Error(ErrorCode.NOT_ENOUGH_GOLD);
+
+			account.Gold -= TranscendGold;
+			if (byPiece)
+				account.Equipments.Remove(stuff);
+			else
+				item.Count--;
+			equipment.Enchant++;
+			return new JsonObject
+			{
+				["equipment"] = EquipmentInfo(equipment),
+				["material_type"] = byPiece ? 0 : 1,
+				["stuff_idx"] = byPiece ? stuff.Idx : -1,
+				["item_used"] = byPiece ? null : ItemInfo(item),
+				["beforeEnchant_cnt"] = equipment.Enchant - 1,
+				["left_gold"] = account.Gold,
+				["left_cash_gold"] = 0,
+			};
+		}
+
+		/// <summary>
+		/// The piece's options but those of lock_list (their positions) are drawn anew, for one
+		/// OptionChangeItem.
+		/// </summary>
+		JsonObject EquipmentOptionChange(Request request)
+		{
+			Account account = request.Account;
+			Equipment equipment = account.Equipments.Find(e => e.Idx == request.Long("base_idx"));
+			if (equipment == null)
+				return Error(ERROR_NOT_FOUND_EQUIP);
+			if (equipment.Options.Count == 0)
+				return Error(ERROR_HAS_NOT_OPTION);
+			Item item = account.Items.Find(i => i.Code == OptionChangeItem && i.Count > 0);
+			if (item == null)
+				return Error(ErrorCode.NOT_ENOUGH_ITEM_COUNT);
+
+			item.Count--;
+			List<long> locked = request.Longs("lock_list");
+			for (int i = 0; i < equipment.Options.Count; i++)
+			{
+				if (!locked.Contains(i))
+					equipment.Options[i] = OptionCodes[draws.Next(OptionCodes.Length)];
+			}
+			return new JsonObject { ["equipment"] = EquipmentInfo(equipment), ["used_item"] = ItemInfo(item) };
+		}
+
+		/// <summary>
+		/// A piece neither worn nor locked, or an unknown one (the error).
+		/// </summary>
+		static int Spare(Equipment equipment)
+		{
+			if (equipment == null)
+				return ERROR_NOT_FOUND_EQUIP;
+			if (equipment.Locked)
+				return ERROR_EQUIPMENT_HAS_LOCK;
+			return equipment.CreatureIdx >= 0 ? ERROR_EQUIPMENT_ALREADY_EQUIP : ErrorCode.OK;
+		}
+
+		/// <summary>
+		/// The piece base_idx melts into SmeltCount metals; its code is written in the book.
+		/// </summary>
+		JsonObject SmeltEquipment(Request request)
+		{
+			Account account = request.Account;
+			Equipment equipment = account.Equipments.Find(e => e.Idx == request.Long("base_idx"));
+			if (Spare(equipment) != ErrorCode.OK)
+				return Error(Spare(equipment));
+
+			account.Equipments.Remove(equipment);
+			Item metal = AddItem(account, MetalCode, SmeltCount);
+			return new JsonObject
+			{
+				["lord_info"] = LordInfo(account),
+				["equipment"] = EquipmentInfo(equipment),
+				["metal_info"] = ItemInfo(metal),
+				["equip_books"] = Book(account, equipment.Code),
+			};
+		}
+
+		/// <summary>
+		/// Mixes count metals of the next kind (code + 1) from MetalMixCount of metal_code each, or
+		/// (is_decomposition) breaks count of metal_code into MetalMixCount of the kind before.
+		/// </summary>
+		JsonObject MetalProcess(Request request)
+		{
+			Account account = request.Account;
+			int code = Convert.ToInt32(request.Str("metal_code"), 16);
+			int count = (int)request.Long("count");
+			bool breaking = request.Bool("is_decomposition");
+			int used = breaking ? count : count * MetalMixCount;
+			Item metal = account.Items.Find(i => i.Code == request.Str("metal_code"));
+			if (count <= 0 || metal == null || metal.Count < used)
+				return Error(ErrorCode.NOT_ENOUGH_ITEM_COUNT);
+
+			metal.Count -= used;
+			Item made = AddItem(account, (breaking ? code - 1 : code + 1).ToString("X"), breaking ? count * MetalMixCount : count);
+			return new JsonObject { ["lord_info"] = LordInfo(account), ["metal_info"] = new JsonArray(ItemInfo(metal), ItemInfo(made)) };
+		}
+
+		/// <summary>
+		/// Each piece of equip_list (none worn or locked) is broken into DisassembleGold, a metal
+		/// and a convert stone.
+		/// </summary>
+		JsonObject EquipmentDisassemble(Request request)
+		{
+			Account account = request.Account;
+			List<long> idxs = request.Longs("equip_list");
+			List<Equipment> pieces = account.Equipments.FindAll(e => idxs.Contains(e.Idx));
+			if (idxs.Count == 0 || pieces.Count != idxs.Count)
+				return Error(ERROR_NOT_FOUND_EQUIP);
+			foreach (Equipment piece in pieces)
+			{
+				if (Spare(piece) != ErrorCode.OK)
+					return Error(Spare(piece));
+			}
+
+			JsonArray rewards = new JsonArray();
+			foreach (Equipment piece in pieces)
+			{
+				account.Equipments.Remove(piece);
+				account.Gold += DisassembleGold;
+				AddItem(account, MetalCode, 1);
+				AddItem(account, ConvertCode, 1);
+				rewards.Add(new JsonObject
+				{
+					["equip_idx"] = piece.Idx,
+					["reward_gold"] = DisassembleGold,
+					["reward_smelt_item"] = new JsonObject { ["item_code"] = MetalCode, ["item_count"] = 1 },
+					["reward_convert_item"] = new JsonObject { ["item_code"] = ConvertCode, ["item_count"] = 1 },
+				});
+			}
+			JsonObject items = new JsonObject();
+			foreach (Item item in account.Items.FindAll(i => i.Code == MetalCode || i.Code == ConvertCode))
+				items[item.Code] = ItemInfo(item);
+			return new JsonObject { ["lord_info"] = LordInfo(account), ["disassembles"] = rewards, ["items"] = items };
+		}
+
+		/// <summary>
+		/// The piece base_idx becomes the equipment divert_equip_code, for one item use_item_code
+		/// ("-1": none); the new code is written in the book.
+		/// </summary>
+		JsonObject EquipmentDivert(Request request)
+		{
+			Account account = request.Account;
+			Equipment equipment = account.Equipments.Find(e => e.Idx == request.Long("base_idx"));
+			if (equipment == null)
+				return Error(ERROR_NOT_FOUND_EQUIP);
+			string itemCode = request.Str("use_item_code");
+			Item item = account.Items.Find(i => i.Code == itemCode && i.Count > 0);
+			if (itemCode != "-1" && item == null)
+				return Error(ErrorCode.NOT_ENOUGH_ITEM_COUNT);
+
+			if (item != null)
+				item.Count--;
+			equipment.Code = request.Str("divert_equip_code");
+			return new JsonObject
+			{
+				["item_used"] = item == null ? null : ItemInfo(item),
+				["equip_divert"] = EquipmentInfo(equipment),
+				["equip_books"] = Book(account, equipment.Code),
+			};
+		}
+
+		/// <summary>
+		/// Writes the code in the account's equipment book (rows "equip_books"); the new row, or
+		/// none when it was there.
+		/// </summary>
+		JsonArray Book(Account account, string code)
+		{
+			JsonArray books = account.RowsOf("equip_books");
+			if (FindRow(books, b => (string)b["equip_code"] == code) != null)
+				return new JsonArray();
+			JsonObject book = new JsonObject { ["equip_code"] = code, ["book_idx"] = Accounts.NextIdx() };
+			books.Add(book);
+			return new JsonArray(book.DeepClone());
+		}
+
+		/// <summary>
+		/// The book rows past the client's last (last_book_idx), or all of them when the client
+		/// holds another count than the rows before it.
+		/// </summary>
+		JsonObject GetEquipBook(Request request)
+		{
+			long last = request.Long("last_book_idx");
+			JsonArray books = request.Account.RowsOf("equip_books");
+			int before = 0;
+			foreach (JsonNode book in books)
+			{
+				if ((long)book["book_idx"] <= last)
+					before++;
+			}
+			bool all = before != request.Long("equip_book_length");
+			JsonArray answer = new JsonArray();
+			foreach (JsonNode book in books)
+			{
+				if (all || (long)book["book_idx"] > last)
+					answer.Add(book.DeepClone());
+			}
+			return new JsonObject { ["equip_books"] = answer };
 		}
 	}
 }

@@ -72,7 +72,9 @@ namespace GameServer
 				["equip_code"] = equipment.Code,
 				["crs_idx"] = equipment.CreatureIdx,
 				["is_lock"] = equipment.Locked ? 1 : 0,
-				["options"] = new JsonArray(),
+				["enchant_cnt"] = equipment.Enchant,
+				["max_enchant_cnt"] = EnchantMax,
+				["options"] = List(equipment.Options, o => JsonValue.Create(o)),
 			};
 		}
 

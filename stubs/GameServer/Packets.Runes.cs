@@ -1,4 +1,6 @@
-// Plain stand-in of the game's server: runes and soul gear worn by the heroes.
+// Plain stand-in of the game's server: runes and soul gear worn by the heroes, their locks,
+// enchants and the soul gear's making.
+using System;
 using System.Text.Json.Nodes;
 
 namespace GameServer
@@ -9,6 +11,144 @@ namespace GameServer
 		{
 			Add("RUNE_MOUNT", r => Wear(r, "runes", "rune_idx"));
 			Add("SOULGEAR_SET", r => Wear(r, "soulgears", "sg_idx"));
+			Add("RUNE_UNDRESS", r => MoveRunes(r, r.Long("crs_idx"), -1));
+			Add("RUNE_SWAP", r => MoveRunes(r, r.Long("crs_idx_01"), r.Long("crs_idx_02")));
+			Add("RUNE_LOCK", RuneLock);
+			Add("RUNE_ENCHANT", r => RuneEnchant(r, false));
+			Add("RUNE_AUTO_ENCHANT", r => RuneEnchant(r, true));
+			Add("SOULGEAR_MAKE", SoulGearMake);
+			Add("SOULGEAR_ENCHANT", SoulGearEnchant);
+		}
+
+		/// <summary>
+		/// No rune or soul gear tables here: a rune's enchant costs RuneEnchantGold times the count
+		/// it reaches, up to RuneEnchantMax (chance as equipment's EnchantChance); soul gear is made
+		/// from SoulGearItems of the item chosen and each enchant (up to SoulGearEnchantMax) takes
+		/// as many and SoulGearEnchantGold.
+		/// </summary>
+		const int RuneEnchantGold = 500;
+		const int RuneEnchantMax = 15;
+		const int SoulGearItems = 1;
+		const int SoulGearEnchantGold = 1000;
+		const int SoulGearEnchantMax = 10;
+
+		const int ERROR_NOT_FOUND_BASE_RUNE = -124;
+		const int ERROR_NOT_FOUND_SOULGEAR = -159;
+		const int ERROR_ALREADY_HAS_SOULGEAR = -161;
+
+		/// <summary>
+		/// A row's number field, whichever number type it was stored as (0 when missing).
+		/// </summary>
+		static long Number(JsonNode node)
+		{
+			return node == null ? 0 : long.Parse(node.ToJsonString());
+		}
+
+		/// <summary>
+		/// The runes of the hero "from" go to the hero "to" (-1: taken off), and the runes of "to"
+		/// to "from" (a swap). This server knows no rune slots, so slot_list moves them all.
+		/// </summary>
+		JsonObject MoveRunes(Request request, long from, long to)
+		{
+			Account account = request.Account;
+			if (from == to || account.Creatures.Find(c => c.Idx == from) == null || (to >= 0 && account.Creatures.Find(c => c.Idx == to) == null))
+				return Error(ErrorCode.NOT_FOUND_CREATURE_IDX);
+			JsonArray moved = new JsonArray();
+			foreach (JsonNode rune in account.RowsOf("runes"))
+			{
+				long wearer = Number(rune["crs_idx"]);
+				if (wearer == from || (to >= 0 && wearer == to))
+					MoveRune(moved, rune, wearer == from ? to : from);
+			}
+			return new JsonObject { ["lord_info"] = LordInfo(account), ["runes"] = moved };
+		}
+
+		JsonObject RuneLock(Request request)
+		{
+			JsonNode rune = FindRow(request.Account.RowsOf("runes"), r => (long)r["rune_idx"] == request.Long("rune_idx"));
+			if (rune == null)
+				return Error(ERROR_NOT_FOUND_BASE_RUNE);
+			rune["is_lock"] = request.Bool("is_lock") ? 1 : 0;
+			return new JsonObject { ["rune"] = rune.DeepClone() };
+		}
+
+		/// <summary>
+		/// Enchants the rune base_idx one count, or (auto) until set_enchant_cnt, a failure or the
+		/// gold's end.
+		/// </summary>
+		JsonObject RuneEnchant(Request request, bool auto)
+		{
+			Account account = request.Account;
+			JsonNode rune = FindRow(account.RowsOf("runes"), r => (long)r["rune_idx"] == request.Long("base_idx"));
+			if (rune == null)
+				return Error(ERROR_NOT_FOUND_BASE_RUNE);
+			int enchant = (int)Number(rune["enchant_cnt"]);
+			if (enchant >= RuneEnchantMax)
+				return Error(ERROR_ALREADY_MAX_ENCHANT);
+			if (account.Gold < RuneEnchantGold * (enchant + 1))
+				return Error(ErrorCode.NOT_ENOUGH_GOLD);
+
+			int target = auto ? Math.Min((int)request.Long("set_enchant_cnt"), RuneEnchantMax) : enchant + 1;
+			bool success = true;
+			while (success && enchant < target && account.Gold >= RuneEnchantGold * (enchant + 1))
+			{
+				account.Gold -= RuneEnchantGold * (enchant + 1);
+				success = draws.Next(100) < EnchantChance;
+				if (success)
+					enchant++;
+			}
+			rune["enchant_cnt"] = enchant;
+			rune["max_enchant_cnt"] = RuneEnchantMax;
+			return new JsonObject { ["lord_info"] = LordInfo(account), ["is_success"] = success, ["update_rune"] = rune.DeepClone() };
+		}
+
+		/// <summary>
+		/// The account's item item_idx if it holds at least SoulGearItems of it.
+		/// </summary>
+		static Item SoulGearStuff(Request request)
+		{
+			return request.Account.Items.Find(i => i.Idx == request.Long("item_idx") && i.Count >= SoulGearItems);
+		}
+
+		/// <summary>
+		/// Makes the soul gear sg_code (one of each code) from its material.
+		/// </summary>
+		JsonObject SoulGearMake(Request request)
+		{
+			Account account = request.Account;
+			string code = request.Str("sg_code");
+			Item stuff = SoulGearStuff(request);
+			if (stuff == null)
+				return Error(ErrorCode.NOT_ENOUGH_ITEM_COUNT);
+			if (FindRow(account.RowsOf("soulgears"), g => (string)g["sg_code"] == code) != null)
+				return Error(ERROR_ALREADY_HAS_SOULGEAR);
+
+			stuff.Count -= SoulGearItems;
+			JsonObject gear = new JsonObject { ["sg_idx"] = Accounts.NextIdx(), ["sg_code"] = code, ["crs_idx"] = -1, ["enchant_cnt"] = 0 };
+			account.RowsOf("soulgears").Add(gear);
+			return new JsonObject { ["soulgear"] = gear.DeepClone(), ["item_list"] = new JsonArray(ItemInfo(stuff)) };
+		}
+
+		JsonObject SoulGearEnchant(Request request)
+		{
+			Account account = request.Account;
+			JsonNode gear = FindRow(account.RowsOf("soulgears"), g => (long)g["sg_idx"] == request.Long("sg_idx"));
+			Item stuff = SoulGearStuff(request);
+			if (gear == null)
+				return Error(ERROR_NOT_FOUND_SOULGEAR);
+			int enchant = (int)Number(gear["enchant_cnt"]);
+			if (enchant >= SoulGearEnchantMax)
+				return Error(ERROR_ALREADY_MAX_ENCHANT);
+			if (stuff == null)
+				return Error(ErrorCode.NOT_ENOUGH_ITEM_COUNT);
+			if (account.Gold < SoulGearEnchantGold)
+				return Error(ErrorCode.NOT_ENOUGH_GOLD);
+
+			account.Gold -= SoulGearEnchantGold;
+			stuff.Count -= SoulGearItems;
+			bool win = draws.Next(100) < EnchantChance;
+			gear["enchant_cnt"] = win ? enchant + 1 : enchant;
+			return new JsonObject { ["lord_info"] = LordInfo(account), ["item_list"] = new JsonArray(ItemInfo(stuff)), ["is_win"] = win, ["soulgear"] = gear.DeepClone() };
 		}
 
 		/// <summary>
@@ -31,10 +171,27 @@ namespace GameServer
 			if (creatureIdx >= 0 && account.Creatures.Find(c => c.Idx == creatureIdx) == null)
 				return Error(ErrorCode.NOT_FOUND_CREATURE_IDX);
 
-			row["crs_idx"] = creatureIdx < 0 ? -1 : creatureIdx;
+			JsonArray moved = new JsonArray();
+			MoveRune(moved, row, creatureIdx < 0 ? -1 : creatureIdx);
 			if (rowsName != "runes")
 				return new JsonObject();
-			return new JsonObject { ["lord_info"] = LordInfo(account), ["runes"] = new JsonArray(row.DeepClone()) };
+			return new JsonObject { ["lord_info"] = LordInfo(account), ["runes"] = moved };
+		}
+
+		/// <summary>
+		/// Puts the row on the hero "to" (-1: off) and lists the move as the client applies it: a
+		/// worn row first comes off (crs_idx -1), then goes on.
+		/// </summary>
+		static void MoveRune(JsonArray moved, JsonNode row, long to)
+		{
+			if (Number(row["crs_idx"]) >= 0)
+			{
+				row["crs_idx"] = -1;
+				moved.Add(row.DeepClone());
+			}
+			row["crs_idx"] = to;
+			if (to >= 0)
+				moved.Add(row.DeepClone());
 		}
 	}
 }
