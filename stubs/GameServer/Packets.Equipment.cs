@@ -28,6 +28,7 @@ namespace GameServer
 		const int MetalMixCount = 3;
 		const string OptionChangeItem = "20";
 		static readonly string[] OptionCodes = { "1", "2", "3", "4", "5", "6" };
+		readonly Random enchantDraws = new Random(1);
 
 		const int ERROR_NOT_FOUND_EQUIP = -32;
 		const int ERROR_ALREADY_MAX_ENCHANT = -59;
@@ -52,7 +53,8 @@ namespace GameServer
 			Add("EQUIPMENT_DISASSEMBLE", EquipmentDisassemble);
 			Add("EQUIPMENT_DIVERT", EquipmentDivert);
 			Add("GET_EQUIP_BOOK", GetEquipBook);
-			Add("GET_RECOMMEND_EQUIPMENTS", r => new JsonObject { ["is_update"] = false, ["system_recommend_equipments"] = new JsonArray(), ["local_time"] = DateTime.UtcNow.AddHours(r.Account.ZoneOffset) });
+			// No recommendations are kept here (the client reads none of the answer): nothing new.
+			Add("GET_RECOMMEND_EQUIPMENTS", r => new JsonObject { ["is_update"] = false, ["system_recommend_equipments"] = new JsonArray(), ["local_time"] = DateTime.SpecifyKind(DateTime.UtcNow.AddMinutes(r.Account.ZoneOffset), DateTimeKind.Unspecified) });
 		}
 
 		/// <summary>
@@ -158,7 +160,7 @@ namespace GameServer
 			while (success && equipment.Enchant < target && account.Gold >= EnchantGold * (equipment.Enchant + 1))
 			{
 				account.Gold -= EnchantGold * (equipment.Enchant + 1);
-				success = draws.Next(100) < EnchantChance;
+				success = enchantDraws.Next(100) < EnchantChance;
 				if (success)
 					equipment.Enchant++;
 			}
@@ -228,7 +230,7 @@ namespace GameServer
 			for (int i = 0; i < equipment.Options.Count; i++)
 			{
 				if (!locked.Contains(i))
-					equipment.Options[i] = OptionCodes[draws.Next(OptionCodes.Length)];
+					equipment.Options[i] = OptionCodes[enchantDraws.Next(OptionCodes.Length)];
 			}
 			return new JsonObject { ["equipment"] = EquipmentInfo(equipment), ["used_item"] = ItemInfo(item) };
 		}
@@ -273,7 +275,6 @@ namespace GameServer
 		JsonObject MetalProcess(Request request)
 		{
 			Account account = request.Account;
-			int code = Convert.ToInt32(request.Str("metal_code"), 16);
 			int count = (int)request.Long("count");
 			bool breaking = request.Bool("is_decomposition");
 			int used = breaking ? count : count * MetalMixCount;
@@ -281,6 +282,7 @@ namespace GameServer
 			if (count <= 0 || metal == null || metal.Count < used)
 				return Error(ErrorCode.NOT_ENOUGH_ITEM_COUNT);
 
+			int code = Convert.ToInt32(metal.Code, 16);
 			metal.Count -= used;
 			Item made = AddItem(account, (breaking ? code - 1 : code + 1).ToString("X"), breaking ? count * MetalMixCount : count);
 			return new JsonObject { ["lord_info"] = LordInfo(account), ["metal_info"] = new JsonArray(ItemInfo(metal), ItemInfo(made)) };

@@ -93,7 +93,7 @@ namespace GameServer
 			while (success && enchant < target && account.Gold >= RuneEnchantGold * (enchant + 1))
 			{
 				account.Gold -= RuneEnchantGold * (enchant + 1);
-				success = draws.Next(100) < EnchantChance;
+				success = enchantDraws.Next(100) < EnchantChance;
 				if (success)
 					enchant++;
 			}
@@ -146,7 +146,7 @@ namespace GameServer
 
 			account.Gold -= SoulGearEnchantGold;
 			stuff.Count -= SoulGearItems;
-			bool win = draws.Next(100) < EnchantChance;
+			bool win = enchantDraws.Next(100) < EnchantChance;
 			gear["enchant_cnt"] = win ? enchant + 1 : enchant;
 			return new JsonObject { ["lord_info"] = LordInfo(account), ["item_list"] = new JsonArray(ItemInfo(stuff)), ["is_win"] = win, ["soulgear"] = gear.DeepClone() };
 		}
