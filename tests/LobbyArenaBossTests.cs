@@ -2,7 +2,7 @@ using System;
 using System.Linq;
 using Xunit;
 
-// Jobs 14 (PvP arena), 15 (arcade arena league) and 20 (world boss) behind the key, each through
+// Jobs 14 (PvP arena: matching, result, history and revenge), 15 (arcade arena league) and 20 (world boss) behind the key, each through
 // the client's own managers and Send methods against the server stand-in.
 public class LobbyArenaBossTests : LobbySession
 {
@@ -62,6 +62,36 @@ public class LobbyArenaBossTests : LobbySession
 		RunUntil(() => PVPManager.instance.myRankInfo.honourPoint == 10);
 		Assert.Equal(1, PVPManager.instance.myRankInfo.rank);
 		Assert.Equal(1, lord.PvpWins);
+	}
+
+	// A game of the arena as the server plays it: start (a revenge or not) and a won result.
+	void PlayPvp(GameServer.Account attacker, GameServer.Account defender, long[] team, bool revenge)
+	{
+		int key = (int)Answer(attacker, "REQ_START_PVP", "\"opp_lord_idx\":" + defender.LordIdx + ",\"is_revenge\":" + (revenge ? "true" : "false") + ",\"attack_team\":[" + string.Join(",", team) + "]")["dungeon_key"];
+		Answer(attacker, "REQ_RESULT_PVP", "\"dungeon_key\":" + key + ",\"is_win\":true");
+	}
+
+	[Fact]
+	public void PvpHistoryOffersRevengeForALostDefenseUntilARevengeIsWon()
+	{
+		GameServer.Account rival = server.Packets.Accounts.Create("site-rival", "Rival", server.Packets.NewAccount);
+		long[] rivalTeam = GiveCreatures(rival, 4), team = GiveCreatures(lord, 4);
+		Answer(rival, "SET_DEFENSE_TEAM_PVP", "\"pvp_defense_teams\":[" + string.Join(",", rivalTeam) + "]");
+		Answer(lord, "SET_DEFENSE_TEAM_PVP", "\"pvp_defense_teams\":[" + string.Join(",", team) + "]");
+		Assert.True(NetworkManager.instance.SendGetMyPVPRankingInfo());
+		RunUntil(() => PVPManager.instance.myRankInfo.season == 1);
+
+		// The rival beats the lord's defense team: the lord may take revenge.
+		PlayPvp(rival, lord, rivalTeam, false);
+		Assert.True(NetworkManager.instance.SendGetPVPBattleHistory());
+		RunUntil(() => PVPBattleHistoryManager.instance.GetCount(PVPBattleType.OnlyRevengeDefense) == 1);
+		Assert.Equal(rival.LordIdx, PVPBattleHistoryManager.instance.GetBattleHistoryInfoAt(PVPBattleType.AllDefense, 0).oppUserId);
+
+		PlayPvp(lord, rival, team, true);
+		PVPBattleHistoryManager.instance.Clear();
+		Assert.True(NetworkManager.instance.SendGetPVPBattleHistory());
+		RunUntil(() => PVPBattleHistoryManager.instance.GetCount(PVPBattleType.OnlyRevengeOffense) == 1);
+		Assert.Equal(0, PVPBattleHistoryManager.instance.GetCount(PVPBattleType.OnlyRevengeDefense));
 	}
 
 	[Fact]

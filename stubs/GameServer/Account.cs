@@ -202,6 +202,27 @@ namespace GameServer
 		/// </summary>
 		public int AttendCount;
 		public DateTime AttendDay;
+
+		/// <summary>
+		/// PvP: when the PvP stamina last refilled; the lord's standing when the last season ended
+		/// (rank from 0, -1 when unranked or its reward was taken; among how many; games played);
+		/// whether the game started is a revenge; the friend of the friendly game started (0 when none).
+		/// </summary>
+		public DateTime PvpStaminaTime;
+		public int PvpRewardRank = -1;
+		public int PvpRewardOf;
+		public int PvpRewardGames;
+		public bool PvpRevenge;
+		public long PvpFriendly;
+
+		/// <summary>
+		/// Dimension break: the stage reached (from 1), the wins in a row, the lord matched for the
+		/// stage (0 when none) and the stage's game started (its dungeon key, 0 when none).
+		/// </summary>
+		public int StageNo;
+		public int StageWins;
+		public long StageOpponent;
+		public int StageKey;
 	}
 
 	/// <summary>
