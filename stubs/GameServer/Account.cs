@@ -202,6 +202,26 @@ namespace GameServer
 		/// </summary>
 		public int AttendCount;
 		public DateTime AttendDay;
+
+		/// <summary>
+		/// The creature the lord lends to friends as its mercenary (SET_HIRED_SOLDIER), -1 when none.
+		/// </summary>
+		public long HiredSoldier = -1;
+		/// <summary>
+		/// Guild raid mercenaries: the info SET_HIRED_GUILD sent, and the creature lent on each day
+		/// of the week from Sunday (-1 none).
+		/// </summary>
+		public JsonNode GuildRaidMercenaryInfo;
+		public long[] GuildRaidMercenaries = { -1, -1, -1, -1, -1, -1, -1 };
+		/// <summary>
+		/// The guild raid practice game started (its dungeon key, 0 when none).
+		/// </summary>
+		public int GuildRaidPracticeKey;
+		/// <summary>
+		/// The (local) day the guild attendance reward was last taken, and how often it was taken.
+		/// </summary>
+		public DateTime GuildRewardDay;
+		public int GuildRewardCount;
 	}
 
 	/// <summary>

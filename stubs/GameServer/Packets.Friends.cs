@@ -1,5 +1,6 @@
-// Plain stand-in of the game's server: friends (list, requests, search by nick name, add, accept, remove).
+// Plain stand-in of the game's server: friends (list, requests, search by nick name, add, accept, remove, visit) and the mercenary a lord lends them.
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json.Nodes;
 
 namespace GameServer
@@ -14,6 +15,9 @@ namespace GameServer
 			Add("REQ_ADD_FRIEND", AddFriend);
 			Add("ACCEPT_FRIEND", AcceptFriend);
 			Add("REQ_REMOVE_FRIEND", RemoveFriend);
+			Add("VISIT_FRIEND", VisitFriend);
+			Add("SET_HIRED_SOLDIER", SetHiredSoldier);
+			Add("GET_HIRED_SOLDIER_DECK", r => HiredSoldier(r.Account));
 		}
 
 		JsonArray Friends(List<long> lordIdxs)
@@ -26,6 +30,7 @@ namespace GameServer
 		/// </summary>
 		static JsonNode LordFriend(Account friend)
 		{
+			Creature hired = friend.Creatures.Find(c => c.Idx == friend.HiredSoldier) ?? friend.Creatures.FirstOrDefault();
 			return new JsonObject
 			{
 				["list_idx"] = friend.LordIdx,
@@ -34,7 +39,7 @@ namespace GameServer
 				["lord_level"] = friend.Level,
 				["line"] = friend.Line,
 				["last_play_date"] = friend.LastPlayDate,
-				["hired_soldier"] = friend.Creatures.Count > 0 ? CreatureInfo(friend.Creatures[0]) : null,
+				["hired_soldier"] = hired != null ? CreatureInfo(hired) : null,
 			};
 		}
 
@@ -94,6 +99,53 @@ namespace GameServer
 				return Error(ErrorCode.FRIEND_NOT_FOUND);
 			Accounts.ByIdx(friendIdx).Friends.Remove(me.LordIdx);
 			return new JsonObject();
+		}
+	
+		/// <summary>
+		/// Another lord as its visitor sees it: its lord info, heroes, the gear they wear (by the
+		/// wearer's code) and its attack teams.
+		/// </summary>
+		JsonObject VisitFriend(Request request)
+		{
+			Account other = Accounts.ByIdx(request.Long("req_lord_idx"));
+			if (other == null)
+				return Error(ErrorCode.NOT_FOUND_LORD);
+			JsonArray equipments = new JsonArray();
+			foreach (Equipment equipment in other.Equipments)
+			{
+				Creature wearer = other.Creatures.Find(c => c.Idx == equipment.CreatureIdx);
+				if (wearer == null)
+					continue;
+				JsonObject info = (JsonObject)EquipmentInfo(equipment);
+				info["crs_code"] = wearer.Code;
+				equipments.Add(info);
+			}
+			return new JsonObject
+			{
+				["f_lord_info"] = LordInfo(other),
+				["creatures"] = List(other.Creatures, CreatureInfo),
+				["equipments"] = equipments,
+				["attack_teams"] = List(other.AttackTeams, idx => (JsonNode)idx.ToString()),
+			};
+		}
+
+		JsonObject HiredSoldier(Account account)
+		{
+			return new JsonObject { ["hired_soldier_idx"] = account.HiredSoldier, ["hired_soldier_deck"] = HiredDeck(account, account.HiredSoldier) };
+		}
+
+		/// <summary>
+		/// Lends the creature crs_idx to friends (-1 lends none); without one (0) the mercenary
+		/// stays and its saved gear is taken again.
+		/// </summary>
+		JsonObject SetHiredSoldier(Request request)
+		{
+			long creatureIdx = request.Long("crs_idx");
+			if (creatureIdx > 0 && request.Account.Creatures.Find(c => c.Idx == creatureIdx) == null)
+				return Error(ErrorCode.NOT_FOUND_CREATURE_IDX);
+			if (creatureIdx != 0)
+				request.Account.HiredSoldier = creatureIdx > 0 ? creatureIdx : -1;
+			return HiredSoldier(request.Account);
 		}
 	}
 }

@@ -1,4 +1,4 @@
-// Plain stand-in of the game's server: guilds (found, search by name, join, the lord's guild with its members, attendance checked on entering) and the guild raid (a game's start and score, the members' ranking).
+// Plain stand-in of the game's server: guilds (found, search by name, join, invite, leave, visit, the lord's guild with its members, attendance checked on entering and its daily reward, the master's mark, name, notice, kick and disband) and the guild raid (a game's and a practice's start, key check and score, the members' and guilds' ranking, the mercenaries).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -21,6 +21,22 @@ namespace GameServer
 		public DateTime RegDate;
 		public List<long> Members = new List<long>();
 		public Dictionary<long, DateTime> Attended = new Dictionary<long, DateTime>();
+		/// <summary>
+		/// Every (member, local day) attended, and the lords the guild invited.
+		/// </summary>
+		public HashSet<Tuple<long, DateTime>> AttendDays = new HashSet<Tuple<long, DateTime>>();
+		public List<long> Invited = new List<long>();
+	}
+
+	/// <summary>
+	/// The server's guild tables (not held here): the jewels a new mark or name costs and the
+	/// guilds on a page of the raid ranking.
+	/// </summary>
+	public class GuildSettings
+	{
+		public int MarkJewelry = 100;
+		public int NameJewelry = 200;
+		public int RankPage = 20;
 	}
 
 	public partial class Packets
@@ -31,9 +47,15 @@ namespace GameServer
 		/// </summary>
 		const int GuildMemberMax = 30, GuildJoined = 2, GuildGeneral = 0, GuildMaster = 1;
 		const int ERROR_GUILD_ALREADY_JOINED = -900, ERROR_GUILD_EXIST_NAME = -902, ERROR_GUILD_OVER_MAX = -907, ERROR_GUILD_NOT_MEMBER = -912, ERROR_GUILD_NOT_EXIST = -917;
+		const int ERROR_GUILD_NOT_AUTH = -904, ERROR_GUILD_CANNOT_EXIT = -909, ERROR_GUILD_CANNOT_FIND_GUILD = -911, ERROR_GUILD_NOT_EXPEL_ME = -913, ERROR_GUILD_CANNOT_DESTROY = -918;
+		/// <summary>
+		/// REQ_DO_GUILD's do_flag: leave the guild, answer its invitation (sub_do_flag 1 takes it).
+		/// </summary>
+		const int GuildDoLeave = 0, GuildDoInvitation = 1;
 		const int ERROR_DUNGEON_KEY_FAIL = -37;
 
 		public readonly List<Guild> Guilds = new List<Guild>();
+		public readonly GuildSettings GuildCosts = new GuildSettings();
 
 		void AddGuildHandlers()
 		{
@@ -44,6 +66,25 @@ namespace GameServer
 			Add("REQ_START_GAME_GUILD", StartGuildRaid);
 			Add("REQ_RESULT_GAME_GUILD", GuildRaidResult);
 			Add("GET_MY_RANK_LIST_GUILD", GuildRaidMemberRanking);
+			Add("GET_VISIT_GUILD", VisitGuild);
+			Add("GET_FRIEND_GUILD_INFO", FriendGuildInfo);
+			Add("GET_REWARD_GUILD", GuildAttendReward);
+			Add("GUILD_MARK", GuildMark);
+			Add("GUILD_NAME", GuildName);
+			Add("REQ_DO_GUILD", GuildDo);
+			Add("REQ_INVITE_GUILD", InviteGuild);
+			Add("GET_INVITED_LIST", r => new JsonObject { ["guild_list"] = List(Guilds.FindAll(g => g.Invited.Contains(r.Account.LordIdx)), GuildInfo) });
+			Add("GET_REQ_LIST", GuildInvitedLords);
+			Add("REQ_MANAGE_GUILD", ManageGuild);
+			Add("REQ_DESTROY_GUILD", DestroyGuild);
+			Add("GET_MAIN_RAID_GUILD", GuildRaidMain);
+			Add("GET_RANK_LIST_GUILD", GuildRaidGuildRanking);
+			Add("REQ_PRACTICE_START_GUILD", r => StartGuildRaid(r, true));
+			Add("REQ_PRACTICE_RESULT_GUILD", GuildRaidPracticeResult);
+			Add("CHECK_DUNGEON_KEY_GUILD", CheckGuildRaidKey);
+			Add("SET_HIRED_GUILD", SetGuildRaidMercenaryInfo);
+			Add("SET_HIRED_GUILD_DECK", SetGuildRaidMercenary);
+			Add("GET_HIRED_GUILD_DECK", r => GuildRaidMercenaries(r.Account));
 		}
 
 		public Guild GuildOf(long lordIdx)
@@ -92,16 +133,23 @@ namespace GameServer
 			if (guild == null)
 				return new JsonObject();
 			if (request.Bool("is_check"))
+			{
 				guild.Attended[request.Account.LordIdx] = LocalDay(request.Account);
+				guild.AttendDays.Add(Tuple.Create(request.Account.LordIdx, LocalDay(request.Account)));
+			}
 
+			int attended = guild.Members.Count(idx => AttendedToday(guild, Accounts.ByIdx(idx)));
+			bool rewarded = request.Account.GuildRewardDay == LocalDay(request.Account);
+			return new JsonObject { ["guild_info"] = GuildInfo(guild), ["guild_member"] = GuildMembers(guild), ["attend_count"] = attended, ["is_attand_reward"] = rewarded };
+		}
+
+		JsonArray GuildMembers(Guild guild)
+		{
 			JsonArray members = new JsonArray();
-			int attended = 0;
 			foreach (long idx in guild.Members)
 			{
 				Account member = Accounts.ByIdx(idx);
 				bool today = AttendedToday(guild, member);
-				if (today)
-					attended++;
 				members.Add(new JsonObject
 				{
 					["guild_lord_idx"] = idx,
@@ -113,7 +161,7 @@ namespace GameServer
 					["last_play_date"] = member.LastPlayDate,
 				});
 			}
-			return new JsonObject { ["guild_info"] = GuildInfo(guild), ["guild_member"] = members, ["attend_count"] = attended, ["is_attand_reward"] = false };
+			return members;
 		}
 
 		/// <summary>
@@ -161,9 +209,14 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// A guild raid game of a guild member: its dungeon key.
+		/// A guild raid game (or practice, whose score counts for nothing) of a guild member: its dungeon key.
 		/// </summary>
 		JsonObject StartGuildRaid(Request request)
+		{
+			return StartGuildRaid(request, false);
+		}
+
+		JsonObject StartGuildRaid(Request request, bool practice)
 		{
 			Account account = request.Account;
 			if (GuildOf(account.LordIdx) == null)
@@ -171,10 +224,14 @@ namespace GameServer
 			JsonObject error = TeamError(account, request.Longs("attack_team"));
 			if (error != null)
 				return error;
-			account.GuildRaidKey = gameKeys.Next(1, int.MaxValue);
+			int key = gameKeys.Next(1, int.MaxValue);
+			if (practice)
+				account.GuildRaidPracticeKey = key;
+			else
+				account.GuildRaidKey = key;
 			return new JsonObject
 			{
-				["dungeon_key"] = account.GuildRaidKey,
+				["dungeon_key"] = key,
 				["left_stamina"] = account.Stamina,
 				["lord_info"] = LordInfo(account),
 				["rank_list"] = GuildRaidRanks(GuildOf(account.LordIdx)),
@@ -211,6 +268,312 @@ namespace GameServer
 			if (guild == null)
 				return Error(ERROR_GUILD_NOT_MEMBER);
 			return new JsonObject { ["rank_list"] = GuildRaidRanks(guild) };
+		}
+	
+		Guild GuildNamed(long guildIdx)
+		{
+			return Guilds.Find(g => g.Idx == guildIdx);
+		}
+
+		/// <summary>
+		/// The lord's guild when the lord is its master, else the error to answer.
+		/// </summary>
+		Guild MastersGuild(Account account, out JsonObject error)
+		{
+			Guild guild = GuildOf(account.LordIdx);
+			error = guild == null ? Error(ERROR_GUILD_NOT_MEMBER) : guild.Members[0] != account.LordIdx ? Error(ERROR_GUILD_NOT_AUTH) : null;
+			return error == null ? guild : null;
+		}
+
+		JsonObject VisitGuild(Request request)
+		{
+			Guild guild = GuildNamed(request.Long("guild_idx"));
+			if (guild == null)
+				return Error(ERROR_GUILD_NOT_EXIST);
+			return new JsonObject { ["guild_info"] = GuildInfo(guild), ["guild_member"] = GuildMembers(guild) };
+		}
+
+		JsonObject FriendGuildInfo(Request request)
+		{
+			long lordIdx = request.Long("selected_lord_idx");
+			if (Accounts.ByIdx(lordIdx) == null)
+				return Error(ErrorCode.NOT_FOUND_LORD);
+			Guild guild = GuildOf(lordIdx);
+			if (guild == null)
+				return Error(ERROR_GUILD_NOT_EXIST);
+			return new JsonObject { ["guild_info"] = GuildInfo(guild) };
+		}
+
+		/// <summary>
+		/// The guild's attendance of yesterday (the lord's local day) and the lord's attendance
+		/// rewards; a member takes the reward once a day.
+		/// </summary>
+		JsonObject GuildAttendReward(Request request)
+		{
+			Account account = request.Account;
+			Guild guild = GuildOf(account.LordIdx);
+			if (guild == null)
+				return Error(ERROR_GUILD_NOT_MEMBER);
+			DateTime today = LocalDay(account);
+			int yesterday = guild.Members.Count(idx => guild.AttendDays.Contains(Tuple.Create(idx, today.AddDays(-1))));
+			if (account.GuildRewardDay != today)
+			{
+				account.GuildRewardDay = today;
+				account.GuildRewardCount++;
+			}
+			return new JsonObject { ["attend_count"] = yesterday, ["reward_count"] = account.GuildRewardCount };
+		}
+
+		/// <summary>
+		/// The master's new emblem (panel and logo) for the jewels it costs.
+		/// </summary>
+		JsonObject GuildMark(Request request)
+		{
+			JsonObject error;
+			Guild guild = MastersGuild(request.Account, out error);
+			if (guild == null)
+				return error;
+			if (guild.Idx != request.Long("guild_idx"))
+				return Error(ERROR_GUILD_NOT_EXIST);
+			if (request.Account.Jewelry < GuildCosts.MarkJewelry)
+				return Error(ErrorCode.NOT_ENOUGH_JEWELRY);
+			request.Account.Jewelry -= GuildCosts.MarkJewelry;
+			guild.Panel = (int)request.Long("panel");
+			guild.Logo = (int)request.Long("logo");
+			return new JsonObject { ["guild_info"] = GuildInfo(guild), ["lord_info"] = LordInfo(request.Account) };
+		}
+
+		/// <summary>
+		/// The master's new guild name, free among the guilds, for the jewels it costs.
+		/// </summary>
+		JsonObject GuildName(Request request)
+		{
+			JsonObject error;
+			Guild guild = MastersGuild(request.Account, out error);
+			if (guild == null)
+				return error;
+			string name = request.Str("guild_name");
+			if (string.IsNullOrEmpty(name))
+				return Error(ErrorCode.EMPTY_PARAM);
+			if (Guilds.Exists(g => g.Name == name))
+				return Error(ERROR_GUILD_EXIST_NAME);
+			if (request.Account.Jewelry < GuildCosts.NameJewelry)
+				return Error(ErrorCode.NOT_ENOUGH_JEWELRY);
+			request.Account.Jewelry -= GuildCosts.NameJewelry;
+			guild.Name = name;
+			return new JsonObject { ["guild_name"] = name, ["lord_info"] = LordInfo(request.Account) };
+		}
+
+		/// <summary>
+		/// A member leaves guild_idx (its master only by disbanding it), or a lord answers that
+		/// guild's invitation: sub_do_flag 1 joins it, else refuses.
+		/// </summary>
+		JsonObject GuildDo(Request request)
+		{
+			Account account = request.Account;
+			Guild guild = GuildNamed(request.Long("guild_idx"));
+			if (guild == null)
+				return Error(ERROR_GUILD_NOT_EXIST);
+			if (request.Long("do_flag") == GuildDoLeave)
+			{
+				if (!guild.Members.Contains(account.LordIdx))
+					return Error(ERROR_GUILD_NOT_MEMBER);
+				if (guild.Members[0] == account.LordIdx)
+					return Error(ERROR_GUILD_CANNOT_EXIT);
+				guild.Members.Remove(account.LordIdx);
+				return new JsonObject();
+			}
+			if (request.Long("do_flag") != GuildDoInvitation || !guild.Invited.Remove(account.LordIdx))
+				return Error(ErrorCode.INVALID_PACKET);
+			if (request.Long("sub_do_flag") != 1)
+				return new JsonObject();
+			if (GuildOf(account.LordIdx) != null)
+				return Error(ERROR_GUILD_ALREADY_JOINED);
+			if (guild.Members.Count >= GuildMemberMax)
+				return Error(ERROR_GUILD_OVER_MAX);
+			guild.Members.Add(account.LordIdx);
+			return new JsonObject();
+		}
+
+		/// <summary>
+		/// The master invites a lord in no guild.
+		/// </summary>
+		JsonObject InviteGuild(Request request)
+		{
+			JsonObject error;
+			Guild guild = MastersGuild(request.Account, out error);
+			if (guild == null)
+				return error;
+			long lordIdx = request.Long("invited_lord_idx");
+			if (Accounts.ByIdx(lordIdx) == null)
+				return Error(ErrorCode.NOT_FOUND_LORD);
+			if (GuildOf(lordIdx) != null)
+				return Error(ERROR_GUILD_ALREADY_JOINED);
+			if (!guild.Invited.Contains(lordIdx))
+				guild.Invited.Add(lordIdx);
+			return new JsonObject();
+		}
+
+		/// <summary>
+		/// The lords the guild asked in and that have not answered (this server takes a join
+		/// request at once, so these are the guild's only open requests).
+		/// </summary>
+		JsonObject GuildInvitedLords(Request request)
+		{
+			Guild guild = GuildOf(request.Account.LordIdx);
+			if (guild == null)
+				return Error(ERROR_GUILD_NOT_MEMBER);
+			return new JsonObject { ["req_list"] = List(guild.Invited.Select(Accounts.ByIdx), a => (JsonNode)new JsonObject
+			{
+				["guild_lord_idx"] = a.LordIdx,
+				["guild_member_nick"] = a.NickName,
+				["lord_level"] = a.Level,
+				["line"] = a.Line,
+				["member_type"] = GuildGeneral,
+				["last_play_date"] = a.LastPlayDate,
+			}) };
+		}
+
+		/// <summary>
+		/// The master's management: with guild_message, the notice (manage_idx 0) or the intro;
+		/// without, the client's GuildManageType Eliminate (0) expels selected_lord_idx.
+		/// </summary>
+		JsonObject ManageGuild(Request request)
+		{
+			JsonObject error;
+			Guild guild = MastersGuild(request.Account, out error);
+			if (guild == null)
+				return error;
+			string message = request.Str("guild_message");
+			int manage = (int)request.Long("manage_idx");
+			if (message != null)
+			{
+				if (manage == 0)
+					guild.Notice = message;
+				else
+					guild.Intro = message;
+				return new JsonObject();
+			}
+			long lordIdx = request.Long("selected_lord_idx");
+			if (manage != 0)
+				return Error(ErrorCode.INVALID_PACKET);
+			if (lordIdx == request.Account.LordIdx)
+				return Error(ERROR_GUILD_NOT_EXPEL_ME);
+			if (!guild.Members.Remove(lordIdx))
+				return Error(ERROR_GUILD_CANNOT_FIND_GUILD);
+			return new JsonObject();
+		}
+
+		/// <summary>
+		/// The master disbands the guild once no other member is left.
+		/// </summary>
+		JsonObject DestroyGuild(Request request)
+		{
+			JsonObject error;
+			Guild guild = MastersGuild(request.Account, out error);
+			if (guild == null)
+				return error;
+			if (guild.Members.Count > 1)
+				return Error(ERROR_GUILD_CANNOT_DESTROY);
+			Guilds.Remove(guild);
+			return new JsonObject();
+		}
+
+		static int GuildRaidScore(Accounts accounts, Guild guild)
+		{
+			return guild.Members.Sum(idx => accounts.ByIdx(idx).GuildRaidScore);
+		}
+
+		/// <summary>
+		/// The raid's week of its three-week cycle (by the week of the year) and the guild's score.
+		/// </summary>
+		JsonObject GuildRaidMain(Request request)
+		{
+			Guild guild = GuildOf(request.Account.LordIdx);
+			if (guild == null)
+				return Error(ERROR_GUILD_NOT_MEMBER);
+			int week = System.Globalization.ISOWeek.GetWeekOfYear(LocalDay(request.Account)) % 3 + 1;
+			return new JsonObject { ["week_count"] = week, ["my_score"] = GuildRaidScore(Accounts, guild) };
+		}
+
+		/// <summary>
+		/// A page (rank_page from 1) of the guilds by their members' raid score; this server keeps
+		/// no past weeks, so last week's ranking (req_type 1) is empty.
+		/// </summary>
+		JsonObject GuildRaidGuildRanking(Request request)
+		{
+			int type = (int)request.Long("req_type"), page = Math.Max(1, (int)request.Long("rank_page"));
+			List<Guild> ranked = Guilds.OrderByDescending(g => GuildRaidScore(Accounts, g)).ToList();
+			JsonArray rows = new JsonArray();
+			for (int i = (page - 1) * GuildCosts.RankPage; type == 0 && i < ranked.Count && i < page * GuildCosts.RankPage; i++)
+				rows.Add(new JsonObject { ["rank"] = i + 1, ["guild_idx"] = ranked[i].Idx, ["guild_name"] = ranked[i].Name, ["rank_score"] = GuildRaidScore(Accounts, ranked[i]) });
+			return new JsonObject { ["req_type"] = type, ["rank_list"] = type == 0 ? rows : new JsonArray(), ["last_rank_list"] = new JsonArray() };
+		}
+
+		JsonObject GuildRaidPracticeResult(Request request)
+		{
+			Account account = request.Account;
+			if (account.GuildRaidPracticeKey == 0 || request.Long("dungeon_key") != account.GuildRaidPracticeKey)
+				return Error(ERROR_DUNGEON_KEY_FAIL);
+			account.GuildRaidPracticeKey = 0;
+			return new JsonObject { ["lord_info"] = LordInfo(account) };
+		}
+
+		/// <summary>
+		/// A saved raid or practice game may go on while its key is the one started.
+		/// </summary>
+		JsonObject CheckGuildRaidKey(Request request)
+		{
+			Account account = request.Account;
+			long key = request.Long("dg_key");
+			Guild guild = GuildOf(account.LordIdx);
+			if (key == 0 || guild == null || (key != account.GuildRaidKey && key != account.GuildRaidPracticeKey))
+				return Error(ERROR_DUNGEON_KEY_FAIL);
+			return new JsonObject { ["rank_list"] = GuildRaidRanks(guild) };
+		}
+
+		/// <summary>
+		/// The saved gear of a lent creature: what it wears, slot by slot.
+		/// </summary>
+		static JsonArray HiredDeck(Account account, long creatureIdx)
+		{
+			List<Equipment> worn = account.Equipments.FindAll(e => e.CreatureIdx == creatureIdx && creatureIdx >= 0);
+			return List(Enumerable.Range(0, worn.Count), i => (JsonNode)new JsonObject { ["deck_no"] = 0, ["slot_no"] = i, ["equip_idx"] = worn[i].Idx });
+		}
+
+		JsonObject GuildRaidMercenaries(Account account)
+		{
+			return new JsonObject
+			{
+				["guild_hired_soldier_info"] = account.GuildRaidMercenaryInfo == null ? new JsonObject() : account.GuildRaidMercenaryInfo.DeepClone(),
+				["guild_hired_soldier_decks"] = List(account.GuildRaidMercenaries, idx => (JsonNode)HiredDeck(account, idx)),
+			};
+		}
+
+		JsonObject SetGuildRaidMercenaryInfo(Request request)
+		{
+			if (GuildOf(request.Account.LordIdx) == null)
+				return Error(ERROR_GUILD_NOT_MEMBER);
+			JsonNode info = request.Body["guild_hired_soldier_info"];
+			request.Account.GuildRaidMercenaryInfo = info == null ? null : info.DeepClone();
+			return GuildRaidMercenaries(request.Account);
+		}
+
+		/// <summary>
+		/// Lends the creature crs_idx to the guild raid on day_of_week (0 Sunday to 6 Saturday).
+		/// </summary>
+		JsonObject SetGuildRaidMercenary(Request request)
+		{
+			Account account = request.Account;
+			long creatureIdx = request.Long("crs_idx"), day = request.Long("day_of_week");
+			if (GuildOf(account.LordIdx) == null)
+				return Error(ERROR_GUILD_NOT_MEMBER);
+			if (day < 0 || day > 6)
+				return Error(ErrorCode.INVALID_PACKET);
+			if (account.Creatures.Find(c => c.Idx == creatureIdx) == null)
+				return Error(ErrorCode.NOT_FOUND_CREATURE_IDX);
+			account.GuildRaidMercenaries[day] = creatureIdx;
+			return new JsonObject { ["crs_idx"] = creatureIdx, ["day_of_week"] = day, ["guild_hired_soldier_deck"] = HiredDeck(account, creatureIdx) };
 		}
 	}
 }
