@@ -202,6 +202,19 @@ namespace GameServer
 		/// </summary>
 		public int AttendCount;
 		public DateTime AttendDay;
+
+		/// <summary>
+		/// Whether the lord withdrew (UNREGISTER): its login is refused until UNREGISTER_CANCEL.
+		/// </summary>
+		public bool Unregistered;
+		/// <summary>
+		/// The lord levels whose level-up package reward was taken.
+		/// </summary>
+		public List<int> LevelupBonus = new List<int>();
+		/// <summary>
+		/// The (local) day the monthly deliveries were last mailed.
+		/// </summary>
+		public DateTime DeliveryDay;
 	}
 
 	/// <summary>

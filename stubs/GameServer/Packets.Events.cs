@@ -1,6 +1,7 @@
-// Plain stand-in of the game's server: the lobby's reward events (the online time reward).
+// Plain stand-in of the game's server: the lobby's reward events (the online time reward, the bingo board, the level-up package's rewards, the monthly deliveries).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json.Nodes;
 
 namespace GameServer
@@ -8,16 +9,122 @@ namespace GameServer
 	public partial class Packets
 	{
 		const int NotEnoughTime = -107, OnlineAlreadyRewarded = -1701, OnlineRewardEmpty = -1702;
+		const int BINGO_NOT_ACTIVE = -1600, SHOP_BUY_LEVELUP_BONUS_FIRST = -420, EVENT_LEVELUP_LOW_LEVEL = -1800, EVENT_LEVELUP_ALEADY_REWARD = -1801;
+		/// <summary>
+		/// The activity_type of a bingo event in the achievement event schedule, and the lines of
+		/// its 5 by 5 board (rows, columns, diagonals) that each have a reward.
+		/// </summary>
+		const int BingoActivity = 0, BingoLines = 12;
 
 		/// <summary>
 		/// The online rewards by the minutes of online time they wait for, set by the server's
 		/// operators (or a test): each given as a mail of that reward would give it.
 		/// </summary>
 		public readonly SortedDictionary<int, Mail> OnlineRewards = new SortedDictionary<int, Mail>();
+		/// <summary>
+		/// The level-up package (the cash product LevelupPackage, once its order was given): its
+		/// rewards by the lord level they wait for, each sent as that mail.
+		/// </summary>
+		public string LevelupPackage = string.Empty;
+		public readonly SortedDictionary<int, Mail> LevelupBonuses = new SortedDictionary<int, Mail>();
 
 		void AddEventHandlers()
 		{
 			Add("REQ_ONLINE_EVENT_REWARD", OnlineEventReward);
+			Add("GET_BINGO_VIEW", BingoView);
+			Add("REQ_LEVELUP_BONUS", LevelupBonus);
+			Add("REQ_MONTHLY_DELIVERY", MonthlyDelivery);
+		}
+
+		/// <summary>
+		/// The row of the achievement event schedule (GET_ACHIEVENT_SCHEDULE's achieve_event) of
+		/// this event when it runs at the lord's time now, else null.
+		/// </summary>
+		JsonNode RunningEvent(Account account, int eventId)
+		{
+			DateTime now = LocalNow(account);
+			return FindRow((JsonArray)Tables["GET_ACHIEVENT_SCHEDULE"].Fields["achieve_event"], row => (int)row["event_id"] == eventId
+				&& DateTime.Parse((string)row["start_date"]) <= now && DateTime.Parse((string)row["end_date"]) > now);
+		}
+
+		/// <summary>
+		/// The lord's board of the running bingo event event_id, made at the first view: the
+		/// numbers 1 to 25 in a random order, none lit, no line rewarded, no special card.
+		/// </summary>
+		JsonObject BingoView(Request request)
+		{
+			int eventId = (int)request.Long("event_id");
+			JsonNode schedule = RunningEvent(request.Account, eventId);
+			if (schedule == null || (int)schedule["activity_type"] != BingoActivity)
+				return Error(BINGO_NOT_ACTIVE);
+			JsonArray boards = request.Account.RowsOf("bingo_boards");
+			JsonNode board = FindRow(boards, b => (int)b["event_id"] == eventId);
+			if (board == null)
+			{
+				JsonArray cards = List(Enumerable.Range(1, 25).OrderBy(n => draws.Next()), n => new JsonObject { ["num"] = n, ["state"] = 0, ["use_able"] = 0, ["card"] = 0 });
+				board = new JsonObject
+				{
+					["event_id"] = eventId,
+					["bingo"] = 0,
+					["special_print"] = new JsonObject { ["num"] = 0, ["state"] = 0, ["use_able"] = 0, ["card"] = 0 },
+					["bingo_reward"] = List(Enumerable.Repeat(0, BingoLines), n => JsonValue.Create(n)),
+					["bingo_card"] = cards,
+				};
+				boards.Add(board);
+			}
+			return (JsonObject)board.DeepClone();
+		}
+
+		/// <summary>
+		/// Mails the level-up package's reward of lord_level once the lord bought the package and
+		/// reached the level; levelup_bonus lists every level taken.
+		/// </summary>
+		JsonObject LevelupBonus(Request request)
+		{
+			Account account = request.Account;
+			int level = (int)request.Long("lord_level");
+			Mail reward;
+			if (!Orders.Exists(o => o.LordIdx == account.LordIdx && o.ShopCode == LevelupPackage && o.Given))
+				return Error(SHOP_BUY_LEVELUP_BONUS_FIRST);
+			if (!LevelupBonuses.TryGetValue(level, out reward) || account.Level < level)
+				return Error(EVENT_LEVELUP_LOW_LEVEL);
+			if (account.LevelupBonus.Contains(level))
+				return Error(EVENT_LEVELUP_ALEADY_REWARD);
+			account.LevelupBonus.Add(level);
+			account.Mails.Add(new Mail { Idx = Accounts.NextIdx(), ItemType = reward.ItemType, Value1 = reward.Value1, Value2 = reward.Value2 });
+			return new JsonObject { ["levelup_bonus"] = List(account.LevelupBonus, l => JsonValue.Create(l)) };
+		}
+
+		/// <summary>
+		/// On the lord's first request of a (local) day, each monthly delivery with days left mails
+		/// that day's box (what its product sells) and counts the day off; the answer lists them.
+		/// </summary>
+		JsonObject MonthlyDelivery(Request request)
+		{
+			Account account = request.Account;
+			DateTime today = LocalNow(account).Date;
+			if (account.DeliveryDay != today)
+			{
+				account.DeliveryDay = today;
+				foreach (JsonNode delivery in account.RowsOf("monthly_deliveries"))
+				{
+					JsonObject product = ShopProduct((string)delivery["shop_code"]);
+					delivery["rev_mail"] = product != null && (int)delivery["remain_count"] > 0;
+					if (!(bool)delivery["rev_mail"])
+						continue;
+					delivery["remain_count"] = (int)delivery["remain_count"] - 1;
+					int category = Field(product, "item_category");
+					bool coded = category == ShopItem || category == ShopEquipment;
+					account.Mails.Add(new Mail
+					{
+						Idx = Accounts.NextIdx(),
+						ItemType = category == ShopJewels ? Jewels : category,
+						Value1 = coded ? (string)product["item_code"] : Field(product, "count").ToString(),
+						Value2 = coded ? Field(product, "count").ToString() : string.Empty,
+					});
+				}
+			}
+			return new JsonObject { ["delivery_list"] = account.RowsOf("monthly_deliveries").DeepClone() };
 		}
 
 		/// <summary>

@@ -1,5 +1,6 @@
-// Plain stand-in of the game's server: the start and login chain (server list, login handshake, account, nick name and its binding to the sign-in account, terms, my info, time zone, logout).
+// Plain stand-in of the game's server: the start and login chain (sign-in certification, server list, login handshake, account, nick name and its binding to the sign-in account, terms, my info, time zone, logout, withdrawal and its cancel) and the client's logs and pings.
 using System;
+using System.Collections.Generic;
 using System.Text.Json.Nodes;
 
 namespace GameServer
@@ -14,11 +15,24 @@ namespace GameServer
 		const int RuneMax = 200;
 		const int PresetMax = 5;
 		const int FriendMax = 30;
+		const int FAIL_AUTH = -22, UNREGISTER = -4001;
+
+		/// <summary>
+		/// The signs the sign-in service gave (set by its operators or a test): the site user id each
+		/// one certifies.
+		/// </summary>
+		public readonly Dictionary<string, string> SignIns = new Dictionary<string, string>();
+		/// <summary>
+		/// The lines the client's logs and pings carried (the CMD, then its fields), oldest first.
+		/// </summary>
+		public readonly List<string> Logs = new List<string>();
 
 		void AddLoginHandlers()
 		{
-			foreach (string cmd in new[] { "GET_SERVER_INFO", "LOGIN", "LOGIN_ANDROID", "CREATE_ACCOUNT", "CHECK_NICK_NAME", "CHECK_Tsi_Bind" })
+			foreach (string cmd in new[] { "GET_SERVER_INFO", "LOGIN", "LOGIN_ANDROID", "CREATE_ACCOUNT", "CHECK_NICK_NAME", "CHECK_Tsi_Bind", "CHECK_CERTIFICATION", "GET_TKIO_INSTALL", "UNREGISTER_CANCEL", "LOG_EXCEPTION_ERRORS" })
 				beforeLogin.Add(cmd);
+			foreach (string cmd in new[] { "GET_TKIO_INSTALL", "LOG_EXCEPTION_ERRORS", "LOG_LATENCY", "LOG_SHOP_BIRTHDAY", "LIVE", "TEST", "CHECK_LOGIN_TIME" })
+				Add(cmd, Log);
 
 			Add("GET_SERVER_INFO", GetServerInfo);
 			Add("LOGIN", Login);
@@ -30,6 +44,45 @@ namespace GameServer
 			Add("GET_MY_INFO", GetMyInfo);
 			Add("CHANGE_COUNTRY", ChangeCountry);
 			Add("LOGOUT", Logout);
+			Add("CHECK_CERTIFICATION", r => SignIns.ContainsKey(r.Str("cert_key") ?? string.Empty) ? new JsonObject { ["site_user_id"] = SignIns[r.Str("cert_key")] } : Error(FAIL_AUTH));
+			Add("UNREGISTER", Unregister);
+			Add("UNREGISTER_CANCEL", UnregisterCancel);
+		}
+
+		/// <summary>
+		/// Keeps the request's fields but the session's as a line of the logs.
+		/// </summary>
+		JsonObject Log(Request request)
+		{
+			string line = request.Str("CMD");
+			foreach (KeyValuePair<string, JsonNode> field in request.Body)
+			{
+				if (field.Key != "CMD" && field.Key != "access_code" && field.Key != "packet_no")
+					line += " " + field.Key + "=" + (field.Value == null ? string.Empty : field.Value.ToJsonString());
+			}
+			Logs.Add(line);
+			return new JsonObject();
+		}
+
+		/// <summary>
+		/// The lord of site_user_id withdraws: its session ends and its login is refused.
+		/// </summary>
+		JsonObject Unregister(Request request)
+		{
+			if (request.Str("site_user_id") != request.Account.SiteUserId)
+				return Error(ErrorCode.NOT_FOUND_ACCOUNT);
+			request.Account.Unregistered = true;
+			sessions.Remove(request.Account.LordIdx);
+			return new JsonObject();
+		}
+
+		JsonObject UnregisterCancel(Request request)
+		{
+			Account account = Accounts.BySite(request.Str("site_user_id"));
+			if (account == null || !account.Unregistered)
+				return Error(ErrorCode.NOT_FOUND_ACCOUNT);
+			account.Unregistered = false;
+			return new JsonObject();
 		}
 
 		/// <summary>
@@ -56,6 +109,8 @@ namespace GameServer
 			Account account = Accounts.BySite(request.Str("site_user_id"));
 			if (account == null)
 				return Error(ErrorCode.NOT_FOUND_ACCOUNT);
+			if (account.Unregistered)
+				return Error(UNREGISTER);
 			string loginCode = request.Str("login_code");
 			if (string.IsNullOrEmpty(loginCode))
 				return Error(ErrorCode.EMPTY_PARAM);
@@ -72,6 +127,9 @@ namespace GameServer
 			answer["access_code"] = session.AccessCode;
 			answer["server_code"] = serverCode;
 			answer["last_play_date"] = account.LastPlayDate;
+			answer["delivery_list"] = account.RowsOf("monthly_deliveries").DeepClone();
+			answer["levelup_bonus"] = List(account.LevelupBonus, l => JsonValue.Create(l));
+			answer["pay_start"] = FindOrder(account, o => o.Paid && !o.Given) == null ? 0 : 1;
 			account.LastPlayDate = DateTime.UtcNow;
 			return answer;
 		}

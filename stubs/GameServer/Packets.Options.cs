@@ -1,4 +1,4 @@
-// Plain stand-in of the game's server: the option window's coupons (use one; its goods arrive by mail).
+// Plain stand-in of the game's server: the option window's coupons (open while the server has any; use one; its goods arrive by mail).
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
@@ -18,6 +18,7 @@ namespace GameServer
 		void AddOptionHandlers()
 		{
 			Add("USE_COUPON_CN", UseCoupon);
+			Add("GET_COUPON_OPEN_INFO", r => new JsonObject { ["is_open"] = Coupons.Count > 0 });
 		}
 
 		/// <summary>

@@ -1,17 +1,36 @@
-// Plain stand-in of the game's server: the shop (a product of the shop table bought with goods, a draw product drawn from its draw table, mileage earned and spent, equipment sold).
+// Plain stand-in of the game's server: the shop (a product of the shop table bought with goods, a draw product drawn from its draw table, mileage earned and spent, equipment sold, contents shop products bought with items) and cash orders (opened here, paid only as a test reports them, store receipts refused).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json.Nodes;
 
 namespace GameServer
 {
+	/// <summary>
+	/// A cash order REQ_SHOP_INIT opened: its number, lord and product; whether the store reported
+	/// it paid (the store stand-in reports no payment: only a test sets Paid) and its product given.
+	/// </summary>
+	public class Order
+	{
+		public long Number;
+		public long LordIdx;
+		public string ShopCode;
+		public bool Paid;
+		public bool Given;
+	}
+
 	public partial class Packets
 	{
 		/// <summary>
 		/// A product's item_category (the client's ShopItemCategory): gold, equipment, an item, a draw, jewels.
 		/// </summary>
 		const int ShopGold = 2, ShopEquipment = 14, ShopItem = 17, ShopDraw = 19, ShopJewels = 100;
-		const int SHOP_NOT_FOUND_CODE = -400, SHOP_NOT_ENOUGH_JEWELRY = -401, SHOP_NOT_ENOUGH_FP = -402;
+		const int SHOP_NOT_FOUND_CODE = -400, SHOP_NOT_ENOUGH_JEWELRY = -401, SHOP_NOT_ENOUGH_FP = -402, SHOP_NOT_SALE = -404;
+		const int SHOP_NO_POPUP = -417, BILLING_VERIFY_FAIL = -3101, BILLING_USED = -3102;
+		/// <summary>
+		/// A product's category (the client's ShopCategory) of a monthly delivery, and the days it delivers.
+		/// </summary>
+		const int MonthlyDeliveryCategory = 31, MonthlyDeliveryDays = 30;
 		/// <summary>
 		/// The item whose count is the lord's shop mileage (the client's MileageRewardManager reads it).
 		/// </summary>
@@ -27,12 +46,25 @@ namespace GameServer
 		/// </summary>
 		public readonly Dictionary<string, int> SellPrices = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
 		readonly Random draws = new Random(1);
+		/// <summary>
+		/// The cash orders opened, oldest first.
+		/// </summary>
+		public readonly List<Order> Orders = new List<Order>();
 
 		void AddShopHandlers()
 		{
 			Add("SHOP_BUY", ShopBuy);
 			Add("USE_ITEM_MILEAGE", UseMileage);
 			Add("SHOP_SELL", ShopSell);
+			Add("REQ_SHOP_INIT", ShopInit);
+			Add("SHOP_ENABLE_BUY", r => CashProduct(r.Str("shop_code")) == null ? Error(SHOP_NOT_SALE) : new JsonObject());
+			Add("GET_BUY_CASH_AND_CN", GetBuyCash);
+			Add("GET_BUY_PAY_START", r => GiveOrder(r, FindOrder(r.Account, o => o.Paid && !o.Given)));
+			// A store receipt is checked with the store, which this server has none of: no receipt verifies.
+			Add("SHOP_BUY_CASH_GOOGLE", r => Error(BILLING_VERIFY_FAIL));
+			Add("SHOP_BUY_CONTENTS", r => BuyContents(r, new[] { r.Str("shop_code") }, new[] { r.Long("buy_count") }));
+			Add("SET_MY_SHOP_POPUP_INFO", SetShopPopup);
+			Add("SHOP_BUY_EVENT_ALL", r => BuyContents(r, r.Body["shop_code_list"].AsArray().GetValues<string>().ToArray(), r.Longs("buy_count_list").ToArray()));
 		}
 
 		/// <summary>
@@ -61,6 +93,8 @@ namespace GameServer
 			List<string> table = null;
 			if (product == null || Field(product, "item_category") == ShopDraw && !DrawTables.TryGetValue(Field(product, "equip_table"), out table))
 				return Error(SHOP_NOT_FOUND_CODE);
+			if (Field(product, "cash_price") > 0)
+				return Error(SHOP_NOT_SALE);
 			int buyCount = Math.Max(1, (int)request.Long("buy_count"));
 			int jewels = Field(product, "gamecash_price") * buyCount, gold = Field(product, "gold_price") * buyCount, points = Field(product, "friend_price") * buyCount;
 			if (account.Jewelry < jewels)
@@ -74,6 +108,20 @@ namespace GameServer
 			account.FriendshipPoint -= points;
 
 			JsonObject answer = new JsonObject { ["shop_code"] = request.Str("shop_code") };
+			GiveProduct(account, product, buyCount, table, answer);
+			JsonNode mileage = FindRow((JsonArray)Tables["GET_SHOP_LIST"].Fields["shop_mileage"], row => string.Equals((string)row["shop_code"], request.Str("shop_code"), StringComparison.OrdinalIgnoreCase));
+			if (mileage != null)
+				GiveReward(account, ItemReward, MileageItem, (Field((JsonObject)mileage, "reward_point") * buyCount).ToString(), answer);
+			answer["lord_info"] = LordInfo(account);
+			return answer;
+		}
+
+		/// <summary>
+		/// Gives buyCount of what the product sells (its count with the bonus); a draw product
+		/// draws that many pieces of equipment from its draw table, listed in redcoocoo.
+		/// </summary>
+		void GiveProduct(Account account, JsonObject product, int buyCount, List<string> table, JsonObject answer)
+		{
 			int count = (Field(product, "count") + Field(product, "count_bonus")) * buyCount;
 			string code = (string)product["item_code"];
 			switch (Field(product, "item_category"))
@@ -94,11 +142,6 @@ namespace GameServer
 				}
 				break;
 			}
-			JsonNode mileage = FindRow((JsonArray)Tables["GET_SHOP_LIST"].Fields["shop_mileage"], row => string.Equals((string)row["shop_code"], request.Str("shop_code"), StringComparison.OrdinalIgnoreCase));
-			if (mileage != null)
-				GiveReward(account, ItemReward, MileageItem, (Field((JsonObject)mileage, "reward_point") * buyCount).ToString(), answer);
-			answer["lord_info"] = LordInfo(account);
-			return answer;
 		}
 
 		/// <summary>
@@ -149,6 +192,153 @@ namespace GameServer
 				account.Gold += SellPrices[equipment.Code];
 			}
 			return new JsonObject { ["lord_info"] = LordInfo(account) };
+		}
+
+		/// <summary>
+		/// The product of the shop table with this code sold for cash (cash_price), or null.
+		/// </summary>
+		JsonObject CashProduct(string shopCode)
+		{
+			JsonObject product = ShopProduct(shopCode);
+			if (product == null || Field(product, "cash_price") <= 0 || Field(product, "item_category") == ShopDraw && !DrawTables.ContainsKey(Field(product, "equip_table")))
+				return null;
+			return product;
+		}
+
+		/// <summary>
+		/// Opens an order of the cash product shop_code, which the store is paid for by its number.
+		/// </summary>
+		JsonObject ShopInit(Request request)
+		{
+			if (CashProduct(request.Str("shop_code")) == null)
+				return Error(SHOP_NOT_SALE);
+			Order order = new Order { Number = Accounts.NextIdx(), LordIdx = request.Account.LordIdx, ShopCode = request.Str("shop_code") };
+			Orders.Add(order);
+			return new JsonObject { ["order_num"] = order.Number };
+		}
+
+		/// <summary>
+		/// The lord's order poid of shop_code, once paid, gives its product.
+		/// </summary>
+		JsonObject GetBuyCash(Request request)
+		{
+			long number;
+			long.TryParse(request.Str("poid"), out number);
+			return GiveOrder(request, FindOrder(request.Account, o => o.Number == number && string.Equals(o.ShopCode, request.Str("shop_code"), StringComparison.OrdinalIgnoreCase)));
+		}
+
+		Order FindOrder(Account account, Predicate<Order> match)
+		{
+			return Orders.Find(o => o.LordIdx == account.LordIdx && match(o));
+		}
+
+		/// <summary>
+		/// Gives a paid order's product once (a monthly delivery adds its days to the lord's
+		/// deliveries); an error for no such order, an unpaid one, or one given before.
+		/// </summary>
+		JsonObject GiveOrder(Request request, Order order)
+		{
+			JsonObject product = order == null ? null : CashProduct(order.ShopCode);
+			if (product == null)
+				return Error(SHOP_NOT_FOUND_CODE);
+			if (!order.Paid)
+				return Error(BILLING_VERIFY_FAIL);
+			if (order.Given)
+				return Error(BILLING_USED);
+			order.Given = true;
+			Account account = request.Account;
+			JsonObject answer = new JsonObject { ["shop_code"] = order.ShopCode };
+			if (Field(product, "category") == MonthlyDeliveryCategory)
+			{
+				JsonNode delivery = FindRow(account.RowsOf("monthly_deliveries"), d => (string)d["shop_code"] == order.ShopCode);
+				if (delivery == null)
+					account.RowsOf("monthly_deliveries").Add(delivery = new JsonObject { ["shop_code"] = order.ShopCode, ["monthly_start_date"] = LocalNow(account).ToString("yyyy-MM-dd HH:mm:ss"), ["remain_count"] = 0, ["rev_mail"] = false });
+				delivery["remain_count"] = (int)delivery["remain_count"] + MonthlyDeliveryDays;
+			}
+			else
+			{
+				List<string> table;
+				DrawTables.TryGetValue(Field(product, "equip_table"), out table);
+				GiveProduct(account, product, 1, table, answer);
+			}
+			answer["lord_info"] = LordInfo(account);
+			return answer;
+		}
+
+		/// <summary>
+		/// Buys each product of the contents shop table (shop_contents_list) at its price in the
+		/// item price_code (price_count each) and gives its item_count of item_category (a reward
+		/// type as a mail's); none when one of them can't be bought.
+		/// </summary>
+		JsonObject BuyContents(Request request, string[] codes, long[] counts)
+		{
+			Account account = request.Account;
+			JsonArray table = (JsonArray)Tables["GET_SHOP_LIST"].Fields["shop_contents_list"];
+			List<JsonObject> products = new List<JsonObject>();
+			Dictionary<string, int> prices = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
+			for (int i = 0; i < codes.Length; ++i)
+			{
+				JsonObject product = (JsonObject)FindRow(table, row => string.Equals((string)row["shop_code"], codes[i], StringComparison.OrdinalIgnoreCase));
+				if (product == null || counts.Length != codes.Length || counts[i] < 1 || Array.IndexOf(new[] { Jewels, Gold, FriendshipPoints, Manastones, Coins, Stamina, EquipmentReward, ItemReward }, Field(product, "item_category")) < 0)
+					return Error(SHOP_NOT_FOUND_CODE);
+				string price = (string)product["price_code"] ?? string.Empty;
+				prices[price] = (prices.ContainsKey(price) ? prices[price] : 0) + Field(product, "price_count") * (int)counts[i];
+				products.Add(product);
+			}
+			foreach (KeyValuePair<string, int> price in prices)
+			{
+				Item item = account.Items.Find(i => string.Equals(i.Code, price.Key, StringComparison.OrdinalIgnoreCase));
+				if (price.Value > 0 && (item == null || item.Count < price.Value))
+					return Error(ErrorCode.NOT_ENOUGH_ITEM_COUNT);
+			}
+
+			JsonObject answer = new JsonObject { ["shop_code"] = codes.Length == 1 ? codes[0] : string.Empty };
+			foreach (KeyValuePair<string, int> price in prices)
+			{
+				Item item = account.Items.Find(i => string.Equals(i.Code, price.Key, StringComparison.OrdinalIgnoreCase));
+				if (item == null)
+					continue;
+				item.Count -= price.Value;
+				ListOf(answer, "use_items").Add(ItemInfo(item));
+			}
+			for (int i = 0; i < products.Count; ++i)
+			{
+				int category = Field(products[i], "item_category"), count = Field(products[i], "item_count") * (int)counts[i];
+				if (category == EquipmentReward)
+				{
+					for (int n = 0; n < count; ++n)
+						GiveReward(account, category, (string)products[i]["item_code"], null, answer);
+				}
+				else if (category == ItemReward)
+					GiveReward(account, category, (string)products[i]["item_code"], count.ToString(), answer);
+				else
+					GiveReward(account, category, count.ToString(), null, answer);
+			}
+			answer["lord_info"] = LordInfo(account);
+			return answer;
+		}
+
+		/// <summary>
+		/// Records that the lord was shown the package popup popup_code (of the shop table's
+		/// shop_package_popup) now, and whether it is closed for good; GET_MY_SHOP_POPUP_INFO lists it.
+		/// </summary>
+		JsonObject SetShopPopup(Request request)
+		{
+			int code = (int)request.Long("popup_code");
+			if (FindRow((JsonArray)Tables["GET_SHOP_LIST"].Fields["shop_package_popup"], row => Field((JsonObject)row, "popup_id") == code) == null)
+				return Error(SHOP_NO_POPUP);
+			JsonArray popups = request.Account.RowsOf("shop_popups");
+			JsonNode popup = FindRow(popups, row => (int)row["popup_code"] == code);
+			if (popup == null)
+				popups.Add(popup = new JsonObject { ["popup_code"] = code });
+			popup["popup_date"] = LocalNow(request.Account);
+			popup["expired"] = request.Bool("expired");
+			return new JsonObject { ["popup"] = popup.DeepClone() };
+		}
+
+		static DateTime LocalNow(Account account)
+		{
+			return DateTime.SpecifyKind(DateTime.UtcNow.AddMinutes(account.ZoneOffset), DateTimeKind.Unspecified);
 		}
 
 		/// <summary>

@@ -1,4 +1,4 @@
-// Plain stand-in of the game's server: the tables its operators keep for every lord (events, shop, buff events, event coins, achievement event schedule), sent to a client that holds another version of them.
+// Plain stand-in of the game's server: the tables its operators keep for every lord (events, shop, buff events, event coins, achievement event schedule, short-term attendance, side menu), sent to a client that holds another version of them.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -35,6 +35,7 @@ namespace GameServer
 			new[] { "GET_EVENT_COIN_EVENT_TABLE", "event_coin_time_idx", "system_event_coin_event", "system_event_coin_reward", "system_event_coin_equip_success_prob" },
 			new[] { "EVENT_BUFF_INFO", "idx", "buff_event_list" },
 			new[] { "GET_ACHIEVENT_SCHEDULE", "achieve_time_idx", "achieve_event" },
+			new[] { "GET_ATTENDANCE_SHORT_LIST", "system_attendance_short_update_idx", "system_attendance_short_popup", "system_attendance_short_reward" },
 		};
 
 		/// <summary>
@@ -44,6 +45,7 @@ namespace GameServer
 		public readonly Dictionary<string, ServerTable> Tables = new Dictionary<string, ServerTable>
 		{
 			{ "GET_EVENT_TABLE", new ServerTable("event_tables") },
+			{ "GET_SIDE_MENU_CONTROL", new ServerTable("system_side_menu_control") },
 		};
 
 		void AddTableHandlers()
@@ -55,6 +57,12 @@ namespace GameServer
 				Add(cmd, r => Versioned(r, Tables[cmd], idxField));
 			}
 			Add("GET_EVENT_TABLE", r => (JsonObject)Tables["GET_EVENT_TABLE"].Fields.DeepClone());
+			Add("GET_SIDE_MENU_CONTROL", r =>
+			{
+				JsonObject answer = (JsonObject)Tables["GET_SIDE_MENU_CONTROL"].Fields.DeepClone();
+				answer["local_time"] = LocalNow(r.Account);
+				return answer;
+			});
 			foreach (string cmd in ContentNotRun)
 				Add(cmd, r => new JsonObject());
 		}
@@ -62,11 +70,11 @@ namespace GameServer
 		/// <summary>
 		/// The CMDs of content this server doesn't run, answered with none of it: no timed event
 		/// rewards (the client waits its own default), no cash purchase events (purchases answer unpaid,
-		/// so no first purchase is made), no achievement events.
+		/// so no first purchase is made).
 		/// </summary>
 		static readonly string[] ContentNotRun =
 		{
-			"GET_EVENT_REWARD", "GET_MY_SHOP_EVENT_INFO", "REQ_ACHIEVE_EVENT_LIST",
+			"GET_EVENT_REWARD", "GET_MY_SHOP_EVENT_INFO",
 		};
 
 		/// <summary>
