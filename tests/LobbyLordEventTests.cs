@@ -5,7 +5,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Lobby jobs 29 (lord mastery), 30 (online reward), 31 (guide quest, tutorial step, grow-strong
+// Lobby jobs 29 (lord mastery), 30 (online reward, monthly delivery), 31 (guide quest, tutorial step, grow-strong
 // tips), 32 (dungeon board) and 33 (coupon) behind the key, each through the client's own managers,
 // windows and Send methods against the server stand-in.
 public class LobbyLordEventTests : LobbySession
@@ -17,6 +17,8 @@ public class LobbyLordEventTests : LobbySession
 		typeof(TutorialManager).GetProperty("serverReward").SetValue(TutorialManager.instance, null);
 		SetStatic(typeof(MasteryDataManager), "_instance", null);
 		SetStatic(typeof(OnlineRewardManager), "_instance", null);
+		SetStatic(typeof(ShopDataManager), "_instance", null);
+		LordUserManager.instance.lordUser.coocooGiftList = new List<CoocooGiftData>();
 		SetStatic(typeof(LobbyQuestSubManager), "_instance", null);
 		SetStatic(typeof(LobbyQuestManager), "_instance", null);
 		SetStatic(typeof(GuideTitleManager), "_instance", null);
@@ -90,6 +92,24 @@ public class LobbyLordEventTests : LobbySession
 
 		Assert.Equal(gold + 300, LordUserManager.instance.lordUser.gold);
 		Assert.Equal(gold + 300, lord.Gold);
+	}
+
+	[Fact]
+	public void MonthlyDeliveryMailsTheDaysBoxAndCountsTheDayOff()
+	{
+		// The lord holds 30 days of the monthly delivery 1F01 (a box of 300 gold a day), bought before.
+		HandDecryptedBundle("shopdata_cn", "ShopDataManager", "{ \"_shopId\": 7937, \"_category\": 31 }");
+		((System.Text.Json.Nodes.JsonArray)server.Packets.Tables["GET_SHOP_LIST"].Fields["shop_list"]).Add(System.Text.Json.Nodes.JsonNode.Parse(
+			"{ \"shop_code\": \"1F01\", \"category\": 31, \"cash_price\": 60, \"item_category\": 2, \"count\": 300 }"));
+		lord.RowsOf("monthly_deliveries").Add(System.Text.Json.Nodes.JsonNode.Parse("{ \"shop_code\": \"1F01\", \"monthly_start_date\": \"2026-01-01 00:00:00\", \"remain_count\": 30, \"rev_mail\": false }"));
+		LordUser lordUser = LordUserManager.instance.lordUser;
+
+		Assert.True(NetworkManager.instance.SendRequestMonthlyDelivery());
+		RunUntil(() => lordUser.GetCoocooGiftRemainCount(MonthlyDeliveryType.Normal) == 29);
+
+		GameServer.Mail box = Assert.Single(lord.Mails);
+		Assert.Equal((int)ServerResourceType.Gold, box.ItemType);
+		Assert.Equal("300", box.Value1);
 	}
 
 	[Fact]

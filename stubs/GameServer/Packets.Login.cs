@@ -58,7 +58,7 @@ namespace GameServer
 			foreach (KeyValuePair<string, JsonNode> field in request.Body)
 			{
 				if (field.Key != "CMD" && field.Key != "access_code" && field.Key != "packet_no")
-					line += " " + field.Key + "=" + (field.Value == null ? string.Empty : field.Value.ToJsonString());
+					line += " " + field.Key + "=" + (field.Value == null ? string.Empty : field.Value.ToString());
 			}
 			Logs.Add(line);
 			return new JsonObject();
