@@ -9,7 +9,7 @@ using Xunit;
 // bought with goods from its list item and message box and earns mileage, which buys a reward;
 // equipment is sold; a draw product of the gacha shop draws from the server's draw table into the
 // inventory and its direction shows the results; a cash purchase goes to the store through the
-// sign-in service's bridge, which answers unpaid.
+// sign-in service's bridge, which answers unpaid, and the server gives nothing for the unpaid order.
 public class LobbyShopTests : LobbySession
 {
 	static readonly string[] ShopTables =
@@ -181,5 +181,25 @@ public class LobbyShopTests : LobbySession
 		Assert.False(PacketLockManager.instance.isAllPacketLock);
 		Assert.False(PacketLockManager.isUserInputLock);
 		Assert.Equal(100, LordUserManager.instance.lordUser.cash);
+	}
+
+	// The server opens the order and allows the checkout; asked again for the order (as the restore
+	// after a restart asks), it refuses it: the store reported no payment.
+	[Fact]
+	public void ServerOpensAnOrderButGivesNothingForItUnpaid()
+	{
+		HandDecryptedBundle("shopdata_cn", "ShopDataManager", "{ \"_shopId\": 7169, \"_cashPrice\": 60, \"_count\": 600, \"_name\": \"Jewels\" }");
+		HandDecryptedBundle("cashpricetable_cn", "CashPriceTableManager", "{ \"_cashPrice\": 60, \"_cny\": 6 }");
+		((JsonArray)server.Packets.Tables["GET_SHOP_LIST"].Fields["shop_list"]).Add(JsonNode.Parse("{ \"shop_code\": \"1C01\", \"cash_price\": 60, \"item_category\": 100, \"count\": 600 }"));
+		int jewels = lord.Jewelry;
+
+		NetworkManager.instance.SendShopInit("1C01");
+		RunUntil(() => log.ToString().Contains("UnityCall:tryPurchase:"));
+		Assert.Contains("|" + server.Packets.Orders[0].Number + "|600|", log.ToString());
+
+		InAppPurchaseManager.instance.RestorationConsume(RestorationPurchaseType.UserRequest);
+		RunUntil(() => log.ToString().Contains("[GET_BUY_CASH_AND_CN] error ERROR_BILLING_VERIFY_FAIL"));
+		Assert.Equal(jewels, lord.Jewelry);
+		Assert.False(server.Packets.Orders[0].Given);
 	}
 }

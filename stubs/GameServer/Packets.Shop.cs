@@ -84,7 +84,8 @@ namespace GameServer
 		/// Buys buy_count of the product shop_code at the shop table's price in jewels, gold or
 		/// friendship points, and gives its count (with the bonus) of what it sells; a draw product
 		/// draws that many pieces of equipment from its draw table, listed in redcoocoo. A product of
-		/// the shop mileage table (shop_mileage) adds its points to the mileage.
+		/// the shop mileage table (shop_mileage) adds its points to the mileage. A product sold for cash
+		/// (cash_price) is not sold here: it is bought by a paid order.
 		/// </summary>
 		JsonObject ShopBuy(Request request)
 		{
