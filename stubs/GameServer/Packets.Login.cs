@@ -50,7 +50,7 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Keeps the request's fields but the session's as a line of the logs.
+		/// Keeps the request's fields (but its access code and number) as a line of the logs.
 		/// </summary>
 		JsonObject Log(Request request)
 		{
@@ -76,6 +76,9 @@ namespace GameServer
 			return new JsonObject();
 		}
 
+		/// <summary>
+		/// The withdrawn lord of site_user_id comes back: its login is taken again.
+		/// </summary>
 		JsonObject UnregisterCancel(Request request)
 		{
 			Account account = Accounts.BySite(request.Str("site_user_id"));
