@@ -45,7 +45,7 @@ public class GuiTests
 
 	// The game scene as host/Scenes/GameScene.json builds it, with what the title scene leaves behind
 	// (InputController, SoundManager) and the string table the patch leaves (read unencrypted; empty).
-	static void LoadGameScene()
+	internal static void LoadGameScene()
 	{
 		Engine.Reset();
 		string table = ResourceManager.GetAssetBundlePath("/Resources/datatable_cn", "stringtable_cn", false);
@@ -57,7 +57,7 @@ public class GuiTests
 		Engine.Frame();
 	}
 
-	static void UnloadStringTable()
+	internal static void UnloadStringTable()
 	{
 		typeof(StringTableManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		File.Delete(ResourceManager.GetAssetBundlePath("/Resources/datatable_cn", "stringtable_cn", false));
