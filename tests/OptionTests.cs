@@ -1,4 +1,5 @@
 using System;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -42,5 +43,31 @@ public class OptionTests : IDisposable
 		Assert.False(music.isPlaying);
 		GameConfig nextStart = (GameConfig)Activator.CreateInstance(typeof(GameConfig), true);
 		Assert.Equal(0, nextStart.optoinSoundBGM);
+	}
+
+	// Job 2 (voice patch) from the options' misc tab: the voice download checks the voice data against
+	// the patch stand-in, which finds it current; the patch window reports it up to date and goes.
+	[Fact]
+	public void VoiceDownloadOnTheMiscTabReportsTheVoiceUpToDate()
+	{
+		// The string table again, with the line the patch window shows (the scene loaded an empty one).
+		System.IO.File.WriteAllText(ResourceManager.GetAssetBundlePath("/Resources/datatable_cn", "stringtable_cn", false),
+			"{ \"stringtable_cn\": { \"type\": \"StringTableManager\", \"fields\": { \"_data\": [ { \"_id\": 8805, \"_text\": \"Voice data up to date\" } ] } } }");
+		AssetBundleManager.instance.UnloadAssetBundles();
+		ResourceManager.ClearLoadedAssetBundles();
+		typeof(StringTableManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
+		BattleTests.HandTable("voicepatch_cn", "VoicePatchManager", "{ \"_id\": 1, \"_chineseCn\": 0 }");
+		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.Option);
+		GUIManager.instance.OpenWindow(WindowType.Option);
+		Transform misc = GUIManager.instance.GetWindow(WindowType.Option).transform.Find("Misc");
+		Assert.True(UICamera.Click(misc.Find("uiVoiceLanguageDownloadButton").gameObject));
+		VoicePatchGUI patch = GUIManager.instance.GetWindow<VoicePatchGUI>(WindowType.VoicePatchGUI);
+		Assert.True(patch.isOpened);
+
+		MessageBoxGUI message = MessageBoxManager.instance.messageBox;
+		for (int i = 0; i < 30 && !message.isOpened; i++)
+			Engine.Frame();
+		Assert.Equal("Voice data up to date", message.transform.Find("uiDesc").GetComponent<UILabel>().text);
+		Assert.False(patch.isOpened);
 	}
 }
