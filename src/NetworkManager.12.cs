@@ -534,7 +534,7 @@ public partial class NetworkManager : MonoBehaviour {
 		dungeonResponseString = responseString;
 		ES2.Delete(Global.tagSave);
 		GameSnapShotSystem.instance.DestroySnapShot();
-		ExceuteDungeonReward(null, r, true);
+		ExceuteDungeonReward(new Packet_GAME_RESULT_BASE { clear_stage = p.clear_stage }, r, true);
 	}
 
 	#region 길드 대결 연습모드 던전중 서버사간 동기화 체크

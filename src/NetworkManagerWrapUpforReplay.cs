@@ -494,7 +494,7 @@ public partial class NetworkManager : MonoBehaviour
         dungeonResponseString = responseString;
         ES2.Delete(Global.tagSave);
         GameSnapShotSystem.instance.DestroySnapShot();
-        ExceuteDungeonReward(null, r, true, true);
+        ExceuteDungeonReward(new Packet_GAME_RESULT_BASE { clear_stage = p.clear_stage }, r, true, true);
     }
 
     public void FallbackSendDefenseGameResultForCancellation(MessageBoxResult result) //강제 resend
@@ -1570,7 +1570,7 @@ public partial class NetworkManager : MonoBehaviour
         dungeonResponseString = responseString;
         ES2.Delete(Global.tagSave);
         GameSnapShotSystem.instance.DestroySnapShot();
-        ExceuteDungeonReward(null, r, p.is_win);
+        ExceuteDungeonReward(new Packet_GAME_RESULT_BASE { clear_stage = p.clear_stage }, r, p.is_win);
     }
     #endregion
 

@@ -202,6 +202,22 @@ namespace GameServer
 		/// </summary>
 		public int AttendCount;
 		public DateTime AttendDay;
+
+		/// <summary>
+		/// The dungeon game started in one of the modes of Packets.Modes.cs, null when none.
+		/// </summary>
+		public PlayedGame Game;
+		/// <summary>
+		/// Arcade arena: the lord's score and the key of its game started (0 when none).
+		/// </summary>
+		public int ArenaScore;
+		public int ArenaKey;
+		/// <summary>
+		/// The team's combat force the lord last saved (SET_SAVE_FORCE), and the dimension break
+		/// restarts it made.
+		/// </summary>
+		public int SavedForce;
+		public int PenetrationResets;
 	}
 
 	/// <summary>

@@ -1,6 +1,7 @@
-// Plain stand-in of the game's server: the arcade arena league (the week of the season, the lord's arena standing, its teams, the week's reward).
+// Plain stand-in of the game's server: the arcade arena league (the week of the season, the lord's arena standing, its teams, its games, the week's reward).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json.Nodes;
 
 namespace GameServer
@@ -12,11 +13,19 @@ namespace GameServer
 		/// </summary>
 		public DateTime ArenaSeasonStart = DateTime.UtcNow.Date;
 
+		/// <summary>
+		/// The arena score a won game gives.
+		/// </summary>
+		const int ArenaWinScore = 10;
+		const int ERROR_ARENA_HAS_NOT_ATTACK_TEAM = -661, ERROR_ARENA_DIFFERENT_WEEK = -662, ERROR_ARENA_NO_ONE_MATCH = -663;
+
 		void AddArenaHandlers()
 		{
 			Add("GET_ARENA_LIST", ArenaList);
 			Add("ARENA_GET_ATTACK_TEAM", ArenaTeams);
 			Add("ARENA_SET_ATTACK_TEAM", SetArenaTeams);
+			Add("ARENA_START_GAME", ArenaStart);
+			Add("ARENA_RESULT_GAME", ArenaResult);
 			// This server keeps no reward tables: no week gives a reward.
 			Add("ARENA_WEEK_REWARD", r => new JsonObject { ["has_reward"] = false, ["was_receive"] = false });
 		}
@@ -31,7 +40,7 @@ namespace GameServer
 			return new JsonObject
 			{
 				["week_no"] = ArenaWeek(),
-				["arena_info"] = new JsonObject { ["score"] = 0, ["league"] = 0 },
+				["arena_info"] = ArenaInfo(request.Account),
 				["was_received_week_reward"] = false,
 			};
 		}
@@ -60,6 +69,57 @@ namespace GameServer
 			request.Account.Teams["attack_teams"] = attack.ToArray();
 			request.Account.Teams["defence_teams"] = defence.ToArray();
 			return new JsonObject();
+		}
+
+		static JsonObject ArenaInfo(Account account)
+		{
+			return new JsonObject { ["score"] = account.ArenaScore, ["league"] = 0 };
+		}
+
+		/// <summary>
+		/// A game against the arena lord nearest in score that has a defense team: its key, the
+		/// week, and that lord's standing and defense team.
+		/// </summary>
+		JsonObject ArenaStart(Request request)
+		{
+			Account me = request.Account;
+			if (!me.Teams.ContainsKey("attack_teams"))
+				return Error(ERROR_ARENA_HAS_NOT_ATTACK_TEAM);
+			Account opponent = Accounts.All.Where(a => a != me && TeamOf(a, "defence_teams").Any(idx => idx >= 0)).OrderBy(a => Math.Abs(a.ArenaScore - me.ArenaScore)).FirstOrDefault();
+			if (opponent == null)
+				return Error(ERROR_ARENA_NO_ONE_MATCH);
+			long[] team = TeamOf(opponent, "defence_teams");
+			me.ArenaKey = gameKeys.Next(1, int.MaxValue);
+			return new JsonObject
+			{
+				["dungeon_key"] = me.ArenaKey,
+				["week_no"] = ArenaWeek(),
+				["lord_info"] = LordInfo(me),
+				["opp_arena_info"] = ArenaInfo(opponent),
+				["opp_defence_team"] = new JsonObject
+				{
+					["opp_lord_idx"] = opponent.LordIdx,
+					["nick_name"] = opponent.NickName,
+					["level"] = opponent.Level,
+					["creatures"] = List(opponent.Creatures.Where(c => team.Contains(c.Idx)), CreatureInfo),
+				},
+			};
+		}
+
+		/// <summary>
+		/// The started game's result (its key and week must match): a win raises the arena score.
+		/// </summary>
+		JsonObject ArenaResult(Request request)
+		{
+			Account me = request.Account;
+			if (me.ArenaKey == 0 || request.Long("dungeon_key") != me.ArenaKey)
+				return Error(ERROR_DUNGEON_KEY_FAIL);
+			me.ArenaKey = 0;
+			if (request.Long("week_no") != ArenaWeek())
+				return Error(ERROR_ARENA_DIFFERENT_WEEK);
+			if (request.Bool("is_win"))
+				me.ArenaScore += ArenaWinScore;
+			return new JsonObject { ["arena_info"] = ArenaInfo(me), ["lord_info"] = LordInfo(me) };
 		}
 	}
 }

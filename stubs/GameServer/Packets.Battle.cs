@@ -26,7 +26,7 @@ namespace GameServer
 		void AddBattleHandlers()
 		{
 			Func<Request, JsonObject> clearRecord = handlers["GAME_RESULT"];
-			handlers["GAME_RESULT"] = r => GameResultRewards(r, clearRecord);
+			AddModeHandlers(r => GameResultRewards(r, clearRecord));
 		}
 
 		/// <summary>

@@ -1,6 +1,7 @@
-// Plain stand-in of the game's server: dungeons outside battle (sweeping a cleared dungeon, the infinity dungeon's season and tables).
+// Plain stand-in of the game's server: dungeons outside battle (sweeping a cleared dungeon, the infinity dungeon's season and tables, sub-stories, the heroes recommended for a dungeon).
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json.Nodes;
 
 namespace GameServer
@@ -15,9 +16,30 @@ namespace GameServer
 		/// </summary>
 		public readonly Dictionary<string, int> DungeonStamina = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
 
+		const int ERROR_ALREADY_RECV_SUB_STORY_REWARD = -61, ERROR_DID_NOT_READ_SUB_STORY = -62;
+
+		/// <summary>
+		/// The gold a read sub-story's reward gives.
+		/// </summary>
+		public int SubStoryGold = 100;
+
+		/// <summary>
+		/// The creatures (hex codes) the server recommends for a dungeon, by its hex code; none until set.
+		/// </summary>
+		public readonly Dictionary<string, List<string>> DungeonRecommended = new Dictionary<string, List<string>>(StringComparer.OrdinalIgnoreCase);
+
 		void AddDungeonHandlers()
 		{
 			Add("DUNGEON_SWEEP", Sweep);
+			Add("TOG_SWEEP_GAME", Sweep);
+			Add("READ_SUB_STORY", ReadSubStory);
+			Add("RECV_REWARD_SUB_STORY", SubStoryReward);
+			Add("DUNGEON_RECOM_INFO", r =>
+			{
+				List<string> codes;
+				DungeonRecommended.TryGetValue(r.Str("dg_code") ?? string.Empty, out codes);
+				return new JsonObject { ["recom_list"] = List(codes ?? new List<string>(), c => JsonValue.Create(c)) };
+			});
 			Tables["GET_INFINITY_LIST"] = new ServerTable("system_infinity_data", "system_infinity_stage");
 			Add("GET_INFINITY_LIST", InfinityList);
 		}
@@ -29,7 +51,7 @@ namespace GameServer
 		JsonObject InfinityList(Request request)
 		{
 			JsonObject answer = Versioned(request, Tables["GET_INFINITY_LIST"], "system_infinity_update_idx");
-			answer["yymm"] = DateTime.UtcNow.Year % 100 * 100 + DateTime.UtcNow.Month;
+			answer["yymm"] = Season();
 			return answer;
 		}
 
@@ -62,6 +84,37 @@ namespace GameServer
 				["clear_stage"] = ClearStageInfo(stage),
 				["game_reward"] = new JsonObject { ["dg_code"] = code, ["rewards"] = new JsonArray() },
 			};
+		}
+
+		JsonObject SubStoryOf(Request request)
+		{
+			int code = (int)request.Long("ss_code");
+			return request.Account.RowsOf("read_sub_stories").FirstOrDefault(s => (int)s["ss_code"] == code) as JsonObject;
+		}
+
+		/// <summary>
+		/// Marks the sub-story (ss_code) read.
+		/// </summary>
+		JsonObject ReadSubStory(Request request)
+		{
+			if (SubStoryOf(request) == null)
+				request.Account.RowsOf("read_sub_stories").Add(new JsonObject { ["ss_code"] = (int)request.Long("ss_code"), ["is_reward"] = false });
+			return new JsonObject();
+		}
+
+		/// <summary>
+		/// A read sub-story's reward, once: its gold.
+		/// </summary>
+		JsonObject SubStoryReward(Request request)
+		{
+			JsonObject story = SubStoryOf(request);
+			if (story == null)
+				return Error(ERROR_DID_NOT_READ_SUB_STORY);
+			if ((bool)story["is_reward"])
+				return Error(ERROR_ALREADY_RECV_SUB_STORY_REWARD);
+			story["is_reward"] = true;
+			request.Account.Gold += SubStoryGold;
+			return new JsonObject { ["lord_info"] = LordInfo(request.Account) };
 		}
 	}
 }
