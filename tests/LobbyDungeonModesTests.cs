@@ -4,11 +4,17 @@ using Xunit;
 // played and its result sent through the client's own Send methods against the server stand-in.
 public class LobbyDungeonModesTests : LobbySession
 {
-	public override void Dispose()
+	// The dungeon tables are loaded anew from the bundles this class hands, and forgotten after it.
+	protected override void ClearManagers()
 	{
 		SetStatic(typeof(DungeonDataManager), "_instance", null);
 		SetStatic(typeof(RegionDataManager), "_instance", null);
 		SetStatic(typeof(RouteDataManager), "_instance", null);
+	}
+
+	public override void Dispose()
+	{
+		ClearManagers();
 		base.Dispose();
 	}
 
@@ -44,5 +50,18 @@ public class LobbyDungeonModesTests : LobbySession
 		Assert.Equal(gold + server.Packets.DungeonReward.Gold, LordUserManager.instance.lordUser.gold);
 		// The result is applied as a recorded win (the second start's loading screen is job 12's).
 		Assert.DoesNotContain("OnDefenseGameResult", log.ToString());
+	}
+
+	[Fact]
+	public void ResultOfAnotherKeyIsRefusedAndTheGameStaysInPlay()
+	{
+		server.Packets.DungeonStamina["801"] = 5;
+		int key = (int)Answer(lord, "REQ_START_GAME_DEFENCE", "\"dg_code\":\"801\"")["dungeon_key"];
+		Answer(lord, "REQ_START_GAME_DEFENCE_2ND", "\"dg_code\":\"801\",\"dg_key\":" + key);
+
+		Assert.True(NetworkManager.instance.SendDefenseGameResult(key + 1, 15, 2049, 1, 3, 0, null));
+		RunUntil(() => !PacketLockManager.instance.IsLock("REQ_RESULT_GAME_DEFENCE"));
+		Assert.Empty(lord.ClearStages);
+		Assert.Equal(key, lord.Game.Key);
 	}
 }
