@@ -12,6 +12,14 @@ namespace GameServer
 		public int Level = 1;
 		public int Exp;
 		public int Grade = 1;
+		/// <summary>
+		/// The level cap limit breaks raise; the levels of the four active skills; the five
+		/// potential slots as rows of the client's PotentialInfo (made on first use, a locked slot
+		/// has pt_code -1).
+		/// </summary>
+		public int MaxLevel = 70;
+		public int[] SkillLevels = { 1, 1, 1, 1 };
+		public JsonArray Potentials = new JsonArray();
 	}
 
 	public class Item
@@ -202,6 +210,13 @@ namespace GameServer
 		/// </summary>
 		public int AttendCount;
 		public DateTime AttendDay;
+
+		/// <summary>
+		/// Rerolled potentials waiting to be chosen or rolled back, by the slot's idx; the ten-roll
+		/// waiting for its pick (the client's PotentialMultiInfo), null when none.
+		/// </summary>
+		public Dictionary<long, JsonObject> RerolledPotentials = new Dictionary<long, JsonObject>();
+		public JsonObject PotentialRolls;
 	}
 
 	/// <summary>
