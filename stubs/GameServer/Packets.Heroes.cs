@@ -47,6 +47,15 @@ namespace GameServer
 		public int UnlockManastone = 50;
 		public int PhaseManastone = 100;
 		public int MaxPhase = 5;
+		/// <summary>
+		/// Gene culture: each machine's input gene (hex code) and the genes of it a run takes (a
+		/// run gives one gene of the chosen hero); the gene tool's wait, the jewels that skip it, and
+		/// the genes of machine 1's input it gives.
+		/// </summary>
+		public Dictionary<int, KeyValuePair<string, int>> GeneMachines = new Dictionary<int, KeyValuePair<string, int>>();
+		public int GeneToolSeconds = 3600;
+		public int GeneToolJewels = 50;
+		public int GeneToolGenes = 10;
 	}
 
 	public partial class Packets
@@ -58,6 +67,7 @@ namespace GameServer
 		const int CreatureLevelExp = 100;
 		const int SumExpGold = 100;
 		const int NOT_FOUND_CREATURE_CODE = -7, CREATURE_LEVEL_LOW = -14, CRS_SKILL_LEVEL_OVER = -21, ALREADY_MAX_GRADE = -45;
+		const int GeneTool = 4;
 		const int ALREADY_HAS_CREATURE = -51, MAX_REBIRTH_COUNT = -63, NOT_FOUND_COSTUME = -73, NOT_ENOUGH_GENE = -412;
 
 		public readonly HeroGrowthSettings HeroGrowth = new HeroGrowthSettings();
@@ -72,6 +82,7 @@ namespace GameServer
 			Add("TAKE_CREATURE", TakeCreature);
 			Add("SET_COSTUME", SetCostume);
 			Add("USE_ITEM", UseItem);
+			Add("REQ_TRANSFORM_GENE", TransformGene);
 			Add("SET_LINE", r => { r.Account.Line = r.Str("line") ?? string.Empty; return new JsonObject(); });
 			// The heroes' lists carry what they grew (skill levels, potentials); the lord's info its genes.
 			handlers["GET_MY_CREATURE_INFO"] = r => new JsonObject { ["creatures"] = List(r.Account.Creatures.FindAll(c => r.Longs("crs_idx_list").Count == 0 || r.Longs("crs_idx_list").Contains(c.Idx)), HeroInfo) };
@@ -318,6 +329,70 @@ namespace GameServer
 			item.Count--;
 			account.PvpStamina += stamina;
 			return new JsonObject { ["item"] = ItemInfo(item), ["lord_info"] = LordInfo(account) };
+		}
+
+		/// <summary>
+		/// The lord's genes of a code (hex), a new row of none when add is set.
+		/// </summary>
+		JsonNode GenesOf(Account account, string code, bool add)
+		{
+			JsonNode genes = FindRow(account.RowsOf("genes"), g => Hex((string)g["gene_code"]) == Hex(code));
+			if (genes == null && add)
+			{
+				genes = new JsonObject { ["gene_code"] = code, ["gene_idx"] = Accounts.NextIdx(), ["gene_count"] = 0 };
+				account.RowsOf("genes").Add(genes);
+			}
+			return genes;
+		}
+
+		/// <summary>
+		/// Gene culture. With a hero (creature_id, hex) the machine machine_no turns its input genes
+		/// into increase_count genes of the hero; with creature_id -1 the gene tool (once its wait is
+		/// over, or at once for jewels with use_cash) gives genes of machine 1's input and waits again.
+		/// </summary>
+		JsonObject TransformGene(Request request)
+		{
+			Account account = request.Account;
+			KeyValuePair<string, int> machine;
+			if (!HeroGrowth.GeneMachines.TryGetValue((int)request.Long("machine_no"), out machine))
+				return Error(ErrorCode.INVALID_PACKET);
+			JsonNode tool = FindRow(account.RowsOf("laboratory_tools"), t => (int)t["tool_type"] == GeneTool);
+			if (tool == null)
+			{
+				tool = new JsonObject { ["tool_type"] = GeneTool, ["level"] = 1, ["exp"] = 0, ["use_count"] = 0, ["cash_count"] = 0, ["start_time"] = account.RegDate };
+				account.RowsOf("laboratory_tools").Add(tool);
+			}
+			int left = Math.Max(0, HeroGrowth.GeneToolSeconds - (int)(DateTime.UtcNow - (DateTime)tool["start_time"]).TotalSeconds);
+			bool charge = request.Str("creature_id") == "-1";
+			JsonNode input = GenesOf(account, machine.Key, charge), output;
+			if (charge)
+			{
+				bool useCash = request.Bool("use_cash");
+				if (!useCash && left > 0)
+					return Error(NOT_ENOUGH_TIME);
+				if (useCash && account.Jewelry < HeroGrowth.GeneToolJewels)
+					return Error(ErrorCode.NOT_ENOUGH_JEWELRY);
+				if (useCash)
+					account.Jewelry -= HeroGrowth.GeneToolJewels;
+				string count = useCash ? "cash_count" : "use_count";
+				tool[count] = (int)tool[count] + 1;
+				tool["start_time"] = DateTime.UtcNow;
+				tool["left_seconds"] = left = HeroGrowth.GeneToolSeconds;
+				input["gene_count"] = (int)input["gene_count"] + HeroGrowth.GeneToolGenes;
+				output = input;
+			}
+			else
+			{
+				int runs = (int)request.Long("increase_count");
+				if (runs <= 0 || input == null || (int)input["gene_count"] < runs * machine.Value)
+					return Error(NOT_ENOUGH_GENE);
+				input["gene_count"] = (int)input["gene_count"] - runs * machine.Value;
+				output = GenesOf(account, request.Str("creature_id"), true);
+				output["gene_count"] = (int)output["gene_count"] + runs;
+			}
+			JsonObject info = (JsonObject)tool.DeepClone();
+			info["left_seconds"] = left;
+			return new JsonObject { ["lord_info"] = LordInfo(account), ["lab_info"] = info, ["reward_genes"] = output.DeepClone() };
 		}
 	}
 }
