@@ -5,9 +5,9 @@ using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
-// Jobs 5, 7, 8, 9, 10 behind the key: the main lobby, heroes, equipment, runes and soul gear, the
-// attack team and presets, each through the client's own window, manager, Send method and handler
-// against the server stand-in.
+// Jobs 5, 7, 8, 9, 10 behind the key: the main lobby, heroes (compose, rebirth), equipment, runes
+// and soul gear, the attack team and presets, each through the client's own window, manager, Send
+// method and handler against the server stand-in.
 public class LobbyHeroEquipTests : LobbySession
 {
 	static readonly List<Type> handedTables = new List<Type>();
@@ -126,6 +126,23 @@ public class LobbyHeroEquipTests : LobbySession
 		Assert.True(InventoryCreatureManager.instance.HasItem(heroes[1].Idx));
 		Assert.Equal(1, InventoryCreatureManager.instance.GetItem(heroes[0].Idx).level);
 		Assert.Equal(2, lord.Creatures.Count);
+	}
+
+	[Fact]
+	public void RebirthBringsTheHeroBackAGradeUpAtLevelOneForItsGold()
+	{
+		GameServer.Creature hero = Heroes(20)[0];
+		Table("LevelTable2Manager", "{ \"_level\": 1, \"_needExp\": 100, \"_totalExp\": 100 }");
+		foreach (string table in new[] { "EquipSetBonusTableManager", "CombatPowerTableManager", "CreatureRebirthManager" })
+			Table(table, "");
+		int gold = LordUserManager.instance.lordUser.gold;
+
+		Assert.True(NetworkManager.instance.SendRebirthCreature(hero.Idx));
+		RunUntil(() => InventoryCreatureManager.instance.GetItem(hero.Idx).grade == 2);
+
+		Assert.Equal(1, InventoryCreatureManager.instance.GetItem(hero.Idx).level);
+		Assert.Equal(gold - server.Packets.HeroGrowth.RebirthGold[0], LordUserManager.instance.lordUser.gold);
+		Assert.Equal(2, hero.Grade);
 	}
 
 	[Fact]
