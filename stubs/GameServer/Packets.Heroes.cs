@@ -85,7 +85,11 @@ namespace GameServer
 			Add("REQ_TRANSFORM_GENE", TransformGene);
 			Add("SET_LINE", r => { r.Account.Line = r.Str("line") ?? string.Empty; return new JsonObject(); });
 			// The heroes' lists carry what they grew (skill levels, potentials); the lord's info its genes.
-			handlers["GET_MY_CREATURE_INFO"] = r => new JsonObject { ["creatures"] = List(r.Account.Creatures.FindAll(c => r.Longs("crs_idx_list").Count == 0 || r.Longs("crs_idx_list").Contains(c.Idx)), HeroInfo) };
+			handlers["GET_MY_CREATURE_INFO"] = r =>
+			{
+				List<long> wanted = r.Longs("crs_idx_list");
+				return new JsonObject { ["creatures"] = List(r.Account.Creatures.FindAll(c => wanted.Count == 0 || wanted.Contains(c.Idx)), HeroInfo) };
+			};
 			Func<Request, JsonObject> myInfo = handlers["GET_MY_INFO"];
 			handlers["GET_MY_INFO"] = r => { JsonObject answer = myInfo(r); answer["gene_list"] = r.Account.RowsOf("genes").DeepClone(); return answer; };
 			AddPotentialHandlers();
