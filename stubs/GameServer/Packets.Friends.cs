@@ -28,7 +28,7 @@ namespace GameServer
 		/// <summary>
 		/// The client's LordFriend; the entry's list_idx is the friend's lord index.
 		/// </summary>
-		static JsonNode LordFriend(Account friend)
+		JsonNode LordFriend(Account friend)
 		{
 			Creature hired = friend.Creatures.Find(c => c.Idx == friend.HiredSoldier) ?? friend.Creatures.FirstOrDefault();
 			return new JsonObject

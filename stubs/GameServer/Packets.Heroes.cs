@@ -84,28 +84,10 @@ namespace GameServer
 			Add("USE_ITEM", UseItem);
 			Add("REQ_TRANSFORM_GENE", TransformGene);
 			Add("SET_LINE", r => { r.Account.Line = r.Str("line") ?? string.Empty; return new JsonObject(); });
-			// The heroes' lists carry what they grew (skill levels, potentials); the lord's info its genes.
-			handlers["GET_MY_CREATURE_INFO"] = r =>
-			{
-				List<long> wanted = r.Longs("crs_idx_list");
-				return new JsonObject { ["creatures"] = List(r.Account.Creatures.FindAll(c => wanted.Count == 0 || wanted.Contains(c.Idx)), HeroInfo) };
-			};
+			// The lord's info carries its genes.
 			Func<Request, JsonObject> myInfo = handlers["GET_MY_INFO"];
 			handlers["GET_MY_INFO"] = r => { JsonObject answer = myInfo(r); answer["gene_list"] = r.Account.RowsOf("genes").DeepClone(); return answer; };
 			AddPotentialHandlers();
-		}
-
-		/// <summary>
-		/// A hero as the client's CreatureInfo, with its skill levels and potentials.
-		/// </summary>
-		JsonNode HeroInfo(Creature creature)
-		{
-			JsonObject info = (JsonObject)CreatureInfo(creature);
-			for (int i = 0; i < 4; ++i)
-				info["skill_level_0" + (i + 1)] = creature.SkillLevels[i];
-			info["passive_level"] = 1;
-			info["potentials"] = PotentialsOf(creature).DeepClone();
-			return info;
 		}
 
 		static long Hex(string code)
@@ -145,7 +127,7 @@ namespace GameServer
 				["left_gold"] = account.Gold,
 				["left_cash_gold"] = 0,
 				["s_result"] = 0,
-				["creature"] = HeroInfo(origin),
+				["creature"] = CreatureInfo(origin),
 			};
 		}
 
@@ -171,7 +153,7 @@ namespace GameServer
 			return new JsonObject
 			{
 				["lord_info"] = LordInfo(account),
-				["rebirth_creature"] = HeroInfo(creature),
+				["rebirth_creature"] = CreatureInfo(creature),
 				["creature_level_max"] = LevelMaxInfo(creature),
 				["stuff_idx"] = new JsonArray(),
 				["item_list"] = new JsonArray(),
@@ -197,7 +179,7 @@ namespace GameServer
 
 			ticket.Count--;
 			Reborn(creature);
-			return new JsonObject { ["creature"] = HeroInfo(creature), ["item_list"] = new JsonArray(ItemInfo(ticket)) };
+			return new JsonObject { ["creature"] = CreatureInfo(creature), ["item_list"] = new JsonArray(ItemInfo(ticket)) };
 		}
 
 		static void Reborn(Creature creature)
@@ -240,7 +222,7 @@ namespace GameServer
 			{
 				["lord_info"] = LordInfo(account),
 				["creature_level_max"] = LevelMaxInfo(creature),
-				["creature"] = HeroInfo(creature),
+				["creature"] = CreatureInfo(creature),
 				["item_list"] = stone == null ? new JsonArray() : new JsonArray(ItemInfo(stone)),
 			};
 		}
@@ -269,7 +251,7 @@ namespace GameServer
 
 			genes["gene_count"] = (int)genes["gene_count"] - cost;
 			creature.SkillLevels[slot]++;
-			return new JsonObject { ["creature"] = HeroInfo(creature), ["gene_info"] = genes.DeepClone() };
+			return new JsonObject { ["creature"] = CreatureInfo(creature), ["gene_info"] = genes.DeepClone() };
 		}
 
 		/// <summary>
@@ -287,7 +269,7 @@ namespace GameServer
 
 			Creature creature = new Creature { Idx = Accounts.NextIdx(), Code = request.Str("crs_code") };
 			account.Creatures.Add(creature);
-			return new JsonObject { ["take_creature"] = HeroInfo(creature) };
+			return new JsonObject { ["take_creature"] = CreatureInfo(creature) };
 		}
 
 		/// <summary>

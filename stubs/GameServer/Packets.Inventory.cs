@@ -31,17 +31,24 @@ namespace GameServer
 			return new JsonObject { ["creatures"] = List(creatures, CreatureInfo) };
 		}
 
-		static JsonNode CreatureInfo(Creature creature)
+		/// <summary>
+		/// A hero as the client's CreatureInfo, with what it grew (skill levels, potentials).
+		/// </summary>
+		JsonNode CreatureInfo(Creature creature)
 		{
-			return new JsonObject
+			JsonObject info = new JsonObject
 			{
 				["crs_idx"] = creature.Idx,
 				["crs_code"] = creature.Code,
 				["crs_level"] = creature.Level,
 				["experience"] = creature.Exp,
 				["grade"] = creature.Grade,
-				["potentials"] = new JsonArray(),
+				["passive_level"] = 1,
+				["potentials"] = PotentialsOf(creature).DeepClone(),
 			};
+			for (int i = 0; i < 4; ++i)
+				info["skill_level_0" + (i + 1)] = creature.SkillLevels[i];
+			return info;
 		}
 
 		JsonObject GetMyItemInfo(Request request)

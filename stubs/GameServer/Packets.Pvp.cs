@@ -189,7 +189,7 @@ namespace GameServer
 			};
 		}
 
-		static JsonNode MatchingLordInfo(Account account)
+		JsonNode MatchingLordInfo(Account account)
 		{
 			return new JsonObject
 			{
@@ -265,7 +265,7 @@ namespace GameServer
 			return Pvp.Dungeons[gameKeys.Next(Pvp.Dungeons.Count)];
 		}
 
-		static JsonArray TeamCreatures(Account account, string field)
+		JsonArray TeamCreatures(Account account, string field)
 		{
 			long[] team = TeamOf(account, field);
 			return List(account.Creatures.Where(c => team.Contains(c.Idx)), CreatureInfo);
