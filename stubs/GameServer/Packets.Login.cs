@@ -139,20 +139,30 @@ namespace GameServer
 
 		JsonObject CreateAccount(Request request)
 		{
-			string siteUserId = request.Str("site_user_id");
-			string nickName = request.Str("nick_name");
-			if (string.IsNullOrEmpty(siteUserId))
-				return Error(ErrorCode.EMPTY_PARAM);
-			if (Accounts.BySite(siteUserId) != null)
-				return Error(ErrorCode.ALREADY_ACCOUNT);
-			int nickError = NickNameError(nickName);
-			if (nickError != ErrorCode.OK)
-				return Error(nickError);
-
-			Account account = Accounts.Create(siteUserId, nickName, NewAccount);
+			JsonObject error;
+			Account account = NewLord(request.Str("site_user_id"), request.Str("nick_name"), out error);
+			if (account == null)
+				return error;
 			account.ZoneOffset = (int)request.Long("zone_offset");
 			account.Line = request.Str("line") ?? string.Empty;
 			return AccountAnswer(account);
+		}
+
+		/// <summary>
+		/// A new lord under the nick for the sign-in account; null, with the error answer, when the
+		/// account has a lord already or the nick breaks the rule.
+		/// </summary>
+		Account NewLord(string siteUserId, string nickName, out JsonObject error)
+		{
+			error = null;
+			int nickError = string.IsNullOrEmpty(siteUserId) ? ErrorCode.EMPTY_PARAM
+				: Accounts.BySite(siteUserId) != null ? ErrorCode.ALREADY_ACCOUNT : NickNameError(nickName);
+			if (nickError != ErrorCode.OK)
+			{
+				error = Error(nickError);
+				return null;
+			}
+			return Accounts.Create(siteUserId, nickName, NewAccount);
 		}
 
 		JsonObject CheckNickName(Request request)
@@ -166,17 +176,10 @@ namespace GameServer
 		/// </summary>
 		JsonObject BindSignIn(Request request)
 		{
-			string siteUserId = request.Str("uid");
-			string nickName = request.Str("nick_name");
-			if (string.IsNullOrEmpty(siteUserId))
-				return Error(ErrorCode.EMPTY_PARAM);
-			if (Accounts.BySite(siteUserId) != null)
-				return Error(ErrorCode.ALREADY_ACCOUNT);
-			int nickError = NickNameError(nickName);
-			if (nickError != ErrorCode.OK)
-				return Error(nickError);
-
-			Account account = Accounts.Create(siteUserId, nickName, NewAccount);
+			JsonObject error;
+			Account account = NewLord(request.Str("uid"), request.Str("nick_name"), out error);
+			if (account == null)
+				return error;
 			return new JsonObject { ["nick_name"] = account.NickName };
 		}
 

@@ -103,13 +103,21 @@ namespace GameServer
 
 		JsonObject SetPresetName(Request request)
 		{
+			return SetPresetName(request, request.Account.PresetNames);
+		}
+
+		/// <summary>
+		/// Names the preset preset_no of the given names (the team presets, or the world boss ones).
+		/// </summary>
+		JsonObject SetPresetName(Request request, SortedDictionary<int, string> names)
+		{
 			int presetNo = (int)request.Long("preset_no");
 			string name = request.Str("preset_name");
 			if (presetNo < 0 || presetNo >= PresetMax)
 				return Error(ErrorCode.INVALID_PACKET);
 			if (string.IsNullOrEmpty(name))
 				return Error(ErrorCode.EMPTY_PARAM);
-			request.Account.PresetNames[presetNo] = name;
+			names[presetNo] = name;
 			return new JsonObject();
 		}
 	}

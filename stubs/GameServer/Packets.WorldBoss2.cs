@@ -428,14 +428,7 @@ namespace GameServer
 
 		JsonObject WorldBossPresetName(Request request)
 		{
-			int presetNo = (int)request.Long("preset_no");
-			string name = request.Str("preset_name");
-			if (presetNo < 0 || presetNo >= PresetMax)
-				return Error(ErrorCode.INVALID_PACKET);
-			if (string.IsNullOrEmpty(name))
-				return Error(ErrorCode.EMPTY_PARAM);
-			request.Account.WorldBossPresetNames[presetNo] = name;
-			return new JsonObject();
+			return SetPresetName(request, request.Account.WorldBossPresetNames);
 		}
 	}
 }
