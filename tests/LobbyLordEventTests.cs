@@ -5,7 +5,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Lobby jobs 29 (lord mastery), 30 (online reward, monthly delivery), 31 (guide quest, tutorial step, grow-strong
+// Lobby jobs 29 (lord mastery), 30 (online reward, monthly delivery, bingo draw), 31 (guide quest, tutorial step, grow-strong
 // tips), 32 (dungeon board) and 33 (coupon) behind the key, each through the client's own managers,
 // windows and Send methods against the server stand-in.
 public class LobbyLordEventTests : LobbySession
@@ -27,6 +27,12 @@ public class LobbyLordEventTests : LobbySession
 		((IDictionary)typeof(TutorialManager).GetField("tutorialClear", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(TutorialManager.instance)).Clear();
 		DungeonBoardManager.instance.Clear();
 		((IDictionary)typeof(MailManager).GetField("_mailBoxes", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(MailManager.instance)).Clear();
+		AchievementEventManager.instance.event_time_idx = 0;
+		AchieveEventScheduleManager.instance.SetData(null);
+		SetStatic(typeof(PostSlaveRewardManager), "_instance", null);
+		foreach (Type table in new[] { typeof(ItemManager), typeof(ItemTypeManager), typeof(CreatureDataManager) })
+			SetStatic(table, "_instance", null);
+		InventoryItemManager.instance.Clear();
 	}
 
 	// The mailbox and the tables handed in are left empty for the tests that follow (once the
@@ -110,6 +116,38 @@ public class LobbyLordEventTests : LobbySession
 		GameServer.Mail box = Assert.Single(lord.Mails);
 		Assert.Equal((int)ServerResourceType.Gold, box.ItemType);
 		Assert.Equal("300", box.Value1);
+	}
+
+	[Fact]
+	public void BingoTicketDrawLightsANumberOnTheBoardOfTheClientAndTheServer()
+	{
+		// Bingo event 7 runs today, its final and guarantee rewards the rows 10 and 11 (choices 16, 17
+		// read as hex); the lord holds two tickets.
+		NetworkDefine.urlShopServer = server.Url;
+		GameServer.ServerTable schedule = server.Packets.Tables["GET_ACHIEVENT_SCHEDULE"];
+		((System.Text.Json.Nodes.JsonArray)schedule.Fields["achieve_event"]).Add(System.Text.Json.Nodes.JsonNode.Parse("{ \"event_id\": 7, \"activity_type\": 0, \"start_date\": \""
+			+ DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd HH:mm:ss") + "\", \"end_date\": \"" + DateTime.Now.AddDays(1).ToString("yyyy-MM-dd HH:mm:ss") + "\", \"reward_choice1\": 16, \"reward_choice2\": 17 }"));
+		HandDecryptedBundle("postslavereward_cn", "PostSlaveRewardManager", "{ \"_id\": 10, \"_type\": 2, \"_itemValue01\": 100 }, { \"_id\": 11, \"_type\": 2, \"_itemValue01\": 50 }");
+		HandDecryptedBundle("creaturedata_cn", "CreatureDataManager", "");
+		HandDecryptedBundle("item_cn", "ItemManager", "{ \"_itemid\": 33554433 }");
+		HandDecryptedBundle("itemtype_cn", "ItemTypeManager", "{ \"_itemid\": 33554433 }");
+		lord.Items.Add(new GameServer.Item { Idx = 900, Code = "2000001", Count = 2 });
+		Assert.True(NetworkManager.instance.SendAchieveEventScheduleData());
+		RunUntil(() => BingoManager.instance.GetBingoEventSchedule(7) != null);
+		Assert.True(NetworkManager.instance.SendAskGetBingoView(7));
+		BingoGUI window = GUIManager.instance.GetWindow<BingoGUI>(WindowType.BingoGUI);
+		RunUntil(() => window.isOpened);
+
+		Assert.True(NetworkManager.instance.SendAskNormalBingo(7));
+		RunUntil(() => InventoryItemManager.instance.GetItemCount(0x2000001) == 1);
+		System.Text.Json.Nodes.JsonArray cards = lord.RowsOf("bingo_boards")[0]["bingo_card"].AsArray();
+		int lit = cards.IndexOf(Assert.Single(cards, c => (int)c["state"] == 1));
+
+		// The board as the window shows it again.
+		Assert.True(NetworkManager.instance.SendAskGetBingoView(7));
+		BingoCardItem cell = ((BingoCardItem[])typeof(BingoGUI).GetField("cardIcons", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window))[lit];
+		SpriteOnOff sprite = (SpriteOnOff)typeof(BingoCardItem).GetField("cardSpriteOnOff", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(cell);
+		RunUntil(() => sprite.state == ButtonState.On);
 	}
 
 	[Fact]

@@ -1,4 +1,4 @@
-// Plain stand-in of the game's server: the lobby's reward events (the online time reward, the bingo board, the level-up package's rewards, the monthly deliveries).
+// Plain stand-in of the game's server: the lobby's reward events (the online time reward, the timed event rewards, the bingo board and its draws, the level-up package's rewards, the monthly deliveries).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -9,12 +9,29 @@ namespace GameServer
 	public partial class Packets
 	{
 		const int NotEnoughTime = -107, OnlineAlreadyRewarded = -1701, OnlineRewardEmpty = -1702;
-		const int BINGO_NOT_ACTIVE = -1600, SHOP_BUY_LEVELUP_BONUS_FIRST = -420, EVENT_LEVELUP_LOW_LEVEL = -1800, EVENT_LEVELUP_ALEADY_REWARD = -1801;
+		const int BINGO_NOT_ACTIVE = -1600, BINGO_FULL_PRINT = -1602, SHOP_BUY_LEVELUP_BONUS_FIRST = -420, EVENT_LEVELUP_LOW_LEVEL = -1800, EVENT_LEVELUP_ALEADY_REWARD = -1801;
 		/// <summary>
 		/// The activity_type of a bingo event in the achievement event schedule, and the lines of
 		/// its 5 by 5 board (rows, columns, diagonals) that each have a reward.
 		/// </summary>
 		const int BingoActivity = 0, BingoLines = 12;
+		/// <summary>
+		/// The items a bingo draw spends, which are also the codes of its SHOP_BUY product: a ticket
+		/// lights a random number of the board, a special ticket the number on its special card.
+		/// </summary>
+		const string BingoTicket = "2000001", BingoSpecialTicket = "2010001";
+
+		/// <summary>
+		/// The rewards of the bingo lines by their place in bingo_reward (rows 0-4, the diagonal
+		/// from the top right 5, columns 6-10, the diagonal from the top left 11) and of the full
+		/// board (12), set by the server's operators (or a test): each mailed once as it completes.
+		/// </summary>
+		public readonly Dictionary<int, Mail> BingoRewards = new Dictionary<int, Mail>();
+		/// <summary>
+		/// The timed event rewards by the lord's local time they are given from, set by the server's
+		/// operators (or a test): each mailed once to a lord who asks for it after that time.
+		/// </summary>
+		public readonly SortedDictionary<DateTime, Mail> TimedRewards = new SortedDictionary<DateTime, Mail>();
 
 		/// <summary>
 		/// The online rewards by the minutes of online time they wait for, set by the server's
@@ -32,6 +49,7 @@ namespace GameServer
 		{
 			Add("REQ_ONLINE_EVENT_REWARD", OnlineEventReward);
 			Add("GET_BINGO_VIEW", BingoView);
+			Add("GET_EVENT_REWARD", EventReward);
 			Add("REQ_LEVELUP_BONUS", LevelupBonus);
 			Add("REQ_MONTHLY_DELIVERY", MonthlyDelivery);
 		}
@@ -72,7 +90,106 @@ namespace GameServer
 				};
 				boards.Add(board);
 			}
+			SpecialPrint(request.Account, board);
 			return (JsonObject)board.DeepClone();
+		}
+
+		/// <summary>
+		/// The board places of a line of bingo_reward.
+		/// </summary>
+		static IEnumerable<int> BingoLine(int line)
+		{
+			return Enumerable.Range(0, 5).Select(k => line < 5 ? line * 5 + k : line == 5 ? 4 + 4 * k : line < 11 ? line - 6 + 5 * k : 6 * k);
+		}
+
+		/// <summary>
+		/// The board's special card: a number not lit yet (card, kept until it is lit), the special
+		/// tickets held (num) and whether it can be drawn (use_able).
+		/// </summary>
+		void SpecialPrint(Account account, JsonNode board)
+		{
+			JsonNode special = board["special_print"];
+			List<int> unlit = board["bingo_card"].AsArray().Where(c => (int)c["state"] == 0).Select(c => (int)c["num"]).ToList();
+			if (unlit.Count > 0 && !unlit.Contains((int)special["card"]))
+				special["card"] = unlit[draws.Next(unlit.Count)];
+			Item tickets = account.Items.Find(i => i.Code == BingoSpecialTicket);
+			special["num"] = tickets == null ? 0 : tickets.Count;
+			special["use_able"] = tickets != null && tickets.Count > 0 && unlit.Count > 0 ? 1 : 0;
+		}
+
+		/// <summary>
+		/// Mails the lord a reward of the server's tables (none when null).
+		/// </summary>
+		void MailReward(Account account, Mail reward)
+		{
+			if (reward != null)
+				account.Mails.Add(new Mail { Idx = Accounts.NextIdx(), ItemType = reward.ItemType, Value1 = reward.Value1, Value2 = reward.Value2 });
+		}
+
+		/// <summary>
+		/// SHOP_BUY of a bingo ticket: spends one and lights a number of the lord's board of the
+		/// running event event_id (a random one, or the special card's); each line it completes is
+		/// marked and its reward mailed once; bingo once the board is full.
+		/// </summary>
+		JsonObject BingoDraw(Request request, string ticket)
+		{
+			Account account = request.Account;
+			int eventId = (int)request.Long("event_id");
+			JsonNode board = RunningEvent(account, eventId) == null ? null : FindRow(account.RowsOf("bingo_boards"), b => (int)b["event_id"] == eventId);
+			if (board == null)
+				return Error(BINGO_NOT_ACTIVE);
+			if ((int)board["bingo"] == 1)
+				return Error(BINGO_FULL_PRINT);
+			Item item = account.Items.Find(i => i.Code == ticket);
+			if (item == null || item.Count < 1)
+				return Error(ErrorCode.NOT_ENOUGH_ITEM_COUNT);
+			JsonArray cards = board["bingo_card"].AsArray(), lines = board["bingo_reward"].AsArray(), added = new JsonArray();
+			List<int> unlit = Enumerable.Range(0, cards.Count).Where(i => (int)cards[i]["state"] == 0).ToList();
+			int light = ticket == BingoTicket ? unlit[draws.Next(unlit.Count)] : unlit.Find(i => (int)cards[i]["num"] == (int)board["special_print"]["card"]);
+			item.Count--;
+			cards[light]["state"] = 1;
+			for (int line = 0; line < BingoLines; ++line)
+			{
+				if ((int)lines[line] == 0 && BingoLine(line).All(i => (int)cards[i]["state"] == 1))
+				{
+					lines[line] = 1;
+					added.Add(line);
+					MailReward(account, BingoRewards.GetValueOrDefault(line));
+				}
+			}
+			if (unlit.Count == 1)
+			{
+				board["bingo"] = 1;
+				MailReward(account, BingoRewards.GetValueOrDefault(BingoLines));
+			}
+			SpecialPrint(account, board);
+			return new JsonObject
+			{
+				["shop_code"] = ticket,
+				["use_items"] = new JsonArray(ItemInfo(item)),
+				["lord_info"] = LordInfo(account),
+				["bingo_info"] = new JsonObject { ["special_print"] = board["special_print"].DeepClone(), ["light"] = light, ["bingo"] = (int)board["bingo"], ["add_print_list"] = added },
+			};
+		}
+
+		/// <summary>
+		/// Mails each timed reward whose time has come and the lord has not had (received_reward
+		/// when one was); left_time is the seconds to the next one, 0 when none waits.
+		/// </summary>
+		JsonObject EventReward(Request request)
+		{
+			Account account = request.Account;
+			DateTime now = LocalNow(account);
+			JsonArray taken = account.RowsOf("timed_rewards");
+			bool received = false;
+			foreach (DateTime time in TimedRewards.Keys.Where(t => t <= now && !taken.Any(done => (long)done == t.Ticks)).ToList())
+			{
+				taken.Add(time.Ticks);
+				MailReward(account, TimedRewards[time]);
+				received = true;
+			}
+			DateTime next = TimedRewards.Keys.FirstOrDefault(t => t > now);
+			return new JsonObject { ["received_reward"] = received, ["left_time"] = next == default(DateTime) ? 0 : (int)Math.Ceiling((next - now).TotalSeconds) };
 		}
 
 		/// <summary>

@@ -1,4 +1,4 @@
-// Plain stand-in of the game's server: the shop (a product of the shop table bought with goods, a draw product drawn from its draw table, mileage earned and spent, equipment sold, contents shop products bought with items) and cash orders (opened here, paid only as a test reports them, store receipts refused).
+// Plain stand-in of the game's server: the shop (a product of the shop table bought with goods, a draw product drawn from its draw table, mileage earned and spent, equipment sold, contents shop products bought with items), cash orders (opened here, paid only as a test reports them, store receipts refused) and the lord's payment events.
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -17,6 +17,10 @@ namespace GameServer
 		public string ShopCode;
 		public bool Paid;
 		public bool Given;
+		/// <summary>
+		/// The lord's local time the product was given.
+		/// </summary>
+		public DateTime GivenAt;
 	}
 
 	public partial class Packets
@@ -31,6 +35,10 @@ namespace GameServer
 		/// A product's category (the client's ShopCategory) of a monthly delivery, and the days it delivers.
 		/// </summary>
 		const int MonthlyDeliveryCategory = 31, MonthlyDeliveryDays = 30;
+		/// <summary>
+		/// The shop_type of a payment event in the shop table's sales (shop_sell_time; the client's ShopSellEventType).
+		/// </summary>
+		const int PaymentEvent = 3;
 		/// <summary>
 		/// The item whose count is the lord's shop mileage (the client's MileageRewardManager reads it).
 		/// </summary>
@@ -64,6 +72,7 @@ namespace GameServer
 			Add("SHOP_BUY_CASH_GOOGLE", r => Error(BILLING_VERIFY_FAIL));
 			Add("SHOP_BUY_CONTENTS", r => BuyContents(r, new[] { r.Str("shop_code") }, new[] { r.Long("buy_count") }));
 			Add("SET_MY_SHOP_POPUP_INFO", SetShopPopup);
+			Add("GET_MY_SHOP_EVENT_INFO", MyShopEventInfo);
 			Add("SHOP_BUY_EVENT_ALL", r => BuyContents(r, r.Body["shop_code_list"].AsArray().GetValues<string>().ToArray(), r.Longs("buy_count_list").ToArray()));
 		}
 
@@ -85,11 +94,13 @@ namespace GameServer
 		/// friendship points, and gives its count (with the bonus) of what it sells; a draw product
 		/// draws that many pieces of equipment from its draw table, listed in redcoocoo. A product of
 		/// the shop mileage table (shop_mileage) adds its points to the mileage. A product sold for cash
-		/// (cash_price) is not sold here: it is bought by a paid order.
+		/// (cash_price) is not sold here: it is bought by a paid order. A bingo ticket draws on the board.
 		/// </summary>
 		JsonObject ShopBuy(Request request)
 		{
 			Account account = request.Account;
+			if (request.Str("shop_code") == BingoTicket || request.Str("shop_code") == BingoSpecialTicket)
+				return BingoDraw(request, request.Str("shop_code"));
 			JsonObject product = ShopProduct(request.Str("shop_code"));
 			List<string> table = null;
 			if (product == null || Field(product, "item_category") == ShopDraw && !DrawTables.TryGetValue(Field(product, "equip_table"), out table))
@@ -248,6 +259,7 @@ namespace GameServer
 				return Error(BILLING_USED);
 			order.Given = true;
 			Account account = request.Account;
+			order.GivenAt = LocalNow(account);
 			JsonObject answer = new JsonObject { ["shop_code"] = order.ShopCode };
 			if (Field(product, "category") == MonthlyDeliveryCategory)
 			{
@@ -335,6 +347,28 @@ namespace GameServer
 			popup["popup_date"] = LocalNow(request.Account);
 			popup["expired"] = request.Bool("expired");
 			return new JsonObject { ["popup"] = popup.DeepClone() };
+		}
+
+		/// <summary>
+		/// Whether the lord made a first cash purchase (an order given), and in the payment event of
+		/// the shop table's sales running now the jewels the lord's given orders bought since it began.
+		/// </summary>
+		JsonObject MyShopEventInfo(Request request)
+		{
+			Account account = request.Account;
+			DateTime now = LocalNow(account);
+			List<Order> given = Orders.FindAll(o => o.LordIdx == account.LordIdx && o.Given);
+			JsonObject answer = new JsonObject { ["first_event"] = given.Count > 0 };
+			JsonNode running = FindRow((JsonArray)Tables["GET_SHOP_LIST"].Fields["shop_sell_time"], row => Field((JsonObject)row, "shop_type") == PaymentEvent
+				&& DateTime.Parse((string)row["start_date"]) <= now && DateTime.Parse((string)row["end_date"]) >= now);
+			if (running != null)
+			{
+				DateTime start = DateTime.Parse((string)running["start_date"]);
+				int jewels = given.Where(o => o.GivenAt >= start).Select(o => CashProduct(o.ShopCode)).Where(p => p != null && Field(p, "item_category") == ShopJewels)
+					.Sum(p => Field(p, "count") + Field(p, "count_bonus"));
+				answer["lord_shop_event"] = new JsonObject { ["event_no"] = (int)running["event_no"], ["cash_jewel"] = jewels };
+			}
+			return answer;
 		}
 
 		static DateTime LocalNow(Account account)

@@ -63,19 +63,7 @@ namespace GameServer
 				answer["local_time"] = LocalNow(r.Account);
 				return answer;
 			});
-			foreach (string cmd in ContentNotRun)
-				Add(cmd, r => new JsonObject());
 		}
-
-		/// <summary>
-		/// The CMDs of content this server doesn't run, answered with none of it: no timed event
-		/// rewards (the client waits its own default), no cash purchase events (purchases answer unpaid,
-		/// so no first purchase is made).
-		/// </summary>
-		static readonly string[] ContentNotRun =
-		{
-			"GET_EVENT_REWARD", "GET_MY_SHOP_EVENT_INFO",
-		};
 
 		/// <summary>
 		/// is_update and the table when the request's version differs from the table's; the
