@@ -87,6 +87,8 @@ public class LobbyLordEventTests : LobbySession
 		HandDecryptedBundle("onlinereward_cn", "OnlineRewardManager", "{ \"_id\": 1, \"_time\": 1 }");
 		server.Packets.OnlineRewards[1] = new GameServer.Mail { ItemType = (int)ServerResourceType.Gold, Value1 = "300" };
 		server.Packets.SessionOf(lord.LordIdx).LoginTime = DateTime.UtcNow.AddSeconds(-90);
+		// The lord's day is at its noon (its online time counts from its midnight at the earliest).
+		lord.ZoneOffset = 720 - (int)DateTime.UtcNow.TimeOfDay.TotalMinutes;
 		int gold = LordUserManager.instance.lordUser.gold;
 
 		Assert.True(NetworkManager.instance.SendOnlineEventData());
