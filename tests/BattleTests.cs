@@ -165,6 +165,16 @@ public class BattleTests : LobbySession
 		return new[] { member, monster };
 	}
 
+	// The lobby's dungeon info started the game (START_GAME, then START_GAME_2ND with the team): the
+	// lord keeps the game's key, as OnStartGame keeps it, for the result to send.
+	void StartedFromTheLobby(long memberIdx)
+	{
+		server.Packets.DungeonStamina["1"] = 0;
+		int key = (int)Answer(lord, "START_GAME", "\"dg_code\":\"1\"")["dungeon_key"];
+		Answer(lord, "START_GAME_2ND", "\"dg_code\":\"1\",\"dg_key\":" + key + ",\"attack_team\":[" + memberIdx + "]");
+		LordUserManager.instance.lordUser.dungeonKey = key;
+	}
+
 	[Fact]
 	public void TheMemberOnAutoWalksKillsTheMonsterAndTheWinIsReportedAndApplied()
 	{
@@ -176,6 +186,7 @@ public class BattleTests : LobbySession
 		JsonNode owned = Answer(lord, "GET_MY_CREATURE_INFO", "")["creatures"][0];
 		InventoryCreatureData memberItem = new InventoryCreatureData(UtilFunc.JsonDeserialize<CreatureInfo>(owned.ToJsonString()), LordType.PlayerLocal);
 		InventoryCreatureManager.instance.AddOwnedCreature(memberItem);
+		StartedFromTheLobby(creature.Idx);
 		int gold = LordUserManager.instance.lordUser.gold;
 
 		Character[] sides = StartBattle(Rows, memberItem);
@@ -212,6 +223,7 @@ public class BattleTests : LobbySession
 	{
 		// Neither side can kill the other within the mission's two turns.
 		HandBattle(Rows, 2, 100, 1, 5);
+		StartedFromTheLobby(-1);
 		Character[] sides = StartBattle(Rows);
 		Character member = sides[0], monster = sides[1];
 		float monsterAP = monster.stats.CalculateAP();
@@ -225,5 +237,6 @@ public class BattleTests : LobbySession
 		Assert.False(LordUserManager.instance.dungeonClientReward.winner);
 		Assert.Equal(GameLoseType.TurnOver, LordUserManager.instance.dungeonClientReward.loseType);
 		Assert.Null(DungeonManager.instance.GetDungeonClear(1));
+		Assert.Null(lord.Game);
 	}
 }

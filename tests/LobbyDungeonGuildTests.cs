@@ -55,6 +55,7 @@ public class LobbyDungeonGuildTests : LobbySession
 		System.Collections.Generic.List<InfinityDungeonEvent> answered = new System.Collections.Generic.List<InfinityDungeonEvent>();
 		EventGenerator.DelegateInfinityDungeonEvent onEvent = (e, alarm) => answered.Add(e);
 		EventGenerator.instance.OnInfinityDungeonEvent += onEvent;
+		DateTime asked = DateTime.UtcNow;
 		try
 		{
 			Assert.True(NetworkManager.instance.SendInfinityDungeonList(0, -1));
@@ -64,9 +65,15 @@ public class LobbyDungeonGuildTests : LobbySession
 		{
 			EventGenerator.instance.OnInfinityDungeonEvent -= onEvent;
 		}
-		Assert.Equal(DateTime.UtcNow.Year % 100 * 100 + DateTime.UtcNow.Month, DungeonInfinityManager.instance.yymm);
+		// The month running when the answer came (either side of a month's end).
+		Assert.Contains(DungeonInfinityManager.instance.yymm, new[] { Yymm(asked), Yymm(DateTime.UtcNow) });
 		Assert.Equal(3, DungeonInfinityManager.instance.infinityDungeonSystemListVersion);
 		Assert.DoesNotContain(InfinityDungeonEvent.EnterPreventByNotUpdate, answered);
+	}
+
+	static int Yymm(DateTime time)
+	{
+		return time.Year % 100 * 100 + time.Month;
 	}
 
 	[Fact]

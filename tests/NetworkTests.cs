@@ -54,6 +54,7 @@ public class NetworkTests : IDisposable
 	{
 		NetworkManager.instance.ChattingLogout();
 		GuildSystemManager.instance.SetMyGuildInfo(null, null, 0, false);
+		GameConfig.instance.chattingChannel = -1;
 		server.Dispose();
 		SetYelshoiDefault(true);
 		SetStatic(typeof(StringTableManager), "_instance", null);

@@ -121,7 +121,7 @@ namespace GameServer
 				origin.Exp += stuff.Exp + stuff.Level * CreatureLevelExp;
 				account.Creatures.Remove(stuff);
 			}
-			origin.Level = 1 + origin.Exp / CreatureLevelExp;
+			origin.Level = Math.Min(origin.MaxLevel, 1 + origin.Exp / CreatureLevelExp);
 			return new JsonObject
 			{
 				["left_gold"] = account.Gold,

@@ -156,15 +156,12 @@ namespace GameServer
 		/// <summary>
 		/// The result of the game in play (its key must match; the infinity dungeon sends a key drawn
 		/// from it, so only its game is checked): recorded and rewarded as GAME_RESULT does. A defense
-		/// ends won, its score the waves held. A normal dungeon's result with no game started is
-		/// recorded as it comes. An infinity win is the season's clear of its floor.
+		/// ends won, its score the waves held. An infinity win is the season's clear of its floor.
 		/// </summary>
 		JsonObject ModeResult(Request request, string mode, Func<Request, JsonObject> playedResult)
 		{
 			Account account = request.Account;
 			PlayedGame game = account.Game != null && account.Game.Mode == mode && account.Game.Started ? account.Game : null;
-			if (mode == NormalMode && (account.Game == null || account.Game.Mode != mode))
-				return playedResult(request);
 			if (game == null || (mode != InfinityMode && request.Long("dungeon_key") != game.Key))
 				return Error(ERROR_DUNGEON_KEY_FAIL);
 			account.Game = null;
