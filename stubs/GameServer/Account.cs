@@ -318,6 +318,10 @@ namespace GameServer
 		/// </summary>
 		public Dictionary<long, JsonObject> RerolledPotentials = new Dictionary<long, JsonObject>();
 		public JsonObject PotentialRolls;
+		/// <summary>
+		/// The attack team of the PvP game started last, as REQ_START_PVP sent it.
+		/// </summary>
+		public long[] PvpPlayedTeam = new long[0];
 	}
 
 	/// <summary>

@@ -12,8 +12,9 @@ namespace GameServer
 	/// <summary>
 	/// What the arena gives (the server's tables are not held here): the PvP dungeons a game is
 	/// played in (hex codes), the seconds one PvP stamina takes to refill, a ranking page's size,
-	/// a finished season's gold by game played and the jewels of its top ranks, and the gold a
-	/// won dimension break stage gives by its number.
+	/// a finished season's gold by game played and the jewels of its top ranks, the gold a
+	/// won dimension break stage gives by its number, and the grades (hex code, honour points and
+	/// games a lord needs for it), lowest first.
 	/// </summary>
 	public class PvpSettings
 	{
@@ -24,6 +25,15 @@ namespace GameServer
 		public int TopRanks = 3;
 		public int TopJewelry = 100;
 		public int StageGold = 100;
+		public List<Tuple<string, int, int>> Grades = new List<Tuple<string, int, int>> { Tuple.Create("1401", 0, 0) };
+
+		/// <summary>
+		/// The highest grade the lord's honour points and games reach ("0" when none).
+		/// </summary>
+		public string GradeOf(Account account)
+		{
+			return Grades.Where(g => account.PvpScore >= g.Item2 && account.PvpGames >= g.Item3).Select(g => g.Item1).LastOrDefault() ?? "0";
+		}
 	}
 
 	public partial class Packets
@@ -33,7 +43,7 @@ namespace GameServer
 		/// opponents one matching offers and the members of a PvP team.
 		/// </summary>
 		const int PvpStaminaMax = 5, PvpGameCost = 1, PvpWinScore = 10, PvpMatches = 3, PvpTeamSize = 4;
-		const int ERROR_PVP_NO_REWARDS = -201, ERROR_PVP_DIFF_KEY = -204, ERROR_PVP_ALREADY_REV_RESULT = -205, ERROR_PVP_NO_MORE_STAMINA = -207,
+		const int ERROR_PVP_NO_REWARDS = -201, ERROR_PVP_DIFF_KEY = -204, ERROR_PVP_ALREADY_REV_RESULT = -205, ERROR_PVP_NO_MORE_STAMINA = -207, ERROR_PVP_NO_HISTORY = -209,
 			ERROR_PVP_NO_ONE_MATCHING = -213, ERROR_PVP_NOT_FOUND_MY_TEAM = -216;
 		const int ERROR_PENETRATION_CANOT_START = -250, ERROR_PENETRATION_DIFF_KEY = -252, ERROR_PENETRATION_NO_ONE_MATCH = -259, ERROR_PENETRATION_REMATCHING_STAGE = -260;
 
@@ -168,7 +178,7 @@ namespace GameServer
 				["left_seconds"] = seconds,
 				["week_count"] = pvpSeason,
 				["has_season_reward"] = me.PvpRewardRank >= 0,
-				["grade_code"] = "0",
+				["grade_code"] = Pvp.GradeOf(me),
 			};
 		}
 
@@ -198,7 +208,7 @@ namespace GameServer
 				["level"] = account.Level,
 				["honour_point"] = account.PvpScore,
 				["creatures"] = TeamCreatures(account, "pvp_defense_teams"),
-				["grade_code"] = "0",
+				["grade_code"] = Pvp.GradeOf(account),
 			};
 		}
 
@@ -215,6 +225,8 @@ namespace GameServer
 			JsonObject error = TeamError(me, request.Longs("attack_team"));
 			if (error != null)
 				return error;
+			if (request.Bool("is_revenge") && FindRow(me.RowsOf("pvp_history"), h => !(bool)h["is_attack"] && !(bool)h["is_win"] && (long)h["opp_lord_idx"] == opponent.LordIdx) == null)
+				return Error(ERROR_PVP_NO_HISTORY);
 			PvpRefill(me);
 			if (me.PvpStamina < PvpGameCost)
 				return Error(ERROR_PVP_NO_MORE_STAMINA);
@@ -222,6 +234,7 @@ namespace GameServer
 			me.PvpKey = gameKeys.Next(1, int.MaxValue);
 			me.PvpOpponent = opponent.LordIdx;
 			me.PvpRevenge = request.Bool("is_revenge");
+			me.PvpPlayedTeam = request.Longs("attack_team").ToArray();
 			return new JsonObject
 			{
 				["left_stamina"] = me.PvpStamina,
@@ -267,13 +280,17 @@ namespace GameServer
 
 		JsonArray TeamCreatures(Account account, string field)
 		{
-			long[] team = TeamOf(account, field);
+			return TeamCreatures(account, TeamOf(account, field));
+		}
+
+		JsonArray TeamCreatures(Account account, long[] team)
+		{
 			return List(account.Creatures.Where(c => team.Contains(c.Idx)), CreatureInfo);
 		}
 
 		/// <summary>
-		/// The client's HistoryInfo of a game as one side saw it: the attacker fought with its
-		/// attack team against the defender's defense team; a revenge is the attacker's.
+		/// The client's HistoryInfo of a game as one side saw it: the attacker fought with the
+		/// team it played against the defender's defense team; a revenge is the attacker's.
 		/// </summary>
 		JsonNode PvpHistory(Account me, Account opponent, bool attack, bool revenge, bool win, int points)
 		{
@@ -288,8 +305,8 @@ namespace GameServer
 				["opp_lord_idx"] = opponent.LordIdx,
 				["opp_nick_name"] = opponent.NickName,
 				["opp_honour_point"] = opponent.PvpScore,
-				["my_creatures"] = TeamCreatures(me, attack ? "pvp_attack_teams" : "pvp_defense_teams"),
-				["opp_creatures"] = TeamCreatures(opponent, attack ? "pvp_defense_teams" : "pvp_attack_teams"),
+				["my_creatures"] = attack ? TeamCreatures(me, me.PvpPlayedTeam) : TeamCreatures(me, "pvp_defense_teams"),
+				["opp_creatures"] = attack ? TeamCreatures(opponent, "pvp_defense_teams") : TeamCreatures(opponent, opponent.PvpPlayedTeam),
 			};
 		}
 
@@ -297,7 +314,7 @@ namespace GameServer
 		/// The client's RankingList of lords ranked in that order (ranking_num from 0, the client
 		/// adds 1); a lord's honour creature is the first of its defense team.
 		/// </summary>
-		static JsonArray PvpRankingRows(List<Account> ranked)
+		JsonArray PvpRankingRows(List<Account> ranked)
 		{
 			return List(ranked, a =>
 			{
@@ -310,7 +327,7 @@ namespace GameServer
 					["lord_level"] = a.Level,
 					["ranking_num"] = ranked.IndexOf(a),
 					["pvp_point"] = a.PvpScore,
-					["grade_code"] = "0",
+					["grade_code"] = Pvp.GradeOf(a),
 					["honour_info"] = creature == null ? null : new JsonObject { ["crs_idx"] = creature.Idx, ["crs_code"] = creature.Code, ["crs_level"] = creature.Level, ["grade"] = creature.Grade },
 				};
 			});
@@ -351,7 +368,7 @@ namespace GameServer
 				["upper_rate"] = (me.PvpRewardRank + 1) * 100f / me.PvpRewardOf,
 				["attend"] = me.PvpRewardGames,
 				["lord_info"] = LordInfo(me),
-				["grade_code"] = "0",
+				["grade_code"] = pvpPreviousRanking[me.PvpRewardRank]["grade_code"].DeepClone(),
 			};
 			me.PvpRewardRank = -1;
 			return answer;
