@@ -248,6 +248,7 @@ namespace GameServer
 				return Error(ERROR_DUNGEON_KEY_FAIL);
 			JsonObject sent = request.Body["clear_stage"] as JsonObject;
 			account.GuildRaidKey = 0;
+			GuildRaidWeek(request);
 			account.GuildRaidGames++;
 			account.GuildRaidScore += sent == null || sent["score"] == null ? 0 : (int)sent["score"];
 			return new JsonObject { ["lord_info"] = LordInfo(account) };
@@ -492,22 +493,45 @@ namespace GameServer
 			Guild guild = GuildOf(request.Account.LordIdx);
 			if (guild == null)
 				return Error(ERROR_GUILD_NOT_MEMBER);
-			int week = System.Globalization.ISOWeek.GetWeekOfYear(LocalDay(request.Account)) % 3 + 1;
+			int week = GuildRaidWeek(request) % 3 + 1;
 			return new JsonObject { ["week_count"] = week, ["my_score"] = GuildRaidScore(Accounts, guild) };
 		}
 
 		/// <summary>
-		/// A page (rank_page from 1) of the guilds by their members' raid score; this server keeps
-		/// no past weeks, so last week's ranking (req_type 1) is empty.
+		/// A page (rank_page from 1) of the guilds by their members' raid score, this week's or
+		/// (req_type 1) as last week ended.
 		/// </summary>
 		JsonObject GuildRaidGuildRanking(Request request)
 		{
 			int type = (int)request.Long("req_type"), page = Math.Max(1, (int)request.Long("rank_page"));
-			List<Guild> ranked = Guilds.OrderByDescending(g => GuildRaidScore(Accounts, g)).ToList();
+			GuildRaidWeek(request);
+			Func<Guild, int> score = g => type == 0 ? GuildRaidScore(Accounts, g) : guildRaidLastScores[g.Idx];
+			List<Guild> ranked = Guilds.Where(g => type == 0 || guildRaidLastScores.ContainsKey(g.Idx)).OrderByDescending(score).ToList();
 			JsonArray rows = new JsonArray();
-			for (int i = (page - 1) * GuildCosts.RankPage; type == 0 && i < ranked.Count && i < page * GuildCosts.RankPage; i++)
-				rows.Add(new JsonObject { ["rank"] = i + 1, ["guild_idx"] = ranked[i].Idx, ["guild_name"] = ranked[i].Name, ["rank_score"] = GuildRaidScore(Accounts, ranked[i]) });
-			return new JsonObject { ["req_type"] = type, ["rank_list"] = type == 0 ? rows : new JsonArray(), ["last_rank_list"] = new JsonArray() };
+			for (int i = (page - 1) * GuildCosts.RankPage; i < ranked.Count && i < page * GuildCosts.RankPage; i++)
+				rows.Add(new JsonObject { ["rank"] = i + 1, ["guild_idx"] = ranked[i].Idx, ["guild_name"] = ranked[i].Name, ["rank_score"] = score(ranked[i]) });
+			return new JsonObject { ["req_type"] = type, ["rank_list"] = type == 0 ? rows : new JsonArray(), ["last_rank_list"] = type == 0 ? new JsonArray() : rows };
+		}
+
+		/// <summary>
+		/// The latest raid week (year * 100 + week of the year, by the lord's day) seen, and each
+		/// guild's score as the week before it ended.
+		/// </summary>
+		int guildRaidWeek = -1;
+		Dictionary<long, int> guildRaidLastScores = new Dictionary<long, int>();
+
+		/// <summary>
+		/// The raid week of the year of the lord's day; when a later week begins, each guild's score
+		/// is kept as last week's.
+		/// </summary>
+		int GuildRaidWeek(Request request)
+		{
+			DateTime day = LocalDay(request.Account);
+			int week = System.Globalization.ISOWeek.GetYear(day) * 100 + System.Globalization.ISOWeek.GetWeekOfYear(day);
+			if (guildRaidWeek >= 0 && week > guildRaidWeek)
+				guildRaidLastScores = Guilds.ToDictionary(g => g.Idx, g => GuildRaidScore(Accounts, g));
+			guildRaidWeek = Math.Max(week, guildRaidWeek);
+			return week % 100;
 		}
 
 		JsonObject GuildRaidPracticeResult(Request request)
