@@ -44,6 +44,7 @@ namespace GameServer
 			if (codes == null || codes.Count == 0)
 				return Error(ErrorCode.EMPTY_PARAM);
 			int battleCost = 0, supportCost = 0;
+			Dictionary<string, int> asked = new Dictionary<string, int>();
 			foreach (JsonNode code in codes)
 			{
 				MasteryRule rule;
@@ -51,7 +52,9 @@ namespace GameServer
 					return Error(NotFoundMastery);
 				int levels = (int)code["grade_cnt"];
 				JsonNode row = MasteryRow(account, (string)code["mastery_code"]);
-				if (levels <= 0 || (row == null ? 0 : (int)row["now_grade_cnt"]) + levels > rule.MaxLevel)
+				string key = ((string)code["mastery_code"]).ToUpperInvariant();
+				asked[key] = asked.GetValueOrDefault(key) + levels;
+				if (levels <= 0 || (row == null ? 0 : (int)row["now_grade_cnt"]) + asked[key] > rule.MaxLevel)
 					return Error(MasteryCountOver);
 				if (rule.Support)
 					supportCost += levels * rule.PointUse;
