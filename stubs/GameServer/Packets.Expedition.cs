@@ -7,7 +7,8 @@ namespace GameServer
 {
 	/// <summary>
 	/// A region of the server's expedition table: how long an expedition there takes, the
-	/// friendship points it costs, and the gold it brings back and the experience its own creature gains.
+	/// friendship points it costs, and the gold it brings back and the experience its own creature gains,
+	/// and the jewels that bring it back at once.
 	/// </summary>
 	public class ExpeditionRegion
 	{
@@ -15,6 +16,7 @@ namespace GameServer
 		public int Cost;
 		public int Gold;
 		public int Exp;
+		public int Jewels = 10;
 	}
 
 	public partial class Packets
@@ -92,8 +94,8 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Takes the reward of the expedition ex_idx once it is back (use_cash does not shorten it
-		/// here): the region's gold, and its experience to the lord's creature; the slot is free again.
+		/// Takes the reward of the expedition ex_idx once it is back, or at once for the region's
+		/// jewels with use_cash: the region's gold, and its experience to the lord's creature; the slot is free again.
 		/// </summary>
 		JsonObject ExpeditionResult(Request request)
 		{
@@ -102,11 +104,16 @@ namespace GameServer
 			JsonNode expedition = FindRow(expeditions, row => (long)row["ex_idx"] == request.Long("ex_idx"));
 			if (expedition == null)
 				return Error(ErrorCode.INVALID_PACKET);
-			if ((DateTime)expedition["end_time"] > DateTime.UtcNow)
+			ExpeditionRegion region = ExpeditionRegions[(string)expedition["region_code"]];
+			bool useCash = request.Bool("use_cash");
+			if (!useCash && (DateTime)expedition["end_time"] > DateTime.UtcNow)
 				return Error(NOT_ENOUGH_TIME);
+			if (useCash && account.Jewelry < region.Jewels)
+				return Error(ErrorCode.NOT_ENOUGH_JEWELRY);
+			if (useCash)
+				account.Jewelry -= region.Jewels;
 			expeditions.Remove(expedition);
 
-			ExpeditionRegion region = ExpeditionRegions[(string)expedition["region_code"]];
 			account.Gold += region.Gold;
 			JsonObject answer = new JsonObject { ["ex_slot"] = expedition["ex_slot"].DeepClone() };
 			Creature creature = account.Creatures.Find(c => c.Idx == (long)expedition["my_crs_idx"]);
