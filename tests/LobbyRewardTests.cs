@@ -4,7 +4,7 @@ using System.Text.Json.Nodes;
 using Xunit;
 
 // Jobs 25 (achievements: daily reward, reward all), 26 (attendance: checked at the day's first
-// login, the lobby's popup), 27 (laboratory: goods collection) and 28 (expedition: start, reward):
+// login, the lobby's popup), 27 (laboratory: goods collection, draw cuts) and 28 (expedition: start, reward):
 // each through the client's own manager and Send method against the server stand-in's tables, the
 // lord's goods and the manager's marks changed as the server says.
 public class LobbyRewardTests : LobbySession
@@ -16,6 +16,8 @@ public class LobbyRewardTests : LobbySession
 		ExpeditionManager.instance.expeditionContainer.Clear();
 		LaboratoryManager.instance.SetToolInfo(new Laboratory_tool_info { tool_type = 1, level = 1 });
 		SetStatic(typeof(LaboratoryCooltimeManager), "_instance", null);
+		LaboratoryManager.instance.SetToolInfo(new Laboratory_tool_info { tool_type = 2, level = 1 });
+		SetStatic(typeof(LaboratoryCountManager), "_instance", null);
 		SetStatic(typeof(AttendanceDataManager), "_instance", null);
 	}
 
@@ -124,6 +126,26 @@ public class LobbyRewardTests : LobbySession
 		Assert.Equal(gold + 500, LordUserManager.instance.lordUser.gold);
 		Assert.Equal(1, LaboratoryManager.instance.GetToolInfo(GoodsContentsType.Collection).use_count);
 		Assert.Equal(3600, GoodsCollectionManager.instance.GetRemainTimeForFull(GoodsCollectionType.Gold));
+	}
+
+	[Fact]
+	public void DrawCutsGiveManaStonesWhileTheFreeDrawsLastThenForJewels()
+	{
+		// The draw cuts tool's first level, in the laboratory table and the server's: one free draw of 50 mana stones, one paid.
+		HandDecryptedBundle("laboratorycount_cn", "LaboratoryCountManager", "{ \"_level\": 1, \"_reward\": 50, \"_cooltime\": 600, \"_useCount\": 1, \"_cashCount\": 1 }");
+		server.Packets.DrawCutsLevels.Add(new GameServer.LaboratoryLevel { Seconds = 600, Reward = 50, CashCount = 1, UseCount = 1 });
+		server.Packets.DrawCutsMultiples.RemoveAll(multiple => multiple != 1f);
+		server.Packets.LaboratoryJewels[2] = lord.Jewelry;
+		int mana = LordUserManager.instance.lordUser.manaStone;
+
+		GoodsDrawCutsManager.instance.DoDrawCuts(GoodsDrawCutsType.ManaStone, false);
+		RunUntil(() => LordUserManager.instance.lordUser.manaStone != mana);
+		Assert.Equal(0, GoodsDrawCutsManager.instance.GetCurrentFreeCount(GoodsDrawCutsType.ManaStone));
+		GoodsDrawCutsManager.instance.DoDrawCuts(GoodsDrawCutsType.ManaStone, true);
+		RunUntil(() => LordUserManager.instance.lordUser.cash == 0);
+
+		Assert.Equal(mana + 100, LordUserManager.instance.lordUser.manaStone);
+		Assert.Equal(0, GoodsDrawCutsManager.instance.GetCurrentPayCount(GoodsDrawCutsType.ManaStone));
 	}
 
 	[Fact]
