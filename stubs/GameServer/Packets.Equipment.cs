@@ -19,7 +19,7 @@ namespace GameServer
 		const int EnchantMax = 9;
 		const int TranscendMax = 12;
 		const int EnchantGold = 1000;
-		const int EnchantChance = 100;
+		public int EnchantChance = 80;
 		const int TranscendGold = 5000;
 		const string MetalCode = "B";
 		const int SmeltCount = 3;
