@@ -57,7 +57,7 @@ namespace GameServer
 
 		/// <summary>
 		/// Sweeps a dungeon the lord has won sweep_count times: each run costs the dungeon's stamina
-		/// and counts as a clear. This server keeps no reward tables, so the runs give no goods.
+		/// and counts as a clear, and pays a won run's DungeonReward gold and lord exp for each run.
 		/// </summary>
 		JsonObject Sweep(Request request)
 		{
@@ -78,12 +78,20 @@ namespace GameServer
 
 			account.Stamina -= cost * count;
 			stage.ClearCount += count;
-			return new JsonObject
-			{
-				["lord_info"] = LordInfo(account),
-				["clear_stage"] = ClearStageInfo(stage),
-				["game_reward"] = new JsonObject { ["dg_code"] = code, ["rewards"] = new JsonArray() },
-			};
+			JsonObject reward = PayDungeonReward(account, code, count);
+			return new JsonObject { ["lord_info"] = LordInfo(account), ["clear_stage"] = ClearStageInfo(stage), ["game_reward"] = reward };
+		}
+
+		/// <summary>
+		/// Pays runs times a won run's DungeonReward gold and lord exp; the game_reward listing them.
+		/// </summary>
+		JsonObject PayDungeonReward(Account account, string code, int runs)
+		{
+			int gold = DungeonReward.Gold * runs, exp = DungeonReward.LordExp * runs;
+			account.Gold += gold;
+			account.Exp += exp;
+			JsonArray rewards = new JsonArray { new JsonObject { ["reward_type"] = 2, ["count"] = gold }, new JsonObject { ["reward_type"] = 201, ["count"] = exp } };
+			return new JsonObject { ["dg_code"] = code, ["gold"] = gold, ["lord_exp"] = exp, ["rewards"] = rewards };
 		}
 
 		JsonObject SubStoryOf(Request request)

@@ -76,6 +76,14 @@ namespace GameServer
 			return new JsonObject { ["nick_name"] = account.NickName, ["rank"] = ranked.IndexOf(account) + 1, ["score"] = WorldBossTotal(account) };
 		}
 
+		/// <summary>
+		/// The boss the lord's voyage meets next (the client's boss_index).
+		/// </summary>
+		JsonNode WorldBossBossInfo(Account account)
+		{
+			return new JsonObject { ["boss_index"] = account.WorldBossVoyages % WorldBoss.Bosses };
+		}
+
 		JsonObject WorldBossMyInfo(Request request)
 		{
 			WorldBossRollOver(request.Account);
@@ -84,7 +92,7 @@ namespace GameServer
 			{
 				["battle_info"] = WorldBossBattleInfo(request.Account),
 				["ship_info"] = WorldBossShipInfo(request.Account),
-				["boss_info"] = new JsonObject { ["boss_index"] = 0 },
+				["boss_info"] = WorldBossBossInfo(request.Account),
 				["event_info"] = WorldBossEventInfo(request.Account),
 				["has_cycle_reward"] = request.Account.WorldBossUnrewarded > 0 ? 1 : 0,
 				["my_rank_info"] = WorldBossRankInfo(request.Account, ranked),

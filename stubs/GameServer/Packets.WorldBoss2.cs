@@ -36,6 +36,8 @@ namespace GameServer
 		public int EventGold = 200;
 		/// <summary>The ended cycle's reward: a jewel for each ScorePerJewelry points.</summary>
 		public int ScorePerJewelry = 10;
+		/// <summary>The bosses a voyage meets in turn, the next one after each won battle.</summary>
+		public int Bosses = 3;
 		/// <summary>The trophy a CMD's first success wins, by CMD.</summary>
 		public Dictionary<string, int> Trophies = new Dictionary<string, int>();
 	}
@@ -207,8 +209,8 @@ namespace GameServer
 
 		/// <summary>
 		/// The started battle's result: its score (up to the limit) adds to the voyage's, the ship
-		/// keeps the hp it ended with (a lost ship is in distress), and a win goes a voyage further
-		/// and meets the next event.
+		/// keeps the hp it ended with (a lost ship is in distress), and a win pays a dungeon's
+		/// DungeonReward, goes a voyage further and meets the next event and boss.
 		/// </summary>
 		JsonObject WorldBossResultGame(Request request)
 		{
@@ -231,12 +233,13 @@ namespace GameServer
 				if (WorldBoss.VoyageEvents.Count > 0)
 					account.WorldBossEvents.Add(WorldBoss.VoyageEvents[(account.WorldBossVoyages - 1) % WorldBoss.VoyageEvents.Count]);
 			}
+			JsonObject reward = PayDungeonReward(account, request.Str("dg_code"), request.Bool("is_win") ? 1 : 0);
 			List<Account> ranked = WorldBossRanked();
 			JsonObject answer = WorldBossVoyageAnswer(request);
-			answer["boss_info"] = new JsonObject { ["boss_index"] = 0 };
+			answer["boss_info"] = WorldBossBossInfo(account);
 			answer["my_rank_info"] = WorldBossRankInfo(account, ranked);
 			answer["total_count"] = ranked.Count;
-			answer["game_reward"] = new JsonObject { ["dg_code"] = request.Str("dg_code"), ["rewards"] = new JsonArray() };
+			answer["game_reward"] = reward;
 			return answer;
 		}
 
