@@ -318,6 +318,12 @@ namespace GameServer
 		/// </summary>
 		public Dictionary<long, JsonObject> RerolledPotentials = new Dictionary<long, JsonObject>();
 		public JsonObject PotentialRolls;
+		/// <summary>
+		/// Arcade arena: the games played and the score won in each week (by week number), and the
+		/// weeks whose reward the lord took.
+		/// </summary>
+		public Dictionary<int, int[]> ArenaWeeks = new Dictionary<int, int[]>();
+		public HashSet<int> ArenaRewardedWeeks = new HashSet<int>();
 	}
 
 	/// <summary>

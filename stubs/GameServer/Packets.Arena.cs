@@ -17,6 +17,13 @@ namespace GameServer
 		/// The arena score a won game gives.
 		/// </summary>
 		const int ArenaWinScore = 10;
+
+		/// <summary>
+		/// The server's arena tables, with plain defaults: the score each league (1, 2, ...) needs,
+		/// and the week reward's codes for each league a played week's score reached (0 first).
+		/// </summary>
+		public int[] ArenaLeagueScores = { 30, 100, 200 };
+		public int[][] ArenaWeekRewardCodes = { new[] { 1 }, new[] { 2 }, new[] { 3 }, new[] { 4 } };
 		const int ERROR_ARENA_HAS_NOT_ATTACK_TEAM = -661, ERROR_ARENA_DIFFERENT_WEEK = -662, ERROR_ARENA_NO_ONE_MATCH = -663;
 
 		void AddArenaHandlers()
@@ -26,8 +33,7 @@ namespace GameServer
 			Add("ARENA_SET_ATTACK_TEAM", SetArenaTeams);
 			Add("ARENA_START_GAME", ArenaStart);
 			Add("ARENA_RESULT_GAME", ArenaResult);
-			// This server keeps no reward tables: no week gives a reward.
-			Add("ARENA_WEEK_REWARD", r => new JsonObject { ["has_reward"] = false, ["was_receive"] = false });
+			Add("ARENA_WEEK_REWARD", ArenaWeekReward);
 		}
 
 		int ArenaWeek()
@@ -41,7 +47,7 @@ namespace GameServer
 			{
 				["week_no"] = ArenaWeek(),
 				["arena_info"] = ArenaInfo(request.Account),
-				["was_received_week_reward"] = false,
+				["was_received_week_reward"] = request.Account.ArenaWeeks.ContainsKey(ArenaWeek() - 1) && !request.Account.ArenaRewardedWeeks.Contains(ArenaWeek() - 1),
 			};
 		}
 
@@ -71,9 +77,40 @@ namespace GameServer
 			return new JsonObject();
 		}
 
-		static JsonObject ArenaInfo(Account account)
+		JsonObject ArenaInfo(Account account)
 		{
-			return new JsonObject { ["score"] = account.ArenaScore, ["league"] = 0 };
+			return ArenaInfo(account.ArenaScore);
+		}
+
+		/// <summary>
+		/// A score and the league it places the lord in: the leagues whose score it reached.
+		/// </summary>
+		JsonObject ArenaInfo(int score)
+		{
+			return new JsonObject { ["score"] = score, ["league"] = ArenaLeagueScores.Count(s => score >= s) };
+		}
+
+		/// <summary>
+		/// The ended week's reward when the lord played in it: that week's standing and the reward
+		/// codes of its league, taken once (was_receive when it was taken before).
+		/// </summary>
+		JsonObject ArenaWeekReward(Request request)
+		{
+			Account me = request.Account;
+			int[] played;
+			if (!me.ArenaWeeks.TryGetValue(ArenaWeek() - 1, out played))
+				return new JsonObject { ["has_reward"] = false, ["was_receive"] = false };
+			// The reward of playing the week (the client's ArenaRewardType.GameplayReward, 1).
+			JsonObject week = ArenaInfo(played[1]);
+			int[] codes = ArenaWeekRewardCodes[Math.Min((int)week["league"], ArenaWeekRewardCodes.Length - 1)];
+			return new JsonObject
+			{
+				["has_reward"] = true,
+				["was_receive"] = !me.ArenaRewardedWeeks.Add(ArenaWeek() - 1),
+				["last_week_info"] = week,
+				["arena_info"] = ArenaInfo(me),
+				["arena_reward_list"] = new JsonArray { new JsonObject { ["reward_type"] = 1, ["reward_code_list"] = List(codes, c => JsonValue.Create(c)) } },
+			};
 		}
 
 		/// <summary>
@@ -107,7 +144,8 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The started game's result (its key and week must match): a win raises the arena score.
+		/// The started game's result (its key and week must match), counted in the week's games: a
+		/// win raises the arena score and the week's.
 		/// </summary>
 		JsonObject ArenaResult(Request request)
 		{
@@ -117,8 +155,15 @@ namespace GameServer
 			me.ArenaKey = 0;
 			if (request.Long("week_no") != ArenaWeek())
 				return Error(ERROR_ARENA_DIFFERENT_WEEK);
+			int[] week;
+			if (!me.ArenaWeeks.TryGetValue(ArenaWeek(), out week))
+				me.ArenaWeeks[ArenaWeek()] = week = new int[2];
+			week[0]++;
 			if (request.Bool("is_win"))
+			{
 				me.ArenaScore += ArenaWinScore;
+				week[1] += ArenaWinScore;
+			}
 			return new JsonObject { ["arena_info"] = ArenaInfo(me), ["lord_info"] = LordInfo(me) };
 		}
 	}
