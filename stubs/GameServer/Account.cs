@@ -322,6 +322,13 @@ namespace GameServer
 		/// The attack team of the PvP game started last, as REQ_START_PVP sent it.
 		/// </summary>
 		public long[] PvpPlayedTeam = new long[0];
+
+		/// <summary>
+		/// Arcade arena: the games played and the score won in each week (by week number), and the
+		/// weeks whose reward the lord took.
+		/// </summary>
+		public Dictionary<int, int[]> ArenaWeeks = new Dictionary<int, int[]>();
+		public HashSet<int> ArenaRewardedWeeks = new HashSet<int>();
 	}
 
 	/// <summary>
