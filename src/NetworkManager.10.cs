@@ -31,22 +31,7 @@ public partial class NetworkManager : MonoBehaviour
 			return;
 		}
 
-		ApplyLordInfo(r.lord_info);
-		List<long> equipmentIDs = new List<long>();
-		foreach (EquipEquipmentInfo equip in r.equips)
-		{
-			if (equip.crs_idx > 0)
-			{
-				InventoryEquipmentManager.instance.SetEquipItem(equip.crs_idx, equip.equip_idx);
-			}
-			else
-			{
-				InventoryEquipmentManager.instance.UnSetEquipItem(equip.equip_idx);
-			}
-			equipmentIDs.Add(equip.equip_idx);
-		}
-		UpdateAchievements(null, false, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
-		EventGenerator.instance.UpdateMultipleEquipInventory(MultipleEquipInventoryEventType.SetEquipments, equipmentIDs, true);
+		ApplyEquipments(r);
 	}
 
 	public bool SendSetRune(long crs_idx, long equip_idx, bool useJewelry = false, string shopCode = "")
@@ -1739,20 +1724,19 @@ public partial class NetworkManager : MonoBehaviour
 	{
 		Packet_REQ_RESULT_PVP p = UtilFunc.JsonDeserialize<Packet_REQ_RESULT_PVP>(postString);
 		Result_REQ_RESULT_PVP r = ParseRecievePacket<Result_REQ_RESULT_PVP>(p, responseString);
-		if (r.ERROR != ErrorCode.None)
-		{
-			if (r.ERROR == ErrorCodes.ERROR_NOT_CONNECTED_NETWORK)
-			{
-				AlarmManager.instance.AlarmServerMessage(r.CMD, r, FallbackSendReqPVPResult);
-				return;
-			}
-			ES2.Delete(Global.tagSave);
-			GameSnapShotSystem.instance.DestroySnapShot();
-			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+		if (IsFailedBattleResult(r, FallbackSendReqPVPResult))
 			return;
-		}
 
-		// Kept so a failed result can be applied again through FallbackSend...
+		ApplyPVPResult(r);
+	}
+
+	/// <summary>
+	/// An accepted PvP result: the saved result and its snapshot go (kept until now so a failed
+	/// result could be sent again through FallbackSend...), the lord, items, rank and achievements
+	/// are updated.
+	/// </summary>
+	void ApplyPVPResult(Result_REQ_RESULT_PVP r)
+	{
 		ES2.Delete(Global.tagSave);
 		GameSnapShotSystem.instance.DestroySnapShot();
 
@@ -1800,33 +1784,10 @@ public partial class NetworkManager : MonoBehaviour
 	{
 		Packet_REQ_RESULT_PVP p = UtilFunc.JsonDeserialize<Packet_REQ_RESULT_PVP>(postString);
 		Result_REQ_RESULT_PVP r = ParseRecievePacket<Result_REQ_RESULT_PVP>(p, responseString);
-		if (r.ERROR != ErrorCode.None)
-		{
-			if (r.ERROR == ErrorCodes.ERROR_NOT_CONNECTED_NETWORK)
-			{
-				AlarmManager.instance.AlarmServerMessage(r.CMD, r, FallbackSendReqPVPResultForCancelledRestoration);
-				return;
-			}
-			ES2.Delete(Global.tagSave);
-			GameSnapShotSystem.instance.DestroySnapShot();
-			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+		if (IsFailedBattleResult(r, FallbackSendReqPVPResultForCancelledRestoration))
 			return;
-		}
 
-		// Kept so a failed result can be applied again through FallbackSend...
-		ES2.Delete(Global.tagSave);
-		GameSnapShotSystem.instance.DestroySnapShot();
-
-		ApplyLordInfo(r.lord_info);
-		if (r.item_list != null)
-		{
-			foreach (ItemInfo item in r.item_list)
-			{
-				InventoryItemManager.instance.UpdateItem(item);
-			}
-		}
-		PVPManager.instance.myRankInfo.UpdateResult(r.my_rank, r.my_score, r.my_attack_count);
-		UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
+		ApplyPVPResult(r);
 	}
 
 	/// <summary>

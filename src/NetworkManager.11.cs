@@ -1909,18 +1909,8 @@ public partial class NetworkManager : MonoBehaviour {
     {
         Packet_REQ_STAGE_RESULT p = UtilFunc.JsonDeserialize<Packet_REQ_STAGE_RESULT>(postString);
         Result_REQ_STAGE_RESULT r = ParseRecievePacket<Result_REQ_STAGE_RESULT>(p, responseString);
-        if (r.ERROR != ErrorCode.None)
-        {
-            if (r.ERROR == ErrorCodes.ERROR_NOT_CONNECTED_NETWORK)
-            {
-                AlarmManager.instance.AlarmServerMessage(r.CMD, r, FallbackSendReqDimensionGameResult);
-                return;
-            }
-            ES2.Delete(Global.tagSave);
-            GameSnapShotSystem.instance.DestroySnapShot();
-            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+        if (IsFailedBattleResult(r, FallbackSendReqDimensionGameResult))
             return;
-        }
 
         ES2.Delete(Global.tagSave);
         GameSnapShotSystem.instance.DestroySnapShot();

@@ -517,18 +517,8 @@ public partial class NetworkManager : MonoBehaviour {
 	{
 		Packet_REQ_RESULT_GAME_GUILD p = UtilFunc.JsonDeserialize<Packet_REQ_RESULT_GAME_GUILD>(postString);
 		Result_REQ_GAME_RESULT_GUILD r = ParseRecievePacket<Result_REQ_GAME_RESULT_GUILD>(p, responseString);
-		if (r.ERROR != ErrorCode.None)
-		{
-			if (r.ERROR == ErrorCodes.ERROR_NOT_CONNECTED_NETWORK)
-			{
-				AlarmManager.instance.AlarmServerMessage(r.CMD, r, FallbackSendReqGuildRaidDungeonResult);
-				return;
-			}
-			ES2.Delete(Global.tagSave);
-			GameSnapShotSystem.instance.DestroySnapShot();
-			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+		if (IsFailedBattleResult(r, FallbackSendReqGuildRaidDungeonResult))
 			return;
-		}
 
 		dungeonPostString = postString;
 		dungeonResponseString = responseString;

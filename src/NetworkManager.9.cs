@@ -1352,8 +1352,16 @@ public partial class NetworkManager : MonoBehaviour
             return;
         }
 
+        ApplyEquipments(r);
+    }
+
+    /// <summary>
+    /// The answer of a put-on, take-off, swap or list of equipment (all four share its fields): each
+    /// entry says which creature now wears the equipment, -1 when it was taken off.
+    /// </summary>
+    void ApplyEquipments(Result_SET_EQUIPMENT r)
+    {
         ApplyLordInfo(r.lord_info);
-        // Each entry says which creature now wears the equipment; -1 means it was taken off.
         List<long> equipmentIDs = new List<long>();
         foreach (EquipEquipmentInfo equip in r.equips)
         {
@@ -1395,23 +1403,7 @@ public partial class NetworkManager : MonoBehaviour
             return;
         }
 
-        ApplyLordInfo(r.lord_info);
-        // Each entry says which creature now wears the equipment; -1 means it was taken off.
-        List<long> equipmentIDs = new List<long>();
-        foreach (EquipEquipmentInfo equip in r.equips)
-        {
-            if (equip.crs_idx > 0)
-            {
-                InventoryEquipmentManager.instance.SetEquipItem(equip.crs_idx, equip.equip_idx);
-            }
-            else
-            {
-                InventoryEquipmentManager.instance.UnSetEquipItem(equip.equip_idx);
-            }
-            equipmentIDs.Add(equip.equip_idx);
-        }
-        UpdateAchievements(null, false, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
-        EventGenerator.instance.UpdateMultipleEquipInventory(MultipleEquipInventoryEventType.SetEquipments, equipmentIDs, true);
+        ApplyEquipments(r);
     }
 
     // 장비 교체
@@ -1437,22 +1429,6 @@ public partial class NetworkManager : MonoBehaviour
             return;
         }
 
-        ApplyLordInfo(r.lord_info);
-        // Each entry says which creature now wears the equipment; -1 means it was taken off.
-        List<long> equipmentIDs = new List<long>();
-        foreach (EquipEquipmentInfo equip in r.equips)
-        {
-            if (equip.crs_idx > 0)
-            {
-                InventoryEquipmentManager.instance.SetEquipItem(equip.crs_idx, equip.equip_idx);
-            }
-            else
-            {
-                InventoryEquipmentManager.instance.UnSetEquipItem(equip.equip_idx);
-            }
-            equipmentIDs.Add(equip.equip_idx);
-        }
-        UpdateAchievements(null, false, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
-        EventGenerator.instance.UpdateMultipleEquipInventory(MultipleEquipInventoryEventType.SetEquipments, equipmentIDs, true);
+        ApplyEquipments(r);
     }
 }

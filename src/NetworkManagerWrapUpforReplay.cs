@@ -473,22 +473,31 @@ public partial class NetworkManager : MonoBehaviour
         _Send(NetworkDefine.urlGameServer, obj, OnDefenseGameResult);
     }
 
+    /// <summary>
+    /// A battle result's failed answer: a lost connection offers the resend (the saved result
+    /// stays); any other error drops the saved result and its snapshot and is reported.
+    /// </summary>
+    bool IsFailedBattleResult(ResultPacket r, MessageBoxData.DelegateResultHanlder resend)
+    {
+        if (r.ERROR == ErrorCode.None)
+            return false;
+        if (r.ERROR == ErrorCodes.ERROR_NOT_CONNECTED_NETWORK)
+        {
+            AlarmManager.instance.AlarmServerMessage(r.CMD, r, resend);
+            return true;
+        }
+        ES2.Delete(Global.tagSave);
+        GameSnapShotSystem.instance.DestroySnapShot();
+        AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+        return true;
+    }
+
     private void OnDefenseGameResult(string postString, string responseString)
     {
         Packet_REQ_RESULT_GAME_DEFENCE p = UtilFunc.JsonDeserialize<Packet_REQ_RESULT_GAME_DEFENCE>(postString);
         Result_REQ_RESULT_GAME_DEFENCE r = ParseRecievePacket<Result_REQ_RESULT_GAME_DEFENCE>(p, responseString);
-        if (r.ERROR != ErrorCode.None)
-        {
-            if (r.ERROR == ErrorCodes.ERROR_NOT_CONNECTED_NETWORK)
-            {
-                AlarmManager.instance.AlarmServerMessage(r.CMD, r, FallbackSendDefenseGameResult);
-                return;
-            }
-            ES2.Delete(Global.tagSave);
-            GameSnapShotSystem.instance.DestroySnapShot();
-            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+        if (IsFailedBattleResult(r, FallbackSendDefenseGameResult))
             return;
-        }
 
         dungeonPostString = postString;
         dungeonResponseString = responseString;
@@ -509,18 +518,8 @@ public partial class NetworkManager : MonoBehaviour
     {
         Packet_REQ_RESULT_GAME_DEFENCE p = UtilFunc.JsonDeserialize<Packet_REQ_RESULT_GAME_DEFENCE>(postString);
         Result_REQ_RESULT_GAME_DEFENCE r = ParseRecievePacket<Result_REQ_RESULT_GAME_DEFENCE>(p, responseString);
-        if (r.ERROR != ErrorCode.None)
-        {
-            if (r.ERROR == ErrorCodes.ERROR_NOT_CONNECTED_NETWORK)
-            {
-                AlarmManager.instance.AlarmServerMessage(r.CMD, r, FallbackSendDefenseGameResultForCancellation);
-                return;
-            }
-            ES2.Delete(Global.tagSave);
-            GameSnapShotSystem.instance.DestroySnapShot();
-            AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+        if (IsFailedBattleResult(r, FallbackSendDefenseGameResultForCancellation))
             return;
-        }
 
         dungeonPostString = postString;
         dungeonResponseString = responseString;
