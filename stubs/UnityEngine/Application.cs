@@ -25,14 +25,15 @@ namespace UnityEngine
             get { return Engine.SystemLanguage; }
         }
 
+        // Both folders exist whenever the player runs, as on a device.
         public static string persistentDataPath
         {
-            get { return Engine.PersistentDataPath; }
+            get { return System.IO.Directory.CreateDirectory(Engine.PersistentDataPath).FullName; }
         }
 
         public static string temporaryCachePath
         {
-            get { return Engine.TemporaryCachePath; }
+            get { return System.IO.Directory.CreateDirectory(Engine.TemporaryCachePath).FullName; }
         }
 
         // Loads the level at the end of this frame, after destroying every object not kept with DontDestroyOnLoad.
