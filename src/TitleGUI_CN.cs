@@ -84,12 +84,9 @@ public class TitleGUI_CN : WindowGUI
         NetworkManager.instance.TSILoginBindingUser();
     }
 
-    /// <summary>
-    /// Only the registration-link handler is removed here; the login handler is added again on
-    /// every enable, so each disable and enable cycle adds another call per click.
-    /// </summary>
     protected override void OnDisable()
     {
+        UIEventListener.Get(uiLoginButton.gameObject).onClick -= OnGUILoginButtonPressed;
         UIEventListener.Get(uiElectroniceTag.gameObject).onClick -= OnGUIETButtonPressed;
     }
 

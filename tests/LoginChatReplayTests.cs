@@ -77,6 +77,17 @@ public class LoginChatReplayTests : LobbySession
 		Assert.Equal((int)PolicyTermsAgreement.Agree, GameConfig.instance.policyTermsAgreement);
 	}
 
+	// One click on the title's login button (the window enabled once before it opens) signs in once.
+	[Fact]
+	public void OneClickOnTheTitleSignsInOnce()
+	{
+		HandEmptyTables(true);
+		GUIManager.instance.OpenWindow(WindowType.Title);
+		TitleGUI_CN title = GUIManager.instance.GetWindow<TitleGUI_CN>(WindowType.Title);
+		Assert.True(UICamera.Click(Field<UIButton>(title, "uiLoginButton").gameObject));
+		Assert.Equal(2, log.ToString().Split("UnityCall:CallOnLogin").Length);
+	}
+
 	// OnLogin's handshake needs the hidden key: the session opens as LobbySession opens it, then the
 	// client's last login request (GET_MY_INFO) fills the lord and its batch opens the main lobby.
 	[Fact]
