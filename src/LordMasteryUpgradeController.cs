@@ -198,7 +198,7 @@ public class LordMasteryUpgradeController
 
         // about locked state of the mastery since tree's sum
         int totalPoint = GetTotalSpendPoint(currentMasteryType);
-        totalPoint -= masteryData.lordpointUse * (masteryUpgrade.reservedLevel);
+        totalPoint -= masteryUpgrade.reservedLevel;
 
         if (totalPoint < masteryData.lordpointRequire)
         {
@@ -450,7 +450,7 @@ public class LordMasteryUpgradeController
 
         // about locked state of the mastery since tree's sum
         int totalPoint = GetTotalSpendPoint(currentMasteryType);
-        totalPoint -= masteryData.lordpointUse * (mastertUpgrade.reservedLevel);
+        totalPoint -= mastertUpgrade.reservedLevel;
 
         if (masteryData.lordpointRequire > totalPoint)
         {

@@ -52,10 +52,11 @@ public class LobbyLordEventTests : LobbySession
 	[Fact]
 	public void MasteryLevelsLearnedSpendLordPointsAndResetGivesThemBackForGold()
 	{
-		// RiseAttack (id 17, hex 11) of the battle tree: one point a level, five levels.
-		HandDecryptedBundle("masterydata_cn", "MasteryDataManager", "{ \"_lmasteryId\": 17, \"_category\": 1, \"_rowNo\": 1, \"_columnNo\": 1, \"_masteryidRequire\": -1, \"_lordpointUse\": 1, \"_maxNo\": 5, \"_masteryFactor\": 0.1 }");
-		server.Packets.Masteries["11"] = new GameServer.MasteryRule { PointUse = 1, MaxLevel = 5 };
-		lord.BattlePoint = 3;
+		// RiseAttack (id 17, hex 11) of the battle tree: two points a level (its own levels don't
+		// count toward the tree's points it needs), five levels.
+		HandDecryptedBundle("masterydata_cn", "MasteryDataManager", "{ \"_lmasteryId\": 17, \"_category\": 1, \"_rowNo\": 1, \"_columnNo\": 1, \"_masteryidRequire\": -1, \"_lordpointUse\": 2, \"_maxNo\": 5, \"_masteryFactor\": 0.1 }");
+		server.Packets.Masteries["11"] = new GameServer.MasteryRule { PointUse = 2, MaxLevel = 5 };
+		lord.BattlePoint = 5;
 		TakeMyInfo();
 		// As login builds the masteries and the mastery window opens on the battle tree.
 		LordUserManager.instance.lordData.lordMasteryPower.Create();
@@ -77,7 +78,7 @@ public class LobbyLordEventTests : LobbySession
 		Engine.Frame();
 		Assert.True(UICamera.Click(MessageBoxManager.instance.messageBox.transform.Find("uiOKButton").gameObject));
 		RunUntil(() => attack.originalMastery.masteryLevel == 0);
-		Assert.Equal(3, LordUserManager.instance.lordData.battlePoint);
+		Assert.Equal(5, LordUserManager.instance.lordData.battlePoint);
 		Assert.Equal(gold - 2000, LordUserManager.instance.lordUser.gold);
 	}
 
