@@ -36,6 +36,24 @@ public class InventoryBaseGUI : WindowGUI
 			UIEventListener.Get(uiConfirmButton.gameObject).onClick += OnConfirmButton;
 	}
 
+	/// <summary>
+	/// While shown, the list follows the lord's creatures (bought, composed, consumed, grown).
+	/// </summary>
+	protected override void OnEnable()
+	{
+		EventGenerator.instance.OnInventoryCreature += OnInventoryCreature;
+	}
+
+	protected override void OnDisable()
+	{
+		EventGenerator.instance.OnInventoryCreature -= OnInventoryCreature;
+	}
+
+	void OnInventoryCreature(CreatureInventoryEventType invenEvent, long creatureInstanceID, bool isSuccess)
+	{
+		RefreshList();
+	}
+
 	public virtual void Init(InventoryKind kind, int maxSelect)
 	{
 		inventoryKind = kind;
