@@ -14,10 +14,16 @@ namespace Holoville.HOTween
 		// One animated member: its start value is read when the tween starts, after the delay.
 		class Prop
 		{
-			public PropertyInfo propertyInfo;
-			public FieldInfo fieldInfo;
+			readonly PropertyInfo propertyInfo;
+			readonly FieldInfo fieldInfo;
 			public object end;
 			public object start;
+
+			public Prop(PropertyInfo propertyInfo, FieldInfo fieldInfo)
+			{
+				this.propertyInfo = propertyInfo;
+				this.fieldInfo = fieldInfo;
+			}
 
 			public Type Type
 			{
@@ -58,16 +64,13 @@ namespace Holoville.HOTween
 			const BindingFlags flags = BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.Instance;
 			foreach (KeyValuePair<string, object> pair in parms.props)
 			{
-				Prop prop = new Prop();
-				prop.propertyInfo = target.GetType().GetProperty(pair.Key, flags);
-				if (prop.propertyInfo == null)
-				{
-					prop.fieldInfo = target.GetType().GetField(pair.Key, flags);
-				}
-				if (prop.propertyInfo == null && prop.fieldInfo == null)
+				PropertyInfo propertyInfo = target.GetType().GetProperty(pair.Key, flags);
+				FieldInfo fieldInfo = propertyInfo == null ? target.GetType().GetField(pair.Key, flags) : null;
+				if (propertyInfo == null && fieldInfo == null)
 				{
 					throw new ArgumentException(string.Format("HOTween: {0} has no fieldInfo or propertyInfo {1}", target.GetType(), pair.Key));
 				}
+				Prop prop = new Prop(propertyInfo, fieldInfo);
 				if (prop.Type != typeof(float) && prop.Type != typeof(Vector3))
 				{
 					throw new NotSupportedException(string.Format("HOTween: cannot tween {0} of type {1}", pair.Key, prop.Type));

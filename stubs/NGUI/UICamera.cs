@@ -1,5 +1,5 @@
 // Stand-in for NGUI's UICamera: the component that turns touches into messages on the widget under
-// them. There is no screen here: the host names the touched object and calls Click or Press, which
+// them. There is no screen here: the host names the touched object and calls Click (or Drag), which
 // send the same messages NGUI sends on a touch release over that object (written from the game's calls).
 using System.Collections.Generic;
 using UnityEngine;
@@ -62,22 +62,11 @@ public class UICamera : MonoBehaviour
 		}
 	}
 
-	/// <summary>Whether a touch can reach the object: active, and its collider (if it has one) enabled.</summary>
-	public static bool IsTouchable(GameObject go)
-	{
-		if (go == null || !go.activeInHierarchy)
-		{
-			return false;
-		}
-		Collider col = go.GetComponent<Collider>();
-		return col == null || col.enabled;
-	}
-
 	/// <summary>A touch on the object: press, release, then the click, as NGUI sends them.
 	/// Returns false when input is locked or the object can't be touched.</summary>
 	public static bool Click(GameObject go)
 	{
-		if (!Press(go, true))
+		if (!Press(go))
 		{
 			return false;
 		}
@@ -90,27 +79,25 @@ public class UICamera : MonoBehaviour
 		return true;
 	}
 
-	/// <summary>Presses or releases a touch on the object (OnPress true/false); a long press is a
-	/// press, some frames, then a release.</summary>
-	public static bool Press(GameObject go, bool isPressed)
+	/// <summary>Presses a touch on the object (OnPress true) when input is taken and a touch can
+	/// reach it: active, and its collider (if it has one) enabled.</summary>
+	private static bool Press(GameObject go)
 	{
-		if (!inputEnabled || !IsTouchable(go))
+		if (!inputEnabled || go == null || !go.activeInHierarchy)
 		{
 			return false;
 		}
-		if (isPressed)
+		Collider col = go.GetComponent<Collider>();
+		if (col != null && !col.enabled)
 		{
-			currentTouchID = 0;
-			currentTouch = new MouseOrTouch();
-			currentTouch.pressed = go;
-			lastHit = new RaycastHit();
-			lastHit.point = go.transform.position;
+			return false;
 		}
-		Notify(go, "OnPress", isPressed);
-		if (!isPressed)
-		{
-			EndTouch();
-		}
+		currentTouchID = 0;
+		currentTouch = new MouseOrTouch();
+		currentTouch.pressed = go;
+		lastHit = new RaycastHit();
+		lastHit.point = go.transform.position;
+		Notify(go, "OnPress", true);
 		return true;
 	}
 
@@ -119,7 +106,7 @@ public class UICamera : MonoBehaviour
 	/// (the object, or the copy a drag-drop item makes). Returns false when the touch can't start.</summary>
 	public static bool Drag(GameObject go, GameObject surface, Vector2 delta)
 	{
-		if (!Press(go, true))
+		if (!Press(go))
 		{
 			return false;
 		}

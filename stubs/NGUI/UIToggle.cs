@@ -10,7 +10,6 @@ public class UIToggle : MonoBehaviour
 
 	/// <summary>Toggles sharing a non-zero group are radio buttons: one is checked at a time.</summary>
 	public int group;
-	public bool startsActive;
 	public List<EventDelegate> onChange = new List<EventDelegate>();
 
 	private bool mIsActive;
@@ -19,11 +18,6 @@ public class UIToggle : MonoBehaviour
 	{
 		get { return mIsActive; }
 		set { Set(value); }
-	}
-
-	protected void Awake()
-	{
-		mIsActive = startsActive;
 	}
 
 	protected void OnEnable()

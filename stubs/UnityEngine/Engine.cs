@@ -94,9 +94,6 @@ namespace UnityEngine
             scenes[name] = build;
         }
 
-        // The scene the last non-additive load made.
-        public static string LoadedLevel { get; private set; }
-
         // Every live object of the scene, in creation order.
         public static IEnumerable<GameObject> SceneObjects()
         {
@@ -166,7 +163,6 @@ namespace UnityEngine
             scenes.Clear();
             HostAddresses.Clear();
             OpenedUrls.Clear();
-            LoadedLevel = null;
             QuitRequested = false;
             Time.time = 0f;
             Time.realtimeSinceStartup = 0f;
@@ -439,7 +435,6 @@ namespace UnityEngine
                         if (!go.destroyed && go.transform.parent == null && !go.keepOnLoad)
                             DestroyNow(go);
                     }
-                    LoadedLevel = load.name;
                 }
                 build();
                 if (load.operation != null)

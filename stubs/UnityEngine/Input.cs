@@ -1,5 +1,5 @@
-// Stand-in for UnityEngine's Input: keys, mouse buttons and touches as the host feeds them (SetKey, SetMouseButton,
-// touchCount); a press or release reads as "Down"/"Up" during the one frame after it was fed (written from the game's calls).
+// Stand-in for UnityEngine's Input: keys, mouse buttons and touches (touchCount, as the host sets it); no key or
+// button is fed here, so none reads as held, "Down" or "Up" (written from the game's calls).
 using System.Collections.Generic;
 
 namespace UnityEngine
@@ -17,18 +17,6 @@ namespace UnityEngine
 
 		/// <summary>Touches on the screen; the host sets it.</summary>
 		public static int touchCount { get; set; }
-
-		/// <summary>Host: presses (true) or releases (false) a key.</summary>
-		public static void SetKey(KeyCode key, bool held)
-		{
-			Set(keys, key, held);
-		}
-
-		/// <summary>Host: presses (true) or releases (false) mouse button 0 (left), 1 (right) or 2 (middle).</summary>
-		public static void SetMouseButton(int button, bool held)
-		{
-			Set(mouseButtons, button, held);
-		}
 
 		public static bool GetKeyDown(KeyCode key)
 		{
@@ -49,21 +37,6 @@ namespace UnityEngine
 		public static bool GetMouseButtonUp(int button)
 		{
 			return IsEdge(mouseButtons, button, false);
-		}
-
-		private static void Set<T>(Dictionary<T, ButtonState> states, T id, bool held)
-		{
-			ButtonState state;
-			if (!states.TryGetValue(id, out state))
-			{
-				state = new ButtonState();
-				states[id] = state;
-			}
-			if (state.held != held)
-			{
-				state.held = held;
-				state.changedAt = Time.realtimeSinceStartup;
-			}
 		}
 
 		/// <summary>Fed between frames, a change shows in the one frame that runs next (real time steps one frame time a frame).</summary>

@@ -1,4 +1,4 @@
-// Stand-in for UnityEngine's Screen: the size of the game's window (set by SetResolution, as the host does) and the
+// Stand-in for UnityEngine's Screen: the size of the game's window (the host's fixed window) and the
 // sleep setting (written from the game's calls).
 namespace UnityEngine
 {
@@ -12,11 +12,5 @@ namespace UnityEngine
 
 		/// <summary>Seconds before the device dims, or SleepTimeout.NeverSleep / SystemSetting.</summary>
 		public static int sleepTimeout { get; set; } = SleepTimeout.SystemSetting;
-
-		public static void SetResolution(int width, int height, bool fullscreen)
-		{
-			_width = width;
-			_height = height;
-		}
 	}
 }

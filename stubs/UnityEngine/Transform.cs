@@ -27,11 +27,6 @@ namespace UnityEngine
             set { SetParent(value, true); }
         }
 
-        public void SetParent(Transform newParent)
-        {
-            SetParent(newParent, true);
-        }
-
         // Moves this object under newParent; with worldPositionStays its world placement is kept.
         public void SetParent(Transform newParent, bool worldPositionStays)
         {
