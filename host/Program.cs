@@ -31,13 +31,7 @@ public static class Program
 		Engine.PlayerPrefsPath = Path.Combine(home, "persistent", "playerprefs.json");
 		Directory.CreateDirectory(Engine.PersistentDataPath);
 		Directory.CreateDirectory(Engine.TemporaryCachePath);
-		// The data path holds the data the patch keeps, already current: the shipped bundles (src/Resources/**/*.unity3d).
-		foreach (string file in Directory.GetFiles(Engine.ResourcesPath, "*.unity3d", SearchOption.AllDirectories))
-		{
-			string to = Path.Combine(Global.defaultDataPath, "Resources", Path.GetRelativePath(Engine.ResourcesPath, file));
-			Directory.CreateDirectory(Path.GetDirectoryName(to));
-			File.Copy(file, to, true);
-		}
+		KeepShippedData();
 
 		if (Server == null)
 		{
@@ -63,6 +57,17 @@ public static class Program
 		}
 		Application.LoadLevel("MelrevanLogoScene");
 		Engine.Frame();
+	}
+
+	// The data path holds the data the patch keeps, already current: the shipped bundles (src/Resources/**/*.unity3d).
+	public static void KeepShippedData()
+	{
+		foreach (string file in Directory.GetFiles(Engine.ResourcesPath, "*.unity3d", SearchOption.AllDirectories))
+		{
+			string to = Path.Combine(Global.defaultDataPath, "Resources", Path.GetRelativePath(Engine.ResourcesPath, file));
+			Directory.CreateDirectory(Path.GetDirectoryName(to));
+			File.Copy(file, to, true);
+		}
 	}
 
 	// One typed line; false on quit. A PATH with spaces is written in quotes.

@@ -165,26 +165,20 @@ public class GUIMovieManager : MonoBehaviour
 		// whatever the movie type.
 		string path = string.Format("{0}/{1}", "/Resources/Movie/OpeningMovie_CN", repName);
 		
-		//---------------------------------------------
 		if(flashPlayerGo == null)
 		{
-			// The movie's art is not shipped: a blank movie of the same name plays in its place.
-			Debug.LogWarning("Not found OpeningMovie : " + path);
-			instance.movieClipGo = CreateBlankMovie(repName);
+			Debug.LogError("Not found OpeningMovie : " + path);
+			return false;
 		}
-		else
-		{
-			instance.movieClipGo = GameObject.Instantiate(flashPlayerGo) as GameObject;
-		}
+		
+		//---------------------------------------------
+		instance.movieClipGo = GameObject.Instantiate(flashPlayerGo) as GameObject;
 		
 		Transform trans = instance.movieClipGo.transform;
 		
 		trans.parent = GUIManager.instance.uiAnchor.transform;
-		if(flashPlayerGo != null)
-		{
-			trans.localPosition = flashPlayerGo.transform.localPosition;
-			trans.localScale = flashPlayerGo.transform.localScale;
-		}
+		trans.localPosition = flashPlayerGo.transform.localPosition;
+		trans.localScale = flashPlayerGo.transform.localScale;
 		
 		instance.movieClipAnimator = instance.movieClipGo.GetComponent<Animator>();
 
@@ -231,19 +225,6 @@ public class GUIMovieManager : MonoBehaviour
 		}
 		
 		return true;
-	}
-	
-	/// <summary>
-	/// A movie without art: an animator whose empty state runs its one second, and a skip button.
-	/// </summary>
-	private static GameObject CreateBlankMovie(string movieName)
-	{
-		GameObject movie = new GameObject(movieName);
-		movie.AddComponent<Animator>();
-		GameObject skip = new GameObject("SkipButton");
-		skip.transform.parent = movie.transform;
-		skip.AddComponent<UIButton>();
-		return movie;
 	}
 	
 	private void StopMovieClip()

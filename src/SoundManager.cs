@@ -154,7 +154,7 @@ public class SoundManager : MonoBehaviour
         // directory instead of the music directory.
         SoundDirectoryType soundDirectoryType = audioFileName.Equals("BGM_GameStart") ? SoundDirectoryType.UIEffect : SoundDirectoryType.BGM;
 
-        bgm.clip = GetSoundClip(soundDirectoryType, audioFileName);
+        bgm.clip = ResourceManager.GetSoundClip(soundDirectoryType, audioFileName);
         // The volume starts at zero so the tween raises it in from silence.
         bgm.volume = 0.0f;
         bgm.loop = true;
@@ -257,32 +257,13 @@ public class SoundManager : MonoBehaviour
     #endregion
 
     #region Audio Load
-    /// <summary>
-    /// The clip of the sound; a sound whose file is not shipped plays as a blank clip named after
-    /// it (nothing is heard on this device anyway), so the screens' sounds still play.
-    /// </summary>
-    private static AudioClip GetSoundClip(SoundDirectoryType type, string soundName)
-    {
-        if (Global.IsInvalidValue(soundName))
-        {
-            return null;
-        }
-        AudioClip clip = ResourceManager.GetSoundClip(type, soundName);
-        if (clip == null)
-        {
-            clip = new AudioClip();
-            clip.name = soundName;
-        }
-        return clip;
-    }
-
     public static AudioClip LoadSound(string soundName, SoundDirectoryType type)
     {
         if (Global.IsInvalidValue(soundName))
         {
             return null;
         }
-        AudioClip clip = GetSoundClip(type, soundName);
+        AudioClip clip = ResourceManager.GetSoundClip(type, soundName);
         return clip;
     }
 
@@ -293,7 +274,7 @@ public class SoundManager : MonoBehaviour
         {
             return null;
         }
-        AudioClip clip = GetSoundClip(SoundDirectoryType.UIEffect, audioFileName);
+        AudioClip clip = ResourceManager.GetSoundClip(SoundDirectoryType.UIEffect, audioFileName);
         return clip;
     }
     #endregion
@@ -307,7 +288,7 @@ public class SoundManager : MonoBehaviour
             return;
         }
 
-        PlaySFX(GetSoundClip(SoundDirectoryType.Skill, soundName), soundOwner, isLoop);
+        PlaySFX(ResourceManager.GetSoundClip(SoundDirectoryType.Skill, soundName), soundOwner, isLoop);
     }
 
     public static void PlayEffect(SoundDirectoryType directory, string soundName, GameObject soundOwner, bool isLoop = false)
@@ -317,7 +298,7 @@ public class SoundManager : MonoBehaviour
             return;
         }
 
-        PlaySFX(GetSoundClip(directory, soundName), soundOwner, isLoop);
+        PlaySFX(ResourceManager.GetSoundClip(directory, soundName), soundOwner, isLoop);
     }
 
     /// <summary>
@@ -510,15 +491,15 @@ public class SoundManager : MonoBehaviour
         // directory.
         if (instance.isDefineSound(audioFileName))
         {
-            soundClip = GetSoundClip(SoundDirectoryType.UIEffectDefine, audioFileName);
+            soundClip = ResourceManager.GetSoundClip(SoundDirectoryType.UIEffectDefine, audioFileName);
         }
         else if(type == UISoundType.CoocooBoxRewardIconPositioning || type == UISoundType.DefenseGetGoldInGame)
         {
-            soundClip = GetSoundClip(SoundDirectoryType.SFXOfCommon, audioFileName);
+            soundClip = ResourceManager.GetSoundClip(SoundDirectoryType.SFXOfCommon, audioFileName);
         }
         else
         {
-            soundClip = GetSoundClip(SoundDirectoryType.UIEffect, audioFileName);
+            soundClip = ResourceManager.GetSoundClip(SoundDirectoryType.UIEffect, audioFileName);
         }
 
         // The time scale is raised to at least 1 for the play call, then set to the configured
@@ -551,7 +532,7 @@ public class SoundManager : MonoBehaviour
         // [Option Apply]
         if (GameConfig.instance.optionSoundEffect == 0) return false;
 
-        AudioClip clip = GetSoundClip(SoundDirectoryType.Voice, soundName);
+        AudioClip clip = ResourceManager.GetSoundClip(SoundDirectoryType.Voice, soundName);
 
         if (clip == null) return false;
 
@@ -581,7 +562,7 @@ public class SoundManager : MonoBehaviour
         // [Option Apply]
         if (GameConfig.instance.optionSoundEffect == 0) return false;
 
-        AudioClip clip = GetSoundClip(SoundDirectoryType.Voice, soundName);
+        AudioClip clip = ResourceManager.GetSoundClip(SoundDirectoryType.Voice, soundName);
 
         if (clip == null) return false;
 
@@ -607,7 +588,7 @@ public class SoundManager : MonoBehaviour
             return ;
         }
 
-        AudioClip clip = GetSoundClip(SoundDirectoryType.Skill, soundName);
+        AudioClip clip = ResourceManager.GetSoundClip(SoundDirectoryType.Skill, soundName);
 
         StartCoroutine(IEResetVolume(clip.length));
         PlaySFX(clip, go);
@@ -648,7 +629,7 @@ public class SoundManager : MonoBehaviour
             return;
         }
 
-        AudioClip clip = GetSoundClip(SoundDirectoryType.Voice, soundName);
+        AudioClip clip = ResourceManager.GetSoundClip(SoundDirectoryType.Voice, soundName);
 
         if (clip == null)
         {
@@ -677,11 +658,11 @@ public class SoundManager : MonoBehaviour
         AudioClip soundClip = null;
         if (instance.isDefineSound(audioFileName))
         {
-            soundClip = GetSoundClip(SoundDirectoryType.UIEffectDefine, audioFileName);
+            soundClip = ResourceManager.GetSoundClip(SoundDirectoryType.UIEffectDefine, audioFileName);
         }
         else
         {
-            soundClip = GetSoundClip(SoundDirectoryType.UIEffect, audioFileName);
+            soundClip = ResourceManager.GetSoundClip(SoundDirectoryType.UIEffect, audioFileName);
         }
 
         // As in the interface effect path, the time scale ends at the configured value, not at the
@@ -889,7 +870,7 @@ public class SoundManager : MonoBehaviour
 
     public static void PlaySFXOfCreature(string soundName, GameObject soundOwner)
     {
-        AudioClip soundClip = GetSoundClip(SoundDirectoryType.SFXOfCommon, soundName);
+        AudioClip soundClip = ResourceManager.GetSoundClip(SoundDirectoryType.SFXOfCommon, soundName);
 
         PlaySFX(soundClip, soundOwner, false);
     }
@@ -919,15 +900,15 @@ public class SoundManager : MonoBehaviour
 
         if (instance.isDefineSound(audioFileName))
         {
-            soundClip = GetSoundClip(SoundDirectoryType.UIEffectDefine, audioFileName);
+            soundClip = ResourceManager.GetSoundClip(SoundDirectoryType.UIEffectDefine, audioFileName);
         }
         else if(type == UISoundType.CoocooBoxRewardIconPositioning || type == UISoundType.DefenseGetGoldInGame)
         {
-            soundClip = GetSoundClip(SoundDirectoryType.SFXOfCommon, audioFileName);
+            soundClip = ResourceManager.GetSoundClip(SoundDirectoryType.SFXOfCommon, audioFileName);
         }
         else
         {
-            soundClip = GetSoundClip(SoundDirectoryType.UIEffect, audioFileName);
+            soundClip = ResourceManager.GetSoundClip(SoundDirectoryType.UIEffect, audioFileName);
         }
 
         PlaySFXForStop(soundClip, effectOwner, false);
@@ -987,7 +968,7 @@ public class SoundManager : MonoBehaviour
         // needs the matching asset renamed too.
         string audioFileName = soundType.ToString();
 
-        AudioClip soundClip = GetSoundClip(SoundDirectoryType.SFXOfCommon, audioFileName);
+        AudioClip soundClip = ResourceManager.GetSoundClip(SoundDirectoryType.SFXOfCommon, audioFileName);
 
         if (soundClip == null)
         {

@@ -43,11 +43,12 @@ public class GuiTests
 		{ WindowType.VideoPlayerGUI, "without movies in its view it reports an error and closes at once" },
 	};
 
-	// The game scene as host/Scenes/GameScene.json builds it, with what the title scene leaves behind
-	// (InputController, SoundManager) and the string table the patch leaves (read unencrypted; empty).
+	// The game scene as host/Scenes/GameScene.json builds it, with the data the host ships, what the title
+	// scene leaves behind (InputController, SoundManager) and the string table the patch leaves (read unencrypted; empty).
 	internal static void LoadGameScene()
 	{
 		Engine.Reset();
+		Program.KeepShippedData();
 		string table = ResourceManager.GetAssetBundlePath("/Resources/datatable_cn", "stringtable_cn", false);
 		Directory.CreateDirectory(Path.GetDirectoryName(table));
 		File.WriteAllText(table, "{ \"stringtable_cn\": { \"type\": \"StringTableManager\", \"fields\": { \"_data\": [] } } }");
@@ -126,9 +127,9 @@ public class GuiTests
 		}
 	}
 
-	// Job 35: the login screen's account button asks for its touch sound and the intro movie (blank
-	// placeholders: no art is shipped); the movie plays with its music and, at its end, the nickname
-	// window opens.
+	// Job 35: the login screen's account button asks for its touch sound and the intro movie (the blank
+	// placeholders that src/Resources ships for the art); the movie plays with its music and, at its
+	// end, the nickname window opens.
 	[Fact]
 	public void IntroMoviePlaysWithItsSoundsAndEndsOnTheNicknameWindow()
 	{
@@ -144,7 +145,7 @@ public class GuiTests
 			AudioSource touch = GameObject.Find("One shot audio").GetComponent<AudioSource>();
 			Assert.Equal("UI_Button_OK", touch.clip.name);
 			Assert.True(GUIMovieManager.instance.IsPlaying());
-			Assert.NotNull(GUIManager.instance.uiAnchor.transform.Find("MovieClip-Intro"));
+			Assert.NotNull(GUIManager.instance.uiAnchor.transform.Find("MovieClip-Intro(Clone)"));
 			AudioSource music = SoundManager.instance.GetComponent<AudioSource>();
 			Assert.Equal("BGM_Intro_FlashMovie", music.clip.name);
 			Assert.True(music.isPlaying);

@@ -17,6 +17,7 @@
 //
 // A data asset (Resources "<path>.asset.json", or a bundle entry) is
 //   { "type": "SomeManager", "fields": { ...serialized fields by name, lists of row objects... } }
+// or a sound, { "type": "AudioClip" } (a blank one: missing art; "fields": { "m_Length": seconds })
 // or { "type": "TextAsset", "text": "..." } (a binary one, like a .bytes file: "bytes": "<base64>"); in a bundle, a reference string names another asset of it.
 using System;
 using System.Collections.Generic;
@@ -46,12 +47,15 @@ namespace UnityEngine
             else
             {
                 Type type = TypeNames.Find(typeName);
-                if (type == null || !typeof(ScriptableObject).IsAssignableFrom(type))
+                if (type == typeof(AudioClip))
+                    asset = new AudioClip();
+                else if (type == null || !typeof(ScriptableObject).IsAssignableFrom(type))
                 {
                     Debug.LogWarning("Unknown asset type '" + typeName + "' for " + name);
                     return null;
                 }
-                asset = ScriptableObject.CreateInstance(type);
+                else
+                    asset = ScriptableObject.CreateInstance(type);
                 JObject fields = entry["fields"] as JObject;
                 if (fields != null)
                     SerializedFields.Apply(asset, fields, resolve);
