@@ -2,6 +2,7 @@
 // clear record the lobby part keeps: a win gives the lord gold and exp, the creatures of the team in
 // play exp, and a first clear its reward.
 using System;
+using System.Collections.Generic;
 using System.Text.Json.Nodes;
 
 namespace GameServer
@@ -23,6 +24,17 @@ namespace GameServer
 	{
 		public readonly DungeonRewardSettings DungeonReward = new DungeonRewardSettings();
 
+		/// <summary>
+		/// The rewards of the dungeons that give other than DungeonReward, by hex code.
+		/// </summary>
+		public readonly Dictionary<string, DungeonRewardSettings> DungeonRewards = new Dictionary<string, DungeonRewardSettings>(StringComparer.OrdinalIgnoreCase);
+
+		DungeonRewardSettings RewardOf(string code)
+		{
+			DungeonRewardSettings reward;
+			return DungeonRewards.TryGetValue(code ?? string.Empty, out reward) ? reward : DungeonReward;
+		}
+
 		void AddBattleHandlers()
 		{
 			Func<Request, JsonObject> clearRecord = handlers["GAME_RESULT"];
@@ -43,24 +55,25 @@ namespace GameServer
 			if (string.IsNullOrEmpty(code) || !request.Bool("is_win"))
 				return clearRecord(request);
 
+			DungeonRewardSettings dungeonReward = RewardOf(code);
 			bool firstClear = !account.ClearStages.Exists(s => string.Equals(s.DungeonCode, code, StringComparison.OrdinalIgnoreCase) && s.ClearCount > 0);
-			account.Gold += DungeonReward.Gold + DungeonReward.GoldPerKill * (int)request.Long("kill_count");
-			account.Exp += DungeonReward.LordExp;
+			account.Gold += dungeonReward.Gold + dungeonReward.GoldPerKill * (int)request.Long("kill_count");
+			account.Exp += dungeonReward.LordExp;
 			JsonArray creatureExp = new JsonArray();
 			for (int slot = account.ActiveTeam * 5; slot < account.ActiveTeam * 5 + 5 && slot < account.AttackTeams.Length; slot++)
 			{
 				Creature creature = account.Creatures.Find(c => c.Idx == account.AttackTeams[slot]);
 				if (creature == null)
 					continue;
-				creature.Exp += DungeonReward.CreatureExp;
+				GainExp(creature, dungeonReward.CreatureExp);
 				creatureExp.Add(new JsonObject { ["crs_idx"] = creature.Idx, ["now_exp"] = creature.Exp, ["now_level"] = creature.Level, ["ERROR"] = ErrorCode.OK });
 			}
 			if (firstClear)
-				account.Jewelry += DungeonReward.FirstClearJewelry;
+				account.Jewelry += dungeonReward.FirstClearJewelry;
 
 			JsonObject answer = clearRecord(request);
 			answer["crs_exp_result"] = creatureExp;
-			answer["first_clear_reward"] = new JsonObject { ["is_first_clear"] = firstClear, ["reward_jewelry"] = firstClear ? DungeonReward.FirstClearJewelry : 0 };
+			answer["first_clear_reward"] = new JsonObject { ["is_first_clear"] = firstClear, ["reward_jewelry"] = firstClear ? dungeonReward.FirstClearJewelry : 0 };
 			return answer;
 		}
 	}

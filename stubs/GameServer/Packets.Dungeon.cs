@@ -57,7 +57,7 @@ namespace GameServer
 
 		/// <summary>
 		/// Sweeps a dungeon the lord has won sweep_count times: each run costs the dungeon's stamina
-		/// and counts as a clear, and pays a won run's DungeonReward gold and lord exp for each run.
+		/// and counts as a clear, and pays a won run's gold and lord exp of the dungeon's reward for each run.
 		/// </summary>
 		JsonObject Sweep(Request request)
 		{
@@ -83,11 +83,11 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Pays runs times a won run's DungeonReward gold and lord exp; the game_reward listing them.
+		/// Pays runs times a won run's gold and lord exp of the dungeon's reward; the game_reward listing them.
 		/// </summary>
 		JsonObject PayDungeonReward(Account account, string code, int runs)
 		{
-			int gold = DungeonReward.Gold * runs, exp = DungeonReward.LordExp * runs;
+			int gold = RewardOf(code).Gold * runs, exp = RewardOf(code).LordExp * runs;
 			account.Gold += gold;
 			account.Exp += exp;
 			JsonArray rewards = new JsonArray { new JsonObject { ["reward_type"] = 2, ["count"] = gold }, new JsonObject { ["reward_type"] = 201, ["count"] = exp } };

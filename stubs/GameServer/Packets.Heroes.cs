@@ -97,6 +97,15 @@ namespace GameServer
 		}
 
 		/// <summary>
+		/// Exp a hero gains: the level its exp reaches (up to its cap), never lower than its level.
+		/// </summary>
+		static void GainExp(Creature creature, int exp)
+		{
+			creature.Exp += exp;
+			creature.Level = Math.Max(creature.Level, Math.Min(creature.MaxLevel, 1 + creature.Exp / CreatureLevelExp));
+		}
+
+		/// <summary>
 		/// The materials (stuff_idx_list) are used up and their exp goes to the hero (origin_idx);
 		/// the gold is paid first.
 		/// </summary>
@@ -118,10 +127,9 @@ namespace GameServer
 			account.Gold -= gold;
 			foreach (Creature stuff in stuffs)
 			{
-				origin.Exp += stuff.Exp + stuff.Level * CreatureLevelExp;
+				GainExp(origin, stuff.Exp + stuff.Level * CreatureLevelExp);
 				account.Creatures.Remove(stuff);
 			}
-			origin.Level = Math.Min(origin.MaxLevel, 1 + origin.Exp / CreatureLevelExp);
 			return new JsonObject
 			{
 				["left_gold"] = account.Gold,

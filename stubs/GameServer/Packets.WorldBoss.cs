@@ -9,10 +9,11 @@ namespace GameServer
 	public partial class Packets
 	{
 		/// <summary>
-		/// The client's WorldBossCycleState.Battle and WorldBossMyState.Voyage; the ship's hit
-		/// points and parts.
+		/// The client's WorldBossCycleState (before, in and after the cycle's dates),
+		/// WorldBossEndingState.EndingNone and WorldBossMyState.Voyage; the ship's hit points and parts.
 		/// </summary>
-		const int WorldBossBattle = 1, WorldBossVoyage = 1, ShipHp = 100, ShipParts = 5;
+		const int WorldBossPreparation = 0, WorldBossBattle = 1, WorldBossClosing = -1, WorldBossEndingNone = -1;
+		const int WorldBossVoyage = 1, ShipHp = 100, ShipParts = 5;
 		const int ERROR_WORLDBOSS_DIFFERENT_CYCLE_NO = -851;
 
 		/// <summary>
@@ -48,10 +49,15 @@ namespace GameServer
 
 		JsonNode WorldBossBattleInfo(Account account)
 		{
+			DateTime now = DateTime.UtcNow;
+			int state = now < WorldBossStart ? WorldBossPreparation : now < WorldBossEnd ? WorldBossBattle : WorldBossClosing;
 			return new JsonObject
 			{
 				["cycle_no"] = WorldBossCycle,
-				["cycle_state"] = WorldBossBattle,
+				["world_type"] = WorldBoss.WorldType,
+				["dg_code"] = WorldBoss.DungeonCode,
+				["cycle_state"] = state,
+				["ending_state"] = state == WorldBossClosing ? WorldBoss.Ending : WorldBossEndingNone,
 				["my_state"] = account.WorldBossState,
 				["voyage_count"] = account.WorldBossVoyages,
 				["total_score"] = WorldBossTotal(account),
@@ -101,20 +107,23 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// A rowing of the running cycle: a success adds its distance to the lord's voyage.
+		/// A rowing of the running cycle: a success adds its distance to the lord's voyage (and wins
+		/// the rowing's trophy the first time).
 		/// </summary>
 		JsonObject WorldBossRowing(Request request)
 		{
 			Account account = request.Account;
 			if (request.Long("cycle_no") != WorldBossCycle)
 				return Error(ERROR_WORLDBOSS_DIFFERENT_CYCLE_NO);
+			JsonArray trophies = new JsonArray();
 			if (request.Bool("is_success"))
 			{
 				WorldBossRollOver(account);
 				account.WorldBossDistance += (int)request.Long("rowing_distance");
 				account.WorldBossRowed = DateTime.UtcNow;
+				trophies = WorldBossTrophy(request);
 			}
-			return new JsonObject { ["battle_info"] = WorldBossBattleInfo(account) };
+			return new JsonObject { ["battle_info"] = WorldBossBattleInfo(account), ["trophy_update_arr"] = trophies };
 		}
 
 		JsonObject WorldBossRank(Request request)

@@ -40,6 +40,11 @@ namespace GameServer
 		public int Bosses = 3;
 		/// <summary>The trophy a CMD's first success wins, by CMD.</summary>
 		public Dictionary<string, int> Trophies = new Dictionary<string, int>();
+		/// <summary>The running cycle's world and dungeon (hex), the one its raids are fought in, and how
+		/// the cycle ended once it is over (the client's WorldBossEndingState; not completed by default).</summary>
+		public int WorldType = 1;
+		public string DungeonCode = "a1";
+		public int Ending = 0;
 	}
 
 	public partial class Packets
@@ -48,7 +53,7 @@ namespace GameServer
 		/// The client's WorldBossMyState values past Voyage.
 		/// </summary>
 		const int WorldBossDistress = 2, WorldBossRowingState = 3, WorldBossRescued = 4;
-		const int ERROR_WORLDBOSS_SHIP_NOT_ENOUGH_HP = -853, ERROR_WORLDBOSS_SHIP_LEVEL_OVER = -854;
+		const int ERROR_WORLDBOSS_SHIP_NOT_ENOUGH_HP = -853, ERROR_WORLDBOSS_SHIP_LEVEL_OVER = -854, ERROR_WORLDBOSS_DIFF_DUNGEON_CODE = -855;
 		const int ERROR_WORLDBOSS_TODAY_WORK_OVER = -856, ERROR_WORLDBOSS_ALREADY_RESCUE_REQUEST = -857;
 		const int ERROR_WORLDBOSS_ALREADY_RESCUED = -858, ERROR_WORLDBOSS_REPAIR_UNABLE = -860;
 		const int ERROR_WORLDBOSS_REPAIR_START = -861, ERROR_WORLDBOSS_NO_REWARDS = -862;
@@ -183,7 +188,7 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// A battle of a voyaging ship: its dungeon key and the most it may score.
+		/// A battle of a voyaging ship in the cycle's dungeon: its dungeon key and the most it may score.
 		/// </summary>
 		JsonObject WorldBossStartGame(Request request)
 		{
@@ -192,6 +197,8 @@ namespace GameServer
 				return Error(ERROR_WORLDBOSS_DIFFERENT_CYCLE_NO);
 			if (string.IsNullOrEmpty(request.Str("dg_code")))
 				return Error(ErrorCode.EMPTY_PARAM);
+			if (!string.Equals(request.Str("dg_code"), WorldBoss.DungeonCode, StringComparison.OrdinalIgnoreCase))
+				return Error(ERROR_WORLDBOSS_DIFF_DUNGEON_CODE);
 			JsonObject error = WorldBossStateError(account, WorldBossVoyage);
 			if (error != null)
 				return error;
