@@ -245,9 +245,11 @@ namespace GameServer
 		/// <summary>
 		/// PvP: when the PvP stamina last refilled; the lord's standing when the last season ended
 		/// (rank from 0, -1 when unranked or its reward was taken; among how many; games played);
-		/// whether the game started is a revenge; the friend of the friendly game started (0 when none).
+		/// whether the game started is a revenge; the friend of the friendly game started (0 when none);
+		/// when the lord last asked for other opponents (1970-01-01 when never).
 		/// </summary>
 		public DateTime PvpStaminaTime;
+		public DateTime PvpRematched = new DateTime(1970, 1, 1);
 		public int PvpRewardRank = -1;
 		public int PvpRewardOf;
 		public int PvpRewardGames;
@@ -307,10 +309,11 @@ namespace GameServer
 		public int ArenaKey;
 		/// <summary>
 		/// The team's combat force the lord last saved (SET_SAVE_FORCE), and the dimension break
-		/// restarts it made.
+		/// restarts it made whose potions have not come back yet (the next from PenetrationResetTime on).
 		/// </summary>
 		public int SavedForce;
 		public int PenetrationResets;
+		public DateTime PenetrationResetTime;
 
 		/// <summary>
 		/// Rerolled potentials waiting to be chosen or rolled back, by the slot's idx; the ten-roll

@@ -20,10 +20,12 @@ namespace GameServer
 
 		/// <summary>
 		/// The server's arena tables, with plain defaults: the score each league (1, 2, ...) needs,
-		/// and the week reward's codes for each league a played week's score reached (0 first).
+		/// and the week reward's codes for each league a played week's score reached (0 first), given
+		/// as the client's ArenaRewardType ArenaWeekRewardType (GameplayReward, 1, the reward of playing the week).
 		/// </summary>
 		public int[] ArenaLeagueScores = { 30, 100, 200 };
 		public int[][] ArenaWeekRewardCodes = { new[] { 1 }, new[] { 2 }, new[] { 3 }, new[] { 4 } };
+		public int ArenaWeekRewardType = 1;
 		const int ERROR_ARENA_HAS_NOT_ATTACK_TEAM = -661, ERROR_ARENA_DIFFERENT_WEEK = -662, ERROR_ARENA_NO_ONE_MATCH = -663;
 
 		void AddArenaHandlers()
@@ -100,7 +102,6 @@ namespace GameServer
 			int[] played;
 			if (!me.ArenaWeeks.TryGetValue(ArenaWeek() - 1, out played))
 				return new JsonObject { ["has_reward"] = false, ["was_receive"] = false };
-			// The reward of playing the week (the client's ArenaRewardType.GameplayReward, 1).
 			JsonObject week = ArenaInfo(played[1]);
 			int[] codes = ArenaWeekRewardCodes[Math.Min((int)week["league"], ArenaWeekRewardCodes.Length - 1)];
 			return new JsonObject
@@ -109,7 +110,7 @@ namespace GameServer
 				["was_receive"] = !me.ArenaRewardedWeeks.Add(ArenaWeek() - 1),
 				["last_week_info"] = week,
 				["arena_info"] = ArenaInfo(me),
-				["arena_reward_list"] = new JsonArray { new JsonObject { ["reward_type"] = 1, ["reward_code_list"] = List(codes, c => JsonValue.Create(c)) } },
+				["arena_reward_list"] = new JsonArray { new JsonObject { ["reward_type"] = ArenaWeekRewardType, ["reward_code_list"] = List(codes, c => JsonValue.Create(c)) } },
 			};
 		}
 
@@ -120,7 +121,7 @@ namespace GameServer
 		JsonObject ArenaStart(Request request)
 		{
 			Account me = request.Account;
-			if (!me.Teams.ContainsKey("attack_teams"))
+			if (!me.Teams.ContainsKey("attack_teams") || !TeamOf(me, "attack_teams").Any(idx => idx >= 0))
 				return Error(ERROR_ARENA_HAS_NOT_ATTACK_TEAM);
 			Account opponent = Accounts.All.Where(a => a != me && TeamOf(a, "defence_teams").Any(idx => idx >= 0)).OrderBy(a => Math.Abs(a.ArenaScore - me.ArenaScore)).FirstOrDefault();
 			if (opponent == null)

@@ -28,9 +28,17 @@ namespace GameServer
 		const int ERROR_NOT_FOUND_RIDDLE_FROM_MAI = -752, ERROR_INFINITY_NOT_MATCH_MONTH = -801;
 		const int ERROR_PENETRATION_RESET_COUNT = -256;
 		/// <summary>
-		/// How often the dimension break may be restarted (its potions).
+		/// How often the dimension break may be restarted (its potions), and the seconds a used potion
+		/// takes to come back.
 		/// </summary>
 		const int PenetrationResetMax = 10;
+
+		/// <summary>
+		/// The bounds of the number an infinity result's key draws (the client reads them from its key
+		/// resource, the real server from its own settings).
+		/// </summary>
+		public int InfinityKeyStart = 1000, InfinityKeyEnd = 1000000;
+		public int PenetrationPotionSeconds = 3600;
 		const string NormalMode = "START_GAME", DefenceMode = "REQ_START_GAME_DEFENCE", InfinityMode = "INFINITY_START_GAME";
 
 		/// <summary>
@@ -66,7 +74,11 @@ namespace GameServer
 			Add("INFINITY_RANK_LIST", InfinityRankList);
 			Add("INFINITY_GET_MY_RANK", r => new JsonObject { ["rank"] = InfinityRanked().IndexOf(r.Account) });
 			Add("SET_SAVE_FORCE", r => { r.Account.SavedForce = (int)r.Long("combat_force"); return new JsonObject(); });
-			Add("UPDATE_RESET_COUNT", r => new JsonObject { ["potion_count"] = PenetrationResetMax - r.Account.PenetrationResets, ["left_seconds"] = 0 });
+			Add("UPDATE_RESET_COUNT", r =>
+			{
+				int seconds = PenetrationRefill(r.Account);
+				return new JsonObject { ["potion_count"] = PenetrationResetMax - r.Account.PenetrationResets, ["left_seconds"] = seconds };
+			});
 			Add("REQ_RESET_PENETRATION", ResetPenetration);
 		}
 
@@ -154,18 +166,19 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The result of the game in play (its key must match; the infinity dungeon sends a key drawn
-		/// from it, so only its game is checked): recorded and rewarded as GAME_RESULT does. A defense
-		/// ends won, its score the waves held. An infinity win is the season's clear of its floor.
+		/// The result of the game in play (its key must match; the infinity dungeon sends the number
+		/// its key draws between InfinityKeyStart and InfinityKeyEnd): recorded and rewarded as
+		/// GAME_RESULT does. A defense (its score the waves held) ends won unless is_win says otherwise.
+		/// An infinity win is the season's clear of its floor.
 		/// </summary>
 		JsonObject ModeResult(Request request, string mode, Func<Request, JsonObject> playedResult)
 		{
 			Account account = request.Account;
 			PlayedGame game = account.Game != null && account.Game.Mode == mode && account.Game.Started ? account.Game : null;
-			if (game == null || (mode != InfinityMode && request.Long("dungeon_key") != game.Key))
+			if (game == null || request.Long("dungeon_key") != (mode == InfinityMode ? new Well512(game.Key).Next(InfinityKeyStart, InfinityKeyEnd) : game.Key))
 				return Error(ERROR_DUNGEON_KEY_FAIL);
 			account.Game = null;
-			if (mode == DefenceMode)
+			if (mode == DefenceMode && request.Body["is_win"] == null)
 				request.Body["is_win"] = JsonNode.Parse("true");
 			if (mode != InfinityMode)
 				return playedResult(request);
@@ -205,12 +218,27 @@ namespace GameServer
 		}
 
 		/// <summary>
+		/// The used potions that came back by now; the seconds until the next comes (0 when none is out).
+		/// </summary>
+		int PenetrationRefill(Account account)
+		{
+			DateTime now = DateTime.UtcNow;
+			int back = Math.Min(account.PenetrationResets, (int)((now - account.PenetrationResetTime).TotalSeconds / PenetrationPotionSeconds));
+			account.PenetrationResets -= back;
+			account.PenetrationResetTime = account.PenetrationResetTime.AddSeconds(back * PenetrationPotionSeconds);
+			return account.PenetrationResets == 0 ? 0 : PenetrationPotionSeconds - (int)(now - account.PenetrationResetTime).TotalSeconds;
+		}
+
+		/// <summary>
 		/// A dimension break restart spends one of its potions.
 		/// </summary>
 		JsonObject ResetPenetration(Request request)
 		{
+			PenetrationRefill(request.Account);
 			if (request.Account.PenetrationResets >= PenetrationResetMax)
 				return Error(ERROR_PENETRATION_RESET_COUNT);
+			if (request.Account.PenetrationResets == 0)
+				request.Account.PenetrationResetTime = DateTime.UtcNow;
 			request.Account.PenetrationResets++;
 			return new JsonObject { ["potion_count"] = PenetrationResetMax - request.Account.PenetrationResets };
 		}

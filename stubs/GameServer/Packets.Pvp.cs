@@ -26,6 +26,10 @@ namespace GameServer
 		public int TopJewelry = 100;
 		public int StageGold = 100;
 		public List<Tuple<string, int, int>> Grades = new List<Tuple<string, int, int>> { Tuple.Create("1401", 0, 0) };
+		/// <summary>The seconds between two asks for other opponents, and the order the client
+		/// shows the opponents in (its sort_type: 0 as matched, 1 strongest first, 2 weakest first).</summary>
+		public int RematchSeconds = 900;
+		public int SortType = 0;
 
 		/// <summary>
 		/// The highest grade the lord's honour points and games reach ("0" when none).
@@ -43,7 +47,7 @@ namespace GameServer
 		/// opponents one matching offers and the members of a PvP team.
 		/// </summary>
 		const int PvpStaminaMax = 5, PvpGameCost = 1, PvpWinScore = 10, PvpMatches = 3, PvpTeamSize = 4;
-		const int ERROR_PVP_NO_REWARDS = -201, ERROR_PVP_DIFF_KEY = -204, ERROR_PVP_ALREADY_REV_RESULT = -205, ERROR_PVP_NO_MORE_STAMINA = -207, ERROR_PVP_NO_HISTORY = -209,
+		const int ERROR_PVP_NO_REWARDS = -201, ERROR_PVP_CHECK_TIME = -202, ERROR_PVP_DIFF_KEY = -204, ERROR_PVP_ALREADY_REV_RESULT = -205, ERROR_PVP_NO_MORE_STAMINA = -207, ERROR_PVP_NO_HISTORY = -209,
 			ERROR_PVP_NO_ONE_MATCHING = -213, ERROR_PVP_NOT_FOUND_MY_TEAM = -216;
 		const int ERROR_PENETRATION_CANOT_START = -250, ERROR_PENETRATION_DIFF_KEY = -252, ERROR_PENETRATION_NO_ONE_MATCH = -259, ERROR_PENETRATION_REMATCHING_STAGE = -260;
 
@@ -183,19 +187,26 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The other lords in the arena nearest in score, in that order (sort_type 0 keeps it).
+		/// The other lords in the arena nearest in score, in that order; asking for others again
+		/// (is_matching) waits RematchSeconds after the last ask.
 		/// </summary>
 		JsonObject PvpMatching(Request request)
 		{
 			Account me = request.Account;
 			if (!HasDefense(me))
 				return Error(ERROR_PVP_NOT_FOUND_MY_TEAM);
+			if (request.Bool("is_matching"))
+			{
+				if (DateTime.UtcNow < me.PvpRematched.AddSeconds(Pvp.RematchSeconds))
+					return Error(ERROR_PVP_CHECK_TIME);
+				me.PvpRematched = DateTime.UtcNow;
+			}
 			IEnumerable<Account> others = PvpRanked().Where(a => a != me).OrderBy(a => Math.Abs(a.PvpScore - me.PvpScore)).Take(PvpMatches);
 			return new JsonObject
 			{
 				["pvp_matching_list"] = List(others, MatchingLordInfo),
-				["rematch_time"] = new DateTime(1970, 1, 1),
-				["sort_type"] = 0,
+				["rematch_time"] = me.PvpRematched,
+				["sort_type"] = Pvp.SortType,
 			};
 		}
 
