@@ -26,6 +26,11 @@ namespace GameServer
 		/// </summary>
 		public HashSet<Tuple<long, DateTime>> AttendDays = new HashSet<Tuple<long, DateTime>>();
 		public List<long> Invited = new List<long>();
+		/// <summary>
+		/// The members it may hold and its state (the client's GuildStateType: 2 in play, 1 closed).
+		/// </summary>
+		public int MaxCount = 30;
+		public int State = 2;
 	}
 
 	/// <summary>
@@ -37,15 +42,16 @@ namespace GameServer
 		public int MarkJewelry = 100;
 		public int NameJewelry = 200;
 		public int RankPage = 20;
+		/// <summary>The members a new guild may hold.</summary>
+		public int MemberMax = 30;
 	}
 
 	public partial class Packets
 	{
 		/// <summary>
-		/// The members a guild holds; the client's GuildStateType JOINED (a guild in play) and its
-		/// GuildMemberType numbers.
+		/// The client's GuildStateType JOINED (a guild in play) and its GuildMemberType numbers.
 		/// </summary>
-		const int GuildMemberMax = 30, GuildJoined = 2, GuildGeneral = 0, GuildMaster = 1;
+		const int GuildJoined = 2, GuildGeneral = 0, GuildMaster = 1, ERROR_GUILD_CLOSE_GUILD = -919;
 		const int ERROR_GUILD_ALREADY_JOINED = -900, ERROR_GUILD_EXIST_NAME = -902, ERROR_GUILD_OVER_MAX = -907, ERROR_GUILD_NOT_MEMBER = -912, ERROR_GUILD_NOT_EXIST = -917;
 		const int ERROR_GUILD_NOT_AUTH = -904, ERROR_GUILD_CANNOT_EXIT = -909, ERROR_GUILD_CANNOT_FIND_GUILD = -911, ERROR_GUILD_NOT_EXPEL_ME = -913, ERROR_GUILD_CANNOT_DESTROY = -918;
 		/// <summary>
@@ -105,8 +111,8 @@ namespace GameServer
 				["guild_idx"] = guild.Idx,
 				["guild_name"] = guild.Name,
 				["guild_count"] = guild.Members.Count,
-				["guild_max_count"] = GuildMemberMax,
-				["guild_state"] = GuildJoined,
+				["guild_max_count"] = guild.MaxCount,
+				["guild_state"] = guild.State,
 				["guild_notice"] = guild.Notice,
 				["guild_intro"] = guild.Intro,
 				["reg_date"] = guild.RegDate,
@@ -176,7 +182,7 @@ namespace GameServer
 				return Error(ERROR_GUILD_ALREADY_JOINED);
 			if (Guilds.Exists(g => g.Name == name))
 				return Error(ERROR_GUILD_EXIST_NAME);
-			Guild guild = new Guild { Idx = Accounts.NextIdx(), Name = name, Panel = (int)request.Long("guild_emblem_panel"), Logo = (int)request.Long("guild_emblem_logo"), RegDate = DateTime.UtcNow };
+			Guild guild = new Guild { Idx = Accounts.NextIdx(), Name = name, Panel = (int)request.Long("guild_emblem_panel"), Logo = (int)request.Long("guild_emblem_logo"), RegDate = DateTime.UtcNow, MaxCount = GuildCosts.MemberMax };
 			guild.Members.Add(request.Account.LordIdx);
 			Guilds.Add(guild);
 			return new JsonObject();
@@ -202,7 +208,9 @@ namespace GameServer
 				return Error(ERROR_GUILD_NOT_EXIST);
 			if (GuildOf(request.Account.LordIdx) != null)
 				return Error(ERROR_GUILD_ALREADY_JOINED);
-			if (guild.Members.Count >= GuildMemberMax)
+			if (guild.State != GuildJoined)
+				return Error(ERROR_GUILD_CLOSE_GUILD);
+			if (guild.Members.Count >= guild.MaxCount)
 				return Error(ERROR_GUILD_OVER_MAX);
 			guild.Members.Add(request.Account.LordIdx);
 			return new JsonObject();
@@ -390,7 +398,9 @@ namespace GameServer
 				return new JsonObject();
 			if (GuildOf(account.LordIdx) != null)
 				return Error(ERROR_GUILD_ALREADY_JOINED);
-			if (guild.Members.Count >= GuildMemberMax)
+			if (guild.State != GuildJoined)
+				return Error(ERROR_GUILD_CLOSE_GUILD);
+			if (guild.Members.Count >= guild.MaxCount)
 				return Error(ERROR_GUILD_OVER_MAX);
 			guild.Members.Add(account.LordIdx);
 			return new JsonObject();

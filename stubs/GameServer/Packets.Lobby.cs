@@ -252,19 +252,34 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Sets the state of a guide quest's step.
+		/// The client's GuideQuestSubState values of a cleared step and of a claimed reward; the gold
+		/// a step's reward gives (the server's reward rows are not held here).
+		/// </summary>
+		const int QuestCleared = 1, QuestRewarded = 2, ERROR_ALREADY_CLEAR_QUEST = -262, ERROR_CLEAR_CONDITION = -263;
+		public int LobbyQuestGold = 100;
+
+		/// <summary>
+		/// Moves a guide quest's step on: to cleared, or, once it is cleared, to rewarded, which pays
+		/// its reward. A step never goes back.
 		/// </summary>
 		JsonObject ClearLobbyQuest(Request request)
 		{
 			int code = (int)request.Long("quest_code");
 			int subCode = (int)request.Long("quest_code_sub");
+			int state = (int)request.Long("quest_state");
 			LobbyQuest quest = request.Account.LobbyQuests.Find(q => q.Code == code && q.SubCode == subCode);
+			if (quest != null && quest.State >= state)
+				return Error(ERROR_ALREADY_CLEAR_QUEST);
+			if (state == QuestRewarded && (quest == null || quest.State != QuestCleared))
+				return Error(ERROR_CLEAR_CONDITION);
 			if (quest == null)
 			{
 				quest = new LobbyQuest { Code = code, SubCode = subCode };
 				request.Account.LobbyQuests.Add(quest);
 			}
-			quest.State = (int)request.Long("quest_state");
+			quest.State = state;
+			if (state == QuestRewarded)
+				request.Account.Gold += LobbyQuestGold;
 			return new JsonObject { ["lobby_quest"] = LobbyQuestInfo(quest), ["lord_info"] = LordInfo(request.Account) };
 		}
 

@@ -89,16 +89,24 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Open for users; the chat server is this one. No version list: this server asks for no
-		/// client update.
+		/// The server's state (the client's ServerState: 1 open, 2 maintenance, 4 users let in
+		/// without the version check) and the client versions of each store (store type, the version
+		/// of the inspect server, the current version), as the server's operators set them.
+		/// </summary>
+		public int ServerState = 1;
+		public readonly List<Tuple<int, string, string>> Versions = new List<Tuple<int, string, string>> { Tuple.Create(1, "0.0.0", "1.68.1") };
+
+		/// <summary>
+		/// The server's state and versions; the chat server is this one.
 		/// </summary>
 		JsonObject GetServerInfo(Request request)
 		{
 			JsonObject chat = new JsonObject { ["server_type"] = "chat", ["server_ip"] = "http://127.0.0.1", ["server_port"] = ChatPort };
 			return new JsonObject
 			{
-				["s_state"] = 1,
+				["s_state"] = ServerState,
 				["server_info"] = new JsonArray(chat),
+				["version_info"] = List(Versions, v => (JsonNode)new JsonObject { ["storetype"] = v.Item1, ["inspect_verion"] = v.Item2, ["version"] = v.Item3 }),
 				["time_z"] = DateTimeOffset.UtcNow.ToUnixTimeSeconds(),
 			};
 		}
@@ -217,6 +225,23 @@ namespace GameServer
 			};
 		}
 
+		/// <summary>
+		/// The cash the lord paid for its given orders, in all and this (local) month.
+		/// </summary>
+		JsonObject TierInfo(Account account)
+		{
+			int total = 0, month = 0;
+			foreach (Order order in Orders.FindAll(o => o.LordIdx == account.LordIdx && o.Given))
+			{
+				JsonObject product = CashProduct(order.ShopCode);
+				int price = product == null ? 0 : Field(product, "cash_price");
+				total += price;
+				if (order.GivenAt.Year == LocalNow(account).Year && order.GivenAt.Month == LocalNow(account).Month)
+					month += price;
+			}
+			return new JsonObject { ["month_tier"] = month, ["total_tier"] = total };
+		}
+
 		JsonObject GetMyInfo(Request request)
 		{
 			Account account = request.Account;
@@ -226,7 +251,7 @@ namespace GameServer
 				["my_info"] = LordInfo(account),
 				["line"] = account.Line,
 				["hired_soldier_idx"] = account.HiredSoldier,
-				["total_tier_info"] = new JsonObject { ["month_tier"] = 0, ["total_tier"] = 0 },
+				["total_tier_info"] = TierInfo(account),
 				["alchemy"] = new JsonArray(),
 				["left_seconds"] = (int)(local.Date.AddDays(1) - local).TotalSeconds,
 				["local_time"] = DateTime.SpecifyKind(local, DateTimeKind.Unspecified),

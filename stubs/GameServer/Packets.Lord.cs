@@ -26,6 +26,11 @@ namespace GameServer
 		/// </summary>
 		public readonly Dictionary<string, MasteryRule> Masteries = new Dictionary<string, MasteryRule>();
 
+		/// <summary>
+		/// The gold of a tree's reset: MasteryResetGold more with each reset, at most MasteryResetMaxGold.
+		/// </summary>
+		public int MasteryResetGold = 2000, MasteryResetMaxGold = 50000;
+
 		void AddLordHandlers()
 		{
 			Add("OPEN_MASTERY", OpenMastery);
@@ -93,7 +98,7 @@ namespace GameServer
 
 		/// <summary>
 		/// Forgets every mastery of the tree reset_idx names (-1 battle, -2 support) and gives back
-		/// its lord points, for 2000 gold more with each reset (at most 50000).
+		/// its lord points, for MasteryResetGold more with each reset (at most MasteryResetMaxGold).
 		/// </summary>
 		JsonObject ResetMastery(Request request)
 		{
@@ -101,7 +106,7 @@ namespace GameServer
 			long tree = request.Long("reset_idx");
 			if (tree != -1 && tree != -2)
 				return Error(ErrorCode.INVALID_PACKET);
-			int cost = Math.Min(2000 + account.MasteryResetCount * 2000, 50000);
+			int cost = Math.Min(MasteryResetGold + account.MasteryResetCount * MasteryResetGold, MasteryResetMaxGold);
 			if (account.Gold < cost)
 				return Error(ErrorCode.NOT_ENOUGH_GOLD);
 

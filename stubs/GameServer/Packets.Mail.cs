@@ -12,7 +12,12 @@ namespace GameServer
 		/// SEND_MAIL's item_type for friendship points (the client's ItemKindCode.Point), the
 		/// mailbox they arrive in (MailKind.Friendpoint), their MailSendType (Present) and amount.
 		/// </summary>
-		const int FriendshipPointItem = 1, FriendPointMailbox = 1, PresentMail = 2, FriendshipPointsPerMail = 10;
+		const int FriendshipPointItem = 1, FriendPointMailbox = 1, PresentMail = 2;
+
+		/// <summary>
+		/// The friendship points a friend's mail carries (the server's own setting).
+		/// </summary>
+		public int FriendshipPointsPerMail = 10;
 		const int Jewels = 1, Gold = 2, FriendshipPoints = 3, Manastones = 4, Coins = 5, Stamina = 6, EquipmentReward = 14, ItemReward = 17;
 
 		void AddMailHandlers()
