@@ -154,6 +154,7 @@ public class NetworkTests : IDisposable
 		ChattingManager.instance.Init();
 		GuildSystemManager.instance.SetMyGuildInfo(new GuildInfo { guild_idx = 1, guild_state = (int)GuildStateType.JOINED, guild_name = "Guild" },
 			new List<GuildMember> { new GuildMember { guild_lord_idx = lord.LordIdx, member_type = (int)GuildMemberType.General } }, 0, false);
+		server.Packets.Guilds.Add(new GameServer.Guild { Idx = 1, Name = "Guild", Members = { lord.LordIdx } });
 
 		NetworkManager.instance.ChattingConnect();
 		RunUntil(() => ChattingManager.instance.GetText(ChatTabType.Guild) == "Joined the guild chat");

@@ -46,7 +46,7 @@ public class OptionTests : IDisposable
 	}
 
 	// Job 2 (voice patch) from the options' misc tab: the voice download checks the voice data against
-	// the patch stand-in, which finds it current; the patch window reports it up to date and goes.
+	// the patch stand-in, which finds the voice folder's data current; the patch window reports it up to date and goes.
 	[Fact]
 	public void VoiceDownloadOnTheMiscTabReportsTheVoiceUpToDate()
 	{
@@ -57,6 +57,7 @@ public class OptionTests : IDisposable
 		ResourceManager.ClearLoadedAssetBundles();
 		typeof(StringTableManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		BattleTests.HandTable("voicepatch_cn", "VoicePatchManager", "{ \"_id\": 1, \"_chineseCn\": 0 }");
+		System.IO.Directory.CreateDirectory(Global.defaultDataPath + "/VoiceResources/");
 		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.Option);
 		GUIManager.instance.OpenWindow(WindowType.Option);
 		Transform misc = GUIManager.instance.GetWindow(WindowType.Option).transform.Find("Misc");

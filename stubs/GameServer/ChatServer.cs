@@ -14,7 +14,8 @@ namespace GameServer
 	/// <summary>
 	/// Events, as the client's NetworkManager emits and reads them: "login" {lord_idx, access_code}
 	/// answered by "login_ans" {joined_room_no} or "login_fail"; "join"/"guild_join" {room_no}
-	/// answered by "join_ans" {room_no} / "guild_join_ans" {room_no, enable_chat}; "leave"/
+	/// answered by "join_ans" {room_no} / "guild_join_ans" {room_no, enable_chat} (the guild room
+	/// is the lord's guild in play; without one, enable_chat is false and no room is joined); "leave"/
 	/// "guild_leave" answered by "leave_ans"/"guild_leave_ans"; "chat"/"guild_chat" {chat_msg}
 	/// sent on to every member of the room as the same event {from_who, chat_msg, user_permission,
 	/// chat_time, chat_idx}, or "sendfail" to a sender who is in no such room.
@@ -23,6 +24,10 @@ namespace GameServer
 	{
 		const int PingInterval = 25000;
 		const int PingTimeout = 60000;
+		/// <summary>
+		/// The client's GuildStateType JOINED and ERROR_GUILD_NO_MY_GUILD.
+		/// </summary>
+		const int GuildJoined = 2, ERROR_GUILD_NO_MY_GUILD = -928;
 
 		class Member
 		{
@@ -123,8 +128,10 @@ namespace GameServer
 				}
 				else
 				{
-					member.GuildRoom = "guild:" + roomNo;
-					await Emit(member, "guild_join_ans", new JsonObject { ["ERROR"] = 0, ["room_no"] = roomNo, ["enable_chat"] = true });
+					Guild guild = packets.GuildOf(member.Session.Account.LordIdx);
+					bool open = guild != null && guild.State == GuildJoined;
+					member.GuildRoom = open ? "guild:" + guild.Idx : null;
+					await Emit(member, "guild_join_ans", new JsonObject { ["ERROR"] = open ? 0 : ERROR_GUILD_NO_MY_GUILD, ["room_no"] = roomNo, ["enable_chat"] = open });
 				}
 			}
 			else if (name == "leave" || name == "guild_leave")

@@ -95,7 +95,8 @@ namespace GameServer
 
 		public Guild GuildOf(long lordIdx)
 		{
-			return Guilds.Find(g => g.Members.Contains(lordIdx));
+			lock (gate)
+				return Guilds.Find(g => g.Members.Contains(lordIdx));
 		}
 
 		static DateTime LocalDay(Account account)

@@ -1,10 +1,16 @@
-// Plain stand-in of the NPatch patch launcher's core: the shipped data already counts as current, so a check ends "up to date" (written from the game's patch windows and handlers).
+// Plain stand-in of the NPatch patch launcher's core: it compares the data version it is asked for with the local one and, when the local data is not current, goes the download path (written from the game's patch windows and handlers).
+using System.IO;
+
 namespace NPatch
 {
 	/// <summary>
-	/// One patch run for a download folder and a patch address. The check finds the local data at
-	/// the final version, so nothing is downloaded: on the next frame the handler gets the status
-	/// once and then OnFinish with OK, through the same calls a finished download ends with.
+	/// One patch run for a download folder and a patch address. The final version is the one the
+	/// address ends with; the local version is the one the folder's version file records, or, for a
+	/// folder of shipped data without one, the final version (the shipped data is current). Current
+	/// data ends at once: the handler gets the status, then OnFinish with OK. Otherwise the handler
+	/// is asked OnCheckStart each frame until it goes on (the pack is downloaded and installed, its
+	/// version recorded) or cancels; then OnFinish with OK. This stand-in's patch server holds no
+	/// files, so a pack brings nothing but its version.
 	/// </summary>
 	public class Launcher
 	{
@@ -24,9 +30,15 @@ namespace NPatch
 			}
 		}
 
+		/// <summary>
+		/// The file in the download folder that records the local data's version.
+		/// </summary>
+		const string VersionFile = "local.version.txt";
+
 		static Launcher instance;
 
 		readonly LauncherHandler handler;
+		readonly string localPath;
 		bool finished;
 
 		public Status _status = new Status();
@@ -44,18 +56,26 @@ namespace NPatch
 		public long ResourceFinalVersion { get; private set; }
 
 		/// <summary>
-		/// The callers end the patch address with the data version they want; the local data counts
-		/// as that version (0 when the last part is not a number).
+		/// The callers end the patch address with the data version they want (0 when the last part
+		/// is not a number).
 		/// </summary>
-		internal Launcher(string url, LauncherHandler handler)
+		internal Launcher(string localPath, string url, LauncherHandler handler)
 		{
 			this.handler = handler;
+			this.localPath = localPath;
 
 			string address = url.TrimEnd('/');
 			long version;
 			long.TryParse(address.Substring(address.LastIndexOf('/') + 1), out version);
-			LocalResourceVersion = version;
 			ResourceFinalVersion = version;
+
+			long local = 0;
+			string file = Path.Combine(localPath, VersionFile);
+			if (File.Exists(file))
+				long.TryParse(File.ReadAllText(file).Trim(), out local);
+			else if (Directory.Exists(localPath))
+				local = version;
+			LocalResourceVersion = local;
 
 			instance = this;
 		}
@@ -67,6 +87,23 @@ namespace NPatch
 		{
 			if (finished)
 				return;
+
+			if (LocalResourceVersion != ResourceFinalVersion)
+			{
+				Task.TaskResult answer = handler.OnCheckStart();
+				if (answer == Task.TaskResult.WAIT || answer == Task.TaskResult.PENDING)
+					return;
+				if (answer != Task.TaskResult.CANCELED)
+				{
+					string pack = ResourceFinalVersion + ".pack";
+					handler.OnStartDownloadPack(pack, 0);
+					handler.OnProcessAtMainThread(_status);
+					handler.OnStartInstallPack(pack, 0);
+					Directory.CreateDirectory(localPath);
+					File.WriteAllText(Path.Combine(localPath, VersionFile), ResourceFinalVersion.ToString());
+					LocalResourceVersion = ResourceFinalVersion;
+				}
+			}
 
 			finished = true;
 			handler.OnProcessAtMainThread(_status);

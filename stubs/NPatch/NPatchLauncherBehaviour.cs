@@ -31,7 +31,7 @@ public class NPatchLauncherBehaviour : MonoBehaviour
 			DontDestroyOnLoad(holder);
 		}
 
-		instance.LanucherCore = new Launcher(url, handler);
+		instance.LanucherCore = new Launcher(localPath, url, handler);
 	}
 
 	void Update()
