@@ -31,6 +31,19 @@ namespace GameServer
 		readonly Random enchantDraws = new Random(1);
 
 		const int ERROR_NOT_FOUND_EQUIP = -32;
+		const int ERROR_SAME_EQUIPMENT = -49;
+
+		/// <summary>
+		/// The slot of each equipment code as the client's EquipTable places it (category - 1 +
+		/// (grade - 1) * 3, three slots a grade); a code not listed is a grade-1 weapon (slot 0).
+		/// </summary>
+		public readonly Dictionary<string, int> EquipmentSlots = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
+
+		int SlotOf(Equipment equipment)
+		{
+			int slot;
+			return EquipmentSlots.TryGetValue(equipment.Code ?? string.Empty, out slot) ? slot : 0;
+		}
 		const int ERROR_ALREADY_MAX_ENCHANT = -59;
 		const int ERROR_EQUIPMENT_ALREADY_EQUIP = -72;
 		const int ERROR_NOT_MAX_ENCHANT = -76;
@@ -58,9 +71,8 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The piece (equip_idx) goes onto the hero crs_idx, from whoever wore it; crs_idx -1 takes
-		/// it off. This server keeps no equipment tables, so it knows no slots: the hero's other
-		/// pieces stay on.
+		/// The piece (equip_idx) goes onto the hero crs_idx, from whoever wore it, and the hero's piece
+		/// in its slot comes off; crs_idx -1 takes it off.
 		/// </summary>
 		JsonObject SetEquipment(Request request)
 		{
@@ -72,7 +84,9 @@ namespace GameServer
 			if (creatureIdx >= 0 && account.Creatures.Find(c => c.Idx == creatureIdx) == null)
 				return Error(ErrorCode.NOT_FOUND_CREATURE_IDX);
 
-			return Worn(account, new List<Equipment> { equipment }, e => creatureIdx < 0 ? -1 : creatureIdx);
+			List<Equipment> pieces = account.Equipments.FindAll(e => creatureIdx >= 0 && e != equipment && e.CreatureIdx == creatureIdx && SlotOf(e) == SlotOf(equipment));
+			pieces.Add(equipment);
+			return Worn(account, pieces, e => e == equipment ? creatureIdx < 0 ? -1 : creatureIdx : -1);
 		}
 
 		/// <summary>
@@ -100,7 +114,8 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Every piece of equip_idx_list goes onto the hero crs_idx (no slots known, as SET_EQUIPMENT).
+		/// Every piece of equip_idx_list (each of another slot) goes onto the hero crs_idx, whose
+		/// pieces in those slots come off.
 		/// </summary>
 		JsonObject SetEquipmentList(Request request)
 		{
@@ -112,12 +127,16 @@ namespace GameServer
 				return Error(ErrorCode.NOT_FOUND_ITEM);
 			if (account.Creatures.Find(c => c.Idx == creatureIdx) == null)
 				return Error(ErrorCode.NOT_FOUND_CREATURE_IDX);
-			return Worn(account, pieces, e => creatureIdx);
+			List<int> slots = pieces.ConvertAll(SlotOf);
+			if (new HashSet<int>(slots).Count != slots.Count)
+				return Error(ERROR_SAME_EQUIPMENT);
+			List<Equipment> off = account.Equipments.FindAll(e => e.CreatureIdx == creatureIdx && !pieces.Contains(e) && slots.Contains(SlotOf(e)));
+			off.AddRange(pieces);
+			return Worn(account, off, e => pieces.Contains(e) ? creatureIdx : -1);
 		}
 
 		/// <summary>
-		/// Takes off every piece the hero wears (the grades of grade_list are the table's, which
-		/// this server doesn't keep).
+		/// Takes off the pieces the hero wears in the slots of the grades of grade_list.
 		/// </summary>
 		JsonObject EquipmentUndress(Request request)
 		{
@@ -125,11 +144,12 @@ namespace GameServer
 			long creatureIdx = request.Long("crs_idx");
 			if (account.Creatures.Find(c => c.Idx == creatureIdx) == null)
 				return Error(ErrorCode.NOT_FOUND_CREATURE_IDX);
-			return Worn(account, account.Equipments.FindAll(e => e.CreatureIdx == creatureIdx), e => -1);
+			List<long> grades = request.Longs("grade_list");
+			return Worn(account, account.Equipments.FindAll(e => e.CreatureIdx == creatureIdx && grades.Contains(SlotOf(e) / 3 + 1)), e => -1);
 		}
 
 		/// <summary>
-		/// The two heroes (crs_idx_01, crs_idx_02) trade all their pieces.
+		/// The two heroes (crs_idx_01, crs_idx_02) trade their pieces of the grades of grade_list.
 		/// </summary>
 		JsonObject EquipmentSwap(Request request)
 		{
@@ -137,7 +157,8 @@ namespace GameServer
 			long first = request.Long("crs_idx_01"), second = request.Long("crs_idx_02");
 			if (first == second || account.Creatures.Find(c => c.Idx == first) == null || account.Creatures.Find(c => c.Idx == second) == null)
 				return Error(ErrorCode.NOT_FOUND_CREATURE_IDX);
-			return Worn(account, account.Equipments.FindAll(e => e.CreatureIdx == first || e.CreatureIdx == second), e => e.CreatureIdx == first ? second : first);
+			List<long> grades = request.Longs("grade_list");
+			return Worn(account, account.Equipments.FindAll(e => (e.CreatureIdx == first || e.CreatureIdx == second) && grades.Contains(SlotOf(e) / 3 + 1)), e => e.CreatureIdx == first ? second : first);
 		}
 
 		/// <summary>

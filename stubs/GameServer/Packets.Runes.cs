@@ -1,6 +1,7 @@
 // Plain stand-in of the game's server: runes and soul gear worn by the heroes, their locks,
 // enchants and the soul gear's making.
 using System;
+using System.Collections.Generic;
 using System.Text.Json.Nodes;
 
 namespace GameServer
@@ -33,6 +34,18 @@ namespace GameServer
 		const int SoulGearEnchantMax = 10;
 
 		const int ERROR_NOT_FOUND_BASE_RUNE = -124;
+
+		/// <summary>
+		/// The slot of each rune code as the client's rune table places it (its category - 1); a code
+		/// not listed takes slot 0.
+		/// </summary>
+		public readonly Dictionary<string, int> RuneSlots = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
+
+		int RuneSlotOf(JsonNode rune)
+		{
+			int slot;
+			return RuneSlots.TryGetValue((string)rune["rune_code"] ?? string.Empty, out slot) ? slot : 0;
+		}
 		const int ERROR_NOT_FOUND_SOULGEAR = -159;
 		const int ERROR_ALREADY_HAS_SOULGEAR = -161;
 
@@ -46,7 +59,7 @@ namespace GameServer
 
 		/// <summary>
 		/// The runes of the hero "from" go to the hero "to" (-1: taken off), and the runes of "to"
-		/// to "from" (a swap). This server knows no rune slots, so slot_list moves them all.
+		/// to "from" (a swap), of the slots of slot_list.
 		/// </summary>
 		JsonObject MoveRunes(Request request, long from, long to)
 		{
@@ -54,10 +67,11 @@ namespace GameServer
 			if (from == to || account.Creatures.Find(c => c.Idx == from) == null || (to >= 0 && account.Creatures.Find(c => c.Idx == to) == null))
 				return Error(ErrorCode.NOT_FOUND_CREATURE_IDX);
 			JsonArray moved = new JsonArray();
+			List<long> slots = request.Longs("slot_list");
 			foreach (JsonNode rune in account.RowsOf("runes"))
 			{
 				long wearer = Number(rune["crs_idx"]);
-				if (wearer == from || (to >= 0 && wearer == to))
+				if ((wearer == from || (to >= 0 && wearer == to)) && slots.Contains(RuneSlotOf(rune)))
 					MoveRune(moved, rune, wearer == from ? to : from);
 			}
 			return new JsonObject { ["lord_info"] = LordInfo(account), ["runes"] = moved };
@@ -152,8 +166,9 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The account's row (of the rows named, by its index field) goes onto the hero crs_idx;
-		/// crs_idx -1 takes it off. RUNE_MOUNT answers the row, SOULGEAR_SET nothing.
+		/// The account's row (of the rows named, by its index field) goes onto the hero crs_idx (a
+		/// rune: the hero's rune in its slot comes off); crs_idx -1 takes it off. RUNE_MOUNT answers
+		/// the moves, SOULGEAR_SET nothing.
 		/// </summary>
 		JsonObject Wear(Request request, string rowsName, string idxField)
 		{
@@ -172,6 +187,11 @@ namespace GameServer
 				return Error(ErrorCode.NOT_FOUND_CREATURE_IDX);
 
 			JsonArray moved = new JsonArray();
+			foreach (JsonNode worn in account.RowsOf(rowsName))
+			{
+				if (rowsName == "runes" && creatureIdx >= 0 && worn != row && Number(worn["crs_idx"]) == creatureIdx && RuneSlotOf(worn) == RuneSlotOf(row))
+					MoveRune(moved, worn, -1);
+			}
 			MoveRune(moved, row, creatureIdx < 0 ? -1 : creatureIdx);
 			if (rowsName != "runes")
 				return new JsonObject();
