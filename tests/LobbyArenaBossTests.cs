@@ -145,6 +145,7 @@ public class LobbyArenaBossTests : LobbySession
 	[Fact]
 	public void WorldBossShipDamagedInBattleIsRepairedByTimeInTheLobby()
 	{
+		Assert.Equal((int)ErrorCodes.ERROR_WORLDBOSS_DIFF_DUNGEON_CODE, (int)Answer(lord, "WORLDBOSS_START_GAME", "\"cycle_no\":1,\"dg_code\":\"0\"")["ERROR"]);
 		int key = (int)Answer(lord, "WORLDBOSS_START_GAME", "\"cycle_no\":1,\"dg_code\":\"a1\"")["dungeon_key"];
 		Answer(lord, "WORLDBOSS_RESULT_GAME", "\"cycle_no\":1,\"dg_code\":\"a1\",\"dungeon_key\":" + key + ",\"is_win\":true,\"score\":500,\"ship_hp\":60");
 		WorldBossRaidManager.instance.EnterWorldBossLobby();
