@@ -1,7 +1,11 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Dungeon detail window: attack team, enter, mission and lord skill buttons are the tutorial's targets.
+/// Dungeon detail window: shows the current dungeon (DungeonManager.curDungeon); its attack team
+/// button opens the team for this dungeon, Enter starts the dungeon on the server (the answer opens
+/// the helper pick), the mission button shows its missions and the lord skill buttons pick the lord
+/// skill taken into battle. These buttons are the tutorial's targets.
 /// </summary>
 public class DungeonDetailInfoGUI : WindowGUI
 {
@@ -22,6 +26,120 @@ public class DungeonDetailInfoGUI : WindowGUI
 
 	[SerializeField]
 	private UIButton uiLordSkillSelectButton;
+
+	[SerializeField]
+	private UIButton uiBackButton;
+
+	[SerializeField]
+	private UILabel uiDungeonNameLabel;
+
+	[SerializeField]
+	private UILabel uiDungeonDescLabel;
+
+	[SerializeField]
+	private UILabel uiStaminaLabel;
+
+	[SerializeField]
+	private UILabel uiLordSkillLabel;
+
+	/// The list of lord skills, shown by the lord skill button.
+	[SerializeField]
+	private GameObject uiLordSkillList;
+
+	/// The lord skill picked in the list, taken by the select button.
+	private int pickedLordSkillID = -1;
+
+	protected override void Awake()
+	{
+		UIEventListener.Get(uiAttackTeamButton.gameObject).onClick += OnAttackTeamButton;
+		UIEventListener.Get(uiEnterButton.gameObject).onClick += OnEnterButton;
+		UIEventListener.Get(uiMissionButton.gameObject).onClick += OnMissionButton;
+		UIEventListener.Get(uiLordSkillButton.gameObject).onClick += OnLordSkillButton;
+		UIEventListener.Get(uiLordSkillListButton.gameObject).onClick += OnLordSkillListButton;
+		UIEventListener.Get(uiLordSkillSelectButton.gameObject).onClick += OnLordSkillSelectButton;
+		UIEventListener.Get(uiBackButton.gameObject).onClick += OnBackButton;
+	}
+
+	public override bool OpenWindow()
+	{
+		DungeonData dungeon = DungeonManager.instance.curDungeon;
+		uiDungeonNameLabel.text = dungeon == null ? string.Empty : dungeon.dgName;
+		uiDungeonDescLabel.text = dungeon == null ? string.Empty : dungeon.dgDesc;
+		uiStaminaLabel.text = dungeon == null ? string.Empty : GameRule.GetDungeonCost(dungeon).ToString();
+		uiLordSkillList.SetActive(false);
+		UpdateLordSkillLabel();
+		return base.OpenWindow();
+	}
+
+	private void UpdateLordSkillLabel()
+	{
+		int skillID = LordActiveSkillManager.instance.selectedBattleSkillID;
+		uiLordSkillLabel.text = Global.IsValidValue(skillID) ? skillID.ToString() : string.Empty;
+	}
+
+	private void OnAttackTeamButton(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		CloseWindow();
+		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.InventoryAttackTeam);
+		InventoryAttackTeamGUI window = GUIManager.instance.GetWindow(WindowType.InventoryAttackTeam) as InventoryAttackTeamGUI;
+		window.Init(InventoryKind.AttackTeam, AttackTeamManager.instance.maxSelectMemeberCount);
+		window.SetBackMenu(AttackTeamTransferMenuType.AttackTeamToDungeonDetail);
+		window.OpenInventory();
+	}
+
+	/// <summary>
+	/// With the stamina the dungeon costs, its start goes to the server; without, the recharge is offered.
+	/// </summary>
+	private void OnEnterButton(GameObject go)
+	{
+		DungeonData dungeon = DungeonManager.instance.curDungeon;
+		if (dungeon == null || !DungeonManager.instance.CheckAndChargeStamina(dungeon, true))
+		{
+			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
+			return;
+		}
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		GameConfig.instance.lastPlayedDungeonID = dungeon.dgId;
+		NetworkManager.instance.SendStartGame(dungeon.dgId, true);
+	}
+
+	private void OnMissionButton(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		GUIManager.instance.OpenWindow(WindowType.DungeonMissionInfoPopup);
+	}
+
+	private void OnLordSkillButton(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		uiLordSkillList.SetActive(!uiLordSkillList.activeSelf);
+	}
+
+	/// <summary>
+	/// Picks the first lord skill the lord can take into battle.
+	/// </summary>
+	private void OnLordSkillListButton(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		List<ActiveSkillValue> skills = LordActiveSkillManager.instance.enableBattleSkiils;
+		pickedLordSkillID = skills.Count > 0 ? skills[0].lordskillId : -1;
+	}
+
+	private void OnLordSkillSelectButton(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		if (Global.IsValidValue(pickedLordSkillID))
+			LordActiveSkillManager.instance.selectedBattleSkillID = pickedLordSkillID;
+		uiLordSkillList.SetActive(false);
+		UpdateLordSkillLabel();
+	}
+
+	private void OnBackButton(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		CloseWindow();
+	}
 
 	/// <summary>
 	/// Registers the button of the tutorial phase; a hidden button is not registered.

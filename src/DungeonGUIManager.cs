@@ -161,11 +161,12 @@ public class DungeonGUIManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Back in the lobby after a stage: the screen the result chose opens. A region the stage
+	/// Back in the lobby after a stage (the scene is the lobby again): the screen the result chose opens. A region the stage
 	/// cleared waits for its clear direction on the world map.
 	/// </summary>
 	public void NextDungeonResult(DungeonResultNextType nextType)
 	{
+		GameApp.instance.SetGameSceneType(GameSceneType.Lobby);
 		int regionID = DungeonManager.instance.curRegionId;
 		if (!wasRegionClearAtStart && DungeonManager.instance.IsClearRegion(regionID, DungeonMissionType.Main))
 		{

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A region on the dungeon world map: its name from the region table, and the flicker played
-/// when the region has just opened.
+/// A region on the dungeon world map: its name from the region table, the flicker played
+/// when the region has just opened, and a touch that enters the region's dungeon list.
 /// </summary>
 public class DungeonRegionGUI : MonoBehaviour
 {
@@ -15,6 +15,17 @@ public class DungeonRegionGUI : MonoBehaviour
 	public int regionID
 	{
 		get { return _regionID; }
+	}
+
+	void Awake()
+	{
+		UIEventListener.Get(gameObject).onClick += OnClickRegion;
+	}
+
+	private void OnClickRegion(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(_regionID);
 	}
 
 	public void InitRegion()

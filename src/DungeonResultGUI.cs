@@ -1,7 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// Dungeon result window: its exit, restart, next dungeon and home buttons are the tutorial's targets.
+/// Dungeon result window: shows what the result answer gave (the win or loss, gold, lord exp, the
+/// first clear's reward). Exit goes back to the dungeon list, Restart starts the dungeon again,
+/// Next dungeon opens the next dungeon's detail and Home the main lobby; the stage is left through
+/// the loading screen. These buttons are the tutorial's targets.
 /// </summary>
 public class DungeonResultGUI : WindowGUI
 {
@@ -16,6 +19,103 @@ public class DungeonResultGUI : WindowGUI
 
 	[SerializeField]
 	private UIButton uiHomeButton;
+
+	[SerializeField]
+	private UILabel uiResultLabel;
+
+	[SerializeField]
+	private UILabel uiGoldLabel;
+
+	[SerializeField]
+	private UILabel uiLordExpLabel;
+
+	[SerializeField]
+	private GameObject uiFirstClearReward;
+
+	[SerializeField]
+	private UILabel uiFirstClearGoldLabel;
+
+	[SerializeField]
+	private UILabel uiFirstClearCashLabel;
+
+	protected override void Awake()
+	{
+		UIEventListener.Get(uiExitButton.gameObject).onClick += OnExitButton;
+		UIEventListener.Get(uiRestartButton.gameObject).onClick += OnRestartButton;
+		UIEventListener.Get(uiNextDungeonButton.gameObject).onClick += OnNextDungeonButton;
+		UIEventListener.Get(uiHomeButton.gameObject).onClick += OnHomeButton;
+	}
+
+	public override bool OpenWindow()
+	{
+		DungeonServerReward serverReward = LordUserManager.instance.dungeonServerReward;
+		bool isWin = LordUserManager.instance.dungeonClientReward.winner;
+		uiResultLabel.text = StringTableManager.GetString(isWin ? UIText.MainMissionWin : UIText.MainMissionLose);
+		uiGoldLabel.text = RewardCount(serverReward, RewardType.Gold).ToString();
+		uiLordExpLabel.text = RewardCount(serverReward, RewardType.LordEXP).ToString();
+
+		FirstClearReward firstClear = serverReward.firstClearReward;
+		uiFirstClearReward.SetActive(isWin && firstClear.isFirstClear);
+		uiFirstClearGoldLabel.text = firstClear.firstRewardGold.ToString();
+		uiFirstClearCashLabel.text = firstClear.firstRewardCash.ToString();
+
+		uiNextDungeonButton.gameObject.SetActive(isWin && DungeonDataManager.GetData(DungeonManager.instance.GetNextDungeon()) != null);
+		return base.OpenWindow();
+	}
+
+	private static int RewardCount(DungeonServerReward serverReward, RewardType rewardType)
+	{
+		int count = 0;
+		foreach (ScoreGradeReward reward in serverReward.rewardList)
+		{
+			if (reward.rewardType == rewardType)
+				count += reward.rewardCount;
+		}
+		return count;
+	}
+
+	/// <summary>
+	/// Leaves the stage through the loading screen, which opens the lobby's window of nextType.
+	/// </summary>
+	private void GoLobby(DungeonResultNextType nextType)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		WidgetGUIPrefabs widgetGUIPrefabs = GUIManager.instance.GetWindow(WindowType.WidgetGUIPrefabs) as WidgetGUIPrefabs;
+		LoadingGUI loadingGUI = Instantiate(widgetGUIPrefabs.loadingGUI) as LoadingGUI;
+		UtilFunc.SetTransform(loadingGUI.gameObject, GUIManager.instance.uiAnchor.transform, widgetGUIPrefabs.loadingGUI.transform);
+		loadingGUI.PlayLoadingToLobby(nextType);
+	}
+
+	private void OnExitButton(GameObject go)
+	{
+		GoLobby(DungeonResultNextType.NormalToDungeonList);
+	}
+
+	private void OnNextDungeonButton(GameObject go)
+	{
+		GoLobby(DungeonResultNextType.NormalToDungeonDetailNext);
+	}
+
+	private void OnHomeButton(GameObject go)
+	{
+		GoLobby(DungeonResultNextType.Home);
+	}
+
+	/// <summary>
+	/// Starts the same dungeon again with the stamina it costs; the start's answer (the helper pick,
+	/// then the second start) loads its stage in place of this one.
+	/// </summary>
+	private void OnRestartButton(GameObject go)
+	{
+		DungeonData dungeon = DungeonManager.instance.curDungeon;
+		if (!DungeonManager.instance.CheckAndChargeStamina(dungeon, true))
+		{
+			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
+			return;
+		}
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		NetworkManager.instance.SendStartGame(dungeon.dgId, true);
+	}
 
 	/// <summary>
 	/// Registers the button of the tutorial phase; a hidden button is not registered.

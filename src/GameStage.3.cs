@@ -44,7 +44,8 @@ public partial class GameStage : MonoBehaviour {
 	public GameObject vignetteGUI;
 	public List<SpawnContainerAdditionalData> preserveSpawnList;
 
-	private BackgroundManager _backgroundmgr;
+	// The stage's background manager is the one the map loader set (backgroundmgr).
+	private BackgroundManager _backgroundmgr { get { return backgroundmgr; } set { backgroundmgr = value; } }
 	private Component _skipButton;
 	private Component _scenarioTitle;
 	#endregion

@@ -1,10 +1,18 @@
+using System.Collections.Generic;
+using UnityEngine;
+
 /// <summary>
 /// Small creature picker used for mercenaries and expedition members; the type names what the
-/// pick is for and is kept until the next call.
+/// pick is for and is kept until the next call. For a dungeon's mercenary it lists the lent
+/// creatures of the friends and the recommended lords, and its confirm sends the dungeon's second
+/// start with the picked lord (or none).
 /// </summary>
 public class InventoryCreatureSmallGUI : InventoryBaseGUI
 {
 	private SmallInventoryType inventoryType;
+
+	/// The lords whose creatures are listed for a mercenary pick, in the portraits' order.
+	private readonly List<FriendInfo> mercenaries = new List<FriendInfo>();
 
 	public void SetInventoryType(SmallInventoryType type)
 	{
@@ -17,5 +25,43 @@ public class InventoryCreatureSmallGUI : InventoryBaseGUI
 		bool opened = base.OpenWindow();
 		RefreshList();
 		return opened;
+	}
+
+	protected override IEnumerable<InventoryDataBase> GetItems()
+	{
+		if (inventoryType != SmallInventoryType.DungeonMercenary)
+			return base.GetItems();
+
+		mercenaries.Clear();
+		List<InventoryDataBase> items = new List<InventoryDataBase>();
+		foreach (FriendType friendType in new FriendType[] { FriendType.Game, FriendType.DungeonRecommendMercenary })
+		{
+			foreach (FriendInfo friend in FriendManager.instance.GetFriendList(friendType))
+			{
+				if (friend.firstCreatureData == null)
+					continue;
+				mercenaries.Add(friend);
+				items.Add(friend.firstCreatureData);
+			}
+		}
+		return items;
+	}
+
+	/// <summary>
+	/// A mercenary pick goes on to the dungeon: the second start is sent with the picked lord, -1
+	/// for none; its answer closes this window and loads the stage.
+	/// </summary>
+	protected override void OnConfirmButton(GameObject go)
+	{
+		if (inventoryType != SmallInventoryType.DungeonMercenary)
+		{
+			base.OnConfirmButton(go);
+			return;
+		}
+
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		long friendIdx = selectedPortraits.Count > 0 ? mercenaries[selectedPortraits[0].portraitIndex].userId : -1;
+		NetworkManager.instance.SendStartGame2nd(string.Format("{0:X}", DungeonManager.instance.curDungeonId),
+			LordUserManager.instance.lordUser.dungeonKey, friendIdx, AttackTeamManager.instance.GetTeamCombatPower());
 	}
 }

@@ -122,6 +122,9 @@ public partial class NetworkManager : MonoBehaviour
                 // check.
                 var item = InventoryCreatureManager.instance.GetItem(crs.crs_idx);
                 serverReward.RewardCreatureStatus(crs.crs_idx, item.grade, crs.now_exp, crs.now_level, bonusExpPercent);
+                // The hero takes the level and exp the server gave it.
+                item.level = crs.now_level;
+                item.exp = crs.now_exp;
             }
         }
 

@@ -12,7 +12,7 @@ public class BattleTests : LobbySession
 {
 	internal const string Dungeon = "Dungeon_T_01";
 	// The play floor's rows: members walk the top row (or the bottom one) around the missing tiles.
-	static readonly string[] Rows = { ".....", ".###.", "....." };
+	internal static readonly string[] Rows = { ".....", ".###.", "....." };
 
 	protected override void ClearManagers()
 	{
@@ -75,15 +75,15 @@ public class BattleTests : LobbySession
 		return ms.ToArray();
 	}
 
-	internal static void HandDungeon(string[] rows, int turnLimit = 10)
+	internal static void HandDungeon(string[] rows, int turnLimit = 10, int region = 1)
 	{
 		ResourceManager.ClearLoadedAssetBundles();
-		HandTable("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 1, \"_regionId\": 1, \"_miNo\": 1, \"_mapPrefeb\": \"" + Dungeon + "\", \"_bgTheme\": \"\", \"_dungeonWeather\": \"\" }");
-		HandTable("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 1, \"_regionType\": 0 }");
+		HandTable("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 1, \"_regionId\": " + region + ", \"_miNo\": 1, \"_mapPrefeb\": \"" + Dungeon + "\", \"_bgTheme\": \"\", \"_dungeonWeather\": \"\" }");
+		HandTable("regiondata_cn", "RegionDataManager", "{ \"_regionId\": " + region + ", \"_regionType\": 0 }");
 		HandTable("missiondata_cn", "MissionDataManager", "{ \"_missionId\": 1, \"_missionType\": \"kill\", \"_missionTarget\": \"-1\", \"_turnlimit\": " + turnLimit + " }");
 		// The route of the first coocoo dungeon (the daily dungeons' menu opens after the one before it).
 		HandTable("routedata_cn", "RouteDataManager", "{ \"_routeId\": 0, \"_regionId\": 1792, \"_dgId\": 3, \"_predgId\": 2, \"_nextdgId\": 4 }");
-		HandPrefab("/Resources/Map/Background", "Background", "");
+		HandPrefab("/Resources/Map/Background", "Background", "{ \"type\": \"MeshRenderer\" }");
 		HandPrefab("/Resources/Map/Background", "Forground", "{ \"type\": \"MeshRenderer\" }");
 		HandPrefab(ResourceManager.PathOfTileComponentPrefabs[0] + "/", "TempRes", "{ \"type\": \"tk2dSprite\" }");
 		string subject = ((DungeonMissionType)1).ToString();
@@ -115,9 +115,9 @@ public class BattleTests : LobbySession
 	}
 
 	// The battle's tables and prefabs: the dungeon, a member (creature 1) and a monster (9) of the given strength.
-	static void HandBattle(string[] rows, int turnLimit, int memberHp, int memberAttack, int monsterAttack)
+	internal static void HandBattle(string[] rows, int turnLimit, int memberHp, int memberAttack, int monsterAttack, int region = 1)
 	{
-		HandDungeon(rows, turnLimit);
+		HandDungeon(rows, turnLimit, region);
 		HandTable("monsterdata_cn", "MonsterDataManager", "{ \"_monsterId\": 9, \"_boss\": 1, \"_creatureid\": 2, \"_level\": 1, \"_hp\": 20, \"_ap\": " + monsterAttack + ", \"_movePoint\": 3, \"_moveSpeed\": 1 }");
 		HandTable("creaturedata_cn", "CreatureDataManager",
 			"{ \"_creatureId\": 1, \"_levelType\": 2, \"_baseHp\": " + memberHp + ", \"_baseAttackPoint\": " + memberAttack + ", \"_movePoint\": 3, \"_skill0\": 100, \"_skill1\": 101, \"_graphicPrefeb\": \"Unit\" }, " +

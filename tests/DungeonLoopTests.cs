@@ -1,0 +1,94 @@
+using System.Reflection;
+using System.Text.Json.Nodes;
+using UnityEngine;
+using Xunit;
+
+// Jobs 11-13 as a player runs them: a normal dungeon entered from the world map through the
+// windows' own buttons, its stage loaded by the loading screen, played to a win, and the result
+// window's button back to the lobby.
+public class DungeonLoopTests : LobbySession
+{
+	protected override void ClearManagers()
+	{
+		((System.Collections.IDictionary)typeof(DungeonManager).GetField("_dungeonClears", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(DungeonManager.instance)).Clear();
+		CreatureKindManager.instance.Clear();
+	}
+
+	public override void Dispose()
+	{
+		ClearManagers();
+		base.Dispose();
+	}
+
+	static void Click(WindowType window, string path)
+	{
+		Transform button = GUIManager.instance.GetWindow(window).transform.Find(path);
+		Assert.True(UICamera.Click(button.gameObject), path);
+	}
+
+	// The stage the loading screen loads: once its map is in, the start script's monster and member come.
+	Character[] SpawnWhenLoaded(InventoryCreatureData memberItem)
+	{
+		RunUntil(() => GameStage.instance != null && GameStage.currentMap != null && !GameStage.instance.isStartGame);
+		// A frame of the loading: the missions start (the kill mission counts the monsters spawned after it).
+		Engine.Frame();
+		GameMap map = GameStage.currentMap;
+		Character monster = GameStage.instance.SpawnObject(StageObjectType.Monster, 9, map.GetMapTileOnTheMap(2, 0, 4), DirectionType.Left, isJoinCamp: true);
+		Character member = GameStage.instance.SpawnObject(StageObjectType.Player, 1, map.GetMapTileOnTheMap(2, 0, 0), DirectionType.Right, characterItem: memberItem, isJoinCamp: true);
+		// The loading screen wakes the stage; the start script's event starts the battle.
+		RunUntil(() => !GUIManager.instance.isLoading);
+		GameStage.instance.ActionEventNextGameEvent();
+		RunUntil(() => GameStage.instance.isStartGame);
+		((Player)member).SetAutoPlay(true);
+		return new[] { member, monster };
+	}
+
+	[Fact]
+	public void NormalDungeonFromTheWorldMapThroughItsBattleToTheResultAndHome()
+	{
+		GameServer.Creature creature = new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" };
+		lord.Creatures.Add(creature);
+		lord.AttackTeams = new long[] { creature.Idx, -1, -1, -1, -1 };
+		BattleTests.HandBattle(BattleTests.Rows, 10, 100, 40, 5, 256);
+		JsonNode owned = Answer(lord, "GET_MY_CREATURE_INFO", "")["creatures"][0];
+		InventoryCreatureData memberItem = new InventoryCreatureData(UtilFunc.JsonDeserialize<CreatureInfo>(owned.ToJsonString()), LordType.PlayerLocal);
+		InventoryCreatureManager.instance.AddOwnedCreature(memberItem);
+		// The player creatures login lists and the tables of what the loading screen shows.
+		foreach (string table in new[] { "Comment", "SetItemTable", "EquipTable" })
+			BattleTests.HandTable(table.ToLowerInvariant() + "_cn", table + "Manager", "");
+		CreatureKindManager.instance.playerCreatureKindContainer.Add(new CreatureKind(1, CreatureDataManager.GetData(1)));
+		server.Packets.DungeonStamina["1"] = 5;
+		int gold = LordUserManager.instance.lordUser.gold;
+
+		// World map, region 256, its first dungeon, Enter: the start's answer opens the helper pick.
+		GUIManager.instance.dungeonGUIManager.OnEnterWorldMap();
+		Click(WindowType.DungeonWorldMap, "uiScrollView/Region256");
+		Click(WindowType.WorldDungeonList, "uiDungeon0");
+		Assert.True(GUIManager.instance.IsOpen(WindowType.DungeonInfo));
+		Click(WindowType.DungeonInfo, "uiEnterButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.InventoryCreatureSmall));
+		Assert.Equal(lord.Game.Key, LordUserManager.instance.lordUser.dungeonKey);
+
+		// No helper picked: the second start goes with none, the stamina is spent and the stage loads.
+		Click(WindowType.InventoryCreatureSmall, "uiConfirmButton");
+		Character[] sides = SpawnWhenLoaded(memberItem);
+		Assert.False(GUIManager.instance.IsOpen(WindowType.InventoryCreatureSmall));
+		Assert.Equal(lord.Stamina, LordUserManager.instance.lordUser.stamina);
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Assert.True(sides[1].stats.IsDead());
+
+		// The result window shows the server's gold and first clear; the hero has the exp it gave.
+		Transform result = GUIManager.instance.GetWindow(WindowType.DungeonResult).transform;
+		int goldGiven = LordUserManager.instance.lordUser.gold - gold;
+		Assert.Equal(server.Packets.DungeonReward.Gold + server.Packets.DungeonReward.GoldPerKill, goldGiven);
+		Assert.Equal(goldGiven.ToString(), result.Find("uiGoldLabel").GetComponent<UILabel>().text);
+		Assert.True(result.Find("uiFirstClearReward").gameObject.activeSelf);
+		Assert.Equal(creature.Exp, memberItem.exp);
+
+		// Home: the stage goes and the main lobby opens.
+		Click(WindowType.DungeonResult, "uiHomeButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.MainLobby));
+		Assert.Null(GameStage.instance);
+		Assert.Equal(GameSceneType.Lobby, GameApp.instance.gameSceneType);
+	}
+}
