@@ -148,6 +148,12 @@ namespace UnityEngine
         // Clears every object, scene, host address, coroutine and timer, and restarts time (the path settings stay).
         public static void Reset()
         {
+            // The scene's objects go as an unloaded scene's do: OnDisable and OnDestroy, so they drop their subscriptions.
+            foreach (GameObject go in objects.ToArray())
+            {
+                if (go.transform.parent == null)
+                    DestroyNow(go);
+            }
             foreach (GameObject go in objects)
             {
                 go.destroyed = true;
