@@ -1,0 +1,61 @@
+using System;
+using System.Collections.Generic;
+using UnityEngine;
+using Xunit;
+
+// The main lobby behind the key, as a new lord sees it: its own menu (not a visitor's buttons), and
+// each menu button opens its window or, while its dungeon is not cleared, refuses with the lock
+// message, with no exception logged.
+public class LobbyMenuTests : LobbySession
+{
+	static readonly string[] Tables = { "ShopSuggestionTableManager", "PackagePopUpTableManager", "SideMenuControlManager", "OnlineRewardManager", "PackageEventControlManager" };
+
+	public override void Dispose()
+	{
+		foreach (string table in Tables)
+			SetStatic(typeof(GameRule).Assembly.GetType(table), "_instance", null);
+		base.Dispose();
+	}
+
+	[Fact]
+	public void EachMenuButtonOpensItsWindowOrTellsItIsLocked()
+	{
+		foreach (string table in Tables)
+		{
+			HandDecryptedBundle(table.Substring(0, table.Length - "Manager".Length).ToLowerInvariant() + "_cn", table, "");
+			SetStatic(typeof(GameRule).Assembly.GetType(table), "_instance", null);
+		}
+		MainLobbyGUI lobby = GUIManager.instance.GetWindow(WindowType.MainLobby) as MainLobbyGUI;
+		// A window to open, or none: the lock message (the shop and equipment dungeons are not cleared).
+		Dictionary<string, WindowType?> buttons = new Dictionary<string, WindowType?>
+		{
+			{ "uiButtonCreatureInfo", WindowType.InventoryCreature },
+			{ "uiButtonEquipMenu", null },
+			{ "uiButtonShop", null },
+			{ "uiButtonGacha", null },
+			{ "uiButtonPVP", WindowType.PVPLobby },
+			{ "uiButtonWorldMap", WindowType.WorldLobby },
+		};
+		foreach (KeyValuePair<string, WindowType?> button in buttons)
+		{
+			log.GetStringBuilder().Clear();
+			GUIManager.instance.OpenWindow(WindowType.MainLobby);
+			for (int i = 0; i < 10; i++)
+				Engine.Frame();
+			// The own lobby shows the lord's menu, not the buttons of a visit.
+			Assert.True(lobby.transform.Find("uiOwnerButtonMenuOnOff/OwnerMenu").gameObject.activeSelf);
+			Assert.False(lobby.transform.Find("uiOwnerButtonMenuOnOff/FriendMenu").gameObject.activeSelf);
+			MessageBoxManager.instance.messageBox.CloseWindow();
+
+			Assert.True(UICamera.Click(lobby.transform.Find("uiOwnerButtonMenuOnOff/OwnerMenu/" + button.Key).gameObject));
+			for (int i = 0; i < 10; i++)
+				Engine.Frame();
+			if (button.Value == null)
+				Assert.True(lobby.isOpened && MessageBoxManager.instance.messageBox.isOpened, button.Key);
+			else
+				Assert.True(!lobby.isOpened && GUIManager.instance.IsOpen(button.Value.Value), button.Key);
+			Assert.DoesNotContain("[Exception]", log.ToString());
+			GUIManager.instance.CloseWindow(button.Value ?? WindowType.MainLobby);
+		}
+	}
+}
