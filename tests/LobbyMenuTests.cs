@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Reflection;
 using UnityEngine;
 using Xunit;
 
@@ -8,7 +9,15 @@ using Xunit;
 // message, with no exception logged.
 public class LobbyMenuTests : LobbySession
 {
-	static readonly string[] Tables = { "ShopSuggestionTableManager", "PackagePopUpTableManager", "SideMenuControlManager", "OnlineRewardManager", "PackageEventControlManager" };
+	static readonly string[] Tables = { "ShopSuggestionTableManager", "PackagePopUpTableManager", "SideMenuControlManager", "OnlineRewardManager", "PackageEventControlManager", "CostumeDataManager" };
+
+	// A new lord: no hero and no dungeon cleared yet (the managers are process-wide).
+	protected override void ClearManagers()
+	{
+		InventoryCreatureManager.instance.Clear();
+		AttackTeamManager.instance.Clear();
+		((System.Collections.IDictionary)typeof(DungeonManager).GetField("_dungeonClears", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(DungeonManager.instance)).Clear();
+	}
 
 	public override void Dispose()
 	{
@@ -40,8 +49,8 @@ public class LobbyMenuTests : LobbySession
 		{
 			log.GetStringBuilder().Clear();
 			GUIManager.instance.OpenWindow(WindowType.MainLobby);
-			for (int i = 0; i < 10; i++)
-				Engine.Frame();
+			// Each opening asks for the buff events, whose answer runs the login's processing.
+			RunUntil(() => !PacketLockManager.instance.IsLock("EVENT_BUFF_INFO"));
 			// The own lobby shows the lord's menu, not the buttons of a visit.
 			Assert.True(lobby.transform.Find("uiOwnerButtonMenuOnOff/OwnerMenu").gameObject.activeSelf);
 			Assert.False(lobby.transform.Find("uiOwnerButtonMenuOnOff/FriendMenu").gameObject.activeSelf);
@@ -54,7 +63,7 @@ public class LobbyMenuTests : LobbySession
 				Assert.True(lobby.isOpened && MessageBoxManager.instance.messageBox.isOpened, button.Key);
 			else
 				Assert.True(!lobby.isOpened && GUIManager.instance.IsOpen(button.Value.Value), button.Key);
-			Assert.DoesNotContain("[Exception]", log.ToString());
+			Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 			GUIManager.instance.CloseWindow(button.Value ?? WindowType.MainLobby);
 		}
 	}
