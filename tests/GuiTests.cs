@@ -15,7 +15,7 @@ public class GuiTests
 	{
 		{ WindowType.Dialog, "opens through OpenDialogueWindow with a scenario's lines" },
 		{ WindowType.MainLobby, "PackageShopSuggestion; the side-menu request needs the session" },
-		{ WindowType.PVP, "PackageEventControl" },
+		{ WindowType.PVP, "its rank request needs the session" },
 		{ WindowType.NormalShop, "ShopData" },
 		{ WindowType.GachaShop, "ShopData" },
 		{ WindowType.MiniShop, "ShopListTable" },
@@ -25,7 +25,6 @@ public class GuiTests
 		{ WindowType.DungeonList, "RegionData" },
 		{ WindowType.DungeonClearRegionDirect, "RegionData" },
 		{ WindowType.BattleStatusPopupGUI, "RegionData" },
-		{ WindowType.LaboratoryGUI, "LaboratoryCooltime" },
 		{ WindowType.GrowStrongPopupGUI, "GuideTitle" },
 		{ WindowType.HeroSelectPopupGUI, "AchieveEventSchedule (no schedule: reward id -1 fails ConvertDecToHex)" },
 		{ WindowType.GuildRaidMapBonusPopupGUI, "DungeonPassiveTable" },
@@ -68,9 +67,8 @@ public class GuiTests
 	// until those branches are merged (remove this list then).
 	static readonly Dictionary<WindowType, string> ViewsMendedElsewhere = new Dictionary<WindowType, string>
 	{
-		{ WindowType.DungeonInfo, "DungeonDetailInfo view" },
-		{ WindowType.DungeonResult, "DungeonResult view" },
 		{ WindowType.GuildAttendRewardPopupUI, "list item view WidgetGroup/ListItem/GuildAttendRewardElement" },
+		{ WindowType.LaboratoryGUI, "icon view of WidgetGUIPrefabs.playerIconPrefab (its gene elements)" },
 	};
 
 	// The tables the windows read behind the key, as their decrypted bundles give them: a dungeon of
@@ -84,6 +82,14 @@ public class GuiTests
 		new[] { "expeditionleveltable_cn", "ExpeditionLevelTableManager", "" },
 		new[] { "voicepatch_cn", "VoicePatchManager", "" },
 		new[] { "monsterfirstturn_cn", "MonsterFirstTurnManager", "" },
+		new[] { "laboratorycooltime_cn", "LaboratoryCooltimeManager", "" },
+		new[] { "packageeventcontrol_cn", "PackageEventControlManager", "" },
+		new[] { "pvpgradeguide_cn", "PvPGradeGuideManager", "" },
+		new[] { "laboratorycount_cn", "LaboratoryCountManager", "" },
+		new[] { "laboratorytime_cn", "LaboratoryTimeManager", "" },
+		new[] { "laboratorytimezone_cn", "LaboratoryTimeZoneManager", "" },
+		new[] { "laboratoryculture_cn", "LaboratoryCultureManager", "" },
+		new[] { "shopdata_cn", "ShopDataManager", "" },
 		new[] { "guildmarkcustom_cn", "GuildMarkCustomManager", "{ \"_customCost\": 100 }" },
 	};
 
@@ -136,6 +142,9 @@ public class GuiTests
 		}
 		finally
 		{
+			// The windows go with their scene, unhooking what they hooked on the game's events.
+			UnityEngine.Object.Destroy(GUIManager.instance.uiAnchor.transform.root.gameObject);
+			Engine.Frame();
 			Engine.LogOutput = Console.Out;
 			GuildSystemManager.instance.guilduserinfo.SetMyGuildInfo(null, null);
 			regionClears.SetValue(DungeonManager.instance, null);
