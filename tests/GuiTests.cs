@@ -19,16 +19,9 @@ public class GuiTests
 		{ WindowType.NormalShop, "ShopData" },
 		{ WindowType.GachaShop, "ShopData" },
 		{ WindowType.MiniShop, "ShopListTable" },
-		{ WindowType.WorldChoiceLobby, "RouteData" },
 		{ WindowType.DungeonWorldMap, "RegionData" },
-		{ WindowType.WorldDungeonList, "RegionData" },
-		{ WindowType.DungeonList, "RegionData" },
-		{ WindowType.DungeonClearRegionDirect, "RegionData" },
-		{ WindowType.BattleStatusPopupGUI, "RegionData" },
-		{ WindowType.GrowStrongPopupGUI, "GuideTitle" },
+		{ WindowType.BattleStatusPopupGUI, "RegionData (the infinity dungeon's region groups)" },
 		{ WindowType.HeroSelectPopupGUI, "AchieveEventSchedule (no schedule: reward id -1 fails ConvertDecToHex)" },
-		{ WindowType.GuildRaidMapBonusPopupGUI, "DungeonPassiveTable" },
-		{ WindowType.GuildRaidMapBonusGUI, "DungeonPassiveTable" },
 		{ WindowType.GuildRaidCharacterDetailPopup, "a running battle stage" },
 		{ WindowType.LordSkillGUI, "a battle's start (PreStartGame) that builds its lord skill button" },
 	};
@@ -68,16 +61,18 @@ public class GuiTests
 	static readonly Dictionary<WindowType, string> ViewsMendedElsewhere = new Dictionary<WindowType, string>
 	{
 		{ WindowType.GuildAttendRewardPopupUI, "list item view WidgetGroup/ListItem/GuildAttendRewardElement" },
+		{ WindowType.GuildRaidMapBonusPopupGUI, "list item view of WidgetGUIPrefabs.guildRaidMapBonusListElement" },
 		{ WindowType.LaboratoryGUI, "icon view of WidgetGUIPrefabs.playerIconPrefab (its gene elements)" },
 	};
 
 	// The tables the windows read behind the key, as their decrypted bundles give them: a dungeon of
-	// region 1 is the current one (the battle windows read its region), an expedition to it.
+	// region 1 is the current one (the battle windows read its region), an expedition to it, and a
+	// route of the world choice lobby's region 274.
 	static readonly string[][] Tables =
 	{
 		new[] { "regiondata_cn", "RegionDataManager", "{ \"_regionId\": 1, \"_regionType\": 0 }" },
 		new[] { "dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 1, \"_regionId\": 1 }" },
-		new[] { "routedata_cn", "RouteDataManager", "" },
+		new[] { "routedata_cn", "RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 274, \"_dgId\": 1, \"_predgId\": 0 }" },
 		new[] { "expeditionreward_cn", "ExpeditionRewardManager", "{ \"_regionId\": 1 }" },
 		new[] { "expeditionleveltable_cn", "ExpeditionLevelTableManager", "" },
 		new[] { "voicepatch_cn", "VoicePatchManager", "" },
@@ -90,6 +85,8 @@ public class GuiTests
 		new[] { "laboratorytimezone_cn", "LaboratoryTimeZoneManager", "" },
 		new[] { "laboratoryculture_cn", "LaboratoryCultureManager", "" },
 		new[] { "shopdata_cn", "ShopDataManager", "" },
+		new[] { "dungeonpassivetable_cn", "DungeonPassiveTableManager", "" },
+		new[] { "guidetitle_cn", "GuideTitleManager", "" },
 		new[] { "guildmarkcustom_cn", "GuildMarkCustomManager", "{ \"_customCost\": 100 }" },
 	};
 
