@@ -15,22 +15,15 @@ public class GuiTests
 	{
 		{ WindowType.Dialog, "opens through OpenDialogueWindow with a scenario's lines" },
 		{ WindowType.MainLobby, "PackageShopSuggestion; the side-menu request needs the session" },
-		{ WindowType.PVP, "PackageEventControl" },
+		{ WindowType.PVP, "its rank request needs the session" },
 		{ WindowType.NormalShop, "ShopData" },
 		{ WindowType.GachaShop, "ShopData" },
 		{ WindowType.MiniShop, "ShopListTable" },
-		{ WindowType.WorldChoiceLobby, "RouteData" },
 		{ WindowType.DungeonWorldMap, "RegionData" },
-		{ WindowType.WorldDungeonList, "RegionData" },
-		{ WindowType.DungeonList, "RegionData" },
-		{ WindowType.DungeonClearRegionDirect, "RegionData" },
-		{ WindowType.BattleStatusPopupGUI, "RegionData" },
-		{ WindowType.LaboratoryGUI, "LaboratoryCooltime" },
-		{ WindowType.GrowStrongPopupGUI, "GuideTitle" },
+		{ WindowType.BattleStatusPopupGUI, "RegionData (the infinity dungeon's region groups)" },
 		{ WindowType.HeroSelectPopupGUI, "AchieveEventSchedule (no schedule: reward id -1 fails ConvertDecToHex)" },
-		{ WindowType.GuildRaidMapBonusPopupGUI, "DungeonPassiveTable" },
-		{ WindowType.GuildRaidMapBonusGUI, "DungeonPassiveTable" },
 		{ WindowType.GuildRaidCharacterDetailPopup, "a running battle stage" },
+		{ WindowType.LordSkillGUI, "a battle's start (PreStartGame) that builds its lord skill button" },
 	};
 
 	// Windows whose OpenWindow declines without game data the test can't give: their view is switched on.
@@ -64,17 +57,65 @@ public class GuiTests
 		File.Delete(ResourceManager.GetAssetBundlePath("/Resources/datatable_cn", "stringtable_cn", false));
 	}
 
+	// TEMPORARY on this branch: windows whose views other parts mend, which still log exceptions here
+	// until those branches are merged (remove this list then).
+	static readonly Dictionary<WindowType, string> ViewsMendedElsewhere = new Dictionary<WindowType, string>
+	{
+		{ WindowType.GuildAttendRewardPopupUI, "list item view WidgetGroup/ListItem/GuildAttendRewardElement" },
+		{ WindowType.GuildRaidMapBonusPopupGUI, "list item view of WidgetGUIPrefabs.guildRaidMapBonusListElement" },
+		{ WindowType.LaboratoryGUI, "icon view of WidgetGUIPrefabs.playerIconPrefab (its gene elements)" },
+	};
+
+	// The tables the windows read behind the key, as their decrypted bundles give them: a dungeon of
+	// region 1 is the current one (the battle windows read its region), an expedition to it, and a
+	// route of the world choice lobby's region 274.
+	static readonly string[][] Tables =
+	{
+		new[] { "regiondata_cn", "RegionDataManager", "{ \"_regionId\": 1, \"_regionType\": 0 }" },
+		new[] { "dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 1, \"_regionId\": 1 }" },
+		new[] { "routedata_cn", "RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 274, \"_dgId\": 1, \"_predgId\": 0 }" },
+		new[] { "expeditionreward_cn", "ExpeditionRewardManager", "{ \"_regionId\": 1 }" },
+		new[] { "expeditionleveltable_cn", "ExpeditionLevelTableManager", "" },
+		new[] { "voicepatch_cn", "VoicePatchManager", "" },
+		new[] { "monsterfirstturn_cn", "MonsterFirstTurnManager", "" },
+		new[] { "laboratorycooltime_cn", "LaboratoryCooltimeManager", "" },
+		new[] { "packageeventcontrol_cn", "PackageEventControlManager", "" },
+		new[] { "pvpgradeguide_cn", "PvPGradeGuideManager", "" },
+		new[] { "laboratorycount_cn", "LaboratoryCountManager", "" },
+		new[] { "laboratorytime_cn", "LaboratoryTimeManager", "" },
+		new[] { "laboratorytimezone_cn", "LaboratoryTimeZoneManager", "" },
+		new[] { "laboratoryculture_cn", "LaboratoryCultureManager", "" },
+		new[] { "shopdata_cn", "ShopDataManager", "" },
+		new[] { "dungeonpassivetable_cn", "DungeonPassiveTableManager", "" },
+		new[] { "guidetitle_cn", "GuideTitleManager", "" },
+		new[] { "guildmarkcustom_cn", "GuildMarkCustomManager", "{ \"_customCost\": 100 }" },
+	};
+
 	[Fact]
 	public void EveryWindowOpensFromItsViewAndCloses()
 	{
 		LoadGameScene();
+		foreach (string[] table in Tables)
+			BattleTests.HandTable(table[0], table[1], table[2]);
+		FieldInfo regionClears = typeof(DungeonManager).GetField("_regionClears", BindingFlags.NonPublic | BindingFlags.Instance);
+		regionClears.SetValue(DungeonManager.instance, null);
+		DungeonManager.instance.SetCurrentDungeon(1);
+		GameScheduler.instance.SetLeftTimeToUTCMidnight(DateTime.UtcNow);
+		// The lord's guild, which the guild lobby shows; the battle windows open on a stage.
+		GuildSystemManager.instance.guilduserinfo.SetMyGuildInfo(new GuildInfo(), null);
+		GameObject stage = new GameObject("GameStage");
+		stage.AddComponent<GameStage>();
+		stage.AddComponent<BattleManager>();
 		List<string> failed = new List<string>();
+		StringWriter log = new StringWriter();
+		Engine.LogOutput = log;
 		try
 		{
 			foreach (WindowType type in Enum.GetValues(typeof(WindowType)))
 			{
-				if (ResourceManager.GetPathGUI(type) == "" || PastTheKey.ContainsKey(type))
+				if (ResourceManager.GetPathGUI(type) == "" || PastTheKey.ContainsKey(type) || ViewsMendedElsewhere.ContainsKey(type))
 					continue;
+				log.GetStringBuilder().Clear();
 				try
 				{
 					WindowGUI window = GUIManager.instance.GetWindow(type);
@@ -88,6 +129,8 @@ public class GuiTests
 					Engine.Frame();
 					if (!up || window.isOpened)
 						failed.Add(type + (up ? " stays open" : " does not open"));
+					if (log.ToString().Contains("[Exception]"))
+						failed.Add(type + ": " + log);
 				}
 				catch (Exception e)
 				{
@@ -97,6 +140,14 @@ public class GuiTests
 		}
 		finally
 		{
+			// The windows go with their scene, unhooking what they hooked on the game's events.
+			UnityEngine.Object.Destroy(GUIManager.instance.uiAnchor.transform.root.gameObject);
+			Engine.Frame();
+			Engine.LogOutput = Console.Out;
+			GuildSystemManager.instance.guilduserinfo.SetMyGuildInfo(null, null);
+			regionClears.SetValue(DungeonManager.instance, null);
+			foreach (string[] table in Tables)
+				typeof(GameStage).Assembly.GetType(table[1]).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 			UnloadStringTable();
 		}
 		Assert.Empty(failed);
