@@ -57,15 +57,6 @@ public class GuiTests
 		File.Delete(ResourceManager.GetAssetBundlePath("/Resources/datatable_cn", "stringtable_cn", false));
 	}
 
-	// TEMPORARY on this branch: windows whose views other parts mend, which still log exceptions here
-	// until those branches are merged (remove this list then).
-	static readonly Dictionary<WindowType, string> ViewsMendedElsewhere = new Dictionary<WindowType, string>
-	{
-		{ WindowType.GuildAttendRewardPopupUI, "list item view WidgetGroup/ListItem/GuildAttendRewardElement" },
-		{ WindowType.GuildRaidMapBonusPopupGUI, "list item view of WidgetGUIPrefabs.guildRaidMapBonusListElement" },
-		{ WindowType.LaboratoryGUI, "icon view of WidgetGUIPrefabs.playerIconPrefab (its gene elements)" },
-	};
-
 	// The tables the windows read behind the key, as their decrypted bundles give them: a dungeon of
 	// region 1 is the current one (the battle windows read its region), an expedition to it, and a
 	// route of the world choice lobby's region 274.
@@ -113,7 +104,7 @@ public class GuiTests
 		{
 			foreach (WindowType type in Enum.GetValues(typeof(WindowType)))
 			{
-				if (ResourceManager.GetPathGUI(type) == "" || PastTheKey.ContainsKey(type) || ViewsMendedElsewhere.ContainsKey(type))
+				if (ResourceManager.GetPathGUI(type) == "" || PastTheKey.ContainsKey(type))
 					continue;
 				log.GetStringBuilder().Clear();
 				try
@@ -150,7 +141,7 @@ public class GuiTests
 				typeof(GameStage).Assembly.GetType(table[1]).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 			UnloadStringTable();
 		}
-		Assert.Empty(failed);
+		Assert.True(failed.Count == 0, string.Join("\n", failed));
 	}
 
 	[Fact]
