@@ -87,7 +87,16 @@ public class GachaDirectGUI : WindowGUI
 		Transform slot = uiMarbleSlots[resultItems.Count == 1 ? uiMarbleSlots.Length / 2 : index % uiMarbleSlots.Length];
 		marble.SetupGachaData(this, resultItems[index], slot, true);
 		marble.DelegateTouchIconEvent += OnTouchIcon;
+		marble.OnStartMove += OnMarbleStartMove;
 		marbles.Add(marble);
+	}
+
+	/// <summary>
+	/// A marble's pop is over: it goes to its slot.
+	/// </summary>
+	private void OnMarbleStartMove(int marbleIndex)
+	{
+		marbles[marbleIndex].StartMove();
 	}
 
 	/// <summary>

@@ -1,10 +1,12 @@
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
 /// Drives a reveal of the newer gacha effects (the component on the spawned effect): it holds the
 /// draw's results and the window that bought it, opens the gacha result window on them, and ends
-/// the direction or buys again as that window answers.
+/// the direction or buys again as that window answers. The results come out one marble a frame,
+/// then the window shows them with its exit and buy-again buttons, as GachaDirector's sequence ends.
 /// </summary>
 public class NewGachaDirector : MonoBehaviour
 {
@@ -35,6 +37,17 @@ public class NewGachaDirector : MonoBehaviour
 		_gachaDirectGUI.OnGuiCompleteGachaEvent += OnCompleteGacha;
 		_gachaDirectGUI.OnGuiRePurchasedEvent -= OnRepurchased;
 		_gachaDirectGUI.OnGuiRePurchasedEvent += OnRepurchased;
+		StartCoroutine(OnSpitMarbles());
+	}
+
+	private IEnumerator OnSpitMarbles()
+	{
+		for (int i = 0; i < _gachaResultItemList.Count; i++)
+		{
+			yield return null;
+			_gachaDirectGUI.SplitMarble();
+		}
+		_gachaDirectGUI.OnCompletedAnimation();
 	}
 
 	void OnDestroy()
@@ -43,6 +56,13 @@ public class NewGachaDirector : MonoBehaviour
 		{
 			_gachaDirectGUI.OnGuiCompleteGachaEvent -= OnCompleteGacha;
 			_gachaDirectGUI.OnGuiRePurchasedEvent -= OnRepurchased;
+		}
+		// The shop that started the direction stops following its results, as GachaDirector's end does.
+		if (GUIManager.instance != null && (_callerWindowType == WindowType.GachaShop || _callerWindowType == WindowType.NormalShop))
+		{
+			NormalShopGUI shopGUI = GUIManager.instance.GetWindow(_callerWindowType) as NormalShopGUI;
+			if (shopGUI != null)
+				shopGUI.RemoveGachGUIEvnet();
 		}
 	}
 

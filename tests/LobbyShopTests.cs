@@ -145,6 +145,18 @@ public class LobbyShopTests : LobbySession
 		Assert.All(InventoryEquipmentManager.instance.items, e => Assert.Equal(0x5101, e.dataId));
 		Assert.Equal(2, GachaManager.instance.newGachaDirector.gachaResultItemList.Count);
 		Assert.True(GUIManager.instance.IsOpen(WindowType.Gacha));
+
+		// The draw ends on its two results, and its exit brings the shop back.
+		WindowGUI gacha = GUIManager.instance.GetWindow(WindowType.Gacha);
+		GameObject exit = gacha.transform.Find("uiExitButton").gameObject;
+		RunUntil(() => exit.activeSelf);
+		Assert.Equal(2, gacha.GetComponentsInChildren<GachaIcon>().Count(icon => icon.name.EndsWith("(Clone)")));
+		Assert.True(UICamera.Click(exit));
+		Engine.Frame();
+		Assert.False(GUIManager.instance.IsOpen(WindowType.Gacha));
+		Assert.True(GUIManager.instance.GetWindow(WindowType.GachaShop).gameObject.activeInHierarchy);
+		Assert.Null(GachaManager.instance.newGachaDirector);
+		Assert.DoesNotContain("at Gacha", log.ToString());
 	}
 
 	[Fact]
