@@ -75,12 +75,12 @@ public class DimensionBreakManager
 	}
 
 	/// <summary>
-	/// Opens the dimension break's dungeon list: the run's stage is matched first, and the list
-	/// opens (RespEnterDungeonList) when the match comes back.
+	/// Opens the dimension break's dungeon list (of its region): the run's stage is matched first
+	/// in the region's dungeon, and the list opens (RespEnterDungeonList) when the match comes back.
 	/// </summary>
-	public void OnEnterDungeonList(int dungeonType)
+	public void OnEnterDungeonList(int regionID)
 	{
-		DungeonData dungeon = DungeonDataManager.GetDataWithValue(DungeonData.iDgType, dungeonType);
+		DungeonData dungeon = DungeonDataManager.GetDataWithValue(DungeonData.iRegionId, regionID);
 		if (dungeon == null)
 		{
 			return;
