@@ -9,7 +9,7 @@ public class LobbyArenaBossTests : LobbySession
 	// The tables an opponent's team, the world boss ship and the arena week are built with.
 	static readonly Type[] Tables = { typeof(MasteryDataManager), typeof(CreatureDataManager), typeof(GradeRewardManager), typeof(SkillLevelTableManager),
 		typeof(LearnSkillTableManager), typeof(EquipSetBonusTableManager), typeof(LevelTable1Manager), typeof(ExpeditionPartTableManager),
-		typeof(ArenaScheduleManager), typeof(ArenaRuleDataManager) };
+		typeof(ArenaScheduleManager), typeof(ArenaRuleDataManager), typeof(DungeonDataManager), typeof(RegionDataManager), typeof(RouteDataManager) };
 
 	protected override void ClearManagers()
 	{
@@ -39,6 +39,15 @@ public class LobbyArenaBossTests : LobbySession
 		return account.Creatures.Select(c => c.Idx).ToArray();
 	}
 
+	// The tables a mode's start reads as it loads the stage of its dungeon (the stage's map is job 12's).
+	static void HandStage(int dungeon, int region, int regionType)
+	{
+		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": " + dungeon + ", \"_regionId\": " + region + ", \"_mapPrefeb\": \"Stage\" }");
+		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": " + region + ", \"_regionType\": " + regionType + " }");
+		HandDecryptedBundle("routedata_cn", "RouteDataManager", "{ \"_regionId\": " + region + ", \"_dgId\": " + dungeon + " }");
+		HandDecryptedBundle("scoretable_cn", "ScoreTableManager", "{ \"_killScore\": 10, \"_standard\": 100 }");
+	}
+
 	[Fact]
 	public void PvpDefenseRegisteredRivalMatchedAndAWinRaisesTheRank()
 	{
@@ -56,8 +65,12 @@ public class LobbyArenaBossTests : LobbySession
 		RunUntil(() => PVPManager.instance.myMatchingPVPTeams.Count == 1);
 		Assert.Equal(rival.LordIdx, PVPManager.instance.myMatchingPVPTeams[0].userId);
 
-		// The game against the rival starts with its key (the battle is job 12's) and is won.
-		int key = (int)Answer(lord, "REQ_START_PVP", "\"opp_lord_idx\":" + rival.LordIdx + ",\"attack_team\":[" + string.Join(",", team) + "]")["dungeon_key"];
+		// The game against the rival starts with its key and reaches its stage (the battle is job 12's), and is won.
+		HandStage(0x901, 9, 6);
+		Assert.True(NetworkManager.instance.SendReqPVPStart(rival.LordIdx, false));
+		RunUntil(() => GUIManager.instance.isLoading);
+		int key = LordUserManager.instance.lordUser.dungeonKey;
+		Assert.Equal(lord.PvpKey, key);
 		Assert.True(NetworkManager.instance.SendReqPVPResult(0x901, key, true, 0, string.Empty));
 		RunUntil(() => PVPManager.instance.myRankInfo.honourPoint == 10);
 		Assert.Equal(1, PVPManager.instance.myRankInfo.rank);
@@ -145,10 +158,18 @@ public class LobbyArenaBossTests : LobbySession
 	[Fact]
 	public void WorldBossShipDamagedInBattleIsRepairedByTimeInTheLobby()
 	{
-		int key = (int)Answer(lord, "WORLDBOSS_START_GAME", "\"cycle_no\":1,\"dg_code\":\"a1\"")["dungeon_key"];
-		Answer(lord, "WORLDBOSS_RESULT_GAME", "\"cycle_no\":1,\"dg_code\":\"a1\",\"dungeon_key\":" + key + ",\"is_win\":true,\"score\":500,\"ship_hp\":60");
 		WorldBossRaidManager.instance.EnterWorldBossLobby();
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.WorldBossLobby));
+		// The raid (dungeon a1) starts and reaches its stage; the ship leaves the battle with 60 hp.
+		HandStage(161, 12, 12);
+		DungeonManager.instance.SetCurrentDungeon(161);
+		Assert.True(NetworkManager.instance.SendStartWorldBossRaid("a1"));
+		RunUntil(() => GUIManager.instance.isLoading);
+		WorldBossRaidManager.instance.currentShipHp = 60;
+		Assert.True(NetworkManager.instance.SendGameResultWorldBossRaid(161, LordUserManager.instance.lordUser.dungeonKey, true));
+		RunUntil(() => lord.WorldBossDamage == 40);
+		WorldBossRaidManager.instance.EnterWorldBossLobby();
+		RunUntil(() => WorldBossRaidManager.instance.worldBossShipInfo.currentShipHp == 60);
 		WorldBossShipInfo ship = WorldBossRaidManager.instance.worldBossShipInfo;
 		Assert.Equal(60, ship.currentShipHp);
 
