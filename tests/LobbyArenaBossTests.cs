@@ -39,12 +39,12 @@ public class LobbyArenaBossTests : LobbySession
 		return account.Creatures.Select(c => c.Idx).ToArray();
 	}
 
-	// The tables a mode's start reads as it loads the stage of its dungeon (the stage's map is job 12's).
-	static void HandStage(int dungeon, int region, int regionType)
+	// The tables a mode's start and result read, for its dungeon (the stage's map is job 12's); the first coocoo dungeon's route.
+	internal static void HandStage(int dungeon, int region, int regionType)
 	{
 		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": " + dungeon + ", \"_regionId\": " + region + ", \"_mapPrefeb\": \"Stage\" }");
 		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": " + region + ", \"_regionType\": " + regionType + " }");
-		HandDecryptedBundle("routedata_cn", "RouteDataManager", "{ \"_regionId\": " + region + ", \"_dgId\": " + dungeon + " }");
+		HandDecryptedBundle("routedata_cn", "RouteDataManager", "{ \"_regionId\": 1792, \"_dgId\": 3, \"_predgId\": 2 }, { \"_routeId\": 1, \"_regionId\": " + region + ", \"_dgId\": " + dungeon + " }");
 		HandDecryptedBundle("scoretable_cn", "ScoreTableManager", "{ \"_killScore\": 10, \"_standard\": 100 }");
 	}
 

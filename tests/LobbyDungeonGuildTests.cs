@@ -18,6 +18,7 @@ public class LobbyDungeonGuildTests : LobbySession
 		SetStatic(typeof(RegionDataManager), "_instance", null);
 		SetStatic(typeof(InfinityDungeonDataManager), "_instance", null);
 		SetStatic(typeof(InfinityDungeonScheduleManager), "_instance", null);
+		SetStatic(typeof(RouteDataManager), "_instance", null);
 		base.Dispose();
 	}
 
@@ -110,11 +111,14 @@ public class LobbyDungeonGuildTests : LobbySession
 		server.Packets.GuildOf(master.LordIdx).Members.Add(lord.LordIdx);
 
 		// Each member plays a raid game (the battle is job 12's): its start gives the key, its result brings the score.
-		foreach (GameServer.Account member in new[] { lord, master })
-		{
-			int key = (int)Answer(member, "REQ_START_GAME_GUILD", "\"dg_code\":\"501\"")["dungeon_key"];
-			Answer(member, "REQ_RESULT_GAME_GUILD", "\"dungeon_key\":" + key + ",\"clear_stage\":{\"dg_code\":\"501\",\"score\":" + (member == lord ? 80 : 120) + "}");
-		}
+		// The lord's starts from this client and reaches its stage.
+		LobbyArenaBossTests.HandStage(0x501, 5, 7);
+		DungeonManager.instance.SetCurrentDungeon(0x501);
+		Assert.True(NetworkManager.instance.SendStartGuildRaid("501", -1, -1, 0));
+		RunUntil(() => GUIManager.instance.isLoading);
+		Assert.True(NetworkManager.instance.SendGameResultGuildRaid(0x501, LordUserManager.instance.lordUser.dungeonKey, 0, 80, 0));
+		int key = (int)Answer(master, "REQ_START_GAME_GUILD", "\"dg_code\":\"501\"")["dungeon_key"];
+		Answer(master, "REQ_RESULT_GAME_GUILD", "\"dungeon_key\":" + key + ",\"clear_stage\":{\"dg_code\":\"501\",\"score\":120}");
 
 		Assert.True(NetworkManager.instance.SendGetGuildRaidMemberRanking());
 		RunUntil(() => GuildRaidRankManager.instance.myGuildAttendence == 2);
