@@ -41,6 +41,8 @@ public class GuiTests
 	internal static void LoadGameScene()
 	{
 		Engine.Reset();
+		// A table an earlier test's objects loaded again while they went stays cached under its bundle path.
+		ResourceManager.ClearLoadedAssetBundles();
 		Program.KeepShippedData();
 		string table = ResourceManager.GetAssetBundlePath("/Resources/datatable_cn", "stringtable_cn", false);
 		Directory.CreateDirectory(Path.GetDirectoryName(table));
