@@ -39,15 +39,6 @@ public class LobbyArenaBossTests : LobbySession
 		return account.Creatures.Select(c => c.Idx).ToArray();
 	}
 
-	// The tables a mode's start and result read, for its dungeon (the stage's map is job 12's); the first coocoo dungeon's route.
-	internal static void HandStage(int dungeon, int region, int regionType)
-	{
-		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": " + dungeon + ", \"_regionId\": " + region + ", \"_mapPrefeb\": \"Stage\" }");
-		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": " + region + ", \"_regionType\": " + regionType + " }");
-		HandDecryptedBundle("routedata_cn", "RouteDataManager", "{ \"_regionId\": 1792, \"_dgId\": 3, \"_predgId\": 2 }, { \"_routeId\": 1, \"_regionId\": " + region + ", \"_dgId\": " + dungeon + " }");
-		HandDecryptedBundle("scoretable_cn", "ScoreTableManager", "{ \"_killScore\": 10, \"_standard\": 100 }");
-	}
-
 	[Fact]
 	public void PvpDefenseRegisteredRivalMatchedAndAWinRaisesTheRank()
 	{
@@ -65,13 +56,12 @@ public class LobbyArenaBossTests : LobbySession
 		RunUntil(() => PVPManager.instance.myMatchingPVPTeams.Count == 1);
 		Assert.Equal(rival.LordIdx, PVPManager.instance.myMatchingPVPTeams[0].userId);
 
-		// The game against the rival starts with its key and reaches its stage (the battle is job 12's), and is won.
-		HandStage(0x901, 9, 6);
+		// The game against the rival starts with its key and reaches its PvP stage (the battle is job 12's); its win goes out.
+		HandStage(0x901, 6, 6);
 		Assert.True(NetworkManager.instance.SendReqPVPStart(rival.LordIdx, false));
-		RunUntil(() => GUIManager.instance.isLoading);
-		int key = LordUserManager.instance.lordUser.dungeonKey;
-		Assert.Equal(lord.PvpKey, key);
-		Assert.True(NetworkManager.instance.SendReqPVPResult(0x901, key, true, 0, string.Empty));
+		RunUntilStage(GameStageType.PVP);
+		Assert.Equal(lord.PvpKey, LordUserManager.instance.lordUser.dungeonKey);
+		PVPManager.instance.SendGameResult(true);
 		RunUntil(() => PVPManager.instance.myRankInfo.honourPoint == 10);
 		Assert.Equal(1, PVPManager.instance.myRankInfo.rank);
 		Assert.Equal(1, lord.PvpWins);
@@ -161,13 +151,13 @@ public class LobbyArenaBossTests : LobbySession
 		Assert.Equal((int)ErrorCodes.ERROR_WORLDBOSS_DIFF_DUNGEON_CODE, (int)Answer(lord, "WORLDBOSS_START_GAME", "\"cycle_no\":1,\"dg_code\":\"0\"")["ERROR"]);
 		WorldBossRaidManager.instance.EnterWorldBossLobby();
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.WorldBossLobby));
-		// The raid (dungeon a1) starts and reaches its stage; the ship leaves the battle with 60 hp.
+		// The raid (the cycle's dungeon a1) starts and reaches its stage; the ship leaves the battle, given up, with 60 hp.
 		HandStage(161, 12, 12);
-		DungeonManager.instance.SetCurrentDungeon(161);
-		Assert.True(NetworkManager.instance.SendStartWorldBossRaid("a1"));
-		RunUntil(() => GUIManager.instance.isLoading);
+		DungeonManager.instance.SetCurrentDungeon(WorldBossRaidManager.instance.worldBossRaidInfo.cycleDungeonId);
+		WorldBossRaidManager.instance.StartWorldBossRaid();
+		RunUntilStage(GameStageType.WorldBoss);
 		WorldBossRaidManager.instance.currentShipHp = 60;
-		Assert.True(NetworkManager.instance.SendGameResultWorldBossRaid(161, LordUserManager.instance.lordUser.dungeonKey, true));
+		GameStage.instance.MenuExit();
 		RunUntil(() => lord.WorldBossDamage == 40);
 		WorldBossRaidManager.instance.EnterWorldBossLobby();
 		RunUntil(() => WorldBossRaidManager.instance.worldBossShipInfo.currentShipHp == 60);

@@ -19,6 +19,7 @@ public class LobbyDungeonGuildTests : LobbySession
 		SetStatic(typeof(InfinityDungeonDataManager), "_instance", null);
 		SetStatic(typeof(InfinityDungeonScheduleManager), "_instance", null);
 		SetStatic(typeof(RouteDataManager), "_instance", null);
+		SetStatic(typeof(GuildRaidRewardManager), "_instance", null);
 		base.Dispose();
 	}
 
@@ -111,12 +112,15 @@ public class LobbyDungeonGuildTests : LobbySession
 		server.Packets.GuildOf(master.LordIdx).Members.Add(lord.LordIdx);
 
 		// Each member plays a raid game (the battle is job 12's): its start gives the key, its result brings the score.
-		// The lord's starts from this client and reaches its stage.
-		LobbyArenaBossTests.HandStage(0x501, 5, 7);
+		// The lord's starts from this client (paid with a raid key) and reaches its stage; left with 80 points, the score goes out.
+		HandStage(0x501, 7, 7);
+		BattleTests.HandTable("guildraidreward_cn", "GuildRaidRewardManager", "");
 		DungeonManager.instance.SetCurrentDungeon(0x501);
-		Assert.True(NetworkManager.instance.SendStartGuildRaid("501", -1, -1, 0));
-		RunUntil(() => GUIManager.instance.isLoading);
-		Assert.True(NetworkManager.instance.SendGameResultGuildRaid(0x501, LordUserManager.instance.lordUser.dungeonKey, 0, 80, 0));
+		DungeonManager.instance.StartGuildRaid(ServerResourceType.Item);
+		RunUntilStage(GameStageType.GuildRaidDungeon);
+		BattleManager.instance.raidScoreManager.currentPoint = 80;
+		GameStage.instance.MenuExit();
+		RunUntil(() => lord.GuildRaidScore == 80);
 		int key = (int)Answer(master, "REQ_START_GAME_GUILD", "\"dg_code\":\"501\"")["dungeon_key"];
 		Answer(master, "REQ_RESULT_GAME_GUILD", "\"dungeon_key\":" + key + ",\"clear_stage\":{\"dg_code\":\"501\",\"score\":120}");
 

@@ -21,21 +21,20 @@ public class LobbyDungeonModesTests : LobbySession
 	[Fact]
 	public void DefenseDungeonStartedByItsKeyHoldsItsWavesAndItsResultRecordsTheClearAndGivesGold()
 	{
-		// Defense dungeon 0x801 of a defense region (type 8), 5 stamina a game.
-		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 2049, \"_regionId\": 8, \"_costStamina\": 5 }");
-		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 8, \"_regionType\": 8 }");
-		HandDecryptedBundle("routedata_cn", "RouteDataManager", "{ \"_routeId\": 0, \"_regionId\": 1792, \"_dgId\": 3, \"_predgId\": 2, \"_nextdgId\": 4 }, { \"_routeId\": 1, \"_regionId\": 8, \"_dgId\": 2049, \"_nextdgId\": 2050 }");
-		HandDecryptedBundle("scoretable_cn", "ScoreTableManager", "{ \"_killScore\": 10, \"_standard\": 100 }");
+		// Defense dungeon 0x801 of a defense region (type 8), 5 stamina a game, started by its manager.
+		HandStage(2049, 8, 8);
 		server.Packets.DungeonStamina["801"] = 5;
 		DungeonManager.instance.SetCurrentDungeon(2049);
 
-		Assert.True(NetworkManager.instance.SendDefenseStartGame(2049, false));
+		DungeonDefenseManager.instance.StartGame();
 		RunUntil(() => LordUserManager.instance.lordUser.dungeonKey != 0);
 		int key = LordUserManager.instance.lordUser.dungeonKey;
 		Assert.Equal(lord.Game.Key, key);
 
+		// The first start's answer raises the normal start's event, which nothing hears: the second start is sent here.
 		Assert.True(NetworkManager.instance.SendDefenseStartGame2nd("801", key, -1, 0));
-		RunUntil(() => lord.Game.Started && !PacketLockManager.instance.IsLock("REQ_START_GAME_DEFENCE_2ND"));
+		RunUntilStage(GameStageType.Defense);
+		Assert.True(lord.Game.Started);
 		Assert.Equal(45, lord.Stamina);
 		Assert.Equal(45, LordUserManager.instance.lordUser.stamina);
 
@@ -43,12 +42,12 @@ public class LobbyDungeonModesTests : LobbySession
 		Assert.True(NetworkManager.instance.SendDefenseWaveGame(2049, 3, false));
 		RunUntil(() => lord.Game.Wave == 3);
 		int gold = LordUserManager.instance.lordUser.gold;
-		Assert.True(NetworkManager.instance.SendDefenseGameResult(key, 15, 2049, 1, 3, 0, null));
+		DungeonDefenseManager.instance.SendGameResult(3);
 		RunUntil(() => lord.Game == null && LordUserManager.instance.lordUser.dungeonKey == 0);
 		Assert.Equal(1, lord.ClearStages.Find(s => s.DungeonCode == "801").ClearCount);
 		Assert.Equal(3, DungeonManager.instance.GetDungeonClear(2049).dungeonScore);
 		Assert.Equal(gold + server.Packets.DungeonReward.Gold, LordUserManager.instance.lordUser.gold);
-		// The result is applied as a recorded win (the second start's loading screen is job 12's).
+		// The result is applied as a recorded win.
 		Assert.DoesNotContain("OnDefenseGameResult", log.ToString());
 	}
 

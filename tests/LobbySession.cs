@@ -58,6 +58,8 @@ public abstract class LobbySession : IDisposable
 	public virtual void Dispose()
 	{
 		server.Dispose();
+		if (stageHanded >= 0)
+			CreatureKindManager.instance.Clear();
 		SetYelshoiDefault(true);
 		SetStatic(typeof(StringTableManager), "_instance", null);
 		ResourceManager.ClearLoadedAssetBundles();
@@ -110,5 +112,34 @@ public abstract class LobbySession : IDisposable
 			System.Threading.Thread.Sleep(5);
 		}
 		Assert.True(done(), "no answer; log:\n" + log);
+	}
+
+	// The tables a mode's start, its loading screen and its result read: its dungeon, region and route (with the first
+	// coocoo dungeon's) handed first, as a bundle handed twice keeps its first, then the battle's map (job 12's) and tables;
+	// the loading screen shows creature 1.
+	protected void HandStage(int dungeon, int region, int regionType)
+	{
+		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": " + dungeon + ", \"_regionId\": " + region + ", \"_miNo\": 1, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }");
+		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": " + region + ", \"_regionType\": " + regionType + " }");
+		HandDecryptedBundle("routedata_cn", "RouteDataManager", "{ \"_regionId\": 1792, \"_dgId\": 3, \"_predgId\": 2 }, { \"_routeId\": 1, \"_regionId\": " + region + ", \"_dgId\": " + dungeon + " }");
+		BattleTests.HandBattle(BattleTests.Rows, 10, 100, 40, 5, region);
+		foreach (string table in new[] { "Comment", "SetItemTable", "EquipTable" })
+			BattleTests.HandTable(table.ToLowerInvariant() + "_cn", table + "Manager", "");
+		CreatureKindManager.instance.Clear();
+		CreatureKindManager.instance.playerCreatureKindContainer.Add(new CreatureKind(1, CreatureDataManager.GetData(1)));
+		stageHanded = log.ToString().Length;
+	}
+
+	// Where the log stood when the stage was handed (-1: not handed).
+	int stageHanded = -1;
+
+	// The stage a mode's start loads through the loading screen: its map in, of the stage type its region gives,
+	// the loading screen gone, and no exception logged since the stage was handed.
+	protected void RunUntilStage(GameStageType stageType)
+	{
+		RunUntil(() => GameStage.instance != null && GameStage.currentMap != null && !GUIManager.instance.isLoading);
+		Assert.Equal(stageType, GameStage.instance.stageType);
+		string logged = log.ToString().Substring(stageHanded);
+		Assert.True(!logged.Contains("[Exception]"), logged);
 	}
 }
