@@ -51,6 +51,23 @@ public class LobbyDungeonModesTests : LobbySession
 		Assert.DoesNotContain("OnDefenseGameResult", log.ToString());
 	}
 
+	// Event tower's first start gives the key; its answer raises the normal start's event, which nothing hears, so the second
+	// start is sent here. The stage loads, and its menu exit sends the lost result (no game left on the server).
+	[Fact]
+	public void EventTowerStartedByItsSendReachesItsStageAndItsExitSendsTheResult()
+	{
+		HandStage(0xE01, 14, 14);
+		server.Packets.DungeonStamina["E01"] = 5;
+		DungeonManager.instance.SetCurrentDungeon(0xE01);
+		Assert.True(NetworkManager.instance.SendEventTowerDungeonStartGame(0xE01, false));
+		RunUntil(() => LordUserManager.instance.lordUser.dungeonKey != 0);
+		Assert.True(NetworkManager.instance.SendEventTowerDungeonStartGame2nd("E01", LordUserManager.instance.lordUser.dungeonKey, -1, 0));
+		RunUntilStage(GameStageType.TowerOfGodEventDungeon);
+		Assert.Equal(lord.Game.Key, LordUserManager.instance.lordUser.dungeonKey);
+		GameStage.instance.MenuExit();
+		RunUntil(() => lord.Game == null);
+	}
+
 	[Fact]
 	public void ResultOfAnotherKeyIsRefusedAndTheGameStaysInPlay()
 	{

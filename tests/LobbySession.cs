@@ -63,6 +63,8 @@ public abstract class LobbySession : IDisposable
 		SetYelshoiDefault(true);
 		SetStatic(typeof(StringTableManager), "_instance", null);
 		ResourceManager.ClearLoadedAssetBundles();
+		// The regions' clear records are built anew from the region handed.
+		typeof(DungeonManager).GetField("_regionClears", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(DungeonManager.instance, null);
 		Engine.Reset();
 		Engine.LogOutput = Console.Out;
 	}
@@ -101,6 +103,8 @@ public abstract class LobbySession : IDisposable
 			"{ \"" + table + "\": { \"type\": \"" + type + "\", \"fields\": { \"_data\": [ " + rows + " ] } } }"));
 		typeof(AssetBundleManager).GetMethod("RegisterAssetBundle", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(AssetBundleManager.instance, new object[] { path, bundle });
 		ResourceManager.ClearLoadedAssetBundles();
+		// The regions' clear records are built anew from the region handed.
+		typeof(DungeonManager).GetField("_regionClears", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(DungeonManager.instance, null);
 	}
 
 	// Runs frames until the client's handler has applied the server's answer.
@@ -121,7 +125,7 @@ public abstract class LobbySession : IDisposable
 	{
 		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": " + dungeon + ", \"_regionId\": " + region + ", \"_miNo\": 1, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }");
 		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": " + region + ", \"_regionType\": " + regionType + " }");
-		HandDecryptedBundle("routedata_cn", "RouteDataManager", "{ \"_regionId\": 1792, \"_dgId\": 3, \"_predgId\": 2 }, { \"_routeId\": 1, \"_regionId\": " + region + ", \"_dgId\": " + dungeon + " }");
+		HandDecryptedBundle("routedata_cn", "RouteDataManager", "{ \"_regionId\": 1792, \"_dgId\": 3, \"_predgId\": 2 }, { \"_routeId\": 1, \"_regionId\": " + region + ", \"_dgId\": " + dungeon + ", \"_predgId\": -1 }");
 		BattleTests.HandBattle(BattleTests.Rows, 10, 100, 40, 5, region);
 		foreach (string table in new[] { "Comment", "SetItemTable", "EquipTable" })
 			BattleTests.HandTable(table.ToLowerInvariant() + "_cn", table + "Manager", "");
