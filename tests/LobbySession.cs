@@ -40,7 +40,6 @@ public abstract class LobbySession : IDisposable
 
 		// The lobby's scene, and the lord's info as OnGetMyInfo takes it after login.
 		SceneFile.Load(System.IO.Path.Combine(AppContext.BaseDirectory, "Scenes", "GameScene.json"));
-		Engine.Frame();
 		JsonNode myInfo = Answer(lord, "GET_MY_INFO", "");
 		LordUserManager.instance.UpdateServerData(UtilFunc.JsonDeserialize<LordInfo>(myInfo["my_info"].ToJsonString()));
 		// The scheduler's clocks as login and OnGetMyInfo start them (a day to the next midnight).
@@ -48,6 +47,7 @@ public abstract class LobbySession : IDisposable
 		GameScheduler.instance.SetLeftTimeToUTCMidnight(DateTime.UtcNow);
 		GameScheduler.instance.leftTimeToUpdateDailyData = (int)GameScheduler.instance.leftTimeToUTCMidnight;
 		GameScheduler.instance.leftTimeToMidnightInULT = (int)GameScheduler.instance.leftTimeToUTCMidnight;
+		Engine.Frame();
 	}
 
 	// The managers are process-wide singletons: each test class empties those it reads.
