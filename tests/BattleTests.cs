@@ -16,7 +16,31 @@ public class BattleTests : LobbySession
 
 	protected override void ClearManagers()
 	{
+		Forget();
+	}
+
+	// After the scene's objects go (their OnDestroy may load a table again).
+	public override void Dispose()
+	{
+		base.Dispose();
+		Forget();
+	}
+
+	// The tables a test handed: their managers keep them past the test (and its bundles).
+	static readonly System.Collections.Generic.List<FieldInfo> handed = new System.Collections.Generic.List<FieldInfo>();
+
+	// The process-wide managers as no battle test touched them: no table of a test loaded, no dungeon
+	// entered or cleared, no hero owned or in a team.
+	internal static void Forget()
+	{
+		foreach (FieldInfo loaded in handed)
+			loaded.SetValue(null, null);
+		handed.Clear();
+		foreach (string field in new[] { "_regionClears", "_curDungeon", "_curRegion" })
+			typeof(DungeonManager).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(DungeonManager.instance, null);
 		((System.Collections.IDictionary)typeof(DungeonManager).GetField("_dungeonClears", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(DungeonManager.instance)).Clear();
+		InventoryCreatureManager.instance.Clear();
+		AttackTeamManager.instance.Clear();
 	}
 
 	// A bundle as the game would have it after download (and decryption, for data tables), cached under its path.
@@ -31,7 +55,10 @@ public class BattleTests : LobbySession
 	{
 		FieldInfo loaded = typeof(GameStage).Assembly.GetType(type).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static);
 		if (loaded != null)
+		{
 			loaded.SetValue(null, null);
+			handed.Add(loaded);
+		}
 		HandBundle(ResourceManager.GetAssetBundlePath("/Resources/datatable_cn", table, false),
 			"{ \"" + table + "\": { \"type\": \"" + type + "\", \"fields\": { \"_data\": [" + rows + "] } } }");
 	}
@@ -83,6 +110,8 @@ public class BattleTests : LobbySession
 		HandTable("missiondata_cn", "MissionDataManager", "{ \"_missionId\": 1, \"_missionType\": \"kill\", \"_missionTarget\": \"-1\", \"_turnlimit\": " + turnLimit + " }");
 		// The route of the first coocoo dungeon (the daily dungeons' menu opens after the one before it).
 		HandTable("routedata_cn", "RouteDataManager", "{ \"_routeId\": 0, \"_regionId\": 1792, \"_dgId\": 3, \"_predgId\": 2, \"_nextdgId\": 4 }");
+		// The region clears are made anew from these tables (a lobby's midnight reset made them from the tables it found).
+		typeof(DungeonManager).GetField("_regionClears", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(DungeonManager.instance, null);
 		HandPrefab("/Resources/Map/Background", "Background", "{ \"type\": \"MeshRenderer\" }");
 		HandPrefab("/Resources/Map/Background", "Forground", "{ \"type\": \"MeshRenderer\" }");
 		HandPrefab(ResourceManager.PathOfTileComponentPrefabs[0] + "/", "TempRes", "{ \"type\": \"tk2dSprite\" }");
@@ -138,6 +167,7 @@ public class BattleTests : LobbySession
 		HandTable("gradereward_cn", "GradeRewardManager", "");
 		HandTable("creaturehidetable_cn", "CreatureHideTableManager", "");
 		HandTable("creaturechangedata_cn", "CreatureChangeDataManager", "");
+		HandTable("tutorialdata_cn", "TutorialDataManager", "");
 		HandPrefab(ResourceManager.MonsterPrefabDirectory, "Unit", "");
 		foreach (string mark in new[] { "ETC_T_Castrange_Opponent_01", "ETC_T_Affectedrange_Opponent_01" })
 			HandPrefab(EffectManager.EffectPath, mark, "");

@@ -10,14 +10,14 @@ public class DungeonLoopTests : LobbySession
 {
 	protected override void ClearManagers()
 	{
-		((System.Collections.IDictionary)typeof(DungeonManager).GetField("_dungeonClears", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(DungeonManager.instance)).Clear();
+		BattleTests.Forget();
 		CreatureKindManager.instance.Clear();
 	}
 
 	public override void Dispose()
 	{
-		ClearManagers();
 		base.Dispose();
+		ClearManagers();
 	}
 
 	static void Click(WindowType window, string path)
@@ -53,11 +53,16 @@ public class DungeonLoopTests : LobbySession
 		JsonNode owned = Answer(lord, "GET_MY_CREATURE_INFO", "")["creatures"][0];
 		InventoryCreatureData memberItem = new InventoryCreatureData(UtilFunc.JsonDeserialize<CreatureInfo>(owned.ToJsonString()), LordType.PlayerLocal);
 		InventoryCreatureManager.instance.AddOwnedCreature(memberItem);
-		// The player creatures login lists and the tables of what the loading screen shows.
-		foreach (string table in new[] { "Comment", "SetItemTable", "EquipTable" })
+		// The player creatures login lists and the tables of what the loading screen, the battle and the
+		// lobby show, loaded as the login loads them (the way home unloads the bundles).
+		foreach (string table in new[] { "Comment", "SetItemTable", "EquipTable", "MonsterFirstTurn", "SideMenuControl", "OnlineReward", "ShopSuggestionTable", "PackagePopUpTable", "PackageEventControl", "CostumeData" })
+		{
 			BattleTests.HandTable(table.ToLowerInvariant() + "_cn", table + "Manager", "");
+			typeof(GameStage).Assembly.GetType(table + "Manager").GetProperty("instance").GetValue(null);
+		}
 		CreatureKindManager.instance.playerCreatureKindContainer.Add(new CreatureKind(1, CreatureDataManager.GetData(1)));
 		server.Packets.DungeonStamina["1"] = 5;
+		log.GetStringBuilder().Clear();
 		int gold = LordUserManager.instance.lordUser.gold;
 
 		// World map, region 256, its first dungeon, Enter: the start's answer opens the helper pick.
@@ -90,5 +95,6 @@ public class DungeonLoopTests : LobbySession
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.MainLobby));
 		Assert.Null(GameStage.instance);
 		Assert.Equal(GameSceneType.Lobby, GameApp.instance.gameSceneType);
+		Assert.DoesNotContain("[Exception]", log.ToString());
 	}
 }
