@@ -195,6 +195,9 @@ public partial class NetworkManager : MonoBehaviour
         // The remaining refill time is stored before the stamina values, and listeners are told
         // only after both are set.
         LordUserManager.instance.lordUser.leftTimeUpdateStamina = r.left_seconds;
+        // The server's refill time is the countdown SetStamina starts (updataTimeStamina) when the
+        // lord was not recovering.
+        LordUserManager.instance.lordUser.updataTimeStamina = r.left_seconds;
 
         LordUserManager.instance.lordUser.SetStamina(r.left_stamina, r.max_stamina);
         EventGenerator.instance.UpdateLordInfo(LordFlag.Stamina, LordFlagParameter.None);

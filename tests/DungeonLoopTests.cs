@@ -49,6 +49,9 @@ public class DungeonLoopTests : LobbySession
 		GameServer.Creature creature = new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" };
 		lord.Creatures.Add(creature);
 		lord.AttackTeams = new long[] { creature.Idx, -1, -1, -1, -1 };
+		// The stamina's refill time, as the login asks it (before the tutorial table, which would start the new lord's tutorial).
+		NetworkManager.instance.SendUpdateStaminaTime();
+		RunUntil(() => !PacketLockManager.instance.IsLock("UPDATE_STAMINA_TIME"));
 		BattleTests.HandBattle(BattleTests.Rows, 10, 100, 40, 5, 256);
 		JsonNode owned = Answer(lord, "GET_MY_CREATURE_INFO", "")["creatures"][0];
 		InventoryCreatureData memberItem = new InventoryCreatureData(UtilFunc.JsonDeserialize<CreatureInfo>(owned.ToJsonString()), LordType.PlayerLocal);
@@ -78,7 +81,9 @@ public class DungeonLoopTests : LobbySession
 		Click(WindowType.InventoryCreatureSmall, "uiConfirmButton");
 		Character[] sides = SpawnWhenLoaded(memberItem);
 		Assert.False(GUIManager.instance.IsOpen(WindowType.InventoryCreatureSmall));
+		// The spent stamina is the server's, and its refill counts down.
 		Assert.Equal(lord.Stamina, LordUserManager.instance.lordUser.stamina);
+		Assert.True(LordUserManager.instance.lordUser.leftTimeUpdateStamina > 0);
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
 		Assert.True(sides[1].stats.IsDead());
 

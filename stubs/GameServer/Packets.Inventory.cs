@@ -107,8 +107,8 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Gives back the points earned since the last refill; the seconds to the next point (0 when
-		/// full).
+		/// Gives back the points earned since the last refill; the seconds to the next point (when
+		/// full, the seconds a spent point takes to come back).
 		/// </summary>
 		static int RefillStamina(Account account)
 		{
@@ -116,7 +116,7 @@ namespace GameServer
 			if (account.Stamina >= account.MaxStamina)
 			{
 				account.StaminaTime = now;
-				return 0;
+				return StaminaSeconds;
 			}
 			int points = (int)((now - account.StaminaTime).TotalSeconds / StaminaSeconds);
 			account.Stamina = Math.Min(account.MaxStamina, account.Stamina + points);
