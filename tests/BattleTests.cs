@@ -30,7 +30,7 @@ public class BattleTests : LobbySession
 	static readonly System.Collections.Generic.List<FieldInfo> handed = new System.Collections.Generic.List<FieldInfo>();
 
 	// The process-wide managers as no battle test touched them: no table of a test loaded, no dungeon
-	// entered or cleared, no hero owned or in a team.
+	// entered or cleared, no hero owned or in a team, no battle's random rolled.
 	internal static void Forget()
 	{
 		foreach (FieldInfo loaded in handed)
@@ -41,6 +41,8 @@ public class BattleTests : LobbySession
 		((System.Collections.IDictionary)typeof(DungeonManager).GetField("_dungeonClears", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(DungeonManager.instance)).Clear();
 		InventoryCreatureManager.instance.Clear();
 		AttackTeamManager.instance.Clear();
+		// The battles' seeded random sequence as the program starts it.
+		GameRule.fixedSeed = 1;
 	}
 
 	// A bundle as the game would have it after download (and decryption, for data tables), cached under its path.

@@ -4,8 +4,8 @@ using UnityEngine;
 using Xunit;
 
 // Jobs 11-13 as a player runs them: a normal dungeon entered from the world map through the
-// windows' own buttons, its stage loaded by the loading screen, played to a win, and the result
-// window's button back to the lobby.
+// windows' own buttons, its stage loaded by the loading screen, played to a win, restarted from the
+// result window and lost, and the result window's button back to the lobby.
 public class DungeonLoopTests : LobbySession
 {
 	protected override void ClearManagers()
@@ -26,14 +26,15 @@ public class DungeonLoopTests : LobbySession
 		Assert.True(UICamera.Click(button.gameObject), path);
 	}
 
-	// The stage the loading screen loads: once its map is in, the start script's monster and member come.
-	Character[] SpawnWhenLoaded(InventoryCreatureData memberItem)
+	// The stage the loading screen loads (in place of the one before): once its map is in, the start
+	// script's monster (on the top row, or out of reach in a turn on the bottom one) and member come.
+	Character[] SpawnWhenLoaded(InventoryCreatureData memberItem, GameStage before, int monsterRow)
 	{
-		RunUntil(() => GameStage.instance != null && GameStage.currentMap != null && !GameStage.instance.isStartGame);
+		RunUntil(() => GameStage.instance != null && GameStage.instance != before && GameStage.currentMap != null && !GameStage.instance.isStartGame);
 		// A frame of the loading: the missions start (the kill mission counts the monsters spawned after it).
 		Engine.Frame();
 		GameMap map = GameStage.currentMap;
-		Character monster = GameStage.instance.SpawnObject(StageObjectType.Monster, 9, map.GetMapTileOnTheMap(2, 0, 4), DirectionType.Left, isJoinCamp: true);
+		Character monster = GameStage.instance.SpawnObject(StageObjectType.Monster, 9, map.GetMapTileOnTheMap(2, monsterRow, 4), DirectionType.Left, isJoinCamp: true);
 		Character member = GameStage.instance.SpawnObject(StageObjectType.Player, 1, map.GetMapTileOnTheMap(2, 0, 0), DirectionType.Right, characterItem: memberItem, isJoinCamp: true);
 		// The loading screen wakes the stage; the start script's event starts the battle.
 		RunUntil(() => !GUIManager.instance.isLoading);
@@ -44,7 +45,7 @@ public class DungeonLoopTests : LobbySession
 	}
 
 	[Fact]
-	public void NormalDungeonFromTheWorldMapThroughItsBattleToTheResultAndHome()
+	public void NormalDungeonFromTheWorldMapWonRestartedLostAndLeftForHome()
 	{
 		GameServer.Creature creature = new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" };
 		lord.Creatures.Add(creature);
@@ -52,7 +53,7 @@ public class DungeonLoopTests : LobbySession
 		// The stamina's refill time, as the login asks it (before the tutorial table, which would start the new lord's tutorial).
 		NetworkManager.instance.SendUpdateStaminaTime();
 		RunUntil(() => !PacketLockManager.instance.IsLock("UPDATE_STAMINA_TIME"));
-		BattleTests.HandBattle(BattleTests.Rows, 10, 100, 40, 5, 256);
+		BattleTests.HandBattle(BattleTests.Rows, 1, 100, 40, 5, 256);
 		JsonNode owned = Answer(lord, "GET_MY_CREATURE_INFO", "")["creatures"][0];
 		InventoryCreatureData memberItem = new InventoryCreatureData(UtilFunc.JsonDeserialize<CreatureInfo>(owned.ToJsonString()), LordType.PlayerLocal);
 		InventoryCreatureManager.instance.AddOwnedCreature(memberItem);
@@ -79,7 +80,7 @@ public class DungeonLoopTests : LobbySession
 
 		// No helper picked: the second start goes with none, the stamina is spent and the stage loads.
 		Click(WindowType.InventoryCreatureSmall, "uiConfirmButton");
-		Character[] sides = SpawnWhenLoaded(memberItem);
+		Character[] sides = SpawnWhenLoaded(memberItem, null, 0);
 		Assert.False(GUIManager.instance.IsOpen(WindowType.InventoryCreatureSmall));
 		// The spent stamina is the server's, and its refill counts down.
 		Assert.Equal(lord.Stamina, LordUserManager.instance.lordUser.stamina);
@@ -94,6 +95,19 @@ public class DungeonLoopTests : LobbySession
 		Assert.Equal(goldGiven.ToString(), result.Find("uiGoldLabel").GetComponent<UILabel>().text);
 		Assert.True(result.Find("uiFirstClearReward").gameObject.activeSelf);
 		Assert.Equal(creature.Exp, memberItem.exp);
+
+		// Restart: the start and the helper pick again, the new stage in place of the old one, a loss (the
+		// monster out of reach in the one turn) and its result (a loss gives no gold).
+		GameStage won = GameStage.instance;
+		Click(WindowType.DungeonResult, "uiRestartButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.InventoryCreatureSmall));
+		Click(WindowType.InventoryCreatureSmall, "uiConfirmButton");
+		SpawnWhenLoaded(memberItem, won, 2);
+		Assert.False(GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Assert.Equal(GameLoseType.TurnOver, LordUserManager.instance.dungeonClientReward.loseType);
+		result = GUIManager.instance.GetWindow(WindowType.DungeonResult).transform;
+		Assert.Equal("0", result.Find("uiGoldLabel").GetComponent<UILabel>().text);
 
 		// Home: the stage goes and the main lobby opens.
 		Click(WindowType.DungeonResult, "uiHomeButton");
