@@ -4,20 +4,20 @@ using UnityEngine;
 using Xunit;
 
 // Jobs 11-13 as a player runs them: a normal dungeon entered from the world map through the
-// windows' own buttons, its stage loaded by the loading screen, played to a win, and the result
-// window's button back to the lobby.
+// windows' own buttons, its stage loaded by the loading screen, played to a win, restarted from the
+// result window and lost, and the result window's button back to the lobby.
 public class DungeonLoopTests : LobbySession
 {
 	protected override void ClearManagers()
 	{
-		((System.Collections.IDictionary)typeof(DungeonManager).GetField("_dungeonClears", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(DungeonManager.instance)).Clear();
+		BattleTests.Forget();
 		CreatureKindManager.instance.Clear();
 	}
 
 	public override void Dispose()
 	{
-		ClearManagers();
 		base.Dispose();
+		ClearManagers();
 	}
 
 	static void Click(WindowType window, string path)
@@ -26,14 +26,15 @@ public class DungeonLoopTests : LobbySession
 		Assert.True(UICamera.Click(button.gameObject), path);
 	}
 
-	// The stage the loading screen loads: once its map is in, the start script's monster and member come.
-	Character[] SpawnWhenLoaded(InventoryCreatureData memberItem)
+	// The stage the loading screen loads (in place of the one before): once its map is in, the start
+	// script's monster (on the top row, or out of reach in a turn on the bottom one) and member come.
+	Character[] SpawnWhenLoaded(InventoryCreatureData memberItem, GameStage before, int monsterRow)
 	{
-		RunUntil(() => GameStage.instance != null && GameStage.currentMap != null && !GameStage.instance.isStartGame);
+		RunUntil(() => GameStage.instance != null && GameStage.instance != before && GameStage.currentMap != null && !GameStage.instance.isStartGame);
 		// A frame of the loading: the missions start (the kill mission counts the monsters spawned after it).
 		Engine.Frame();
 		GameMap map = GameStage.currentMap;
-		Character monster = GameStage.instance.SpawnObject(StageObjectType.Monster, 9, map.GetMapTileOnTheMap(2, 0, 4), DirectionType.Left, isJoinCamp: true);
+		Character monster = GameStage.instance.SpawnObject(StageObjectType.Monster, 9, map.GetMapTileOnTheMap(2, monsterRow, 4), DirectionType.Left, isJoinCamp: true);
 		Character member = GameStage.instance.SpawnObject(StageObjectType.Player, 1, map.GetMapTileOnTheMap(2, 0, 0), DirectionType.Right, characterItem: memberItem, isJoinCamp: true);
 		// The loading screen wakes the stage; the start script's event starts the battle.
 		RunUntil(() => !GUIManager.instance.isLoading);
@@ -44,20 +45,28 @@ public class DungeonLoopTests : LobbySession
 	}
 
 	[Fact]
-	public void NormalDungeonFromTheWorldMapThroughItsBattleToTheResultAndHome()
+	public void NormalDungeonFromTheWorldMapWonRestartedLostAndLeftForHome()
 	{
 		GameServer.Creature creature = new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" };
 		lord.Creatures.Add(creature);
 		lord.AttackTeams = new long[] { creature.Idx, -1, -1, -1, -1 };
-		BattleTests.HandBattle(BattleTests.Rows, 10, 100, 40, 5, 256);
+		// The stamina's refill time, as the login asks it (before the tutorial table, which would start the new lord's tutorial).
+		NetworkManager.instance.SendUpdateStaminaTime();
+		RunUntil(() => !PacketLockManager.instance.IsLock("UPDATE_STAMINA_TIME"));
+		BattleTests.HandBattle(BattleTests.Rows, 1, 100, 40, 5, 256);
 		JsonNode owned = Answer(lord, "GET_MY_CREATURE_INFO", "")["creatures"][0];
 		InventoryCreatureData memberItem = new InventoryCreatureData(UtilFunc.JsonDeserialize<CreatureInfo>(owned.ToJsonString()), LordType.PlayerLocal);
 		InventoryCreatureManager.instance.AddOwnedCreature(memberItem);
-		// The player creatures login lists and the tables of what the loading screen shows.
-		foreach (string table in new[] { "Comment", "SetItemTable", "EquipTable" })
+		// The player creatures login lists and the tables of what the loading screen, the battle and the
+		// lobby show, loaded as the login loads them (the way home unloads the bundles).
+		foreach (string table in new[] { "Comment", "SetItemTable", "EquipTable", "MonsterFirstTurn", "SideMenuControl", "OnlineReward", "ShopSuggestionTable", "PackagePopUpTable", "PackageEventControl", "CostumeData" })
+		{
 			BattleTests.HandTable(table.ToLowerInvariant() + "_cn", table + "Manager", "");
+			typeof(GameStage).Assembly.GetType(table + "Manager").GetProperty("instance").GetValue(null);
+		}
 		CreatureKindManager.instance.playerCreatureKindContainer.Add(new CreatureKind(1, CreatureDataManager.GetData(1)));
 		server.Packets.DungeonStamina["1"] = 5;
+		log.GetStringBuilder().Clear();
 		int gold = LordUserManager.instance.lordUser.gold;
 
 		// World map, region 256, its first dungeon, Enter: the start's answer opens the helper pick.
@@ -71,9 +80,11 @@ public class DungeonLoopTests : LobbySession
 
 		// No helper picked: the second start goes with none, the stamina is spent and the stage loads.
 		Click(WindowType.InventoryCreatureSmall, "uiConfirmButton");
-		Character[] sides = SpawnWhenLoaded(memberItem);
+		Character[] sides = SpawnWhenLoaded(memberItem, null, 0);
 		Assert.False(GUIManager.instance.IsOpen(WindowType.InventoryCreatureSmall));
+		// The spent stamina is the server's, and its refill counts down.
 		Assert.Equal(lord.Stamina, LordUserManager.instance.lordUser.stamina);
+		Assert.True(LordUserManager.instance.lordUser.leftTimeUpdateStamina > 0);
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
 		Assert.True(sides[1].stats.IsDead());
 
@@ -85,10 +96,24 @@ public class DungeonLoopTests : LobbySession
 		Assert.True(result.Find("uiFirstClearReward").gameObject.activeSelf);
 		Assert.Equal(creature.Exp, memberItem.exp);
 
+		// Restart: the start and the helper pick again, the new stage in place of the old one, a loss (the
+		// monster out of reach in the one turn) and its result (a loss gives no gold).
+		GameStage won = GameStage.instance;
+		Click(WindowType.DungeonResult, "uiRestartButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.InventoryCreatureSmall));
+		Click(WindowType.InventoryCreatureSmall, "uiConfirmButton");
+		SpawnWhenLoaded(memberItem, won, 2);
+		Assert.False(GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Assert.Equal(GameLoseType.TurnOver, LordUserManager.instance.dungeonClientReward.loseType);
+		result = GUIManager.instance.GetWindow(WindowType.DungeonResult).transform;
+		Assert.Equal("0", result.Find("uiGoldLabel").GetComponent<UILabel>().text);
+
 		// Home: the stage goes and the main lobby opens.
 		Click(WindowType.DungeonResult, "uiHomeButton");
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.MainLobby));
 		Assert.Null(GameStage.instance);
 		Assert.Equal(GameSceneType.Lobby, GameApp.instance.gameSceneType);
+		Assert.DoesNotContain("[Exception]", log.ToString());
 	}
 }
