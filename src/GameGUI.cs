@@ -163,6 +163,37 @@ public class GameGUI : WindowGUI
 			uiDestinationMark.SetActive(false);
 	}
 
+	/// <summary>
+	/// The stage is ready, before its start script: the battle layer and its menu and lord skill
+	/// windows open and take the stage's settings; the menu's system button opens the pause menu.
+	/// </summary>
+	public void PreStartGame()
+	{
+		OpenWindow();
+		ShowUIMenuAsBattle();
+		MenuButtonGUI menuButtonGUI = GUIManager.instance.GetWindow<MenuButtonGUI>(WindowType.MenuButtonGUI);
+		menuButtonGUI.OnMenuPopupEvent -= OnMenuPopup;
+		menuButtonGUI.OnMenuPopupEvent += OnMenuPopup;
+		menuButtonGUI.PreStartGame();
+		GUIManager.instance.GetWindow<LordSkillGUI>(WindowType.LordSkillGUI).PreStartGame();
+	}
+
+	/// <summary>
+	/// The battle starts: the menu shows the live play settings and its buttons become usable.
+	/// </summary>
+	public void StartGame()
+	{
+		GUIManager.instance.GetWindow<MenuButtonGUI>(WindowType.MenuButtonGUI).StartGame();
+		GUIManager.instance.GetWindow<LordSkillGUI>(WindowType.LordSkillGUI).StartGame();
+		GUIManager.instance.GetWindow<PauseInGameGUI>(WindowType.PauseInGameGUI).StartGame();
+		EventGenerator.instance.UpdateGUI(GUIEventType.EnableDungeonMenu);
+	}
+
+	private void OnMenuPopup()
+	{
+		GUIManager.instance.OpenWindow(WindowType.PauseInGameGUI);
+	}
+
 	public void EndGame()
 	{
 		timedWidgets.Clear();
@@ -173,7 +204,10 @@ public class GameGUI : WindowGUI
 
 		MenuButtonGUI menuButtonGUI = GUIManager.instance.GetWindow<MenuButtonGUI>(WindowType.MenuButtonGUI);
 		if (menuButtonGUI != null)
+		{
+			menuButtonGUI.OnMenuPopupEvent -= OnMenuPopup;
 			menuButtonGUI.EndGame();
+		}
 		LordSkillGUI lordSkillGUI = GUIManager.instance.GetWindow<LordSkillGUI>(WindowType.LordSkillGUI);
 		if (lordSkillGUI != null)
 			lordSkillGUI.EndGame();

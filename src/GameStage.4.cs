@@ -172,13 +172,14 @@ public partial class GameStage : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Wakes the loaded stage: input, the challenge missions and the first event root start, and
+	/// Wakes the loaded stage: input, the battle windows, the challenge missions and the first event root start, and
 	/// the ready event goes out (the triggers of the start script fire on it). A restore wakes
 	/// the event roots that were running when the snapshot was taken.
 	/// </summary>
 	public void AwakeGameStage(bool isRestore) {
 		IsFinishLoadDungeon = true;
 		InputController.instance.InitInpuControllerBattle();
+		GUIManager.instance.uiGameGUI.PreStartGame();
 
 		if (_subMissionObj != null) {
 			_subMissionObj.SetActive(true);
@@ -192,6 +193,7 @@ public partial class GameStage : MonoBehaviour {
 					_gameEventIndex = i;
 				}
 			}
+			GUIManager.instance.uiGameGUI.StartGame();
 			ResumeGame(GameSnapShotSystem.instance.inGameSnapInfo);
 		} else {
 			ActivateNextGameEvent();
@@ -244,7 +246,7 @@ public partial class GameStage : MonoBehaviour {
 	#region start and turns
 	/// <summary>
 	/// Begins the battle with the members the start script placed: the camps in turn order,
-	/// passives, the players' resurrection records, the managers, and the first camp's turn.
+	/// passives, the players' resurrection records, the managers and the battle windows, and the first camp's turn.
 	/// </summary>
 	private void StartGame() {
 		isStartGame = true;
@@ -290,6 +292,7 @@ public partial class GameStage : MonoBehaviour {
 			missionMgr.StartGame();
 		}
 		missionMgr.SetMissionToMissionGUI();
+		GUIManager.instance.uiGameGUI.StartGame();
 
 		currentTurnNo = 0;
 		_currentCampIndex = 0;

@@ -35,6 +35,9 @@ public abstract class LobbySession : IDisposable
 		// The string table as its data-table bundle gives it (the project ships no tables).
 		HandDecryptedBundle("stringtable_cn", "StringTableManager", "");
 		SetStatic(typeof(StringTableManager), "_instance", null);
+		// The lord skills' tables that a battle's lord skill button reads: none to learn.
+		foreach (string table in LordSkillTables)
+			BattleTests.HandTable(table.ToLowerInvariant() + "_cn", table + "Manager", "");
 
 		ClearManagers();
 
@@ -50,6 +53,8 @@ public abstract class LobbySession : IDisposable
 		GameScheduler.instance.leftTimeToMidnightInULT = (int)GameScheduler.instance.leftTimeToUTCMidnight;
 	}
 
+	static readonly string[] LordSkillTables = { "ActiveData", "ActiveSkillValue", "MonsterFirstTurn" };
+
 	// The managers are process-wide singletons: each test class empties those it reads.
 	protected virtual void ClearManagers()
 	{
@@ -59,9 +64,14 @@ public abstract class LobbySession : IDisposable
 	{
 		server.Dispose();
 		if (stageHanded >= 0)
+		{
 			CreatureKindManager.instance.Clear();
+			TutorialManager.instance.UITutorialClearInfomation();
+		}
 		SetYelshoiDefault(true);
 		SetStatic(typeof(StringTableManager), "_instance", null);
+		foreach (string table in LordSkillTables)
+			SetStatic(typeof(GameStage).Assembly.GetType(table + "Manager"), "_instance", null);
 		ResourceManager.ClearLoadedAssetBundles();
 		// The regions' clear records are built anew from the region handed.
 		typeof(DungeonManager).GetField("_regionClears", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(DungeonManager.instance, null);
@@ -131,6 +141,8 @@ public abstract class LobbySession : IDisposable
 			BattleTests.HandTable(table.ToLowerInvariant() + "_cn", table + "Manager", "");
 		CreatureKindManager.instance.Clear();
 		CreatureKindManager.instance.playerCreatureKindContainer.Add(new CreatureKind(1, CreatureDataManager.GetData(1)));
+		// A lord who reaches these modes has used his lord skill in the first dungeons' tutorial.
+		TutorialManager.instance.SetTutorialClear(TutorialNumbering.UseLordSkill);
 		stageHanded = log.ToString().Length;
 	}
 

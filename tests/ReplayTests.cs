@@ -19,7 +19,7 @@ public class ReplayTests
 		BattleTests.HandTable("learnskilltable_cn", "LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
 		BattleTests.HandTable("scoretable_cn", "ScoreTableManager", "{ \"_killScore\": 10, \"_standard\": 100 }");
 		BattleTests.HandTable("leveltable6_cn", "LevelTable6Manager", "{ \"_level\": 1 }");
-		foreach (string table in new[] { "SpeakMonster", "EquipSetBonusTable", "StringTable", "JPVoiceTable", "SkillLevelTable", "ETCFX" })
+		foreach (string table in new[] { "SpeakMonster", "EquipSetBonusTable", "StringTable", "JPVoiceTable", "SkillLevelTable", "ETCFX", "ActiveData", "ActiveSkillValue", "MonsterFirstTurn" })
 			BattleTests.HandTable(table.ToLowerInvariant() + "_cn", table + "Manager", "");
 		BattleTests.HandPrefab(ResourceManager.MonsterPrefabDirectory, "Unit", "");
 		foreach (string mark in new[] { "ETC_T_Castrange_Opponent_01", "ETC_T_Affectedrange_Opponent_01" })
@@ -38,10 +38,10 @@ public class ReplayTests
 		return subject;
 	}
 
-	// The unit tables keep the rows they first read (BattleTests hands other hp): emptied before and after this test.
+	// The unit tables keep the rows they first read (BattleTests hands other hp), as do the lord skill button's: emptied before and after this test.
 	static void ClearUnitTables()
 	{
-		foreach (System.Type table in new[] { typeof(MonsterDataManager), typeof(CreatureDataManager) })
+		foreach (System.Type table in new[] { typeof(MonsterDataManager), typeof(CreatureDataManager), typeof(ActiveDataManager), typeof(ActiveSkillValueManager), typeof(MonsterFirstTurnManager) })
 			table.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 	}
 
