@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using System.IO;
 using System.Reflection;
@@ -18,12 +19,7 @@ public class GuiTests
 		{ WindowType.PVP, "its rank request needs the session" },
 		{ WindowType.NormalShop, "ShopData" },
 		{ WindowType.GachaShop, "ShopData" },
-		{ WindowType.MiniShop, "ShopListTable" },
 		{ WindowType.DungeonWorldMap, "RegionData" },
-		{ WindowType.BattleStatusPopupGUI, "RegionData (the infinity dungeon's region groups)" },
-		{ WindowType.HeroSelectPopupGUI, "AchieveEventSchedule (no schedule: reward id -1 fails ConvertDecToHex)" },
-		{ WindowType.GuildRaidCharacterDetailPopup, "a running battle stage" },
-		{ WindowType.LordSkillGUI, "a battle's start (PreStartGame) that builds its lord skill button" },
 	};
 
 	// Windows whose OpenWindow declines without game data the test can't give: their view is switched on.
@@ -60,13 +56,14 @@ public class GuiTests
 	}
 
 	// The tables the windows read behind the key, as their decrypted bundles give them: a dungeon of
-	// region 1 is the current one (the battle windows read its region), an expedition to it, and a
-	// route of the world choice lobby's region 274.
+	// region 1 is the current one (the battle windows read its region), an expedition to it, a
+	// route of the world choice lobby's region 274, an infinity region open from its first dungeon,
+	// the mini shop's list 1001 and the creature (0) of the hero choice's mail rewards.
 	static readonly string[][] Tables =
 	{
-		new[] { "regiondata_cn", "RegionDataManager", "{ \"_regionId\": 1, \"_regionType\": 0 }" },
-		new[] { "dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 1, \"_regionId\": 1 }" },
-		new[] { "routedata_cn", "RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 274, \"_dgId\": 1, \"_predgId\": 0 }" },
+		new[] { "regiondata_cn", "RegionDataManager", "{ \"_regionId\": 1, \"_regionType\": 0 }, { \"_regionId\": 2, \"_regionType\": 5 }" },
+		new[] { "dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 1, \"_regionId\": 1 }, { \"_dgId\": 2, \"_regionId\": 2 }" },
+		new[] { "routedata_cn", "RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 274, \"_dgId\": 1, \"_predgId\": 0 }, { \"_routeId\": 2, \"_regionId\": 2, \"_dgId\": 2, \"_predgId\": -1 }" },
 		new[] { "expeditionreward_cn", "ExpeditionRewardManager", "{ \"_regionId\": 1 }" },
 		new[] { "expeditionleveltable_cn", "ExpeditionLevelTableManager", "" },
 		new[] { "voicepatch_cn", "VoicePatchManager", "" },
@@ -79,6 +76,11 @@ public class GuiTests
 		new[] { "laboratorytimezone_cn", "LaboratoryTimeZoneManager", "" },
 		new[] { "laboratoryculture_cn", "LaboratoryCultureManager", "" },
 		new[] { "shopdata_cn", "ShopDataManager", "" },
+		new[] { "shoplisttable_cn", "ShopListTableManager", "{ \"_shoplistId\": 1001 }" },
+		new[] { "activedata_cn", "ActiveDataManager", "" },
+		new[] { "etcfx_cn", "ETCFXManager", "" },
+		new[] { "creaturedata_cn", "CreatureDataManager", "{ \"_creatureId\": 0 }" },
+		new[] { "activeskillvalue_cn", "ActiveSkillValueManager", "" },
 		new[] { "dungeonpassivetable_cn", "DungeonPassiveTableManager", "" },
 		new[] { "guidetitle_cn", "GuideTitleManager", "" },
 		new[] { "guildmarkcustom_cn", "GuildMarkCustomManager", "{ \"_customCost\": 100 }" },
@@ -98,11 +100,17 @@ public class GuiTests
 		regionClears.SetValue(DungeonManager.instance, null);
 		DungeonManager.instance.SetCurrentDungeon(1);
 		GameScheduler.instance.SetLeftTimeToUTCMidnight(DateTime.UtcNow);
-		// The lord's guild, which the guild lobby shows; the battle windows open on a stage.
+		// The lord's guild, which the guild lobby shows; the battle windows open on a stage with its
+		// camps (empty); the attendance mission running, whose rewards the hero choice offers.
 		GuildSystemManager.instance.guilduserinfo.SetMyGuildInfo(new GuildInfo(), null);
 		GameObject stage = new GameObject("GameStage");
 		stage.AddComponent<GameStage>();
 		stage.AddComponent<BattleManager>();
+		GameObject camp = new GameObject("Camp");
+		camp.SetActive(false);
+		stage.GetComponent<GameStage>().playerCamp = stage.GetComponent<GameStage>().opponentCamp = camp.AddComponent<Camp>();
+		AchieveEventScheduleManager.instance.SetData(new List<AchieveEventScheduleInfo> { new AchieveEventScheduleInfo { event_id = 1, start_date = "2000-01-01", reward_choice1 = 1, reward_choice2 = 2, reward_choice3 = 3 } });
+		AchievementEventManager.instance.SetAchievementEventRewardInfo(new AchievementEventRewardInfo { event_id = 1 });
 		List<string> failed = new List<string>();
 		StringWriter log = new StringWriter();
 		Engine.LogOutput = log;
@@ -116,6 +124,9 @@ public class GuiTests
 				try
 				{
 					WindowGUI window = GUIManager.instance.GetWindow(type);
+					// The battle's start builds the lord skill button before the window opens.
+					if (type == WindowType.LordSkillGUI)
+						((LordSkillGUI)window).PreStartGame();
 					if (OpenedPlainly.ContainsKey(type))
 						window.gameObject.SetActive(true);
 					else
@@ -142,6 +153,8 @@ public class GuiTests
 			Engine.Frame();
 			Engine.LogOutput = Console.Out;
 			GuildSystemManager.instance.guilduserinfo.SetMyGuildInfo(null, null);
+			AchieveEventScheduleManager.instance.SetData(null);
+			((IDictionary)typeof(AchievementEventManager).GetField("_rewards", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(AchievementEventManager.instance)).Remove(1);
 			regionClears.SetValue(DungeonManager.instance, null);
 			foreach (string[] table in Tables)
 				typeof(GameStage).Assembly.GetType(table[1]).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);

@@ -150,11 +150,12 @@ public abstract class LobbySession : IDisposable
 	int stageHanded = -1;
 
 	// The stage a mode's start loads through the loading screen: its map in, of the stage type its region gives,
-	// the loading screen gone, and no exception logged since the stage was handed.
+	// the loading screen gone, the battle's menu and lord skill windows up, and no exception logged since the stage was handed.
 	protected void RunUntilStage(GameStageType stageType)
 	{
 		RunUntil(() => GameStage.instance != null && GameStage.currentMap != null && !GUIManager.instance.isLoading);
 		Assert.Equal(stageType, GameStage.instance.stageType);
+		Assert.True(GUIManager.instance.IsOpen(WindowType.MenuButtonGUI) && GUIManager.instance.IsOpen(WindowType.LordSkillGUI));
 		string logged = log.ToString().Substring(stageHanded);
 		Assert.True(!logged.Contains("[Exception]"), logged);
 	}
