@@ -17,8 +17,6 @@ public class GuiTests
 		{ WindowType.Dialog, "opens through OpenDialogueWindow with a scenario's lines" },
 		{ WindowType.MainLobby, "PackageShopSuggestion; the side-menu request needs the session" },
 		{ WindowType.PVP, "its rank request needs the session" },
-		{ WindowType.NormalShop, "ShopData" },
-		{ WindowType.GachaShop, "ShopData" },
 		{ WindowType.DungeonWorldMap, "RegionData" },
 	};
 
