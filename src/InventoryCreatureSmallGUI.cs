@@ -4,8 +4,8 @@ using UnityEngine;
 /// <summary>
 /// Small creature picker used for mercenaries and expedition members; the type names what the
 /// pick is for and is kept until the next call. For a dungeon's mercenary it lists the lent
-/// creatures of the friends and the recommended lords, and its confirm sends the dungeon's second
-/// start with the picked lord (or none).
+/// creatures of the friends and the recommended lords, and its confirm sends the second start of the
+/// dungeon's mode with the picked lord (or none).
 /// </summary>
 public class InventoryCreatureSmallGUI : InventoryBaseGUI
 {
@@ -61,7 +61,7 @@ public class InventoryCreatureSmallGUI : InventoryBaseGUI
 
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		long friendIdx = selectedPortraits.Count > 0 ? mercenaries[selectedPortraits[0].portraitIndex].userId : -1;
-		NetworkManager.instance.SendStartGame2nd(string.Format("{0:X}", DungeonManager.instance.curDungeonId),
-			LordUserManager.instance.lordUser.dungeonKey, friendIdx, AttackTeamManager.instance.GetTeamCombatPower());
+		NetworkManager.instance.SendStartGame2ndOfDungeon(string.Format("{0:X}", DungeonManager.instance.curDungeonId),
+			LordUserManager.instance.lordUser.dungeonKey, friendIdx);
 	}
 }

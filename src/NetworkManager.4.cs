@@ -743,25 +743,37 @@ public partial class NetworkManager : MonoBehaviour
             GUIManager.instance.OpenWindow(WindowType.InventoryCreatureSmall);
             EventGenerator.instance.UpdateNormalStartGameCompleted();
         }
-        else if (GameRule.instance.IsInfinityDungeon(DungeonManager.instance.curDungeon.regionId))
+        else
         {
-            SendInfinityDungeonStartGame2nd(sendPacket.dg_code, result.dungeon_key, -1);
+            SendStartGame2ndOfDungeon(sendPacket.dg_code, result.dungeon_key, -1);
+        }
+    }
+
+    /// <summary>
+    /// The second start of the current dungeon's mode, with the mercenary's lord (-1 for none): the
+    /// start answer sends it at once, the mercenary pick when it is confirmed.
+    /// </summary>
+    public void SendStartGame2ndOfDungeon(string dg_code, int dungeon_key, long friend_idx)
+    {
+        if (GameRule.instance.IsInfinityDungeon(DungeonManager.instance.curDungeon.regionId))
+        {
+            SendInfinityDungeonStartGame2nd(dg_code, dungeon_key, friend_idx);
         }
         else if (GameRule.instance.IsDefenseDungeon(DungeonManager.instance.curDungeon.regionId))
         {
-            SendDefenseStartGame2nd(sendPacket.dg_code, result.dungeon_key, -1, AttackTeamManager.instance.GetTeamCombatPower());
+            SendDefenseStartGame2nd(dg_code, dungeon_key, friend_idx, AttackTeamManager.instance.GetTeamCombatPower());
         }
         else if (GameRule.instance.IsTicketDungeon(DungeonManager.instance.curDungeon.regionId))
         {
-            SendTicketDungeonStartGame2ND(sendPacket.dg_code, result.dungeon_key, -1, AttackTeamManager.instance.GetTeamCombatPower());
+            SendTicketDungeonStartGame2ND(dg_code, dungeon_key, friend_idx, AttackTeamManager.instance.GetTeamCombatPower());
         }
         else if (GameRule.instance.IsTOGEventRegion(DungeonManager.instance.curDungeon.regionId))
         {
-            SendEventTowerDungeonStartGame2nd(sendPacket.dg_code, result.dungeon_key, -1, AttackTeamManager.instance.GetTeamCombatPower());
+            SendEventTowerDungeonStartGame2nd(dg_code, dungeon_key, friend_idx, AttackTeamManager.instance.GetTeamCombatPower());
         }
         else
         {
-            SendStartGame2nd(sendPacket.dg_code, result.dungeon_key, -1, AttackTeamManager.instance.GetTeamCombatPower());
+            SendStartGame2nd(dg_code, dungeon_key, friend_idx, AttackTeamManager.instance.GetTeamCombatPower());
         }
     }
 

@@ -68,6 +68,20 @@ public class LobbyDungeonModesTests : LobbySession
 		RunUntil(() => lord.Game == null);
 	}
 
+	// Infinity dungeon 0x601 of region 0x600: its start opens the helper pick, whose confirm sends the mode's own second start.
+	[Fact]
+	public void InfinityStartGoesThroughTheHelperPickToItsStage()
+	{
+		HandStage(0x601, 0x600, 5);
+		server.Packets.DungeonStamina["601"] = 5;
+		DungeonManager.instance.SetCurrentDungeon(0x601);
+		DungeonInfinityManager.instance.StartGame();
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.InventoryCreatureSmall));
+		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(WindowType.InventoryCreatureSmall).transform.Find("uiConfirmButton").gameObject));
+		RunUntilStage(GameStageType.InfinityDungeon);
+		Assert.Equal(lord.Game.Key, LordUserManager.instance.lordUser.dungeonKey);
+	}
+
 	[Fact]
 	public void ResultOfAnotherKeyIsRefusedAndTheGameStaysInPlay()
 	{
