@@ -1,3 +1,4 @@
+using System;
 using Xunit;
 
 // Job 17 (nightmare, defense, ticket and event dungeons) behind the key: a defense dungeon started,
@@ -75,6 +76,8 @@ public class LobbyDungeonModesTests : LobbySession
 		HandStage(0x601, 0x600, 5);
 		server.Packets.DungeonStamina["601"] = 5;
 		DungeonManager.instance.SetCurrentDungeon(0x601);
+		// The season the infinity list's answer gives: the month running.
+		DungeonInfinityManager.instance.yymm = DateTime.UtcNow.Year % 100 * 100 + DateTime.UtcNow.Month;
 		DungeonInfinityManager.instance.StartGame();
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.InventoryCreatureSmall));
 		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(WindowType.InventoryCreatureSmall).transform.Find("uiConfirmButton").gameObject));
