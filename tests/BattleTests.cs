@@ -26,16 +26,17 @@ public class BattleTests : LobbySession
 		Forget();
 	}
 
-	// The tables a test handed: their managers keep them past the test (and its bundles).
-	static readonly System.Collections.Generic.List<FieldInfo> handed = new System.Collections.Generic.List<FieldInfo>();
-
-	// The process-wide managers as no battle test touched them: no table of a test loaded, no dungeon
+	// The process-wide managers as no test touched them: no table loaded, no dungeon
 	// entered or cleared, no hero owned or in a team, no battle's random rolled.
 	internal static void Forget()
 	{
-		foreach (FieldInfo loaded in handed)
-			loaded.SetValue(null, null);
-		handed.Clear();
+		// No data table loaded (whichever test loaded it): each table manager loads anew from the bundles handed.
+		foreach (Type type in typeof(GameStage).Assembly.GetTypes())
+		{
+			FieldInfo table = type.GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static);
+			if (table != null && type.IsSubclassOf(typeof(ScriptableObject)))
+				table.SetValue(null, null);
+		}
 		foreach (string field in new[] { "_regionClears", "_curDungeon", "_curRegion" })
 			typeof(DungeonManager).GetField(field, BindingFlags.NonPublic | BindingFlags.Instance).SetValue(DungeonManager.instance, null);
 		((System.Collections.IDictionary)typeof(DungeonManager).GetField("_dungeonClears", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(DungeonManager.instance)).Clear();
@@ -57,10 +58,7 @@ public class BattleTests : LobbySession
 	{
 		FieldInfo loaded = typeof(GameStage).Assembly.GetType(type).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static);
 		if (loaded != null)
-		{
 			loaded.SetValue(null, null);
-			handed.Add(loaded);
-		}
 		HandBundle(ResourceManager.GetAssetBundlePath("/Resources/datatable_cn", table, false),
 			"{ \"" + table + "\": { \"type\": \"" + type + "\", \"fields\": { \"_data\": [" + rows + "] } } }");
 	}

@@ -35,6 +35,7 @@ public class GuiTests
 	internal static void LoadGameScene()
 	{
 		Engine.Reset();
+		BattleTests.Forget();
 		// A table an earlier test's objects loaded again while they went stays cached under its bundle path.
 		ResourceManager.ClearLoadedAssetBundles();
 		Program.KeepShippedData();

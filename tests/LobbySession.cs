@@ -17,6 +17,7 @@ public abstract class LobbySession : IDisposable
 	protected LobbySession()
 	{
 		Engine.Reset();
+		BattleTests.Forget();
 		Engine.LogOutput = log;
 		server.Start(0);
 		NetworkDefine.urlGameServer = server.Url;
