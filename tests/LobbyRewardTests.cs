@@ -4,7 +4,7 @@ using System.Text.Json.Nodes;
 using Xunit;
 
 // Jobs 25 (achievements: daily reward, reward all), 26 (attendance: checked at the day's first
-// login, the lobby's popup), 27 (laboratory: goods collection, draw cuts) and 28 (expedition: start, reward):
+// login, the lobby's popup), 27 (laboratory: goods collection, draw cuts, receipt) and 28 (expedition: start, reward):
 // each through the client's own manager and Send method against the server stand-in's tables, the
 // lord's goods and the manager's marks changed as the server says.
 public class LobbyRewardTests : LobbySession
@@ -18,6 +18,8 @@ public class LobbyRewardTests : LobbySession
 		SetStatic(typeof(LaboratoryCooltimeManager), "_instance", null);
 		LaboratoryManager.instance.SetToolInfo(new Laboratory_tool_info { tool_type = 2, level = 1 });
 		SetStatic(typeof(LaboratoryCountManager), "_instance", null);
+		LaboratoryManager.instance.SetToolInfo(new Laboratory_tool_info { tool_type = 3, level = 1 });
+		SetStatic(typeof(LaboratoryTimeManager), "_instance", null);
 		SetStatic(typeof(AttendanceDataManager), "_instance", null);
 	}
 
@@ -146,6 +148,23 @@ public class LobbyRewardTests : LobbySession
 
 		Assert.Equal(mana + 100, LordUserManager.instance.lordUser.manaStone);
 		Assert.Equal(0, GoodsDrawCutsManager.instance.GetCurrentPayCount(GoodsDrawCutsType.ManaStone));
+	}
+
+	[Fact]
+	public void ReceiptGivesItsEnergyAsTheLordsStamina()
+	{
+		// The receipt tool's first level, in the laboratory table and the server's: 15 energy a use.
+		HandDecryptedBundle("laboratorytime_cn", "LaboratoryTimeManager", "{ \"_level\": 1, \"_reward\": 15 }");
+		server.Packets.ReceiptLevels.Add(new GameServer.LaboratoryLevel { Seconds = 600, Reward = 15, CashCount = 1 });
+		// The stamina as the login asks it.
+		Assert.True(NetworkManager.instance.SendUpdateStaminaTime());
+		RunUntil(() => LordUserManager.instance.lordUser.stamina == lord.Stamina);
+		int stamina = lord.Stamina;
+
+		GoodsReceiptManager.instance.DoReceive(GoodsReceiptType.Energy, false);
+		RunUntil(() => LaboratoryManager.instance.GetToolInfo(GoodsContentsType.Receipt).use_count == 1);
+		Assert.Equal(stamina + 15, LordUserManager.instance.lordUser.stamina);
+		Assert.Equal(lord.Stamina, LordUserManager.instance.lordUser.stamina);
 	}
 
 	[Fact]
