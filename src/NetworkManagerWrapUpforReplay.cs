@@ -636,6 +636,10 @@ public partial class NetworkManager : MonoBehaviour
         {
             InventoryItemManager.instance.UpdateItem(r.update_item);
         }
+        // The runs' stamina, as a start would take it; the answer's lord info carries none.
+        LordUser lordUser = LordUserManager.instance.lordUser;
+        lordUser.SetStamina(lordUser.stamina - GameRule.GetDungeonCost(DataFunc.ConvertHexU32(p.dg_code)) * p.sweep_count, lordUser.maxStamina);
+        EventGenerator.instance.UpdateLordInfo(LordFlag.Stamina);
         ExceuteDungeonReward(null, r, true, false);
         SweepPlayManager.instance.OnSweepComplete(LordUserManager.instance.dungeonServerReward);
     }

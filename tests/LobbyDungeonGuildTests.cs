@@ -38,9 +38,11 @@ public class LobbyDungeonGuildTests : LobbySession
 		Assert.True(GameRule.IsCanDungeonSweep(DungeonManager.instance.curDungeon));
 
 		int gold = lord.Gold;
+		LordUserManager.instance.lordUser.SetStamina(lord.Stamina, 100);
 		Assert.True(NetworkManager.instance.SendSweep(DungeonManager.instance.curDungeon, 0, new long[] { -1, -1, -1, -1, -1 }, 3));
 		RunUntil(() => !PacketLockManager.instance.IsLock("DUNGEON_SWEEP"));
 		Assert.Equal(50 - 3 * 6, lord.Stamina);
+		Assert.Equal(lord.Stamina, LordUserManager.instance.lordUser.stamina);
 		Assert.Equal(4, lord.ClearStages[0].ClearCount);
 		Assert.Equal(gold + 3 * server.Packets.DungeonReward.Gold, LordUserManager.instance.lordUser.gold);
 		Assert.False(SweepPlayManager.instance.isSweeping);
