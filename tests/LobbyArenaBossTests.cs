@@ -143,6 +143,14 @@ public class LobbyArenaBossTests : LobbySession
 		RunUntil(() => WorldBossRaidManager.instance.rankList != null && WorldBossRaidManager.instance.rankList.Length == 2);
 		Assert.Equal("Lord", WorldBossRaidManager.instance.rankList[0].nick_name);
 		Assert.Equal(1, WorldBossRaidManager.instance.myRankInfo.rank);
+
+		// A contribution's gold is mailed: the lord's gold stays as both sides count it.
+		int gold = LordUserManager.instance.lordUser.gold;
+		Assert.True(NetworkManager.instance.SendGetContributeActivityResult(voyage.cycleNo, 0));
+		RunUntil(() => WorldBossRaidManager.instance.contributionRewardCount == server.Packets.WorldBoss.ContributionGold);
+		Assert.Equal(gold, lord.Gold);
+		Assert.True(NetworkManager.instance.SendGetMailList(MailKind.Mail, 0, 20));
+		RunUntil(() => MailManager.instance.GetMailBox(MailKind.Mail).GetMail(lord.Mails[0].Idx) != null);
 	}
 
 	[Fact]

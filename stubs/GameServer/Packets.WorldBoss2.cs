@@ -366,8 +366,8 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// A contribution of the day (up to ContributionsPerDay): its gold, as the reward at the
-		/// day's contribution number.
+		/// A contribution of the day (up to ContributionsPerDay): its gold, mailed (the answer
+		/// carries no lord info), as the reward at the day's contribution number.
 		/// </summary>
 		JsonObject WorldBossContribution(Request request)
 		{
@@ -380,7 +380,7 @@ namespace GameServer
 				return Error(ERROR_WORLDBOSS_TODAY_WORK_OVER);
 			account.WorldBossContributedDay = DateTime.UtcNow.Date;
 			account.WorldBossContributions++;
-			account.Gold += WorldBoss.ContributionGold;
+			MailReward(account, new Mail { ItemType = Gold, Value1 = WorldBoss.ContributionGold.ToString() });
 			JsonObject answer = WorldBossVoyageAnswer(request);
 			answer["reward_id"] = request.Long("contribution_code");
 			answer["reward_pos"] = account.WorldBossContributions;
