@@ -85,6 +85,25 @@ public class LobbyDungeonModesTests : LobbySession
 		Assert.Equal(lord.Game.Key, LordUserManager.instance.lordUser.dungeonKey);
 	}
 
+	// Nightmare dungeon 0xB01 of a nightmare region (type 11) with 3 entries a day: its manager's start passes the region's
+	// clear count and the mission before it, and sends both starts itself.
+	[Fact]
+	public void NightmareStartedByItsManagerReachesItsStage()
+	{
+		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 11, \"_regionType\": 11, \"_useNo\": 3 }");
+		HandStage(0xB01, 11, 11);
+		server.Packets.DungeonStamina["B01"] = 5;
+		// The lord has cleared the dungeon's main mission (0xB00), as the clear list gives it.
+		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = "B00", ClearCount = 1 });
+		Assert.True(NetworkManager.instance.SendGetClearStage());
+		RunUntil(() => DungeonManager.instance.isClearDungeon(0xB00));
+		DungeonManager.instance.SetCurrentDungeon(0xB01);
+		DungeonNightmareManager.instance.StartGame();
+		RunUntilStage(GameStageType.NightMare);
+		Assert.Equal(lord.Game.Key, LordUserManager.instance.lordUser.dungeonKey);
+		Assert.True(lord.Game.Started);
+	}
+
 	[Fact]
 	public void ResultOfAnotherKeyIsRefusedAndTheGameStaysInPlay()
 	{
