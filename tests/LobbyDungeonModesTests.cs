@@ -104,6 +104,25 @@ public class LobbyDungeonModesTests : LobbySession
 		Assert.True(lord.Game.Started);
 	}
 
+	// Ticket dungeon 0xD01 of the ticket region (13): its first start has no caller, so the dungeon info's Enter sends the
+	// normal start, and the helper pick's confirm the ticket's own second start; the stage loads and its exit sends the result.
+	[Fact]
+	public void TicketDungeonEnteredFromItsInfoReachesItsStage()
+	{
+		HandStage(0xD01, 13, 13);
+		server.Packets.DungeonStamina["D01"] = 5;
+		DungeonManager.instance.SetCurrentDungeon(0xD01);
+		GUIManager.instance.OpenWindow(WindowType.DungeonInfo);
+		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(WindowType.DungeonInfo).transform.Find("uiEnterButton").gameObject));
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.InventoryCreatureSmall));
+		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(WindowType.InventoryCreatureSmall).transform.Find("uiConfirmButton").gameObject));
+		RunUntilStage(GameStageType.TicketDungeon);
+		Assert.Equal(lord.Game.Key, LordUserManager.instance.lordUser.dungeonKey);
+		// The menu's exit sends the lost result as the ticket's own (no game left on the server).
+		GameStage.instance.MenuExit();
+		RunUntil(() => lord.Game == null);
+	}
+
 	[Fact]
 	public void ResultOfAnotherKeyIsRefusedAndTheGameStaysInPlay()
 	{

@@ -123,14 +123,17 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The second start of the started game: its team is checked, its stamina and ticket spent.
+		/// The second start of the started game: its team is checked, its stamina and ticket spent. A
+		/// game the normal start gave becomes the mode's (the client's start answer sends the second
+		/// start of the dungeon's mode).
 		/// </summary>
 		JsonObject SecondStart(Request request, string mode)
 		{
 			Account account = request.Account;
-			PlayedGame game = GameOf(request, mode, "dg_key", false);
+			PlayedGame game = GameOf(request, mode, "dg_key", false) ?? GameOf(request, NormalMode, "dg_key", false);
 			if (game == null)
 				return Error(ERROR_DUNGEON_KEY_FAIL);
+			game.Mode = mode;
 			if (mode == InfinityMode && request.Long("yymm") != Season())
 				return Error(ERROR_INFINITY_NOT_MATCH_MONTH);
 			JsonObject error = TeamError(account, request.Longs("attack_team"));
