@@ -85,6 +85,44 @@ public class LobbyDungeonModesTests : LobbySession
 		Assert.Equal(lord.Game.Key, LordUserManager.instance.lordUser.dungeonKey);
 	}
 
+	// Nightmare dungeon 0xB01 of a nightmare region (type 11) with 3 entries a day: its manager's start passes the region's
+	// clear count and the mission before it, and sends both starts itself.
+	[Fact]
+	public void NightmareStartedByItsManagerReachesItsStage()
+	{
+		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 11, \"_regionType\": 11, \"_useNo\": 3 }");
+		HandStage(0xB01, 11, 11);
+		server.Packets.DungeonStamina["B01"] = 5;
+		// The lord has cleared the dungeon's main mission (0xB00), as the clear list gives it.
+		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = "B00", ClearCount = 1 });
+		Assert.True(NetworkManager.instance.SendGetClearStage());
+		RunUntil(() => DungeonManager.instance.isClearDungeon(0xB00));
+		DungeonManager.instance.SetCurrentDungeon(0xB01);
+		DungeonNightmareManager.instance.StartGame();
+		RunUntilStage(GameStageType.NightMare);
+		Assert.Equal(lord.Game.Key, LordUserManager.instance.lordUser.dungeonKey);
+		Assert.True(lord.Game.Started);
+	}
+
+	// Ticket dungeon 0xD01 of the ticket region (13): its first start has no caller, so the dungeon info's Enter sends the
+	// normal start, and the helper pick's confirm the ticket's own second start; the stage loads and its exit sends the result.
+	[Fact]
+	public void TicketDungeonEnteredFromItsInfoReachesItsStage()
+	{
+		HandStage(0xD01, 13, 13);
+		server.Packets.DungeonStamina["D01"] = 5;
+		DungeonManager.instance.SetCurrentDungeon(0xD01);
+		GUIManager.instance.OpenWindow(WindowType.DungeonInfo);
+		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(WindowType.DungeonInfo).transform.Find("uiEnterButton").gameObject));
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.InventoryCreatureSmall));
+		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(WindowType.InventoryCreatureSmall).transform.Find("uiConfirmButton").gameObject));
+		RunUntilStage(GameStageType.TicketDungeon);
+		Assert.Equal(lord.Game.Key, LordUserManager.instance.lordUser.dungeonKey);
+		// The menu's exit sends the lost result as the ticket's own (no game left on the server).
+		GameStage.instance.MenuExit();
+		RunUntil(() => lord.Game == null);
+	}
+
 	[Fact]
 	public void ResultOfAnotherKeyIsRefusedAndTheGameStaysInPlay()
 	{
