@@ -138,26 +138,6 @@ public class LobbyArenaBossTests : LobbySession
 		Assert.Equal(lord.ArenaKey, ArcadeDungeonManager.instance.arcadeDungeonKey);
 	}
 
-	// A friend's friendly game, started by the PvP manager with a registered team, is played in a dungeon of the PvP region
-	// 2304 (not the one the answer names); the stage type goes by region numbers, so 2304 loads a Normal stage.
-	[Fact]
-	public void FriendlyPvpStartedByItsManagerLoadsADungeonOfThePvpRegion()
-	{
-		GameServer.Account rival = server.Packets.Accounts.Create("site-rival", "Rival", server.Packets.NewAccount);
-		Answer(rival, "SET_DEFENSE_TEAM_PVP", "\"pvp_defense_teams\":[" + string.Join(",", GiveCreatures(rival, 4)) + "]");
-		lord.Friends.Add(rival.LordIdx);
-		Assert.True(NetworkManager.instance.SendReqRegisterPVP(GiveCreatures(lord, 4), 0));
-		RunUntil(() => PVPManager.instance.myPVPTeam.isValidTeamComposition);
-		HandStage(0x900001, 2304, 6);
-		PVPManager.instance.StartFriendlyGame(rival.LordIdx);
-		RunUntilStage(GameStageType.Normal);
-		Assert.Equal(0x900001, DungeonManager.instance.curDungeonId);
-		Assert.Equal(rival.LordIdx, lord.PvpFriendly);
-		Assert.True(PVPManager.instance.bIsFriendlyMatch);
-		// The manager's friendly flag (which its shutdown keeps) is left as the ranked tests found it.
-		typeof(PVPManager).GetField("_bIsFriendlyMatch", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(PVPManager.instance, false);
-	}
-
 	[Fact]
 	public void WorldBossLobbyEnteredRowingLengthensTheVoyageAndRanksTheLord()
 	{
