@@ -59,12 +59,13 @@ public class LoginChatReplayTests : LobbySession
 		NetworkManager.instance.siteID = "site-new";
 		GUIManager.instance.OpenWindow(WindowType.MakeNickname);
 		MakeNicknameGUI window = GUIManager.instance.GetWindow<MakeNicknameGUI>(WindowType.MakeNickname);
-		UILabel nick = Field<UILabel>(window, "_uiNicknameLabel");
+		// The name is typed into the window's input, whose label the window sends.
+		UIInput nick = Field<UIInput>(window, "_uiNicknameInput");
 		GameObject bind = Field<UIButton>(window, "bangdingButton").gameObject;
 
-		nick.text = "TheGmLord";
+		nick.value = "TheGmLord";
 		Assert.True(UICamera.Click(bind));
-		nick.text = "NewLord";
+		nick.value = "NewLord";
 		Assert.True(UICamera.Click(bind));
 		RunUntil(() => !window.isOpened);
 		Assert.Equal("NewLord", server.Packets.Accounts.BySite("site-new").NickName);
