@@ -269,17 +269,11 @@ public enum RegionType : byte
     None = 16,
     // The lobby's walkable map; past Count, so no per-region table has a slot for it.
     Lobby = 17,
-    // The names the stage checks give these region types (the dimension break, the guild raid,
-    // the ticket dungeons, the normal and hard regions of the tower event, the arena, the world
-    // boss, and the expedition of the arcade dungeon where awakening skills are barred).
-    DimensionBreak = Dimension,
-    GuildRaidDungeon = GuildRaid,
+    // The names the stage checks give these region types (the ticket dungeons, the normal and
+    // hard regions of the tower event).
     Ticket = TicketDungeon,
     TOGEventNormal = TOGEventDungeon,
     TOGEventHard = TOGEventDungeon,
-    PVPArena = PVP,
-    Worldboss = WorldBossDungeon,
-    Expedition = ArcadeDungeon,
 }
 public enum RepeatPlayEvent
 {

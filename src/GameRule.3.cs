@@ -350,13 +350,14 @@ public partial class GameRule : MonoBehaviour
 		if(IsChallangeIsland(regionId))
 			return GameStageType.ChallengeIsland;
 
-		if(regionId == (int)RegionType.PVP)
+		// The PvP, dimension break and guild raid regions by their ids, as the rest of the game names them.
+		if(regionId == 2304)
 			return GameStageType.PVP;
 
-		if(regionId == (int)RegionType.DimensionBreak)
+		if(regionId == 1280)
 			return GameStageType.DimensionBreak;
 
-		if(regionId == (int)RegionType.GuildRaidDungeon)
+		if(regionId == 1024)
 			return GameStageType.GuildRaidDungeon;
 
 		if(IsPopupDungeonListRegiond(regionId))

@@ -57,7 +57,7 @@ public class LobbyArenaBossTests : LobbySession
 		Assert.Equal(rival.LordIdx, PVPManager.instance.myMatchingPVPTeams[0].userId);
 
 		// The game against the rival starts with its key and reaches its PvP stage (the battle is job 12's); its win goes out.
-		HandStage(0x901, 6, 6);
+		HandStage(0x901, 2304, 6);
 		Assert.True(NetworkManager.instance.SendReqPVPStart(rival.LordIdx, false));
 		RunUntilStage(GameStageType.PVP);
 		Assert.Equal(lord.PvpKey, LordUserManager.instance.lordUser.dungeonKey);
@@ -136,6 +136,27 @@ public class LobbyArenaBossTests : LobbySession
 		Assert.True(NetworkManager.instance.SendReqArcadeMatchStart(0xA01));
 		RunUntilStage(GameStageType.ArcadeDungeon);
 		Assert.Equal(lord.ArenaKey, ArcadeDungeonManager.instance.arcadeDungeonKey);
+	}
+
+	// A friend's friendly game, started by the PvP manager with a registered team, is played in a dungeon of the PvP
+	// region (not the one the answer names) on the PvP stage; left from the battle menu, its friendly result goes out.
+	[Fact]
+	public void FriendlyPvpStartedByItsManagerReachesThePvpStageAndSendsItsResult()
+	{
+		GameServer.Account rival = server.Packets.Accounts.Create("site-rival", "Rival", server.Packets.NewAccount);
+		Answer(rival, "SET_DEFENSE_TEAM_PVP", "\"pvp_defense_teams\":[" + string.Join(",", GiveCreatures(rival, 4)) + "]");
+		lord.Friends.Add(rival.LordIdx);
+		Assert.True(NetworkManager.instance.SendReqRegisterPVP(GiveCreatures(lord, 4), 0));
+		RunUntil(() => PVPManager.instance.myPVPTeam.isValidTeamComposition);
+		HandStage(0x900001, 2304, 6);
+		PVPManager.instance.StartFriendlyGame(rival.LordIdx);
+		RunUntilStage(GameStageType.PVP);
+		Assert.Equal(0x900001, DungeonManager.instance.curDungeonId);
+		Assert.Equal(rival.LordIdx, lord.PvpFriendly);
+		GameStage.instance.MenuExit();
+		RunUntil(() => lord.PvpFriendly == 0);
+		// The manager's friendly flag (which its shutdown keeps) is left as the ranked tests found it.
+		typeof(PVPManager).GetField("_bIsFriendlyMatch", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(PVPManager.instance, false);
 	}
 
 	[Fact]

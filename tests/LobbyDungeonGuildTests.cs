@@ -115,7 +115,7 @@ public class LobbyDungeonGuildTests : LobbySession
 
 		// Each member plays a raid game (the battle is job 12's): its start gives the key, its result brings the score.
 		// The lord's starts from this client (paid with a raid key) and reaches its stage; left with 80 points, the score goes out.
-		HandStage(0x501, 7, 7);
+		HandStage(0x501, 1024, 7);
 		BattleTests.HandTable("guildraidreward_cn", "GuildRaidRewardManager", "");
 		DungeonManager.instance.SetCurrentDungeon(0x501);
 		DungeonManager.instance.StartGuildRaid(ServerResourceType.Item);
