@@ -1,8 +1,8 @@
 using System.Collections.Generic;
 
 /// <summary>
-/// The laboratory's gene culture: the genes the player can put in the culture machines (by list
-/// place: gene, count held, count a run needs, machine, picked in the window), whether a culture is
+/// The laboratory's gene culture: the items the player can put in the culture machines (by list
+/// place: item, count held, count a run needs, machine, picked in the window), whether a culture is
 /// running, and the wait until the machine is charged again; charges through the server.
 /// </summary>
 public class GeneCultureManager
@@ -34,27 +34,27 @@ public class GeneCultureManager
 
 	public Dictionary<int, LaboratoryGeneInfo> geneList { get { return _geneList; } }
 
-	/// <summary>Lists the genes the player holds that a culture machine takes, nothing picked.</summary>
+	/// <summary>Lists the items the player holds that a culture machine takes, nothing picked.</summary>
 	public void LoadGeneList(GeneCultureType type)
 	{
 		_geneList.Clear();
-		foreach (GeneData gene in GeneDataManager.instance.geneContainer)
+		foreach (InventoryItemData item in InventoryItemManager.instance.items)
 		{
-			LaboratoryCulture culture = GetCulture(gene.geneID);
-			if (gene.haveCount <= 0 || culture == null)
+			LaboratoryCulture culture = GetCulture(item.dataId);
+			if (item.count <= 0 || culture == null)
 			{
 				continue;
 			}
 			LaboratoryGeneInfo info = new LaboratoryGeneInfo();
-			info.ItemCode = gene.geneID;
-			info.Count = gene.haveCount;
+			info.ItemCode = item.dataId;
+			info.Count = item.count;
 			info.NeedCount = culture.needNo;
 			info.MachineNumber = culture.cultureApparatusNo;
 			_geneList.Add(_geneList.Count, info);
 		}
 	}
 
-	/// <summary>Whether some held gene (or, with onlySelected, the picked one) is enough for a run.</summary>
+	/// <summary>Whether some held item (or, with onlySelected, the picked one) is enough for a run.</summary>
 	public bool HasGeneEnough(GeneCultureType type, bool onlySelected)
 	{
 		if (onlySelected)
@@ -68,10 +68,10 @@ public class GeneCultureManager
 			}
 			return false;
 		}
-		foreach (GeneData gene in GeneDataManager.instance.geneContainer)
+		foreach (InventoryItemData item in InventoryItemManager.instance.items)
 		{
-			LaboratoryCulture culture = GetCulture(gene.geneID);
-			if (culture != null && gene.haveCount >= culture.needNo)
+			LaboratoryCulture culture = GetCulture(item.dataId);
+			if (culture != null && item.count >= culture.needNo)
 			{
 				return true;
 			}

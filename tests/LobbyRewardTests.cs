@@ -4,7 +4,7 @@ using System.Text.Json.Nodes;
 using Xunit;
 
 // Jobs 25 (achievements: daily reward, reward all), 26 (attendance: checked at the day's first
-// login, the lobby's popup), 27 (laboratory: goods collection, draw cuts, receipt) and 28 (expedition: start, reward):
+// login, the lobby's popup), 27 (laboratory: gene culture, goods collection, draw cuts, receipt) and 28 (expedition: start, reward):
 // each through the client's own manager and Send method against the server stand-in's tables, the
 // lord's goods and the manager's marks changed as the server says.
 public class LobbyRewardTests : LobbySession
@@ -21,6 +21,12 @@ public class LobbyRewardTests : LobbySession
 		LaboratoryManager.instance.SetToolInfo(new Laboratory_tool_info { tool_type = 3, level = 1 });
 		SetStatic(typeof(LaboratoryTimeManager), "_instance", null);
 		SetStatic(typeof(AttendanceDataManager), "_instance", null);
+		SetStatic(typeof(LaboratoryCultureManager), "_instance", null);
+		SetStatic(typeof(CreatureGeneManager), "s_Instance", null);
+		SetStatic(typeof(ItemManager), "_instance", null);
+		SetStatic(typeof(ItemTypeManager), "_instance", null);
+		InventoryItemManager.instance.Clear();
+		GeneDataManager.instance.Clear();
 	}
 
 	public override void Dispose()
@@ -110,6 +116,30 @@ public class LobbyRewardTests : LobbySession
 
 		Assert.Equal(gold + 700, LordUserManager.instance.lordUser.gold);
 		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
+	}
+
+	[Fact]
+	public void GeneCultureSpendsItsInputItemsForTheHerosGenes()
+	{
+		// Machine 1 takes 3 unknown genes (item 2100001) a run, in the culture table and the server's; the lord holds 7.
+		HandDecryptedBundle("laboratoryculture_cn", "LaboratoryCultureManager", "{ \"_cultureApparatusNo\": 1, \"_needItemid\": 34603009, \"_needNo\": 3 }");
+		HandDecryptedBundle("item_cn", "ItemManager", "{ \"_itemid\": 34603009 }");
+		HandDecryptedBundle("itemtype_cn", "ItemTypeManager", "{ \"_itemid\": 34603009 }");
+		HandDecryptedBundle("creaturegene_cn", "CreatureGeneManager", "{ \"_geneId\": 16777217, \"_needGene\": 50 }");
+		GeneDataManager.instance.Create();
+		server.Packets.HeroGrowth.GeneMachines[1] = new KeyValuePair<string, int>("2100001", 3);
+		lord.Items.Add(new GameServer.Item { Idx = 901, Code = "2100001", Count = 7 });
+		NetworkDefine.urlShopServer = server.Url;
+		Assert.True(NetworkManager.instance.SendGetMyItemInfo());
+		RunUntil(() => InventoryItemManager.instance.GetItemCount(0x2100001) == 7);
+
+		GeneCultureManager.instance.LoadGeneList(GeneCultureType.Gene);
+		GeneCultureManager.LaboratoryGeneInfo input = GeneCultureManager.instance.geneList[0];
+		NetworkManager.instance.SendGeneCulture(input.MachineNumber, input.Count / input.NeedCount, 0x1000001);
+		RunUntil(() => GeneDataManager.instance.GetGeneData(0x1000001).haveCount == 2);
+
+		Assert.Equal(1, InventoryItemManager.instance.GetItemCount(0x2100001));
+		Assert.Equal(lord.Items.Find(i => i.Idx == 901).Count, InventoryItemManager.instance.GetItemCount(0x2100001));
 	}
 
 	[Fact]

@@ -48,9 +48,9 @@ namespace GameServer
 		public int PhaseManastone = 100;
 		public int MaxPhase = 5;
 		/// <summary>
-		/// Gene culture: each machine's input gene (hex code) and the genes of it a run takes (a
+		/// Gene culture: each machine's input item (hex code) and the items of it a run takes (a
 		/// run gives one gene of the chosen hero); the gene tool's wait, the jewels that skip it, and
-		/// the genes of machine 1's input it gives.
+		/// the items of machine 1's input it gives.
 		/// </summary>
 		public Dictionary<int, KeyValuePair<string, int>> GeneMachines = new Dictionary<int, KeyValuePair<string, int>>();
 		public int GeneToolSeconds = 3600;
@@ -340,9 +340,9 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Gene culture. With a hero (creature_id, hex) the machine machine_no turns its input genes
+		/// Gene culture. With a hero (creature_id, hex) the machine machine_no turns its input items
 		/// into increase_count genes of the hero; with creature_id -1 the gene tool (once its wait is
-		/// over, or at once for jewels with use_cash) gives genes of machine 1's input and waits again.
+		/// over, or at once for jewels with use_cash) gives items of machine 1's input and waits again.
 		/// </summary>
 		JsonObject TransformGene(Request request)
 		{
@@ -358,7 +358,8 @@ namespace GameServer
 			}
 			int left = Math.Max(0, HeroGrowth.GeneToolSeconds - (int)(DateTime.UtcNow - (DateTime)tool["start_time"]).TotalSeconds);
 			bool charge = request.Str("creature_id") == "-1";
-			JsonNode input = GenesOf(account, machine.Key, charge), output;
+			Item input = account.Items.Find(i => Hex(i.Code) == Hex(machine.Key));
+			JsonNode output = null;
 			if (charge)
 			{
 				bool useCash = request.Bool("use_cash");
@@ -372,21 +373,20 @@ namespace GameServer
 				tool[count] = (int)tool[count] + 1;
 				tool["start_time"] = DateTime.UtcNow;
 				tool["left_seconds"] = left = HeroGrowth.GeneToolSeconds;
-				input["gene_count"] = (int)input["gene_count"] + HeroGrowth.GeneToolGenes;
-				output = input;
+				input = AddItem(account, machine.Key, HeroGrowth.GeneToolGenes);
 			}
 			else
 			{
 				int runs = (int)request.Long("increase_count");
-				if (runs <= 0 || input == null || (int)input["gene_count"] < runs * machine.Value)
+				if (runs <= 0 || input == null || input.Count < runs * machine.Value)
 					return Error(NOT_ENOUGH_GENE);
-				input["gene_count"] = (int)input["gene_count"] - runs * machine.Value;
+				input.Count -= runs * machine.Value;
 				output = GenesOf(account, request.Str("creature_id"), true);
 				output["gene_count"] = (int)output["gene_count"] + runs;
 			}
 			JsonObject info = (JsonObject)tool.DeepClone();
 			info["left_seconds"] = left;
-			return new JsonObject { ["lord_info"] = LordInfo(account), ["lab_info"] = info, ["reward_genes"] = output.DeepClone() };
+			return new JsonObject { ["lord_info"] = LordInfo(account), ["lab_info"] = info, ["item"] = ItemInfo(input), ["reward_genes"] = output?.DeepClone() };
 		}
 	}
 }
