@@ -36,7 +36,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 
 			double decryptedValue = System.BitConverter.Int64BitsToDouble(hiddenValue ^ CryptoKey);
 
-			if (ObscuredCheatingDetector.IsRunning && fakeValue != 0d && decryptedValue != fakeValue)
+			if (ObscuredCheatingDetector.IsRunning && fakeValue != 0d && !decryptedValue.Equals(fakeValue))
 				ObscuredCheatingDetector.Instance.OnCheatingDetected();
 
 			return decryptedValue;
