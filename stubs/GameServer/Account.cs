@@ -34,6 +34,11 @@ namespace GameServer
 		public long Idx;
 		public string Code;
 		public long CreatureIdx = -1;
+		/// <summary>
+		/// The hero's slot the piece goes in, as the client's EquipTable places its code (category
+		/// - 1 + (grade - 1) * 3, three slots a grade).
+		/// </summary>
+		public int Slot;
 		public bool Locked;
 		/// <summary>
 		/// The grade ups (enchant count) and the options' codes (decimal), by position.

@@ -34,15 +34,14 @@ namespace GameServer
 		const int ERROR_SAME_EQUIPMENT = -49;
 
 		/// <summary>
-		/// The slot of each equipment code as the client's EquipTable places it (category - 1 +
-		/// (grade - 1) * 3, three slots a grade); a code not listed is a grade-1 weapon (slot 0).
+		/// The slot the account keeps the piece in (Equipment.Slot, as the client's EquipTable places
+		/// its code).
 		/// </summary>
-		public readonly Dictionary<string, int> EquipmentSlots = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
+		const int EquipmentSlotCount = 15;
 
-		int SlotOf(Equipment equipment)
+		static int SlotOf(Equipment equipment)
 		{
-			int slot;
-			return EquipmentSlots.TryGetValue(equipment.Code ?? string.Empty, out slot) ? slot : 0;
+			return equipment.Slot;
 		}
 		const int ERROR_ALREADY_MAX_ENCHANT = -59;
 		const int ERROR_EQUIPMENT_ALREADY_EQUIP = -72;

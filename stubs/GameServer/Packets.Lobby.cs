@@ -136,12 +136,20 @@ namespace GameServer
 			};
 		}
 
+		const int ERROR_ATTACK_TEAM_SAME_CODE = -48;
+
 		JsonObject SetAttackTeam(Request request)
 		{
 			List<long> members = request.Longs("attack_teams");
 			JsonObject error = TeamError(request.Account, members);
 			if (error != null)
 				return error;
+			// A hero stands once in a team (the teams are AttackTeamSize members in a row).
+			for (int i = 0; i < members.Count; i++)
+			{
+				if (members[i] >= 0 && members.FindIndex(i / AttackTeamSize * AttackTeamSize, i % AttackTeamSize, m => m == members[i]) >= 0)
+					return Error(ERROR_ATTACK_TEAM_SAME_CODE);
+			}
 			request.Account.AttackTeams = members.ToArray();
 			request.Account.ActiveTeam = (int)request.Long("active_slot");
 			return new JsonObject();
@@ -172,9 +180,34 @@ namespace GameServer
 				if ((int)presets[i]["preset_no"] == presetNo)
 					presets.RemoveAt(i);
 			}
-			JsonObject preset = new JsonObject { ["preset_no"] = presetNo, ["preset_team"] = Longs(members) };
+			JsonObject preset = new JsonObject { ["preset_no"] = presetNo, ["preset_team"] = Longs(members), ["preset_deck"] = PresetDeck(request.Account, members) };
 			presets.Add(preset);
 			return new JsonObject { ["preset_no"] = presetNo, ["preset"] = preset.DeepClone() };
+		}
+
+		/// <summary>
+		/// What each member wears as the preset is saved, one list a member (deck_no its place):
+		/// the equipment by its slot (0..14) and the runes after them (15 + the rune's slot).
+		/// </summary>
+		static JsonArray PresetDeck(Account account, List<long> members)
+		{
+			JsonArray deck = new JsonArray();
+			for (int i = 0; i < members.Count; i++)
+			{
+				JsonArray worn = new JsonArray();
+				foreach (Equipment piece in account.Equipments)
+				{
+					if (members[i] >= 0 && piece.CreatureIdx == members[i])
+						worn.Add(new JsonObject { ["deck_no"] = i, ["slot_no"] = SlotOf(piece), ["equip_idx"] = piece.Idx });
+				}
+				foreach (JsonNode rune in account.RowsOf("runes"))
+				{
+					if (members[i] >= 0 && Number(rune["crs_idx"]) == members[i])
+						worn.Add(new JsonObject { ["deck_no"] = i, ["slot_no"] = EquipmentSlotCount + RuneSlotOf(rune), ["equip_idx"] = (long)rune["rune_idx"] });
+				}
+				deck.Add(worn);
+			}
+			return deck;
 		}
 
 		static JsonNode ClearStageInfo(ClearStage stage)

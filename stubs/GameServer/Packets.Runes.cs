@@ -36,16 +36,14 @@ namespace GameServer
 		const int ERROR_NOT_FOUND_BASE_RUNE = -124;
 
 		/// <summary>
-		/// The slot of each rune code as the client's rune table places it (its category - 1); a code
-		/// not listed takes slot 0.
+		/// The slot the account keeps the rune in (its row's "slot", as the client's rune table
+		/// places its code: its category - 1).
 		/// </summary>
-		public readonly Dictionary<string, int> RuneSlots = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
-
-		int RuneSlotOf(JsonNode rune)
+		static int RuneSlotOf(JsonNode rune)
 		{
-			int slot;
-			return RuneSlots.TryGetValue((string)rune["rune_code"] ?? string.Empty, out slot) ? slot : 0;
+			return (int)Number(rune["slot"]);
 		}
+		const int ERROR_CRS_NOT_SAME_TYPE = -38;
 		const int ERROR_NOT_FOUND_SOULGEAR = -159;
 		const int ERROR_ALREADY_HAS_SOULGEAR = -161;
 
@@ -167,8 +165,9 @@ namespace GameServer
 
 		/// <summary>
 		/// The account's row (of the rows named, by its index field) goes onto the hero crs_idx (a
-		/// rune: the hero's rune in its slot comes off); crs_idx -1 takes it off. RUNE_MOUNT answers
-		/// the moves, SOULGEAR_SET nothing.
+		/// rune: the hero's rune in its slot comes off; a soul gear: only onto its own hero, and the
+		/// hero's gear of its part comes off); crs_idx -1 takes it off. RUNE_MOUNT answers the moves,
+		/// SOULGEAR_SET nothing (the client reads no field of it: the request names gear and hero).
 		/// </summary>
 		JsonObject Wear(Request request, string rowsName, string idxField)
 		{
@@ -183,13 +182,20 @@ namespace GameServer
 			if (row == null)
 				return Error(ErrorCode.NOT_FOUND_ITEM);
 			long creatureIdx = request.Long("crs_idx");
-			if (creatureIdx >= 0 && account.Creatures.Find(c => c.Idx == creatureIdx) == null)
+			Creature creature = account.Creatures.Find(c => c.Idx == creatureIdx);
+			if (creatureIdx >= 0 && creature == null)
 				return Error(ErrorCode.NOT_FOUND_CREATURE_IDX);
+			// A soul gear is made for one hero (its row's creature_code, as the client's table gives it).
+			bool isGear = rowsName == "soulgears";
+			if (isGear && creature != null && row["creature_code"] != null && !string.Equals((string)row["creature_code"], creature.Code, StringComparison.OrdinalIgnoreCase))
+				return Error(ERROR_CRS_NOT_SAME_TYPE);
 
 			JsonArray moved = new JsonArray();
 			foreach (JsonNode worn in account.RowsOf(rowsName))
 			{
-				if (rowsName == "runes" && creatureIdx >= 0 && worn != row && Number(worn["crs_idx"]) == creatureIdx && RuneSlotOf(worn) == RuneSlotOf(row))
+				// The hero's rune of the slot, or gear of the part (parts_type), comes off.
+				bool samePlace = isGear ? Number(worn["parts_type"]) == Number(row["parts_type"]) : RuneSlotOf(worn) == RuneSlotOf(row);
+				if (creatureIdx >= 0 && worn != row && Number(worn["crs_idx"]) == creatureIdx && samePlace)
 					MoveRune(moved, worn, -1);
 			}
 			MoveRune(moved, row, creatureIdx < 0 ? -1 : creatureIdx);
