@@ -1,7 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Hero detail page: rebirth, level-up, potential and skill-up buttons are the tutorial's targets.
+/// Hero detail page of the hero shown: level-up opens the compose window, skill-up raises its first
+/// skill, rebirth sends its rebirth once the rules allow it, potential opens its potential page.
+/// These buttons are also the tutorial's targets.
 /// </summary>
 public class HeroInfoDetailInfoGUISeason2 : WindowGUI
 {
@@ -20,10 +22,69 @@ public class HeroInfoDetailInfoGUISeason2 : WindowGUI
 	[SerializeField]
 	private HeroInfoPotentialUPGUI _uiMenuPotentailUP;
 
+	private InventoryCreatureData creature;
+
 	/// The potential page of the hero shown.
 	public HeroInfoPotentialUPGUI uiMenuPotentailUP
 	{
 		get { return _uiMenuPotentailUP; }
+	}
+
+	protected override void Awake()
+	{
+		UIEventListener.Get(uiLevelUpButton.gameObject).onClick += OnLevelUpButton;
+		UIEventListener.Get(uiSkillUpButton.gameObject).onClick += OnSkillUpButton;
+		UIEventListener.Get(uiRebirthButton.gameObject).onClick += OnRebirthButton;
+		UIEventListener.Get(uiPotentialButton.gameObject).onClick += OnPotentialButton;
+	}
+
+	/// The owned hero shown (null: a hero of the tables, whose buttons do nothing).
+	public void SetCreature(InventoryCreatureData data)
+	{
+		creature = data;
+		_uiMenuPotentailUP.SetCreature(data);
+	}
+
+	private void OnLevelUpButton(GameObject go)
+	{
+		if (creature == null)
+			return;
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.HeroInfoLevelUp);
+		HeroInfoLevelUpGUISeason2 window = GUIManager.instance.GetWindow(WindowType.HeroInfoLevelUp) as HeroInfoLevelUpGUISeason2;
+		window.OpenCompose(creature);
+	}
+
+	/// The hero's first skill a level up, for its genes.
+	private void OnSkillUpButton(GameObject go)
+	{
+		if (creature == null || Global.IsInvalidValue(creature.skillId(0)))
+			return;
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		NetworkManager.instance.SendSkillLevelupCreature(creature.dataId, creature.skillId(0));
+	}
+
+	private void OnRebirthButton(GameObject go)
+	{
+		if (creature == null)
+			return;
+		string disableMessage;
+		if (!GameRule.CanRebirthCreature(creature.instanceId, true, out disableMessage))
+		{
+			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
+			AlarmManager.instance.AlarmClientMessage(disableMessage);
+			return;
+		}
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		NetworkManager.instance.SendRebirthCreature(creature.instanceId);
+	}
+
+	private void OnPotentialButton(GameObject go)
+	{
+		if (creature == null)
+			return;
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		_uiMenuPotentailUP.OpenWindow();
 	}
 
 	/// <summary>

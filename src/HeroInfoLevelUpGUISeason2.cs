@@ -1,9 +1,12 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Hero level-up page: the exp item, compose, confirm and close buttons are the tutorial's targets; close shuts the page.
+/// Hero level-up page: the lord's other heroes listed as materials, the picked ones composed into
+/// the hero by the compose button (the server's exp compose); confirm and close shut the page.
+/// The exp item, compose, confirm and close buttons are the tutorial's targets.
 /// </summary>
-public class HeroInfoLevelUpGUISeason2 : WindowGUI
+public class HeroInfoLevelUpGUISeason2 : InventoryBaseGUI
 {
 	[SerializeField]
 	private UIButton uiExpItemButton;
@@ -11,18 +14,52 @@ public class HeroInfoLevelUpGUISeason2 : WindowGUI
 	[SerializeField]
 	private UIButton uiComposeButton;
 
-	[SerializeField]
-	private UIButton uiConfirmButton;
-
-	[SerializeField]
-	private UIButton uiCloseButton;
+	/// The hero the materials go into.
+	private InventoryCreatureData creature;
 
 	protected override void Awake()
 	{
-		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButton;
+		base.Awake();
+		UIEventListener.Get(uiComposeButton.gameObject).onClick += OnComposeButton;
 	}
 
-	private void OnCloseButton(GameObject go)
+	/// <summary>
+	/// Opens the page for the hero with its materials listed, none picked.
+	/// </summary>
+	public void OpenCompose(InventoryCreatureData target)
+	{
+		creature = target;
+		Init(InventoryKind.Player, InventoryCreatureManager.instance.creatureItems.Count);
+		OpenInventory();
+	}
+
+	/// The materials: every other hero of the lord.
+	protected override IEnumerable<InventoryDataBase> GetItems()
+	{
+		foreach (InventoryCreatureData item in InventoryCreatureManager.instance.creatureItems)
+		{
+			if (creature == null || item.instanceId != creature.instanceId)
+				yield return item;
+		}
+	}
+
+	/// The picked materials go into the hero; nothing picked sends nothing.
+	private void OnComposeButton(GameObject go)
+	{
+		if (creature == null || selectedPortraits.Count == 0)
+		{
+			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
+			return;
+		}
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		List<long> materials = new List<long>();
+		foreach (PortraitIconBase icon in selectedPortraits)
+			materials.Add(icon.curItem.instanceId);
+		NetworkManager.instance.SendSumExpCreature(creature.instanceId, materials);
+	}
+
+	/// Confirm and close both shut the page (the base's confirm goes to the exit).
+	protected override void OnExitButton(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		CloseWindow();
@@ -46,7 +83,7 @@ public class HeroInfoLevelUpGUISeason2 : WindowGUI
 				target = uiConfirmButton;
 				break;
 			case TutorialUIBtnPhase.ExpComposeCloseButton:
-				target = uiCloseButton;
+				target = uiExitButton;
 				break;
 		}
 		if (target != null && target.gameObject.activeSelf)

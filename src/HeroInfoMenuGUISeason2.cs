@@ -20,6 +20,9 @@ public class HeroInfoMenuGUISeason2 : WindowGUI
 
 	private HeroInfoMenuTrasnferType backMenu = HeroInfoMenuTrasnferType.HeroInfoMenuToLobby;
 
+	/// The owned hero shown (null for a hero of the tables).
+	private InventoryCreatureData creature;
+
 	public HeroInfoDetailInfoGUISeason2 uiMenuDetailInfo
 	{
 		get { return _uiMenuDetailInfo; }
@@ -28,6 +31,26 @@ public class HeroInfoMenuGUISeason2 : WindowGUI
 	protected override void Awake()
 	{
 		UIEventListener.Get(uiExitButton.gameObject).onClick += OnExitButton;
+	}
+
+	/// <summary>
+	/// While shown, the hero's level follows its updates (compose, rebirth, skills, potentials).
+	/// </summary>
+	protected override void OnEnable()
+	{
+		EventGenerator.instance.OnInventoryCreature += OnInventoryCreature;
+	}
+
+	protected override void OnDisable()
+	{
+		if (EventGenerator.instance != null)
+			EventGenerator.instance.OnInventoryCreature -= OnInventoryCreature;
+	}
+
+	private void OnInventoryCreature(CreatureInventoryEventType invenEvent, long creatureInstanceID, bool isSuccess)
+	{
+		if (creature != null && creatureInstanceID == creature.instanceId && InventoryCreatureManager.instance.GetItem(creatureInstanceID) != null)
+			uiLevelLabel.text = creature.level.ToString();
 	}
 
 	public void SetBackMenu(HeroInfoMenuTrasnferType type)
@@ -51,9 +74,10 @@ public class HeroInfoMenuGUISeason2 : WindowGUI
 		CreatureData data = CreatureDataManager.GetData(creature.dataId);
 		if (data != null)
 			uiPortrait.UpdateDisplayAtNameGroup(data);
+		this.creature = creature;
 		uiNameLabel.text = creature.name;
 		uiLevelLabel.text = creature.level.ToString();
-		_uiMenuDetailInfo.uiMenuPotentailUP.SetCreature(creature);
+		_uiMenuDetailInfo.SetCreature(creature);
 		OpenMenu(type);
 	}
 
@@ -69,6 +93,8 @@ public class HeroInfoMenuGUISeason2 : WindowGUI
 			return;
 		}
 
+		creature = null;
+		_uiMenuDetailInfo.SetCreature(null);
 		uiPortrait.UpdateDisplayAtNameGroup(data);
 		uiNameLabel.text = data.name;
 		uiLevelLabel.text = "1";

@@ -99,51 +99,99 @@ public class LobbyHeroEquipTests : LobbySession
 		return heroes.ToArray();
 	}
 
-	[Fact]
-	public void ComposingAMaterialHeroLevelsTheHeroUpForGold()
+	// Where the log stood when the window under test was opened.
+	int logMark;
+
+	// The hero's window as the hero list opens it, on its detail page.
+	HeroInfoMenuGUISeason2 HeroWindow(long idx)
 	{
-		GameServer.Creature[] heroes = Heroes(1, 2);
-		int gold = LordUserManager.instance.lordUser.gold;
+		MainLobbyGUI lobby = Lobby();
+		// The lobby's own requests answered first (those behind the key fail there, not here).
+		for (int quiet = 0, i = 0; quiet < 10 && i < 400; i++)
+		{
+			int logged = log.ToString().Length;
+			Engine.Frame();
+			System.Threading.Thread.Sleep(5);
+			quiet = log.ToString().Length == logged ? quiet + 1 : 0;
+		}
+		logMark = log.ToString().Length;
+		lobby.GoToHeroInfo(InventoryCreatureManager.instance.GetItem(idx), HeroMenuType.DetailStat);
+		Engine.Frame();
+		return GUIManager.instance.GetWindow(WindowType.HeroInfo) as HeroInfoMenuGUISeason2;
+	}
 
-		Assert.True(NetworkManager.instance.SendSumExpCreature(heroes[0].Idx, new List<long> { heroes[1].Idx }));
-		RunUntil(() => !InventoryCreatureManager.instance.HasItem(heroes[1].Idx));
+	// A portrait tapped: the call its tap reaches.
+	static void Tap(PortraitIconBase icon)
+	{
+		typeof(PortraitIconBase).GetMethod("OnSelectIcon", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(icon, new object[] { icon.gameObject });
+	}
 
-		Assert.Equal(gold - 200, LordUserManager.instance.lordUser.gold);
-		Assert.Single(lord.Creatures);
-		// The hero's page, as the lobby opens it, shows the new level.
-		Lobby().GoToHeroInfo(InventoryCreatureManager.instance.GetItem(heroes[0].Idx), HeroMenuType.None);
-		Assert.Equal("3", Field<UILabel>(GUIManager.instance.GetWindow(WindowType.HeroInfo), "uiLevelLabel").text);
+	void Click(object window, string button)
+	{
+		object field = window.GetType().GetField(button, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(window);
+		Assert.True(UICamera.Click(field is Component ? ((Component)field).gameObject : (GameObject)field));
+		Engine.Frame();
+	}
+
+	// No exception logged since the window under test was opened.
+	void AssertNoException()
+	{
+		string logged = log.ToString().Substring(logMark);
+		Assert.True(!logged.Contains("[Exception]"), logged);
 	}
 
 	[Fact]
-	public void ComposingWithoutTheGoldIsRefusedAndKeepsBothHeroes()
+	public void HeroLevelsUpByComposingAMaterialPickedInItsLevelUpWindow()
 	{
 		GameServer.Creature[] heroes = Heroes(1, 2);
+		HeroInfoMenuGUISeason2 menu = HeroWindow(heroes[0].Idx);
+		Click(menu.uiMenuDetailInfo, "uiLevelUpButton");
+		HeroInfoLevelUpGUISeason2 levelUp = GUIManager.instance.GetWindow(WindowType.HeroInfoLevelUp) as HeroInfoLevelUpGUISeason2;
+		Assert.True(levelUp.isOpened);
+		Assert.Null(levelUp.GetPortraitAtId(heroes[0].Idx));
+		Tap(levelUp.GetPortraitAtId(heroes[1].Idx));
+
+		// Without the gold the server refuses, and both heroes stay.
 		lord.Gold = 100;
-
-		Assert.True(NetworkManager.instance.SendSumExpCreature(heroes[0].Idx, new List<long> { heroes[1].Idx }));
+		Click(levelUp, "uiComposeButton");
 		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
-
-		Assert.True(InventoryCreatureManager.instance.HasItem(heroes[1].Idx));
-		Assert.Equal(1, InventoryCreatureManager.instance.GetItem(heroes[0].Idx).level);
 		Assert.Equal(2, lord.Creatures.Count);
+		Assert.True(InventoryCreatureManager.instance.HasItem(heroes[1].Idx));
+
+		lord.Gold = 1000;
+		Click(levelUp, "uiComposeButton");
+		RunUntil(() => !InventoryCreatureManager.instance.HasItem(heroes[1].Idx));
+		Assert.Equal(800, LordUserManager.instance.lordUser.gold);
+		Assert.Single(lord.Creatures);
+		// The hero's window follows the compose; the material leaves the list.
+		Assert.Equal("3", Field<UILabel>(menu, "uiLevelLabel").text);
+		Assert.Null(levelUp.GetPortraitAtId(heroes[1].Idx));
+		Click(levelUp, "uiConfirmButton");
+		Assert.False(levelUp.isOpened);
+		AssertNoException();
 	}
 
 	[Fact]
-	public void RebirthBringsTheHeroBackAGradeUpAtLevelOneForItsGold()
+	public void RebirthButtonRebirthsAHeroOfItsLevelAndTellsALowerOneWhy()
 	{
-		GameServer.Creature hero = Heroes(20)[0];
+		GameServer.Creature[] heroes = Heroes(5, 20);
 		Table("LevelTable2Manager", "{ \"_level\": 1, \"_needExp\": 100, \"_totalExp\": 100 }");
-		foreach (string table in new[] { "EquipSetBonusTableManager", "CombatPowerTableManager", "CreatureRebirthManager" })
+		Table("CreatureRebirthManager", "{ \"_creatureId\": 1, \"_grade\": 1, \"_level\": 20, \"_creatureId2\": 1 }");
+		foreach (string table in new[] { "EquipSetBonusTableManager", "CombatPowerTableManager" })
 			Table(table, "");
 		int gold = LordUserManager.instance.lordUser.gold;
 
-		Assert.True(NetworkManager.instance.SendRebirthCreature(hero.Idx));
-		RunUntil(() => InventoryCreatureManager.instance.GetItem(hero.Idx).grade == 2);
+		Click(HeroWindow(heroes[0].Idx).uiMenuDetailInfo, "uiRebirthButton");
+		Assert.True(MessageBoxManager.instance.messageBox.isOpened);
+		Assert.Equal(1, heroes[0].Grade);
 
-		Assert.Equal(1, InventoryCreatureManager.instance.GetItem(hero.Idx).level);
+		HeroInfoMenuGUISeason2 menu = HeroWindow(heroes[1].Idx);
+		Click(menu.uiMenuDetailInfo, "uiRebirthButton");
+		RunUntil(() => InventoryCreatureManager.instance.GetItem(heroes[1].Idx).grade == 2);
+		Assert.Equal("1", Field<UILabel>(menu, "uiLevelLabel").text);
 		Assert.Equal(gold - server.Packets.HeroGrowth.RebirthGold[0], LordUserManager.instance.lordUser.gold);
-		Assert.Equal(2, hero.Grade);
+		Assert.Equal(2, heroes[1].Grade);
+		AssertNoException();
 	}
 
 	[Fact]
