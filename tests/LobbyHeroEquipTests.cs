@@ -77,14 +77,18 @@ public class LobbyHeroEquipTests : LobbySession
 		Assert.True(GUIManager.instance.GetWindow(WindowType.InventoryCreature).isOpened);
 	}
 
+	// The first skill of the creature table's hero 1 (-1: none).
+	int firstSkill = -1;
+
 	// The lord's heroes of the creature table's hero 1, at these levels, in the inventory as its
 	// login request fills it.
 	GameServer.Creature[] Heroes(params int[] levels)
 	{
-		Table("CreatureDataManager", "{ \"_creatureId\": 1, \"_levelType\": 2, \"_baseHp\": 100, \"_baseAttackPoint\": 40, \"_movePoint\": 3, \"_skill0\": -1, \"_skill1\": -1, \"_skill2\": -1, \"_skill3\": -1, \"_skill4\": -1 }");
+		Table("CreatureDataManager", "{ \"_creatureId\": 1, \"_levelType\": 2, \"_baseHp\": 100, \"_baseAttackPoint\": 40, \"_movePoint\": 3, \"_skill0\": " + firstSkill + ", \"_skill1\": -1, \"_skill2\": -1, \"_skill3\": -1, \"_skill4\": -1 }");
 		Table("LevelTable1Manager", "{ \"_level\": 1, \"_needExp\": 100, \"_totalExp\": 100 }, { \"_level\": 2, \"_needExp\": 100, \"_totalExp\": 200 }, { \"_level\": 3, \"_needExp\": 100, \"_totalExp\": 300 }");
 		Table("LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
-		foreach (string table in new[] { "GradeRewardManager", "SkillLevelTableManager", "SkillDataManager", "CreatureHideTableManager" })
+		Table("SkillLevelTableManager", firstSkill < 0 ? "" : "{ \"_skillId\": " + firstSkill + ", \"_maxLevel\": 5 }");
+		foreach (string table in new[] { "GradeRewardManager", "SkillDataManager", "CreatureHideTableManager" })
 			Table(table, "");
 		List<GameServer.Creature> heroes = new List<GameServer.Creature>();
 		foreach (int level in levels)
@@ -191,6 +195,61 @@ public class LobbyHeroEquipTests : LobbySession
 		Assert.Equal("1", Field<UILabel>(menu, "uiLevelLabel").text);
 		Assert.Equal(gold - server.Packets.HeroGrowth.RebirthGold[0], LordUserManager.instance.lordUser.gold);
 		Assert.Equal(2, heroes[1].Grade);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void SkillUpRaisesTheHerosFirstSkillForItsGenes()
+	{
+		firstSkill = 0x51;
+		GameServer.Creature hero = Heroes(1)[0];
+		server.Packets.HeroGrowth.CreatureSkills["1"] = new[] { "51" };
+		lord.RowsOf("genes").Add(new JsonObject { ["gene_code"] = "1", ["gene_count"] = 5 });
+		HeroInfoMenuGUISeason2 menu = HeroWindow(hero.Idx);
+
+		// Fewer genes than the level costs: refused.
+		Click(menu.uiMenuDetailInfo, "uiSkillUpButton");
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		Assert.Equal(1, hero.SkillLevels[0]);
+
+		lord.RowsOf("genes")[0]["gene_count"] = 15;
+		Click(menu.uiMenuDetailInfo, "uiSkillUpButton");
+		RunUntil(() => (int)lord.RowsOf("genes")[0]["gene_count"] == 5);
+		Assert.Equal(2, hero.SkillLevels[0]);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void PotentialSlotPickedOnItsPageOpensRollsAndKeepsTheRoll()
+	{
+		GameServer.Creature hero = Heroes(1)[0];
+		Table("CombatPowerTableManager", "");
+		Table("PotentialTableManager", string.Join(", ", server.Packets.HeroGrowth.PotentialCodes.ConvertAll(code => "{ \"_potentialId\": " + code + ", \"_potentialtype\": 1 }")));
+		HeroInfoMenuGUISeason2 menu = HeroWindow(hero.Idx);
+		Click(menu.uiMenuDetailInfo, "uiPotentialButton");
+		HeroInfoPotentialUPGUI page = menu.uiMenuDetailInfo.uiMenuPotentailUP;
+		Assert.True(page.isOpened);
+		Click(page, "uiPotentialUpOnceButton");
+		Assert.Equal(-1, (int)hero.Potentials[0]["pt_code"]);
+
+		Assert.True(UICamera.Click(Field<SpriteOnOff[]>(page, "uiPotentialSlots")[0].gameObject));
+		Assert.Equal(ButtonState.On, Field<SpriteOnOff[]>(page, "uiPotentialSlots")[0].state);
+		// Without the manastones the slot stays locked.
+		lord.Manastone = 0;
+		Click(page, "uiPotentialUpOnceButton");
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		lord.Manastone = 1000;
+		Click(page, "uiPotentialUpOnceButton");
+		InventoryCreatureData creature = InventoryCreatureManager.instance.GetItem(hero.Idx);
+		RunUntil(() => !Global.IsInvalidValue(creature.potentials[0].dataID));
+		Assert.Equal((int)hero.Potentials[0]["pt_code"], creature.potentials[0].dataID);
+
+		Click(page, "uiPotentialUpOnceButton");
+		RunUntil(() => lord.RerolledPotentials.Count == 1);
+		int rolled = (int)lord.RerolledPotentials[(long)hero.Potentials[0]["idx"]]["pt_code"];
+		Click(page, "uiPotentialSelectButton");
+		RunUntil(() => lord.RerolledPotentials.Count == 0 && creature.potentials[0].dataID == rolled);
+		Assert.Equal(rolled, (int)hero.Potentials[0]["pt_code"]);
 		AssertNoException();
 	}
 
