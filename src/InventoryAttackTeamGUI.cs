@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Attack team inventory: picks team members from the owned creatures and goes back to the menu it
-/// was opened from.
+/// was opened from. For the attack team the playing team's members are shown picked, and confirm
+/// saves the picks, in tap order, as that team.
 /// </summary>
 public class InventoryAttackTeamGUI : InventoryBaseGUI
 {
@@ -11,6 +12,65 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 	public void SetBackMenu(AttackTeamTransferMenuType menuType)
 	{
 		backMenu = menuType;
+	}
+
+	protected override void OnEnable()
+	{
+		base.OnEnable();
+		EventGenerator.instance.OnUpdateAttackTeamSave += OnAttackTeamSave;
+	}
+
+	protected override void OnDisable()
+	{
+		base.OnDisable();
+		EventGenerator.instance.OnUpdateAttackTeamSave -= OnAttackTeamSave;
+	}
+
+	public override void OpenInventory()
+	{
+		base.OpenInventory();
+		if (inventoryKind != InventoryKind.AttackTeam)
+			return;
+
+		AttackTeamManager team = AttackTeamManager.instance;
+		for (int memberIndex = 0; memberIndex < team.maxTeamMemberCount; memberIndex++)
+		{
+			PortraitIconBase icon = GetPortraitAtId(team.GetMember(team.playedTeamIndex, memberIndex));
+			if (icon != null && !selectedPortraits.Contains(icon))
+			{
+				selectedPortraits.Add(icon);
+				icon.UpdateDisplayAtSelect(true);
+			}
+		}
+	}
+
+	/// <summary>
+	/// The attack team's picks become the playing team (empty places -1) and go to the server;
+	/// the window goes back once the server took them. Other teams go back as before.
+	/// </summary>
+	protected override void OnConfirmButton(GameObject go)
+	{
+		if (inventoryKind != InventoryKind.AttackTeam)
+		{
+			base.OnConfirmButton(go);
+			return;
+		}
+
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		AttackTeamManager team = AttackTeamManager.instance;
+		long[] attackTeams = (long[])team.members.Clone();
+		for (int memberIndex = 0; memberIndex < team.maxTeamMemberCount; memberIndex++)
+		{
+			attackTeams[team.playedTeamIndex * team.maxTeamMemberCount + memberIndex] =
+				memberIndex < selectedPortraits.Count ? selectedPortraits[memberIndex].curItem.instanceId : -1;
+		}
+		NetworkManager.instance.SendSaveAttackTeam(team.playedTeamIndex, attackTeams);
+	}
+
+	private void OnAttackTeamSave(AttackTeamSaveKind kind)
+	{
+		if (kind == AttackTeamSaveKind.MemeberSave && isOpened)
+			OnExitButton(null);
 	}
 
 	protected override void OnExitButton(GameObject go)

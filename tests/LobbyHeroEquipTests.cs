@@ -84,11 +84,13 @@ public class LobbyHeroEquipTests : LobbySession
 	// login request fills it.
 	GameServer.Creature[] Heroes(params int[] levels)
 	{
-		Table("CreatureDataManager", "{ \"_creatureId\": 1, \"_levelType\": 2, \"_baseHp\": 100, \"_baseAttackPoint\": 40, \"_movePoint\": 3, \"_skill0\": " + firstSkill + ", \"_skill1\": -1, \"_skill2\": -1, \"_skill3\": -1, \"_skill4\": -1 }");
+		Table("CreatureDataManager", "{ \"_creatureId\": 1, \"_levelType\": 2, \"_baseHp\": 100, \"_baseAttackPoint\": 40, \"_movePoint\": 3, \"_graphicPrefeb\": \"Unit\", \"_skill0\": " + firstSkill + ", \"_skill1\": -1, \"_skill2\": -1, \"_skill3\": -1, \"_skill4\": -1 }");
 		Table("LevelTable1Manager", "{ \"_level\": 1, \"_needExp\": 100, \"_totalExp\": 100 }, { \"_level\": 2, \"_needExp\": 100, \"_totalExp\": 200 }, { \"_level\": 3, \"_needExp\": 100, \"_totalExp\": 300 }");
 		Table("LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
+		// Its model in the lobby's team.
+		BattleTests.HandPrefab(ResourceManager.MonsterPrefabDirectory, "Unit", "{ \"type\": \"Animation\" }");
 		Table("SkillLevelTableManager", firstSkill < 0 ? "" : "{ \"_skillId\": " + firstSkill + ", \"_maxLevel\": 5 }");
-		foreach (string table in new[] { "GradeRewardManager", "SkillDataManager", "CreatureHideTableManager" })
+		foreach (string table in new[] { "GradeRewardManager", "SkillDataManager", "CreatureHideTableManager", "CreatureChangeDataManager" })
 			Table(table, "");
 		List<GameServer.Creature> heroes = new List<GameServer.Creature>();
 		foreach (int level in levels)
@@ -109,8 +111,18 @@ public class LobbyHeroEquipTests : LobbySession
 	// The hero's window as the hero list opens it, on its detail page.
 	HeroInfoMenuGUISeason2 HeroWindow(long idx)
 	{
+		MainLobbyGUI lobby = SettledLobby();
+		lobby.GoToHeroInfo(InventoryCreatureManager.instance.GetItem(idx), HeroMenuType.DetailStat);
+		Engine.Frame();
+		return GUIManager.instance.GetWindow(WindowType.HeroInfo) as HeroInfoMenuGUISeason2;
+	}
+
+	// The lobby, once its own requests are answered (those behind the key fail there, not in the
+	// window under test), and the log's mark set.
+	MainLobbyGUI SettledLobby()
+	{
 		MainLobbyGUI lobby = Lobby();
-		// The lobby's own requests answered first (those behind the key fail there, not here).
+		GUIManager.instance.OpenWindow(WindowType.MainLobby);
 		for (int quiet = 0, i = 0; quiet < 10 && i < 400; i++)
 		{
 			int logged = log.ToString().Length;
@@ -119,9 +131,7 @@ public class LobbyHeroEquipTests : LobbySession
 			quiet = log.ToString().Length == logged ? quiet + 1 : 0;
 		}
 		logMark = log.ToString().Length;
-		lobby.GoToHeroInfo(InventoryCreatureManager.instance.GetItem(idx), HeroMenuType.DetailStat);
-		Engine.Frame();
-		return GUIManager.instance.GetWindow(WindowType.HeroInfo) as HeroInfoMenuGUISeason2;
+		return lobby;
 	}
 
 	// A portrait tapped: the call its tap reaches.
@@ -324,6 +334,43 @@ public class LobbyHeroEquipTests : LobbySession
 		Assert.Equal(hero.Idx, InventoryRuneManager.instance.GetItem(runeIdx).creatureInstanceID);
 		Assert.Equal(hero.Idx, (long)lord.RowsOf("runes")[0]["crs_idx"]);
 		Assert.Equal(hero.Idx, (long)lord.RowsOf("soulgears")[0]["crs_idx"]);
+	}
+
+	// The attack team window as the lobby's more-info button opens it in the attack team mode.
+	InventoryAttackTeamGUI AttackTeamWindow()
+	{
+		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = GameRule.GetDungeonIDAsOpenMenu(MenuLockType.AttackTeamSet).ToString("x"), ClearCount = 1 });
+		Assert.True(NetworkManager.instance.SendGetClearStage());
+		RunUntil(() => GameRule.CanOpenMenuByDungeonClear(MenuLockType.AttackTeamSet));
+		GameConfig.instance.mainLobbyMode = GameConfig.MainLobbyMode.AttackTeamInventory;
+		SettledLobby();
+		Click(GUIManager.instance.GetWindow(WindowType.MainLobby), "uiMoreInfoBtn");
+		InventoryAttackTeamGUI window = GUIManager.instance.GetWindow(WindowType.InventoryAttackTeam) as InventoryAttackTeamGUI;
+		Assert.True(window.isOpened);
+		return window;
+	}
+
+	[Fact]
+	public void AttackTeamPickedInItsWindowIsSavedOnConfirm()
+	{
+		GameServer.Creature[] heroes = Heroes(1, 1, 1, 1, 1, 1, 1);
+		AttackTeamManager.instance.SendForceSetMemberInTeam(1);
+		RunUntil(() => AttackTeamManager.instance.GetMember(0, 0) == heroes[0].Idx);
+		InventoryAttackTeamGUI window = AttackTeamWindow();
+		// The playing team's member is shown picked; a tap drops it, and taps pick in order, five at most.
+		Tap(window.GetPortraitAtId(heroes[0].Idx));
+		for (int i = 6; i >= 1; i--)
+			Tap(window.GetPortraitAtId(heroes[i].Idx));
+		Assert.False(window.GetPortraitAtId(heroes[1].Idx).isSelected);
+		AssertNoException();
+
+		// Saved, the window goes back to the lobby (whose own faults are not this window's).
+		Click(window, "uiConfirmButton");
+		RunUntil(() => AttackTeamManager.instance.GetMember(0, 0) == heroes[6].Idx);
+		Assert.Equal(new[] { heroes[6].Idx, heroes[5].Idx, heroes[4].Idx, heroes[3].Idx, heroes[2].Idx }, lord.AttackTeams[0..5]);
+		Assert.Equal(heroes[2].Idx, AttackTeamManager.instance.GetMember(0, 4));
+		Assert.False(window.isOpened);
+		Assert.True(GUIManager.instance.GetWindow(WindowType.MainLobby).isOpened);
 	}
 
 	[Fact]
