@@ -1,8 +1,10 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The lord menu: its battle mastery page (the mastery icons with learn and confirm buttons) and
-/// the home button back to the lobby; the tutorial points at these by name.
+/// The lord menu: its battle mastery page (an icon per battle mastery; learn reserves a level of the
+/// tapped one, decide sends the reserved levels, reset offers the paid reset of the tree) and the
+/// home button back to the lobby; the tutorial points at these by name.
 /// </summary>
 public class LordMenuGUI : WindowGUI
 {
@@ -13,7 +15,13 @@ public class LordMenuGUI : WindowGUI
 	[SerializeField] private GameObject _learnButtonGo;
 	[SerializeField] private GameObject _decideButtonGo;
 	[SerializeField] private GameObject _homeButtonGo;
+	[SerializeField] private GameObject uiResetButtonGo;
 #pragma warning restore 649
+
+	private readonly List<LordMasteryIcon> masteryIcons = new List<LordMasteryIcon>();
+
+	/// The icon tapped last (null: none).
+	private LordMasteryIcon selectedIcon;
 
 	/// The battle mastery tab button.
 	public GameObject uiBattleMasteryGo { get { return _uiBattleMasteryGo; } }
@@ -31,6 +39,21 @@ public class LordMenuGUI : WindowGUI
 	{
 		UIEventListener.Get(_uiBattleMasteryGo).onClick += OnBattleMasteryButtonsPressed;
 		UIEventListener.Get(_homeButtonGo).onClick += OnHomeButton;
+		UIEventListener.Get(_learnButtonGo).onClick += OnLearnButton;
+		UIEventListener.Get(_decideButtonGo).onClick += OnDecideButton;
+		UIEventListener.Get(uiResetButtonGo).onClick += OnResetButton;
+	}
+
+	/// While shown, the icons follow the reservations, the learned levels and the resets.
+	protected override void OnEnable()
+	{
+		EventGenerator.instance.OnUpdateMasteryController += OnUpdateMasteryController;
+	}
+
+	protected override void OnDisable()
+	{
+		if (EventGenerator.instance != null)
+			EventGenerator.instance.OnUpdateMasteryController -= OnUpdateMasteryController;
 	}
 
 	/// <summary>
@@ -42,6 +65,65 @@ public class LordMenuGUI : WindowGUI
 		if (go != null)
 			SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		uiBattleMasteryPage.SetActive(true);
+
+		LordMasteryUpgradeController controller = LordMasteryUpgradeController.instance;
+		controller.currentMasteryType = LordMasteryType.BattleMastery;
+		controller.Init();
+
+		UtilFunc.DestroyChild(uiBattleMasteryGrid);
+		masteryIcons.Clear();
+		selectedIcon = null;
+		WidgetGUIPrefabs prefabs = GUIManager.instance.GetWindow(WindowType.WidgetGUIPrefabs) as WidgetGUIPrefabs;
+		LordMasteryIcon prefab = prefabs.lordMasteryIconPrefab;
+		foreach (LordMasteryUpgrade mastery in controller.masteryUpContainer)
+		{
+			if ((LordMasteryType)mastery.originalMastery.masteryData.category != LordMasteryType.BattleMastery)
+				continue;
+			LordMasteryIcon icon = Instantiate(prefab) as LordMasteryIcon;
+			UtilFunc.SetTransform(icon.gameObject, uiBattleMasteryGrid, prefab.transform);
+			icon.UpdateMastery(mastery);
+			icon.OnIconSelect(false);
+			icon.OnButtonPressedEvent += OnMasteryIcon;
+			masteryIcons.Add(icon);
+		}
+	}
+
+	private void OnMasteryIcon(LordMasteryIcon icon)
+	{
+		if (selectedIcon != null)
+			selectedIcon.OnIconSelect(false);
+		selectedIcon = icon;
+		selectedIcon.OnIconSelect(true);
+	}
+
+	/// A level of the tapped mastery is reserved, or the player is told why it can't be.
+	private void OnLearnButton(GameObject go)
+	{
+		if (selectedIcon == null || !LordMasteryUpgradeController.instance.IsLearnableMaster(selectedIcon.data, true))
+		{
+			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
+			return;
+		}
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		LordMasteryUpgradeController.instance.ReserveUpMasteryPoint(selectedIcon.data);
+	}
+
+	private void OnDecideButton(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		LordMasteryUpgradeController.instance.RequestUpgrade();
+	}
+
+	private void OnResetButton(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		LordMasteryUpgradeController.instance.RequestInitMastery();
+	}
+
+	private void OnUpdateMasteryController(LordSkillMsteryEventType type)
+	{
+		foreach (LordMasteryIcon icon in masteryIcons)
+			icon.UpdateMastery(icon.data);
 	}
 
 	private void OnHomeButton(GameObject go)

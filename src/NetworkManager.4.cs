@@ -596,6 +596,8 @@ public partial class NetworkManager : MonoBehaviour
         }
 
         LordUserManager.instance.lordData.lordMasteryPower.ResetMastery(masteryType);
+        // The server took this reset: the next one is priced one reset further.
+        LordUserManager.instance.lordData.masteryResetCount++;
 
         // Achievement 완료상태 업데이트
         bool isSystemNotify = false;

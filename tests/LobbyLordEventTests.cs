@@ -13,6 +13,7 @@ public class LobbyLordEventTests : LobbySession
 	protected override void ClearManagers()
 	{
 		LordMasteryUpgradeController.instance.Clear();
+		LordUserManager.instance.lordData.masteryResetCount = 0;
 		LordUserManager.instance.lordData.lordMasteryPower.Clear();
 		typeof(TutorialManager).GetProperty("serverReward").SetValue(TutorialManager.instance, null);
 		SetStatic(typeof(MasteryDataManager), "_instance", null);
@@ -30,7 +31,7 @@ public class LobbyLordEventTests : LobbySession
 		AchievementEventManager.instance.event_time_idx = 0;
 		AchieveEventScheduleManager.instance.SetData(null);
 		SetStatic(typeof(PostSlaveRewardManager), "_instance", null);
-		foreach (Type table in new[] { typeof(ItemManager), typeof(ItemTypeManager), typeof(CreatureDataManager) })
+		foreach (Type table in new[] { typeof(ItemManager), typeof(ItemTypeManager), typeof(CreatureDataManager), typeof(ShopSuggestionTableManager), typeof(PackagePopUpTableManager), typeof(RegionDataManager) })
 			SetStatic(table, "_instance", null);
 		InventoryItemManager.instance.Clear();
 	}
@@ -49,37 +50,87 @@ public class LobbyLordEventTests : LobbySession
 		LordUserManager.instance.UpdateServerData(UtilFunc.JsonDeserialize<LordInfo>(Answer(lord, "GET_MY_INFO", "")["my_info"].ToJsonString()));
 	}
 
+	static T Field<T>(object owner, string name)
+	{
+		return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+	}
+
+	void ClickOk()
+	{
+		Engine.Frame();
+		Assert.True(UICamera.Click(MessageBoxManager.instance.messageBox.transform.Find("uiOKButton").gameObject));
+		Engine.Frame();
+	}
+
 	[Fact]
-	public void MasteryLevelsLearnedSpendLordPointsAndResetGivesThemBackForGold()
+	public void MasteryLevelsLearnedInTheLordMenuSpendLordPointsAndResetsCostThePriceShown()
 	{
 		// RiseAttack (id 17, hex 11) of the battle tree: two points a level (its own levels don't
-		// count toward the tree's points it needs), five levels.
-		HandDecryptedBundle("masterydata_cn", "MasteryDataManager", "{ \"_lmasteryId\": 17, \"_category\": 1, \"_rowNo\": 1, \"_columnNo\": 1, \"_masteryidRequire\": -1, \"_lordpointUse\": 2, \"_maxNo\": 5, \"_masteryFactor\": 0.1 }");
-		server.Packets.Masteries["11"] = new GameServer.MasteryRule { PointUse = 2, MaxLevel = 5 };
+		// count toward the tree's points it needs), two levels.
+		HandDecryptedBundle("masterydata_cn", "MasteryDataManager", "{ \"_lmasteryId\": 17, \"_category\": 1, \"_rowNo\": 1, \"_columnNo\": 1, \"_masteryidRequire\": -1, \"_lordpointUse\": 2, \"_maxNo\": 2, \"_masteryFactor\": 0.1 }");
+		server.Packets.Masteries["11"] = new GameServer.MasteryRule { PointUse = 2, MaxLevel = 2 };
 		lord.BattlePoint = 5;
+		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "");
+		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = GameRule.GetDungeonIDAsOpenMenu(MenuLockType.LordMenu).ToString("x"), ClearCount = 1 });
+		Assert.True(NetworkManager.instance.SendGetClearStage());
+		RunUntil(() => GameRule.CanOpenMenuByDungeonClear(MenuLockType.LordMenu));
 		TakeMyInfo();
-		// As login builds the masteries and the mastery window opens on the battle tree.
+		// As login builds the masteries.
 		LordUserManager.instance.lordData.lordMasteryPower.Create();
-		LordMasteryUpgradeController controller = LordMasteryUpgradeController.instance;
-		controller.Create();
-		controller.currentMasteryType = LordMasteryType.BattleMastery;
-		controller.Init();
-		LordMasteryUpgrade attack = controller.GetMastery(17);
+		LordMasteryUpgradeController.instance.Create();
 
-		controller.ReserveUpMasteryPoint(attack);
-		controller.ReserveUpMasteryPoint(attack);
-		controller.RequestUpgrade();
+		// The lobby's more-info button in the lord menu mode, then the battle mastery tab.
+		GameConfig.instance.mainLobbyMode = GameConfig.MainLobbyMode.LordMenu;
+		HandDecryptedBundle("shopsuggestiontable_cn", "ShopSuggestionTableManager", "");
+		HandDecryptedBundle("packagepopuptable_cn", "PackagePopUpTableManager", "");
+		GUIManager.instance.OpenWindow(WindowType.MainLobby);
+		// The lobby's own requests answered and its notices closed (those behind the key fail there).
+		for (int quiet = 0, i = 0; quiet < 10 && i < 400; i++)
+		{
+			int length = log.ToString().Length;
+			Engine.Frame();
+			System.Threading.Thread.Sleep(5);
+			quiet = log.ToString().Length == length ? quiet + 1 : 0;
+		}
+		while (MessageBoxManager.instance.messageBox.isOpened)
+			ClickOk();
+		int logMark = log.ToString().Length;
+		Assert.True(UICamera.Click(Field<UIButton>(GUIManager.instance.GetWindow(WindowType.MainLobby), "uiMoreInfoBtn").gameObject));
+		LordMenuGUI menu = GUIManager.instance.GetWindow(WindowType.LordMenu) as LordMenuGUI;
+		Assert.True(menu.isOpened);
+		Assert.True(UICamera.Click(menu.uiBattleMasteryGo));
+		LordMasteryUpgrade attack = LordMasteryUpgradeController.instance.GetMastery(17);
+
+		// Two levels, its most; a third is refused and told.
+		Assert.True(UICamera.Click(menu.firstBattleMasteryIconGo));
+		for (int i = 0; i < 3; i++)
+			Assert.True(UICamera.Click(menu.learnButtonGo));
+		Assert.Equal(2, attack.reservedLevel);
+		Assert.True(MessageBoxManager.instance.messageBox.isOpened);
+		ClickOk();
+		Assert.True(UICamera.Click(menu.decideButtonGo));
 		RunUntil(() => attack.originalMastery.masteryLevel == 2);
 		Assert.Equal(1, LordUserManager.instance.lordData.battlePoint);
 		Assert.Equal(1, lord.BattlePoint);
 
+		// Each reset costs what the client priced it at: 2000, then 4000.
 		int gold = lord.Gold;
-		controller.RequestInitMastery();
-		Engine.Frame();
-		Assert.True(UICamera.Click(MessageBoxManager.instance.messageBox.transform.Find("uiOKButton").gameObject));
-		RunUntil(() => attack.originalMastery.masteryLevel == 0);
-		Assert.Equal(5, LordUserManager.instance.lordData.battlePoint);
-		Assert.Equal(gold - 2000, LordUserManager.instance.lordUser.gold);
+		foreach (int price in new[] { 2000, 4000 })
+		{
+			Assert.Equal(price, GameRule.GetCostForMateryReset(LordUserManager.instance.lordData.masteryResetCount));
+			Assert.True(UICamera.Click(Field<GameObject>(menu, "uiResetButtonGo")));
+			ClickOk();
+			RunUntil(() => attack.originalMastery.masteryLevel == 0);
+			gold -= price;
+			Assert.Equal(gold, LordUserManager.instance.lordUser.gold);
+			Assert.Equal(gold, lord.Gold);
+			Assert.Equal(5, LordUserManager.instance.lordData.battlePoint);
+			Assert.True(UICamera.Click(menu.learnButtonGo));
+			Assert.True(UICamera.Click(menu.decideButtonGo));
+			RunUntil(() => attack.originalMastery.masteryLevel == 1);
+		}
+		string logged = log.ToString().Substring(logMark);
+		Assert.True(!logged.Contains("[Exception]"), logged);
 	}
 
 	[Fact]
