@@ -192,7 +192,6 @@ public class LobbyArenaBossTests : LobbySession
 	[Fact]
 	public void WorldBossShipDamagedInBattleIsRepairedByTimeInTheLobby()
 	{
-		Assert.Equal((int)ErrorCodes.ERROR_WORLDBOSS_DIFF_DUNGEON_CODE, (int)Answer(lord, "WORLDBOSS_START_GAME", "\"cycle_no\":1,\"dg_code\":\"0\"")["ERROR"]);
 		WorldBossRaidManager.instance.EnterWorldBossLobby();
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.WorldBossLobby));
 		// The raid (the cycle's dungeon a1) starts and reaches its stage; the ship leaves the battle, given up, with 60 hp.

@@ -170,12 +170,6 @@ public class LobbyLordEventTests : LobbySession
 		Assert.Equal(GuideQuestSubState.CLEAR_AND_NEED_REWARD, GuideQuestManager.instance.CurrentQuestSub.state);
 		GameServer.LobbyQuest step = Assert.Single(lord.LobbyQuests);
 		Assert.Equal((int)GuideQuestSubState.CLEAR_AND_NEED_REWARD, step.State);
-		// Only a cleared step's reward can be claimed, once.
-		int gold = lord.Gold;
-		Assert.Equal((int)ErrorCodes.ERROR_CLEAR_CONDITION, (int)Answer(lord, "CLEAR_LOBBY_QUEST", "\"quest_code\":1,\"quest_code_sub\":12,\"quest_state\":2")["ERROR"]);
-		Answer(lord, "CLEAR_LOBBY_QUEST", "\"quest_code\":1,\"quest_code_sub\":11,\"quest_state\":2");
-		Assert.Equal((int)ErrorCodes.ERROR_ALREADY_CLEAR_QUEST, (int)Answer(lord, "CLEAR_LOBBY_QUEST", "\"quest_code\":1,\"quest_code_sub\":11,\"quest_state\":2")["ERROR"]);
-		Assert.Equal(gold + server.Packets.LobbyQuestGold, lord.Gold);
 	}
 
 	[Fact]

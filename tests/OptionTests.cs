@@ -71,4 +71,30 @@ public class OptionTests : IDisposable
 		Assert.Equal("Voice data up to date", message.transform.Find("uiDesc").GetComponent<UILabel>().text);
 		Assert.False(patch.isOpened);
 	}
+
+	// A voice folder with no pack yet: the download is asked and taken, and its version is recorded where
+	// the game reads it, so the pack counts installed and the language chosen stays when the options refresh.
+	[Fact]
+	public void VoiceDownloadTakenCountsThePackInstalledAndKeepsTheLanguage()
+	{
+		BattleTests.HandTable("voicepatch_cn", "VoicePatchManager", "{ \"_id\": 1, \"_chineseCn\": 12 }");
+		if (System.IO.Directory.Exists(Global.defaultDataPath + "/VoiceResources/"))
+			System.IO.Directory.Delete(Global.defaultDataPath + "/VoiceResources/", true);
+		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.Option);
+		GUIManager.instance.OpenWindow(WindowType.Option);
+		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(WindowType.Option).transform.Find("Misc/uiVoiceLanguageDownloadButton").gameObject));
+		VoicePatchGUI patch = GUIManager.instance.GetWindow<VoicePatchGUI>(WindowType.VoicePatchGUI);
+		MessageBoxGUI message = MessageBoxManager.instance.messageBox;
+		for (int i = 0; i < 30 && !message.isOpened; i++)
+			Engine.Frame();
+		Assert.True(UICamera.Click(message.transform.Find("uiOKButton").gameObject));
+		for (int i = 0; i < 30 && patch.isOpened; i++)
+			Engine.Frame();
+
+		Assert.False(patch.isOpened);
+		VoiceLanguageManager.instance.RefreshData();
+		Assert.Equal(0, VoiceLanguageManager.instance.GetPatchSize(VoiceLanguageType.Chinese_CN));
+		Assert.False(VoiceLanguageManager.instance.IsFirstDownload(VoiceLanguageType.Chinese_CN));
+		Assert.Equal(VoiceLanguageType.Chinese_CN, VoiceLanguageManager.currentVoiceLanguageType);
+	}
 }

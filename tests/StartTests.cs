@@ -23,6 +23,29 @@ public class StartTests
 		Assert.True(TitleSceneManager.instance.uiPatchGUI.isOpened);
 	}
 
+	// The title scene's music fades in once and keeps playing: the scene's fade-out tween, set off in
+	// the scene file, stays off until the music changes.
+	[Fact]
+	public void TitleMusicFadesInOnceAndKeepsPlaying()
+	{
+		Engine.Reset();
+		Program.Start();
+		float loudest = 0;
+		AudioClip clip = null;
+		for (int i = 0; i < 600; i++)
+		{
+			Engine.Frame();
+			AudioSource music = SoundManager.instance == null ? null : SoundManager.instance.gameObject.audio;
+			if (music == null || !music.isPlaying)
+				continue;
+			clip = clip ?? music.clip;
+			Assert.Same(clip, music.clip);
+			Assert.True(music.volume >= loudest, "the music fell from " + loudest + " to " + music.volume);
+			loudest = music.volume;
+		}
+		Assert.True(loudest > 0.5f);
+	}
+
 	// The first packets (GET_SERVER_INFO under the default key) can't leave without the hidden key
 	// resource; behind it, their replies are handed to the client's own handlers, as the requester would.
 	// The title then shows its text from the string bundle that ships in src/Resources.

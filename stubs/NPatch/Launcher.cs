@@ -31,9 +31,10 @@ namespace NPatch
 		}
 
 		/// <summary>
-		/// The file in the download folder that records the local data's version.
+		/// The file in the download folder that records the local data's version, in the sectioned
+		/// form the game reads it back ([Local] PatchedVersion, ResourceManager.GetVersionInfoFromFile).
 		/// </summary>
-		const string VersionFile = "local.version.txt";
+		const string VersionFile = "PatchedVersion.0.txt";
 
 		static Launcher instance;
 
@@ -72,7 +73,14 @@ namespace NPatch
 			long local = 0;
 			string file = Path.Combine(localPath, VersionFile);
 			if (File.Exists(file))
-				long.TryParse(File.ReadAllText(file).Trim(), out local);
+			{
+				foreach (string line in File.ReadAllLines(file))
+				{
+					string[] pair = line.Split('=');
+					if (pair.Length == 2 && pair[0].Trim() == "PatchedVersion")
+						long.TryParse(pair[1].Trim(), out local);
+				}
+			}
 			else if (Directory.Exists(localPath))
 				local = version;
 			LocalResourceVersion = local;
@@ -100,7 +108,7 @@ namespace NPatch
 					handler.OnProcessAtMainThread(_status);
 					handler.OnStartInstallPack(pack, 0);
 					Directory.CreateDirectory(localPath);
-					File.WriteAllText(Path.Combine(localPath, VersionFile), ResourceFinalVersion.ToString());
+					File.WriteAllText(Path.Combine(localPath, VersionFile), "[Local]\nPatchedVersion=" + ResourceFinalVersion + "\n");
 					LocalResourceVersion = ResourceFinalVersion;
 				}
 			}

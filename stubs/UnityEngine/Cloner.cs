@@ -6,8 +6,8 @@ namespace UnityEngine
 {
     internal static class Cloner
     {
-        // Copies the whole tree of the original's GameObject: names, activity, placement, and the
-        // components' serialized fields, with references into the source tree pointed at the copy.
+        // Copies the whole tree of the original's GameObject: names, activity, placement, the
+        // behaviours' enabled state and the components' serialized fields, with references into the source tree pointed at the copy.
         // The copy enters the scene at the root, then gets Awake/OnEnable.
         internal static Object Clone(Object original)
         {
@@ -63,7 +63,11 @@ namespace UnityEngine
             {
                 if (c is Transform || c.destroyed)
                     continue;
-                map[c] = go.AttachComponent(c.GetType(), false);
+                Component copy = go.AttachComponent(c.GetType(), false);
+                // A behaviour keeps its enabled state (set off in a view or scene, it stays off).
+                if (c is Behaviour)
+                    ((Behaviour)copy).enabled = ((Behaviour)c).enabled;
+                map[c] = copy;
                 sources.Add(c);
             }
             foreach (Transform child in source.transform.children)
