@@ -144,7 +144,8 @@ public class GUIManager : MonoBehaviour
 
 	/// <summary>
 	/// The window of the type, made closed from its view on first use; null when the type has no
-	/// view.
+	/// view or is not made here (a game event's window before its Create event, a battle window
+	/// outside the dungeon).
 	/// </summary>
 	public WindowGUI GetWindow(WindowType windowType)
 	{
@@ -159,7 +160,48 @@ public class GUIManager : MonoBehaviour
 			registeredWindows.Remove(windowType);
 		}
 
+		// The game events' windows are made by UnionGUIPrefabs on their Create event (null until then, as
+		// it checks), the battle's windows only in the dungeon scene.
+		if (System.Array.IndexOf(gameEventWindows, windowType) >= 0 || (IsBattleWindow(windowType) && GameApp.instance.gameSceneType != GameSceneType.Dungeon))
+		{
+			return null;
+		}
 		return CreateGUI<WindowGUI>(windowType, uiAnchor.transform);
+	}
+
+	private static bool IsBattleWindow(WindowType windowType)
+	{
+		string path = ResourceManager.GetPathGUI(windowType);
+		return path != null && path.StartsWith("DungeonGroup/");
+	}
+
+	/// <summary>
+	/// The scene move (GameApp.SetGameSceneType): into a dungeon the lobby's windows close; out of it the
+	/// battle's windows go.
+	/// </summary>
+	public void ChangeSceneWindows(GameSceneType sceneType)
+	{
+		foreach (WindowType windowType in new List<WindowType>(registeredWindows.Keys))
+		{
+			WindowGUI window = registeredWindows[windowType];
+			if (window == null)
+			{
+				continue;
+			}
+			if (sceneType == GameSceneType.Dungeon)
+			{
+				string path = ResourceManager.GetPathGUI(windowType);
+				if (path != null && path.StartsWith("LobbyGroup/"))
+				{
+					window.CloseWindow();
+				}
+			}
+			else if (IsBattleWindow(windowType))
+			{
+				registeredWindows.Remove(windowType);
+				Destroy(window.gameObject);
+			}
+		}
 	}
 
 	public T GetWindow<T>(WindowType windowType) where T : WindowGUI

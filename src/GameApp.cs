@@ -108,6 +108,9 @@ public class GameApp : MonoBehaviour
 	public void SetGameSceneType(global::GameSceneType sceneType)
 	{
 		_gameSceneType = sceneType;
+		// The scene move takes the windows of the scene left.
+		if (GUIManager.instance != null)
+			GUIManager.instance.ChangeSceneWindows(sceneType);
 	}
 
 	/// <summary>

@@ -181,6 +181,8 @@ public class BattleTests : LobbySession
 		// The battle scene's input and battle manager, as its scene holds them (the lobby's GUI manager stays).
 		HandPrefab("/Resources/Scene", "BattleRoot", "{ \"type\": \"InputController\" }, { \"type\": \"BattleManager\" }");
 		UnityEngine.Object.Instantiate(ResourceManager.LoadPrefabFromAssetBundle(ResourceManager.GetAssetBundlePath("/Resources/Scene", "BattleRoot", false), "BattleRoot"));
+		// The scene move of the start (GameApp.StartGameStage): the battle's windows are of the dungeon.
+		GameApp.instance.SetGameSceneType(GameSceneType.Dungeon);
 		DungeonMissionType subject = (DungeonMissionType)DungeonManager.instance.curMissionNo;
 		new LoadGameMap().LoadGameMapToReadBinary(Dungeon, subject, false, true);
 		GameStage.instance.LoadGameStage(subject, false);

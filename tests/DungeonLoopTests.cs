@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using System.Reflection;
 using System.Text.Json.Nodes;
 using UnityEngine;
@@ -18,6 +19,16 @@ public class DungeonLoopTests : LobbySession
 	{
 		base.Dispose();
 		ClearManagers();
+	}
+
+	// The windows open, in the order of their types.
+	static List<WindowType> OpenWindows()
+	{
+		List<WindowType> open = new List<WindowType>();
+		foreach (WindowType type in System.Enum.GetValues(typeof(WindowType)))
+			if (GUIManager.instance.IsOpen(type) && !open.Contains(type))
+				open.Add(type);
+		return open;
 	}
 
 	static void Click(WindowType window, string path)
@@ -69,6 +80,11 @@ public class DungeonLoopTests : LobbySession
 		log.GetStringBuilder().Clear();
 		int gold = LordUserManager.instance.lordUser.gold;
 
+		// The main lobby, as the login's end opens it.
+		GameApp.instance.EnterLobby();
+		List<WindowType> lobby = OpenWindows();
+		Assert.Contains(WindowType.MainLobby, lobby);
+
 		// World map, region 256, its first dungeon, Enter: the start's answer opens the helper pick.
 		GUIManager.instance.dungeonGUIManager.OnEnterWorldMap();
 		Click(WindowType.DungeonWorldMap, "uiScrollView/Region256");
@@ -81,7 +97,9 @@ public class DungeonLoopTests : LobbySession
 		// No helper picked: the second start goes with none, the stamina is spent and the stage loads.
 		Click(WindowType.InventoryCreatureSmall, "uiConfirmButton");
 		Character[] sides = SpawnWhenLoaded(memberItem, null, 0);
-		Assert.False(GUIManager.instance.IsOpen(WindowType.InventoryCreatureSmall));
+		// The lobby's windows closed with the move into the dungeon.
+		Assert.DoesNotContain(WindowType.InventoryCreatureSmall, OpenWindows());
+		Assert.DoesNotContain(WindowType.DungeonInfo, OpenWindows());
 		// The spent stamina is the server's, and its refill counts down.
 		Assert.Equal(lord.Stamina, LordUserManager.instance.lordUser.stamina);
 		Assert.True(LordUserManager.instance.lordUser.leftTimeUpdateStamina > 0);
@@ -114,6 +132,8 @@ public class DungeonLoopTests : LobbySession
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.MainLobby));
 		Assert.Null(GameStage.instance);
 		Assert.Equal(GameSceneType.Lobby, GameApp.instance.gameSceneType);
+		// Only the windows of the lobby are open, as before the world map: none of the battle, its result or the way to it.
+		Assert.Equal(lobby, OpenWindows());
 		Assert.DoesNotContain("[Exception]", log.ToString());
 	}
 }

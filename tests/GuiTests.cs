@@ -115,6 +115,7 @@ public class GuiTests
 		Engine.LogOutput = log;
 		try
 		{
+			GameSceneType scene = GameApp.instance.gameSceneType;
 			foreach (WindowType type in Enum.GetValues(typeof(WindowType)))
 			{
 				if (ResourceManager.GetPathGUI(type) == "" || PastTheKey.ContainsKey(type))
@@ -122,6 +123,11 @@ public class GuiTests
 				log.GetStringBuilder().Clear();
 				try
 				{
+					// The battle's windows are of the dungeon scene; the game events' windows come with their Create event there.
+					bool gameEvent = type == WindowType.Dialog || type == WindowType.DungeonResult || type == WindowType.GameOver || type == WindowType.PauseInGameGUI;
+					GameApp.instance.SetGameSceneType(gameEvent || ResourceManager.GetPathGUI(type).StartsWith("DungeonGroup/") ? GameSceneType.Dungeon : scene);
+					if (gameEvent)
+						EventGenerator.instance.UpdateGUI(GUIEventType.Create, type);
 					WindowGUI window = GUIManager.instance.GetWindow(type);
 					// The battle's start builds the lord skill button before the window opens.
 					if (type == WindowType.LordSkillGUI)

@@ -32,7 +32,8 @@ public class OptionTests : IDisposable
 		AudioSource music = SoundManager.instance.gameObject.audio;
 		Assert.True(music.isPlaying);
 
-		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.PauseInGameGUI);
+		// The pause menu as the union windows make it on its Create event (in a dungeon's scene).
+		GUIManager.instance.CreateGUI<PauseInGameGUI>(WindowType.PauseInGameGUI, GUIManager.instance.uiAnchor.transform);
 		GUIManager.instance.OpenWindow(WindowType.PauseInGameGUI);
 		Transform pause = GUIManager.instance.GetWindow(WindowType.PauseInGameGUI).transform;
 		Assert.True(UICamera.Click(pause.Find("TabOption").gameObject));

@@ -32,7 +32,11 @@ public class ReplayTests
 		new GameObject("ResourceManager").AddComponent<ResourceManager>();
 		new GameObject("SoundManager").AddComponent<SoundManager>();
 		BattleTests.HandPrefab("/Resources/Scene", "GUIRoot", "{ \"type\": \"GUIManager\" }, { \"type\": \"InputController\" }, { \"type\": \"BattleManager\" }");
-		Object.Instantiate(ResourceManager.LoadPrefabFromAssetBundle(ResourceManager.GetAssetBundlePath("/Resources/Scene", "GUIRoot", false), "GUIRoot"));
+		GameObject root = (GameObject)Object.Instantiate(ResourceManager.LoadPrefabFromAssetBundle(ResourceManager.GetAssetBundlePath("/Resources/Scene", "GUIRoot", false), "GUIRoot"));
+		// The game events' windows (the pause menu the missions fill) come from the union windows, under the root as in the game scene.
+		GameObject union = new GameObject("UnionGUIPrefabs");
+		union.transform.parent = root.transform;
+		union.AddComponent<UnionGUIPrefabs>();
 		DungeonMissionType subject = (DungeonMissionType)DungeonManager.instance.curMissionNo;
 		new LoadGameMap().LoadGameMapToReadBinary(BattleTests.Dungeon, subject, false, true);
 		return subject;
