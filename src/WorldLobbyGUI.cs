@@ -1,7 +1,11 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// World lobby: the content buttons are the tutorial's targets.
+/// World lobby, the main lobby's Battle: the world conquest opens the world choice, the lost island
+/// and the Neptis (daily) dungeons the lists of their regions, the tower of dawn the infinity dungeon and the
+/// library in the sky the defense list; the lord info bar's close and home go back to the main
+/// lobby. The content buttons are the tutorial's targets.
 /// </summary>
 public class WorldLobbyGUI : WindowGUI
 {
@@ -19,6 +23,109 @@ public class WorldLobbyGUI : WindowGUI
 
 	[SerializeField]
 	private UIButton uiLibraryInTheSkyButton;
+
+	protected override void Awake()
+	{
+		UIEventListener.Get(uiWorldConquerButton.gameObject).onClick += OnWorldConquerButtonPressed;
+		UIEventListener.Get(uiLostIslandButton.gameObject).onClick += OnLostIslandButtonPressed;
+		UIEventListener.Get(uiNeptisEventDungeonButton.gameObject).onClick += OnNeptisEventDungeonButtonPressed;
+		UIEventListener.Get(uiTowerOfDawnButton.gameObject).onClick += OnTowerOfDawnButtonPressed;
+		UIEventListener.Get(uiLibraryInTheSkyButton.gameObject).onClick += OnLibraryInTheSkyButtonPressed;
+	}
+
+	public override bool OpenWindow()
+	{
+		LordInfoGUI lordInfoGUI = GUIManager.instance.GetWindow(WindowType.LordInfo) as LordInfoGUI;
+		lordInfoGUI.OpenWindow();
+		lordInfoGUI.InitAsMenu(MenuType.WorldMap);
+		lordInfoGUI.OnCloseButtonInLordInfoEvent += OnHomeButtonPressed;
+		lordInfoGUI.OnHomeButtonInLordInfoEvent += OnHomeButtonPressed;
+		return base.OpenWindow();
+	}
+
+	public override bool CloseWindow()
+	{
+		LordInfoGUI lordInfoGUI = GUIManager.instance.GetWindow(WindowType.LordInfo) as LordInfoGUI;
+		lordInfoGUI.OnCloseButtonInLordInfoEvent -= OnHomeButtonPressed;
+		lordInfoGUI.OnHomeButtonInLordInfoEvent -= OnHomeButtonPressed;
+		lordInfoGUI.CloseWindow();
+		return base.CloseWindow();
+	}
+
+	private void OnHomeButtonPressed()
+	{
+		CloseWindow();
+		GUIManager.instance.OpenWindow(WindowType.MainLobby);
+	}
+
+	private void OnWorldConquerButtonPressed(GameObject go)
+	{
+		SoundManager.PlaySFX(UISoundType.Button_MainMenu, gameObject);
+		CloseWindow();
+		GUIManager.instance.OpenWindow(WindowType.WorldChoiceLobby);
+	}
+
+	private void OnLostIslandButtonPressed(GameObject go)
+	{
+		EnterRegionGroup(RegionType.LostIsland);
+	}
+
+	private void OnNeptisEventDungeonButtonPressed(GameObject go)
+	{
+		EnterRegionGroup(RegionType.DailyDungeon);
+	}
+
+	/// <summary>
+	/// The list of the group's first region open, if it can be entered (GameRule.CanRegionEnter tells why not);
+	/// its back button comes back here.
+	/// </summary>
+	private void EnterRegionGroup(RegionType regionType)
+	{
+		List<RegionData> regions = DungeonManager.instance.GetRegionAsRegionGroup(regionType, true);
+		if (regions.Count == 0 || !GameRule.CanRegionEnter(regions[0].regionId, true))
+		{
+			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
+			return;
+		}
+		SoundManager.PlaySFX(UISoundType.Button_GoDungeon, gameObject);
+		CloseWindow();
+		GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(regions[0].regionId);
+		DungeonListMenuGUI dungeonList = GUIManager.instance.GetWindow(WindowType.DungeonList) as DungeonListMenuGUI;
+		dungeonList.reservedReturnMenu = WindowType.WorldLobby;
+	}
+
+	/// <summary>
+	/// As the lobby's move to the infinity dungeon: its list opens once the schedule's answer comes (MainLobbyGUI.OnInfinityDungeonEvent).
+	/// </summary>
+	private void OnTowerOfDawnButtonPressed(GameObject go)
+	{
+		if (GameRule.CanOpenMenuByDungeonClear(MenuLockType.InfinityDungeon) == false)
+		{
+			AlarmManager.instance.AlarmClientMessage(StringTableManager.GetString(MenuLockType.InfinityDungeon));
+			return;
+		}
+		SoundManager.PlaySFX(UISoundType.Button_GoDungeon, gameObject);
+		CloseWindow();
+		MainLobbyGUI mainGUI = GUIManager.instance.GetWindow(WindowType.MainLobby) as MainLobbyGUI;
+		EventGenerator.instance.OnInfinityDungeonEvent -= mainGUI.OnInfinityDungeonEvent;
+		EventGenerator.instance.OnInfinityDungeonEvent += mainGUI.OnInfinityDungeonEvent;
+		DungeonInfinityManager.instance.UpdateInfinityDungeonSchedule();
+	}
+
+	/// <summary>
+	/// As the lobby's move to the defense lobby.
+	/// </summary>
+	private void OnLibraryInTheSkyButtonPressed(GameObject go)
+	{
+		if (GameRule.CanOpenMenuByDungeonClear(MenuLockType.Guild) == false)
+		{
+			AlarmManager.instance.AlarmClientMessage(ClientMessage.AchiveConfirmNoneMove);
+			return;
+		}
+		SoundManager.PlaySFX(UISoundType.Button_MainMenu, gameObject);
+		CloseWindow();
+		GUIManager.instance.OpenWindow(WindowType.DefenseList);
+	}
 
 	/// <summary>
 	/// Registers the button of the tutorial phase; a hidden button is not registered.

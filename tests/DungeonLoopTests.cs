@@ -4,7 +4,7 @@ using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
-// Jobs 11-13 as a player runs them: a normal dungeon entered from the world map through the
+// Jobs 11-13 as a player runs them: a normal dungeon entered from the main lobby's Battle button through the
 // windows' own buttons, its stage loaded by the loading screen, played to a win, restarted from the
 // result window and lost, and the result window's button back to the lobby.
 public class DungeonLoopTests : LobbySession
@@ -64,6 +64,9 @@ public class DungeonLoopTests : LobbySession
 		// The stamina's refill time, as the login asks it (before the tutorial table, which would start the new lord's tutorial).
 		NetworkManager.instance.SendUpdateStaminaTime();
 		RunUntil(() => !PacketLockManager.instance.IsLock("UPDATE_STAMINA_TIME"));
+		// The route and dungeon of the bridge region 274, which the world choice reads (a bundle handed twice keeps its first).
+		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 1, \"_regionId\": 256, \"_miNo\": 1, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\", \"_bgTheme\": \"\", \"_dungeonWeather\": \"\" }, { \"_dgId\": 5, \"_regionId\": 274, \"_miNo\": 1 }");
+		HandDecryptedBundle("routedata_cn", "RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 274, \"_dgId\": 5, \"_predgId\": 4 }, { \"_routeId\": 0, \"_regionId\": 1792, \"_dgId\": 3, \"_predgId\": 2, \"_nextdgId\": 4 }");
 		BattleTests.HandBattle(BattleTests.Rows, 1, 100, 40, 5, 256);
 		JsonNode owned = Answer(lord, "GET_MY_CREATURE_INFO", "")["creatures"][0];
 		InventoryCreatureData memberItem = new InventoryCreatureData(UtilFunc.JsonDeserialize<CreatureInfo>(owned.ToJsonString()), LordType.PlayerLocal);
@@ -85,8 +88,11 @@ public class DungeonLoopTests : LobbySession
 		List<WindowType> lobby = OpenWindows();
 		Assert.Contains(WindowType.MainLobby, lobby);
 
-		// World map, region 256, its first dungeon, Enter: the start's answer opens the helper pick.
-		GUIManager.instance.dungeonGUIManager.OnEnterWorldMap();
+		// The main lobby's Battle, the world conquest, the first continent's world map, region 256, its first
+		// dungeon, Enter: the start's answer opens the helper pick.
+		Click(WindowType.MainLobby, "uiOwnerButtonMenuOnOff/OwnerMenu/uiButtonWorldMap");
+		Click(WindowType.WorldLobby, "uiWorldConquerButton");
+		Click(WindowType.WorldChoiceLobby, "uiS1WorldmapButton");
 		Click(WindowType.DungeonWorldMap, "uiScrollView/Region256");
 		Click(WindowType.WorldDungeonList, "uiDungeon0");
 		Assert.True(GUIManager.instance.IsOpen(WindowType.DungeonInfo));
@@ -132,7 +138,7 @@ public class DungeonLoopTests : LobbySession
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.MainLobby));
 		Assert.Null(GameStage.instance);
 		Assert.Equal(GameSceneType.Lobby, GameApp.instance.gameSceneType);
-		// Only the windows of the lobby are open, as before the world map: none of the battle, its result or the way to it.
+		// Only the windows of the lobby are open, as before its Battle: none of the battle, its result or the way to it.
 		Assert.Equal(lobby, OpenWindows());
 		Assert.DoesNotContain("[Exception]", log.ToString());
 	}
