@@ -1,7 +1,11 @@
 using UnityEngine;
+using System.Collections.Generic;
 
 /// <summary>
-/// Guild window for a lord without a guild: first tab, search and first join buttons are the tutorial's targets.
+/// Guild window for a lord without a guild: the recommended guilds (or those found by name) to ask
+/// to join or visit, the guilds inviting the lord to answer, and founding a guild. First tab,
+/// search and first join buttons are the tutorial's targets. Once the lord is in a guild (founded
+/// or an invitation taken) the guild lobby opens.
 /// </summary>
 public class GuildNoMemberGUI : WindowGUI
 {
@@ -9,10 +13,193 @@ public class GuildNoMemberGUI : WindowGUI
 	private UIButton uiFirstTabButton;
 
 	[SerializeField]
+	private UIButton uiInviteTabButton;
+
+	[SerializeField]
+	private UIInput uiSearchInput;
+
+	[SerializeField]
 	private UIButton uiSearchButton;
 
 	[SerializeField]
+	private UIInput uiCreateInput;
+
+	[SerializeField]
+	private UIButton uiCreateButton;
+
+	[SerializeField]
+	private UIButton uiCloseButton;
+
+	[SerializeField]
+	private UIScrollView2 uiGuildScroll;
+
+	[SerializeField]
 	private UIButton uiFirstItemJoinButton;
+
+	private GuildNoMemberTabType tabType = GuildNoMemberTabType.Recommend;
+	private List<GuildCustomInfo> guildList = new List<GuildCustomInfo>();
+	private long requestedGuildIdx = -1;
+
+	protected override WindowType windowType
+	{
+		get { return WindowType.GuildNoMemberGUI; }
+	}
+
+	protected override void Awake()
+	{
+		WidgetGUIPrefabs widgets = GUIManager.instance.GetWindow(WindowType.WidgetGUIPrefabs) as WidgetGUIPrefabs;
+		uiGuildScroll.Init(0, UpdateItemsAsDraggable, widgets.guildNoMemberListItem.gameObject, -1);
+
+		UIEventListener.Get(uiFirstTabButton.gameObject).onClick += OnRecommendTab;
+		UIEventListener.Get(uiInviteTabButton.gameObject).onClick += OnInviteTab;
+		UIEventListener.Get(uiSearchButton.gameObject).onClick += OnSearch;
+		UIEventListener.Get(uiCreateButton.gameObject).onClick += OnCreate;
+		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnClose;
+	}
+
+	protected override void OnEnable()
+	{
+		EventGenerator.instance.OnJoinMenuRecommendGuild += OnRecommendGuild;
+		EventGenerator.instance.OnRequestInviteNewMark += OnInvitedGuild;
+		EventGenerator.instance.OnGuildNoMemberEvent += OnGuildEvent;
+		EventGenerator.instance.OnGuildOpenLobbyEvent += OnGuildInfo;
+		EventGenerator.instance.OnPostAfterReqGuildInfoEvent += OnGuildInfoAfterAnswer;
+	}
+
+	protected override void OnDisable()
+	{
+		EventGenerator.instance.OnJoinMenuRecommendGuild -= OnRecommendGuild;
+		EventGenerator.instance.OnRequestInviteNewMark -= OnInvitedGuild;
+		EventGenerator.instance.OnGuildNoMemberEvent -= OnGuildEvent;
+		EventGenerator.instance.OnGuildOpenLobbyEvent -= OnGuildInfo;
+		EventGenerator.instance.OnPostAfterReqGuildInfoEvent -= OnGuildInfoAfterAnswer;
+	}
+
+	public override bool OpenWindow()
+	{
+		bool isOpened = base.OpenWindow();
+		OnRecommendTab(uiFirstTabButton.gameObject);
+		return isOpened;
+	}
+
+	private void OnRecommendTab(GameObject go)
+	{
+		tabType = GuildNoMemberTabType.Recommend;
+		NetworkManager.instance.SendNoMemberGetRecommnedGuildList();
+	}
+
+	private void OnInviteTab(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		tabType = GuildNoMemberTabType.Invitation;
+		NetworkManager.instance.SendInviteGuildList();
+	}
+
+	private void OnSearch(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		tabType = GuildNoMemberTabType.Recommend;
+		NetworkManager.instance.SendNoMemberGetRecommnedGuildList(uiSearchInput.value);
+	}
+
+	/// <summary>
+	/// Founds a guild of the typed name, with no mark yet (its first mark is free).
+	/// </summary>
+	private void OnCreate(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		NetworkManager.instance.SendNoMemberBuildGuild(uiCreateInput.value, (short)Global.InvalidValue, (short)Global.InvalidValue);
+	}
+
+	private void OnClose(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
+		CloseWindow();
+		WindowType back = GuildSystemManager.instance.PopWindowType();
+		GUIManager.instance.OpenWindow(back == WindowType.Home ? WindowType.MainLobby : back);
+	}
+
+	/// <summary>
+	/// A list item asks to join its guild; the answer marks it asked.
+	/// </summary>
+	public void RequestJoin(GuildCustomInfo info)
+	{
+		requestedGuildIdx = info.guild_idx;
+		NetworkManager.instance.SendNoMemberGuildJoin(info.guild_idx);
+	}
+
+	private void OnRecommendGuild()
+	{
+		if (tabType == GuildNoMemberTabType.Recommend)
+			UpdateGuildList(GuildSystemManager.instance.guildrecommnedlist);
+	}
+
+	private void OnInvitedGuild(bool isNew)
+	{
+		if (tabType == GuildNoMemberTabType.Invitation)
+			UpdateGuildList(GuildSystemManager.instance.invitedGuildList);
+	}
+
+	private void OnGuildEvent(GuildEventType eventType)
+	{
+		if (eventType == GuildEventType.RequestJoin)
+		{
+			GuildCustomInfo asked = guildList.Find(info => info.guild_idx == requestedGuildIdx);
+			if (asked != null)
+				asked.IsJoinRequest = true;
+			uiGuildScroll.UpdateItemCallback();
+		}
+		else if (eventType == GuildEventType.VisitGuild)
+		{
+			// The visited guild's lobby comes back here when closed.
+			CloseWindow();
+			GuildSystemManager.instance.PushVisitMode(WindowType.GuildNoMemberGUI);
+			GuildSystemManager.instance.OpenGuildMenuType();
+		}
+	}
+
+	private void OnGuildInfo(GuildUserType userType)
+	{
+		if (userType != GuildUserType.Master && userType != GuildUserType.Member)
+			return;
+		CloseWindow();
+		GuildSystemManager.instance.OpenGuildMenuType();
+	}
+
+	/// <summary>
+	/// An invitation was answered: taken, the guild opens; refused, the invitations are listed again.
+	/// </summary>
+	private void OnGuildInfoAfterAnswer()
+	{
+		OnGuildInfo(GuildSystemManager.instance.guildUserType);
+		if (isOpened && tabType == GuildNoMemberTabType.Invitation)
+			NetworkManager.instance.SendInviteGuildList();
+	}
+
+	private void UpdateGuildList(List<GuildInfo> guilds)
+	{
+		guildList.Clear();
+		if (guilds != null)
+		{
+			for (int i = 0; i < guilds.Count; ++i)
+				guildList.Add(new GuildCustomInfo(guilds[i], GuildVisitType.None));
+		}
+		uiGuildScroll.UpdateTotalCount(guildList.Count);
+		if (uiGuildScroll.ResetPosition() == false)
+			uiGuildScroll.UpdateItemCallback();
+	}
+
+	private void UpdateItemsAsDraggable(UIListItem item, int index)
+	{
+		GuildNoMemberListItem itemUI = item.Target.GetComponent<GuildNoMemberListItem>();
+		if (index >= guildList.Count)
+		{
+			itemUI.gameObject.SetActive(false);
+			return;
+		}
+		itemUI.UpdateDisplay(this, guildList[index], tabType == GuildNoMemberTabType.Invitation);
+		itemUI.gameObject.SetActive(true);
+	}
 
 	/// <summary>
 	/// Registers the button of the tutorial phase; a hidden button is not registered.

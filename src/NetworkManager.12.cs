@@ -124,6 +124,7 @@ public partial class NetworkManager : MonoBehaviour {
 		}
 
 		GuildSystemManager.instance.SetVisitGuildInfo(new GuildCustomInfo(r.guild_info, GuildVisitType.Visitor));
+		GuildSystemManager.instance.guilduserinfo.SetVisitGuildMemberInfo(r.guild_member);
 		EventGenerator.instance.UpdateGuildEvent(GuildEventType.VisitGuild);
 	}
 	#endregion

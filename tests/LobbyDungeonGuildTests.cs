@@ -1,7 +1,7 @@
 using System;
 using Xunit;
 
-// Jobs 11 (dungeons), 16 (infinity dungeon), 18 (guild) and 19 (guild raid) behind the key, each
+// Jobs 11 (dungeons), 16 (infinity dungeon) and 19 (guild raid) behind the key (job 18, the guild, is GuildTests), each
 // through the client's own managers, Send methods and windows against the server stand-in.
 public class LobbyDungeonGuildTests : LobbySession
 {
@@ -83,30 +83,6 @@ public class LobbyDungeonGuildTests : LobbySession
 	}
 
 	[Fact]
-	public void GuildFoundByNameJoinedAndEnteredWithAttendanceChecked()
-	{
-		GameServer.Account master = server.Packets.Accounts.Create("site-master", "Master", server.Packets.NewAccount);
-		Assert.Equal(0, (int)Answer(master, "REQ_ESTABLISH_GUILD", "\"guild_name\":\"Knights\"")["ERROR"]);
-
-		Assert.True(NetworkManager.instance.SendNoMemberGetRecommnedGuildList("knig"));
-		RunUntil(() => GuildSystemManager.instance.guildrecommnedlist.Count == 1);
-		GuildInfo found = GuildSystemManager.instance.guildrecommnedlist[0];
-		Assert.Equal("Master", found.guild_master_name);
-		Assert.True(NetworkManager.instance.SendNoMemberGuildJoin(found.guild_idx));
-		RunUntil(() => server.Packets.GuildOf(lord.LordIdx) != null);
-
-		// The lobby's guild button: the guild comes with its members, entering checks attendance, the guild lobby opens.
-		GuildSystemManager.instance.OpenGuildMenu(GuildMenuOpenType.GuildOpen);
-		RunUntil(() => GUIManager.instance.IsOpen(WindowType.GuildLobbyGUI));
-		Assert.Equal(GuildUserType.Member, GuildSystemManager.instance.guildUserType);
-		Assert.Equal("Knights", GuildSystemManager.instance.guilduserinfo.guildName);
-		Assert.Equal(2, GuildSystemManager.instance.guilduserinfo.guildMemberList.Count);
-		Assert.Equal(1, GuildSystemManager.instance.todayAttendanceCount);
-		Assert.True(GuildSystemManager.instance.GetFindMemberInMenu(lord.LordIdx).is_attendace);
-		Assert.False(GuildSystemManager.instance.GetFindMemberInMenu(master.LordIdx).is_attendace);
-	}
-
-	[Fact]
 	public void GuildRaidScoresOfTheMembersRankThem()
 	{
 		GameServer.Account master = server.Packets.Accounts.Create("site-master", "Master", server.Packets.NewAccount);
@@ -131,27 +107,5 @@ public class LobbyDungeonGuildTests : LobbySession
 		Assert.Equal("Master", GuildRaidRankManager.instance.GetGuildMemberRankInfo(0).friend_nick);
 		Assert.Equal(120, GuildRaidRankManager.instance.GetGuildMemberRankInfo(0).rank_score);
 		Assert.Equal(lord.LordIdx, GuildRaidRankManager.instance.GetGuildMemberRankInfo(1).friend_idx);
-	}
-
-	[Fact]
-	public void GuildOfATakenNameIsRefusedAndTheLordStaysWithout()
-	{
-		GameServer.Account master = server.Packets.Accounts.Create("site-master", "Master", server.Packets.NewAccount);
-		Answer(master, "REQ_ESTABLISH_GUILD", "\"guild_name\":\"Knights\"");
-		ErrorCodes refused = ErrorCodes.SUCCESS;
-		EventGenerator.DelegateRequstErrorProcess onError = e => refused = e;
-		EventGenerator.instance.OnGuildRequstErrorProcess += onError;
-		try
-		{
-			Assert.True(NetworkManager.instance.SendNoMemberBuildGuild("Knights", 1, 2));
-			RunUntil(() => refused != ErrorCodes.SUCCESS);
-		}
-		finally
-		{
-			EventGenerator.instance.OnGuildRequstErrorProcess -= onError;
-		}
-		Assert.Equal(ErrorCodes.ERROR_GUILD_EXIST_NAME, refused);
-		Assert.Null(server.Packets.GuildOf(lord.LordIdx));
-		Assert.Equal(GuildUserType.NoMember, GuildSystemManager.instance.guildUserType);
 	}
 }

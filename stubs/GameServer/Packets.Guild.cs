@@ -22,10 +22,11 @@ namespace GameServer
 		public List<long> Members = new List<long>();
 		public Dictionary<long, DateTime> Attended = new Dictionary<long, DateTime>();
 		/// <summary>
-		/// Every (member, local day) attended, and the lords the guild invited.
+		/// Every (member, local day) attended, the lords the guild invited and the lords asking to join.
 		/// </summary>
 		public HashSet<Tuple<long, DateTime>> AttendDays = new HashSet<Tuple<long, DateTime>>();
 		public List<long> Invited = new List<long>();
+		public List<long> Requests = new List<long>();
 		/// <summary>
 		/// The members it may hold and its state (the client's GuildStateType: 2 in play, 1 closed).
 		/// </summary>
@@ -34,12 +35,14 @@ namespace GameServer
 	}
 
 	/// <summary>
-	/// The server's guild tables (not held here): the jewels a new mark or name costs and the
-	/// guilds on a page of the raid ranking.
+	/// The server's guild tables (not held here): the jewels a new mark (after the first, which is
+	/// free) or name costs, the guilds on a page of the raid ranking and the gold mailed as the
+	/// attendance reward, by the least attendance of each tier (the client's GuildAttendanceData rows).
 	/// </summary>
 	public class GuildSettings
 	{
 		public int MarkJewelry = 100;
+		public SortedDictionary<int, int> AttendRewardGold = new SortedDictionary<int, int> { { 1, 1000 } };
 		public int NameJewelry = 200;
 		public int RankPage = 20;
 		/// <summary>The members a new guild may hold.</summary>
@@ -52,6 +55,10 @@ namespace GameServer
 		/// The client's GuildStateType JOINED (a guild in play) and its GuildMemberType numbers.
 		/// </summary>
 		const int GuildJoined = 2, GuildGeneral = 0, GuildMaster = 1, ERROR_GUILD_CLOSE_GUILD = -919;
+		/// <summary>
+		/// REQ_MANAGE_GUILD's manage_idx (the client's GuildManageType): expel a member, let a lord asking to join in.
+		/// </summary>
+		const int GuildManageEliminate = 0, GuildManageAccept = 1;
 		const int ERROR_GUILD_ALREADY_JOINED = -900, ERROR_GUILD_EXIST_NAME = -902, ERROR_GUILD_OVER_MAX = -907, ERROR_GUILD_NOT_MEMBER = -912, ERROR_GUILD_NOT_EXIST = -917;
 		const int ERROR_GUILD_NOT_AUTH = -904, ERROR_GUILD_CANNOT_EXIT = -909, ERROR_GUILD_CANNOT_FIND_GUILD = -911, ERROR_GUILD_NOT_EXPEL_ME = -913, ERROR_GUILD_CANNOT_DESTROY = -918;
 		/// <summary>
@@ -80,7 +87,7 @@ namespace GameServer
 			Add("REQ_DO_GUILD", GuildDo);
 			Add("REQ_INVITE_GUILD", InviteGuild);
 			Add("GET_INVITED_LIST", r => new JsonObject { ["guild_list"] = List(Guilds.FindAll(g => g.Invited.Contains(r.Account.LordIdx)), GuildInfo) });
-			Add("GET_REQ_LIST", GuildInvitedLords);
+			Add("GET_REQ_LIST", GuildJoinRequests);
 			Add("REQ_MANAGE_GUILD", ManageGuild);
 			Add("REQ_DESTROY_GUILD", DestroyGuild);
 			Add("GET_MAIN_RAID_GUILD", GuildRaidMain);
@@ -200,7 +207,7 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// This server takes every join at once, while the guild has room.
+		/// A lord in no guild asks to join one in play with room; the master lets the lord in (REQ_MANAGE_GUILD).
 		/// </summary>
 		JsonObject JoinGuild(Request request)
 		{
@@ -213,7 +220,8 @@ namespace GameServer
 				return Error(ERROR_GUILD_CLOSE_GUILD);
 			if (guild.Members.Count >= guild.MaxCount)
 				return Error(ERROR_GUILD_OVER_MAX);
-			guild.Members.Add(request.Account.LordIdx);
+			if (!guild.Requests.Contains(request.Account.LordIdx))
+				guild.Requests.Add(request.Account.LordIdx);
 			return new JsonObject();
 		}
 
@@ -316,7 +324,8 @@ namespace GameServer
 
 		/// <summary>
 		/// The guild's attendance of yesterday (the lord's local day) and the lord's attendance
-		/// rewards; a member takes the reward once a day.
+		/// rewards; a member takes the reward once a day, mailed as the gold of the
+		/// tier yesterday's attendance reached.
 		/// </summary>
 		JsonObject GuildAttendReward(Request request)
 		{
@@ -330,12 +339,16 @@ namespace GameServer
 			{
 				account.GuildRewardDay = today;
 				account.GuildRewardCount++;
+				int gold = GuildCosts.AttendRewardGold.Where(t => t.Key <= yesterday).Select(t => t.Value).LastOrDefault();
+				if (gold > 0)
+					account.Mails.Add(new Mail { Idx = Accounts.NextIdx(), ItemType = Gold, Value1 = gold.ToString() });
 			}
 			return new JsonObject { ["attend_count"] = yesterday, ["reward_count"] = account.GuildRewardCount };
 		}
 
 		/// <summary>
-		/// The master's new emblem (panel and logo) for the jewels it costs.
+		/// The master's new emblem (panel and logo) for the jewels it costs; the first (the guild has
+		/// none yet, panel and logo -1) is free, as the client counts it.
 		/// </summary>
 		JsonObject GuildMark(Request request)
 		{
@@ -345,9 +358,10 @@ namespace GameServer
 				return error;
 			if (guild.Idx != request.Long("guild_idx"))
 				return Error(ERROR_GUILD_NOT_EXIST);
-			if (request.Account.Jewelry < GuildCosts.MarkJewelry)
+			int cost = guild.Panel == -1 && guild.Logo == -1 ? 0 : GuildCosts.MarkJewelry;
+			if (request.Account.Jewelry < cost)
 				return Error(ErrorCode.NOT_ENOUGH_JEWELRY);
-			request.Account.Jewelry -= GuildCosts.MarkJewelry;
+			request.Account.Jewelry -= cost;
 			guild.Panel = (int)request.Long("panel");
 			guild.Logo = (int)request.Long("logo");
 			return new JsonObject { ["guild_info"] = GuildInfo(guild), ["lord_info"] = LordInfo(request.Account) };
@@ -427,15 +441,15 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The lords the guild asked in and that have not answered (this server takes a join
-		/// request at once, so these are the guild's only open requests).
+		/// The lords asking to join the master's guild.
 		/// </summary>
-		JsonObject GuildInvitedLords(Request request)
+		JsonObject GuildJoinRequests(Request request)
 		{
-			Guild guild = GuildOf(request.Account.LordIdx);
+			JsonObject error;
+			Guild guild = MastersGuild(request.Account, out error);
 			if (guild == null)
-				return Error(ERROR_GUILD_NOT_MEMBER);
-			return new JsonObject { ["req_list"] = List(guild.Invited.Select(Accounts.ByIdx), a => (JsonNode)new JsonObject
+				return error;
+			return new JsonObject { ["req_list"] = List(guild.Requests.Select(Accounts.ByIdx), a => (JsonNode)new JsonObject
 			{
 				["guild_lord_idx"] = a.LordIdx,
 				["guild_member_nick"] = a.NickName,
@@ -448,7 +462,8 @@ namespace GameServer
 
 		/// <summary>
 		/// The master's management: with guild_message, the notice (manage_idx 0) or the intro;
-		/// without, the client's GuildManageType Eliminate (0) expels selected_lord_idx.
+		/// without, the client's GuildManageType: Eliminate expels selected_lord_idx, Accept lets the
+		/// lord asking to join in (while in no guild and the guild has room).
 		/// </summary>
 		JsonObject ManageGuild(Request request)
 		{
@@ -467,7 +482,18 @@ namespace GameServer
 				return new JsonObject();
 			}
 			long lordIdx = request.Long("selected_lord_idx");
-			if (manage != 0)
+			if (manage == GuildManageAccept)
+			{
+				if (!guild.Requests.Remove(lordIdx))
+					return Error(ERROR_GUILD_CANNOT_FIND_GUILD);
+				if (GuildOf(lordIdx) != null)
+					return Error(ERROR_GUILD_ALREADY_JOINED);
+				if (guild.Members.Count >= guild.MaxCount)
+					return Error(ERROR_GUILD_OVER_MAX);
+				guild.Members.Add(lordIdx);
+				return new JsonObject();
+			}
+			if (manage != GuildManageEliminate)
 				return Error(ErrorCode.INVALID_PACKET);
 			if (lordIdx == request.Account.LordIdx)
 				return Error(ERROR_GUILD_NOT_EXPEL_ME);

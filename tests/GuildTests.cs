@@ -1,0 +1,157 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Job 18 (guild) behind the key, through the guild windows' own buttons against the server stand-in;
+// other lords' moves (a master letting the lord in, inviting) are their devices' requests.
+public class GuildTests : LobbySession
+{
+	protected override void ClearManagers()
+	{
+		GuildSystemManager.instance.SetMyGuildInfo(null, null, 0, false);
+		GuildSystemManager.instance.SetRecommendGuildList(null);
+		GuildSystemManager.instance.SetInvitedGuildList(null);
+		GuildSystemManager.instance.SetRequestMemberList(null);
+		FriendManager.instance.Clear();
+	}
+
+	public override void Dispose()
+	{
+		SetStatic(typeof(GuildMarkCustomManager), "_instance", null);
+		base.Dispose();
+	}
+
+	GameServer.Account Master(string guild)
+	{
+		GameServer.Account master = server.Packets.Accounts.Create("site-" + guild, guild + "Master", server.Packets.NewAccount);
+		Assert.Equal(0, (int)Answer(master, "REQ_ESTABLISH_GUILD", "\"guild_name\":\"" + guild + "\"")["ERROR"]);
+		return master;
+	}
+
+	// The lobby's guild button: the window for the lord's place in a guild opens.
+	T OpenGuild<T>(WindowType type) where T : WindowGUI
+	{
+		GuildSystemManager.instance.OpenGuildMenu(GuildMenuOpenType.GuildOpen);
+		RunUntil(() => GUIManager.instance.IsOpen(type));
+		return GUIManager.instance.GetWindow(type) as T;
+	}
+
+	static void Click(Component window, string path)
+	{
+		Assert.True(UICamera.Click(window.transform.Find(path).gameObject), path);
+	}
+
+	static T Field<T>(object owner, string name)
+	{
+		return (T)owner.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(owner);
+	}
+
+	static T[] Items<T>(Component window) where T : Component
+	{
+		return window.GetComponentsInChildren<T>().Where(item => item.gameObject.activeInHierarchy).ToArray();
+	}
+
+	void AssertRefused()
+	{
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		MessageBoxManager.instance.messageBox.CloseWindow();
+	}
+
+	void AssertNoException()
+	{
+		Assert.False(log.ToString().Contains("Exception"), log.ToString());
+	}
+
+	// A lord without a guild finds one by name and asks to join; a full guild refuses the asking. The
+	// lord is let in only when its master accepts, and the guild then opens as the lord's, checking
+	// the lord's attendance.
+	[Fact]
+	public void GuildFoundByNameIsAskedAndJoinedWhenItsMasterAccepts()
+	{
+		GameServer.Account master = Master("Knights");
+		Master("Knaves");
+		server.Packets.GuildOf(server.Packets.Guilds[1].Members[0]).MaxCount = 1;
+		GuildNoMemberGUI window = OpenGuild<GuildNoMemberGUI>(WindowType.GuildNoMemberGUI);
+		RunUntil(() => Items<GuildNoMemberListItem>(window).Length == 2);
+
+		Field<UIInput>(window, "uiSearchInput").value = "knig";
+		Click(window, "uiSearchButton");
+		RunUntil(() => Items<GuildNoMemberListItem>(window).Length == 1);
+		GuildNoMemberListItem knights = Items<GuildNoMemberListItem>(window)[0];
+		Assert.Equal("KnightsMaster", Field<UILabel>(knights, "uiMasterLabel").text);
+		Click(knights, "uiJoinButton");
+		RunUntil(() => !Field<UIButton>(knights, "uiJoinButton").gameObject.activeSelf);
+		Assert.Null(server.Packets.GuildOf(lord.LordIdx));
+
+		Field<UIInput>(window, "uiSearchInput").value = "knav";
+		Click(window, "uiSearchButton");
+		RunUntil(() => Field<UILabel>(Items<GuildNoMemberListItem>(window)[0], "uiNameLabel").text == "Knaves");
+		Click(Items<GuildNoMemberListItem>(window)[0], "uiJoinButton");
+		AssertRefused();
+		Assert.Empty(server.Packets.Guilds[1].Requests);
+
+		AssertNoException();
+
+		// The lord goes back to the main lobby; once the master has accepted, the guild is the lord's.
+		Click(window, "uiCloseButton");
+		Assert.True(GUIManager.instance.IsOpen(WindowType.MainLobby));
+		Assert.Equal(0, (int)Answer(master, "REQ_MANAGE_GUILD", "\"manage_idx\":1,\"selected_lord_idx\":" + lord.LordIdx)["ERROR"]);
+		OpenGuild<GuildLobbyGUI>(WindowType.GuildLobbyGUI);
+		Assert.Equal(GuildUserType.Member, GuildSystemManager.instance.guildUserType);
+		Assert.Equal("Knights", GuildSystemManager.instance.guilduserinfo.guildName);
+		// Entering checked the lord's attendance.
+		Assert.Equal(1, GuildSystemManager.instance.todayAttendanceCount);
+		Assert.True(GuildSystemManager.instance.GetFindMemberInMenu(lord.LordIdx).is_attendace);
+	}
+
+	// A lord founds a guild under a free name (a taken one is refused and the lord stays without)
+	// and its lobby opens with the lord as master.
+	[Fact]
+	public void GuildFoundedUnderAFreeNameOpensItsLobbyAsMaster()
+	{
+		Master("Knights");
+		GuildNoMemberGUI window = OpenGuild<GuildNoMemberGUI>(WindowType.GuildNoMemberGUI);
+		UIInput name = Field<UIInput>(window, "uiCreateInput");
+
+		name.value = "Knights";
+		Click(window, "uiCreateButton");
+		AssertRefused();
+		Assert.Null(server.Packets.GuildOf(lord.LordIdx));
+		Assert.True(window.isOpened);
+
+		name.value = "Wardens";
+		Click(window, "uiCreateButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.GuildLobbyGUI));
+		Assert.Equal(GuildUserType.Master, GuildSystemManager.instance.guildUserType);
+		Assert.Equal("Wardens", server.Packets.GuildOf(lord.LordIdx).Name);
+		Assert.False(window.isOpened);
+		AssertNoException();
+	}
+
+	// Two guilds invite the lord; taking a full guild's invitation is refused, taking the other's
+	// brings the lord into it.
+	[Fact]
+	public void InvitationTakenBringsTheLordIntoTheGuild()
+	{
+		GameServer.Account knights = Master("Knights"), knaves = Master("Knaves");
+		Answer(knights, "REQ_INVITE_GUILD", "\"invited_lord_idx\":" + lord.LordIdx);
+		Answer(knaves, "REQ_INVITE_GUILD", "\"invited_lord_idx\":" + lord.LordIdx);
+		server.Packets.GuildOf(knaves.LordIdx).MaxCount = 1;
+		GuildNoMemberGUI window = OpenGuild<GuildNoMemberGUI>(WindowType.GuildNoMemberGUI);
+
+		Click(window, "uiInviteTabButton");
+		RunUntil(() => Items<GuildNoMemberListItem>(window).Any(item => Field<UIButton>(item, "uiAcceptButton").gameObject.activeSelf));
+		GuildNoMemberListItem[] invitations = Items<GuildNoMemberListItem>(window);
+		Assert.Equal(2, invitations.Length);
+		Click(invitations.First(item => Field<UILabel>(item, "uiNameLabel").text == "Knaves"), "uiAcceptButton");
+		AssertRefused();
+		Assert.Null(server.Packets.GuildOf(lord.LordIdx));
+
+		Click(invitations.First(item => Field<UILabel>(item, "uiNameLabel").text == "Knights"), "uiAcceptButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.GuildLobbyGUI));
+		Assert.Equal(GuildUserType.Member, GuildSystemManager.instance.guildUserType);
+		Assert.Equal(knights.LordIdx, server.Packets.GuildOf(lord.LordIdx).Members[0]);
+		AssertNoException();
+	}
+}
