@@ -1,7 +1,8 @@
 /// <summary>
-/// Guild master's member management actions.
+/// Guild master's member management actions: expel a member, let a lord asking to join in.
 /// </summary>
 public enum GuildManageType
 {
 	Eliminate,
+	Accept,
 }

@@ -2,8 +2,9 @@ using UnityEngine;
 
 /// <summary>
 /// One guild member in the guild master's list: the member's hero, name, level, last play time
-/// and master mark. On the eliminate tab the button removes the member from the guild (the master
-/// and the player's own row have none).
+/// and master mark. On the eliminate tab the master's button removes the member from the guild (the
+/// master's and the player's own row have none); on the request tab it lets the lord asking to join
+/// in, on the invite tab it invites the lord found (once).
 /// </summary>
 public class GuildMemberListItem : MonoBehaviour
 {
@@ -14,6 +15,8 @@ public class GuildMemberListItem : MonoBehaviour
 	[SerializeField] private UILabel uiLastPlayLabel;
 	[SerializeField] private GameObject uiMasterMark;
 	[SerializeField] private GameObject uiEliminateButton;
+	[SerializeField] private GameObject uiAcceptButton;
+	[SerializeField] private GameObject uiInviteButton;
 #pragma warning restore 649
 
 	private PortraitIconAsPlayer portrait;
@@ -26,6 +29,8 @@ public class GuildMemberListItem : MonoBehaviour
 		UtilFunc.SetTransform(portrait.gameObject, uiPortraitParent, widgets.playerIconPrefab.transform);
 		portrait.transform.localPosition = Vector3.zero;
 		UIEventListener.Get(uiEliminateButton).onClick += OnEliminateButton;
+		UIEventListener.Get(uiAcceptButton).onClick += OnAcceptButton;
+		UIEventListener.Get(uiInviteButton).onClick += OnInviteButton;
 	}
 
 	public void UpdateDisplay(GuildManagerTabType tabType, int index, GuildCustomMember data)
@@ -43,7 +48,10 @@ public class GuildMemberListItem : MonoBehaviour
 		bool isMaster = member.member_type == (int)GuildMemberType.Master;
 		bool isMe = member.guild_lord_idx == LordUserManager.instance.myLordData.lordID;
 		uiMasterMark.SetActive(isMaster);
-		uiEliminateButton.SetActive(tabType == GuildManagerTabType.Eliment && !isMaster && !isMe);
+		bool isGuildMaster = GuildSystemManager.instance.guildUserType == GuildUserType.Master;
+		uiEliminateButton.SetActive(tabType == GuildManagerTabType.Eliment && isGuildMaster && !isMaster && !isMe);
+		uiAcceptButton.SetActive(tabType == GuildManagerTabType.Request);
+		uiInviteButton.SetActive(tabType == GuildManagerTabType.Invite && !member.IsInvited);
 	}
 
 	private void OnEliminateButton(GameObject go)
@@ -53,5 +61,24 @@ public class GuildMemberListItem : MonoBehaviour
 
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		NetworkManager.instance.SendGuildMasterRequestManage((int)GuildManageType.Eliminate, member.guild_lord_idx);
+	}
+
+	private void OnAcceptButton(GameObject go)
+	{
+		if (member == null)
+			return;
+
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		NetworkManager.instance.SendGuildMasterRequestManage((int)GuildManageType.Accept, member.guild_lord_idx);
+	}
+
+	private void OnInviteButton(GameObject go)
+	{
+		if (member == null)
+			return;
+
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		member.IsInvited = true;
+		NetworkManager.instance.SendInviteMember(member.guild_lord_idx);
 	}
 }

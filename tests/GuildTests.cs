@@ -154,4 +154,80 @@ public class GuildTests : LobbySession
 		Assert.Equal(knights.LordIdx, server.Packets.GuildOf(lord.LordIdx).Members[0]);
 		AssertNoException();
 	}
+
+	// The lord's own guild with other members.
+	GameServer.Guild OwnGuild(params GameServer.Account[] members)
+	{
+		Assert.Equal(0, (int)Answer(lord, "REQ_ESTABLISH_GUILD", "\"guild_name\":\"Wardens\"")["ERROR"]);
+		GameServer.Guild guild = server.Packets.GuildOf(lord.LordIdx);
+		foreach (GameServer.Account member in members)
+			guild.Members.Add(member.LordIdx);
+		return guild;
+	}
+
+	GameServer.Account Lord(string name)
+	{
+		return server.Packets.Accounts.Create("site-" + name, name, server.Packets.NewAccount);
+	}
+
+	// The master's member list (from the lobby's member button) expels a member and its count
+	// follows; the master's own row has no expel button.
+	[Fact]
+	public void MasterExpelsAMemberAndTheCountFollows()
+	{
+		GameServer.Guild guild = OwnGuild(Lord("Ann"), Lord("Bob"));
+		GuildLobbyGUI lobby = OpenGuild<GuildLobbyGUI>(WindowType.GuildLobbyGUI);
+		Click(lobby, "uiGuildMemberButton");
+		GuildManagerGUI window = GUIManager.instance.GetWindow(WindowType.GuildManagerGUI) as GuildManagerGUI;
+		GuildManagerEliminateGUI members = Field<GuildManagerEliminateGUI>(window, "uiEliminatePage");
+		RunUntil(() => Items<GuildMemberListItem>(members).Length == 3);
+		Assert.Equal("3/30", Field<UILabel>(members, "uiLabelMemberCount").text);
+
+		GuildMemberListItem[] rows = Items<GuildMemberListItem>(members);
+		Assert.False(Field<GameObject>(rows.First(row => Field<UILabel>(row, "uiNameLabel").text == "Lord"), "uiEliminateButton").activeSelf);
+		Click(rows.First(row => Field<UILabel>(row, "uiNameLabel").text == "Bob"), "uiEliminateButton");
+		RunUntil(() => Field<UILabel>(members, "uiLabelMemberCount").text == "2/30");
+		Assert.Equal(2, Items<GuildMemberListItem>(members).Length);
+		Assert.Equal(2, guild.Members.Count);
+
+		Click(window, "uiCloseButton");
+		Assert.True(lobby.isOpened);
+		Assert.Equal("2/30", Field<UILabel>(lobby, "uiListCount").text);
+		AssertNoException();
+	}
+
+	// The master's invite page lists the lords asking to join and lets one in (one who joined
+	// another guild meanwhile is refused), and invites a lord found by name.
+	[Fact]
+	public void MasterLetsInALordAskingAndInvitesOneFoundByName()
+	{
+		GameServer.Guild guild = OwnGuild();
+		GameServer.Account ann = Lord("Ann"), bob = Lord("Bob"), cid = Lord("Cid");
+		Answer(ann, "REQ_JOIN_GUILD", "\"guild_idx\":" + guild.Idx);
+		Answer(bob, "REQ_JOIN_GUILD", "\"guild_idx\":" + guild.Idx);
+		server.Packets.Guilds.Add(new GameServer.Guild { Idx = 1, Name = "Knaves", Members = { bob.LordIdx } });
+		GuildLobbyGUI lobby = OpenGuild<GuildLobbyGUI>(WindowType.GuildLobbyGUI);
+		// The lobby showed the master that lords are asking.
+		RunUntil(() => Field<GameObject>(lobby, "uiGuildManagerNewGo").activeSelf);
+		Click(lobby, "uiGuildMemberButton");
+		GuildManagerGUI window = GUIManager.instance.GetWindow(WindowType.GuildManagerGUI) as GuildManagerGUI;
+
+		Click(window, "uiInviteTabButton");
+		RunUntil(() => Items<GuildMemberListItem>(window).Length == 2);
+		Func<string, GuildMemberListItem> row = name => Items<GuildMemberListItem>(window).First(item => Field<UILabel>(item, "uiNameLabel").text == name);
+		Click(row("Bob"), "uiAcceptButton");
+		AssertRefused();
+		Click(row("Ann"), "uiAcceptButton");
+		RunUntil(() => Items<GuildMemberListItem>(window).Length == 0);
+		Assert.Contains(ann.LordIdx, guild.Members);
+		Assert.DoesNotContain(bob.LordIdx, guild.Members);
+
+		Field<UIInput>(window, "uiSearchInput").value = "Cid";
+		Click(window, "uiInvitePage/uiSearchButton");
+		RunUntil(() => Items<GuildMemberListItem>(window).Length == 1);
+		Click(row("Cid"), "uiInviteButton");
+		RunUntil(() => guild.Invited.Contains(cid.LordIdx));
+		Assert.False(Field<GameObject>(row("Cid"), "uiInviteButton").activeSelf);
+		AssertNoException();
+	}
 }
