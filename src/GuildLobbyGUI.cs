@@ -132,6 +132,7 @@ public class GuildLobbyGUI : WindowGUI
         EventGenerator.instance.OnChangeGuildNoticeEvent += OnGuildNotice;
         EventGenerator.instance.OnCompleteChangeMark += OnUpdateGuildMark;
         EventGenerator.instance.OnCompleteChangeGuildName += OnGuildGuildName;
+        EventGenerator.instance.OnLeaveMemeber += OnLeaveGuild;
 
         EventGenerator.instance.OnCheckCompletedAttedanceEvent += OnCompletedAttendance;
         EventGenerator.instance.OnGuildNewMark += OnUpdateGuildMangerNewMark;
@@ -167,6 +168,7 @@ public class GuildLobbyGUI : WindowGUI
         EventGenerator.instance.OnChangeGuildNoticeEvent -= OnGuildNotice;
         EventGenerator.instance.OnCompleteChangeMark -= OnUpdateGuildMark;
         EventGenerator.instance.OnCompleteChangeGuildName -= OnGuildGuildName;
+        EventGenerator.instance.OnLeaveMemeber -= OnLeaveGuild;
 
         EventGenerator.instance.RemovePostAfterReqGuildInfo();
         EventGenerator.instance.OnGuildLobbyCloseEvent -= OnCloseWindowEventForVisit;
@@ -585,6 +587,15 @@ public class GuildLobbyGUI : WindowGUI
 
         EventGenerator.instance.UpdateGuildDirectingEvent();
         GuildSystemManager.instance.OpenGuildMenuType();
+    }
+
+    /// <summary>
+    /// The player left or disbanded the guild: the guild is asked again, and its answer
+    /// (OnGuildMenuEvent) opens the menu for a player without one.
+    /// </summary>
+    void OnLeaveGuild()
+    {
+        NetworkManager.instance.SendGetMyGuildInfomation();
     }
 
     void OnGuildNotice(byte type, string message)

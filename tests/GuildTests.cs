@@ -226,8 +226,114 @@ public class GuildTests : LobbySession
 		Click(window, "uiInvitePage/uiSearchButton");
 		RunUntil(() => Items<GuildMemberListItem>(window).Length == 1);
 		Click(row("Cid"), "uiInviteButton");
-		RunUntil(() => guild.Invited.Contains(cid.LordIdx));
-		Assert.False(Field<GameObject>(row("Cid"), "uiInviteButton").activeSelf);
+		RunUntil(() => !Field<GameObject>(row("Cid"), "uiInviteButton").activeSelf);
+		Assert.Contains(cid.LordIdx, guild.Invited);
+		AssertNoException();
+	}
+
+	MessageBoxGUI Box()
+	{
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		return MessageBoxManager.instance.messageBox;
+	}
+
+	// The master writes the guild's notice in the popup of the lobby's notice button; the lobby and
+	// the guild have it.
+	[Fact]
+	public void MasterWritesTheNoticeTheLobbyShows()
+	{
+		GameServer.Guild guild = OwnGuild();
+		GuildLobbyGUI lobby = OpenGuild<GuildLobbyGUI>(WindowType.GuildLobbyGUI);
+		Click(lobby, "uiGuildNoticeModifyButton");
+		GuildNoticeWritePopupGUI popup = GUIManager.instance.GetWindow(WindowType.GuildWritePopupGUI) as GuildNoticeWritePopupGUI;
+		Assert.True(popup.isOpened);
+
+		Field<UIInput>(popup, "uiNoticeInput").value = "Raid at nine";
+		Click(popup, "uiOkButton");
+		RunUntil(() => !popup.isOpened);
+		Assert.Equal("Raid at nine", guild.Notice);
+		Assert.Equal("Raid at nine", Field<UILabel>(lobby, "uiGuildNoticeDetail").text);
+		AssertNoException();
+	}
+
+	// From the lobby's management popup the master renames the guild for its jewels (a taken name
+	// is refused); the lobby shows the new name.
+	[Fact]
+	public void MasterRenamesTheGuildAndTheLobbyShowsIt()
+	{
+		Master("Knights");
+		GameServer.Guild guild = OwnGuild();
+		lord.Jewelry = 500;
+		GuildLobbyGUI lobby = OpenGuild<GuildLobbyGUI>(WindowType.GuildLobbyGUI);
+		Click(lobby, "uiManageButton");
+		Click(GUIManager.instance.GetWindow(WindowType.GuildManagePopupGUI), "uiGuildNameChangeOnOff");
+		ShopNickNamePopup popup = GUIManager.instance.GetWindow(WindowType.ChangeNickNamePopup) as ShopNickNamePopup;
+		UIInput name = Field<UIInput>(popup, "uiNameInput");
+
+		name.value = "Knights";
+		Click(popup, "uiOkButton");
+		Box().CloseWindow();
+		Assert.Equal("Wardens", guild.Name);
+		Assert.True(popup.isOpened);
+
+		name.value = "Rangers";
+		Click(popup, "uiOkButton");
+		RunUntil(() => !popup.isOpened);
+		Assert.Equal("Rangers", guild.Name);
+		Assert.Equal("Rangers", Field<UILabel>(lobby, "uiGuildName").text);
+		Assert.Equal(500 - server.Packets.GuildCosts.NameJewelry, lord.Jewelry);
+		AssertNoException();
+	}
+
+	// A member (who has no notice button) leaves after the lobby asks (a cancel keeps the lord in);
+	// the lobby gives way to the window for a lord without a guild.
+	[Fact]
+	public void MemberLeavesAndTheNoGuildWindowFollows()
+	{
+		GameServer.Account master = Master("Knights");
+		server.Packets.GuildOf(master.LordIdx).Members.Add(lord.LordIdx);
+		GuildLobbyGUI lobby = OpenGuild<GuildLobbyGUI>(WindowType.GuildLobbyGUI);
+		Assert.False(Field<SpriteOnOff>(lobby, "uiGuildNoticeModifyButton").gameObject.activeSelf);
+
+		Click(lobby, "uiLeaveButton");
+		Click(Box(), "uiCancelButton");
+		Assert.True(lobby.isOpened);
+		Click(lobby, "uiLeaveButton");
+		Click(Box(), "uiOKButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.GuildNoMemberGUI));
+		Assert.False(lobby.isOpened);
+		Assert.Null(server.Packets.GuildOf(lord.LordIdx));
+		Assert.Equal(GuildUserType.NoMember, GuildSystemManager.instance.guildUserType);
+		AssertNoException();
+	}
+
+	// The master disbands the guild from the management popup once alone (while a member is left
+	// the popup only says why not); the window for a lord without a guild follows.
+	[Fact]
+	public void MasterAloneDisbandsAndTheNoGuildWindowFollows()
+	{
+		GameServer.Account ann = Lord("Ann");
+		GameServer.Guild guild = OwnGuild(ann);
+		GuildLobbyGUI lobby = OpenGuild<GuildLobbyGUI>(WindowType.GuildLobbyGUI);
+		Click(lobby, "uiManageButton");
+		WindowGUI manage = GUIManager.instance.GetWindow(WindowType.GuildManagePopupGUI);
+		Click(manage, "uiGuildReleaseButton");
+		Box().CloseWindow();
+		Assert.Contains(guild, server.Packets.Guilds);
+
+		// Once Ann has left, the member list shows the master alone.
+		Answer(ann, "REQ_DO_GUILD", "\"do_flag\":0,\"guild_idx\":" + guild.Idx);
+		Click(manage, "uiButtonClose");
+		Click(lobby, "uiGuildMemberButton");
+		WindowGUI members = GUIManager.instance.GetWindow(WindowType.GuildManagerGUI);
+		RunUntil(() => Items<GuildMemberListItem>(members).Length == 1);
+		Click(members, "uiCloseButton");
+		Click(lobby, "uiManageButton");
+		Click(manage, "uiGuildReleaseButton");
+		Click(Box(), "uiOKButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.GuildNoMemberGUI));
+		Assert.DoesNotContain(guild, server.Packets.Guilds);
+		Assert.False(lobby.isOpened);
 		AssertNoException();
 	}
 }
