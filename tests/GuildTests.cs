@@ -336,4 +336,54 @@ public class GuildTests : LobbySession
 		Assert.False(lobby.isOpened);
 		AssertNoException();
 	}
+
+	// The master picks marks in the mark editor's tabs (from the management popup) and confirms at
+	// the price shown: the guild's first mark free, the next at the mark table's cost; without the
+	// jewels the editor says so and sends nothing.
+	[Fact]
+	public void MasterChangesTheMarkAtThePriceShown()
+	{
+		HandDecryptedBundle("guildmarkcustom_cn", "GuildMarkCustomManager", "{ \"_customCostFirst\": 0, \"_customCost\": 100 }");
+		server.Packets.GuildCosts.MarkJewelry = 100;
+		Answer(lord, "REQ_ESTABLISH_GUILD", "\"guild_name\":\"Wardens\",\"guild_emblem_panel\":-1,\"guild_emblem_logo\":-1");
+		GameServer.Guild guild = server.Packets.GuildOf(lord.LordIdx);
+		lord.Jewelry = 150;
+		GuildLobbyGUI lobby = OpenGuild<GuildLobbyGUI>(WindowType.GuildLobbyGUI);
+		Action<string> pick = item =>
+		{
+			Click(lobby, "uiManageButton");
+			Click(GUIManager.instance.GetWindow(WindowType.GuildManagePopupGUI), "uiGuildFlagEditorButton");
+			WindowGUI editor = GUIManager.instance.GetWindow(WindowType.GuildMarkPopupGUI);
+			Click(editor, "Tabs/TabMark");
+			Click(editor, "uiGuildMarkedit/" + item);
+			Click(editor, "uiEditCompleteButton");
+		};
+		WindowGUI confirm = null;
+		Func<string> price = () =>
+		{
+			confirm = GUIManager.instance.GetWindow(WindowType.MessageBoxGUIIcon);
+			Assert.True(confirm.isOpened);
+			return Field<UILabel>(confirm, "uiPriceLabel").text;
+		};
+
+		pick("Item2");
+		Assert.Equal("0", price());
+		Click(confirm, "uiOKButton");
+		RunUntil(() => guild.Logo == 2 * 256);
+		Assert.Equal(150, lord.Jewelry);
+		RunUntil(() => Field<PortraitIconAsGuildFlagSmall>(lobby, "portraitIcon").spriteMarkName == "Guild_Mark_02");
+
+		pick("Item3");
+		Assert.Equal("100", price());
+		Click(confirm, "uiOKButton");
+		RunUntil(() => guild.Logo == 3 * 256);
+		Assert.Equal(50, lord.Jewelry);
+
+		RunUntil(() => LordUserManager.instance.lordUser.cash == 50);
+		pick("Item1");
+		Box().CloseWindow();
+		Assert.False(confirm.isOpened);
+		Assert.Equal(3 * 256, guild.Logo);
+		AssertNoException();
+	}
 }
