@@ -19,6 +19,7 @@ public class GuildTests : LobbySession
 	public override void Dispose()
 	{
 		SetStatic(typeof(GuildMarkCustomManager), "_instance", null);
+		SetStatic(typeof(GuildAttendanceDataManager), "_instance", null);
 		base.Dispose();
 	}
 
@@ -385,5 +386,33 @@ public class GuildTests : LobbySession
 		Assert.False(confirm.isOpened);
 		Assert.Equal(3 * 256, guild.Logo);
 		AssertNoException();
+	}
+
+	// A member opens the lobby's attendance reward list: the reward of yesterday's attendance comes
+	// by mail, as the list tells, once a day (opening it again brings no second mail).
+	[Fact]
+	public void AttendanceRewardComesByMailOnceADay()
+	{
+		HandDecryptedBundle("guildattendancedata_cn", "GuildAttendanceDataManager", "{ \"_guildAttendanceNo\": 1, \"_attendanceGold\": 1000, \"_attendanceCash\": -1, \"_attendanceManastone\": -1, \"_attendanceGene\": -1, "
+			+ "\"_attendanceMonster\": -1, \"_attendanceWp\": -1, \"_attendanceEquip\": -1, \"_attendanceItem\": -1, \"_attendanceCapsule\": -1, \"_attendanceEnergy\": -1 }");
+		server.Packets.GuildCosts.AttendRewardGold[1] = 1000;
+		GameServer.Account master = Master("Knights");
+		GameServer.Guild guild = server.Packets.GuildOf(master.LordIdx);
+		guild.Members.Add(lord.LordIdx);
+		guild.AttendDays.Add(Tuple.Create(master.LordIdx, DateTime.UtcNow.AddMinutes(lord.ZoneOffset).Date.AddDays(-1)));
+		GuildLobbyGUI lobby = OpenGuild<GuildLobbyGUI>(WindowType.GuildLobbyGUI);
+
+		Click(lobby, "uiGuildAttendanceRewardListButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.GuildAttendRewardPopupUI));
+		GameServer.Mail mail = Assert.Single(lord.Mails);
+		Assert.Equal((int)ServerResourceType.Gold, mail.ItemType);
+		Assert.Equal("1000", mail.Value1);
+		Assert.Equal(1, GuildSystemManager.instance.GetYesterdayAttendanceCount);
+		AssertNoException();
+
+		Click(GUIManager.instance.GetWindow(WindowType.GuildAttendRewardPopupUI), "uiCloseButton");
+		Click(lobby, "uiGuildAttendanceRewardListButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.GuildAttendRewardPopupUI));
+		Assert.Single(lord.Mails);
 	}
 }
