@@ -30,43 +30,53 @@ public class LobbyMailFriendTests : LobbySession
 		base.Dispose();
 	}
 
-	// Fills the mailbox the mail window opens on, as it does when it opens.
-	MailBox OpenMailBox(params GameServer.Mail[] mails)
+	// The mail window, opened on the reserved kind as the lobby's mail menu opens it.
+	MailGUI OpenMail()
 	{
-		foreach (GameServer.Mail mail in mails)
-			server.Packets.GiveMail(lord.LordIdx, mail);
-		MailBox box = MailManager.instance.GetCurrentMailBox();
-		Assert.True(NetworkManager.instance.SendGetMailList(MailManager.instance.reserveOpenMailKind, 0, 20));
-		RunUntil(() => box.GetMail(mails[mails.Length - 1].Idx) != null);
-		return box;
+		MailManager.instance.reserveOpenMailKind = MailKind.Mail;
+		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.Mail);
+		GUIManager.instance.OpenWindow(WindowType.Mail);
+		return GUIManager.instance.GetWindow<MailGUI>(WindowType.Mail);
+	}
+
+	static List<GameObject> MailRows(MailGUI window)
+	{
+		List<GameObject> rows = new List<GameObject>();
+		foreach (Transform row in window.transform.Find("uiMailListRoot"))
+		{
+			if (row.gameObject.activeSelf)
+				rows.Add(row.gameObject);
+		}
+		return rows;
 	}
 
 	[Fact]
-	public void ReadMailGivesItsGoldAndLeavesTheBox()
+	public void MailWindowClaimsAMailByItsRowAndTheRestByReadAll()
 	{
-		GameServer.Mail mail = new GameServer.Mail { Kind = (int)MailKind.Mail, ItemType = (int)ServerResourceType.Gold, Value1 = "500" };
-		MailBox box = OpenMailBox(mail);
-		int gold = LordUserManager.instance.lordUser.gold;
-
-		Assert.True(NetworkManager.instance.SendReadMail(mail.Idx));
-		RunUntil(() => box.GetMail(mail.Idx) == null);
-
-		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
-		Assert.Equal(gold + 500, lord.Gold);
-	}
-
-	[Fact]
-	public void ReadAllTakesEveryRewardAndEmptiesTheBox()
-	{
-		GameServer.Mail gold = new GameServer.Mail { Kind = (int)MailKind.Mail, ItemType = (int)ServerResourceType.Gold, Value1 = "300" };
+		GameServer.Mail gold = new GameServer.Mail { Kind = (int)MailKind.Mail, ItemType = (int)ServerResourceType.Gold, Value1 = "500" };
 		GameServer.Mail coin = new GameServer.Mail { Kind = (int)MailKind.Mail, ItemType = (int)ServerResourceType.Coin, Value1 = "7" };
-		MailBox box = OpenMailBox(gold, coin);
+		GameServer.Mail stamina = new GameServer.Mail { Kind = (int)MailKind.Mail, ItemType = (int)ServerResourceType.Stamina, Value1 = "3" };
+		foreach (GameServer.Mail mail in new[] { gold, coin, stamina })
+			server.Packets.GiveMail(lord.LordIdx, mail);
+		int lordGold = lord.Gold;
+		MailGUI window = OpenMail();
+		RunUntil(() => MailRows(window).Count == 3);
 
-		Assert.True(NetworkManager.instance.SendReadMailAll(new List<long> { gold.Idx, coin.Idx }));
-		RunUntil(() => box.mailContainer.Count == 0);
+		// The newest first: the stamina mail ran out while the window was open; the server refuses it and the row goes.
+		stamina.Expire = DateTime.UtcNow.AddMinutes(-1);
+		Assert.True(UICamera.Click(MailRows(window)[0]));
+		RunUntil(() => MailRows(window).Count == 2 && MessageBoxManager.instance.messageBox.isOpened);
+		MessageBoxManager.instance.messageBox.CloseWindow();
+		Assert.True(UICamera.Click(MailRows(window)[1]));
+		RunUntil(() => MailRows(window).Count == 1);
+		Assert.Equal(lordGold + 500, LordUserManager.instance.lordUser.gold);
 
-		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
+		Assert.True(UICamera.Click(window.transform.Find("uiReadAllButton").gameObject));
+		RunUntil(() => MailRows(window).Count == 0);
 		Assert.Equal(7, LordUserManager.instance.lordUser.coin);
+		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
+		Assert.Empty(lord.Mails);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 
 	[Fact]
