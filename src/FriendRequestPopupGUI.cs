@@ -47,7 +47,7 @@ public class FriendRequestPopupGUI : WindowGUI
 	private void OnRequestButton(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
-		NetworkManager.instance.SendReqAddFriend(friendLordID);
+		FriendManager.instance.RequestAddFriend(friendLordID, friendNick);
 		CloseWindow();
 	}
 

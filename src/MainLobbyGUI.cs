@@ -2105,6 +2105,8 @@ public class MainLobbyGUI : WindowGUI
             CloseWindow();
 
             GUIManager.instance.SetVisitMode(VisitMode.None);
+            // The player's own lobby comes back.
+            OpenWindow();
         }
     }
 

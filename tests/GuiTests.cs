@@ -18,6 +18,7 @@ public class GuiTests
 		{ WindowType.MainLobby, "PackageShopSuggestion; the side-menu request needs the session" },
 		{ WindowType.PVP, "its rank request needs the session" },
 		{ WindowType.Mail, "its list request needs the session" },
+		{ WindowType.FriendInfo, "its list request needs the session" },
 		{ WindowType.DungeonWorldMap, "RegionData" },
 	};
 

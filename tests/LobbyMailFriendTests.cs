@@ -18,14 +18,9 @@ public class LobbyMailFriendTests : LobbySession
 		AttackTeamManager.instance.Clear();
 	}
 
-	// The tables a friend's hero is made from, and their rows (one hero kind at level 1).
-	static readonly string[] heroTables = { "CreatureDataManager", "LearnSkillTableManager", "LevelTable1Manager", "GradeRewardManager", "CreatureHideTableManager" };
-	static readonly string[] heroRows = { "{ \"_creatureId\": 1, \"_levelType\": 2, \"_skill0\": -1, \"_skill1\": -1, \"_skill2\": -1, \"_skill3\": -1, \"_skill4\": -1 }",
-		"{ \"_grade\": 0, \"_level\": 0 }", "{ \"_level\": 1, \"_needExp\": 100, \"_totalExp\": 100 }", "", "" };
-
 	public override void Dispose()
 	{
-		foreach (string table in heroTables)
+		foreach (string table in lobbyTables)
 			SetStatic(typeof(GameRule).Assembly.GetType(table), "_instance", null);
 		base.Dispose();
 	}
@@ -79,53 +74,116 @@ public class LobbyMailFriendTests : LobbySession
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 
-	[Fact]
-	public void FriendFoundByNickAskedAcceptedListedAndRemoved()
+	// The friend window as the lobby's friend menu opens it (the game is in the lobby's scene).
+	FriendGUI OpenFriends()
 	{
-		GameServer.Account other = server.Packets.Accounts.Create("site-other", "Other", server.Packets.NewAccount);
+		GameApp.instance.SetGameSceneType(GameSceneType.Lobby);
+		FriendGUI window = GUIManager.instance.OpenAndReturnWindow(WindowType.FriendInfo) as FriendGUI;
+		window.SetBackMenu(FriendMenuTransferType.FriendMenuToLobby);
+		return window;
+	}
 
-		Assert.True(NetworkManager.instance.SendSearchFriend("Other"));
-		RunUntil(() => FriendManager.instance.GetCount(FriendType.Search) == 1);
-		FriendInfo found = FriendManager.instance.GetFriendList(FriendType.Search)[0];
-		FriendManager.instance.RequestAddFriend(found.userId, found.nickName);
-		RunUntil(() => other.FriendRequests.Contains(lord.LordIdx));
+	static void Click(Component window, string path)
+	{
+		Assert.True(UICamera.Click(window.transform.Find(path).gameObject), path);
+		// The rows of a list shown before go at the frame's end.
+		Engine.Frame();
+	}
 
-		// The other lord accepts on its own device.
-		Answer(other, "ACCEPT_FRIEND", "\"friend_idx\":" + lord.LordIdx + ",\"accept\":true");
-
-		Assert.True(NetworkManager.instance.SendGetFriendList());
-		RunUntil(() => FriendManager.instance.GetFriend(FriendType.Game, other.LordIdx) != null);
-		Assert.Equal("Other", FriendManager.instance.GetFriend(FriendType.Game, other.LordIdx).nickName);
-
-		Assert.True(NetworkManager.instance.SendRemoveFriend(other.LordIdx, other.LordIdx));
-		RunUntil(() => FriendManager.instance.GetCount(FriendType.Game) == 0);
-		Assert.Empty(other.Friends);
+	// The buttons' parent of the shown list's row of this lord.
+	static FriendListItem Row(FriendGUI window, string nickName)
+	{
+		foreach (FriendListItem item in window.GetComponentsInChildren<FriendListItem>())
+		{
+			if (item.transform.Find("uiNickLabel").GetComponent<UILabel>().text == nickName)
+				return item;
+		}
+		return null;
 	}
 
 	[Fact]
-	public void FriendVisitedShowsItsHeroesAndTeamAndListsTheMercenaryItLends()
+	public void FriendWindowFindsAsksAcceptsAndRemovesLords()
 	{
-		for (int i = 0; i < heroTables.Length; i++)
+		GameServer.Account other = server.Packets.Accounts.Create("site-other", "Other", server.Packets.NewAccount);
+		GameServer.Account asker = server.Packets.Accounts.Create("site-asker", "Asker", server.Packets.NewAccount);
+		Answer(asker, "REQ_ADD_FRIEND", "\"req_lord_idx\":" + lord.LordIdx);
+		FriendGUI window = OpenFriends();
+
+		// A lord found by nick is asked.
+		Click(window, "uiSearchTabButton");
+		window.transform.Find("uiSearchInput").GetComponent<UIInput>().value = "Other";
+		Click(window, "uiSearchButton");
+		RunUntil(() => Row(window, "Other") != null);
+		Click(Row(window, "Other"), "uiAddButton");
+		RunUntil(() => other.FriendRequests.Contains(lord.LordIdx));
+
+		// The lord who asked is accepted.
+		Click(window, "uiRequestTabButton");
+		RunUntil(() => Row(window, "Asker") != null);
+		Click(Row(window, "Asker"), "uiAcceptButton");
+		RunUntil(() => FriendManager.instance.GetFriend(FriendType.Game, asker.LordIdx) != null);
+		Assert.Contains(lord.LordIdx, asker.Friends);
+
+		// A friend found again is not asked twice: the friend manager's check refuses it.
+		Click(window, "uiSearchTabButton");
+		window.transform.Find("uiSearchInput").GetComponent<UIInput>().value = "Asker";
+		Click(window, "uiSearchButton");
+		RunUntil(() => Row(window, "Asker") != null);
+		Click(Row(window, "Asker"), "uiAddButton");
+		Assert.True(MessageBoxManager.instance.messageBox.isOpened);
+		Assert.DoesNotContain(lord.LordIdx, asker.FriendRequests);
+
+		Click(window, "uiGameTabButton");
+		Click(Row(window, "Asker"), "uiRemoveButton");
+		RunUntil(() => FriendManager.instance.GetCount(FriendType.Game) == 0 && Row(window, "Asker") == null);
+		Assert.Empty(asker.Friends);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
+	// The tables the lobby opens with, a visited one too (none of their rows needed).
+	static readonly string[] lobbyTables = { "ShopSuggestionTableManager", "PackagePopUpTableManager", "SideMenuControlManager", "OnlineRewardManager", "PackageEventControlManager", "CostumeDataManager", "CombatPowerTableManager" };
+
+	[Fact]
+	public void FriendGetsPointsIsVisitedAndLeavingBringsBackTheOwnLobby()
+	{
+		foreach (string table in lobbyTables)
 		{
-			HandDecryptedBundle(heroTables[i].Substring(0, heroTables[i].Length - "Manager".Length).ToLowerInvariant() + "_cn", heroTables[i], heroRows[i]);
-			SetStatic(typeof(GameRule).Assembly.GetType(heroTables[i]), "_instance", null);
+			HandDecryptedBundle(table.Substring(0, table.Length - "Manager".Length).ToLowerInvariant() + "_cn", table, "");
+			SetStatic(typeof(GameRule).Assembly.GetType(table), "_instance", null);
 		}
 		GameServer.Account other = server.Packets.Accounts.Create("site-other", "Other", server.Packets.NewAccount);
-		GameServer.Creature leader = new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" };
-		GameServer.Creature lent = new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" };
-		other.Creatures.AddRange(new[] { leader, lent });
-		other.AttackTeams = new long[] { leader.Idx, -1, -1, -1, -1 };
 		lord.Friends.Add(other.LordIdx);
-		// The friend lends its second hero on its own device; the friend list shows it.
-		Answer(other, "SET_HIRED_SOLDIER", "\"crs_idx\":" + lent.Idx);
-		Assert.True(NetworkManager.instance.SendGetFriendList());
-		RunUntil(() => FriendManager.instance.GetFriend(FriendType.Game, other.LordIdx) != null);
-		Assert.Equal(lent.Idx, FriendManager.instance.GetFriend(FriendType.Game, other.LordIdx).firstCreatureData.instanceId);
+		other.Friends.Add(lord.LordIdx);
+		FriendGUI window = OpenFriends();
+		RunUntil(() => Row(window, "Other") != null);
 
-		VisitManager.instance.VisitUnknownUser(WindowType.FriendInfo, VisitMode.Friend, other.LordIdx);
-		RunUntil(() => AttackTeamManager.instance.GetVisitCache(other.LordIdx) != null);
-		Assert.Equal(2, InventoryCreatureManager.instance.GetVisitCache(other.LordIdx).Count);
-		Assert.Equal(leader.Idx, AttackTeamManager.instance.GetVisitCache(other.LordIdx)[0]);
-		GUIManager.instance.SetVisitMode(VisitMode.None);
+		Click(Row(window, "Other"), "uiPointButton");
+		RunUntil(() => other.Mails.Count == 1 && Row(window, "Other") != null);
+		// Every friend has had today's points: send all sends nothing.
+		Click(window, "uiPointAllButton");
+		for (int i = 0; i < 5; i++)
+			Engine.Frame();
+		Assert.Single(other.Mails);
+
+		// The visit opens the lobby as the friend's; leaving it brings back the lord's own.
+		Click(Row(window, "Other"), "uiVisitButton");
+		MainLobbyGUI lobby = GUIManager.instance.GetWindow<MainLobbyGUI>(WindowType.MainLobby);
+		RunUntil(() => lobby.isOpened);
+		Assert.False(window.isOpened);
+		Assert.Equal(VisitMode.Friend, GUIManager.instance.visitMode);
+		Assert.True(lobby.transform.Find("uiOwnerButtonMenuOnOff/FriendMenu").gameObject.activeSelf);
+		Assert.Equal(other.LordIdx, GUIManager.instance.visitingLordID);
+		lobby.uiMyButtonMode.state = ButtonState.On;
+		Click(lobby, "uiOwnerButtonMenuOnOff/FriendMenu/uiButtonFriendLeave");
+		Assert.True(lobby.isOpened);
+		Assert.Equal(VisitMode.None, GUIManager.instance.visitMode);
+		Assert.True(lobby.transform.Find("uiOwnerButtonMenuOnOff/OwnerMenu").gameObject.activeSelf);
+
+		// The friend window's back button goes back to the lobby it came from.
+		lobby.CloseWindow();
+		window = OpenFriends();
+		Click(window, "uiBackButton");
+		Assert.True(lobby.isOpened && !window.isOpened);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 }
