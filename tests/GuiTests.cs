@@ -19,6 +19,7 @@ public class GuiTests
 		{ WindowType.PVP, "its rank request needs the session" },
 		{ WindowType.Mail, "its list request needs the session" },
 		{ WindowType.FriendInfo, "its list request needs the session" },
+		{ WindowType.Achievement, "its list request needs the session" },
 		{ WindowType.DungeonWorldMap, "RegionData" },
 	};
 

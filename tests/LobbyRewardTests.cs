@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
+using UnityEngine;
 using Xunit;
 
 // Jobs 25 (achievements: daily reward, reward all), 26 (attendance: checked at the day's first
@@ -36,8 +37,8 @@ public class LobbyRewardTests : LobbySession
 	}
 
 	// Achievements of the achievement table (the decrypted bundle and the server's own), reached
-	// on the server; the list of their tab read as the achievement menu reads it.
-	Achievement[] ReachAchievements(AchievementType tab, string rowsName, int itemType, string amount, params int[] numbers)
+	// on the server; the achievement window opened by the lobby's achievement menu, on the tab.
+	AchievementGUI ReachAchievements(AchievementType tab, string rowsName, int itemType, string amount, params int[] numbers)
 	{
 		List<string> rows = new List<string>();
 		foreach (int number in numbers)
@@ -50,52 +51,66 @@ public class LobbyRewardTests : LobbySession
 		}
 		HandDecryptedBundle("achievedata_cn", "AchieveDataManager", string.Join(",", rows));
 
-		Assert.True(NetworkManager.instance.SendGetAchievements(tab));
-		Achievement[] achievements = Array.ConvertAll(numbers, n => AchievementManager.instance.GetAchievement(tab, n));
-		RunUntil(() => Array.TrueForAll(achievements, a => a.isSubjected));
-		return achievements;
+		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.Achievement);
+		GUIManager.instance.OpenWindow(WindowType.Achievement);
+		AchievementGUI window = GUIManager.instance.GetWindow<AchievementGUI>(WindowType.Achievement);
+		if (tab != AchievementType.Daily)
+			Assert.True(UICamera.Click(window.transform.Find("Tabs/Tab" + (int)tab).gameObject));
+		RunUntil(() => Array.TrueForAll(numbers, n => RewardButton(window, n) != null));
+		return window;
+	}
+
+	// The reward button of the achievement's row, while it is shown.
+	static GameObject RewardButton(AchievementGUI window, int number)
+	{
+		foreach (AchievementListItem item in window.GetComponentsInChildren<AchievementListItem>())
+		{
+			if (item.transform.Find("uiTitleLabel").GetComponent<UILabel>().text == number.ToString("X6") && item.transform.Find("uiRewardButton").gameObject.activeSelf)
+				return item.transform.Find("uiRewardButton").gameObject;
+		}
+		return null;
 	}
 
 	[Fact]
-	public void DailyAchievementRewardGivesItsGoldAndPoints()
+	public void DailyAchievementRewardTakenByItsRowGivesGoldAndPointsAndOnceTakenElsewhereIsRefused()
 	{
-		Achievement achievement = ReachAchievements(AchievementType.Daily, "daily_achieves", 2, "300", 0x100001)[0];
+		AchievementGUI window = ReachAchievements(AchievementType.Daily, "daily_achieves", 2, "300", 0x100001, 0x100002);
 		int gold = LordUserManager.instance.lordUser.gold;
 
-		Assert.True(NetworkManager.instance.SendReqAchievementReward(0x100001));
-		RunUntil(() => achievement.isRewarded);
-
+		Assert.True(UICamera.Click(RewardButton(window, 0x100001)));
+		RunUntil(() => AchievementManager.instance.GetAchievement(AchievementType.Daily, 0x100001).isRewarded);
+		Engine.Frame();
+		Assert.Null(RewardButton(window, 0x100001));
 		Assert.Equal(gold + 300, LordUserManager.instance.lordUser.gold);
 		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
 		Assert.Equal(5, AchievementManager.instance.achievementPoint);
+
+		// The other one's reward was taken on another device: the server refuses it again.
+		Answer(lord, "REQ_REWARD_ACHIEVE", "\"acv_code\":\"100002\"");
+		gold = lord.Gold;
+		Assert.True(UICamera.Click(RewardButton(window, 0x100002)));
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		Assert.Equal(gold, lord.Gold);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 
 	[Fact]
-	public void RewardAllTakesEveryReachedPermanentAchievement()
+	public void RewardAllTakesEveryReachedAchievementOfTheTab()
 	{
-		Achievement[] achievements = ReachAchievements((AchievementType)2, "permanent_achieves", 5, "7", 0x200001, 0x200002);
+		AchievementGUI window = ReachAchievements((AchievementType)2, "permanent_achieves", 5, "7", 0x200001, 0x200002);
 
-		Assert.True(NetworkManager.instance.SendReqAchievementReward(new List<string> { "200001", "200002" }));
-		RunUntil(() => Array.TrueForAll(achievements, a => a.isRewarded));
+		Assert.True(UICamera.Click(window.transform.Find("uiRewardAllButton").gameObject));
+		AchievementAllRewardGUI popup = GUIManager.instance.GetWindow<AchievementAllRewardGUI>(WindowType.AchievementAllReward);
+		Assert.True(popup.isOpened);
+		Assert.True(UICamera.Click(popup.transform.Find("uiRewardButton").gameObject));
+		RunUntil(() => !popup.isOpened);
 
 		Assert.Equal(14, LordUserManager.instance.lordUser.coin);
 		Assert.Equal(10, AchievementManager.instance.achievementPoint);
 		Assert.Empty(lord.RowsOf("permanent_achieves"));
-	}
-
-	[Fact]
-	public void AchievementRewardTakenTwiceIsRefused()
-	{
-		Achievement achievement = ReachAchievements(AchievementType.Daily, "daily_achieves", 2, "300", 0x100002)[0];
-		Assert.True(NetworkManager.instance.SendReqAchievementReward(0x100002));
-		RunUntil(() => achievement.isRewarded);
-		int gold = lord.Gold;
-
-		Assert.True(NetworkManager.instance.SendReqAchievementReward(0x100002));
-		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
-
-		Assert.Equal(gold, lord.Gold);
-		Assert.Equal(gold, LordUserManager.instance.lordUser.gold);
+		Engine.Frame();
+		Assert.Null(RewardButton(window, 0x200001));
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 
 	[Fact]
