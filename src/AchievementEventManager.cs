@@ -186,6 +186,12 @@ public class AchievementEventManager
 		}
 	}
 
+	/// <summary>The missions of the event (by id) the server has given, in the order they came.</summary>
+	public List<AchievementEventInfo> GetAchievementEventList(int eventId)
+	{
+		return _achievements.FindAll(e => e.event_id == eventId);
+	}
+
 	/// <summary>The order (day) of the latest mission the running attendance mission has given; 0 without one.</summary>
 	public int GetCurrentLastAchievementOrder()
 	{
@@ -229,7 +235,8 @@ public class AchievementEventManager
 		return GetRunningActivityMissions().Exists(e => e.is_complete && !e.is_reward);
 	}
 
-	private List<AchievementEventInfo> GetRunningActivityMissions()
+	/// <summary>The missions of the activities (not bingo) running now.</summary>
+	public List<AchievementEventInfo> GetRunningActivityMissions()
 	{
 		DateTime now = UtilFunc.getServetDatime();
 		return _achievements.FindAll(e =>

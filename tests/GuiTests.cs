@@ -20,6 +20,7 @@ public class GuiTests
 		{ WindowType.Mail, "its list request needs the session" },
 		{ WindowType.FriendInfo, "its list request needs the session" },
 		{ WindowType.Achievement, "its list request needs the session" },
+		{ WindowType.AttendanceMissionPopupGUI, "its choice request needs the session" },
 		{ WindowType.DungeonWorldMap, "RegionData" },
 	};
 

@@ -28,6 +28,14 @@ public class LobbyRewardTests : LobbySession
 		SetStatic(typeof(ItemTypeManager), "_instance", null);
 		InventoryItemManager.instance.Clear();
 		GeneDataManager.instance.Clear();
+		// The attendance missions and activities of the last test go with their schedule.
+		AchievementEventManager.instance.event_time_idx = 0;
+		AchieveEventScheduleManager.instance.SetData(null);
+		foreach (string field in new[] { "_achievements", "_rewards" })
+		{
+			object kept = typeof(AchievementEventManager).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(AchievementEventManager.instance);
+			kept.GetType().GetMethod("Clear").Invoke(kept, null);
+		}
 	}
 
 	public override void Dispose()
@@ -110,6 +118,90 @@ public class LobbyRewardTests : LobbySession
 		Assert.Empty(lord.RowsOf("permanent_achieves"));
 		Engine.Frame();
 		Assert.Null(RewardButton(window, 0x200001));
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
+	// Event 7, an attendance mission (its final reward choices 16 and 17), and event 8, an activity, run today; the
+	// lord's state in them as the server keeps it (rows of event_achieves, event_rewards).
+	void RunEvents(params string[] rows)
+	{
+		GameServer.ServerTable schedule = server.Packets.Tables["GET_ACHIEVENT_SCHEDULE"];
+		foreach (string evt in new[] { "\"event_id\": 7, \"activity_type\": 1, \"reward_choice1\": 16, \"reward_choice2\": 17", "\"event_id\": 8, \"activity_type\": 1" })
+			((JsonArray)schedule.Fields["achieve_event"]).Add(JsonNode.Parse("{ " + evt + ", \"start_date\": \"" + DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd HH:mm:ss")
+				+ "\", \"end_date\": \"" + DateTime.Now.AddDays(1).ToString("yyyy-MM-dd HH:mm:ss") + "\" }"));
+		foreach (string row in rows)
+			lord.RowsOf(row.Contains("eacv_code") ? "event_achieves" : "event_rewards").Add(JsonNode.Parse(row));
+		NetworkDefine.urlShopServer = server.Url;
+		Assert.True(NetworkManager.instance.SendAchieveEventScheduleData());
+		RunUntil(() => AchieveEventScheduleManager.GetDataWithValue(AchieveEventSchedule.iEventId, 8) != null);
+	}
+
+	// The lobby's button of the window: the mission list asked, the window opened.
+	T OpenMissions<T>(WindowType type) where T : WindowGUI
+	{
+		GameApp.instance.SetGameSceneType(GameSceneType.Lobby);
+		Assert.True(NetworkManager.instance.SendGetAttendanceMissionList());
+		EventGenerator.instance.UpdateGUI(GUIEventType.Create, type);
+		GUIManager.instance.OpenWindow(type);
+		return GUIManager.instance.GetWindow<T>(type);
+	}
+
+	static GameObject MissionRewardButton(Component window, int order)
+	{
+		foreach (Transform row in window.transform.Find("uiListRoot"))
+		{
+			if (row.Find("uiOrderLabel").GetComponent<UILabel>().text == order.ToString() && row.Find("uiRewardButton").gameObject.activeSelf)
+				return row.Find("uiRewardButton").gameObject;
+		}
+		return null;
+	}
+
+	[Fact]
+	public void AttendanceMissionRewardsTheDaysAndThenTheChosenFinalReward()
+	{
+		RunEvents("{ \"event_id\": 7, \"eacv_code\": \"A1\", \"order\": 1, \"count\": 1, \"is_complete\": true, \"is_reward\": false }",
+			"{ \"event_id\": 7, \"eacv_code\": \"A2\", \"order\": 2, \"count\": 1, \"is_complete\": true, \"is_reward\": false }",
+			"{ \"event_id\": 7, \"reward_choice\": 16, \"is_final_reward\": false }");
+		server.Packets.AchieveRewards[0xA1] = server.Packets.AchieveRewards[0xA2] = new GameServer.AchieveReward { ItemType = 2, Value1 = "100" };
+		server.Packets.ChoiceRewards[16] = new GameServer.Mail { ItemType = (int)ServerResourceType.Gold, Value1 = "1000" };
+		int gold = lord.Gold;
+		AttendanceMissionPopupGUI popup = OpenMissions<AttendanceMissionPopupGUI>(WindowType.AttendanceMissionPopupGUI);
+		RunUntil(() => MissionRewardButton(popup, 2) != null);
+
+		Assert.True(UICamera.Click(MissionRewardButton(popup, 1)));
+		RunUntil(() => LordUserManager.instance.lordUser.gold == gold + 100);
+		// The second day was taken on another device: the server refuses it again.
+		Answer(lord, "REQ_ACHIEVE_EVENT_REWARD", "\"event_id\":7,\"eacv_code\":\"" + 0xA2 + "\"");
+		Assert.True(UICamera.Click(MissionRewardButton(popup, 2)));
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		MessageBoxManager.instance.messageBox.CloseWindow();
+		Assert.False(popup.transform.Find("uiFinalRewardButton").gameObject.activeSelf);
+
+		// Opened again, every day is rewarded: the final reward chosen is taken.
+		popup.CloseWindow();
+		popup = OpenMissions<AttendanceMissionPopupGUI>(WindowType.AttendanceMissionPopupGUI);
+		RunUntil(() => popup.transform.Find("uiFinalRewardButton").gameObject.activeSelf);
+		Assert.True(UICamera.Click(popup.transform.Find("uiFinalRewardButton").gameObject));
+		RunUntil(() => AchievementEventManager.instance.currentState == AttendanceMissionState.FinalRewared);
+		Assert.Equal(gold + 1200, LordUserManager.instance.lordUser.gold);
+		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
+	[Fact]
+	public void ActivityMissionRewardIsTakenByItsRow()
+	{
+		RunEvents("{ \"event_id\": 8, \"eacv_code\": \"B1\", \"order\": 1, \"count\": 3, \"is_complete\": true, \"is_reward\": false }");
+		server.Packets.AchieveRewards[0xB1] = new GameServer.AchieveReward { ItemType = 2, Value1 = "50" };
+		int gold = lord.Gold;
+		ActivityGUI window = OpenMissions<ActivityGUI>(WindowType.ActivityGUI);
+		RunUntil(() => MissionRewardButton(window, 1) != null);
+
+		Assert.True(UICamera.Click(MissionRewardButton(window, 1)));
+		RunUntil(() => LordUserManager.instance.lordUser.gold == gold + 50);
+		Engine.Frame();
+		Assert.Null(MissionRewardButton(window, 1));
+		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 
