@@ -1314,13 +1314,15 @@ public partial class NetworkManager : MonoBehaviour
 		PacketLockManager.instance.waitingServerTime = 3f;
 
 		Packet_CLEAR_LOBBY_QUEST p = UtilFunc.JsonDeserialize<Packet_CLEAR_LOBBY_QUEST>(postString);
-		ResultPacket r = ParseRecievePacket<ResultPacket>(p, responseString);
+		Result_CLEAR_LOBBY_QUST r = ParseRecievePacket<Result_CLEAR_LOBBY_QUST>(p, responseString);
 		if (r.ERROR != ErrorCode.None)
 		{
 			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
 			return;
 		}
 
+		// A claimed reward comes back in the lord's goods.
+		ApplyLordInfo(r.lord_info);
 		int guideQuestSubId = p.quest_code_sub;
 		GuideQuestManager.instance.SetQuestState(p.quest_code, guideQuestSubId, p.quest_state);
 		EventGenerator.instance.UpdateGuideQuestSubClear(guideQuestSubId);

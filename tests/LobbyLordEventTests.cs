@@ -154,7 +154,7 @@ public class LobbyLordEventTests : LobbySession
 	}
 
 	[Fact]
-	public void GuideStepClearedByItsEventIsKeptByTheServer()
+	public void GuideStepClearedByItsEventIsKeptByTheServerAndItsRewardClaimedInThePopup()
 	{
 		HandDecryptedBundle("lobbyquest_cn", "LobbyQuestManager", "{ \"_questId\": 1 }");
 		HandDecryptedBundle("lobbyquestsub_cn", "LobbyQuestSubManager",
@@ -170,6 +170,25 @@ public class LobbyLordEventTests : LobbySession
 		Assert.Equal(GuideQuestSubState.CLEAR_AND_NEED_REWARD, GuideQuestManager.instance.CurrentQuestSub.state);
 		GameServer.LobbyQuest step = Assert.Single(lord.LobbyQuests);
 		Assert.Equal((int)GuideQuestSubState.CLEAR_AND_NEED_REWARD, step.State);
+
+		// The lobby's guide button opens the popup; its reward button claims the step's gold, and the next step shows.
+		GuideQuestGUI popup = GUIManager.instance.OpenAndReturnWindow(WindowType.GuideQuestPopupGUI) as GuideQuestGUI;
+		int gold = LordUserManager.instance.lordUser.gold;
+		Assert.True(UICamera.Click(popup.transform.Find("uiRewardButton").gameObject));
+		RunUntil(() => GuideQuestManager.instance.CurrentQuestSub.questSubId == 12);
+		Assert.Equal(gold + server.Packets.LobbyQuestGold, LordUserManager.instance.lordUser.gold);
+		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
+		Assert.False(popup.transform.Find("uiRewardButton").gameObject.activeSelf);
+
+		// The next step, cleared, was claimed on another device: the server refuses the claim again.
+		GuideQuestManager.instance.CheckQuestClear(GuideQuestSubClearType.ChangePotential);
+		RunUntil(() => cleared.Count == 3 && popup.transform.Find("uiRewardButton").gameObject.activeSelf);
+		Answer(lord, "CLEAR_LOBBY_QUEST", "\"quest_code\":1,\"quest_code_sub\":12,\"quest_state\":2");
+		gold = lord.Gold;
+		Assert.True(UICamera.Click(popup.transform.Find("uiRewardButton").gameObject));
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		Assert.Equal(gold, lord.Gold);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 
 	[Fact]
