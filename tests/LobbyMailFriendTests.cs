@@ -22,6 +22,8 @@ public class LobbyMailFriendTests : LobbySession
 	{
 		foreach (string table in lobbyTables)
 			SetStatic(typeof(GameRule).Assembly.GetType(table), "_instance", null);
+		foreach (string[] table in pvpTables)
+			SetStatic(typeof(GameRule).Assembly.GetType(table[0]), "_instance", null);
 		base.Dispose();
 	}
 
@@ -185,5 +187,50 @@ public class LobbyMailFriendTests : LobbySession
 		Click(window, "uiBackButton");
 		Assert.True(lobby.isOpened && !window.isOpened);
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
+	// The tables a PvP team's heroes are made with (one hero kind).
+	static readonly string[][] pvpTables = { new[] { "MasteryDataManager", "" }, new[] { "CreatureDataManager", "{ \"_creatureId\": 1, \"_baseHp\": 100, \"_levelType\": 2, \"_skill0\": -1 }" },
+		new[] { "LevelTable1Manager", "{ \"_level\": 1 }" }, new[] { "LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }" }, new[] { "GradeRewardManager", "" },
+		new[] { "SkillLevelTableManager", "" }, new[] { "EquipSetBonusTableManager", "" }, new[] { "ExpeditionPartTableManager", "" } };
+
+	long[] GiveCreatures(GameServer.Account account)
+	{
+		for (int i = 0; i < 4; i++)
+			account.Creatures.Add(new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" });
+		return account.Creatures.ConvertAll(c => c.Idx).ToArray();
+	}
+
+	[Fact]
+	public void FriendlyPvpFromAFriendsRowWantsARegisteredTeamAndReachesThePvpStage()
+	{
+		foreach (string[] table in pvpTables)
+		{
+			HandDecryptedBundle(table[0].Substring(0, table[0].Length - "Manager".Length).ToLowerInvariant() + "_cn", table[0], table[1]);
+			SetStatic(typeof(GameRule).Assembly.GetType(table[0]), "_instance", null);
+		}
+		PVPManager.instance.Shutdown();
+		GameServer.Account rival = server.Packets.Accounts.Create("site-rival", "Rival", server.Packets.NewAccount);
+		Answer(rival, "SET_DEFENSE_TEAM_PVP", "\"pvp_defense_teams\":[" + string.Join(",", GiveCreatures(rival)) + "]");
+		lord.Friends.Add(rival.LordIdx);
+		rival.Friends.Add(lord.LordIdx);
+		HandStage(0x900001, 2304, 6);
+		FriendGUI window = OpenFriends();
+		RunUntil(() => Row(window, "Rival") != null);
+
+		// No PvP team is registered yet: the game is refused.
+		Click(Row(window, "Rival"), "uiPVPButton");
+		Assert.True(MessageBoxManager.instance.messageBox.isOpened);
+		MessageBoxManager.instance.messageBox.CloseWindow();
+		Assert.Equal(0, lord.PvpFriendly);
+
+		Assert.True(NetworkManager.instance.SendReqRegisterPVP(GiveCreatures(lord), 0));
+		RunUntil(() => PVPManager.instance.myPVPTeam.isValidTeamComposition);
+		Click(Row(window, "Rival"), "uiPVPButton");
+		RunUntilStage(GameStageType.PVP);
+		Assert.Equal(rival.LordIdx, lord.PvpFriendly);
+		// The PvP manager (process-wide) is left as the next tests find it.
+		PVPManager.instance.Shutdown();
+		typeof(PVPManager).GetField("_bIsFriendlyMatch", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(PVPManager.instance, false);
 	}
 }
