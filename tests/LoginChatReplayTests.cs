@@ -3,8 +3,9 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Jobs 3 (log in: past the handshake, the login chain fills the lord and opens the lobby) and
-// 4 (nickname and terms), through the title's windows and the client's Send methods.
+// Jobs 3 (log in: past the handshake, the login chain fills the lord and opens the lobby),
+// 4 (nickname and terms), through the title's windows and the client's Send methods, and 6 (chat,
+// through the chat popup).
 public class LoginChatReplayTests : LobbySession
 {
 	readonly string shopServer = NetworkDefine.urlShopServer;
@@ -36,6 +37,9 @@ public class LoginChatReplayTests : LobbySession
 
 	public override void Dispose()
 	{
+		NetworkManager.instance.ChattingLogout();
+		GuildSystemManager.instance.SetMyGuildInfo(null, null, 0, false);
+		GameConfig.instance.chattingChannel = -1;
 		NetworkManager.premiumAccount = false;
 		NetworkDefine.urlShopServer = shopServer;
 		InventoryCreatureManager.instance.Clear();
@@ -113,5 +117,57 @@ public class LoginChatReplayTests : LobbySession
 
 		Assert.Equal(4321, LordUserManager.instance.lordUser.gold);
 		Assert.True(GUIManager.instance.GetWindow(WindowType.MainLobby).isOpened);
+	}
+
+	// A guild member's chat joins its guild's room at login. In the chat popup the lord changes
+	// channel (100 is refused, out of range) and sends to the common and the guild tab, each line
+	// coming back to its tab; chat on a new device joins the channel the lord joined last.
+	[Fact]
+	public void ChatPopupChangesChannelAndSendsToItsTabs()
+	{
+		NetworkDefine.urlChatServer = server.ChatUrl;
+		LordUserManager.instance.lordData.lordLevel = 20;
+		ChattingManager.instance.Init();
+		GuildSystemManager.instance.SetMyGuildInfo(new GuildInfo { guild_idx = 1, guild_state = (int)GuildStateType.JOINED, guild_name = "Guild" },
+			new System.Collections.Generic.List<GuildMember> { new GuildMember { guild_lord_idx = lord.LordIdx, member_type = (int)GuildMemberType.General } }, 0, false);
+		server.Packets.Guilds.Add(new GameServer.Guild { Idx = 1, Name = "Guild", Members = { lord.LordIdx } });
+		NetworkManager.instance.ChattingConnect();
+		RunUntil(() => GameConfig.instance.chattingChannel == 1 && GuildSystemManager.instance.isConnectedGuildChat);
+
+		GUIManager.instance.OpenWindow(WindowType.Chatting);
+		ChattingPopupGUI chat = GUIManager.instance.GetWindow<ChattingPopupGUI>(WindowType.Chatting);
+		Transform popup = chat.transform.Find("uiChannelChangePopup");
+		UIInput channel = Field<UIInput>(popup.GetComponent<ChattingChannelChangePopupGUI>(), "uiInputText");
+		Assert.True(UICamera.Click(Field<UIButton>(chat, "uiChannelButton").gameObject));
+		Engine.Frame();
+		GameObject ok = Field<UIButton>(popup.GetComponent<ChattingChannelChangePopupGUI>(), "uiOKButton").gameObject;
+		channel.value = "100";
+		Assert.True(UICamera.Click(ok));
+		Assert.True(MessageBoxManager.instance.messageBox.isOpened);
+		MessageBoxManager.instance.messageBox.CloseWindow();
+		channel.value = "7";
+		Assert.True(UICamera.Click(ok));
+		RunUntil(() => !popup.gameObject.activeSelf);
+		Assert.Equal(7, GameConfig.instance.chattingChannel);
+
+		UIInput input = Field<UIInput>(chat, "uiInputText");
+		UILabel text = Field<UILabel>(chat, "uiChatText");
+		input.value = "Hello channel";
+		Assert.True(UICamera.Click(Field<UIButton>(chat, "uiSendButton").gameObject));
+		RunUntil(() => text.text.Contains("Hello channel"));
+		Assert.True(UICamera.Click(Field<UIToggle>(chat, "uiGuildTab").gameObject));
+		Assert.DoesNotContain("Hello channel", text.text);
+		input.value = "Hello guild";
+		Assert.True(UICamera.Click(Field<UIButton>(chat, "uiSendButton").gameObject));
+		RunUntil(() => text.text.Contains("Hello guild"));
+		Assert.True(UICamera.Click(Field<UIToggle>(chat, "uiCommonTab").gameObject));
+		Assert.Contains("Hello channel", text.text);
+
+		NetworkManager.instance.ChattingLogout();
+		GameConfig.instance.chattingChannel = -1;
+		NetworkManager.instance.ChattingConnect();
+		RunUntil(() => GameConfig.instance.chattingChannel != -1);
+		Assert.Equal(7, GameConfig.instance.chattingChannel);
+		Assert.DoesNotContain("[Exception]", log.ToString());
 	}
 }

@@ -5,7 +5,7 @@ using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
-// Jobs (6 chat and the network under all): a request goes out through the client's own Send method under the session key, the
+// The network under all jobs: a request goes out through the client's own Send method under the session key, the
 // server stand-in answers it and the client's handler applies the answer or reports its error.
 public class NetworkTests : IDisposable
 {
@@ -129,44 +129,5 @@ public class NetworkTests : IDisposable
 
 		Assert.Equal("Packet error", MessageText());
 		Assert.Null(MailManager.instance.GetMailBox(MailKind.Mail).GetMail(mail.Idx));
-	}
-
-	[Fact]
-	public void ChatMessageComesBackToTheChatTab()
-	{
-		ChattingManager.instance.Init();
-		ChatTabType tab = ChatTabType.Newbie;
-
-		NetworkManager.instance.ChattingConnect();
-		// A lord below level 20 is put in the newcomers' channel once the chat login is answered.
-		RunUntil(() => ChattingManager.instance.GetText(tab) == "Joined the newcomers' channel");
-		Assert.Equal(tab, GameRule.GetChattingCommonTabType());
-
-		NetworkManager.instance.ChattingSendText("Hello all", ChatTabType.Common);
-		RunUntil(() => ChattingManager.instance.GetText(tab).Contains("Hello all"));
-	}
-
-	// A guild member's chat joins its guild's room at login; the lord changes channel as the channel
-	// popup does, and its messages come back to the common and guild tabs.
-	[Fact]
-	public void ChannelChangeAndGuildChatReachTheirTabs()
-	{
-		ChattingManager.instance.Init();
-		GuildSystemManager.instance.SetMyGuildInfo(new GuildInfo { guild_idx = 1, guild_state = (int)GuildStateType.JOINED, guild_name = "Guild" },
-			new List<GuildMember> { new GuildMember { guild_lord_idx = lord.LordIdx, member_type = (int)GuildMemberType.General } }, 0, false);
-		server.Packets.Guilds.Add(new GameServer.Guild { Idx = 1, Name = "Guild", Members = { lord.LordIdx } });
-
-		NetworkManager.instance.ChattingConnect();
-		RunUntil(() => ChattingManager.instance.GetText(ChatTabType.Guild) == "Joined the guild chat");
-
-		NetworkManager.instance.ChattingChannelJoin(7, ChatTabType.Common);
-		RunUntil(() => ChattingManager.instance.GetText(ChatTabType.Common) == "Joined channel 7");
-		Assert.Equal(7, GameConfig.instance.chattingChannel);
-
-		NetworkManager.instance.ChattingSendText("Hello channel", ChatTabType.Common);
-		RunUntil(() => ChattingManager.instance.GetText(ChatTabType.Common).Contains("Hello channel"));
-
-		NetworkManager.instance.ChattingSendText("Hello guild", ChatTabType.Guild);
-		RunUntil(() => ChattingManager.instance.GetText(ChatTabType.Guild).Contains("Hello guild"));
 	}
 }

@@ -13,7 +13,8 @@ namespace GameServer
 {
 	/// <summary>
 	/// Events, as the client's NetworkManager emits and reads them: "login" {lord_idx, access_code}
-	/// answered by "login_ans" {joined_room_no} or "login_fail"; "join"/"guild_join" {room_no}
+	/// answered by "login_ans" {joined_room_no: the common room the lord joined last, 1 before any}
+	/// or "login_fail"; "join"/"guild_join" {room_no}
 	/// answered by "join_ans" {room_no} / "guild_join_ans" {room_no, enable_chat} (the guild room
 	/// is the lord's guild in play; without one, enable_chat is false and no room is joined); "leave"/
 	/// "guild_leave" answered by "leave_ans"/"guild_leave_ans"; "chat"/"guild_chat" {chat_msg}
@@ -45,6 +46,10 @@ namespace GameServer
 		readonly object gate = new object();
 		readonly List<Member> members = new List<Member>();
 		long lastChatIdx;
+		/// <summary>
+		/// The common room each lord (by lord_idx) joined last.
+		/// </summary>
+		readonly Dictionary<long, int> joinedRooms = new Dictionary<long, int>();
 
 		public ChatServer(Packets packets)
 		{
@@ -112,7 +117,13 @@ namespace GameServer
 					return;
 				}
 				member.Session = session;
-				await Emit(member, "login_ans", new JsonObject { ["ERROR"] = 0, ["nick_name"] = session.Account.NickName, ["joined_room_no"] = 1 });
+				int joined;
+				lock (gate)
+				{
+					if (!joinedRooms.TryGetValue(session.Account.LordIdx, out joined))
+						joined = 1;
+				}
+				await Emit(member, "login_ans", new JsonObject { ["ERROR"] = 0, ["nick_name"] = session.Account.NickName, ["joined_room_no"] = joined });
 			}
 			else if (member.Session == null)
 			{
@@ -124,6 +135,8 @@ namespace GameServer
 				if (name == "join")
 				{
 					member.Room = "room:" + roomNo;
+					lock (gate)
+						joinedRooms[member.Session.Account.LordIdx] = roomNo;
 					await Emit(member, "join_ans", new JsonObject { ["ERROR"] = 0, ["room_no"] = roomNo });
 				}
 				else
