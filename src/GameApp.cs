@@ -165,7 +165,7 @@ public class GameApp : MonoBehaviour
 
 	/// <summary>
 	/// Ends the session on the client: a running stage is removed, a server node chosen for after
-	/// the logout is taken, and the title opens for the next login.
+	/// the logout is taken, the session's windows close and the title opens for the next login.
 	/// </summary>
 	public void ProcessLogOut()
 	{
@@ -176,6 +176,11 @@ public class GameApp : MonoBehaviour
 			GameConfig.instance.SetServerNodeWithReserved();
 
 		InitializeGame();
+		foreach (WindowType windowType in Enum.GetValues(typeof(WindowType)))
+		{
+			if (windowType != WindowType.WidgetGUIPrefabs)
+				GUIManager.instance.CloseWindow(windowType);
+		}
 		GUIManager.instance.OpenWindow(WindowType.Title);
 	}
 

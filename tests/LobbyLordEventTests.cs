@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 // Lobby jobs 29 (lord mastery), 30 (online reward, monthly delivery, bingo draw), 31 (guide quest, tutorial step, grow-strong
-// tips), 32 (dungeon board) and 33 (coupon) behind the key, each through the client's own managers,
+// tips) and 32 (dungeon board) behind the key, each through the client's own managers,
 // windows and Send methods against the server stand-in.
 public class LobbyLordEventTests : LobbySession
 {
@@ -230,26 +230,5 @@ public class LobbyLordEventTests : LobbySession
 		Assert.True(NetworkManager.instance.SendDeleteDungeonBoardContent(board, mine.contentId));
 		RunUntil(() => posts.GetCount(board) == 1);
 		Assert.Equal(theirs.contentId, posts.GetBoardContentAt(board, 0).contentId);
-	}
-
-	[Fact]
-	public void CouponSendsItsMailOnceAndIsRefusedTheSecondTime()
-	{
-		NetworkDefine.urlShopServer = server.Url;
-		server.Packets.Coupons["SPRING"] = new GameServer.Mail { Kind = (int)MailKind.Mail, ItemType = (int)ServerResourceType.Gold, Value1 = "1000" };
-		MailBox box = MailManager.instance.GetMailBox(MailKind.Mail);
-		MessageBoxGUI message = MessageBoxManager.instance.messageBox;
-
-		Assert.True(NetworkManager.instance.SendUseCoupon(CouponType.Common_Coupon, "SPRING"));
-		RunUntil(() => message.isOpened);
-		Assert.True(UICamera.Click(message.transform.Find("uiOKButton").gameObject));
-		RunUntil(() => !message.isOpened);
-		Assert.True(NetworkManager.instance.SendGetMailList(MailKind.Mail, 0, 20));
-		RunUntil(() => box.GetMail(lord.Mails[0].Idx) != null);
-
-		Assert.True(NetworkManager.instance.SendUseCoupon(CouponType.Common_Coupon, "SPRING"));
-		RunUntil(() => message.isOpened);
-		Assert.Contains("[USE_COUPON_CN] error ERROR_COUPON_ALREAD_USED", log.ToString());
-		Assert.Single(lord.Mails);
 	}
 }

@@ -60,7 +60,9 @@ public class OptionTests : IDisposable
 		System.IO.Directory.CreateDirectory(Global.defaultDataPath + "/VoiceResources/");
 		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.Option);
 		GUIManager.instance.OpenWindow(WindowType.Option);
-		Transform misc = GUIManager.instance.GetWindow(WindowType.Option).transform.Find("Misc");
+		Transform option = GUIManager.instance.GetWindow(WindowType.Option).transform;
+		Assert.True(UICamera.Click(option.Find("TabMisc").gameObject));
+		Transform misc = option.Find("Misc");
 		Assert.True(UICamera.Click(misc.Find("uiVoiceLanguageDownloadButton").gameObject));
 		VoicePatchGUI patch = GUIManager.instance.GetWindow<VoicePatchGUI>(WindowType.VoicePatchGUI);
 		Assert.True(patch.isOpened);
@@ -70,5 +72,104 @@ public class OptionTests : IDisposable
 			Engine.Frame();
 		Assert.Equal("Voice data up to date", message.transform.Find("uiDesc").GetComponent<UILabel>().text);
 		Assert.False(patch.isOpened);
+	}
+}
+
+// Job 33 (options) in the lobby behind the key: the option window's tabs, its coupon menu (shown only
+// while the server opens it) and the misc tab's logout, through the window's buttons.
+public class OptionLobbyTests : LobbySession
+{
+	readonly string shopServer = NetworkDefine.urlShopServer;
+	// The tables the main lobby's opening reads, with no rows.
+	static readonly string[] Tables = { "ShopSuggestionTableManager", "PackagePopUpTableManager", "SideMenuControlManager", "OnlineRewardManager", "PackageEventControlManager", "CostumeDataManager" };
+
+	public override void Dispose()
+	{
+		NetworkDefine.urlShopServer = shopServer;
+		foreach (string table in Tables)
+			SetStatic(typeof(GameRule).Assembly.GetType(table), "_instance", null);
+		SetStatic(typeof(VoicePatchManager), "_instance", null);
+		base.Dispose();
+	}
+
+	// The option window as the lobby's option menu opens it (its misc tab reads the voice packs' table).
+	static Transform OpenOption()
+	{
+		HandDecryptedBundle("voicepatch_cn", "VoicePatchManager", "{ \"_id\": 1, \"_chineseCn\": 0 }");
+		SetStatic(typeof(VoicePatchManager), "_instance", null);
+		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.Option);
+		GUIManager.instance.OpenWindow(WindowType.Option);
+		return GUIManager.instance.GetWindow(WindowType.Option).transform;
+	}
+
+	// With no coupon the misc tab hides the coupon row; once there is one, the code typed in the
+	// coupon popup sends its mail, and the same code again is refused.
+	[Fact]
+	public void CouponMenuOfTheMiscTabSendsItsMailOnce()
+	{
+		NetworkDefine.urlShopServer = server.Url;
+		Transform option = OpenOption();
+		Transform misc = option.Find("Misc"), row = misc.Find("CouponRow");
+		Assert.True(option.Find("General").gameObject.activeSelf);
+		Assert.False(misc.gameObject.activeSelf);
+		Assert.True(UICamera.Click(option.Find("TabMisc").gameObject));
+		RunUntil(() => !PacketLockManager.instance.IsLock("GET_COUPON_OPEN_INFO"));
+		Assert.False(option.Find("General").gameObject.activeSelf);
+		Assert.False(row.gameObject.activeSelf);
+
+		server.Packets.Coupons["SPRING"] = new GameServer.Mail { Kind = (int)MailKind.Mail, ItemType = (int)ServerResourceType.Gold, Value1 = "1000" };
+		Assert.True(UICamera.Click(option.Find("TabGeneral").gameObject));
+		Assert.True(UICamera.Click(option.Find("TabMisc").gameObject));
+		RunUntil(() => row.gameObject.activeSelf);
+		MessageBoxGUI message = MessageBoxManager.instance.messageBox;
+		for (int i = 0; i < 2; i++)
+		{
+			Assert.True(UICamera.Click(row.Find("uiCouponButton").gameObject));
+			OptionCouponPopupGUI coupon = GUIManager.instance.GetWindow<OptionCouponPopupGUI>(WindowType.CouponGUI);
+			coupon.transform.Find("uiCodeInput").GetComponent<UIInput>().value = "SPRING";
+			Assert.True(UICamera.Click(coupon.transform.Find("uiOkButton").gameObject));
+			RunUntil(() => message.isOpened);
+			Assert.True(UICamera.Click(message.transform.Find("uiOKButton").gameObject));
+		}
+		Assert.Contains("[USE_COUPON_CN] error ERROR_COUPON_ALREAD_USED", log.ToString());
+		Assert.Single(lord.Mails);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
+	// The misc tab's logout, once cancelled in its question and then confirmed: the session ends and
+	// only the title is open, no lobby window left.
+	[Fact]
+	public void LogoutFromTheMiscTabLeavesOnlyTheTitleOpen()
+	{
+		foreach (string table in Tables)
+		{
+			HandDecryptedBundle(table.Substring(0, table.Length - "Manager".Length).ToLowerInvariant() + "_cn", table, "");
+			SetStatic(typeof(GameRule).Assembly.GetType(table), "_instance", null);
+		}
+		GUIManager.instance.OpenWindow(WindowType.MainLobby);
+		RunUntil(() => !PacketLockManager.instance.IsLock("EVENT_BUFF_INFO"));
+		// The lobby's notices (each closed, the next shows).
+		MessageBoxGUI message = MessageBoxManager.instance.messageBox;
+		for (int i = 0; i < 10; i++, Engine.Frame())
+			message.CloseWindow();
+		Transform option = OpenOption();
+		Assert.True(UICamera.Click(option.Find("TabMisc").gameObject));
+		RunUntil(() => !PacketLockManager.instance.IsLock("GET_COUPON_OPEN_INFO"));
+		GameObject logout = option.Find("Misc/uiLogoutButton").gameObject;
+
+		Assert.True(UICamera.Click(logout));
+		RunUntil(() => message.isOpened);
+		Assert.True(UICamera.Click(message.transform.Find("uiCancelButton").gameObject));
+		Assert.True(GUIManager.instance.IsOpen(WindowType.Option));
+		Assert.True(UICamera.Click(logout));
+		RunUntil(() => message.isOpened);
+		Assert.True(UICamera.Click(message.transform.Find("uiOKButton").gameObject));
+		RunUntil(() => !PacketLockManager.instance.IsLock("LOGOUT"));
+
+		Assert.True(GUIManager.instance.IsOpen(WindowType.Title));
+		foreach (WindowType type in Enum.GetValues(typeof(WindowType)))
+			Assert.True(type == WindowType.Title || type == WindowType.WidgetGUIPrefabs || !GUIManager.instance.IsOpen(type), type + " is open");
+		Assert.Equal(GameSceneType.Title, GameApp.instance.gameSceneType);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 }
