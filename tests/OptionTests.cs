@@ -84,7 +84,9 @@ public class OptionTests : IDisposable
 			System.IO.Directory.Delete(Global.defaultDataPath + "/VoiceResources/", true);
 		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.Option);
 		GUIManager.instance.OpenWindow(WindowType.Option);
-		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(WindowType.Option).transform.Find("Misc/uiVoiceLanguageDownloadButton").gameObject));
+		Transform option = GUIManager.instance.GetWindow(WindowType.Option).transform;
+		Assert.True(UICamera.Click(option.Find("TabMisc").gameObject));
+		Assert.True(UICamera.Click(option.Find("Misc/uiVoiceLanguageDownloadButton").gameObject));
 		VoicePatchGUI patch = GUIManager.instance.GetWindow<VoicePatchGUI>(WindowType.VoicePatchGUI);
 		MessageBoxGUI message = MessageBoxManager.instance.messageBox;
 		for (int i = 0; i < 30 && !message.isOpened; i++)
