@@ -1,7 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// Sub story collection: UpdateDisplay opens it with the reward popup put away; the first item, home and first reward buttons are the tutorial's targets.
+/// Sub story collection: UpdateDisplay opens it with the reward popup put away and lists the sub stories
+/// of the table. An element's enter reads its story (SendReadSubStory), its reward button takes the read
+/// story's reward (SendRecvRewardSubStory); each answer refreshes the list, a reward's shows the reward
+/// popup. The first item, home and first reward buttons are the tutorial's targets.
 /// </summary>
 public class SubScenarioMenuGUI : WindowGUI
 {
@@ -14,6 +17,9 @@ public class SubScenarioMenuGUI : WindowGUI
 	[SerializeField]
 	private UIButton uiFirstRewardButton;
 
+	[SerializeField]
+	private UIScrollView2 uiScrollView;
+
 	public SubSceneRewardPopupGUI uiRewardPopupGUI;
 
 	protected override void Awake()
@@ -21,11 +27,53 @@ public class SubScenarioMenuGUI : WindowGUI
 		UIEventListener.Get(uiHomeButton.gameObject).onClick += OnHomeButton;
 	}
 
+	protected override void OnEnable()
+	{
+		EventGenerator.instance.OnSubScenario += OnSubScenario;
+	}
+
+	protected override void OnDisable()
+	{
+		if (EventGenerator.instance != null)
+			EventGenerator.instance.OnSubScenario -= OnSubScenario;
+	}
+
 	public void UpdateDisplay()
 	{
 		if (uiRewardPopupGUI != null)
 			uiRewardPopupGUI.CloseWindow();
 		OpenWindow();
+
+		WidgetGUIPrefabs widgets = GUIManager.instance.GetWindow(WindowType.WidgetGUIPrefabs) as WidgetGUIPrefabs;
+		uiScrollView.Init(SubSceneDataManager.instance.data.Length, UpdateElement, widgets.subSceneElementPrefab.gameObject);
+		uiScrollView.UpdateItemCallback();
+	}
+
+	private void UpdateElement(UIListItem item, int index)
+	{
+		SubSceneElement element = item.Target.GetComponent<SubSceneElement>();
+		element.OnSubScenarioEnterEvent -= OnSubScenarioEnter;
+		element.OnSubScenarioEnterEvent += OnSubScenarioEnter;
+		element.OnSubScenarioRewardPrssedEvent -= OnSubScenarioReward;
+		element.OnSubScenarioRewardPrssedEvent += OnSubScenarioReward;
+		element.UpdateSubScenario(SubSceneDataManager.instance.data[index]);
+	}
+
+	private void OnSubScenarioEnter(SubSceneData data)
+	{
+		NetworkManager.instance.SendReadSubStory(data.subsceneId);
+	}
+
+	private void OnSubScenarioReward(SubSceneData data)
+	{
+		NetworkManager.instance.SendRecvRewardSubStory(data.subsceneId);
+	}
+
+	private void OnSubScenario(SubScenarioEvent subScenarioEvent, int subScenarioID)
+	{
+		if (subScenarioEvent == SubScenarioEvent.Reawrd && uiRewardPopupGUI != null)
+			uiRewardPopupGUI.OpenPopup(SubSceneDataManager.GetData(subScenarioID));
+		uiScrollView.UpdateItemCallback();
 	}
 
 	private void OnHomeButton(GameObject go)
