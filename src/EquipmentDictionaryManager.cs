@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using System.Text;
 
 /// <summary>
@@ -27,6 +28,24 @@ public class EquipmentDictionaryManager
 	public void AddEquipmentDataID(string equipCode, long bookIndex)
 	{
 		_dictionary[DataFunc.ConvertHexU32(equipCode)] = bookIndex;
+	}
+
+	/// <summary>The number of book entries held.</summary>
+	public long count
+	{
+		get { return _dictionary.Count; }
+	}
+
+	/// <summary>The lowest book entry held, -1 for none.</summary>
+	public long firstBookIndex
+	{
+		get { return _dictionary.Count == 0 ? -1L : _dictionary.Values.Min(); }
+	}
+
+	/// <summary>The highest book entry held, -1 for none.</summary>
+	public long lastBookIndex
+	{
+		get { return _dictionary.Count == 0 ? -1L : _dictionary.Values.Max(); }
 	}
 
 	public bool isContain(int equipId)

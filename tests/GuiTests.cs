@@ -18,6 +18,7 @@ public class GuiTests
 		{ WindowType.MainLobby, "PackageShopSuggestion; the side-menu request needs the session" },
 		{ WindowType.PVP, "its rank request needs the session" },
 		{ WindowType.DungeonWorldMap, "RegionData" },
+		{ WindowType.EquipmentDictionary, "its book check needs the session" },
 	};
 
 	// Windows whose OpenWindow declines without game data the test can't give: their view is switched on.
