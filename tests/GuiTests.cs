@@ -24,6 +24,7 @@ public class GuiTests
 		{ WindowType.GuildNoMemberGUI, "its guild list request needs the session" },
 		{ WindowType.GuildManagerGUI, "its member request needs the session" },
 		{ WindowType.DungeonWorldMap, "RegionData" },
+		{ WindowType.EquipmentDictionary, "its book check needs the session" },
 	};
 
 	// Windows whose OpenWindow declines without game data the test can't give: their view is switched on.
