@@ -1,0 +1,126 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Text.Json.Nodes;
+using UnityEngine;
+using Xunit;
+
+// Jobs 14 (PvP arena) and 15 (arcade arena) and the dimension break behind the key, through the PvP lobby's windows:
+// the PvP window's tabs (matching, ranking, reward), the new season's popup and its reward, the defense team's
+// composition, the arena window and the dimension break's list.
+public class PvpTests : LobbySession
+{
+	// The tables an opponent's team, the PvP window and the arena are built with.
+	static readonly Type[] Tables = { typeof(MasteryDataManager), typeof(CreatureDataManager), typeof(GradeRewardManager), typeof(SkillLevelTableManager),
+		typeof(LearnSkillTableManager), typeof(EquipSetBonusTableManager), typeof(LevelTable1Manager), typeof(ExpeditionPartTableManager),
+		typeof(PvPGradeGuideManager), typeof(PvpRewardManager), typeof(CreatureHideTableManager), typeof(CombatPowerTableManager), typeof(PackageEventControlManager), typeof(DungeonDataManager), typeof(RegionDataManager), typeof(RouteDataManager) };
+
+	protected override void ClearManagers()
+	{
+		((System.Collections.IDictionary)typeof(DungeonManager).GetField("_dungeonClears", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(DungeonManager.instance)).Clear();
+		foreach (Type table in Tables)
+			SetStatic(table, "_instance", null);
+		HandDecryptedBundle("masterydata_cn", "MasteryDataManager", "");
+		HandDecryptedBundle("creaturedata_cn", "CreatureDataManager", "{ \"_creatureId\": 1, \"_baseHp\": 100, \"_levelType\": 2, \"_skill0\": -1 }");
+		HandDecryptedBundle("leveltable1_cn", "LevelTable1Manager", "{ \"_level\": 1 }");
+		HandDecryptedBundle("learnskilltable_cn", "LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
+		foreach (string[] table in new[] { new[] { "gradereward_cn", "GradeRewardManager" }, new[] { "skillleveltable_cn", "SkillLevelTableManager" },
+			new[] { "equipsetbonustable_cn", "EquipSetBonusTableManager" }, new[] { "expeditionparttable_cn", "ExpeditionPartTableManager" },
+			new[] { "pvpgradeguide_cn", "PvPGradeGuideManager" }, new[] { "pvpreward_cn", "PvpRewardManager" }, new[] { "creaturehidetable_cn", "CreatureHideTableManager" },
+			new[] { "combatpowertable_cn", "CombatPowerTableManager" }, new[] { "packageeventcontrol_cn", "PackageEventControlManager" } })
+			HandDecryptedBundle(table[0], table[1], "");
+		PVPManager.instance.Shutdown();
+		PVPUserRankManager.instance.Clear();
+		InventoryCreatureManager.instance.Clear();
+		// This device saw the season running (the new season's popup is its own test's).
+		ES2.Save<int>(1, Global.tagPVPSeason);
+	}
+
+	public override void Dispose()
+	{
+		foreach (Type table in Tables)
+			SetStatic(table, "_instance", null);
+		base.Dispose();
+	}
+
+	static T Field<T>(object owner, string name)
+	{
+		return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+	}
+
+	// Creatures of an account; the lord's are also the client's, as its creature list gives them.
+	long[] GiveCreatures(GameServer.Account account, int count)
+	{
+		for (int i = 0; i < count; i++)
+			account.Creatures.Add(new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" });
+		if (account == lord)
+			foreach (JsonNode info in Answer(lord, "GET_MY_CREATURE_INFO", "")["creatures"].AsArray())
+				if (!InventoryCreatureManager.instance.HasItem((long)info["crs_idx"]))
+					InventoryCreatureManager.instance.AddOwnedCreature(new InventoryCreatureData(UtilFunc.JsonDeserialize<CreatureInfo>(info.ToJsonString()), LordType.PlayerLocal));
+		return account.Creatures.Select(c => c.Idx).ToArray();
+	}
+
+	GameServer.Account Rival(string name, int score)
+	{
+		GameServer.Account rival = server.Packets.Accounts.Create("site-" + name, name, server.Packets.NewAccount);
+		rival.PvpScore = score;
+		Answer(rival, "SET_DEFENSE_TEAM_PVP", "\"pvp_defense_teams\":[" + string.Join(",", GiveCreatures(rival, 4)) + "]");
+		return rival;
+	}
+
+	// The lord has cleared the dungeons that open the PvP lobby's menus (as the login's clear list gives them).
+	static void OpenMenus(params MenuLockType[] menus)
+	{
+		foreach (MenuLockType menu in menus)
+			DungeonManager.instance.AddDungeonClear(new ClearStageInfo { dg_code = GameRule.GetDungeonIDAsOpenMenu(menu).ToString("X"), clear_cnt = 1 });
+	}
+
+	// The PvP lobby, opened as the main lobby's PvP button opens it, and one of its buttons pressed.
+	void PressInPvpLobby(string button)
+	{
+		GUIManager.instance.OpenWindow(WindowType.PVPLobby);
+		PVPLobbyGUI pvpLobby = GUIManager.instance.GetWindow(WindowType.PVPLobby) as PVPLobbyGUI;
+		Assert.True(UICamera.Click(Field<Component>(pvpLobby, button).gameObject));
+	}
+
+	// The PvP window opened from the PvP lobby with the lord's PvP team registered; its matching is answered.
+	PVPGUI OpenPvpWindow()
+	{
+		// The PvP menu wants five heroes owned; four make the team.
+		PVPManager.instance.myPVPTeam.SetMemebersAsync(GiveCreatures(lord, 5));
+		RunUntil(() => PVPManager.instance.myPVPTeam.isValidTeamComposition);
+		RunUntil(() => PVPManager.instance.myPVPDefenseTeam.GetMemberCount() == 4);
+		OpenMenus(MenuLockType.PVP);
+		PressInPvpLobby("uiPVPButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.PVP) && !PacketLockManager.instance.IsLock("REQ_MATCHING_PVP") && PVPManager.instance.myRankInfo.season == 1);
+		return GUIManager.instance.GetWindow(WindowType.PVP) as PVPGUI;
+	}
+
+	[Fact]
+	public void RankedGameStartedFromTheMatchingTabReachesThePvpStage()
+	{
+		GameServer.Account rival = Rival("Rival", 5);
+		HandStage(0x901, 2304, 6);
+		PVPGUI pvp = OpenPvpWindow();
+		PVPMatchingTabPage matching = pvp.transform.Find("Pages/Matching").GetComponent<PVPMatchingTabPage>();
+		RunUntil(() => matching.GetComponentsInChildren<PVPMatchingListItem>().Length == 1);
+		PVPMatchingListItem row = matching.GetComponentsInChildren<PVPMatchingListItem>()[0];
+		Assert.Equal("Rival", Field<UILabel>(row, "uiNickName").text);
+
+		// The rival took its defense team out of the arena meanwhile: the server's refusal is shown and no game starts.
+		long[] defense = rival.Teams["pvp_defense_teams"];
+		rival.Teams["pvp_defense_teams"] = new long[] { -1, -1, -1, -1 };
+		Assert.True(UICamera.Click(Field<UIButton>(row, "uiStartButton").gameObject));
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		Assert.Equal(0, lord.PvpKey);
+		Assert.True(pvp.isOpened);
+		MessageBoxManager.instance.messageBox.CloseWindow();
+
+		rival.Teams["pvp_defense_teams"] = defense;
+		Assert.True(UICamera.Click(Field<UIButton>(row, "uiStartButton").gameObject));
+		RunUntilStage(GameStageType.PVP);
+		Assert.Equal(rival.LordIdx, lord.PvpOpponent);
+		Assert.Equal(lord.PvpKey, LordUserManager.instance.lordUser.dungeonKey);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+}
