@@ -123,4 +123,30 @@ public class PvpTests : LobbySession
 		Assert.Equal(lord.PvpKey, LordUserManager.instance.lordUser.dungeonKey);
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
+
+	// The ranking tab asks for the view shown: the whole ranking, best first, then the friends' (the lord among them);
+	// before any season ended the past ranking holds no one.
+	[Fact]
+	public void RankingTabListsTheWholeTheFriendsAndThePastRankings()
+	{
+		GameServer.Account friend = Rival("Friend", 20);
+		Rival("Other", 5);
+		lord.Friends.Add(friend.LordIdx);
+		PVPGUI pvp = OpenPvpWindow();
+		Transform ranking = pvp.transform.Find("Pages/Ranking");
+		Func<string[]> shown = () => ranking.GetComponentsInChildren<PVPRankingListItem>().Select(row => Field<UILabel>(row, "uiNickName").text).ToArray();
+
+		Assert.True(UICamera.Click(pvp.transform.Find("Tabs/TabRanking").gameObject));
+		RunUntil(() => shown().Length == 3);
+		Assert.Equal(new[] { "Friend", "Other", "Lord" }, shown());
+		Assert.Equal("1", Field<UILabel>(ranking.GetComponentsInChildren<PVPRankingListItem>()[0], "uiRank").text);
+
+		Assert.True(UICamera.Click(ranking.Find("FriendRanking").gameObject));
+		RunUntil(() => shown().Length == 2);
+		Assert.Equal(new[] { "Friend", "Lord" }, shown());
+
+		Assert.True(UICamera.Click(ranking.Find("PastRanking").gameObject));
+		RunUntil(() => !PacketLockManager.instance.IsLock("GET_PREVIOUS_RANKING_PVP") && shown().Length == 0);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
 }
