@@ -83,16 +83,21 @@ public class PvpTests : LobbySession
 		Assert.True(UICamera.Click(Field<Component>(pvpLobby, button).gameObject));
 	}
 
-	// The PvP window opened from the PvP lobby with the lord's PvP team registered; its matching is answered.
-	PVPGUI OpenPvpWindow()
+	// The lord's PvP team (and so its defense team) registered as the team's manager registers it; the PvP menu wants
+	// five heroes owned, four make the team.
+	void RegisterPvpTeam()
 	{
-		// The PvP menu wants five heroes owned; four make the team.
 		PVPManager.instance.myPVPTeam.SetMemebersAsync(GiveCreatures(lord, 5));
 		RunUntil(() => PVPManager.instance.myPVPTeam.isValidTeamComposition);
 		RunUntil(() => PVPManager.instance.myPVPDefenseTeam.GetMemberCount() == 4);
+	}
+
+	// The PvP window opened from the PvP lobby; its rank info and matching are answered.
+	PVPGUI OpenPvpWindow()
+	{
 		OpenMenus(MenuLockType.PVP);
 		PressInPvpLobby("uiPVPButton");
-		RunUntil(() => GUIManager.instance.IsOpen(WindowType.PVP) && !PacketLockManager.instance.IsLock("REQ_MATCHING_PVP") && PVPManager.instance.myRankInfo.season == 1);
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.PVP) && !PacketLockManager.instance.IsLock("REQ_MATCHING_PVP") && PVPManager.instance.myRankInfo.season > 0);
 		return GUIManager.instance.GetWindow(WindowType.PVP) as PVPGUI;
 	}
 
@@ -101,6 +106,7 @@ public class PvpTests : LobbySession
 	{
 		GameServer.Account rival = Rival("Rival", 5);
 		HandStage(0x901, 2304, 6);
+		RegisterPvpTeam();
 		PVPGUI pvp = OpenPvpWindow();
 		PVPMatchingTabPage matching = pvp.transform.Find("Pages/Matching").GetComponent<PVPMatchingTabPage>();
 		RunUntil(() => matching.GetComponentsInChildren<PVPMatchingListItem>().Length == 1);
@@ -132,6 +138,7 @@ public class PvpTests : LobbySession
 		GameServer.Account friend = Rival("Friend", 20);
 		Rival("Other", 5);
 		lord.Friends.Add(friend.LordIdx);
+		RegisterPvpTeam();
 		PVPGUI pvp = OpenPvpWindow();
 		Transform ranking = pvp.transform.Find("Pages/Ranking");
 		Func<string[]> shown = () => ranking.GetComponentsInChildren<PVPRankingListItem>().Select(row => Field<UILabel>(row, "uiNickName").text).ToArray();
@@ -147,6 +154,30 @@ public class PvpTests : LobbySession
 
 		Assert.True(UICamera.Click(ranking.Find("PastRanking").gameObject));
 		RunUntil(() => !PacketLockManager.instance.IsLock("GET_PREVIOUS_RANKING_PVP") && shown().Length == 0);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
+	// A week after the lord's two games the season has ended: the PvP window shows the new season's popup naming last
+	// season's first, and closing it takes the lord's reward of that season (gold by game played), applied as the server
+	// gives it.
+	[Fact]
+	public void NewSeasonPopupClosedTakesTheSeasonReward()
+	{
+		Rival("Rival", 20);
+		RegisterPvpTeam();
+		lord.PvpGames = 2;
+		server.Packets.PvpSeasonStart = DateTime.UtcNow.Date.AddDays(-7);
+		int gold = lord.Gold;
+
+		OpenPvpWindow();
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.PVPNewSeasonOpenPopup));
+		PVPNewSeasonOpenPopup popup = GUIManager.instance.GetWindow(WindowType.PVPNewSeasonOpenPopup) as PVPNewSeasonOpenPopup;
+		Assert.Equal("Rival", Field<UILabel>(popup, "uiPastSeasonTopLabel").text);
+		Assert.True(UICamera.Click(Field<UIButton>(popup, "uiCloseButton").gameObject));
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.PVPGetReward));
+		Assert.Equal(gold + 2 * server.Packets.Pvp.SeasonGoldPerGame, lord.Gold);
+		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
+		Assert.False(PVPManager.instance.myRankInfo.hasSeasonReward);
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 }

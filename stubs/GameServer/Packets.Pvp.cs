@@ -162,7 +162,8 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// my_rank counts from 0 here (the client adds 1); -1 out of the arena.
+		/// my_rank counts from 0 here (the client adds 1); -1 out of the arena. past_season_top is the
+		/// first lord of the season that ended last (the new season's popup names it).
 		/// </summary>
 		JsonObject PvpRankingInfo(Request request)
 		{
@@ -183,6 +184,7 @@ namespace GameServer
 				["week_count"] = pvpSeason,
 				["has_season_reward"] = me.PvpRewardRank >= 0,
 				["grade_code"] = Pvp.GradeOf(me),
+				["past_season_top"] = pvpPreviousRanking.Count > 0 ? pvpPreviousRanking[0]["nick_name"].DeepClone() : "",
 			};
 		}
 
