@@ -13,11 +13,6 @@ public class PVPMatchingTabPage : PVPSubTabPage
 
 	private bool _isScrollInit = false;
 
-	public override PVPTabPageType tabPageType
-	{
-		get { return PVPTabPageType.Matching; }
-	}
-
 	public override void InitUI()
 	{
 		WidgetGUIPrefabs prefabs = GUIManager.instance.GetWindow(WindowType.WidgetGUIPrefabs) as WidgetGUIPrefabs;

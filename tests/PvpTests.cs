@@ -26,9 +26,11 @@ public class PvpTests : LobbySession
 		HandDecryptedBundle("learnskilltable_cn", "LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
 		foreach (string[] table in new[] { new[] { "gradereward_cn", "GradeRewardManager" }, new[] { "skillleveltable_cn", "SkillLevelTableManager" },
 			new[] { "equipsetbonustable_cn", "EquipSetBonusTableManager" }, new[] { "expeditionparttable_cn", "ExpeditionPartTableManager" },
-			new[] { "pvpgradeguide_cn", "PvPGradeGuideManager" }, new[] { "pvpreward_cn", "PvpRewardManager" }, new[] { "creaturehidetable_cn", "CreatureHideTableManager" },
+			new[] { "pvpgradeguide_cn", "PvPGradeGuideManager" }, new[] { "creaturehidetable_cn", "CreatureHideTableManager" },
 			new[] { "combatpowertable_cn", "CombatPowerTableManager" }, new[] { "packageeventcontrol_cn", "PackageEventControlManager" } })
 			HandDecryptedBundle(table[0], table[1], "");
+		// The reward table the reward tab lists.
+		HandDecryptedBundle("pvpreward_cn", "PvpRewardManager", "{ \"_pvpId\": 1, \"_title\": \"First\", \"_gold\": 500 }, { \"_pvpId\": 2, \"_title\": \"Second\", \"_gold\": 300 }");
 		PVPManager.instance.Shutdown();
 		PVPUserRankManager.instance.Clear();
 		InventoryCreatureManager.instance.Clear();
@@ -178,6 +180,19 @@ public class PvpTests : LobbySession
 		Assert.Equal(gold + 2 * server.Packets.Pvp.SeasonGoldPerGame, lord.Gold);
 		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
 		Assert.False(PVPManager.instance.myRankInfo.hasSeasonReward);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
+	[Fact]
+	public void RewardTabListsTheRewardTable()
+	{
+		RegisterPvpTeam();
+		PVPGUI pvp = OpenPvpWindow();
+		Assert.True(UICamera.Click(pvp.transform.Find("Tabs/TabReward").gameObject));
+		Engine.Frame();
+		PVPRewardListItem[] rows = pvp.transform.Find("Pages/Reward").GetComponentsInChildren<PVPRewardListItem>();
+		Assert.Equal(new[] { "First", "Second" }, rows.Select(row => Field<UILabel>(row, "uiTitle").text));
+		Assert.Equal("500", Field<UILabel>(rows[0], "uiGold").text);
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 }
