@@ -123,21 +123,6 @@ public class LobbyArenaBossTests : LobbySession
 		Assert.False(ArcadeDungeonManager.instance.GetArcadeRuleFlag(ArcadeDungeonRule.AdjustAP));
 	}
 
-	// The arcade arena's game start (its Send: no window or manager of the code calls it) against the lord nearest in score
-	// with a defense team loads the ArcadeDungeon stage with the arena's own key.
-	[Fact]
-	public void ArcadeArenaStartedByItsSendReachesItsStage()
-	{
-		GameServer.Account rival = server.Packets.Accounts.Create("site-rival", "Rival", server.Packets.NewAccount);
-		long[] rivalTeam = GiveCreatures(rival, 4), team = GiveCreatures(lord, 4);
-		Answer(rival, "ARENA_SET_ATTACK_TEAM", "\"attack_teams\":[" + string.Join(",", rivalTeam) + "],\"defence_teams\":[" + string.Join(",", rivalTeam) + "]");
-		Answer(lord, "ARENA_SET_ATTACK_TEAM", "\"attack_teams\":[" + string.Join(",", team) + "],\"defence_teams\":[" + string.Join(",", team) + "]");
-		HandStage(0xA01, 10, 10);
-		Assert.True(NetworkManager.instance.SendReqArcadeMatchStart(0xA01));
-		RunUntilStage(GameStageType.ArcadeDungeon);
-		Assert.Equal(lord.ArenaKey, ArcadeDungeonManager.instance.arcadeDungeonKey);
-	}
-
 	// A friend's friendly game, started by the PvP manager with a registered team, is played in a dungeon of the PvP
 	// region (not the one the answer names) on the PvP stage; left from the battle menu, its friendly result goes out.
 	[Fact]

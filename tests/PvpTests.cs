@@ -13,7 +13,7 @@ public class PvpTests : LobbySession
 	// The tables an opponent's team, the PvP window and the arena are built with.
 	static readonly Type[] Tables = { typeof(MasteryDataManager), typeof(CreatureDataManager), typeof(GradeRewardManager), typeof(SkillLevelTableManager),
 		typeof(LearnSkillTableManager), typeof(EquipSetBonusTableManager), typeof(LevelTable1Manager), typeof(ExpeditionPartTableManager),
-		typeof(PvPGradeGuideManager), typeof(PvpRewardManager), typeof(CreatureHideTableManager), typeof(CombatPowerTableManager), typeof(PackageEventControlManager), typeof(DungeonDataManager), typeof(RegionDataManager), typeof(RouteDataManager) };
+		typeof(PvPGradeGuideManager), typeof(PvpRewardManager), typeof(CreatureHideTableManager), typeof(CombatPowerTableManager), typeof(ArenaScheduleManager), typeof(ArenaRuleDataManager), typeof(PackageEventControlManager), typeof(DungeonDataManager), typeof(RegionDataManager), typeof(RouteDataManager) };
 
 	protected override void ClearManagers()
 	{
@@ -194,5 +194,40 @@ public class PvpTests : LobbySession
 		Assert.Equal(new[] { "First", "Second" }, rows.Select(row => Field<UILabel>(row, "uiTitle").text));
 		Assert.Equal("500", Field<UILabel>(rows[0], "uiGold").text);
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
+	// The PvP lobby's arena button opens the arena, which shows the lord's arena score; its start button plays the week's
+	// arena dungeon (the schedule's) against the lord nearest in score and reaches its stage. Without an arena team the
+	// server refuses the start, which is shown.
+	[Fact]
+	public void ArenaOpenedFromThePvpLobbyStartsTheWeeksGameAndReachesItsStage()
+	{
+		GameServer.Account rival = server.Packets.Accounts.Create("site-rival", "Rival", server.Packets.NewAccount);
+		string rivalTeam = string.Join(",", GiveCreatures(rival, 4));
+		Answer(rival, "ARENA_SET_ATTACK_TEAM", "\"attack_teams\":[" + rivalTeam + "],\"defence_teams\":[" + rivalTeam + "]");
+		lord.ArenaScore = 20;
+		HandDecryptedBundle("arenaschedule_cn", "ArenaScheduleManager", "{ \"_eventNo\": 1, \"_dgCode\": " + 0xA01 + " }");
+		HandDecryptedBundle("arenaruledata_cn", "ArenaRuleDataManager", "");
+		HandStage(0xA01, 10, 10);
+		// The week the login's arena team answer gave.
+		ArcadeDungeonManager.instance.CurrentWeek = 1;
+		OpenMenus(MenuLockType.ArcadeDungeon);
+
+		PressInPvpLobby("uiArenaButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.Arena) && !PacketLockManager.instance.IsLock("GET_ARENA_LIST"));
+		ArenaGUI arena = GUIManager.instance.GetWindow(WindowType.Arena) as ArenaGUI;
+		Assert.Equal("20", Field<UILabel>(arena, "uiScoreLabel").text);
+
+		Assert.True(UICamera.Click(Field<UIButton>(arena, "uiStartButton").gameObject));
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		Assert.Equal(0, lord.ArenaKey);
+		MessageBoxManager.instance.messageBox.CloseWindow();
+
+		string team = string.Join(",", GiveCreatures(lord, 4));
+		Answer(lord, "ARENA_SET_ATTACK_TEAM", "\"attack_teams\":[" + team + "],\"defence_teams\":[" + team + "]");
+		Assert.True(UICamera.Click(Field<UIButton>(arena, "uiStartButton").gameObject));
+		RunUntilStage(GameStageType.ArcadeDungeon);
+		Assert.Equal(lord.ArenaKey, ArcadeDungeonManager.instance.arcadeDungeonKey);
+		Assert.Equal(rival.LordIdx, ArcadeDungeonManager.instance.oppArcadeTeam.userId);
 	}
 }
