@@ -37,4 +37,28 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 				break;
 		}
 	}
+
+	/// <summary>
+	/// Confirm saves the picked heroes as the PvP team or defense team (GameRule.canSaveAttackTeam
+	/// checks them first and tells what is missing), then goes back.
+	/// </summary>
+	protected override void OnConfirmButton(GameObject go)
+	{
+		TeamManager pvpTeam = null;
+		if (inventoryKind == InventoryKind.PVPTeam)
+			pvpTeam = PVPManager.instance.myPVPTeam;
+		else if (inventoryKind == InventoryKind.PVPDefenseTeam)
+			pvpTeam = PVPManager.instance.myPVPDefenseTeam;
+
+		if (pvpTeam != null)
+		{
+			long[] members = new long[pvpTeam.members.Length];
+			for (int i = 0; i < members.Length; i++)
+				members[i] = i < selectedPortraits.Count ? selectedPortraits[i].curItem.instanceId : -1;
+			if (!GameRule.canSaveAttackTeam(inventoryKind, members, true))
+				return;
+			pvpTeam.SetMemebersAsync(members);
+		}
+		base.OnConfirmButton(go);
+	}
 }

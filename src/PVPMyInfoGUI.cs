@@ -18,12 +18,19 @@ public class PVPMyInfoGUI : WindowGUI
 	[SerializeField] private UIButton uiGetRewardButton;
 #pragma warning restore 649
 
-	public void InitUI()
+	/// <summary>
+	/// The buttons stay hooked while the panel lives: the PVP window tears its pages down on each
+	/// close (a composition closes it) and sets them up only once.
+	/// </summary>
+	protected override void Awake()
 	{
 		UIEventListener.Get(uiComposeTeamButton.gameObject).onClick += OnComposeTeamButton;
 		UIEventListener.Get(uiComposeDefenseTeamButton.gameObject).onClick += OnComposeDefenseTeamButton;
 		UIEventListener.Get(uiGetRewardButton.gameObject).onClick += OnGetRewardButton;
+	}
 
+	public void InitUI()
+	{
 		uiRankLabel.text = "-";
 		uiGradeLabel.text = string.Empty;
 		uiHonourPointLabel.text = string.Empty;
@@ -32,11 +39,12 @@ public class PVPMyInfoGUI : WindowGUI
 		SetEnableGetRewardButton(false);
 	}
 
+	/// <summary>
+	/// Torn down with the PVP window: the panel is left blank until the next rank info.
+	/// </summary>
 	public void DisposeUI()
 	{
-		UIEventListener.Get(uiComposeTeamButton.gameObject).onClick -= OnComposeTeamButton;
-		UIEventListener.Get(uiComposeDefenseTeamButton.gameObject).onClick -= OnComposeDefenseTeamButton;
-		UIEventListener.Get(uiGetRewardButton.gameObject).onClick -= OnGetRewardButton;
+		InitUI();
 	}
 
 	/// <summary>
