@@ -1,12 +1,32 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Defense dungeon list: the dragon lair button is the tutorial's target.
+/// Defense dungeon list: the dragon lair button opens the dungeon list of the first defense region the lord may enter; it
+/// is the tutorial's target.
 /// </summary>
 public class DefenseListGUI : WindowGUI
 {
 	[SerializeField]
 	private UIButton uiDragonLairButton;
+
+	protected override void Awake()
+	{
+		UIEventListener.Get(uiDragonLairButton.gameObject).onClick += OnDragonLairButton;
+	}
+
+	private void OnDragonLairButton(GameObject go)
+	{
+		List<RegionData> regions = DungeonManager.instance.GetRegionAsRegionGroup(RegionType.Defense, true);
+		if (regions.Count == 0)
+		{
+			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
+			return;
+		}
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		CloseWindow();
+		GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(regions[0].regionId);
+	}
 
 	/// <summary>
 	/// Registers the button of the tutorial phase; a hidden button is not registered.

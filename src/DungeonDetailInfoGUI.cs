@@ -99,9 +99,80 @@ public class DungeonDetailInfoGUI : WindowGUI
 			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
 			return;
 		}
+		if (StartModeGame(dungeon))
+		{
+			return;
+		}
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		GameConfig.instance.lastPlayedDungeonID = dungeon.dgId;
 		NetworkManager.instance.SendStartGame(dungeon.dgId, true);
+	}
+
+	/// <summary>
+	/// A dungeon of a mode region starts with its mode's own start (its answer goes on as the
+	/// normal start's does); false for the other regions.
+	/// </summary>
+	private bool StartModeGame(DungeonData dungeon)
+	{
+		RegionData region = RegionDataManager.GetData(dungeon.regionId);
+		if (region == null)
+		{
+			return false;
+		}
+		switch ((RegionType)region.regionType)
+		{
+		case RegionType.Defense:
+		case RegionType.DefenseNormal:
+			DungeonDefenseManager.instance.StartGame();
+			return true;
+		case RegionType.NightmareDungeon:
+			DungeonNightmareManager.instance.StartGame();
+			return true;
+		case RegionType.InfinityDungeon:
+			DungeonInfinityManager.instance.StartGame();
+			return true;
+		case RegionType.TOGEventDungeon:
+			NetworkManager.instance.SendEventTowerDungeonStartGame(dungeon.dgId, true);
+			return true;
+		case RegionType.TicketDungeon:
+			MailInfo ticketMail = FindTicketMail(dungeon.dgId);
+			if (ticketMail == null)
+			{
+				SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
+				AlarmManager.instance.AlarmClientMessage(ErrorCodes.ERROR_NOT_FOUND_RIDDLE_FROM_MAI);
+				return true;
+			}
+			DungeonTicketManager.instance.ticketMailIdx = ticketMail.mailID;
+			NetworkManager.instance.SendTicketDungeonStartGame(dungeon.dgId, true, ticketMail.mailID);
+			return true;
+		case RegionType.GuildRaid:
+			DungeonManager.instance.StartGuildRaid(ServerResourceType.Item);
+			return true;
+		case RegionType.WorldBossDungeon:
+			WorldBossRaidManager.instance.StartWorldBossRaid();
+			return true;
+		}
+		return false;
+	}
+
+	/// <summary>
+	/// The lord's mail holding the ticket of this dungeon (TicketDataManager), null when none.
+	/// </summary>
+	private static MailInfo FindTicketMail(int dungeonID)
+	{
+		TicketData ticket = TicketDataManager.GetData(dungeonID);
+		if (ticket == null)
+		{
+			return null;
+		}
+		foreach (MailInfo mail in MailManager.instance.GetMailBox(MailKind.Mail).mailContainer)
+		{
+			if (mail.serverResourceType == ServerResourceType.TicketDungeonTicket && mail.typeValue == ticket.id)
+			{
+				return mail;
+			}
+		}
+		return null;
 	}
 
 	private void OnMissionButton(GameObject go)

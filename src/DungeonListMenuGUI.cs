@@ -1,7 +1,11 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// Dungeon group list: its back button returns to the window reserved by the caller (the world map when none was); the island entry buttons are the tutorial's targets.
+/// Dungeon group list: on open it shows the current region (DungeonManager.curRegionId) with one button per dungeon of
+/// the region (a mode region's dungeons: defense, nightmare, infinity, ticket, event tower, guild raid...); a dungeon button
+/// opens its detail, in the detail window of its region's kind. Its back button returns to the window reserved by the
+/// caller (the world map when none was); the island entry buttons are the tutorial's targets.
 /// </summary>
 public class DungeonListMenuGUI : WindowGUI
 {
@@ -17,22 +21,57 @@ public class DungeonListMenuGUI : WindowGUI
 	[SerializeField]
 	private UILabel uiRegionNameLabel;
 
+	/// The region's dungeon buttons in table order.
+	[SerializeField]
+	private SpriteOnOff[] uiDungeonButtons;
+
+	private readonly List<DungeonData> dungeons = new List<DungeonData>();
+
 	[HideInInspector]
 	public WindowType reservedReturnMenu = WindowType.None;
 
 	protected override void Awake()
 	{
 		UIEventListener.Get(uiBackButton.gameObject).onClick += OnBackButton;
+		for (int i = 0; i < uiDungeonButtons.Length; ++i)
+			UIEventListener.Get(uiDungeonButtons[i].gameObject).onClick += OnDungeonButton;
 	}
 
 	/// <summary>
-	/// Shows the name of the region entered (DungeonManager.curRegionId).
+	/// Shows the name of the region entered (DungeonManager.curRegionId) and its dungeons, the current one lit.
 	/// </summary>
 	public override bool OpenWindow()
 	{
-		RegionData region = RegionDataManager.GetData(DungeonManager.instance.curRegionId);
+		DungeonManager dungeonManager = DungeonManager.instance;
+		RegionData region = RegionDataManager.GetData(dungeonManager.curRegionId);
 		uiRegionNameLabel.text = region == null ? string.Empty : region.regionName;
+
+		dungeons.Clear();
+		dungeons.AddRange(dungeonManager.GetDungeonsInRegion(dungeonManager.curRegionId));
+		for (int i = 0; i < uiDungeonButtons.Length; ++i)
+		{
+			bool isShown = i < dungeons.Count;
+			uiDungeonButtons[i].gameObject.SetActive(isShown);
+			if (!isShown)
+				continue;
+
+			uiDungeonButtons[i].SetLabel(dungeons[i].dgName);
+			uiDungeonButtons[i].state = dungeons[i].dgId == dungeonManager.curDungeonId ? ButtonState.On : ButtonState.Off;
+		}
 		return base.OpenWindow();
+	}
+
+	private void OnDungeonButton(GameObject go)
+	{
+		for (int i = 0; i < uiDungeonButtons.Length && i < dungeons.Count; ++i)
+		{
+			if (uiDungeonButtons[i].gameObject != go)
+				continue;
+
+			SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+			GUIManager.instance.dungeonGUIManager.OnEnterDungeonDetail(dungeons[i].dgId);
+			return;
+		}
 	}
 
 	/// <summary>

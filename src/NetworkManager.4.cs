@@ -771,6 +771,10 @@ public partial class NetworkManager : MonoBehaviour
         {
             SendEventTowerDungeonStartGame2nd(dg_code, dungeon_key, friend_idx, AttackTeamManager.instance.GetTeamCombatPower());
         }
+        else if (GameRule.instance.IsNightmareDungeon(DungeonManager.instance.curDungeon.regionId))
+        {
+            SendNightmareStartGame2nd(dg_code, dungeon_key);
+        }
         else
         {
             SendStartGame2nd(dg_code, dungeon_key, friend_idx, AttackTeamManager.instance.GetTeamCombatPower());

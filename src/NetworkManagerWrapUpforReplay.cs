@@ -248,6 +248,19 @@ public partial class NetworkManager : MonoBehaviour
         return sendResult;
     }
 
+    /// <summary>
+    /// A mode's first start was accepted: as the normal start's answer does, the helper pick opens
+    /// in mercenary mode, and its confirm sends the mode's second start.
+    /// </summary>
+    private void OpenDungeonMercenaryPick()
+    {
+        EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.InventoryCreatureSmall);
+        InventoryCreatureSmallGUI inventoryWindow = GUIManager.instance.GetWindow(WindowType.InventoryCreatureSmall) as InventoryCreatureSmallGUI;
+        inventoryWindow.SetInventoryType(SmallInventoryType.DungeonMercenary);
+        GUIManager.instance.OpenWindow(WindowType.InventoryCreatureSmall);
+        EventGenerator.instance.UpdateNormalStartGameCompleted();
+    }
+
     private void OnDefenseStartGame(string postString, string responseString)
     {
         Packet_REQ_START_GAME_DEFENCE p = UtilFunc.JsonDeserialize<Packet_REQ_START_GAME_DEFENCE>(postString);
@@ -267,7 +280,7 @@ public partial class NetworkManager : MonoBehaviour
                 FriendManager.instance.AddFriend(FriendType.DungeonRecommendMercenary, new FriendInfo(friend, FriendType.DungeonRecommendMercenary));
             }
         }
-        EventGenerator.instance.UpdateNormalStartGameCompleted();
+        OpenDungeonMercenaryPick();
     }
 
     /// <summary>
@@ -1473,7 +1486,7 @@ public partial class NetworkManager : MonoBehaviour
                 FriendManager.instance.AddFriend(FriendType.DungeonRecommendMercenary, new FriendInfo(friend, FriendType.DungeonRecommendMercenary));
             }
         }
-        EventGenerator.instance.UpdateNormalStartGameCompleted();
+        OpenDungeonMercenaryPick();
     }
 
     public bool SendTicketDungeonStartGame2ND(string dg_code, int dungeon_key, long friend_idx, int teamCombatPower)
@@ -1616,7 +1629,7 @@ public partial class NetworkManager : MonoBehaviour
                 FriendManager.instance.AddFriend(FriendType.DungeonRecommendMercenary, new FriendInfo(friend, FriendType.DungeonRecommendMercenary));
             }
         }
-        EventGenerator.instance.UpdateNormalStartGameCompleted();
+        OpenDungeonMercenaryPick();
     }
 
     public bool SendEventTowerDungeonStartGame2nd(string dg_code, int dungeon_key, long friend_idx, int teamCombatPower)

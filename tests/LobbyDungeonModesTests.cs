@@ -1,8 +1,8 @@
 using System;
 using Xunit;
 
-// Job 17 (nightmare, defense, ticket and event dungeons) behind the key: a defense dungeon started,
-// played and its result sent through the client's own Send methods against the server stand-in.
+// Job 17 (nightmare, defense, ticket, event tower and infinity dungeons) behind the key: each entered from its region's
+// dungeon list and detail window, its battle reached and its result sent, against the server stand-in.
 public class LobbyDungeonModesTests : LobbySession
 {
 	// The dungeon tables are loaded anew from the bundles this class hands, and forgotten after it.
@@ -11,6 +11,7 @@ public class LobbyDungeonModesTests : LobbySession
 		SetStatic(typeof(DungeonDataManager), "_instance", null);
 		SetStatic(typeof(RegionDataManager), "_instance", null);
 		SetStatic(typeof(RouteDataManager), "_instance", null);
+		SetStatic(typeof(TicketDataManager), "_instance", null);
 	}
 
 	public override void Dispose()
@@ -19,23 +20,42 @@ public class LobbyDungeonModesTests : LobbySession
 		base.Dispose();
 	}
 
-	[Fact]
-	public void DefenseDungeonStartedByItsKeyHoldsItsWavesAndItsResultRecordsTheClearAndGivesGold()
+	// Opens the region's dungeon list, its first dungeon's detail window (of the region's kind) and presses its Enter.
+	void EnterFromTheList(int region, WindowType detail)
 	{
-		// Defense dungeon 0x801 of a defense region (type 8), 5 stamina a game, started by its manager.
+		GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(region);
+		Click(WindowType.DungeonList, "uiDungeon0");
+		Assert.True(GUIManager.instance.IsOpen(detail));
+		Click(detail, "uiEnterButton");
+	}
+
+	static void Click(WindowType window, string path)
+	{
+		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(window).transform.Find(path).gameObject));
+	}
+
+	// The first start's answer opens the helper pick, whose confirm sends the mode's second start.
+	void ConfirmTheHelperPick()
+	{
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.InventoryCreatureSmall));
+		Click(WindowType.InventoryCreatureSmall, "uiConfirmButton");
+	}
+
+	[Fact]
+	public void DefenseDungeonEnteredFromItsListHoldsItsWavesAndItsResultRecordsTheClearAndGivesGold()
+	{
+		// Defense dungeon 0x801 of a defense region (type 8), 5 stamina a game: the defense list's dragon lair button opens
+		// the region's list, its dungeon the defense detail, whose Enter is the defense manager's start.
 		HandStage(2049, 8, 8);
 		server.Packets.DungeonStamina["801"] = 5;
-		DungeonManager.instance.SetCurrentDungeon(2049);
-
-		DungeonDefenseManager.instance.StartGame();
-		RunUntil(() => LordUserManager.instance.lordUser.dungeonKey != 0);
-		int key = LordUserManager.instance.lordUser.dungeonKey;
-		Assert.Equal(lord.Game.Key, key);
-
-		// The first start's answer raises the normal start's event, which nothing hears: the second start is sent here.
-		Assert.True(NetworkManager.instance.SendDefenseStartGame2nd("801", key, -1, 0));
+		GUIManager.instance.OpenWindow(WindowType.DefenseList);
+		Click(WindowType.DefenseList, "uiDragonLairButton");
+		Click(WindowType.DungeonList, "uiDungeon0");
+		Click(WindowType.DefenseDetailInfoGUI, "uiEnterButton");
+		ConfirmTheHelperPick();
 		RunUntilStage(GameStageType.Defense);
-		Assert.True(lord.Game.Started);
+		Assert.Equal("REQ_START_GAME_DEFENCE", lord.Game.Mode);
+		Assert.Equal(lord.Game.Key, LordUserManager.instance.lordUser.dungeonKey);
 		Assert.Equal(45, lord.Stamina);
 		Assert.Equal(45, LordUserManager.instance.lordUser.stamina);
 
@@ -48,47 +68,45 @@ public class LobbyDungeonModesTests : LobbySession
 		Assert.Equal(1, lord.ClearStages.Find(s => s.DungeonCode == "801").ClearCount);
 		Assert.Equal(3, DungeonManager.instance.GetDungeonClear(2049).dungeonScore);
 		Assert.Equal(gold + server.Packets.DungeonReward.Gold, LordUserManager.instance.lordUser.gold);
-		// The result is applied as a recorded win.
 		Assert.DoesNotContain("OnDefenseGameResult", log.ToString());
 	}
 
-	// Event tower's first start gives the key; its answer raises the normal start's event, which nothing hears, so the second
-	// start is sent here. The stage loads, and its menu exit sends the lost result (no game left on the server).
+	// Event tower's Enter sends its own first start; its answer opens the helper pick, whose confirm sends the tower's second
+	// start. The stage loads, and its menu exit sends the lost result (no game left on the server).
 	[Fact]
-	public void EventTowerStartedByItsSendReachesItsStageAndItsExitSendsTheResult()
+	public void EventTowerEnteredFromItsListReachesItsStageAndItsExitSendsTheResult()
 	{
 		HandStage(0xE01, 14, 14);
 		server.Packets.DungeonStamina["E01"] = 5;
-		DungeonManager.instance.SetCurrentDungeon(0xE01);
-		Assert.True(NetworkManager.instance.SendEventTowerDungeonStartGame(0xE01, false));
-		RunUntil(() => LordUserManager.instance.lordUser.dungeonKey != 0);
-		Assert.True(NetworkManager.instance.SendEventTowerDungeonStartGame2nd("E01", LordUserManager.instance.lordUser.dungeonKey, -1, 0));
+		EnterFromTheList(14, WindowType.DungeonInfo);
+		ConfirmTheHelperPick();
 		RunUntilStage(GameStageType.TowerOfGodEventDungeon);
+		Assert.Equal("TOG_START_GAME", lord.Game.Mode);
 		Assert.Equal(lord.Game.Key, LordUserManager.instance.lordUser.dungeonKey);
 		GameStage.instance.MenuExit();
 		RunUntil(() => lord.Game == null);
 	}
 
-	// Infinity dungeon 0x601 of region 0x600: its start opens the helper pick, whose confirm sends the mode's own second start.
+	// Infinity dungeon 0x601 of region 0x600: its Enter is the infinity manager's start, which goes through the helper pick.
 	[Fact]
-	public void InfinityStartGoesThroughTheHelperPickToItsStage()
+	public void InfinityEnteredFromItsListGoesThroughTheHelperPickToItsStage()
 	{
 		HandStage(0x601, 0x600, 5);
 		server.Packets.DungeonStamina["601"] = 5;
-		DungeonManager.instance.SetCurrentDungeon(0x601);
 		// The season the infinity list's answer gives: the month running.
 		DungeonInfinityManager.instance.yymm = DateTime.UtcNow.Year % 100 * 100 + DateTime.UtcNow.Month;
-		DungeonInfinityManager.instance.StartGame();
-		RunUntil(() => GUIManager.instance.IsOpen(WindowType.InventoryCreatureSmall));
-		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(WindowType.InventoryCreatureSmall).transform.Find("uiConfirmButton").gameObject));
+		EnterFromTheList(0x600, WindowType.DungeonInfo);
+		ConfirmTheHelperPick();
 		RunUntilStage(GameStageType.InfinityDungeon);
+		Assert.Equal("INFINITY_START_GAME", lord.Game.Mode);
 		Assert.Equal(lord.Game.Key, LordUserManager.instance.lordUser.dungeonKey);
 	}
 
-	// Nightmare dungeon 0xB01 of a nightmare region (type 11) with 3 entries a day: its manager's start passes the region's
-	// clear count and the mission before it, and sends both starts itself.
+	// Nightmare dungeon 0xB01 of a nightmare region (type 11) with 3 entries a day: its Enter is the nightmare manager's
+	// start, which passes the region's clear count and the mission before it and sends both starts itself; its exit's result
+	// is accepted as the nightmare game's.
 	[Fact]
-	public void NightmareStartedByItsManagerReachesItsStage()
+	public void NightmareEnteredFromItsListReachesItsStageAndItsResultIsAccepted()
 	{
 		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 11, \"_regionType\": 11, \"_useNo\": 3 }");
 		HandStage(0xB01, 11, 11);
@@ -97,28 +115,36 @@ public class LobbyDungeonModesTests : LobbySession
 		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = "B00", ClearCount = 1 });
 		Assert.True(NetworkManager.instance.SendGetClearStage());
 		RunUntil(() => DungeonManager.instance.isClearDungeon(0xB00));
-		DungeonManager.instance.SetCurrentDungeon(0xB01);
-		DungeonNightmareManager.instance.StartGame();
+		EnterFromTheList(11, WindowType.DungeonInfo);
 		RunUntilStage(GameStageType.NightMare);
+		Assert.Equal("NIGHTMARE_START_GAME", lord.Game.Mode);
 		Assert.Equal(lord.Game.Key, LordUserManager.instance.lordUser.dungeonKey);
-		Assert.True(lord.Game.Started);
+		GameStage.instance.MenuExit();
+		RunUntil(() => lord.Game == null && LordUserManager.instance.lordUser.dungeonKey == 0);
 	}
 
-	// Ticket dungeon 0xD01 of the ticket region (13): its first start has no caller, so the dungeon info's Enter sends the
-	// normal start, and the helper pick's confirm the ticket's own second start; the stage loads and its exit sends the result.
+	// Ticket dungeon 0xD01 of the ticket region (13), whose ticket (TicketDataManager) is ticket 5: without its ticket mail
+	// the detail's Enter tells so and sends nothing; with it, the ticket's own first start names the mail, the helper
+	// pick's confirm sends the ticket's second start, which spends the mail; the stage loads and its exit sends the result.
 	[Fact]
-	public void TicketDungeonEnteredFromItsInfoReachesItsStage()
+	public void TicketDungeonEnteredWithItsTicketMailReachesItsStage()
 	{
 		HandStage(0xD01, 13, 13);
+		HandDecryptedBundle("ticketdata_cn", "TicketDataManager", "{ \"_id\": 5, \"_dgId\": " + 0xD01 + " }");
 		server.Packets.DungeonStamina["D01"] = 5;
-		DungeonManager.instance.SetCurrentDungeon(0xD01);
-		GUIManager.instance.OpenWindow(WindowType.DungeonInfo);
-		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(WindowType.DungeonInfo).transform.Find("uiEnterButton").gameObject));
-		RunUntil(() => GUIManager.instance.IsOpen(WindowType.InventoryCreatureSmall));
-		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(WindowType.InventoryCreatureSmall).transform.Find("uiConfirmButton").gameObject));
+		EnterFromTheList(13, WindowType.TicketDungeonDetailInfo);
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		Assert.Null(lord.Game);
+		MessageBoxManager.instance.messageBox.CloseWindow();
+
+		lord.Mails.Add(new GameServer.Mail { Idx = server.Packets.Accounts.NextIdx(), ItemType = 55, TypeValue = "5" });
+		Assert.True(NetworkManager.instance.SendGetMailList(MailKind.Mail, 0, 20));
+		RunUntil(() => MailManager.instance.GetMailBox(MailKind.Mail).GetMail(lord.Mails[0].Idx) != null);
+		Click(WindowType.TicketDungeonDetailInfo, "uiEnterButton");
+		ConfirmTheHelperPick();
 		RunUntilStage(GameStageType.TicketDungeon);
-		Assert.Equal(lord.Game.Key, LordUserManager.instance.lordUser.dungeonKey);
-		// The menu's exit sends the lost result as the ticket's own (no game left on the server).
+		Assert.Equal("RIDDLE_START", lord.Game.Mode);
+		Assert.Empty(lord.Mails);
 		GameStage.instance.MenuExit();
 		RunUntil(() => lord.Game == null);
 	}
@@ -134,5 +160,26 @@ public class LobbyDungeonModesTests : LobbySession
 		RunUntil(() => !PacketLockManager.instance.IsLock("REQ_RESULT_GAME_DEFENCE"));
 		Assert.Empty(lord.ClearStages);
 		Assert.Equal(key, lord.Game.Key);
+	}
+
+	// A ticket's second start with no ticket mail is refused and leaves the normal start's game as it was (its own second
+	// start still goes); a defense given up before any wave was held is no win.
+	[Fact]
+	public void TicketSecondStartWithoutItsMailIsRefusedAndADefenseWithNoWaveHeldIsNoWin()
+	{
+		server.Packets.DungeonStamina["D01"] = 5;
+		int key = (int)Answer(lord, "START_GAME", "\"dg_code\":\"D01\"")["dungeon_key"];
+		Assert.Equal(-752, (int)Answer(lord, "RIDDLE_START_2ND", "\"dg_code\":\"D01\",\"dg_key\":" + key + ",\"mail_idx\":1")["ERROR"]);
+		Assert.Equal("START_GAME", lord.Game.Mode);
+		Assert.Equal(50, lord.Stamina);
+
+		server.Packets.DungeonStamina["801"] = 5;
+		int gold = lord.Gold;
+		key = (int)Answer(lord, "REQ_START_GAME_DEFENCE", "\"dg_code\":\"801\"")["dungeon_key"];
+		Answer(lord, "REQ_START_GAME_DEFENCE_2ND", "\"dg_code\":\"801\",\"dg_key\":" + key);
+		Answer(lord, "REQ_RESULT_GAME_DEFENCE", "\"dungeon_key\":" + key + ",\"clear_stage\":{\"dg_code\":\"801\",\"score_type\":1,\"score\":0}");
+		Assert.Null(lord.Game);
+		Assert.DoesNotContain(lord.ClearStages, s => s.ClearCount > 0);
+		Assert.Equal(gold, lord.Gold);
 	}
 }

@@ -26,6 +26,10 @@ namespace GameServer
 	public partial class Packets
 	{
 		const int ERROR_NOT_FOUND_RIDDLE_FROM_MAI = -752, ERROR_INFINITY_NOT_MATCH_MONTH = -801;
+		/// <summary>
+		/// The item_type of a ticket dungeon's ticket mail (the client's ServerResourceType.TicketDungeonTicket).
+		/// </summary>
+		const int TicketDungeonTicket = 55;
 		const int ERROR_PENETRATION_RESET_COUNT = -256;
 		/// <summary>
 		/// How often the dimension break may be restarted (its potions), and the seconds a used potion
@@ -39,7 +43,7 @@ namespace GameServer
 		/// </summary>
 		public int InfinityKeyStart = 1000, InfinityKeyEnd = 1000000;
 		public int PenetrationPotionSeconds = 3600;
-		const string NormalMode = "START_GAME", DefenceMode = "REQ_START_GAME_DEFENCE", InfinityMode = "INFINITY_START_GAME";
+		const string NormalMode = "START_GAME", DefenceMode = "REQ_START_GAME_DEFENCE", InfinityMode = "INFINITY_START_GAME", TicketMode = "RIDDLE_START";
 
 		/// <summary>
 		/// Each mode's CMDs: start, second start, key check of a resumed game (null when none), result.
@@ -103,11 +107,19 @@ namespace GameServer
 				return Error(ERROR_NOT_FOUND_DUNGEON);
 			if (account.Stamina < cost)
 				return Error(ErrorCode.NOT_ENOUGH_STAMINA);
-			long mail = request.Long("mail_idx");
-			if (mail != 0 && !account.Mails.Exists(m => m.Idx == mail))
+			long mail = mode == TicketMode ? request.Long("mail_idx") : 0;
+			if (mode == TicketMode && TicketMail(account, mail) == null)
 				return Error(ERROR_NOT_FOUND_RIDDLE_FROM_MAI);
 			account.Game = new PlayedGame { Mode = mode, DungeonCode = code, Key = gameKeys.Next(1, int.MaxValue), MailIdx = mail };
 			return new JsonObject { ["dungeon_key"] = account.Game.Key, ["replay"] = false };
+		}
+
+		/// <summary>
+		/// The lord's ticket mail of this index, if there is one.
+		/// </summary>
+		static Mail TicketMail(Account account, long mailIdx)
+		{
+			return account.Mails.Find(m => m.Idx == mailIdx && m.ItemType == TicketDungeonTicket);
 		}
 
 		/// <summary>
@@ -124,8 +136,9 @@ namespace GameServer
 
 		/// <summary>
 		/// The second start of the started game: its team is checked, its stamina and ticket spent. A
-		/// game the normal start gave becomes the mode's (the client's start answer sends the second
-		/// start of the dungeon's mode).
+		/// game the normal start gave becomes the mode's once the checks pass (the client's start
+		/// answer sends the second start of the dungeon's mode); a ticket dungeon's needs the ticket
+		/// mail its start named (mail_idx).
 		/// </summary>
 		JsonObject SecondStart(Request request, string mode)
 		{
@@ -133,17 +146,21 @@ namespace GameServer
 			PlayedGame game = GameOf(request, mode, "dg_key", false) ?? GameOf(request, NormalMode, "dg_key", false);
 			if (game == null)
 				return Error(ERROR_DUNGEON_KEY_FAIL);
-			game.Mode = mode;
 			if (mode == InfinityMode && request.Long("yymm") != Season())
 				return Error(ERROR_INFINITY_NOT_MATCH_MONTH);
+			Mail ticket = TicketMail(account, request.Long("mail_idx"));
+			if (mode == TicketMode && (ticket == null || (game.Mode == TicketMode && ticket.Idx != game.MailIdx)))
+				return Error(ERROR_NOT_FOUND_RIDDLE_FROM_MAI);
 			JsonObject error = TeamError(account, request.Longs("attack_team"));
 			if (error != null)
 				return error;
 			int cost = DungeonStamina[game.DungeonCode];
 			if (account.Stamina < cost)
 				return Error(ErrorCode.NOT_ENOUGH_STAMINA);
-			account.Mails.RemoveAll(m => m.Idx == game.MailIdx);
+			if (mode == TicketMode)
+				account.Mails.Remove(ticket);
 			account.Stamina -= cost;
+			game.Mode = mode;
 			game.Started = true;
 			return new JsonObject { ["left_stamina"] = account.Stamina, ["lord_info"] = LordInfo(account) };
 		}
@@ -171,7 +188,8 @@ namespace GameServer
 		/// <summary>
 		/// The result of the game in play (its key must match; the infinity dungeon sends the number
 		/// its key draws between InfinityKeyStart and InfinityKeyEnd): recorded and rewarded as
-		/// GAME_RESULT does. A defense (its score the waves held) ends won unless is_win says otherwise.
+		/// GAME_RESULT does. A defense result carries no is_win: it is won when it held a wave (its
+		/// score, the waves held).
 		/// An infinity win is the season's clear of its floor.
 		/// </summary>
 		JsonObject ModeResult(Request request, string mode, Func<Request, JsonObject> playedResult)
@@ -182,7 +200,7 @@ namespace GameServer
 				return Error(ERROR_DUNGEON_KEY_FAIL);
 			account.Game = null;
 			if (mode == DefenceMode && request.Body["is_win"] == null)
-				request.Body["is_win"] = JsonNode.Parse("true");
+				request.Body["is_win"] = JsonNode.Parse(request.Body["clear_stage"] is JsonObject clear && (long?)clear["score"] > 0 ? "true" : "false");
 			if (mode != InfinityMode)
 				return playedResult(request);
 
