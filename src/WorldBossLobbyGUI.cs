@@ -1,13 +1,53 @@
 using UnityEngine;
 
 /// <summary>
-/// The world boss lobby. While the rowing mini game runs its buttons take no touches.
+/// The world boss lobby. It hosts the pages of the voyage's state: the port (repair, crystal lab,
+/// shop, ship parts) while the ship sails, the rescue page (with the rowing game while the lord
+/// waits for rescue) while it is lost, and the result once the cycle closed. Its buttons: the
+/// battle (the cycle's raid dungeon's detail), the rescue's requests (ask for rescue, take it back,
+/// revive the ship with jewels, sail on once rescued) and back to the main lobby. While the rowing
+/// mini game runs its buttons take no touches.
 /// </summary>
 public class WorldBossLobbyGUI : WindowGUI
 {
 #pragma warning disable 649
 	[SerializeField] private Collider[] uiLobbyButtons;
+	[SerializeField] private WorldBossLobbyPortGUI uiPortPage;
+	[SerializeField] private WorldBossLobbyResultGUI uiResultPage;
+	[SerializeField] private WorldBossLobbyRescueGUI uiRescuePage;
+	[SerializeField] private UIButton uiBattleButton;
+	[SerializeField] private UIButton uiRequestRescueButton;
+	[SerializeField] private UIButton uiCancelRescueButton;
+	[SerializeField] private UIButton uiReviveRepairButton;
+	[SerializeField] private UIButton uiVoyageFullButton;
+	[SerializeField] private UIButton uiBackButton;
 #pragma warning restore 649
+
+	protected override void Awake()
+	{
+		UIEventListener.Get(uiBattleButton.gameObject).onClick += OnBattleButton;
+		UIEventListener.Get(uiRequestRescueButton.gameObject).onClick += OnRequestRescueButton;
+		UIEventListener.Get(uiCancelRescueButton.gameObject).onClick += OnCancelRescueButton;
+		UIEventListener.Get(uiReviveRepairButton.gameObject).onClick += OnReviveRepairButton;
+		UIEventListener.Get(uiVoyageFullButton.gameObject).onClick += OnVoyageFullButton;
+		UIEventListener.Get(uiBackButton.gameObject).onClick += OnBackButton;
+	}
+
+	protected override void OnEnable()
+	{
+		EventGenerator.instance.OnUpdateWorldBoss += OnUpdateWorldBoss;
+	}
+
+	protected override void OnDisable()
+	{
+		EventGenerator.instance.OnUpdateWorldBoss -= OnUpdateWorldBoss;
+	}
+
+	public override bool OpenWindow()
+	{
+		ShowPage();
+		return base.OpenWindow();
+	}
 
 	public void SetButtonEventsWhileRowing(bool isRowing)
 	{
@@ -16,5 +56,86 @@ public class WorldBossLobbyGUI : WindowGUI
 			if (uiLobbyButtons[i] != null)
 				uiLobbyButtons[i].enabled = !isRowing;
 		}
+	}
+
+	/// <summary>
+	/// The page of the voyage's state: the result once the cycle closed, the port while the ship
+	/// sails with hp left (or before the voyage), else the rescue page.
+	/// </summary>
+	private void ShowPage()
+	{
+		WorldBossRaidInfo raidInfo = WorldBossRaidManager.instance.worldBossRaidInfo;
+		bool isClosed = raidInfo.cycleState == WorldBossCycleState.Closing;
+		bool isSailing = !isClosed && (raidInfo.myState == WorldBossMyState.None || raidInfo.myState == WorldBossMyState.Preparation ||
+			(raidInfo.myState == WorldBossMyState.Voyage && WorldBossRaidManager.instance.currentShipHp > 0));
+		uiResultPage.gameObject.SetActive(isClosed);
+		uiPortPage.gameObject.SetActive(isSailing);
+		uiRescuePage.gameObject.SetActive(!isClosed && !isSailing);
+	}
+
+	/// <summary>
+	/// The voyage's state changed: the lobby's info shows its page; after the rescue's answers the
+	/// lobby's info is asked again (the pages redraw from it).
+	/// </summary>
+	private void OnUpdateWorldBoss(WorldBossEvent worldBossEvent)
+	{
+		switch (worldBossEvent)
+		{
+		case WorldBossEvent.WorldBossGetWorldBossInfo:
+			ShowPage();
+			break;
+		case WorldBossEvent.WorldBossRequestRescue:
+		case WorldBossEvent.WorldBossCancelRequestRescue:
+		case WorldBossEvent.WorldBossReviveRepair:
+		case WorldBossEvent.WorldBossRequestVoyageFull:
+			NetworkManager.instance.SendGetWorldBossInfo();
+			break;
+		}
+	}
+
+	/// <summary>
+	/// The cycle's raid: its dungeon's detail, whose Enter starts the battle.
+	/// </summary>
+	private void OnBattleButton(GameObject go)
+	{
+		WorldBossRaidInfo raidInfo = WorldBossRaidManager.instance.worldBossRaidInfo;
+		if (raidInfo.cycleState != WorldBossCycleState.Battle || DungeonDataManager.GetData(raidInfo.cycleDungeonId) == null)
+		{
+			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
+			return;
+		}
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		GUIManager.instance.dungeonGUIManager.OnEnterDungeonDetail(raidInfo.cycleDungeonId);
+	}
+
+	private void OnRequestRescueButton(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		NetworkManager.instance.SendWorldBossRequestRescue(WorldBossRaidManager.instance.worldBossRaidInfo.cycleNo);
+	}
+
+	private void OnCancelRescueButton(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		NetworkManager.instance.SendWorldBossCancelRescue(WorldBossRaidManager.instance.worldBossRaidInfo.cycleNo);
+	}
+
+	private void OnReviveRepairButton(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		NetworkManager.instance.SendWorldBossReviveRepair(WorldBossRaidManager.instance.worldBossRaidInfo.cycleNo);
+	}
+
+	private void OnVoyageFullButton(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		NetworkManager.instance.SendWorldBossRequestVoyageFull(WorldBossRaidManager.instance.worldBossRaidInfo.cycleNo);
+	}
+
+	private void OnBackButton(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		CloseWindow();
+		GUIManager.instance.OpenWindow(WindowType.MainLobby);
 	}
 }

@@ -2,8 +2,8 @@ using System;
 using System.Linq;
 using Xunit;
 
-// Jobs 14 (PvP arena: matching, result, history and revenge), 15 (arcade arena league) and 20 (world boss) behind the key, each through
-// the client's own managers and Send methods against the server stand-in.
+// Jobs 14 (PvP arena: matching, result, history and revenge) and 15 (arcade arena league) behind the key, each through
+// the client's own managers and Send methods against the server stand-in (the world boss is in WorldBossTests).
 public class LobbyArenaBossTests : LobbySession
 {
 	// The tables an opponent's team, the world boss ship and the arena week are built with.
@@ -157,85 +157,5 @@ public class LobbyArenaBossTests : LobbySession
 		RunUntil(() => lord.PvpFriendly == 0);
 		// The manager's friendly flag (which its shutdown keeps) is left as the ranked tests found it.
 		typeof(PVPManager).GetField("_bIsFriendlyMatch", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(PVPManager.instance, false);
-	}
-
-	[Fact]
-	public void WorldBossLobbyEnteredRowingLengthensTheVoyageAndRanksTheLord()
-	{
-		GameServer.Account rower = server.Packets.Accounts.Create("site-rower", "Rower", server.Packets.NewAccount);
-		Answer(rower, "WORLDBOSS_RESULT_ROWING", "\"cycle_no\":1,\"is_success\":true,\"rowing_distance\":30");
-
-		WorldBossRaidManager.instance.EnterWorldBossLobby();
-		RunUntil(() => GUIManager.instance.IsOpen(WindowType.WorldBossLobby));
-		WorldBossRaidInfo voyage = WorldBossRaidManager.instance.worldBossRaidInfo;
-		Assert.Equal(1, voyage.cycleNo);
-		Assert.Equal(0, voyage.rowingDistance);
-
-		// The rowing game ends with 50 rowed.
-		Assert.True(NetworkManager.instance.SendWorldBossResultRowing(voyage.cycleNo, true, 50));
-		RunUntil(() => voyage.rowingDistance == 50);
-
-		Assert.True(NetworkManager.instance.SendGetWorldBossRank(voyage.cycleNo));
-		RunUntil(() => WorldBossRaidManager.instance.rankList != null && WorldBossRaidManager.instance.rankList.Length == 2);
-		Assert.Equal("Lord", WorldBossRaidManager.instance.rankList[0].nick_name);
-		Assert.Equal(1, WorldBossRaidManager.instance.myRankInfo.rank);
-
-		// A contribution's gold is mailed: the lord's gold stays as both sides count it.
-		int gold = LordUserManager.instance.lordUser.gold;
-		Assert.True(NetworkManager.instance.SendGetContributeActivityResult(voyage.cycleNo, 0));
-		RunUntil(() => WorldBossRaidManager.instance.contributionRewardCount == server.Packets.WorldBoss.ContributionGold);
-		Assert.Equal(gold, lord.Gold);
-		Assert.True(NetworkManager.instance.SendGetMailList(MailKind.Mail, 0, 20));
-		RunUntil(() => MailManager.instance.GetMailBox(MailKind.Mail).GetMail(lord.Mails[0].Idx) != null);
-	}
-
-	[Fact]
-	public void WorldBossShipDamagedInBattleIsRepairedByTimeInTheLobby()
-	{
-		Assert.Equal((int)ErrorCodes.ERROR_WORLDBOSS_DIFF_DUNGEON_CODE, (int)Answer(lord, "WORLDBOSS_START_GAME", "\"cycle_no\":1,\"dg_code\":\"0\"")["ERROR"]);
-		WorldBossRaidManager.instance.EnterWorldBossLobby();
-		RunUntil(() => GUIManager.instance.IsOpen(WindowType.WorldBossLobby));
-		// The raid (the cycle's dungeon a1) starts and reaches its stage; the ship leaves the battle, given up, with 60 hp.
-		HandStage(161, 12, 12);
-		DungeonManager.instance.SetCurrentDungeon(WorldBossRaidManager.instance.worldBossRaidInfo.cycleDungeonId);
-		WorldBossRaidManager.instance.StartWorldBossRaid();
-		RunUntilStage(GameStageType.WorldBoss);
-		WorldBossRaidManager.instance.currentShipHp = 60;
-		GameStage.instance.MenuExit();
-		RunUntil(() => lord.WorldBossDamage == 40);
-		WorldBossRaidManager.instance.EnterWorldBossLobby();
-		RunUntil(() => WorldBossRaidManager.instance.worldBossShipInfo.currentShipHp == 60);
-		WorldBossShipInfo ship = WorldBossRaidManager.instance.worldBossShipInfo;
-		Assert.Equal(60, ship.currentShipHp);
-
-		Assert.True(NetworkManager.instance.SendRepairBegin_UseTime(1));
-		RunUntil(() => ship.isRepairing);
-		// Two repair periods (an hour each, 10 hp each) pass.
-		lord.WorldBossRepairStart = ship.repairStartTime.AddMinutes(-130);
-		Assert.True(NetworkManager.instance.SendRepairResult(1));
-		RunUntil(() => ship.currentShipHp == 80);
-		Assert.True(ship.isRepairing);
-	}
-
-	[Fact]
-	public void RowingForAnEndedWorldBossCycleIsRefusedAndTheVoyageKeepsItsLength()
-	{
-		WorldBossRaidManager.instance.EnterWorldBossLobby();
-		RunUntil(() => GUIManager.instance.IsOpen(WindowType.WorldBossLobby));
-		server.Packets.WorldBossCycle = 2;
-		WorldBossEvent answered = WorldBossEvent.WorldBossGetWorldBossInfo;
-		EventGenerator.DelegateUpdateWorldBoss onEvent = e => answered = e;
-		EventGenerator.instance.OnUpdateWorldBoss += onEvent;
-		try
-		{
-			Assert.True(NetworkManager.instance.SendWorldBossResultRowing(1, true, 50));
-			RunUntil(() => answered == WorldBossEvent.WorldBossInfoNotAvailableEvent);
-		}
-		finally
-		{
-			EventGenerator.instance.OnUpdateWorldBoss -= onEvent;
-		}
-		Assert.Equal(0, lord.WorldBossDistance);
-		Assert.Equal(0, WorldBossRaidManager.instance.worldBossRaidInfo.rowingDistance);
 	}
 }

@@ -1,0 +1,152 @@
+using System;
+using UnityEngine;
+using Xunit;
+
+// Job 20 (world boss) through its windows behind the key: the main lobby's world boss shortcut opens the world boss lobby,
+// whose port page repairs the ship, whose battle button reaches the raid, and whose rescue page asks for rescue and rows,
+// against the server stand-in.
+public class WorldBossTests : LobbySession
+{
+	// The tables the world boss ship, its rowing game and its raid are built with.
+	static readonly Type[] Tables = { typeof(MasteryDataManager), typeof(CreatureDataManager), typeof(GradeRewardManager), typeof(SkillLevelTableManager),
+		typeof(LearnSkillTableManager), typeof(EquipSetBonusTableManager), typeof(LevelTable1Manager), typeof(ExpeditionPartTableManager),
+		typeof(DungeonDataManager), typeof(RegionDataManager), typeof(RouteDataManager), typeof(WorldBossWreckTableManager), typeof(ExpeditionLevelTableManager), typeof(WorldBossNPClineManager) };
+	// The tables the main lobby reads when it opens (none of their rows).
+	static readonly string[] LobbyTables = { "ShopSuggestionTableManager", "PackagePopUpTableManager", "SideMenuControlManager", "OnlineRewardManager", "PackageEventControlManager", "CostumeDataManager" };
+
+	protected override void ClearManagers()
+	{
+		foreach (Type table in Tables)
+			SetStatic(table, "_instance", null);
+		HandDecryptedBundle("masterydata_cn", "MasteryDataManager", "");
+		HandDecryptedBundle("creaturedata_cn", "CreatureDataManager", "{ \"_creatureId\": 1, \"_baseHp\": 100, \"_levelType\": 2, \"_skill0\": -1 }");
+		HandDecryptedBundle("leveltable1_cn", "LevelTable1Manager", "{ \"_level\": 1 }");
+		HandDecryptedBundle("learnskilltable_cn", "LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
+		foreach (string[] table in new[] { new[] { "gradereward_cn", "GradeRewardManager" }, new[] { "skillleveltable_cn", "SkillLevelTableManager" },
+			new[] { "equipsetbonustable_cn", "EquipSetBonusTableManager" }, new[] { "expeditionparttable_cn", "ExpeditionPartTableManager" } })
+			HandDecryptedBundle(table[0], table[1], "");
+	}
+
+	public override void Dispose()
+	{
+		foreach (Type table in Tables)
+			SetStatic(table, "_instance", null);
+		foreach (string table in LobbyTables)
+			SetStatic(typeof(GameRule).Assembly.GetType(table), "_instance", null);
+		base.Dispose();
+	}
+
+	// The lord has cleared the dungeon that opens the world boss (1122384) and the login's lobby requests brought the running
+	// cycle: the main lobby shows the shortcut, whose tap opens the world boss lobby.
+	GameObject EnterTheWorldBossLobby()
+	{
+		// The raid's dungeon (the cycle's a1) of the world boss region (type 12).
+		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 161, \"_regionId\": 12, \"_miNo\": 1, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }");
+		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 12, \"_regionType\": 12 }");
+		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = "112050", ClearCount = 1 });
+		Assert.True(NetworkManager.instance.SendGetClearStage());
+		RunUntil(() => DungeonManager.instance.isClearDungeon(1122384));
+		Assert.True(NetworkManager.instance.SendGetWorldBossInfo());
+		RunUntil(() => WorldBossRaidManager.instance.isOpenWorldBoss());
+		foreach (string table in LobbyTables)
+		{
+			HandDecryptedBundle(table.Substring(0, table.Length - "Manager".Length).ToLowerInvariant() + "_cn", table, "");
+			SetStatic(typeof(GameRule).Assembly.GetType(table), "_instance", null);
+		}
+		GUIManager.instance.OpenWindow(WindowType.MainLobby);
+		RunUntil(() => !PacketLockManager.instance.IsLock("EVENT_BUFF_INFO"));
+		MessageBoxManager.instance.messageBox.CloseWindow();
+		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(WindowType.MainLobby).transform.Find("uiButtonWorldBossLobbyShortCut").gameObject));
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.WorldBossLobby));
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+		return GUIManager.instance.GetWindow(WindowType.WorldBossLobby).gameObject;
+	}
+
+	static void Click(GameObject window, string path)
+	{
+		Assert.True(UICamera.Click(window.transform.Find(path).gameObject));
+	}
+
+	[Fact]
+	public void WorldBossLobbyFromTheShortcutRepairsTheDamagedShipByTimeAtThePort()
+	{
+		// The cycle prepares (the port works until its battle begins); the lord's ship took 40 damage.
+		server.Packets.WorldBossStart = DateTime.UtcNow.AddDays(1);
+		lord.WorldBossCycle = server.Packets.WorldBossCycle;
+		lord.WorldBossDamage = 40;
+		GameObject lobby = EnterTheWorldBossLobby();
+		Assert.Equal(60, WorldBossRaidManager.instance.worldBossShipInfo.currentShipHp);
+		Assert.True(lobby.transform.Find("uiPortPage").gameObject.activeSelf);
+		Assert.False(lobby.transform.Find("uiRescuePage").gameObject.activeSelf);
+
+		HandDecryptedBundle("expeditionleveltable_cn", "ExpeditionLevelTableManager", "");
+		Click(lobby, "uiPortPage/uiRepairShopButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.WorldBossLobbyRepairGUI));
+		Click(GUIManager.instance.GetWindow(WindowType.WorldBossLobbyRepairGUI).gameObject, "btnTimeRepair");
+		RunUntil(() => WorldBossRaidManager.instance.worldBossShipInfo.isRepairing);
+		Assert.NotEqual(default(DateTime), lord.WorldBossRepairStart);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
+	// The battle button opens the cycle's raid dungeon (a1), whose Enter starts the raid; the ship leaves the battle, given up,
+	// with 60 hp, and the lobby's info shows it so.
+	[Fact]
+	public void WorldBossRaidReachedFromTheLobbysBattleButtonBringsTheShipBackDamaged()
+	{
+		GameObject lobby = EnterTheWorldBossLobby();
+		// The raid's battle tables.
+		HandStage(161, 12, 12);
+		Click(lobby, "uiPortPage/uiBattleButton");
+		Assert.True(GUIManager.instance.IsOpen(WindowType.WorldBossDungeonDetailInfo));
+		Click(GUIManager.instance.GetWindow(WindowType.WorldBossDungeonDetailInfo).gameObject, "uiEnterButton");
+		RunUntilStage(GameStageType.WorldBoss);
+		WorldBossRaidManager.instance.currentShipHp = 60;
+		GameStage.instance.MenuExit();
+		RunUntil(() => lord.WorldBossDamage == 40);
+	}
+
+	// A lost ship (distress): reviving it without the jewels is refused and it stays lost; asking for rescue brings the rowing
+	// game, whose rowed distance (the wreck table's goal reached) goes out when it ends and ranks the lord; a contribution's
+	// gold is mailed.
+	[Fact]
+	public void LostShipAsksForRescueAndRowsInTheRescuePage()
+	{
+		HandDecryptedBundle("worldbosswrecktable_cn", "WorldBossWreckTableManager", "{ \"_goalDistance\": 3, \"_actionDistance\": 1 }");
+		HandDecryptedBundle("worldbossnpcline_cn", "WorldBossNPClineManager", "");
+		GameServer.Account rower = server.Packets.Accounts.Create("site-rower", "Rower", server.Packets.NewAccount);
+		Answer(rower, "WORLDBOSS_RESULT_ROWING", "\"cycle_no\":1,\"is_success\":true,\"rowing_distance\":2");
+		lord.WorldBossCycle = server.Packets.WorldBossCycle;
+		lord.WorldBossState = 2;
+		lord.WorldBossDamage = 100;
+		lord.Jewelry = 0;
+		GameObject lobby = EnterTheWorldBossLobby();
+		Assert.True(lobby.transform.Find("uiRescuePage/uiCommonGroup").gameObject.activeSelf);
+
+		Click(lobby, "uiRescuePage/uiCommonGroup/uiReviveRepairButton");
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		MessageBoxManager.instance.messageBox.CloseWindow();
+		Assert.Equal(2, lord.WorldBossState);
+
+		Click(lobby, "uiRescuePage/uiCommonGroup/uiRequestRescueButton");
+		RunUntil(() => lobby.transform.Find("uiRescuePage/uiMinigameGroup").gameObject.activeSelf);
+		Assert.Equal(3, lord.WorldBossState);
+		// The start's popup, then the game: three touches reach the goal.
+		Transform rowing = lobby.transform.Find("uiRescuePage/uiMinigameGroup/uiRowingPage");
+		Click(rowing.gameObject, "uiStartBtn");
+		RunUntil(() => rowing.Find("uiGamePlayGroup").gameObject.activeSelf);
+		for (int i = 0; i < 3; i++)
+			Click(rowing.gameObject, "uiInputArea");
+		RunUntil(() => WorldBossRaidManager.instance.worldBossRaidInfo.rowingDistance == 3);
+		Assert.Equal(3, lord.WorldBossDistance);
+
+		Assert.True(NetworkManager.instance.SendGetWorldBossRank(1));
+		RunUntil(() => WorldBossRaidManager.instance.rankList != null && WorldBossRaidManager.instance.rankList.Length == 2);
+		Assert.Equal("Lord", WorldBossRaidManager.instance.rankList[0].nick_name);
+		Assert.Equal(1, WorldBossRaidManager.instance.myRankInfo.rank);
+		int gold = LordUserManager.instance.lordUser.gold;
+		Assert.True(NetworkManager.instance.SendGetContributeActivityResult(1, 0));
+		RunUntil(() => WorldBossRaidManager.instance.contributionRewardCount == server.Packets.WorldBoss.ContributionGold);
+		Assert.Equal(gold, lord.Gold);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+}
