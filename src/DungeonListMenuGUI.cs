@@ -4,7 +4,8 @@ using UnityEngine;
 /// <summary>
 /// Dungeon group list: on open it shows the current region (DungeonManager.curRegionId) with one button per dungeon of
 /// the region (a mode region's dungeons: defense, nightmare, infinity, ticket, event tower, guild raid...); a dungeon button
-/// opens its detail, in the detail window of its region's kind. Its back button returns to the window reserved by the
+/// opens its detail, in the detail window of its region's kind. The guild raid region's list asks for the raid's main info
+/// (its week shown when the answer comes) and offers the members' raid ranking. Its back button returns to the window reserved by the
 /// caller (the world map when none was); the island entry buttons are the tutorial's targets.
 /// </summary>
 public class DungeonListMenuGUI : WindowGUI
@@ -27,6 +28,13 @@ public class DungeonListMenuGUI : WindowGUI
 
 	private readonly List<DungeonData> dungeons = new List<DungeonData>();
 
+	/// The guild raid region's week (the raid list's answer) and its ranking button.
+	[SerializeField]
+	private UILabel uiGuildRaidWeekLabel;
+
+	[SerializeField]
+	private UIButton uiGuildRaidRankingButton;
+
 	[HideInInspector]
 	public WindowType reservedReturnMenu = WindowType.None;
 
@@ -35,6 +43,17 @@ public class DungeonListMenuGUI : WindowGUI
 		UIEventListener.Get(uiBackButton.gameObject).onClick += OnBackButton;
 		for (int i = 0; i < uiDungeonButtons.Length; ++i)
 			UIEventListener.Get(uiDungeonButtons[i].gameObject).onClick += OnDungeonButton;
+		UIEventListener.Get(uiGuildRaidRankingButton.gameObject).onClick += OnGuildRaidRankingButton;
+	}
+
+	protected override void OnEnable()
+	{
+		EventGenerator.instance.OnUpdateGuildRaidEvent += OnUpdateGuildRaidEvent;
+	}
+
+	protected override void OnDisable()
+	{
+		EventGenerator.instance.OnUpdateGuildRaidEvent -= OnUpdateGuildRaidEvent;
 	}
 
 	/// <summary>
@@ -58,7 +77,29 @@ public class DungeonListMenuGUI : WindowGUI
 			uiDungeonButtons[i].SetLabel(dungeons[i].dgName);
 			uiDungeonButtons[i].state = dungeons[i].dgId == dungeonManager.curDungeonId ? ButtonState.On : ButtonState.Off;
 		}
+
+		bool isGuildRaid = region != null && region.regionType == (int)RegionType.GuildRaid;
+		uiGuildRaidRankingButton.gameObject.SetActive(isGuildRaid);
+		uiGuildRaidWeekLabel.text = string.Empty;
+		if (isGuildRaid)
+		{
+			NetworkManager.instance.SendGuildRaidList();
+		}
 		return base.OpenWindow();
+	}
+
+	private void OnUpdateGuildRaidEvent(GuildRaidEventType eventType)
+	{
+		if (eventType == GuildRaidEventType.UpdateRaidList)
+		{
+			uiGuildRaidWeekLabel.text = GuildRaidManager.instance.weekCount.ToString();
+		}
+	}
+
+	private void OnGuildRaidRankingButton(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		GUIManager.instance.OpenWindow(WindowType.GuildRaidRankingPopupGUI);
 	}
 
 	private void OnDungeonButton(GameObject go)

@@ -107,18 +107,22 @@ public class LobbyDungeonGuildTests : LobbySession
 	}
 
 	[Fact]
-	public void GuildRaidScoresOfTheMembersRankThem()
+	public void GuildRaidEnteredFromItsListAndItsMembersScoresRankThemInItsPopup()
 	{
 		GameServer.Account master = server.Packets.Accounts.Create("site-master", "Master", server.Packets.NewAccount);
 		Answer(master, "REQ_ESTABLISH_GUILD", "\"guild_name\":\"Knights\"");
 		server.Packets.GuildOf(master.LordIdx).Members.Add(lord.LordIdx);
 
 		// Each member plays a raid game (the battle is job 12's): its start gives the key, its result brings the score.
-		// The lord's starts from this client (paid with a raid key) and reaches its stage; left with 80 points, the score goes out.
+		// The lord's starts from the raid region's list (the lobbies' guild raid buttons open it; it shows the raid's week),
+		// its dungeon's detail and Enter (paid with a raid key), and reaches its stage; left with 80 points, the score goes out.
 		HandStage(0x501, 1024, 7);
 		BattleTests.HandTable("guildraidreward_cn", "GuildRaidRewardManager", "");
-		DungeonManager.instance.SetCurrentDungeon(0x501);
-		DungeonManager.instance.StartGuildRaid(ServerResourceType.Item);
+		GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(1024);
+		WindowGUI list = GUIManager.instance.GetWindow(WindowType.DungeonList);
+		RunUntil(() => list.transform.Find("uiGuildRaidWeekLabel").GetComponent<UILabel>().text != string.Empty);
+		Assert.True(UICamera.Click(list.transform.Find("uiDungeon0").gameObject));
+		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(WindowType.DungeonInfoGuildRaid).transform.Find("uiEnterButton").gameObject));
 		RunUntilStage(GameStageType.GuildRaidDungeon);
 		BattleManager.instance.raidScoreManager.currentPoint = 80;
 		GameStage.instance.MenuExit();
@@ -126,11 +130,15 @@ public class LobbyDungeonGuildTests : LobbySession
 		int key = (int)Answer(master, "REQ_START_GAME_GUILD", "\"dg_code\":\"501\"")["dungeon_key"];
 		Answer(master, "REQ_RESULT_GAME_GUILD", "\"dungeon_key\":" + key + ",\"clear_stage\":{\"dg_code\":\"501\",\"score\":120}");
 
-		Assert.True(NetworkManager.instance.SendGetGuildRaidMemberRanking());
+		// The list's ranking button opens the members' ranking, shown in rank order.
+		GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(1024);
+		Assert.True(UICamera.Click(list.transform.Find("uiGuildRaidRankingButton").gameObject));
 		RunUntil(() => GuildRaidRankManager.instance.myGuildAttendence == 2);
-		Assert.Equal("Master", GuildRaidRankManager.instance.GetGuildMemberRankInfo(0).friend_nick);
-		Assert.Equal(120, GuildRaidRankManager.instance.GetGuildMemberRankInfo(0).rank_score);
-		Assert.Equal(lord.LordIdx, GuildRaidRankManager.instance.GetGuildMemberRankInfo(1).friend_idx);
+		WindowGUI ranking = GUIManager.instance.GetWindow(WindowType.GuildRaidRankingPopupGUI);
+		Assert.Equal("Master 120", ranking.transform.Find("uiMember0").GetComponent<UILabel>().text);
+		Assert.Equal("Lord 80", ranking.transform.Find("uiMember1").GetComponent<UILabel>().text);
+		Assert.False(ranking.transform.Find("uiMember2").gameObject.activeSelf);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 
 	[Fact]
