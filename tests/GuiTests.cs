@@ -17,6 +17,7 @@ public class GuiTests
 		{ WindowType.Dialog, "opens through OpenDialogueWindow with a scenario's lines" },
 		{ WindowType.MainLobby, "PackageShopSuggestion; the side-menu request needs the session" },
 		{ WindowType.PVP, "its rank request needs the session" },
+		{ WindowType.GuildRaidRankingPopupGUI, "its ranking request needs the session" },
 		{ WindowType.DungeonWorldMap, "RegionData" },
 	};
 
