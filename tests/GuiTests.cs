@@ -23,6 +23,7 @@ public class GuiTests
 		{ WindowType.AttendanceMissionPopupGUI, "its choice request needs the session" },
 		{ WindowType.GuildNoMemberGUI, "its guild list request needs the session" },
 		{ WindowType.GuildManagerGUI, "its member request needs the session" },
+		{ WindowType.GuildRaidRankingPopupGUI, "its ranking request needs the session" },
 		{ WindowType.DungeonWorldMap, "RegionData" },
 		{ WindowType.EquipmentDictionary, "its book check needs the session" },
 	};
