@@ -1869,6 +1869,7 @@ public partial class NetworkManager : MonoBehaviour
 			ShopManager.instance.UpdateShopTables(r);
 		}
 		ShopManager.instance.shopTimeIdx = r.shop_time_idx;
+		ShopManager.instance.OpenShopOfType();
 		EventGenerator.instance.UpdateShopOpenComplete();
 		networkContentHelper.ProcessLogin();
 	}

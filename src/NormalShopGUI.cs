@@ -138,6 +138,7 @@ public class NormalShopGUI : WindowGUI
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
 		CloseWindow();
+		GUIManager.instance.CloseWindow(WindowType.ShopTopMenu);
 		GUIManager.instance.OpenWindow(WindowType.MainLobby);
 	}
 }

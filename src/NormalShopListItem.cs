@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// One product of a shop list: its picture, name, count and price in its currency. The buy button
-/// checks the price, asks, and buys one.
+/// checks the price, asks, and buys one; a cash product goes to the store's checkout.
 /// </summary>
 public class NormalShopListItem : MonoBehaviour
 {
@@ -30,15 +30,23 @@ public class NormalShopListItem : MonoBehaviour
 		uiNameLabel.text = data.name;
 		uiCountLabel.text = (data.count + data.countBonus).ToString();
 
-		// The product is paid in jewels, else gold, else friendship points, as the shop charges.
-		RewardType moneyType = data.gamecashPrice > 0 ? RewardType.RedRuby : data.goldPrice > 0 ? RewardType.Gold : RewardType.FriendshipPoint;
-		int price = data.gamecashPrice > 0 ? data.gamecashPrice : data.goldPrice > 0 ? data.goldPrice : data.friendPrice;
+		// The product is paid in cash (at the store), else jewels, else gold, else friendship points, as the shop charges.
+		RewardType moneyType = data.cashPrice > 0 ? RewardType.RealCash : data.gamecashPrice > 0 ? RewardType.RedRuby : data.goldPrice > 0 ? RewardType.Gold : RewardType.FriendshipPoint;
+		int price = data.cashPrice > 0 ? data.cashPrice : data.gamecashPrice > 0 ? data.gamecashPrice : data.goldPrice > 0 ? data.goldPrice : data.friendPrice;
 		uiPriceIcon.spriteName = SpriteManager.GetShopMoneyIconName(moneyType);
 		uiPriceLabel.text = price.ToString();
 	}
 
 	private void OnBuyButton(GameObject go)
 	{
+		// A cash product is bought at the store: the server opens its order, then the store's checkout.
+		if (shopData != null && shopData.cashPrice > 0)
+		{
+			SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+			NetworkManager.instance.SendShopInit(shopData.shopId.ToString("X"));
+			return;
+		}
+
 		if (shopData == null || !ShopManager.instance.IsEnablePurchasePrice(shopData))
 		{
 			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);

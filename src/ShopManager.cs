@@ -74,6 +74,31 @@ public class ShopManager
 	}
 
 	/// <summary>
+	/// The shop list answer opens the shop its request was sent for (ShopSuggestionTableManager's
+	/// ShopType) with the shop's top bar: a package popup, the event coin, normal, integrated or
+	/// gacha shop. No shop type (the login's request): nothing opens.
+	/// </summary>
+	public void OpenShopOfType()
+	{
+		WindowType windowType;
+		switch (ShopSuggestionTableManager.instance.ShopType)
+		{
+		case ShopType.PackageShop:
+		case ShopType.SpecialPackageShop:
+			PackageShopManager.instance.ShowPopup(PackagePopUpTableManager.instance.PackagePopUpTableID, null);
+			return;
+		case ShopType.EventShop: windowType = WindowType.EventCoinShop; break;
+		case ShopType.NormalShop: windowType = WindowType.NormalShop; break;
+		case ShopType.IntegratedShop: windowType = WindowType.IntegratedShop; break;
+		case ShopType.GachaShop: windowType = WindowType.GachaShop; break;
+		default: return;
+		}
+
+		GUIManager.instance.OpenWindow(WindowType.ShopTopMenu);
+		GUIManager.instance.OpenWindow(windowType);
+	}
+
+	/// <summary>
 	/// The shop is open to the player: its sales are judged from now on by the server's clock, and
 	/// the sales that have ended are dropped.
 	/// </summary>

@@ -5,10 +5,12 @@ using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
-// Jobs 21 (shops) and 22 (gacha): the shop list comes from the server's shop table; a product is
-// bought with goods from its list item and message box and earns mileage, which buys a reward;
-// equipment is sold; a draw product of the gacha shop draws from the server's draw table into the
-// inventory and its direction shows the results; a cash purchase goes to the store through the
+// Jobs 21 (shops) and 22 (gacha), from the lobby's Shop and Summon buttons: the shop list comes from
+// the server's shop table and its answer opens the shop with its top bar; a product is bought with
+// goods from its list item and message box and earns mileage, which the shop's mileage button spends
+// on a reward; the sell button sells the spare equipment; a draw product of the gacha shop draws from
+// the server's draw table into the inventory and its direction shows the results; the event coin shop
+// buys with the event's coins, one product or all; a cash product goes to the store through the
 // sign-in service's bridge, which answers unpaid, and the server gives nothing for the unpaid order.
 public class LobbyShopTests : LobbySession
 {
@@ -17,6 +19,7 @@ public class LobbyShopTests : LobbySession
 		"shopdata_cn ShopDataManager", "shopcontentsdata_cn ShopContentsDataManager", "packagedata_cn PackageDataManager",
 		"packageeventcontrol_cn PackageEventControlManager", "packagepopuptable_cn PackagePopUpTableManager",
 		"shopsuggestiontable_cn ShopSuggestionTableManager", "shoplisttable_cn ShopListTableManager", "cashpricetable_cn CashPriceTableManager",
+		"mileagereward_cn MileageRewardManager",
 	};
 
 	// The tables a new piece of equipment reads beside its own row.
@@ -36,9 +39,11 @@ public class LobbyShopTests : LobbySession
 		ShopManager.instance.shopTimeIdx = 0;
 		foreach (string table in ShopTables)
 			SetStatic(typeof(ShopManager).Assembly.GetType(table.Split(' ')[1]), "_instance", null);
-		foreach (string table in EquipmentTables)
+		foreach (string table in EquipmentTables.Concat(LobbyTables))
 			SetStatic(typeof(ShopManager).Assembly.GetType(table.Split(' ')[1]), "_instance", null);
-		foreach (Type table in new[] { typeof(EquipTableManager), typeof(ItemManager), typeof(ItemTypeManager), typeof(MileageRewardManager), typeof(ETCFXManager) })
+		((System.Collections.IDictionary)typeof(DungeonManager).GetField("_dungeonClears", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(DungeonManager.instance)).Clear();
+		ContentsShopManager.instance.SetOpenUITab(ShopContentMenuType.None, -1, -1);
+		foreach (Type table in new[] { typeof(EquipTableManager), typeof(ItemManager), typeof(ItemTypeManager), typeof(ETCFXManager) })
 			SetStatic(table, "_instance", null);
 		InventoryEquipmentManager.instance.Clear();
 		InventoryItemManager.instance.Clear();
@@ -50,17 +55,29 @@ public class LobbyShopTests : LobbySession
 		base.Dispose();
 	}
 
-	// The shop tables as the lobby's shop button takes them from the server (the client's own
-	// tables are the decrypted bundles, emptied by the server's), holding one product of the tab.
-	void OpenShop(WindowType shop, string product)
+	// The lobby's other tables its opening reads, empty.
+	static readonly string[] LobbyTables = { "sidemenucontrol_cn SideMenuControlManager", "onlinereward_cn OnlineRewardManager", "costumedata_cn CostumeDataManager" };
+
+	// The shop tables as the lobby's button takes them from the server (the client's own tables are
+	// the decrypted bundles, emptied by the server's), holding the products given; the shop's dungeon
+	// cleared, the lobby's button pressed, and the shop it opens, with the top bar, over the closed lobby.
+	WindowGUI OpenShopFromLobby(string button, WindowType shop, params string[] products)
 	{
-		foreach (string table in ShopTables)
+		foreach (string table in ShopTables.Concat(LobbyTables))
 			HandDecryptedBundle(table.Split(' ')[0], table.Split(' ')[1], "");
-		((JsonArray)server.Packets.Tables["GET_SHOP_LIST"].Fields["shop_list"]).Add(JsonNode.Parse(product));
-		ShopManager.instance.ShopListTableID = 7;
-		Assert.True(NetworkManager.instance.SendShopDataList());
-		RunUntil(() => ShopDataManager.instance.data.Length == 1);
-		GUIManager.instance.OpenWindow(shop);
+		foreach (string product in products)
+			((JsonArray)server.Packets.Tables["GET_SHOP_LIST"].Fields["shop_list"]).Add(JsonNode.Parse(product));
+		DungeonManager.instance.AddDungeonClear(new ClearStageInfo { dg_code = GameRule.GetDungeonIDAsOpenMenu(MenuLockType.Shop).ToString("X"), clear_cnt = 1 });
+		GUIManager.instance.OpenWindow(WindowType.MainLobby);
+		WindowGUI lobby = GUIManager.instance.GetWindow(WindowType.MainLobby);
+
+		Assert.True(UICamera.Click(lobby.transform.Find("uiOwnerButtonMenuOnOff/OwnerMenu/" + button).gameObject));
+		RunUntil(() => GUIManager.instance.IsOpen(shop));
+		Assert.True(GUIManager.instance.IsOpen(WindowType.ShopTopMenu));
+		Assert.False(lobby.isOpened);
+		Assert.Equal(WindowType.MainLobby, GUIManager.instance.GetWindow<ShopTopInfoGUI>(WindowType.ShopTopMenu).previousOpenWindowType);
+		Assert.DoesNotContain("[Exception]", log.ToString());
+		return GUIManager.instance.GetWindow(shop);
 	}
 
 	static string Product(string code, int tab, int category, string itemCode, int count, string price)
@@ -89,8 +106,16 @@ public class LobbyShopTests : LobbySession
 		Assert.True(UICamera.Click(box.transform.Find("uiOKButton").gameObject));
 	}
 
+	// The message box an error or a notice opened, closed with its OK button.
+	static void CloseMessage()
+	{
+		Assert.True(MessageBoxManager.instance.messageBox.isOpened);
+		Assert.True(UICamera.Click(MessageBoxManager.instance.messageBox.transform.Find("uiOKButton").gameObject));
+		Engine.Frame();
+	}
+
 	[Fact]
-	public void JewelsBuyAShopProductItsGoldAndMileageWhichBuysAReward()
+	public void ShopButtonOpensTheShopWhereJewelsBuyAProductAndItsMileageBuysAReward()
 	{
 		// The mileage item, in the item tables, and a mileage reward; the product gives 10 points, the reward costs 8.
 		HandDecryptedBundle("item_cn", "ItemManager", "{ \"_itemid\": 2424833, \"_name\": \"Mileage\" }");
@@ -98,44 +123,66 @@ public class LobbyShopTests : LobbySession
 		HandDecryptedBundle("mileagereward_cn", "MileageRewardManager", "{ \"rewardId\": 1, \"neededPoint\": 8 }");
 		((JsonArray)server.Packets.Tables["GET_SHOP_LIST"].Fields["shop_mileage"]).Add(JsonNode.Parse("{ \"shop_code\": \"1A01\", \"reward_point\": 10 }"));
 		((JsonArray)server.Packets.Tables["GET_SHOP_LIST"].Fields["shop_reward_mileage"]).Add(JsonNode.Parse("{ \"reward_id\": 1, \"needed_point\": 8, \"res_type\": 5, \"value_01\": \"3\" }"));
-		OpenShop(WindowType.NormalShop, Product("1A01", 1, 2, "0", 5000, "\"gamecash_price\": 40"));
+		WindowGUI shop = OpenShopFromLobby("uiButtonShop", WindowType.IntegratedShop, Product("1A01", 1, 2, "0", 5000, "\"gamecash_price\": 40"));
+		GameObject mileage = shop.transform.Find("uiMileageButton").gameObject;
 		int gold = LordUserManager.instance.lordUser.gold, jewels = lord.Jewelry;
 
-		BuyFromList(WindowType.NormalShop);
+		// The reward before the mileage is earned: the server refuses it, and the shop says so.
+		Assert.True(UICamera.Click(mileage));
+		RunUntil(() => log.ToString().Contains("[USE_ITEM_MILEAGE] error"));
+		CloseMessage();
+		Assert.Empty(lord.Mails);
+
+		BuyFromList(WindowType.IntegratedShop);
 		RunUntil(() => LordUserManager.instance.lordUser.gold == gold + 5000);
 		Assert.Equal(jewels - 40, lord.Jewelry);
-		Assert.Equal(10, MileageRewardManager.instance.currentMileage);
+		Assert.Equal("10/8", shop.transform.Find("uiMileageLabel").GetComponent<UILabel>().text);
 
-		Assert.True(NetworkManager.instance.SendGetMileageReward(1));
+		Assert.True(UICamera.Click(mileage));
 		RunUntil(() => MileageRewardManager.instance.currentMileage == 2);
 		Assert.Equal("3", lord.Mails[0].Value1);
+		Assert.Equal("2/8", shop.transform.Find("uiMileageLabel").GetComponent<UILabel>().text);
 	}
 
 	[Fact]
-	public void SoldEquipmentLeavesTheInventoryForItsPrice()
+	public void SellButtonSellsTheEquipmentNoHeroWearsForItsPrice()
 	{
+		HandDecryptedBundle("equiptable_cn", "EquipTableManager", "{ \"_equipId\": 20737, \"_equipName\": \"Sword\", \"_sellPrice\": 250 }");
 		HandEquipmentTables();
-		lord.Equipments.Add(new GameServer.Equipment { Idx = 77, Code = "5101" });
+		WindowGUI shop = OpenShopFromLobby("uiButtonShop", WindowType.IntegratedShop);
+		GameObject sell = shop.transform.Find("uiSellButton").gameObject;
+
+		// Nothing to sell yet: the shop says so.
+		Assert.True(UICamera.Click(sell));
+		CloseMessage();
+
+		// A spare sword and one a hero wears (which the inventory lists with the hero).
 		server.Packets.SellPrices["5101"] = 250;
+		lord.Equipments.Add(new GameServer.Equipment { Idx = 77, Code = "5101" });
+		lord.Equipments.Add(new GameServer.Equipment { Idx = 78, Code = "5101", CreatureIdx = 5 });
 		InventoryEquipmentManager.instance.AddItem(new InventoryEquipmentData(new EquipmentInfo { equip_idx = 77, equip_code = "5101", crs_idx = -1 }));
+		InventoryEquipmentManager.instance.AddItem(new InventoryEquipmentData(new EquipmentInfo { equip_idx = 78, equip_code = "5101", crs_idx = 5 }));
 		int gold = LordUserManager.instance.lordUser.gold;
 
-		NetworkManager.instance.SendShopSell(SellItemType.equip, new System.Collections.Generic.List<long> { 77 });
-		RunUntil(() => InventoryEquipmentManager.instance.count == 0);
+		Assert.True(UICamera.Click(sell));
+		Engine.Frame();
+		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(WindowType.MessageBoxGUIIcon).transform.Find("uiOKButton").gameObject));
+		RunUntil(() => LordUserManager.instance.lordUser.gold != gold);
 
 		Assert.Equal(gold + 250, LordUserManager.instance.lordUser.gold);
-		Assert.Empty(lord.Equipments);
+		Assert.Equal(78, Assert.Single(lord.Equipments).Idx);
+		Assert.Equal(0, InventoryEquipmentManager.instance.count);
 	}
 
 	[Fact]
-	public void DrawProductDrawsFromItsTableAndTheDirectionShowsTheResults()
+	public void SummonButtonOpensTheGachaShopWhoseDrawProductDrawsAndTheDirectionShowsTheResults()
 	{
 		server.Packets.DrawTables[9] = new System.Collections.Generic.List<string> { "5101" };
 		HandEquipmentTables();
 		// The direction's art as its bundles give it (missing art): the gacha effect's etcfx row and its prefab.
 		HandDecryptedBundle("etcfx_cn", "ETCFXManager", string.Join(",", Enumerable.Repeat("{}", (int)EffectId.GachaEquip)) + ", { \"_prefab\": \"GachaFx\" }");
 		HandPrefab(EffectManager.EffectPath, "GachaFx", "{ \"type\": \"NewGachaDirector\" }");
-		OpenShop(WindowType.GachaShop, Product("1B01", 3, 19, "0", 2, "\"gamecash_price\": 30, \"equip_table\": 9"));
+		OpenShopFromLobby("uiButtonGacha", WindowType.GachaShop, Product("1B01", 3, 19, "0", 2, "\"gamecash_price\": 30, \"equip_table\": 9"));
 		int jewels = lord.Jewelry;
 
 		BuyFromList(WindowType.GachaShop);
@@ -162,7 +209,7 @@ public class LobbyShopTests : LobbySession
 	[Fact]
 	public void ShopRefusesAProductThePlayerCantPayFor()
 	{
-		OpenShop(WindowType.NormalShop, Product("1A02", 1, 2, "0", 1000, "\"gold_price\": 999999"));
+		((JsonArray)server.Packets.Tables["GET_SHOP_LIST"].Fields["shop_list"]).Add(JsonNode.Parse(Product("1A02", 1, 2, "0", 1000, "\"gold_price\": 999999")));
 		int gold = lord.Gold;
 
 		// Past the list item's own check of the price, as a stale client would send it.
@@ -195,23 +242,63 @@ public class LobbyShopTests : LobbySession
 		Assert.Equal(100, LordUserManager.instance.lordUser.cash);
 	}
 
-	// The server opens the order and allows the checkout; asked again for the order (as the restore
-	// after a restart asks), it refuses it: the store reported no payment.
+	// The cash product's buy button: the server opens the order and allows the checkout, which goes
+	// to the store at the product's price in fen; asked again for the order (as the restore after a
+	// restart asks), the server refuses it: the store reported no payment.
 	[Fact]
-	public void ServerOpensAnOrderButGivesNothingForItUnpaid()
+	public void CashProductGoesToTheStoreAndGivesNothingUnpaid()
 	{
-		HandDecryptedBundle("shopdata_cn", "ShopDataManager", "{ \"_shopId\": 7169, \"_cashPrice\": 60, \"_count\": 600, \"_name\": \"Jewels\" }");
 		HandDecryptedBundle("cashpricetable_cn", "CashPriceTableManager", "{ \"_cashPrice\": 60, \"_cny\": 6 }");
-		((JsonArray)server.Packets.Tables["GET_SHOP_LIST"].Fields["shop_list"]).Add(JsonNode.Parse("{ \"shop_code\": \"1C01\", \"cash_price\": 60, \"item_category\": 100, \"count\": 600 }"));
+		WindowGUI shop = OpenShopFromLobby("uiButtonShop", WindowType.IntegratedShop, Product("1C01", 0, 100, "0", 600, "\"cash_price\": 60"));
+		NormalShopListItem item = shop.GetComponentInChildren<NormalShopListItem>();
+		Assert.Equal("60", item.transform.Find("uiPriceLabel").GetComponent<UILabel>().text);
 		int jewels = lord.Jewelry;
 
-		NetworkManager.instance.SendShopInit("1C01");
+		Assert.True(UICamera.Click(item.transform.Find("uiBuyButton").gameObject));
 		RunUntil(() => log.ToString().Contains("UnityCall:tryPurchase:"));
 		Assert.Contains("|" + server.Packets.Orders[0].Number + "|600|", log.ToString());
 
 		InAppPurchaseManager.instance.RestorationConsume(RestorationPurchaseType.UserRequest);
 		RunUntil(() => log.ToString().Contains("[GET_BUY_CASH_AND_CN] error ERROR_BILLING_VERIFY_FAIL"));
 		Assert.Equal(jewels, lord.Jewelry);
+		Assert.Equal(jewels, LordUserManager.instance.lordUser.cash);
 		Assert.False(server.Packets.Orders[0].Given);
+	}
+
+	// The event coin shop, as the lobby's coin event banner opens it: a product bought with the event's
+	// coins (items), then all at once; one more than the coins left pay for is refused by the shop itself.
+	[Fact]
+	public void EventCoinShopBuysAProductAndAllOfThemForItsCoins()
+	{
+		HandDecryptedBundle("item_cn", "ItemManager", "{ \"_itemid\": 39845889 }");
+		HandDecryptedBundle("itemtype_cn", "ItemTypeManager", "{ \"_itemid\": 39845889 }");
+		foreach (string code in new[] { "8001", "8002" })
+			((JsonArray)server.Packets.Tables["GET_SHOP_LIST"].Fields["shop_contents_list"]).Add(JsonNode.Parse("{ \"shop_code\": \"" + code + "\", \"shop_content\": 2"
+				+ ", \"item_category\": 2, \"item_code\": \"0\", \"item_count\": 100, \"price_code\": \"2600001\", \"price_count\": 3"
+				+ ", \"shop_name\": [\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"Gold\"], \"shop_desc\": [\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\"] }"));
+		lord.Items.Add(new GameServer.Item { Idx = 901, Code = "2600001", Count = 9 });
+		Assert.True(NetworkManager.instance.SendGetMyItemInfo());
+		RunUntil(() => InventoryItemManager.instance.GetItemCount(0x2600001) == 9);
+		foreach (string table in ShopTables)
+			HandDecryptedBundle(table.Split(' ')[0], table.Split(' ')[1], "");
+		ShopSuggestionTableManager.instance.ShopType = ShopType.EventShop;
+		ContentsShopManager.instance.SetOpenUITab(ShopContentMenuType.CoinEvent, -1, -1);
+		Assert.True(NetworkManager.instance.SendShopDataList());
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.EventCoinShop));
+		WindowGUI shop = GUIManager.instance.GetWindow(WindowType.EventCoinShop);
+		Assert.True(GUIManager.instance.IsOpen(WindowType.ShopTopMenu));
+		int gold = lord.Gold;
+
+		Assert.True(UICamera.Click(shop.GetComponentInChildren<ShopCoinListItem>().transform.Find("uiBuyButton").gameObject));
+		RunUntil(() => InventoryItemManager.instance.GetItemCount(0x2600001) == 6);
+		Assert.True(UICamera.Click(shop.transform.Find("uiBuyAllButton").gameObject));
+		RunUntil(() => InventoryItemManager.instance.GetItemCount(0x2600001) == 0);
+		Assert.Equal(gold + 300, lord.Gold);
+		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
+
+		Assert.True(UICamera.Click(shop.GetComponentInChildren<ShopCoinListItem>().transform.Find("uiBuyButton").gameObject));
+		CloseMessage();
+		Assert.Equal(gold + 300, lord.Gold);
+		Assert.DoesNotContain("[Exception]", log.ToString());
 	}
 }
