@@ -205,6 +205,14 @@ public class LobbyLordEventTests : LobbySession
 		Assert.True(details.isOpened);
 		List<GuideDetail> shown = (List<GuideDetail>)typeof(GrowStrongDetailHelpTipGUI).GetField("guideDetailInfo", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(details);
 		Assert.Equal(new[] { 1, 2 }, shown.ConvertAll(d => (int)d.straplineOrder));
+
+		// The second detail's element, tapped, takes the selection mark from the first.
+		GrowStrongDetailHelpTipElement[] elements = details.GetComponentsInChildren<GrowStrongDetailHelpTipElement>();
+		Assert.Equal(2, elements.Length);
+		Assert.True(UICamera.Click(elements[1].gameObject));
+		Assert.True(elements[1].transform.Find("selectMarkGo").gameObject.activeSelf);
+		Assert.False(elements[0].transform.Find("selectMarkGo").gameObject.activeSelf);
+		Assert.DoesNotContain("[Exception]", log.ToString());
 	}
 
 	[Fact]
