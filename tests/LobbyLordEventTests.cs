@@ -1,6 +1,7 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -215,29 +216,63 @@ public class LobbyLordEventTests : LobbySession
 		Assert.DoesNotContain("[Exception]", log.ToString());
 	}
 
+	// The board's posts as its list shows them, by their text.
+	static BoardListItem Post(WindowGUI window, string text)
+	{
+		return window.GetComponentsInChildren<BoardListItem>().First(item => item.transform.Find("uiComment").GetComponent<UILabel>().text == text);
+	}
+
+	// The dungeon board, as its opener would show it (nothing in the game opens it yet): another lord's
+	// post is read, liked (a second like is refused and said so), reported; the lord writes a post and
+	// deletes it. The hero board reads its own.
 	[Fact]
-	public void BoardPostsAreRegisteredReadLikedAndDeleted()
+	public void BoardWindowReadsLikesReportsWritesAndDeletesPosts()
 	{
 		const string board = "100020";
 		GameServer.Account other = server.Packets.Accounts.Create("site-other", "Other", server.Packets.NewAccount);
 		Answer(other, "REGISTER_DUNGEON_BOARD", "\"dg_code\":\"" + board + "\",\"content\":\"Bring healers\"");
+		Answer(other, "REGISTER_DUNGEON_BOARD", "\"dg_code\":\"5001\",\"content\":\"Heal first\"");
+		GameServer.BoardPost theirs = server.Packets.Boards[board][0];
 		DungeonBoardManager posts = DungeonBoardManager.instance;
-
-		Assert.True(NetworkManager.instance.SendReadDungeonBoardContents(board, -1));
+		DungeonBoardGUI window = GUIManager.instance.GetWindow<DungeonBoardGUI>(WindowType.DungeonBoard);
+		window.SetBoardCode(board);
+		window.OpenWindow();
 		RunUntil(() => posts.GetCount(board) == 1);
-		Assert.True(NetworkManager.instance.SendRegisterDungeonBoardContent(board, "Boss at the gate"));
+		Engine.Frame();
+
+		Assert.True(UICamera.Click(Post(window, "Bring healers").transform.Find("uiLikeButton").gameObject));
+		RunUntil(() => theirs.Likes.Count == 1);
+		Engine.Frame();
+		Assert.Equal("1", Post(window, "Bring healers").transform.Find("uiLikeButton").GetComponent<UIButton>().titleText);
+		Assert.True(UICamera.Click(Post(window, "Bring healers").transform.Find("uiLikeButton").gameObject));
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		Assert.True(UICamera.Click(MessageBoxManager.instance.messageBox.transform.Find("uiOKButton").gameObject));
+		Assert.Single(theirs.Likes);
+
+		Assert.True(UICamera.Click(Post(window, "Bring healers").transform.Find("uiReportButton").gameObject));
+		WindowGUI report = GUIManager.instance.GetWindow(WindowType.BoardReportPopup);
+		Assert.True(UICamera.Click(report.transform.Find("uiReportAdsContentButton").gameObject));
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		Assert.True(UICamera.Click(MessageBoxManager.instance.messageBox.transform.Find("uiOKButton").gameObject));
+		Assert.False(report.isOpened);
+		Assert.Single(theirs.Reports);
+
+		window.transform.Find("uiCommentInput").GetComponent<UIInput>().value = "Boss at the gate";
+		Assert.True(UICamera.Click(window.transform.Find("uiCommentSendButton").gameObject));
 		RunUntil(() => posts.GetCount(board) == 2);
-		BoardBaseContent mine = posts.GetBoardContentAt(board, 0);
-		BoardBaseContent theirs = posts.GetBoardContentAt(board, 1);
-		Assert.Equal("Boss at the gate", mine.content);
-		Assert.Equal("Other", theirs.writerNickName);
-
-		Assert.True(NetworkManager.instance.SendLikeDungeonBoardContent(board, theirs.contentId));
-		RunUntil(() => theirs.likeCount == 1);
-
-		Assert.True(NetworkManager.instance.SendDeleteDungeonBoardContent(board, mine.contentId));
+		Engine.Frame();
+		Assert.True(UICamera.Click(Post(window, "Boss at the gate").transform.Find("uiDeleteButton").gameObject));
+		Assert.True(UICamera.Click(MessageBoxManager.instance.messageBox.transform.Find("uiOKButton").gameObject));
 		RunUntil(() => posts.GetCount(board) == 1);
-		Assert.Equal(theirs.contentId, posts.GetBoardContentAt(board, 0).contentId);
+		Assert.Equal(1, server.Packets.Boards[board][1].State);
+
+		HeroBoardGUI heroes = GUIManager.instance.GetWindow<HeroBoardGUI>(WindowType.HeroBoard);
+		heroes.SetBoardCode("5001");
+		heroes.OpenWindow();
+		RunUntil(() => posts.GetCount("5001") == 1);
+		Engine.Frame();
+		Assert.NotNull(Post(heroes, "Heal first"));
+		Assert.DoesNotContain("[Exception]", log.ToString());
 	}
 
 	[Fact]

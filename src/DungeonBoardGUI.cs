@@ -1,0 +1,74 @@
+using UnityEngine;
+
+/// <summary>
+/// The board of one dungeon: its posts on the window's tab page, read, liked, reported and
+/// deleted through the dungeon board requests, and the comment sent as a new post.
+/// </summary>
+public class DungeonBoardGUI : BoardBaseGUI
+{
+	private string _boardCode = string.Empty;
+
+	public override BoardContentBaseManager boardContentManager
+	{
+		get { return DungeonBoardManager.instance; }
+	}
+
+	protected override WindowType windowType
+	{
+		get { return WindowType.DungeonBoard; }
+	}
+
+	/// <summary>
+	/// The dungeon (its code) whose board the window shows when it opens.
+	/// </summary>
+	public void SetBoardCode(string boardCode)
+	{
+		_boardCode = boardCode;
+	}
+
+	protected override void LocalizeDisplayText()
+	{
+		base.LocalizeDisplayText();
+		uiCommentInput.mDefaultText = StringTableManager.GetString(UIText.DungeonBoardInputDefaultText);
+	}
+
+	protected override void InitUI()
+	{
+		base.InitUI();
+		if (string.IsNullOrEmpty(_boardCode))
+			return;
+
+		uiTabButton[0].gameObject.SetActive(true);
+		uiTabPages[0].SetTabPageData(this, _boardCode);
+		SelectTab(0);
+	}
+
+	protected override void OnCommentSendButtonPressed(GameObject go)
+	{
+		if (_selectedTabIndex < 0 || _selectedTabIndex >= uiTabPages.Length || uiCommentSendButton.state != ButtonState.On)
+			return;
+
+		base.OnCommentSendButtonPressed(go);
+		NetworkManager.instance.SendRegisterDungeonBoardContent(uiTabPages[_selectedTabIndex].boardCode, uiCommentInput.value);
+	}
+
+	public override void SendReadBoardContents(string boardCode, long nextBoardContentId)
+	{
+		NetworkManager.instance.SendReadDungeonBoardContents(boardCode, nextBoardContentId);
+	}
+
+	public override void SendLikeBoardContent(string boardCode, long boardContentId)
+	{
+		NetworkManager.instance.SendLikeDungeonBoardContent(boardCode, boardContentId);
+	}
+
+	public override void SendReportBoardContent(string boardCode, long boardContentId, BoardLike reportType)
+	{
+		NetworkManager.instance.SendReportDungeonBoardContent(boardCode, boardContentId, reportType);
+	}
+
+	public override void SendDeleteBoardContent(string boardCode, long boardContentId)
+	{
+		NetworkManager.instance.SendDeleteDungeonBoardContent(boardCode, boardContentId);
+	}
+}
