@@ -18,104 +18,219 @@ public class LobbyMailFriendTests : LobbySession
 		AttackTeamManager.instance.Clear();
 	}
 
-	// The tables a friend's hero is made from, and their rows (one hero kind at level 1).
-	static readonly string[] heroTables = { "CreatureDataManager", "LearnSkillTableManager", "LevelTable1Manager", "GradeRewardManager", "CreatureHideTableManager" };
-	static readonly string[] heroRows = { "{ \"_creatureId\": 1, \"_levelType\": 2, \"_skill0\": -1, \"_skill1\": -1, \"_skill2\": -1, \"_skill3\": -1, \"_skill4\": -1 }",
-		"{ \"_grade\": 0, \"_level\": 0 }", "{ \"_level\": 1, \"_needExp\": 100, \"_totalExp\": 100 }", "", "" };
-
 	public override void Dispose()
 	{
-		foreach (string table in heroTables)
+		foreach (string table in lobbyTables)
 			SetStatic(typeof(GameRule).Assembly.GetType(table), "_instance", null);
+		foreach (string[] table in pvpTables)
+			SetStatic(typeof(GameRule).Assembly.GetType(table[0]), "_instance", null);
 		base.Dispose();
 	}
 
-	// Fills the mailbox the mail window opens on, as it does when it opens.
-	MailBox OpenMailBox(params GameServer.Mail[] mails)
+	// The mail window, opened on the reserved kind as the lobby's mail menu opens it.
+	MailGUI OpenMail()
 	{
-		foreach (GameServer.Mail mail in mails)
-			server.Packets.GiveMail(lord.LordIdx, mail);
-		MailBox box = MailManager.instance.GetCurrentMailBox();
-		Assert.True(NetworkManager.instance.SendGetMailList(MailManager.instance.reserveOpenMailKind, 0, 20));
-		RunUntil(() => box.GetMail(mails[mails.Length - 1].Idx) != null);
-		return box;
+		MailManager.instance.reserveOpenMailKind = MailKind.Mail;
+		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.Mail);
+		GUIManager.instance.OpenWindow(WindowType.Mail);
+		return GUIManager.instance.GetWindow<MailGUI>(WindowType.Mail);
+	}
+
+	static List<GameObject> MailRows(MailGUI window)
+	{
+		List<GameObject> rows = new List<GameObject>();
+		foreach (Transform row in window.transform.Find("uiMailListRoot"))
+		{
+			if (row.gameObject.activeSelf)
+				rows.Add(row.gameObject);
+		}
+		return rows;
 	}
 
 	[Fact]
-	public void ReadMailGivesItsGoldAndLeavesTheBox()
+	public void MailWindowClaimsAMailByItsRowAndTheRestByReadAll()
 	{
-		GameServer.Mail mail = new GameServer.Mail { Kind = (int)MailKind.Mail, ItemType = (int)ServerResourceType.Gold, Value1 = "500" };
-		MailBox box = OpenMailBox(mail);
-		int gold = LordUserManager.instance.lordUser.gold;
-
-		Assert.True(NetworkManager.instance.SendReadMail(mail.Idx));
-		RunUntil(() => box.GetMail(mail.Idx) == null);
-
-		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
-		Assert.Equal(gold + 500, lord.Gold);
-	}
-
-	[Fact]
-	public void ReadAllTakesEveryRewardAndEmptiesTheBox()
-	{
-		GameServer.Mail gold = new GameServer.Mail { Kind = (int)MailKind.Mail, ItemType = (int)ServerResourceType.Gold, Value1 = "300" };
+		GameServer.Mail gold = new GameServer.Mail { Kind = (int)MailKind.Mail, ItemType = (int)ServerResourceType.Gold, Value1 = "500" };
 		GameServer.Mail coin = new GameServer.Mail { Kind = (int)MailKind.Mail, ItemType = (int)ServerResourceType.Coin, Value1 = "7" };
-		MailBox box = OpenMailBox(gold, coin);
+		GameServer.Mail stamina = new GameServer.Mail { Kind = (int)MailKind.Mail, ItemType = (int)ServerResourceType.Stamina, Value1 = "3" };
+		foreach (GameServer.Mail mail in new[] { gold, coin, stamina })
+			server.Packets.GiveMail(lord.LordIdx, mail);
+		int lordGold = lord.Gold;
+		MailGUI window = OpenMail();
+		RunUntil(() => MailRows(window).Count == 3);
 
-		Assert.True(NetworkManager.instance.SendReadMailAll(new List<long> { gold.Idx, coin.Idx }));
-		RunUntil(() => box.mailContainer.Count == 0);
+		// The newest first: the stamina mail ran out while the window was open; the server refuses it and the row goes.
+		stamina.Expire = DateTime.UtcNow.AddMinutes(-1);
+		Assert.True(UICamera.Click(MailRows(window)[0]));
+		RunUntil(() => MailRows(window).Count == 2 && MessageBoxManager.instance.messageBox.isOpened);
+		MessageBoxManager.instance.messageBox.CloseWindow();
+		Assert.True(UICamera.Click(MailRows(window)[1]));
+		RunUntil(() => MailRows(window).Count == 1);
+		Assert.Equal(lordGold + 500, LordUserManager.instance.lordUser.gold);
 
-		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
+		Assert.True(UICamera.Click(window.transform.Find("uiReadAllButton").gameObject));
+		RunUntil(() => MailRows(window).Count == 0);
 		Assert.Equal(7, LordUserManager.instance.lordUser.coin);
+		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
+		Assert.Empty(lord.Mails);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
+	// The friend window as the lobby's friend menu opens it (the game is in the lobby's scene).
+	FriendGUI OpenFriends()
+	{
+		GameApp.instance.SetGameSceneType(GameSceneType.Lobby);
+		FriendGUI window = GUIManager.instance.OpenAndReturnWindow(WindowType.FriendInfo) as FriendGUI;
+		window.SetBackMenu(FriendMenuTransferType.FriendMenuToLobby);
+		return window;
+	}
+
+	static void Click(Component window, string path)
+	{
+		Assert.True(UICamera.Click(window.transform.Find(path).gameObject), path);
+		// The rows of a list shown before go at the frame's end.
+		Engine.Frame();
+	}
+
+	// The buttons' parent of the shown list's row of this lord.
+	static FriendListItem Row(FriendGUI window, string nickName)
+	{
+		foreach (FriendListItem item in window.GetComponentsInChildren<FriendListItem>())
+		{
+			if (item.transform.Find("uiNickLabel").GetComponent<UILabel>().text == nickName)
+				return item;
+		}
+		return null;
 	}
 
 	[Fact]
-	public void FriendFoundByNickAskedAcceptedListedAndRemoved()
+	public void FriendWindowFindsAsksAcceptsAndRemovesLords()
 	{
 		GameServer.Account other = server.Packets.Accounts.Create("site-other", "Other", server.Packets.NewAccount);
+		GameServer.Account asker = server.Packets.Accounts.Create("site-asker", "Asker", server.Packets.NewAccount);
+		Answer(asker, "REQ_ADD_FRIEND", "\"req_lord_idx\":" + lord.LordIdx);
+		FriendGUI window = OpenFriends();
 
-		Assert.True(NetworkManager.instance.SendSearchFriend("Other"));
-		RunUntil(() => FriendManager.instance.GetCount(FriendType.Search) == 1);
-		FriendInfo found = FriendManager.instance.GetFriendList(FriendType.Search)[0];
-		FriendManager.instance.RequestAddFriend(found.userId, found.nickName);
+		// A lord found by nick is asked.
+		Click(window, "uiSearchTabButton");
+		window.transform.Find("uiSearchInput").GetComponent<UIInput>().value = "Other";
+		Click(window, "uiSearchButton");
+		RunUntil(() => Row(window, "Other") != null);
+		Click(Row(window, "Other"), "uiAddButton");
 		RunUntil(() => other.FriendRequests.Contains(lord.LordIdx));
 
-		// The other lord accepts on its own device.
-		Answer(other, "ACCEPT_FRIEND", "\"friend_idx\":" + lord.LordIdx + ",\"accept\":true");
+		// The lord who asked is accepted.
+		Click(window, "uiRequestTabButton");
+		RunUntil(() => Row(window, "Asker") != null);
+		Click(Row(window, "Asker"), "uiAcceptButton");
+		RunUntil(() => FriendManager.instance.GetFriend(FriendType.Game, asker.LordIdx) != null);
+		Assert.Contains(lord.LordIdx, asker.Friends);
 
-		Assert.True(NetworkManager.instance.SendGetFriendList());
-		RunUntil(() => FriendManager.instance.GetFriend(FriendType.Game, other.LordIdx) != null);
-		Assert.Equal("Other", FriendManager.instance.GetFriend(FriendType.Game, other.LordIdx).nickName);
+		// A friend found again is not asked twice: the friend manager's check refuses it.
+		Click(window, "uiSearchTabButton");
+		window.transform.Find("uiSearchInput").GetComponent<UIInput>().value = "Asker";
+		Click(window, "uiSearchButton");
+		RunUntil(() => Row(window, "Asker") != null);
+		Click(Row(window, "Asker"), "uiAddButton");
+		Assert.True(MessageBoxManager.instance.messageBox.isOpened);
+		Assert.DoesNotContain(lord.LordIdx, asker.FriendRequests);
 
-		Assert.True(NetworkManager.instance.SendRemoveFriend(other.LordIdx, other.LordIdx));
-		RunUntil(() => FriendManager.instance.GetCount(FriendType.Game) == 0);
-		Assert.Empty(other.Friends);
+		Click(window, "uiGameTabButton");
+		Click(Row(window, "Asker"), "uiRemoveButton");
+		RunUntil(() => FriendManager.instance.GetCount(FriendType.Game) == 0 && Row(window, "Asker") == null);
+		Assert.Empty(asker.Friends);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
+	// The tables the lobby opens with, a visited one too (none of their rows needed).
+	static readonly string[] lobbyTables = { "ShopSuggestionTableManager", "PackagePopUpTableManager", "SideMenuControlManager", "OnlineRewardManager", "PackageEventControlManager", "CostumeDataManager", "CombatPowerTableManager" };
+
+	[Fact]
+	public void FriendGetsPointsIsVisitedAndLeavingBringsBackTheOwnLobby()
+	{
+		foreach (string table in lobbyTables)
+		{
+			HandDecryptedBundle(table.Substring(0, table.Length - "Manager".Length).ToLowerInvariant() + "_cn", table, "");
+			SetStatic(typeof(GameRule).Assembly.GetType(table), "_instance", null);
+		}
+		GameServer.Account other = server.Packets.Accounts.Create("site-other", "Other", server.Packets.NewAccount);
+		lord.Friends.Add(other.LordIdx);
+		other.Friends.Add(lord.LordIdx);
+		FriendGUI window = OpenFriends();
+		RunUntil(() => Row(window, "Other") != null);
+
+		Click(Row(window, "Other"), "uiPointButton");
+		RunUntil(() => other.Mails.Count == 1 && Row(window, "Other") != null);
+		// Every friend has had today's points: send all sends nothing.
+		Click(window, "uiPointAllButton");
+		for (int i = 0; i < 5; i++)
+			Engine.Frame();
+		Assert.Single(other.Mails);
+
+		// The visit opens the lobby as the friend's; leaving it brings back the lord's own.
+		Click(Row(window, "Other"), "uiVisitButton");
+		MainLobbyGUI lobby = GUIManager.instance.GetWindow<MainLobbyGUI>(WindowType.MainLobby);
+		RunUntil(() => lobby.isOpened);
+		Assert.False(window.isOpened);
+		Assert.Equal(VisitMode.Friend, GUIManager.instance.visitMode);
+		Assert.True(lobby.transform.Find("uiOwnerButtonMenuOnOff/FriendMenu").gameObject.activeSelf);
+		Assert.Equal(other.LordIdx, GUIManager.instance.visitingLordID);
+		lobby.uiMyButtonMode.state = ButtonState.On;
+		Click(lobby, "uiOwnerButtonMenuOnOff/FriendMenu/uiButtonFriendLeave");
+		Assert.True(lobby.isOpened);
+		Assert.Equal(VisitMode.None, GUIManager.instance.visitMode);
+		Assert.True(lobby.transform.Find("uiOwnerButtonMenuOnOff/OwnerMenu").gameObject.activeSelf);
+
+		// The friend window's back button goes back to the lobby it came from.
+		lobby.CloseWindow();
+		window = OpenFriends();
+		Click(window, "uiBackButton");
+		Assert.True(lobby.isOpened && !window.isOpened);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
+	// The tables a PvP team's heroes are made with (one hero kind).
+	static readonly string[][] pvpTables = { new[] { "MasteryDataManager", "" }, new[] { "CreatureDataManager", "{ \"_creatureId\": 1, \"_baseHp\": 100, \"_levelType\": 2, \"_skill0\": -1 }" },
+		new[] { "LevelTable1Manager", "{ \"_level\": 1 }" }, new[] { "LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }" }, new[] { "GradeRewardManager", "" },
+		new[] { "SkillLevelTableManager", "" }, new[] { "EquipSetBonusTableManager", "" }, new[] { "ExpeditionPartTableManager", "" } };
+
+	long[] GiveCreatures(GameServer.Account account)
+	{
+		for (int i = 0; i < 4; i++)
+			account.Creatures.Add(new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" });
+		return account.Creatures.ConvertAll(c => c.Idx).ToArray();
 	}
 
 	[Fact]
-	public void FriendVisitedShowsItsHeroesAndTeamAndListsTheMercenaryItLends()
+	public void FriendlyPvpFromAFriendsRowWantsARegisteredTeamAndReachesThePvpStage()
 	{
-		for (int i = 0; i < heroTables.Length; i++)
+		foreach (string[] table in pvpTables)
 		{
-			HandDecryptedBundle(heroTables[i].Substring(0, heroTables[i].Length - "Manager".Length).ToLowerInvariant() + "_cn", heroTables[i], heroRows[i]);
-			SetStatic(typeof(GameRule).Assembly.GetType(heroTables[i]), "_instance", null);
+			HandDecryptedBundle(table[0].Substring(0, table[0].Length - "Manager".Length).ToLowerInvariant() + "_cn", table[0], table[1]);
+			SetStatic(typeof(GameRule).Assembly.GetType(table[0]), "_instance", null);
 		}
-		GameServer.Account other = server.Packets.Accounts.Create("site-other", "Other", server.Packets.NewAccount);
-		GameServer.Creature leader = new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" };
-		GameServer.Creature lent = new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" };
-		other.Creatures.AddRange(new[] { leader, lent });
-		other.AttackTeams = new long[] { leader.Idx, -1, -1, -1, -1 };
-		lord.Friends.Add(other.LordIdx);
-		// The friend lends its second hero on its own device; the friend list shows it.
-		Answer(other, "SET_HIRED_SOLDIER", "\"crs_idx\":" + lent.Idx);
-		Assert.True(NetworkManager.instance.SendGetFriendList());
-		RunUntil(() => FriendManager.instance.GetFriend(FriendType.Game, other.LordIdx) != null);
-		Assert.Equal(lent.Idx, FriendManager.instance.GetFriend(FriendType.Game, other.LordIdx).firstCreatureData.instanceId);
+		PVPManager.instance.Shutdown();
+		GameServer.Account rival = server.Packets.Accounts.Create("site-rival", "Rival", server.Packets.NewAccount);
+		Answer(rival, "SET_DEFENSE_TEAM_PVP", "\"pvp_defense_teams\":[" + string.Join(",", GiveCreatures(rival)) + "]");
+		lord.Friends.Add(rival.LordIdx);
+		rival.Friends.Add(lord.LordIdx);
+		HandStage(0x900001, 2304, 6);
+		FriendGUI window = OpenFriends();
+		RunUntil(() => Row(window, "Rival") != null);
 
-		VisitManager.instance.VisitUnknownUser(WindowType.FriendInfo, VisitMode.Friend, other.LordIdx);
-		RunUntil(() => AttackTeamManager.instance.GetVisitCache(other.LordIdx) != null);
-		Assert.Equal(2, InventoryCreatureManager.instance.GetVisitCache(other.LordIdx).Count);
-		Assert.Equal(leader.Idx, AttackTeamManager.instance.GetVisitCache(other.LordIdx)[0]);
-		GUIManager.instance.SetVisitMode(VisitMode.None);
+		// No PvP team is registered yet: the game is refused.
+		Click(Row(window, "Rival"), "uiPVPButton");
+		Assert.True(MessageBoxManager.instance.messageBox.isOpened);
+		MessageBoxManager.instance.messageBox.CloseWindow();
+		Assert.Equal(0, lord.PvpFriendly);
+
+		Assert.True(NetworkManager.instance.SendReqRegisterPVP(GiveCreatures(lord), 0));
+		RunUntil(() => PVPManager.instance.myPVPTeam.isValidTeamComposition);
+		Click(Row(window, "Rival"), "uiPVPButton");
+		RunUntilStage(GameStageType.PVP);
+		Assert.Equal(rival.LordIdx, lord.PvpFriendly);
+		// The PvP manager (process-wide) is left as the next tests find it.
+		PVPManager.instance.Shutdown();
+		typeof(PVPManager).GetField("_bIsFriendlyMatch", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(PVPManager.instance, false);
 	}
 }

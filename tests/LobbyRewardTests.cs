@@ -1,6 +1,7 @@
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
+using UnityEngine;
 using Xunit;
 
 // Jobs 25 (achievements: daily reward, reward all), 26 (attendance: checked at the day's first
@@ -27,6 +28,14 @@ public class LobbyRewardTests : LobbySession
 		SetStatic(typeof(ItemTypeManager), "_instance", null);
 		InventoryItemManager.instance.Clear();
 		GeneDataManager.instance.Clear();
+		// The attendance missions and activities of the last test go with their schedule.
+		AchievementEventManager.instance.event_time_idx = 0;
+		AchieveEventScheduleManager.instance.SetData(null);
+		foreach (string field in new[] { "_achievements", "_rewards" })
+		{
+			object kept = typeof(AchievementEventManager).GetField(field, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(AchievementEventManager.instance);
+			kept.GetType().GetMethod("Clear").Invoke(kept, null);
+		}
 	}
 
 	public override void Dispose()
@@ -36,8 +45,8 @@ public class LobbyRewardTests : LobbySession
 	}
 
 	// Achievements of the achievement table (the decrypted bundle and the server's own), reached
-	// on the server; the list of their tab read as the achievement menu reads it.
-	Achievement[] ReachAchievements(AchievementType tab, string rowsName, int itemType, string amount, params int[] numbers)
+	// on the server; the achievement window opened by the lobby's achievement menu, on the tab.
+	AchievementGUI ReachAchievements(AchievementType tab, string rowsName, int itemType, string amount, params int[] numbers)
 	{
 		List<string> rows = new List<string>();
 		foreach (int number in numbers)
@@ -50,52 +59,150 @@ public class LobbyRewardTests : LobbySession
 		}
 		HandDecryptedBundle("achievedata_cn", "AchieveDataManager", string.Join(",", rows));
 
-		Assert.True(NetworkManager.instance.SendGetAchievements(tab));
-		Achievement[] achievements = Array.ConvertAll(numbers, n => AchievementManager.instance.GetAchievement(tab, n));
-		RunUntil(() => Array.TrueForAll(achievements, a => a.isSubjected));
-		return achievements;
+		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.Achievement);
+		GUIManager.instance.OpenWindow(WindowType.Achievement);
+		AchievementGUI window = GUIManager.instance.GetWindow<AchievementGUI>(WindowType.Achievement);
+		if (tab != AchievementType.Daily)
+			Assert.True(UICamera.Click(window.transform.Find("Tabs/Tab" + (int)tab).gameObject));
+		RunUntil(() => Array.TrueForAll(numbers, n => RewardButton(window, n) != null));
+		return window;
+	}
+
+	// The reward button of the achievement's row, while it is shown.
+	static GameObject RewardButton(AchievementGUI window, int number)
+	{
+		foreach (AchievementListItem item in window.GetComponentsInChildren<AchievementListItem>())
+		{
+			if (item.transform.Find("uiTitleLabel").GetComponent<UILabel>().text == number.ToString("X6") && item.transform.Find("uiRewardButton").gameObject.activeSelf)
+				return item.transform.Find("uiRewardButton").gameObject;
+		}
+		return null;
 	}
 
 	[Fact]
-	public void DailyAchievementRewardGivesItsGoldAndPoints()
+	public void DailyAchievementRewardTakenByItsRowGivesGoldAndPointsAndOnceTakenElsewhereIsRefused()
 	{
-		Achievement achievement = ReachAchievements(AchievementType.Daily, "daily_achieves", 2, "300", 0x100001)[0];
+		AchievementGUI window = ReachAchievements(AchievementType.Daily, "daily_achieves", 2, "300", 0x100001, 0x100002);
 		int gold = LordUserManager.instance.lordUser.gold;
 
-		Assert.True(NetworkManager.instance.SendReqAchievementReward(0x100001));
-		RunUntil(() => achievement.isRewarded);
-
+		Assert.True(UICamera.Click(RewardButton(window, 0x100001)));
+		RunUntil(() => AchievementManager.instance.GetAchievement(AchievementType.Daily, 0x100001).isRewarded);
+		Engine.Frame();
+		Assert.Null(RewardButton(window, 0x100001));
 		Assert.Equal(gold + 300, LordUserManager.instance.lordUser.gold);
 		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
 		Assert.Equal(5, AchievementManager.instance.achievementPoint);
+
+		// The other one's reward was taken on another device: the server refuses it again.
+		Answer(lord, "REQ_REWARD_ACHIEVE", "\"acv_code\":\"100002\"");
+		gold = lord.Gold;
+		Assert.True(UICamera.Click(RewardButton(window, 0x100002)));
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		Assert.Equal(gold, lord.Gold);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 
 	[Fact]
-	public void RewardAllTakesEveryReachedPermanentAchievement()
+	public void RewardAllTakesEveryReachedAchievementOfTheTab()
 	{
-		Achievement[] achievements = ReachAchievements((AchievementType)2, "permanent_achieves", 5, "7", 0x200001, 0x200002);
+		AchievementGUI window = ReachAchievements((AchievementType)2, "permanent_achieves", 5, "7", 0x200001, 0x200002);
 
-		Assert.True(NetworkManager.instance.SendReqAchievementReward(new List<string> { "200001", "200002" }));
-		RunUntil(() => Array.TrueForAll(achievements, a => a.isRewarded));
+		Assert.True(UICamera.Click(window.transform.Find("uiRewardAllButton").gameObject));
+		AchievementAllRewardGUI popup = GUIManager.instance.GetWindow<AchievementAllRewardGUI>(WindowType.AchievementAllReward);
+		Assert.True(popup.isOpened);
+		Assert.True(UICamera.Click(popup.transform.Find("uiRewardButton").gameObject));
+		RunUntil(() => !popup.isOpened);
 
 		Assert.Equal(14, LordUserManager.instance.lordUser.coin);
 		Assert.Equal(10, AchievementManager.instance.achievementPoint);
 		Assert.Empty(lord.RowsOf("permanent_achieves"));
+		Engine.Frame();
+		Assert.Null(RewardButton(window, 0x200001));
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
+	// Event 7, an attendance mission (its final reward choices 16 and 17), and event 8, an activity, run today; the
+	// lord's state in them as the server keeps it (rows of event_achieves, event_rewards).
+	void RunEvents(params string[] rows)
+	{
+		GameServer.ServerTable schedule = server.Packets.Tables["GET_ACHIEVENT_SCHEDULE"];
+		foreach (string evt in new[] { "\"event_id\": 7, \"activity_type\": 1, \"reward_choice1\": 16, \"reward_choice2\": 17", "\"event_id\": 8, \"activity_type\": 1" })
+			((JsonArray)schedule.Fields["achieve_event"]).Add(JsonNode.Parse("{ " + evt + ", \"start_date\": \"" + DateTime.Now.AddDays(-1).ToString("yyyy-MM-dd HH:mm:ss")
+				+ "\", \"end_date\": \"" + DateTime.Now.AddDays(1).ToString("yyyy-MM-dd HH:mm:ss") + "\" }"));
+		foreach (string row in rows)
+			lord.RowsOf(row.Contains("eacv_code") ? "event_achieves" : "event_rewards").Add(JsonNode.Parse(row));
+		NetworkDefine.urlShopServer = server.Url;
+		Assert.True(NetworkManager.instance.SendAchieveEventScheduleData());
+		RunUntil(() => AchieveEventScheduleManager.GetDataWithValue(AchieveEventSchedule.iEventId, 8) != null);
+	}
+
+	// The lobby's button of the window: the mission list asked, the window opened.
+	T OpenMissions<T>(WindowType type) where T : WindowGUI
+	{
+		GameApp.instance.SetGameSceneType(GameSceneType.Lobby);
+		Assert.True(NetworkManager.instance.SendGetAttendanceMissionList());
+		EventGenerator.instance.UpdateGUI(GUIEventType.Create, type);
+		GUIManager.instance.OpenWindow(type);
+		return GUIManager.instance.GetWindow<T>(type);
+	}
+
+	static GameObject MissionRewardButton(Component window, int order)
+	{
+		foreach (Transform row in window.transform.Find("uiListRoot"))
+		{
+			if (row.Find("uiOrderLabel").GetComponent<UILabel>().text == order.ToString() && row.Find("uiRewardButton").gameObject.activeSelf)
+				return row.Find("uiRewardButton").gameObject;
+		}
+		return null;
 	}
 
 	[Fact]
-	public void AchievementRewardTakenTwiceIsRefused()
+	public void AttendanceMissionRewardsTheDaysAndThenTheChosenFinalReward()
 	{
-		Achievement achievement = ReachAchievements(AchievementType.Daily, "daily_achieves", 2, "300", 0x100002)[0];
-		Assert.True(NetworkManager.instance.SendReqAchievementReward(0x100002));
-		RunUntil(() => achievement.isRewarded);
+		RunEvents("{ \"event_id\": 7, \"eacv_code\": \"A1\", \"order\": 1, \"count\": 1, \"is_complete\": true, \"is_reward\": false }",
+			"{ \"event_id\": 7, \"eacv_code\": \"A2\", \"order\": 2, \"count\": 1, \"is_complete\": true, \"is_reward\": false }",
+			"{ \"event_id\": 7, \"reward_choice\": 16, \"is_final_reward\": false }");
+		server.Packets.AchieveRewards[0xA1] = server.Packets.AchieveRewards[0xA2] = new GameServer.AchieveReward { ItemType = 2, Value1 = "100" };
+		server.Packets.ChoiceRewards[16] = new GameServer.Mail { ItemType = (int)ServerResourceType.Gold, Value1 = "1000" };
 		int gold = lord.Gold;
+		AttendanceMissionPopupGUI popup = OpenMissions<AttendanceMissionPopupGUI>(WindowType.AttendanceMissionPopupGUI);
+		RunUntil(() => MissionRewardButton(popup, 2) != null);
 
-		Assert.True(NetworkManager.instance.SendReqAchievementReward(0x100002));
+		Assert.True(UICamera.Click(MissionRewardButton(popup, 1)));
+		RunUntil(() => LordUserManager.instance.lordUser.gold == gold + 100);
+		// The second day was taken on another device: the server refuses it again.
+		Answer(lord, "REQ_ACHIEVE_EVENT_REWARD", "\"event_id\":7,\"eacv_code\":\"" + 0xA2 + "\"");
+		Assert.True(UICamera.Click(MissionRewardButton(popup, 2)));
 		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		MessageBoxManager.instance.messageBox.CloseWindow();
+		Assert.False(popup.transform.Find("uiFinalRewardButton").gameObject.activeSelf);
 
-		Assert.Equal(gold, lord.Gold);
-		Assert.Equal(gold, LordUserManager.instance.lordUser.gold);
+		// Opened again, every day is rewarded: the final reward chosen is taken.
+		popup.CloseWindow();
+		popup = OpenMissions<AttendanceMissionPopupGUI>(WindowType.AttendanceMissionPopupGUI);
+		RunUntil(() => popup.transform.Find("uiFinalRewardButton").gameObject.activeSelf);
+		Assert.True(UICamera.Click(popup.transform.Find("uiFinalRewardButton").gameObject));
+		RunUntil(() => AchievementEventManager.instance.currentState == AttendanceMissionState.FinalRewared);
+		Assert.Equal(gold + 1200, LordUserManager.instance.lordUser.gold);
+		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
+	[Fact]
+	public void ActivityMissionRewardIsTakenByItsRow()
+	{
+		RunEvents("{ \"event_id\": 8, \"eacv_code\": \"B1\", \"order\": 1, \"count\": 3, \"is_complete\": true, \"is_reward\": false }");
+		server.Packets.AchieveRewards[0xB1] = new GameServer.AchieveReward { ItemType = 2, Value1 = "50" };
+		int gold = lord.Gold;
+		ActivityGUI window = OpenMissions<ActivityGUI>(WindowType.ActivityGUI);
+		RunUntil(() => MissionRewardButton(window, 1) != null);
+
+		Assert.True(UICamera.Click(MissionRewardButton(window, 1)));
+		RunUntil(() => LordUserManager.instance.lordUser.gold == gold + 50);
+		Engine.Frame();
+		Assert.Null(MissionRewardButton(window, 1));
+		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 
 	[Fact]
