@@ -46,16 +46,10 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 
 	/// <summary>
 	/// The attack team's picks become the playing team (empty places -1) and go to the server;
-	/// the window goes back once the server took them. Other teams go back as before.
+	/// the window goes back once the server took them.
 	/// </summary>
-	protected override void OnConfirmButton(GameObject go)
+	private void SaveAttackTeam()
 	{
-		if (inventoryKind != InventoryKind.AttackTeam)
-		{
-			base.OnConfirmButton(go);
-			return;
-		}
-
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		AttackTeamManager team = AttackTeamManager.instance;
 		long[] attackTeams = (long[])team.members.Clone();
@@ -99,11 +93,17 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 	}
 
 	/// <summary>
-	/// Confirm saves the picked heroes as the PvP team or defense team (GameRule.canSaveAttackTeam
-	/// checks them first and tells what is missing), then goes back.
+	/// Confirm saves the attack team's picks (above), or the picked heroes as the PvP team or defense
+	/// team (GameRule.canSaveAttackTeam checks them first and tells what is missing), then goes back.
 	/// </summary>
 	protected override void OnConfirmButton(GameObject go)
 	{
+		if (inventoryKind == InventoryKind.AttackTeam)
+		{
+			SaveAttackTeam();
+			return;
+		}
+
 		TeamManager pvpTeam = null;
 		if (inventoryKind == InventoryKind.PVPTeam)
 			pvpTeam = PVPManager.instance.myPVPTeam;
