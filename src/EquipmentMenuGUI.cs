@@ -1,12 +1,17 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// The equipment menu: the owned equipment (or runes) listed on the right, the grade the list
-/// shows, and the menu buttons the tutorial points at. It remembers where it was entered from.
+/// The equipment menu: the lord's heroes on the left (one picked: the hero equipped), the owned
+/// equipment (or runes) listed on the right, the grade the list shows, and the menu buttons the
+/// tutorial points at. A tapped piece opens its detail popup, whose buttons put it on the picked
+/// hero (or in place of the hero's piece of its slot), take it off or enchant it. It remembers
+/// where it was entered from.
 /// </summary>
 public class EquipmentMenuGUI : WindowGUI
 {
 #pragma warning disable 649
+	[SerializeField] private InventoryBaseGUI _leftHeroInventory;
 	[SerializeField] private InventoryEquipGUI _rightInventory;
 	[SerializeField] private InventoryRuneGUI _rightRuneInventory;
 	[SerializeField] private UILabel uiShowGradeLabel;
@@ -17,6 +22,35 @@ public class EquipmentMenuGUI : WindowGUI
 
 	private EquipmentMenuTransferType transferType = EquipmentMenuTransferType.None;
 	private byte currentShowGrade;
+
+	/// The detail popups of the first commit's widgets, made on first use.
+	private EquipmentDetailPopup equipmentDetailPopup;
+	private RuneDetailPopup runeDetailPopup;
+
+	protected override void Awake()
+	{
+		_rightInventory.OnSelectItemEvent += OnSelectEquipment;
+		_rightRuneInventory.OnSelectItemEvent += OnSelectRune;
+	}
+
+	/// While shown, an open detail popup follows the moves and enchants of its piece.
+	protected override void OnEnable()
+	{
+		EventGenerator.instance.OnMultipleEquipInventory += OnMultipleEquipInventory;
+		EventGenerator.instance.OnEquipInventory += OnEquipInventory;
+		EventGenerator.instance.OnRuneInventory += OnRuneInventory;
+		EventGenerator.instance.OnMultipleRuneInventory += OnMultipleRuneInventory;
+	}
+
+	protected override void OnDisable()
+	{
+		if (EventGenerator.instance == null)
+			return;
+		EventGenerator.instance.OnMultipleEquipInventory -= OnMultipleEquipInventory;
+		EventGenerator.instance.OnEquipInventory -= OnEquipInventory;
+		EventGenerator.instance.OnRuneInventory -= OnRuneInventory;
+		EventGenerator.instance.OnMultipleRuneInventory -= OnMultipleRuneInventory;
+	}
 
 	public InventoryEquipGUI rightInventory
 	{
@@ -40,6 +74,154 @@ public class EquipmentMenuGUI : WindowGUI
 			_rightRuneInventory.OpenInventory();
 		else
 			_rightInventory.OpenInventory();
+		_leftHeroInventory.Init(InventoryKind.Player, 1);
+		_leftHeroInventory.OpenInventory();
+	}
+
+	/// The hero picked on the left (null: none).
+	private InventoryCreatureData selectedHero
+	{
+		get { return _leftHeroInventory.selectedItem as InventoryCreatureData; }
+	}
+
+	private void OnSelectEquipment(PortraitIconBase icon)
+	{
+		if (equipmentDetailPopup == null)
+		{
+			WidgetGUIPrefabs prefabs = GUIManager.instance.GetWindow(WindowType.WidgetGUIPrefabs) as WidgetGUIPrefabs;
+			EquipmentDetailPopup prefab = prefabs.equipmentDetailPopupInEquipMenu;
+			equipmentDetailPopup = Instantiate(prefab) as EquipmentDetailPopup;
+			UtilFunc.SetTransform(equipmentDetailPopup.gameObject, transform, prefab.transform);
+			equipmentDetailPopup.OnEquipSetUnSetEvent += OnEquipSetUnSet;
+			equipmentDetailPopup.OnEquipChangeEvent += OnEquipChange;
+			equipmentDetailPopup.OnGradeUPButtonEvent += OnEquipGradeUp;
+		}
+		ShowEquipmentDetail(icon.curItem as InventoryEquipmentData);
+	}
+
+	/// <summary>
+	/// The piece's detail: as worn by the picked hero, or as a piece of the inventory, whose take-on
+	/// becomes a change when the hero wears another piece of its slot.
+	/// </summary>
+	private void ShowEquipmentDetail(InventoryEquipmentData equipment)
+	{
+		InventoryCreatureData hero = selectedHero;
+		bool isHeros = hero != null && equipment.creatureInstanceID == hero.instanceId;
+		equipmentDetailPopup.UpdateDisplay(equipment, isHeros ? EquipmentDetailPopupType.EquipmentSet_Hero : EquipmentDetailPopupType.EquipmentSet_Inventory);
+		if (hero != null && !isHeros && GetWornInSlot(hero, equipment) != null)
+			equipmentDetailPopup.ChangeSetToChange();
+	}
+
+	/// The hero's piece of the slot the given piece goes in, or null.
+	private static InventoryEquipmentData GetWornInSlot(InventoryCreatureData hero, InventoryEquipmentData equipment)
+	{
+		foreach (InventoryEquipmentData worn in InventoryEquipmentManager.instance.usedItems)
+		{
+			if (worn.creatureInstanceID == hero.instanceId && worn != equipment
+				&& worn.data.equipCategory == equipment.data.equipCategory && worn.data.equipGrade == equipment.data.equipGrade)
+				return worn;
+		}
+		return null;
+	}
+
+	private void OnEquipSetUnSet(InventoryEquipmentData equipment, bool takeOn)
+	{
+		InventoryCreatureData hero = selectedHero;
+		if (!takeOn || hero == null)
+			return;
+		NetworkManager.instance.SendSetEquipmentList(hero.instanceId, new List<long> { equipment.instanceId }, false);
+	}
+
+	/// The picked hero's piece of the slot comes off as this one goes on.
+	private void OnEquipChange(long instanceID)
+	{
+		InventoryCreatureData hero = selectedHero;
+		if (hero != null)
+			NetworkManager.instance.SendSetEquipment(hero.instanceId, instanceID, false);
+	}
+
+	private void OnEquipGradeUp(long instanceID)
+	{
+		NetworkManager.instance.SendGradeUpEquipment(instanceID, false);
+	}
+
+	private void OnSelectRune(PortraitIconBase icon)
+	{
+		if (runeDetailPopup == null)
+		{
+			WidgetGUIPrefabs prefabs = GUIManager.instance.GetWindow(WindowType.WidgetGUIPrefabs) as WidgetGUIPrefabs;
+			RuneDetailPopup prefab = prefabs.RuneDetailPopupInEquipMenu;
+			runeDetailPopup = Instantiate(prefab) as RuneDetailPopup;
+			UtilFunc.SetTransform(runeDetailPopup.gameObject, transform, prefab.transform);
+			runeDetailPopup.OnRuneSetUnSetEvent += OnRuneSetUnSet;
+			runeDetailPopup.OnRuneChangeEvent += OnRuneChange;
+			runeDetailPopup.OnGradeUPButtonEvent += OnRuneGradeUp;
+		}
+		ShowRuneDetail(icon.curItem as InventoryRuneData);
+	}
+
+	private void ShowRuneDetail(InventoryRuneData rune)
+	{
+		InventoryCreatureData hero = selectedHero;
+		bool isHeros = hero != null && rune.creatureInstanceID == hero.instanceId;
+		runeDetailPopup.UpdateDisplay(rune, isHeros ? EquipmentDetailPopupType.EquipmentSet_Hero : EquipmentDetailPopupType.EquipmentSet_Inventory);
+	}
+
+	/// The rune goes on the picked hero (in place of its rune of the slot), if the hero can wear runes.
+	private void OnRuneSetUnSet(InventoryRuneData rune, bool takeOn)
+	{
+		if (takeOn)
+			OnRuneChange(rune.instanceId);
+	}
+
+	private void OnRuneChange(long instanceID)
+	{
+		InventoryCreatureData hero = selectedHero;
+		if (hero == null)
+			return;
+		if (!hero.CanEquipRune())
+		{
+			AlarmManager.instance.AlarmClientMessage(ClientMessage.CannotEquipRune);
+			return;
+		}
+		NetworkManager.instance.SendSetRune(hero.instanceId, instanceID);
+	}
+
+	private void OnRuneGradeUp(long instanceID)
+	{
+		NetworkManager.instance.SendGradeUpRune(instanceID, false);
+	}
+
+	private void OnMultipleEquipInventory(MultipleEquipInventoryEventType invenEvent, List<long> equipInstanceIDs, bool isSuccess, List<long> creatureInstanceIDs)
+	{
+		RefreshEquipmentDetail();
+	}
+
+	private void OnEquipInventory(EquipInventoryEventType invenEvent, long equipInstanceID, bool isSuccess, long creatureInstanceID)
+	{
+		RefreshEquipmentDetail();
+	}
+
+	private void RefreshEquipmentDetail()
+	{
+		if (equipmentDetailPopup != null && equipmentDetailPopup.isOpened && equipmentDetailPopup.invenEquipData != null)
+			ShowEquipmentDetail(equipmentDetailPopup.invenEquipData);
+	}
+
+	private void OnRuneInventory(RuneInventoryEventType invenEvent, long runeInstanceID, bool isSuccess, long creatureInstanceID)
+	{
+		RefreshRuneDetail();
+	}
+
+	private void OnMultipleRuneInventory(MultipleRuneInventoryEventType invenEvent, List<long> runeInstanceIDs, bool isSuccess, List<long> creatureInstanceIDs)
+	{
+		RefreshRuneDetail();
+	}
+
+	private void RefreshRuneDetail()
+	{
+		if (runeDetailPopup != null && runeDetailPopup.isOpened && runeDetailPopup.invenRuneData != null)
+			ShowRuneDetail(runeDetailPopup.invenRuneData);
 	}
 
 	/// The equipment list shows the grade of the piece the manager picked.

@@ -28,6 +28,9 @@ public class InventoryBaseGUI : WindowGUI
 
 	protected readonly List<PortraitIconBase> selectedPortraits = new List<PortraitIconBase>();
 
+	/// A portrait was tapped (after the pick changed), for the window hosting this list.
+	public event PortraitIconBase.OnSelectPortraitHandler OnSelectItemEvent;
+
 	protected override void Awake()
 	{
 		if (uiExitButton != null)
@@ -144,20 +147,28 @@ public class InventoryBaseGUI : WindowGUI
 		{
 			selectedPortraits.Remove(icon);
 			icon.UpdateDisplayAtSelect(false);
-			return;
 		}
-		if (maxSelectCount <= 1)
+		else if (maxSelectCount <= 1)
 		{
 			foreach (PortraitIconBase selected in selectedPortraits)
 				selected.UpdateDisplayAtSelect(false);
 			selectedPortraits.Clear();
+			selectedPortraits.Add(icon);
+			icon.UpdateDisplayAtSelect(true);
 		}
-		else if (selectedPortraits.Count >= maxSelectCount)
+		else if (selectedPortraits.Count < maxSelectCount)
 		{
-			return;
+			selectedPortraits.Add(icon);
+			icon.UpdateDisplayAtSelect(true);
 		}
-		selectedPortraits.Add(icon);
-		icon.UpdateDisplayAtSelect(true);
+		if (OnSelectItemEvent != null)
+			OnSelectItemEvent(icon);
+	}
+
+	/// The picked entry of a one-pick list (null: none).
+	public InventoryDataBase selectedItem
+	{
+		get { return selectedPortraits.Count > 0 ? selectedPortraits[0].curItem : null; }
 	}
 
 	protected virtual void OnConfirmButton(GameObject go)

@@ -2050,6 +2050,7 @@ public class MainLobbyGUI : WindowGUI
         CloseWindow();
         EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.EquipmentMenu);
         EquipmentMenuGUI window = GUIManager.instance.GetWindow(WindowType.EquipmentMenu) as EquipmentMenuGUI;
+        window.UpdateDisplay(EquipmentMenuTransferType.FromHeroRuneMenuToEquipMenu);
     }
 
     //외부에서 호출하는 함수

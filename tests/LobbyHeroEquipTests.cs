@@ -263,28 +263,77 @@ public class LobbyHeroEquipTests : LobbySession
 		AssertNoException();
 	}
 
+	// The equipment menu as the lobby's equipment button opens it, once its dungeon is cleared.
+	EquipmentMenuGUI EquipmentMenu()
+	{
+		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = GameRule.GetDungeonIDAsOpenMenu(MenuLockType.EquipSet).ToString("x"), ClearCount = 1 });
+		Assert.True(NetworkManager.instance.SendGetClearStage());
+		RunUntil(() => GameRule.CanOpenMenuByDungeonClear(MenuLockType.EquipSet));
+		Click(SettledLobby(), "uiButtonEquipMenu");
+		EquipmentMenuGUI menu = GUIManager.instance.GetWindow(WindowType.EquipmentMenu) as EquipmentMenuGUI;
+		Assert.True(menu.isOpened);
+		return menu;
+	}
+
 	[Fact]
-	public void EquipmentGoesOnTheHeroAndComesOff()
+	public void EquipmentPickedInTheEquipmentMenuIsWornChangedTakenOffAndEnchanted()
 	{
 		GameServer.Creature hero = Heroes(1)[0];
-		Table("EquipTableManager", "{ \"_equipId\": 17 }");
-		Table("EnchantDataManager", "");
-		Table("TranscendEnchantManager", "");
-		Table("SpecialOptionTableManager", "");
+		// Two weapons of grade 1 (the hero's slot 0) and a shield (slot 1).
+		Table("EquipTableManager", "{ \"_equipId\": 17, \"_equipCategory\": 1, \"_equipGrade\": 1 }, { \"_equipId\": 18, \"_equipCategory\": 1, \"_equipGrade\": 1 }, { \"_equipId\": 19, \"_equipCategory\": 2, \"_equipGrade\": 1 }");
+		foreach (string table in new[] { "EnchantDataManager", "TranscendEnchantManager", "SpecialOptionTableManager", "EquipSetBonusTableManager", "CombatPowerTableManager" })
+			Table(table, "");
 		GameServer.Equipment sword = new GameServer.Equipment { Idx = server.Packets.Accounts.NextIdx(), Code = "11" };
-		lord.Equipments.Add(sword);
+		GameServer.Equipment axe = new GameServer.Equipment { Idx = server.Packets.Accounts.NextIdx(), Code = "12" };
+		GameServer.Equipment shield = new GameServer.Equipment { Idx = server.Packets.Accounts.NextIdx(), Code = "13", Slot = 1 };
+		lord.Equipments.AddRange(new[] { sword, axe, shield });
 		Assert.True(NetworkManager.instance.SendGetMyEquipmentInfo(new List<long>()));
-		RunUntil(() => InventoryEquipmentManager.instance.HasItem(sword.Idx));
+		RunUntil(() => InventoryEquipmentManager.instance.HasItem(shield.Idx));
+		EquipmentMenuGUI menu = EquipmentMenu();
+		InventoryEquipGUI list = menu.rightInventory;
+		Transform icons = Field<Transform>(list, "uiIconRoot");
+		Assert.Equal(3, icons.childCount);
 
-		Assert.True(NetworkManager.instance.SendSetEquipment(hero.Idx, sword.Idx, false));
-		RunUntil(() => InventoryEquipmentManager.instance.GetItem(sword.Idx).creatureInstanceID == hero.Idx);
-		Assert.Contains(InventoryEquipmentManager.instance.GetItem(sword.Idx), InventoryEquipmentManager.instance.usedItems);
+		// The hero picked on the left, a piece on the right: its detail popup, put on.
+		Tap(Field<InventoryBaseGUI>(menu, "_leftHeroInventory").GetPortraitAtId(hero.Idx));
+		Tap(list.GetPortraitAtId(sword.Idx));
+		EquipmentDetailPopup popup = Field<EquipmentDetailPopup>(menu, "equipmentDetailPopup");
+		Assert.True(popup.isOpened);
+		Assert.Equal(sword.Idx, popup.invenEquipData.instanceId);
+		Click(popup, "uiEquipSetButton");
+		Tap(list.GetPortraitAtId(shield.Idx));
+		Click(popup, "uiEquipSetButton");
+		RunUntil(() => InventoryEquipmentManager.instance.GetItem(shield.Idx).creatureInstanceID == hero.Idx);
 		Assert.Equal(hero.Idx, sword.CreatureIdx);
+		Assert.Equal(hero.Idx, InventoryEquipmentManager.instance.GetItem(sword.Idx).creatureInstanceID);
 
-		// Taken off as the detail popup's take-off button sends it (its view's icons are list items not made here).
-		Assert.True(NetworkManager.instance.SendSetEquipment(-1, sword.Idx, false));
-		RunUntil(() => InventoryEquipmentManager.instance.GetItem(sword.Idx).creatureInstanceID == -1);
+		// The axe of the sword's slot changes places with it, and comes off again.
+		Tap(list.GetPortraitAtId(axe.Idx));
+		Assert.True(Field<SpriteOnOff>(popup, "uiEquipChangeButton").gameObject.activeSelf);
+		Click(popup, "uiEquipChangeButton");
+		RunUntil(() => InventoryEquipmentManager.instance.GetItem(axe.Idx).creatureInstanceID == hero.Idx);
 		Assert.Equal(-1, sword.CreatureIdx);
+		Assert.Equal(hero.Idx, shield.CreatureIdx);
+		Assert.True(Field<SpriteOnOff>(popup, "uiEquipUnSetButton").gameObject.activeSelf);
+		Click(popup, "uiEquipUnSetButton");
+		RunUntil(() => InventoryEquipmentManager.instance.GetItem(axe.Idx).creatureInstanceID == -1);
+		Assert.Equal(-1, axe.CreatureIdx);
+
+		// Enchanted: refused without the gold, then taken.
+		lord.Gold = 0;
+		Tap(list.GetPortraitAtId(sword.Idx));
+		Click(popup, "uiEquipGradeUPButton");
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		Assert.Equal(0, sword.Enchant);
+		lord.Gold = 1000;
+		server.Packets.EnchantChance = 100;
+		Tap(list.GetPortraitAtId(sword.Idx));
+		Click(popup, "uiEquipGradeUPButton");
+		RunUntil(() => InventoryEquipmentManager.instance.GetItem(sword.Idx).enchantCount == 1);
+		Assert.Equal(1, sword.Enchant);
+		// The list was made again after each change, holding one icon a piece.
+		Assert.Equal(3, icons.childCount);
+		AssertNoException();
 	}
 
 	[Fact]
@@ -314,25 +363,64 @@ public class LobbyHeroEquipTests : LobbySession
 	}
 
 	[Fact]
-	public void RuneAndSoulGearGoOnTheHero()
+	public void RuneListedByTheLobbyGoesOnAnAwakenedHeroPickedInTheMenuAndIsEnchanted()
+	{
+		GameServer.Creature[] heroes = Heroes(1, 1);
+		// The second hero awakened (five rebirths: grade 6), as its info gives it.
+		heroes[1].Grade = 6;
+		Table("LevelTable6Manager", "{ \"_level\": 1, \"_needExp\": 100, \"_totalExp\": 100 }");
+		foreach (JsonNode info in Answer(lord, "GET_MY_CREATURE_INFO", "")["creatures"].AsArray())
+			InventoryCreatureManager.instance.UpdateItem((long)info["crs_idx"], UtilFunc.JsonDeserialize<CreatureInfo>(info.ToJsonString()));
+		Table("RuneTableManager", "{ \"_runeId\": 33, \"_runeSlot\": 1 }");
+		foreach (string table in new[] { "RuneEnchantStatManager", "EquipSetBonusTableManager", "CombatPowerTableManager" })
+			Table(table, "");
+		long runeIdx = server.Packets.Accounts.NextIdx();
+		lord.RowsOf("runes").Add(new JsonObject { ["rune_idx"] = runeIdx, ["rune_code"] = "21", ["crs_idx"] = -1, ["slot"] = 0, ["enchant_cnt"] = 0, ["max_enchant_cnt"] = 15, ["options"] = new JsonArray() });
+		Assert.True(NetworkManager.instance.SendGetMyRuneInfo());
+		RunUntil(() => InventoryRuneManager.instance.GetItem(runeIdx) != null);
+
+		SettledLobby().OnShowRuneInventory(null);
+		EquipmentMenuGUI menu = GUIManager.instance.GetWindow(WindowType.EquipmentMenu) as EquipmentMenuGUI;
+		InventoryRuneGUI list = menu.rightRuneInventory;
+		Assert.True(list.isOpened);
+		Assert.False(menu.rightInventory.isOpened);
+		InventoryBaseGUI heroList = Field<InventoryBaseGUI>(menu, "_leftHeroInventory");
+
+		// A hero not awakened can't wear it: told, and nothing sent.
+		Tap(heroList.GetPortraitAtId(heroes[0].Idx));
+		Tap(list.GetPortraitAtId(runeIdx));
+		RuneDetailPopup popup = Field<RuneDetailPopup>(menu, "runeDetailPopup");
+		Assert.True(popup.isOpened);
+		Assert.Equal(runeIdx, popup.invenRuneData.instanceId);
+		Click(popup, "uiEquipSetButton");
+		Assert.True(MessageBoxManager.instance.messageBox.isOpened);
+
+		Tap(heroList.GetPortraitAtId(heroes[1].Idx));
+		Tap(list.GetPortraitAtId(runeIdx));
+		Click(popup, "uiEquipSetButton");
+		RunUntil(() => InventoryRuneManager.instance.GetItem(runeIdx).creatureInstanceID == heroes[1].Idx);
+		Assert.Equal(heroes[1].Idx, (long)lord.RowsOf("runes")[0]["crs_idx"]);
+
+		server.Packets.EnchantChance = 100;
+		Tap(list.GetPortraitAtId(runeIdx));
+		Click(popup, "uiEquipGradeUPButton");
+		RunUntil(() => InventoryRuneManager.instance.GetItem(runeIdx).enchantCount == 1);
+		Assert.Equal(1, (int)lord.RowsOf("runes")[0]["enchant_cnt"]);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void SoulGearGoesOnTheHero()
 	{
 		GameServer.Creature hero = Heroes(1)[0];
-		Table("RuneTableManager", "{ \"_runeId\": 33 }");
-		Table("RuneEnchantStatManager", "");
 		Table("SoulGearTableManager", "{ \"_soulgearId\": 65, \"_partsType\": 1, \"_creatureId\": 1 }");
-		long runeIdx = server.Packets.Accounts.NextIdx(), gearIdx = server.Packets.Accounts.NextIdx();
-		lord.RowsOf("runes").Add(new JsonObject { ["rune_idx"] = runeIdx, ["rune_code"] = "21", ["crs_idx"] = -1, ["options"] = new JsonArray() });
+		long gearIdx = server.Packets.Accounts.NextIdx();
 		lord.RowsOf("soulgears").Add(new JsonObject { ["sg_idx"] = gearIdx, ["sg_code"] = "41", ["crs_idx"] = -1 });
-		Assert.True(NetworkManager.instance.SendGetMyRuneInfo());
 		Assert.True(NetworkManager.instance.SendGetMySoulGearInfo());
-		RunUntil(() => InventoryRuneManager.instance.GetItem(runeIdx) != null && InventorySoulGearManager.instance.GetItem(gearIdx) != null);
+		RunUntil(() => InventorySoulGearManager.instance.GetItem(gearIdx) != null);
 
-		Assert.True(NetworkManager.instance.SendSetRune(hero.Idx, runeIdx));
 		Assert.True(NetworkManager.instance.SendSetSoulGear(hero.Idx, gearIdx));
 		RunUntil(() => InventorySoulGearManager.instance.GetItem(gearIdx).creatureInstanceID == hero.Idx);
-
-		Assert.Equal(hero.Idx, InventoryRuneManager.instance.GetItem(runeIdx).creatureInstanceID);
-		Assert.Equal(hero.Idx, (long)lord.RowsOf("runes")[0]["crs_idx"]);
 		Assert.Equal(hero.Idx, (long)lord.RowsOf("soulgears")[0]["crs_idx"]);
 	}
 
