@@ -7,7 +7,45 @@ using UnityEngine;
 /// </summary>
 public class InventoryAttackTeamGUI : InventoryBaseGUI
 {
+#pragma warning disable 649
+	[SerializeField] private UIButton uiPresetSaveButton;
+	[SerializeField] private UIButton uiPresetLoadButton;
+#pragma warning restore 649
+
 	private AttackTeamTransferMenuType backMenu;
+
+	/// <summary>
+	/// The preset buttons open the preset list: save keeps the picks as a preset, load makes a
+	/// preset the playing team.
+	/// </summary>
+	protected override void Awake()
+	{
+		base.Awake();
+		UIEventListener.Get(uiPresetSaveButton.gameObject).onClick += go => OpenPresetList(PresetListPopupType.Save);
+		UIEventListener.Get(uiPresetLoadButton.gameObject).onClick += go => OpenPresetList(PresetListPopupType.Load);
+	}
+
+	private void OpenPresetList(PresetListPopupType type)
+	{
+		if (inventoryKind != InventoryKind.AttackTeam)
+			return;
+		SoundManager.PlayTouchSound(UITouchSoundType.Popup);
+		long[] picks = new long[AttackTeamManager.instance.maxTeamMemberCount];
+		for (int i = 0; i < picks.Length; i++)
+			picks[i] = i < selectedPortraits.Count ? selectedPortraits[i].curItem.instanceId : -1;
+		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.PresetListPopup);
+		PresetListPopup popup = GUIManager.instance.GetWindow(WindowType.PresetListPopup) as PresetListPopup;
+		popup.SetData(type, AttackTeamManager.instance.playedTeamIndex, picks);
+		popup.OnLoadPresetEvent -= OnLoadPreset;
+		popup.OnLoadPresetEvent += OnLoadPreset;
+		GUIManager.instance.OpenWindow(WindowType.PresetListPopup);
+	}
+
+	/// The loaded preset is the playing team now: shown picked.
+	private void OnLoadPreset()
+	{
+		OpenInventory();
+	}
 
 	public void SetBackMenu(AttackTeamTransferMenuType menuType)
 	{

@@ -836,6 +836,7 @@ public partial class NetworkManager : MonoBehaviour
         }
 
         PresetTeamManager.instance.UpdatePreset(r.preset_no, r.preset);
+        EventGenerator.instance.UpdatePresetInfo(PresetListPopupEventType.PresetSave);
     }
 
     public bool SendApplyPresetInfo(int presetIndex, int teamIndex)
@@ -873,6 +874,7 @@ public partial class NetworkManager : MonoBehaviour
             AttackTeamManager.instance.SetMember(p.attack_team_slot_no, i, r.attack_team[i]);
         }
         EventGenerator.instance.UpdateAttackTeam();
+        EventGenerator.instance.UpdatePresetInfo(PresetListPopupEventType.PresetLoad);
     }
 
     public bool SendApplyPresetInfoPVP(int presetIndex, int combatPower)

@@ -461,30 +461,57 @@ public class LobbyHeroEquipTests : LobbySession
 		Assert.True(GUIManager.instance.GetWindow(WindowType.MainLobby).isOpened);
 	}
 
+	// The preset list of the attack team window's preset button, its slot tapped.
+	PresetListPopup PresetList(InventoryAttackTeamGUI window, string button, int slot)
+	{
+		Click(window, button);
+		PresetListPopup popup = GUIManager.instance.GetWindow(WindowType.PresetListPopup) as PresetListPopup;
+		Assert.True(popup.isOpened);
+		Assert.True(UICamera.Click(Field<SpriteOnOff>(Field<List<PresetListItem>>(popup, "slotItems")[slot], "selectedButton").gameObject));
+		return popup;
+	}
+
 	[Fact]
-	public void TeamSavedAsANamedPresetIsAppliedToAnotherTeam()
+	public void TeamSavedAsANamedPresetFromTheAttackTeamWindowIsLoadedBack()
 	{
 		GameServer.Creature[] heroes = Heroes(1, 1);
-		// The hero chosen into the first team's first empty slot.
-		AttackTeamManager.instance.SendForceSetMemberInTeam(1);
-		RunUntil(() => AttackTeamManager.instance.GetMember(0, 0) == heroes[0].Idx);
-		Assert.Equal(heroes[0].Idx, lord.AttackTeams[0]);
+		foreach (string table in new[] { "EquipSetBonusTableManager", "CombatPowerTableManager" })
+			Table(table, "");
+		InventoryAttackTeamGUI window = AttackTeamWindow();
+		Assert.True(PresetTeamManager.instance.slotCount > 2);
 
-		Assert.True(NetworkManager.instance.SendSetPresetInfo(2, new[] { heroes[1].Idx, heroes[0].Idx, -1L, -1L, -1L }));
+		// A team of no hero is not saved.
+		PresetListPopup popup = PresetList(window, "uiPresetSaveButton", 2);
+		Click(popup, "okButton");
+		Assert.True(MessageBoxManager.instance.messageBox.isOpened);
+		Click(popup, "cancelButton");
+		Assert.False(popup.isOpened);
+
+		Tap(window.GetPortraitAtId(heroes[1].Idx));
+		Tap(window.GetPortraitAtId(heroes[0].Idx));
+		popup = PresetList(window, "uiPresetSaveButton", 2);
+		Click(popup, "okButton");
 		RunUntil(() => PresetTeamManager.instance.GetMember(2, 0) == heroes[1].Idx);
+		Assert.False(popup.isOpened);
 
-		// Named in the preset name window, as the preset list opens it.
-		GUIManager.instance.OpenWindow(WindowType.PresetNamePopup);
-		PresetNamePopup popup = GUIManager.instance.GetWindow(WindowType.PresetNamePopup) as PresetNamePopup;
-		popup.SetData(2, false);
-		Field<UIInput>(popup, "uiNameInput").value = "Front";
-		Assert.True(UICamera.Click(Field<GameObject>(popup, "uiOkButton")));
+		// Named in the name window of the list, then loaded as the playing team (the picks dropped
+		// here are picked again by the load).
+		Tap(window.GetPortraitAtId(heroes[1].Idx));
+		Tap(window.GetPortraitAtId(heroes[0].Idx));
+		popup = PresetList(window, "uiPresetLoadButton", 2);
+		Click(popup, "changeNameButton");
+		PresetNamePopup namePopup = GUIManager.instance.GetWindow(WindowType.PresetNamePopup) as PresetNamePopup;
+		Field<UIInput>(namePopup, "uiNameInput").value = "Front";
+		Assert.True(UICamera.Click(Field<GameObject>(namePopup, "uiOkButton")));
 		RunUntil(() => PresetTeamManager.instance.GetTeamName(2) == "Front");
 		Assert.Equal("Front", lord.PresetNames[2]);
-
-		Assert.True(NetworkManager.instance.SendApplyPresetInfo(2, 3));
-		RunUntil(() => AttackTeamManager.instance.GetMember(3, 0) == heroes[1].Idx);
-		Assert.Equal(heroes[0].Idx, AttackTeamManager.instance.GetMember(3, 1));
-		Assert.Equal(heroes[1].Idx, lord.AttackTeams[15]);
+		Click(popup, "okButton");
+		RunUntil(() => AttackTeamManager.instance.GetMember(0, 0) == heroes[1].Idx);
+		Assert.Equal(heroes[0].Idx, AttackTeamManager.instance.GetMember(0, 1));
+		Assert.Equal(heroes[1].Idx, lord.AttackTeams[0]);
+		Assert.False(popup.isOpened);
+		// The window shows the loaded team picked.
+		Assert.True(window.GetPortraitAtId(heroes[1].Idx).isSelected && window.GetPortraitAtId(heroes[0].Idx).isSelected);
+		AssertNoException();
 	}
 }
