@@ -170,4 +170,50 @@ public class LoginChatReplayTests : LobbySession
 		Assert.Equal(7, GameConfig.instance.chattingChannel);
 		Assert.DoesNotContain("[Exception]", log.ToString());
 	}
+
+	// Short-term attendance calendars the lord's dates give at login: a new user's (popup 3, as it
+	// registered since the start), a dormant one's (its last play before the popup's lastlogin) and
+	// everyone's. The lobby shows each popup in turn, each closed by its button; a second login the
+	// same day checks no day.
+	[Fact]
+	public void LoginGivesTheAttendanceCalendarsTheLordsDatesGiveAndTheLobbyShowsThem()
+	{
+		string[] lobbyTables = { "ShopSuggestionTableManager", "PackagePopUpTableManager", "SideMenuControlManager", "OnlineRewardManager", "PackageEventControlManager", "CostumeDataManager", "ShortAttendPopupManager", "ShortAttendDataManager" };
+		foreach (string table in lobbyTables)
+		{
+			HandDecryptedBundle(table.Substring(0, table.Length - "Manager".Length).ToLowerInvariant() + "_cn", table, "");
+			SetStatic(typeof(GameRule).Assembly.GetType(table), "_instance", null);
+		}
+		DateTime today = DateTime.UtcNow.Date;
+		System.Text.Json.Nodes.JsonObject fields = server.Packets.Tables["GET_ATTENDANCE_SHORT_LIST"].Fields;
+		foreach (int[] popup in new[] { new[] { 3, 8 }, new[] { 5, 4 }, new[] { 6, 8 } })
+		{
+			fields["system_attendance_short_popup"].AsArray().Add(new System.Text.Json.Nodes.JsonObject { ["target"] = 0, ["popup_code"] = popup[0], ["due_days"] = popup[1],
+				["start_date"] = today.AddDays(-1).ToString("yyyy-MM-dd"), ["end_date"] = today.AddDays(10).ToString("yyyy-MM-dd"),
+				["lastlogin"] = popup[0] == 5 ? today.AddDays(-30).ToString("yyyy-MM-dd") : "", ["popup_title"] = "0", ["popup_desc"] = "0", ["popup_warning"] = "0" });
+			for (int day = 1; day <= popup[1]; day++)
+				fields["system_attendance_short_reward"].AsArray().Add(new System.Text.Json.Nodes.JsonObject { ["popup_code"] = popup[0], ["day_no"] = day, ["name"] = "0", ["resource_type"] = 2, ["resource_value01"] = "64" });
+		}
+		lord.LastPlayDate = today.AddDays(-40);
+
+		// The lord logs in again (the login chain's answer, handed to the lord as OnLogin hands it).
+		System.Text.Json.Nodes.JsonNode login = Login("site-lord", "client-login-code");
+		SetStatic(typeof(SecureDataManager), "authKey", GameServer.SessionKey.Md5Hex("client-login-code" + (string)login["server_code"]).Substring(0, 32));
+		SetStatic(typeof(SecureDataManager), "authIV", GameServer.SessionKey.Md5Hex((string)login["server_code"] + "client-login-code").Substring(0, 16));
+		NetworkManager.instance.SetAuth((long)login["lord_idx"], (string)login["access_code"]);
+		LordUserManager.instance.lordUser.SetShortAttendance(UtilFunc.JsonDeserialize<System.Collections.Generic.List<AttendanceShort>>(login["attend_short_list"].ToJsonString()));
+
+		GUIManager.instance.OpenWindow(WindowType.MainLobby);
+		foreach (WindowType popup in new[] { WindowType.EventAttendancePopupGUI, WindowType.ShortTermDormantAttendancePopupGUI, WindowType.ShorTermAttendancePopupGUI })
+		{
+			RunUntil(() => GUIManager.instance.IsOpen(popup));
+			Engine.Frame();
+			Assert.True(UICamera.Click(Field<UIButton>(GUIManager.instance.GetWindow(popup), "uiCloseButton").gameObject));
+			Assert.False(GUIManager.instance.IsOpen(popup), popup + " stays open");
+		}
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+
+		foreach (System.Text.Json.Nodes.JsonNode calendar in Login("site-lord", "other-device")["attend_short_list"].AsArray())
+			Assert.Equal(0, (int)calendar["now_count"]);
+	}
 }

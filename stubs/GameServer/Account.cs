@@ -217,6 +217,13 @@ namespace GameServer
 		public DateTime AttendDay;
 
 		/// <summary>
+		/// The short-term attendance calendars the lord has begun, by popup code: the days checked
+		/// and the (local) day of the last check.
+		/// </summary>
+		public Dictionary<int, int> ShortAttendCounts = new Dictionary<int, int>();
+		public Dictionary<int, DateTime> ShortAttendDays = new Dictionary<int, DateTime>();
+
+		/// <summary>
 		/// World boss, the voyage of WorldBossCycle: the lord's state (the client's WorldBossMyState,
 		/// Voyage at first), the ship's damage (its hp is the full hp less it), the raid score, the
 		/// battles won and the last one played, the battle started (its key, 0 when none), the timed

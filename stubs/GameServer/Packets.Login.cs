@@ -141,8 +141,60 @@ namespace GameServer
 			answer["delivery_list"] = account.RowsOf("monthly_deliveries").DeepClone();
 			answer["levelup_bonus"] = List(account.LevelupBonus, l => JsonValue.Create(l));
 			answer["pay_start"] = FindOrder(account, o => o.Paid && !o.Given) == null ? 0 : 1;
+			answer["attend_short_list"] = ShortAttendance(account);
 			account.LastPlayDate = DateTime.UtcNow;
 			return answer;
+		}
+
+		/// <summary>
+		/// The short-term attendance calendars the account's dates give, of the popups of the short
+		/// attendance table (GET_ATTENDANCE_SHORT_LIST): a popup begins for a lord who logs in between
+		/// its start_date and end_date (local days) and, with a lastlogin date, whose last play was
+		/// before it (dormant), or, of popup_code 3 (new user), who registered since its start_date. A
+		/// begun calendar checks a day at the first login of each (local) day until due_days are
+		/// checked, and is listed until its end_date: now_count is the day checked by this login (0
+		/// when none), check_list the days checked, is_update whether this login checked one.
+		/// </summary>
+		JsonArray ShortAttendance(Account account)
+		{
+			const int NewUserPopup = 3;
+			DateTime today = LocalNow(account).Date;
+			JsonArray list = new JsonArray();
+			foreach (JsonNode row in (JsonArray)Tables["GET_ATTENDANCE_SHORT_LIST"].Fields["system_attendance_short_popup"])
+			{
+				int code = (int)row["popup_code"];
+				if (today < DateTime.Parse((string)row["start_date"]).Date || today > DateTime.Parse((string)row["end_date"]).Date)
+					continue;
+				if (!account.ShortAttendCounts.ContainsKey(code))
+				{
+					string lastLogin = (string)row["lastlogin"];
+					bool dormant = !string.IsNullOrEmpty(lastLogin) && account.LastPlayDate.AddMinutes(account.ZoneOffset) < DateTime.Parse(lastLogin);
+					bool newUser = code == NewUserPopup && account.RegDate.AddMinutes(account.ZoneOffset).Date >= DateTime.Parse((string)row["start_date"]).Date;
+					if (code == NewUserPopup ? !newUser : !string.IsNullOrEmpty(lastLogin) && !dormant)
+						continue;
+					account.ShortAttendCounts[code] = 0;
+				}
+
+				bool check = account.ShortAttendCounts[code] < (int)row["due_days"] && (!account.ShortAttendDays.ContainsKey(code) || account.ShortAttendDays[code] != today);
+				if (check)
+				{
+					account.ShortAttendCounts[code]++;
+					account.ShortAttendDays[code] = today;
+				}
+				JsonArray days = new JsonArray();
+				for (int day = 1; day <= account.ShortAttendCounts[code]; day++)
+					days.Add(day);
+				list.Add(new JsonObject
+				{
+					["popup_code"] = code,
+					["now_count"] = check ? account.ShortAttendCounts[code] : 0,
+					["check_list"] = days,
+					["is_update"] = check,
+					["target"] = (int)row["target"],
+					["due_days"] = (int)row["due_days"],
+				});
+			}
+			return list;
 		}
 
 		JsonObject CreateAccount(Request request)
