@@ -1,5 +1,4 @@
 using System;
-using System.Collections.Generic;
 using System.Reflection;
 using System.Text.Json.Nodes;
 using UnityEngine;
@@ -23,7 +22,6 @@ public class NetworkTests : IDisposable
 		Engine.LogOutput = log;
 		server.Start(0);
 		NetworkDefine.urlGameServer = server.Url;
-		NetworkDefine.urlChatServer = server.ChatUrl;
 		lord = server.Packets.Accounts.Create("site-lord", "Lord", server.Packets.NewAccount);
 
 		// The title scene holds the network manager, the packet lock, the UI the message box goes under.
@@ -42,9 +40,7 @@ public class NetworkTests : IDisposable
 		// The string table as its data-table bundle gives it (the project ships no tables).
 		string path = ResourceManager.GetAssetBundlePath("/Resources/datatable_cn", "stringtable_cn", false);
 		AssetBundle bundle = AssetBundle.CreateFromMemoryImmediate(System.Text.Encoding.UTF8.GetBytes("{ \"stringtable_cn\": { \"type\": \"StringTableManager\", \"fields\": { \"_data\": [ " +
-			"{ \"_id\": 28711, \"_text\": \"No lord of that name\" }, { \"_id\": 9221, \"_text\": \"Joined the newcomers' channel\" }, " +
-			"{ \"_id\": 29273, \"_text\": \"Packet error\" }, { \"_id\": 26181, \"_text\": \"Joined channel {0}\" }, " +
-			"{ \"_id\": 90199, \"_text\": \"Joined the guild chat\" } ] } } }"));
+			"{ \"_id\": 28711, \"_text\": \"No lord of that name\" }, { \"_id\": 29273, \"_text\": \"Packet error\" } ] } } }"));
 		typeof(AssetBundleManager).GetMethod("RegisterAssetBundle", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(AssetBundleManager.instance, new object[] { path, bundle });
 		ResourceManager.ClearLoadedAssetBundles();
 		SetStatic(typeof(StringTableManager), "_instance", null);
@@ -52,9 +48,6 @@ public class NetworkTests : IDisposable
 
 	public void Dispose()
 	{
-		NetworkManager.instance.ChattingLogout();
-		GuildSystemManager.instance.SetMyGuildInfo(null, null, 0, false);
-		GameConfig.instance.chattingChannel = -1;
 		server.Dispose();
 		SetYelshoiDefault(true);
 		SetStatic(typeof(StringTableManager), "_instance", null);
