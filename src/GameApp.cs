@@ -178,7 +178,7 @@ public class GameApp : MonoBehaviour
 		InitializeGame();
 		foreach (WindowType windowType in Enum.GetValues(typeof(WindowType)))
 		{
-			if (windowType != WindowType.WidgetGUIPrefabs)
+			if (windowType != WindowType.WidgetGUIPrefabs && GUIManager.instance.IsOpen(windowType))
 				GUIManager.instance.CloseWindow(windowType);
 		}
 		GUIManager.instance.OpenWindow(WindowType.Title);
