@@ -46,12 +46,29 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 
 	/// <summary>
 	/// The attack team's picks become the playing team (empty places -1) and go to the server;
-	/// the window goes back once the server took them. Other teams go back as before.
+	/// the window goes back once the server took them. The picks of the PvP team or defense team
+	/// are saved as that team (GameRule.canSaveAttackTeam checks them first and tells what is
+	/// missing), then the window goes back; other teams go back as before.
 	/// </summary>
 	protected override void OnConfirmButton(GameObject go)
 	{
 		if (inventoryKind != InventoryKind.AttackTeam)
 		{
+			TeamManager pvpTeam = null;
+			if (inventoryKind == InventoryKind.PVPTeam)
+				pvpTeam = PVPManager.instance.myPVPTeam;
+			else if (inventoryKind == InventoryKind.PVPDefenseTeam)
+				pvpTeam = PVPManager.instance.myPVPDefenseTeam;
+
+			if (pvpTeam != null)
+			{
+				long[] members = new long[pvpTeam.members.Length];
+				for (int i = 0; i < members.Length; i++)
+					members[i] = i < selectedPortraits.Count ? selectedPortraits[i].curItem.instanceId : -1;
+				if (!GameRule.canSaveAttackTeam(inventoryKind, members, true))
+					return;
+				pvpTeam.SetMemebersAsync(members);
+			}
 			base.OnConfirmButton(go);
 			return;
 		}
@@ -96,29 +113,5 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 				GUIManager.instance.OpenWindow(WindowType.MainLobby);
 				break;
 		}
-	}
-
-	/// <summary>
-	/// Confirm saves the picked heroes as the PvP team or defense team (GameRule.canSaveAttackTeam
-	/// checks them first and tells what is missing), then goes back.
-	/// </summary>
-	protected override void OnConfirmButton(GameObject go)
-	{
-		TeamManager pvpTeam = null;
-		if (inventoryKind == InventoryKind.PVPTeam)
-			pvpTeam = PVPManager.instance.myPVPTeam;
-		else if (inventoryKind == InventoryKind.PVPDefenseTeam)
-			pvpTeam = PVPManager.instance.myPVPDefenseTeam;
-
-		if (pvpTeam != null)
-		{
-			long[] members = new long[pvpTeam.members.Length];
-			for (int i = 0; i < members.Length; i++)
-				members[i] = i < selectedPortraits.Count ? selectedPortraits[i].curItem.instanceId : -1;
-			if (!GameRule.canSaveAttackTeam(inventoryKind, members, true))
-				return;
-			pvpTeam.SetMemebersAsync(members);
-		}
-		base.OnConfirmButton(go);
 	}
 }
