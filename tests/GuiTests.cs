@@ -17,6 +17,13 @@ public class GuiTests
 		{ WindowType.Dialog, "opens through OpenDialogueWindow with a scenario's lines" },
 		{ WindowType.MainLobby, "PackageShopSuggestion; the side-menu request needs the session" },
 		{ WindowType.PVP, "its rank request needs the session" },
+		{ WindowType.Mail, "its list request needs the session" },
+		{ WindowType.FriendInfo, "its list request needs the session" },
+		{ WindowType.Achievement, "its list request needs the session" },
+		{ WindowType.AttendanceMissionPopupGUI, "its choice request needs the session" },
+		{ WindowType.GuildNoMemberGUI, "its guild list request needs the session" },
+		{ WindowType.GuildManagerGUI, "its member request needs the session" },
+		{ WindowType.GuildRaidRankingPopupGUI, "its ranking request needs the session" },
 		{ WindowType.DungeonWorldMap, "RegionData" },
 		{ WindowType.EquipmentDictionary, "its book check needs the session" },
 	};
@@ -116,6 +123,7 @@ public class GuiTests
 		Engine.LogOutput = log;
 		try
 		{
+			GameSceneType scene = GameApp.instance.gameSceneType;
 			foreach (WindowType type in Enum.GetValues(typeof(WindowType)))
 			{
 				if (ResourceManager.GetPathGUI(type) == "" || PastTheKey.ContainsKey(type))
@@ -123,6 +131,11 @@ public class GuiTests
 				log.GetStringBuilder().Clear();
 				try
 				{
+					// The battle's windows are of the dungeon scene; the game events' windows come with their Create event there.
+					bool gameEvent = type == WindowType.Dialog || type == WindowType.DungeonResult || type == WindowType.GameOver || type == WindowType.PauseInGameGUI;
+					GameApp.instance.SetGameSceneType(gameEvent || ResourceManager.GetPathGUI(type).StartsWith("DungeonGroup/") ? GameSceneType.Dungeon : scene);
+					if (gameEvent)
+						EventGenerator.instance.UpdateGUI(GUIEventType.Create, type);
 					WindowGUI window = GUIManager.instance.GetWindow(type);
 					// The battle's start builds the lord skill button before the window opens.
 					if (type == WindowType.LordSkillGUI)
