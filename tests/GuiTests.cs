@@ -24,6 +24,7 @@ public class GuiTests
 		{ WindowType.GuildNoMemberGUI, "its guild list request needs the session" },
 		{ WindowType.GuildManagerGUI, "its member request needs the session" },
 		{ WindowType.GuildRaidRankingPopupGUI, "its ranking request needs the session" },
+		{ WindowType.Arena, "its week request needs the session" },
 		{ WindowType.DungeonWorldMap, "RegionData" },
 		{ WindowType.EquipmentDictionary, "its book check needs the session" },
 	};
@@ -84,6 +85,8 @@ public class GuiTests
 		new[] { "laboratoryculture_cn", "LaboratoryCultureManager", "" },
 		new[] { "shopdata_cn", "ShopDataManager", "" },
 		new[] { "shoplisttable_cn", "ShopListTableManager", "{ \"_shoplistId\": 1001 }" },
+		new[] { "mileagereward_cn", "MileageRewardManager", "" },
+		new[] { "shopcontentsdata_cn", "ShopContentsDataManager", "" },
 		new[] { "activedata_cn", "ActiveDataManager", "" },
 		new[] { "etcfx_cn", "ETCFXManager", "" },
 		new[] { "creaturedata_cn", "CreatureDataManager", "{ \"_creatureId\": 0 }" },

@@ -25,6 +25,8 @@ public class NetworkTests : IDisposable
 		NetworkDefine.urlGameServer = server.Url;
 		NetworkDefine.urlChatServer = server.ChatUrl;
 		lord = server.Packets.Accounts.Create("site-lord", "Lord", server.Packets.NewAccount);
+		// No mail of an earlier test's server (whose numbers this one gives again) stays in the boxes.
+		((System.Collections.IDictionary)typeof(MailManager).GetField("_mailBoxes", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(MailManager.instance)).Clear();
 
 		// The title scene holds the network manager, the packet lock, the UI the message box goes under.
 		SceneFile.Load(System.IO.Path.Combine(AppContext.BaseDirectory, "Scenes", "TitleScene.json"));
