@@ -3,8 +3,9 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The guild's members, opened from the guild lobby: the member page (GuildManagerEliminateGUI,
-/// where the master expels) and, for the master, the invite page: the lords asking to join (let in
-/// one by one) and the lords found by name (invited one by one). Closing goes back to the lobby.
+/// where the master expels; a visitor sees the visited guild's members instead) and, for the
+/// master, the invite page: the lords asking to join (let in one by one) and the lords found by
+/// name (invited one by one). Closing goes back to the lobby.
 /// </summary>
 public class GuildManagerGUI : WindowGUI
 {
@@ -13,6 +14,7 @@ public class GuildManagerGUI : WindowGUI
 	[SerializeField] private UIButton uiInviteTabButton;
 	[SerializeField] private UIButton uiCloseButton;
 	[SerializeField] private GuildManagerEliminateGUI uiEliminatePage;
+	[SerializeField] private UIScrollView2 uiVisitScroll;
 	[SerializeField] private GameObject uiInvitePage;
 	[SerializeField] private UIScrollView2 uiInviteScroll;
 	[SerializeField] private UIInput uiSearchInput;
@@ -31,6 +33,7 @@ public class GuildManagerGUI : WindowGUI
 	{
 		WidgetGUIPrefabs widgets = GUIManager.instance.GetWindow(WindowType.WidgetGUIPrefabs) as WidgetGUIPrefabs;
 		uiInviteScroll.Init(0, UpdateItemsAsDraggable, widgets.guildMemberListItem.gameObject, -1);
+		uiVisitScroll.Init(0, UpdateVisitItems, widgets.guildMemberListItem.gameObject, -1);
 
 		UIEventListener.Get(uiMemberTabButton.gameObject).onClick += OnMemberTab;
 		UIEventListener.Get(uiInviteTabButton.gameObject).onClick += OnInviteTab;
@@ -58,10 +61,22 @@ public class GuildManagerGUI : WindowGUI
 		return isOpened;
 	}
 
+	/// <summary>
+	/// The members page; the eliminate page asks for the player's own guild, so a visitor is shown
+	/// the visited members held by GuildSystemManager.
+	/// </summary>
 	private void OnMemberTab(GameObject go)
 	{
 		uiInvitePage.SetActive(false);
-		uiEliminatePage.OpenWindow();
+		bool isVisit = GuildSystemManager.instance.guildUserType == GuildUserType.VisitMember;
+		uiVisitScroll.gameObject.SetActive(isVisit);
+		if (isVisit)
+		{
+			uiVisitScroll.UpdateTotalCount(GuildSystemManager.instance.guilduserinfo.guildMemberList.Count);
+			uiVisitScroll.ResetPosition();
+		}
+		else
+			uiEliminatePage.OpenWindow();
 	}
 
 	private void OnInviteTab(GameObject go)
@@ -124,6 +139,15 @@ public class GuildManagerGUI : WindowGUI
 		uiInviteScroll.UpdateTotalCount(inviteList.Count);
 		if (uiInviteScroll.ResetPosition() == false)
 			uiInviteScroll.UpdateItemCallback();
+	}
+
+	private void UpdateVisitItems(UIListItem item, int index)
+	{
+		GuildMemberListItem itemUI = item.Target.GetComponent<GuildMemberListItem>();
+		List<GuildCustomMember> members = GuildSystemManager.instance.guilduserinfo.guildMemberList;
+		itemUI.gameObject.SetActive(index < members.Count);
+		if (index < members.Count)
+			itemUI.UpdateDisplay(GuildManagerTabType.Eliment, index, members[index]);
 	}
 
 	private void UpdateItemsAsDraggable(UIListItem item, int index)

@@ -415,4 +415,37 @@ public class GuildTests : LobbySession
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.GuildAttendRewardPopupUI));
 		Assert.Single(lord.Mails);
 	}
+
+	// A lord without a guild visits a listed guild: its member list shows (with no expel button),
+	// and closing it comes back to the no-guild window; a guild disbanded meanwhile is refused.
+	[Fact]
+	public void VisitShowsTheGuildsMembersAndComesBack()
+	{
+		GameServer.Account knights = Master("Knights"), knaves = Master("Knaves");
+		server.Packets.GuildOf(knights.LordIdx).Members.Add(Lord("Ann").LordIdx);
+		GuildNoMemberGUI window = OpenGuild<GuildNoMemberGUI>(WindowType.GuildNoMemberGUI);
+		RunUntil(() => Items<GuildNoMemberListItem>(window).Length == 2);
+		Func<string, GuildNoMemberListItem> row = name => Items<GuildNoMemberListItem>(window).First(item => Field<UILabel>(item, "uiNameLabel").text == name);
+
+		GuildNoMemberListItem gone = row("Knaves");
+		Answer(knaves, "REQ_DESTROY_GUILD", "");
+		Click(gone, "uiVisitButton");
+		AssertRefused();
+		Assert.True(window.isOpened);
+
+		Click(row("Knights"), "uiVisitButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.GuildManagerGUI));
+		WindowGUI members = GUIManager.instance.GetWindow(WindowType.GuildManagerGUI);
+		RunUntil(() => Items<GuildMemberListItem>(members).Length == 2);
+		Assert.All(Items<GuildMemberListItem>(members), item => Assert.False(Field<GameObject>(item, "uiEliminateButton").activeSelf));
+		Assert.False(Field<UIButton>(members, "uiInviteTabButton").gameObject.activeSelf);
+
+		Click(members, "uiCloseButton");
+		Assert.True(window.isOpened);
+		Assert.Equal(GuildUserType.NoMember, GuildSystemManager.instance.guildUserType);
+		RunUntil(() => !PacketLockManager.instance.IsLock("GET_MY_GUILD_INFO"));
+		for (int i = 0; i < 20; i++)
+			Engine.Frame();
+		AssertNoException();
+	}
 }
