@@ -21,6 +21,8 @@ public class GuiTests
 		{ WindowType.FriendInfo, "its list request needs the session" },
 		{ WindowType.Achievement, "its list request needs the session" },
 		{ WindowType.AttendanceMissionPopupGUI, "its choice request needs the session" },
+		{ WindowType.GuildNoMemberGUI, "its guild list request needs the session" },
+		{ WindowType.GuildManagerGUI, "its member list request needs the session" },
 		{ WindowType.DungeonWorldMap, "RegionData" },
 	};
 
