@@ -72,7 +72,7 @@ public class GuildTests : LobbySession
 	{
 		GameServer.Account master = Master("Knights");
 		Master("Knaves");
-		server.Packets.GuildOf(server.Packets.Guilds[1].Members[0]).MaxCount = 1;
+		server.Packets.Guilds[1].MaxCount = 1;
 		GuildNoMemberGUI window = OpenGuild<GuildNoMemberGUI>(WindowType.GuildNoMemberGUI);
 		RunUntil(() => Items<GuildNoMemberListItem>(window).Length == 2);
 
@@ -91,7 +91,6 @@ public class GuildTests : LobbySession
 		Click(Items<GuildNoMemberListItem>(window)[0], "uiJoinButton");
 		AssertRefused();
 		Assert.Empty(server.Packets.Guilds[1].Requests);
-
 		AssertNoException();
 
 		// The lord goes back to the main lobby; once the master has accepted, the guild is the lord's.

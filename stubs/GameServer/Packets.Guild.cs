@@ -1,4 +1,4 @@
-// Plain stand-in of the game's server: guilds (found, search by name, join, invite, leave, visit, the lord's guild with its members, attendance checked on entering and its daily reward, the master's mark, name, notice, kick and disband) and the guild raid (a game's and a practice's start, key check and score, the members' and guilds' ranking, the mercenaries).
+// Plain stand-in of the game's server: guilds (found, search by name, ask to join and be let in by the master, invite, leave, visit, the lord's guild with its members, attendance checked on entering and its daily reward by mail, the master's mark, name, notice, kick and disband) and the guild raid (a game's and a practice's start, key check and score, the members' and guilds' ranking, the mercenaries).
 using System;
 using System.Collections.Generic;
 using System.Linq;
