@@ -22,8 +22,10 @@ public class GuiTests
 		{ WindowType.Achievement, "its list request needs the session" },
 		{ WindowType.AttendanceMissionPopupGUI, "its choice request needs the session" },
 		{ WindowType.GuildNoMemberGUI, "its guild list request needs the session" },
-		{ WindowType.GuildManagerGUI, "its member list request needs the session" },
+		{ WindowType.GuildManagerGUI, "its member request needs the session" },
+		{ WindowType.GuildRaidRankingPopupGUI, "its ranking request needs the session" },
 		{ WindowType.DungeonWorldMap, "RegionData" },
+		{ WindowType.EquipmentDictionary, "its book check needs the session" },
 	};
 
 	// Windows whose OpenWindow declines without game data the test can't give: their view is switched on.
