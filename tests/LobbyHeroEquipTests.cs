@@ -24,8 +24,12 @@ public class LobbyHeroEquipTests : LobbySession
 		PresetTeamManager.instance.presetNameList.Clear();
 	}
 
+	// The lobby's more-info mode as it was before a test set it (it is saved with the options).
+	int lobbyMode = GameConfig.instance.mainLobbyMode;
+
 	public override void Dispose()
 	{
+		GameConfig.instance.mainLobbyMode = lobbyMode;
 		foreach (Type table in handedTables)
 			SetStatic(table, "_instance", null);
 		handedTables.Clear();

@@ -39,8 +39,12 @@ public class LobbyLordEventTests : LobbySession
 
 	// The mailbox and the tables handed in are left empty for the tests that follow (once the
 	// bundles are gone, so no table loads again).
+	// The lobby's more-info mode as it was before a test set it (it is saved with the options).
+	int lobbyMode = GameConfig.instance.mainLobbyMode;
+
 	public override void Dispose()
 	{
+		GameConfig.instance.mainLobbyMode = lobbyMode;
 		base.Dispose();
 		ClearManagers();
 	}
