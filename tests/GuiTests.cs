@@ -75,6 +75,8 @@ public class GuiTests
 		new[] { "laboratorytimezone_cn", "LaboratoryTimeZoneManager", "" },
 		new[] { "laboratoryculture_cn", "LaboratoryCultureManager", "" },
 		new[] { "shopdata_cn", "ShopDataManager", "" },
+		new[] { "shopcontentsdata_cn", "ShopContentsDataManager", "" },
+		new[] { "mileagereward_cn", "MileageRewardManager", "" },
 		new[] { "shoplisttable_cn", "ShopListTableManager", "{ \"_shoplistId\": 1001 }" },
 		new[] { "activedata_cn", "ActiveDataManager", "" },
 		new[] { "etcfx_cn", "ETCFXManager", "" },

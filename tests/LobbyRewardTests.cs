@@ -3,8 +3,8 @@ using System.Collections.Generic;
 using System.Text.Json.Nodes;
 using Xunit;
 
-// Jobs 25 (achievements: daily reward, reward all), 26 (attendance: checked at the day's first
-// login, the lobby's popup), 27 (laboratory: gene culture, goods collection, draw cuts, receipt) and 28 (expedition: start, reward):
+// Jobs 25 (achievements: daily reward, reward all) and 26 (attendance: checked at the day's first
+// login, the lobby's popup) and 28 (expedition: start, reward) (27, the laboratory, is in LobbyLaboratoryExpeditionTests):
 // each through the client's own manager and Send method against the server stand-in's tables, the
 // lord's goods and the manager's marks changed as the server says.
 public class LobbyRewardTests : LobbySession
@@ -116,85 +116,6 @@ public class LobbyRewardTests : LobbySession
 
 		Assert.Equal(gold + 700, LordUserManager.instance.lordUser.gold);
 		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
-	}
-
-	[Fact]
-	public void GeneCultureSpendsItsInputItemsForTheHerosGenes()
-	{
-		// Machine 1 takes 3 unknown genes (item 2100001) a run, in the culture table and the server's; the lord holds 7.
-		HandDecryptedBundle("laboratoryculture_cn", "LaboratoryCultureManager", "{ \"_cultureApparatusNo\": 1, \"_needItemid\": 34603009, \"_needNo\": 3 }");
-		HandDecryptedBundle("item_cn", "ItemManager", "{ \"_itemid\": 34603009 }");
-		HandDecryptedBundle("itemtype_cn", "ItemTypeManager", "{ \"_itemid\": 34603009 }");
-		HandDecryptedBundle("creaturegene_cn", "CreatureGeneManager", "{ \"_geneId\": 16777217, \"_needGene\": 50 }");
-		GeneDataManager.instance.Create();
-		server.Packets.HeroGrowth.GeneMachines[1] = new KeyValuePair<string, int>("2100001", 3);
-		lord.Items.Add(new GameServer.Item { Idx = 901, Code = "2100001", Count = 7 });
-		NetworkDefine.urlShopServer = server.Url;
-		Assert.True(NetworkManager.instance.SendGetMyItemInfo());
-		RunUntil(() => InventoryItemManager.instance.GetItemCount(0x2100001) == 7);
-
-		GeneCultureManager.instance.LoadGeneList(GeneCultureType.Gene);
-		GeneCultureManager.LaboratoryGeneInfo input = GeneCultureManager.instance.geneList[0];
-		NetworkManager.instance.SendGeneCulture(input.MachineNumber, input.Count / input.NeedCount, 0x1000001);
-		RunUntil(() => GeneDataManager.instance.GetGeneData(0x1000001).haveCount == 2);
-
-		Assert.Equal(1, InventoryItemManager.instance.GetItemCount(0x2100001));
-		Assert.Equal(lord.Items.Find(i => i.Idx == 901).Count, InventoryItemManager.instance.GetItemCount(0x2100001));
-	}
-
-	[Fact]
-	public void LaboratoryCollectsTheGoldItsToolGathered()
-	{
-		// The collection tool's first level, in the laboratory table and the server's; full after an hour.
-		HandDecryptedBundle("laboratorycooltime_cn", "LaboratoryCooltimeManager", "{ \"_workIdx\": 1, \"_level\": 1, \"_reward\": 500, \"_cooltime\": 3600, \"_cashCount\": 3 }");
-		server.Packets.CollectionLevels.Add(new GameServer.LaboratoryLevel { Seconds = 3600, Reward = 500, CashCount = 3 });
-		lord.RowsOf("laboratory_tools").Add(new JsonObject { ["tool_type"] = 1, ["level"] = 1, ["exp"] = 0, ["use_count"] = 0, ["cash_count"] = 0, ["start_time"] = DateTime.UtcNow.AddHours(-2) });
-		int gold = LordUserManager.instance.lordUser.gold;
-		Assert.Equal(500, GoodsCollectionManager.instance.GetCurrentAmount(GoodsCollectionType.Gold));
-
-		GoodsCollectionManager.instance.DoCollect(GoodsCollectionType.Gold, false);
-		RunUntil(() => LordUserManager.instance.lordUser.gold != gold);
-
-		Assert.Equal(gold + 500, LordUserManager.instance.lordUser.gold);
-		Assert.Equal(1, LaboratoryManager.instance.GetToolInfo(GoodsContentsType.Collection).use_count);
-		Assert.Equal(3600, GoodsCollectionManager.instance.GetRemainTimeForFull(GoodsCollectionType.Gold));
-	}
-
-	[Fact]
-	public void DrawCutsGiveManaStonesWhileTheFreeDrawsLastThenForJewels()
-	{
-		// The draw cuts tool's first level, in the laboratory table and the server's: one free draw of 50 mana stones, one paid.
-		HandDecryptedBundle("laboratorycount_cn", "LaboratoryCountManager", "{ \"_level\": 1, \"_reward\": 50, \"_cooltime\": 600, \"_useCount\": 1, \"_cashCount\": 1 }");
-		server.Packets.DrawCutsLevels.Add(new GameServer.LaboratoryLevel { Seconds = 600, Reward = 50, CashCount = 1, UseCount = 1 });
-		server.Packets.DrawCutsMultiples.RemoveAll(multiple => multiple != 1f);
-		server.Packets.LaboratoryJewels[2] = lord.Jewelry;
-		int mana = LordUserManager.instance.lordUser.manaStone;
-
-		GoodsDrawCutsManager.instance.DoDrawCuts(GoodsDrawCutsType.ManaStone, false);
-		RunUntil(() => LordUserManager.instance.lordUser.manaStone != mana);
-		Assert.Equal(0, GoodsDrawCutsManager.instance.GetCurrentFreeCount(GoodsDrawCutsType.ManaStone));
-		GoodsDrawCutsManager.instance.DoDrawCuts(GoodsDrawCutsType.ManaStone, true);
-		RunUntil(() => LordUserManager.instance.lordUser.cash == 0);
-
-		Assert.Equal(mana + 100, LordUserManager.instance.lordUser.manaStone);
-		Assert.Equal(0, GoodsDrawCutsManager.instance.GetCurrentPayCount(GoodsDrawCutsType.ManaStone));
-	}
-
-	[Fact]
-	public void ReceiptGivesItsEnergyAsTheLordsStamina()
-	{
-		// The receipt tool's first level, in the laboratory table and the server's: 15 energy a use.
-		HandDecryptedBundle("laboratorytime_cn", "LaboratoryTimeManager", "{ \"_level\": 1, \"_reward\": 15 }");
-		server.Packets.ReceiptLevels.Add(new GameServer.LaboratoryLevel { Seconds = 600, Reward = 15, CashCount = 1 });
-		// The stamina as the login asks it.
-		Assert.True(NetworkManager.instance.SendUpdateStaminaTime());
-		RunUntil(() => LordUserManager.instance.lordUser.stamina == lord.Stamina);
-		int stamina = lord.Stamina;
-
-		GoodsReceiptManager.instance.DoReceive(GoodsReceiptType.Energy, false);
-		RunUntil(() => LaboratoryManager.instance.GetToolInfo(GoodsContentsType.Receipt).use_count == 1);
-		Assert.Equal(stamina + 15, LordUserManager.instance.lordUser.stamina);
-		Assert.Equal(lord.Stamina, LordUserManager.instance.lordUser.stamina);
 	}
 
 	[Fact]

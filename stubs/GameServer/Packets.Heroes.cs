@@ -53,6 +53,10 @@ namespace GameServer
 		/// the items of machine 1's input it gives.
 		/// </summary>
 		public Dictionary<int, KeyValuePair<string, int>> GeneMachines = new Dictionary<int, KeyValuePair<string, int>>();
+		/// <summary>
+		/// The heroes (hex codes) a machine's culture with no hero chosen draws its genes from, each as likely.
+		/// </summary>
+		public Dictionary<int, List<string>> GeneMachineHeroes = new Dictionary<int, List<string>>();
 		public int GeneToolSeconds = 3600;
 		public int GeneToolJewels = 50;
 		public int GeneToolGenes = 10;
@@ -340,8 +344,8 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Gene culture. With a hero (creature_id, hex) the machine machine_no turns its input items
-		/// into increase_count genes of the hero; with creature_id -1 the gene tool (once its wait is
+		/// Gene culture. With a hero (creature_id, hex; FFFFFFFF: none chosen, the machine draws one)
+		/// the machine machine_no turns its input items into increase_count genes of the hero; with creature_id -1 the gene tool (once its wait is
 		/// over, or at once for jewels with use_cash) gives items of machine 1's input and waits again.
 		/// </summary>
 		JsonObject TransformGene(Request request)
@@ -380,8 +384,17 @@ namespace GameServer
 				int runs = (int)request.Long("increase_count");
 				if (runs <= 0 || input == null || input.Count < runs * machine.Value)
 					return Error(NOT_ENOUGH_GENE);
+				// No hero chosen (the client's -1, sent in hex): the machine draws the hero.
+				string hero = request.Str("creature_id");
+				List<string> heroes;
+				if (string.Equals(hero, "FFFFFFFF", StringComparison.OrdinalIgnoreCase))
+				{
+					if (!HeroGrowth.GeneMachineHeroes.TryGetValue((int)request.Long("machine_no"), out heroes) || heroes.Count == 0)
+						return Error(ErrorCode.INVALID_PACKET);
+					hero = heroes[draws.Next(heroes.Count)];
+				}
 				input.Count -= runs * machine.Value;
-				output = GenesOf(account, request.Str("creature_id"), true);
+				output = GenesOf(account, hero, true);
 				output["gene_count"] = (int)output["gene_count"] + runs;
 			}
 			JsonObject info = (JsonObject)tool.DeepClone();

@@ -1,0 +1,115 @@
+using System;
+using System.Collections.Generic;
+using System.Linq;
+using System.Text.Json.Nodes;
+using UnityEngine;
+using Xunit;
+
+// Jobs 27 (laboratory: goods collection, draw cuts, receipt, gene culture) and 28 (expedition: organized,
+// started, rewarded, finished early) through their windows' buttons against the server stand-in's tables,
+// the lord's goods and the managers' marks changed as the server says.
+public class LobbyLaboratoryExpeditionTests : LobbySession
+{
+	static readonly string[] LaboratoryTables =
+	{
+		"laboratorycooltime_cn LaboratoryCooltimeManager", "laboratorycount_cn LaboratoryCountManager", "laboratorytime_cn LaboratoryTimeManager",
+		"laboratorytimezone_cn LaboratoryTimeZoneManager", "laboratoryculture_cn LaboratoryCultureManager", "item_cn ItemManager", "itemtype_cn ItemTypeManager",
+		"creaturegene_cn CreatureGeneManager", "shopdata_cn ShopDataManager", "etcfx_cn ETCFXManager", "creaturedata_cn CreatureDataManager",
+	};
+
+	protected override void ClearManagers()
+	{
+		foreach (string table in LaboratoryTables)
+			SetStatic(typeof(LaboratoryGUI).Assembly.GetType(table.Split(' ')[1]), table.EndsWith("CreatureGeneManager") ? "s_Instance" : "_instance", null);
+		for (int tool = 1; tool <= 4; tool++)
+			LaboratoryManager.instance.SetToolInfo(new Laboratory_tool_info { tool_type = tool, level = 1 });
+		InventoryItemManager.instance.Clear();
+		GeneDataManager.instance.Clear();
+		ExpeditionManager.instance.expeditionContainer.Clear();
+	}
+
+	public override void Dispose()
+	{
+		ClearManagers();
+		base.Dispose();
+	}
+
+	static GameObject Find(WindowGUI window, string path)
+	{
+		return window.transform.Find(path).gameObject;
+	}
+
+	// The laboratory's tools at their first level, in the laboratory tables and the server's: the collection of
+	// 500 gold full after an hour, a free draw of 50 mana stones and a paid one, a receipt of 15 energy at any hour; gene machine 1 takes
+	// 3 unknown genes (item 2100001) a run and, with no hero chosen, draws hero 1000001's genes. The lord holds 7.
+	[Fact]
+	public void LaboratoryWindowCollectsDrawsReceivesAndCulturesGenes()
+	{
+		HandDecryptedBundle("laboratorycooltime_cn", "LaboratoryCooltimeManager", "{ \"_workIdx\": 1, \"_level\": 1, \"_reward\": 500, \"_cooltime\": 3600, \"_cashCount\": 3 }");
+		HandDecryptedBundle("laboratorycount_cn", "LaboratoryCountManager", "{ \"_level\": 1, \"_reward\": 50, \"_cooltime\": 600, \"_useCount\": 1, \"_cashCount\": 1 }");
+		HandDecryptedBundle("laboratorytime_cn", "LaboratoryTimeManager", "{ \"_level\": 1, \"_reward\": 15 }");
+		HandDecryptedBundle("laboratorytimezone_cn", "LaboratoryTimeZoneManager", "{ \"_timeZoneIdx\": 0, \"_useCount\": 1, \"_startHour\": 0, \"_endHour\": 24 }");
+		HandDecryptedBundle("laboratoryculture_cn", "LaboratoryCultureManager", "{ \"_cultureApparatusNo\": 1, \"_needItemid\": 34603009, \"_needNo\": 3 }");
+		HandDecryptedBundle("item_cn", "ItemManager", "{ \"_itemid\": 34603009 }");
+		HandDecryptedBundle("itemtype_cn", "ItemTypeManager", "{ \"_itemid\": 34603009 }");
+		HandDecryptedBundle("creaturegene_cn", "CreatureGeneManager", "{ \"_geneId\": 16777217, \"_needGene\": 50 }");
+		HandDecryptedBundle("creaturedata_cn", "CreatureDataManager", "{ \"_creatureId\": 16777217 }");
+		foreach (string table in LaboratoryTables)
+			HandDecryptedBundle(table.Split(' ')[0], table.Split(' ')[1], "");
+		GeneDataManager.instance.Create();
+		server.Packets.CollectionLevels.Add(new GameServer.LaboratoryLevel { Seconds = 3600, Reward = 500, CashCount = 3 });
+		server.Packets.DrawCutsLevels.Add(new GameServer.LaboratoryLevel { Seconds = 600, Reward = 50, CashCount = 1, UseCount = 1 });
+		server.Packets.DrawCutsMultiples.RemoveAll(multiple => multiple != 1f);
+		server.Packets.ReceiptLevels.Add(new GameServer.LaboratoryLevel { Seconds = 600, Reward = 15, CashCount = 1 });
+		server.Packets.HeroGrowth.GeneMachines[1] = new KeyValuePair<string, int>("2100001", 3);
+		server.Packets.HeroGrowth.GeneMachineHeroes[1] = new List<string> { "1000001" };
+		lord.RowsOf("laboratory_tools").Add(new JsonObject { ["tool_type"] = 1, ["level"] = 1, ["exp"] = 0, ["use_count"] = 0, ["cash_count"] = 0, ["start_time"] = DateTime.UtcNow.AddHours(-2) });
+		lord.Items.Add(new GameServer.Item { Idx = 901, Code = "2100001", Count = 7 });
+		NetworkDefine.urlShopServer = server.Url;
+		Assert.True(NetworkManager.instance.SendGetMyItemInfo());
+		Assert.True(NetworkManager.instance.SendUpdateStaminaTime());
+		RunUntil(() => InventoryItemManager.instance.GetItemCount(0x2100001) == 7 && LordUserManager.instance.lordUser.stamina == lord.Stamina);
+		LordUser user = LordUserManager.instance.lordUser;
+		int gold = user.gold, mana = user.manaStone, stamina = user.stamina;
+
+		// The laboratory, as the lobby's menu opens it.
+		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.LaboratoryGUI);
+		GUIManager.instance.OpenWindow(WindowType.LaboratoryGUI);
+		WindowGUI laboratory = GUIManager.instance.GetWindow(WindowType.LaboratoryGUI);
+		Assert.True(laboratory.isOpened);
+		Engine.Frame();
+
+		Assert.True(UICamera.Click(Find(laboratory, "uiGoodsCollectionButtons/uiGoodsCollectionButtons0")));
+		RunUntil(() => user.gold == gold + 500);
+		// The free draw, then (none left) a draw for all the lord's jewels.
+		server.Packets.LaboratoryJewels[2] = lord.Jewelry;
+		Assert.True(UICamera.Click(Find(laboratory, "uiGoodsDrawCutsButtons/uiGoodsDrawCutsButtons0")));
+		RunUntil(() => user.manaStone == mana + 50);
+		Assert.True(UICamera.Click(Find(laboratory, "uiGoodsDrawCutsButtons/uiGoodsDrawCutsButtons0")));
+		RunUntil(() => user.cash == 0);
+		Assert.Equal(mana + 100, user.manaStone);
+		Assert.True(UICamera.Click(Find(laboratory, "uiGoodsReceiptButtons/uiGoodsReceiptButtons0")));
+		RunUntil(() => user.stamina == stamina + 15);
+		Assert.Equal(lord.Stamina, user.stamina);
+
+		// Gene culture: the culture button before a gene is chosen starts nothing; the unknown genes chosen,
+		// one run counted, the culture spends 3 of them for the drawn hero's genes.
+		Assert.True(UICamera.Click(Find(laboratory, "uiGeneCultureInsertOnButtons/uiGeneCultureInsertOnButtons0")));
+		GameObject culture = Find(laboratory, "uiGeneCulturePopup/uiCultureButton");
+		Assert.True(UICamera.Click(culture));
+		Engine.Frame();
+		Assert.Equal(7, lord.Items.Find(i => i.Idx == 901).Count);
+		LaboratoryGeneElement gene = laboratory.transform.Find("uiGeneCulturePopup").GetComponentsInChildren<LaboratoryGeneElement>().First(e => e.name.EndsWith("(Clone)"));
+		Assert.True(UICamera.Click(gene.GetGeneSelectButtonObj()));
+		WindowGUI count = GUIManager.instance.GetWindow(WindowType.StackCount);
+		Assert.True(count.isOpened);
+		Assert.True(UICamera.Click(Find(count, "okButton")));
+		Assert.True(UICamera.Click(culture));
+		RunUntil(() => GeneDataManager.instance.GetGeneData(0x1000001).haveCount == 1);
+		Assert.Equal(4, InventoryItemManager.instance.GetItemCount(0x2100001));
+		Assert.Equal(4, lord.Items.Find(i => i.Idx == 901).Count);
+		for (int i = 0; i < 200; i++)
+			Engine.Frame();
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+}
