@@ -1,7 +1,9 @@
 using UnityEngine;
 
 /// <summary>
-/// Expedition organizer: hero pick, mercenary and start buttons are the tutorial's targets.
+/// Expedition organizer for a free slot: on open it asks for the player's mercenary, lists the
+/// regions of the expedition table, and the start button sends the mercenary to the region chosen.
+/// Hero pick, mercenary and start buttons are the tutorial's targets.
 /// </summary>
 public class ExpeditionOrganizerGUI : WindowGUI
 {
@@ -13,6 +15,90 @@ public class ExpeditionOrganizerGUI : WindowGUI
 
 	[SerializeField]
 	private UIButton uiStartButton;
+
+	[SerializeField]
+	private UIScrollView2 uiRegionScroll;
+
+	private byte slotIndex;
+	private int selectedRegionId = -1;
+
+	protected override WindowType windowType
+	{
+		get { return WindowType.ExpedetionOrganizer; }
+	}
+
+	protected override void Awake()
+	{
+		base.Awake();
+		UIEventListener.Get(uiStartButton.gameObject).onClick += OnStartButton;
+	}
+
+	protected override void OnEnable()
+	{
+		base.OnEnable();
+		EventGenerator.instance.OnUpdateExpedition += OnUpdateExpedition;
+	}
+
+	protected override void OnDisable()
+	{
+		base.OnDisable();
+		if (EventGenerator.instance != null)
+			EventGenerator.instance.OnUpdateExpedition -= OnUpdateExpedition;
+	}
+
+	/// <summary>
+	/// Opens the organizer for the slot, no region chosen.
+	/// </summary>
+	public void OpenWindow(byte slot)
+	{
+		slotIndex = slot;
+		selectedRegionId = -1;
+		OpenWindow();
+		NetworkManager.instance.SendGetHiredSoldier();
+
+		WidgetGUIPrefabs widgets = GUIManager.instance.GetWindow(WindowType.WidgetGUIPrefabs) as WidgetGUIPrefabs;
+		uiRegionScroll.Init(ExpeditionRewardManager.instance.data.Length, UpdateRegionItem, widgets.expeditionOrganizerListItem.gameObject, -1);
+		uiRegionScroll.UpdateItemCallback();
+	}
+
+	private void UpdateRegionItem(UIListItem item, int index)
+	{
+		ExpeditionOrganizerListItem listItem = item.Target.GetComponent<ExpeditionOrganizerListItem>();
+		bool isShow = index >= 0 && index < ExpeditionRewardManager.instance.data.Length;
+		listItem.gameObject.SetActive(isShow);
+		if (isShow)
+		{
+			ExpeditionReward reward = ExpeditionRewardManager.GetDataAtIndex(index);
+			listItem.SetData(this, reward, reward.regionId == selectedRegionId);
+		}
+	}
+
+	public void SelectRegion(int regionId)
+	{
+		selectedRegionId = regionId;
+		uiRegionScroll.UpdateItemCallback();
+	}
+
+	private void OnStartButton(GameObject go)
+	{
+		if (selectedRegionId < 0)
+		{
+			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
+			return;
+		}
+
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		NetworkManager.instance.SendStartExpedition(slotIndex, selectedRegionId, ExpeditionManager.instance.mercenaryID, new long[0], new string[0]);
+	}
+
+	/// <summary>
+	/// The expedition of the slot started: the organizer closes onto the expedition list.
+	/// </summary>
+	private void OnUpdateExpedition(ExpeditionEvent expeditionEvent, long param)
+	{
+		if (expeditionEvent == ExpeditionEvent.Start && param == slotIndex)
+			CloseWindow();
+	}
 
 	/// <summary>
 	/// Registers the button of the tutorial phase; a hidden button is not registered.

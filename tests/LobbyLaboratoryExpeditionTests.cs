@@ -26,6 +26,8 @@ public class LobbyLaboratoryExpeditionTests : LobbySession
 		InventoryItemManager.instance.Clear();
 		GeneDataManager.instance.Clear();
 		ExpeditionManager.instance.expeditionContainer.Clear();
+		foreach (Type table in new[] { typeof(ExpeditionRewardManager), typeof(RegionDataManager), typeof(ExpeditionLevelTableManager), typeof(DungeonDataManager), typeof(RouteDataManager) })
+			SetStatic(table, "_instance", null);
 	}
 
 	public override void Dispose()
@@ -111,5 +113,73 @@ public class LobbyLaboratoryExpeditionTests : LobbySession
 		for (int i = 0; i < 200; i++)
 			Engine.Frame();
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
+	// The expedition table's region 2A (an hour out, 20 friendship points, 700 gold, 10 jewels to come back at once), in the
+	// reward, region and route tables and the server's. The expedition window, as the lobby's menu opens it: an expedition organized
+	// (refused first for want of friendship points), brought back at once for jewels; another, back at once, rewarded from its
+	// list item; the regions' rewards shown.
+	[Fact]
+	public void ExpeditionIsOrganizedStartedFinishedEarlyAndRewardedFromItsWindows()
+	{
+		HandDecryptedBundle("expeditionreward_cn", "ExpeditionRewardManager", "{ \"_regionId\": 42, \"_time\": 60 }");
+		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 42, \"_regionName\": \"Coast\" }");
+		HandDecryptedBundle("expeditionleveltable_cn", "ExpeditionLevelTableManager", "");
+		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 1, \"_regionId\": 42 }");
+		HandDecryptedBundle("routedata_cn", "RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 42, \"_dgId\": 1, \"_predgId\": -1 }");
+		GameServer.ExpeditionRegion coast = new GameServer.ExpeditionRegion { Seconds = 3600, Cost = 20, Gold = 700 };
+		server.Packets.ExpeditionRegions["2A"] = coast;
+		lord.FriendshipPoint = 0;
+		LordUser user = LordUserManager.instance.lordUser;
+		int gold = lord.Gold, jewels = lord.Jewelry;
+
+		GUIManager.instance.OpenWindow(WindowType.Expedetion);
+		WindowGUI expedition = GUIManager.instance.GetWindow(WindowType.Expedetion);
+		WindowGUI organizer = OrganizeCoast(expedition);
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		Assert.Contains("[START_EXPEDITION] error", log.ToString());
+		Assert.True(UICamera.Click(MessageBoxManager.instance.messageBox.transform.Find("uiOKButton").gameObject));
+		lord.FriendshipPoint = 50;
+		Assert.True(UICamera.Click(Find(organizer, "uiStartButton")));
+		RunUntil(() => ExpeditionManager.instance.expeditionContainer.Count == 1);
+		Assert.False(organizer.isOpened);
+		Assert.Equal(30, user.friendShipPoint);
+		Assert.Equal("Coast", expedition.GetComponentInChildren<ExpeditionListItem>().transform.Find("uiRegionName").GetComponent<UILabel>().text);
+
+		Assert.True(UICamera.Click(Find(expedition, "uiInstantClearButton")));
+		RunUntil(() => ExpeditionManager.instance.expeditionContainer.Count == 0);
+		Assert.Equal(gold + 700, user.gold);
+		Assert.Equal(jewels - 10, lord.Jewelry);
+		WindowGUI reward = GUIManager.instance.GetWindow(WindowType.ExpedetionReward);
+		Assert.True(reward.isOpened);
+		Assert.True(UICamera.Click(Find(reward, "uiExitButton")));
+
+		coast.Seconds = 0;
+		OrganizeCoast(expedition);
+		RunUntil(() => ExpeditionManager.instance.expeditionContainer.Count == 1);
+		Engine.Frame();
+		Assert.True(UICamera.Click(expedition.GetComponentInChildren<ExpeditionListItem>().transform.Find("uiRewardButton").gameObject));
+		RunUntil(() => ExpeditionManager.instance.expeditionContainer.Count == 0);
+		Assert.Equal(gold + 1400, user.gold);
+		Assert.Equal(lord.Gold, user.gold);
+
+		Assert.True(UICamera.Click(Find(expedition, "uiRegionRewardButton")));
+		Assert.True(GUIManager.instance.IsOpen(WindowType.ExpedetionRegionReward));
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
+	// The expedition window's party button: the organizer asks for the mercenary; its start button with no
+	// region chosen sends nothing; region 2A chosen from its list, start.
+	WindowGUI OrganizeCoast(WindowGUI expedition)
+	{
+		Assert.True(UICamera.Click(Find(expedition, "uiSetPartyButton")));
+		WindowGUI organizer = GUIManager.instance.GetWindow(WindowType.ExpedetionOrganizer);
+		Assert.True(organizer.isOpened);
+		RunUntil(() => !PacketLockManager.instance.IsLock("GET_HIRED_SOLDIER_DECK"));
+		Assert.True(UICamera.Click(Find(organizer, "uiStartButton")));
+		Assert.False(PacketLockManager.instance.IsLock("START_EXPEDITION"));
+		Assert.True(UICamera.Click(organizer.GetComponentInChildren<ExpeditionOrganizerListItem>().gameObject));
+		Assert.True(UICamera.Click(Find(organizer, "uiStartButton")));
+		return organizer;
 	}
 }

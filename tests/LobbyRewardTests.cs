@@ -4,7 +4,7 @@ using System.Text.Json.Nodes;
 using Xunit;
 
 // Jobs 25 (achievements: daily reward, reward all) and 26 (attendance: checked at the day's first
-// login, the lobby's popup) and 28 (expedition: start, reward) (27, the laboratory, is in LobbyLaboratoryExpeditionTests):
+// login, the lobby's popup) (27 and 28, the laboratory and the expedition, are in LobbyLaboratoryExpeditionTests):
 // each through the client's own manager and Send method against the server stand-in's tables, the
 // lord's goods and the manager's marks changed as the server says.
 public class LobbyRewardTests : LobbySession
@@ -96,26 +96,6 @@ public class LobbyRewardTests : LobbySession
 
 		Assert.Equal(gold, lord.Gold);
 		Assert.Equal(gold, LordUserManager.instance.lordUser.gold);
-	}
-
-	[Fact]
-	public void ExpeditionStartsForItsPointsAndBringsBackItsGold()
-	{
-		server.Packets.ExpeditionRegions["2A"] = new GameServer.ExpeditionRegion { Seconds = 0, Cost = 20, Gold = 700 };
-		lord.FriendshipPoint = 50;
-
-		Assert.True(NetworkManager.instance.SendStartExpedition(1, 0x2A, -1, new long[0], new string[0]));
-		RunUntil(() => ExpeditionManager.instance.GetExpeditionAtIndex(1) != null);
-		ExpeditionInfo expedition = ExpeditionManager.instance.GetExpeditionAtIndex(1);
-		Assert.Equal(0x2A, expedition.regionID);
-		Assert.Equal(30, LordUserManager.instance.lordUser.friendShipPoint);
-		int gold = LordUserManager.instance.lordUser.gold;
-
-		Assert.True(NetworkManager.instance.SendRewardExpedition(expedition.expeditionID, false));
-		RunUntil(() => ExpeditionManager.instance.GetExpeditionAtIndex(1) == null);
-
-		Assert.Equal(gold + 700, LordUserManager.instance.lordUser.gold);
-		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
 	}
 
 	[Fact]
