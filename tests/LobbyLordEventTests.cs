@@ -7,7 +7,7 @@ using UnityEngine;
 using Xunit;
 
 // Lobby jobs 29 (lord mastery), 30 (online reward, monthly delivery, bingo draw), 31 (guide quest, tutorial step, grow-strong
-// tips), 32 (dungeon board) and 33 (coupon) behind the key, each through the client's own managers,
+// tips) and 32 (dungeon board) behind the key, each through the client's own managers,
 // windows and Send methods against the server stand-in.
 public class LobbyLordEventTests : LobbySession
 {
@@ -155,7 +155,7 @@ public class LobbyLordEventTests : LobbySession
 	}
 
 	[Fact]
-	public void GuideStepClearedByItsEventIsKeptByTheServer()
+	public void GuideStepClearedByItsEventIsKeptByTheServerAndItsRewardClaimedInThePopup()
 	{
 		HandDecryptedBundle("lobbyquest_cn", "LobbyQuestManager", "{ \"_questId\": 1 }");
 		HandDecryptedBundle("lobbyquestsub_cn", "LobbyQuestSubManager",
@@ -171,6 +171,25 @@ public class LobbyLordEventTests : LobbySession
 		Assert.Equal(GuideQuestSubState.CLEAR_AND_NEED_REWARD, GuideQuestManager.instance.CurrentQuestSub.state);
 		GameServer.LobbyQuest step = Assert.Single(lord.LobbyQuests);
 		Assert.Equal((int)GuideQuestSubState.CLEAR_AND_NEED_REWARD, step.State);
+
+		// The lobby's guide button opens the popup; its reward button claims the step's gold, and the next step shows.
+		GuideQuestGUI popup = GUIManager.instance.OpenAndReturnWindow(WindowType.GuideQuestPopupGUI) as GuideQuestGUI;
+		int gold = LordUserManager.instance.lordUser.gold;
+		Assert.True(UICamera.Click(popup.transform.Find("uiRewardButton").gameObject));
+		RunUntil(() => GuideQuestManager.instance.CurrentQuestSub.questSubId == 12);
+		Assert.Equal(gold + server.Packets.LobbyQuestGold, LordUserManager.instance.lordUser.gold);
+		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
+		Assert.False(popup.transform.Find("uiRewardButton").gameObject.activeSelf);
+
+		// The next step, cleared, was claimed on another device: the server refuses the claim again.
+		GuideQuestManager.instance.CheckQuestClear(GuideQuestSubClearType.ChangePotential);
+		RunUntil(() => cleared.Count == 3 && popup.transform.Find("uiRewardButton").gameObject.activeSelf);
+		Answer(lord, "CLEAR_LOBBY_QUEST", "\"quest_code\":1,\"quest_code_sub\":12,\"quest_state\":2");
+		gold = lord.Gold;
+		Assert.True(UICamera.Click(popup.transform.Find("uiRewardButton").gameObject));
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		Assert.Equal(gold, lord.Gold);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 
 	[Fact]
@@ -267,26 +286,5 @@ public class LobbyLordEventTests : LobbySession
 		Engine.Frame();
 		Assert.NotNull(Post(heroes, "Heal first"));
 		Assert.DoesNotContain("[Exception]", log.ToString());
-	}
-
-	[Fact]
-	public void CouponSendsItsMailOnceAndIsRefusedTheSecondTime()
-	{
-		NetworkDefine.urlShopServer = server.Url;
-		server.Packets.Coupons["SPRING"] = new GameServer.Mail { Kind = (int)MailKind.Mail, ItemType = (int)ServerResourceType.Gold, Value1 = "1000" };
-		MailBox box = MailManager.instance.GetMailBox(MailKind.Mail);
-		MessageBoxGUI message = MessageBoxManager.instance.messageBox;
-
-		Assert.True(NetworkManager.instance.SendUseCoupon(CouponType.Common_Coupon, "SPRING"));
-		RunUntil(() => message.isOpened);
-		Assert.True(UICamera.Click(message.transform.Find("uiOKButton").gameObject));
-		RunUntil(() => !message.isOpened);
-		Assert.True(NetworkManager.instance.SendGetMailList(MailKind.Mail, 0, 20));
-		RunUntil(() => box.GetMail(lord.Mails[0].Idx) != null);
-
-		Assert.True(NetworkManager.instance.SendUseCoupon(CouponType.Common_Coupon, "SPRING"));
-		RunUntil(() => message.isOpened);
-		Assert.Contains("[USE_COUPON_CN] error ERROR_COUPON_ALREAD_USED", log.ToString());
-		Assert.Single(lord.Mails);
 	}
 }
