@@ -84,8 +84,6 @@ public class GuiTests
 		new[] { "laboratorytimezone_cn", "LaboratoryTimeZoneManager", "" },
 		new[] { "laboratoryculture_cn", "LaboratoryCultureManager", "" },
 		new[] { "shopdata_cn", "ShopDataManager", "" },
-		new[] { "shopcontentsdata_cn", "ShopContentsDataManager", "" },
-		new[] { "mileagereward_cn", "MileageRewardManager", "" },
 		new[] { "shoplisttable_cn", "ShopListTableManager", "{ \"_shoplistId\": 1001 }" },
 		new[] { "mileagereward_cn", "MileageRewardManager", "" },
 		new[] { "shopcontentsdata_cn", "ShopContentsDataManager", "" },
