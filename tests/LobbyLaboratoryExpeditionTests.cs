@@ -74,7 +74,8 @@ public class LobbyLaboratoryExpeditionTests : LobbySession
 		LordUser user = LordUserManager.instance.lordUser;
 		int gold = user.gold, mana = user.manaStone, stamina = user.stamina;
 
-		// The laboratory, as the lobby's menu opens it.
+		// The laboratory, as the lobby's menu opens it, the first time (its tutorial not cleared).
+		Assert.False(TutorialManager.instance.IsGetTutorialClear(TutorialNumbering.Laboratory));
 		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.LaboratoryGUI);
 		GUIManager.instance.OpenWindow(WindowType.LaboratoryGUI);
 		WindowGUI laboratory = GUIManager.instance.GetWindow(WindowType.LaboratoryGUI);
