@@ -87,6 +87,19 @@ public class LobbyDungeonModesTests : LobbySession
 		RunUntil(() => lord.Game == null);
 	}
 
+	// A tower dungeon the server does not know: the first start's error is shown and no helper pick opens.
+	[Fact]
+	public void EventTowerStartRefusedShowsItsErrorAndOpensNoHelperPick()
+	{
+		HandStage(0xE01, 14, 14);
+		EnterFromTheList(14, WindowType.DungeonInfo);
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		Assert.Contains("[TOG_START_GAME] error", log.ToString());
+		Assert.False(GUIManager.instance.IsOpen(WindowType.InventoryCreatureSmall));
+		Assert.Null(lord.Game);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
 	// Infinity dungeon 0x601 of region 0x600: its Enter is the infinity manager's start, which goes through the helper pick.
 	[Fact]
 	public void InfinityEnteredFromItsListGoesThroughTheHelperPickToItsStage()
