@@ -17,8 +17,15 @@ public class GuiTests
 		{ WindowType.Dialog, "opens through OpenDialogueWindow with a scenario's lines" },
 		{ WindowType.MainLobby, "PackageShopSuggestion; the side-menu request needs the session" },
 		{ WindowType.PVP, "its rank request needs the session" },
+		{ WindowType.Mail, "its list request needs the session" },
+		{ WindowType.FriendInfo, "its list request needs the session" },
+		{ WindowType.Achievement, "its list request needs the session" },
+		{ WindowType.AttendanceMissionPopupGUI, "its choice request needs the session" },
+		{ WindowType.GuildNoMemberGUI, "its guild list request needs the session" },
+		{ WindowType.GuildManagerGUI, "its member request needs the session" },
 		{ WindowType.GuildRaidRankingPopupGUI, "its ranking request needs the session" },
 		{ WindowType.DungeonWorldMap, "RegionData" },
+		{ WindowType.EquipmentDictionary, "its book check needs the session" },
 	};
 
 	// Windows whose OpenWindow declines without game data the test can't give: their view is switched on.
