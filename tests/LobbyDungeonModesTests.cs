@@ -17,6 +17,9 @@ public class LobbyDungeonModesTests : LobbySession
 	public override void Dispose()
 	{
 		ClearManagers();
+		// The mails the ticket test's list brought leave the client's box with it.
+		foreach (MailInfo mail in MailManager.instance.GetMailBox(MailKind.Mail).mailContainer.ToArray())
+			MailManager.instance.GetMailBox(MailKind.Mail).RemoveMail(mail.mailID);
 		base.Dispose();
 	}
 
@@ -152,7 +155,8 @@ public class LobbyDungeonModesTests : LobbySession
 
 		lord.Mails.Add(new GameServer.Mail { Idx = server.Packets.Accounts.NextIdx(), ItemType = 55, TypeValue = "5" });
 		Assert.True(NetworkManager.instance.SendGetMailList(MailKind.Mail, 0, 20));
-		RunUntil(() => MailManager.instance.GetMailBox(MailKind.Mail).GetMail(lord.Mails[0].Idx) != null);
+		// (A box an earlier test filled may hold another mail of that index until the answer comes.)
+		RunUntil(() => MailManager.instance.GetMailBox(MailKind.Mail).GetMail(lord.Mails[0].Idx) is MailInfo mail && mail.serverResourceType == ServerResourceType.TicketDungeonTicket);
 		Click(WindowType.TicketDungeonDetailInfo, "uiEnterButton");
 		ConfirmTheHelperPick();
 		RunUntilStage(GameStageType.TicketDungeon);
