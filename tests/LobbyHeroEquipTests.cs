@@ -34,6 +34,8 @@ public class LobbyHeroEquipTests : LobbySession
 			SetStatic(table, "_instance", null);
 		handedTables.Clear();
 		base.Dispose();
+		// What the lord held is not left to the tests that follow.
+		ClearManagers();
 	}
 
 	// A table (its manager's type name) handed in decrypted with these rows; dropped after the test.
