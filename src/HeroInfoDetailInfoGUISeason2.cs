@@ -2,7 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Hero detail page of the hero shown: level-up opens the compose window, skill-up raises its first
-/// skill, rebirth sends its rebirth once the rules allow it, potential opens its potential page.
+/// skill, rebirth and limit break send its rebirth or limit break once the rules allow them,
+/// potential opens its potential page.
 /// These buttons are also the tutorial's targets.
 /// </summary>
 public class HeroInfoDetailInfoGUISeason2 : WindowGUI
@@ -18,6 +19,9 @@ public class HeroInfoDetailInfoGUISeason2 : WindowGUI
 
 	[SerializeField]
 	private UIButton uiSkillUpButton;
+
+	[SerializeField]
+	private UIButton uiLimitBreakButton;
 
 	[SerializeField]
 	private HeroInfoPotentialUPGUI _uiMenuPotentailUP;
@@ -36,6 +40,7 @@ public class HeroInfoDetailInfoGUISeason2 : WindowGUI
 		UIEventListener.Get(uiSkillUpButton.gameObject).onClick += OnSkillUpButton;
 		UIEventListener.Get(uiRebirthButton.gameObject).onClick += OnRebirthButton;
 		UIEventListener.Get(uiPotentialButton.gameObject).onClick += OnPotentialButton;
+		UIEventListener.Get(uiLimitBreakButton.gameObject).onClick += OnLimitBreakButton;
 	}
 
 	/// The owned hero shown (null: a hero of the tables, whose buttons do nothing).
@@ -77,6 +82,22 @@ public class HeroInfoDetailInfoGUISeason2 : WindowGUI
 		}
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		NetworkManager.instance.SendRebirthCreature(creature.instanceId);
+	}
+
+	/// The hero's highest level raised, once the rules allow it; otherwise the player is told why.
+	private void OnLimitBreakButton(GameObject go)
+	{
+		if (creature == null)
+			return;
+		string disableMessage;
+		if (!GameRule.CanLimitBreakCreature(creature.instanceId, out disableMessage))
+		{
+			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
+			AlarmManager.instance.AlarmClientMessage(disableMessage);
+			return;
+		}
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		NetworkManager.instance.SendLimitBreakCreature(creature.instanceId);
 	}
 
 	private void OnPotentialButton(GameObject go)

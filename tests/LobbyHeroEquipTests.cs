@@ -106,8 +106,11 @@ public class LobbyHeroEquipTests : LobbySession
 			heroes.Add(hero);
 		}
 		// OnGetMyCreatureInfo keeps its answer encrypted with the hidden key: the list is taken as it takes it.
-		foreach (JsonNode info in Answer(lord, "GET_MY_CREATURE_INFO", "")["creatures"].AsArray())
+		JsonNode answer = Answer(lord, "GET_MY_CREATURE_INFO", "");
+		foreach (JsonNode info in answer["creatures"].AsArray())
 			InventoryCreatureManager.instance.AddOwnedCreature(new InventoryCreatureData(UtilFunc.JsonDeserialize<CreatureInfo>(info.ToJsonString()), LordType.PlayerLocal));
+		foreach (JsonNode levelMax in answer["creature_level_max_list"].AsArray())
+			InventoryCreatureManager.instance.GetItem((long)levelMax["crs_idx"]).SetMaxLevel((int)levelMax["level_max"]);
 		return heroes.ToArray();
 	}
 
@@ -211,6 +214,24 @@ public class LobbyHeroEquipTests : LobbySession
 		Assert.Equal("1", Field<UILabel>(menu, "uiLevelLabel").text);
 		Assert.Equal(gold - server.Packets.HeroGrowth.RebirthGold[0], LordUserManager.instance.lordUser.gold);
 		Assert.Equal(2, heroes[1].Grade);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void LimitBreakButtonRaisesTheHighestLevelOfAHeroAtItAndTellsALowerOneWhy()
+	{
+		GameServer.Creature[] heroes = Heroes(69, 70);
+		Table("LimitBreakCostManager", "{ \"_levelBefore\": 70, \"_levelAfter\": 75 }, { \"_levelBefore\": 75, \"_levelAfter\": 90 }");
+		int gold = lord.Gold = 20000;
+
+		Click(HeroWindow(heroes[0].Idx).uiMenuDetailInfo, "uiLimitBreakButton");
+		Assert.True(MessageBoxManager.instance.messageBox.isOpened);
+		Assert.Equal(70, heroes[0].MaxLevel);
+
+		Click(HeroWindow(heroes[1].Idx).uiMenuDetailInfo, "uiLimitBreakButton");
+		RunUntil(() => InventoryCreatureManager.instance.GetItem(heroes[1].Idx).maxLevel == 75);
+		Assert.Equal(75, heroes[1].MaxLevel);
+		Assert.Equal(gold - server.Packets.HeroGrowth.LimitBreakGold, lord.Gold);
 		AssertNoException();
 	}
 

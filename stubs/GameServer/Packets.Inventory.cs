@@ -28,7 +28,8 @@ namespace GameServer
 		{
 			List<long> wanted = request.Longs("crs_idx_list");
 			List<Creature> creatures = request.Account.Creatures.FindAll(c => wanted.Count == 0 || wanted.Contains(c.Idx));
-			return new JsonObject { ["creatures"] = List(creatures, CreatureInfo) };
+			// With each hero's highest level (raised by its limit breaks), which the client takes from the list.
+			return new JsonObject { ["creatures"] = List(creatures, CreatureInfo), ["creature_level_max_list"] = List(creatures, c => (JsonNode)LevelMaxInfo(c)) };
 		}
 
 		/// <summary>
