@@ -11,11 +11,8 @@ public class EquipmentDictionaryElement : MonoBehaviour
 	[SerializeField] private GameObject uiOwnedMark;
 #pragma warning restore 649
 
-	public EquipTable equipTable { get; private set; }
-
 	public void UpdateElement(EquipTable equipTable)
 	{
-		this.equipTable = equipTable;
 		uiName.text = equipTable.equipName;
 		uiOwnedMark.SetActive(EquipmentDictionaryManager.instance.isContain(equipTable.equipId));
 	}

@@ -78,7 +78,7 @@ public class LobbyStoryBookTests : LobbySession
 		foreach (UIListItem item in list.listItems)
 		{
 			EquipmentDictionaryElement element = item.Target.GetComponent<EquipmentDictionaryElement>();
-			Assert.Equal(element.equipTable.equipId != 260, Field<GameObject>(element, "uiOwnedMark").activeSelf);
+			Assert.Equal(Field<UILabel>(element, "uiName").text != "Boots", Field<GameObject>(element, "uiOwnedMark").activeSelf);
 		}
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
