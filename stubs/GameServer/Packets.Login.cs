@@ -168,9 +168,10 @@ namespace GameServer
 				if (!account.ShortAttendCounts.ContainsKey(code))
 				{
 					string lastLogin = (string)row["lastlogin"];
-					bool dormant = !string.IsNullOrEmpty(lastLogin) && account.LastPlayDate.AddMinutes(account.ZoneOffset) < DateTime.Parse(lastLogin);
-					bool newUser = code == NewUserPopup && account.RegDate.AddMinutes(account.ZoneOffset).Date >= DateTime.Parse((string)row["start_date"]).Date;
-					if (code == NewUserPopup ? !newUser : !string.IsNullOrEmpty(lastLogin) && !dormant)
+					bool begins = code == NewUserPopup
+						? account.RegDate.AddMinutes(account.ZoneOffset).Date >= DateTime.Parse((string)row["start_date"]).Date
+						: string.IsNullOrEmpty(lastLogin) || account.LastPlayDate.AddMinutes(account.ZoneOffset) < DateTime.Parse(lastLogin);
+					if (!begins)
 						continue;
 					account.ShortAttendCounts[code] = 0;
 				}
