@@ -186,6 +186,10 @@ public class GameGUI : WindowGUI
 		GUIManager.instance.GetWindow<MenuButtonGUI>(WindowType.MenuButtonGUI).StartGame();
 		GUIManager.instance.GetWindow<LordSkillGUI>(WindowType.LordSkillGUI).StartGame();
 		GUIManager.instance.GetWindow<PauseInGameGUI>(WindowType.PauseInGameGUI).StartGame();
+		// The helper's tag panel (it closes itself when no helper was hired).
+		FriendChangeGUI friendChangeGUI = GUIManager.instance.GetWindow<FriendChangeGUI>(WindowType.FriendChangeGUI);
+		friendChangeGUI.OpenWindow();
+		friendChangeGUI.StartGame();
 		EventGenerator.instance.UpdateGUI(GUIEventType.EnableDungeonMenu);
 	}
 
@@ -211,6 +215,9 @@ public class GameGUI : WindowGUI
 		LordSkillGUI lordSkillGUI = GUIManager.instance.GetWindow<LordSkillGUI>(WindowType.LordSkillGUI);
 		if (lordSkillGUI != null)
 			lordSkillGUI.EndGame();
+		FriendChangeGUI friendChangeGUI = GUIManager.instance.GetWindow<FriendChangeGUI>(WindowType.FriendChangeGUI);
+		if (friendChangeGUI != null)
+			friendChangeGUI.EndGame();
 
 		GUIManager.instance.CloseWindow(WindowType.ActionButtonGUI);
 		GUIManager.instance.CloseWindow(WindowType.BattleInfoGUI);
@@ -332,6 +339,9 @@ public class GameGUI : WindowGUI
 		LordSkillGUI lordSkillGUI = GUIManager.instance.GetWindow<LordSkillGUI>(WindowType.LordSkillGUI);
 		if (lordSkillGUI != null)
 			lordSkillGUI.ChangeUIMode();
+		FriendChangeGUI friendChangeGUI = GUIManager.instance.GetWindow<FriendChangeGUI>(WindowType.FriendChangeGUI);
+		if (friendChangeGUI != null)
+			friendChangeGUI.ChangeUIMode();
 		if (GUIManager.instance.uiStrategyInfo != null)
 			GUIManager.instance.uiStrategyInfo.ChangeUIMode();
 	}

@@ -14,6 +14,24 @@ public class PortraitIconAsEquip : PortraitIconBase
 #pragma warning restore 649
 
 	/// <summary>
+	/// Handlers are added here and removed in OnDisable, as the rune icon does, so a disabled icon
+	/// never reacts to taps and re-enabling does not add them twice.
+	/// </summary>
+	private void OnEnable()
+	{
+		UIEventListener listener = UIEventListener.Get(gameObject);
+		listener.onClick += OnSelectIcon;
+		listener.onPress += OnSelectLongTab;
+	}
+
+	private void OnDisable()
+	{
+		UIEventListener listener = UIEventListener.Get(gameObject);
+		listener.onClick -= OnSelectIcon;
+		listener.onPress -= OnSelectLongTab;
+	}
+
+	/// <summary>
 	/// The colour index of the piece, or Global.InvalidValue for a quality without one.
 	/// </summary>
 	public int GetEquipIconIndex(EquipTable data)

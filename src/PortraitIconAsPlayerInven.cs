@@ -11,6 +11,24 @@ public class PortraitIconAsPlayerInven : PortraitIconBase
 	[SerializeField] private GameObject uiSelectMark;
 #pragma warning restore 649
 
+	/// <summary>
+	/// Handlers are added here and removed in OnDisable, as the rune icon does, so a disabled icon
+	/// never reacts to taps and re-enabling does not add them twice.
+	/// </summary>
+	private void OnEnable()
+	{
+		UIEventListener listener = UIEventListener.Get(gameObject);
+		listener.onClick += OnSelectIcon;
+		listener.onPress += OnSelectLongTab;
+	}
+
+	private void OnDisable()
+	{
+		UIEventListener listener = UIEventListener.Get(gameObject);
+		listener.onClick -= OnSelectIcon;
+		listener.onPress -= OnSelectLongTab;
+	}
+
 	public override void UpdateDisplay(InventoryDataBase item)
 	{
 		base.UpdateDisplay(item);

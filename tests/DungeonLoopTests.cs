@@ -13,6 +13,8 @@ public class DungeonLoopTests : LobbySession
 	{
 		BattleTests.Forget();
 		CreatureKindManager.instance.Clear();
+		FriendManager.instance.Clear(FriendType.Game);
+		FriendManager.instance.Clear(FriendType.DungeonRecommendMercenary);
 	}
 
 	public override void Dispose()
@@ -61,6 +63,9 @@ public class DungeonLoopTests : LobbySession
 		GameServer.Creature creature = new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" };
 		lord.Creatures.Add(creature);
 		lord.AttackTeams = new long[] { creature.Idx, -1, -1, -1, -1 };
+		// Another lord, who lends his creature to the lords he is recommended to.
+		GameServer.Account helper = server.Packets.Accounts.Create("site-helper", "Helper", server.Packets.NewAccount);
+		helper.Creatures.Add(new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" });
 		// The stamina's refill time, as the login asks it (before the tutorial table, which would start the new lord's tutorial).
 		NetworkManager.instance.SendUpdateStaminaTime();
 		RunUntil(() => !PacketLockManager.instance.IsLock("UPDATE_STAMINA_TIME"));
@@ -100,10 +105,18 @@ public class DungeonLoopTests : LobbySession
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.InventoryCreatureSmall));
 		Assert.Equal(lord.Game.Key, LordUserManager.instance.lordUser.dungeonKey);
 
-		// No helper picked: the second start goes with none, the stamina is spent and the stage loads.
+		// The helper picked, another lord the start recommends: the second start hires his lent creature, the stamina
+		// is spent and the stage loads.
+		Transform helpers = GUIManager.instance.GetWindow(WindowType.InventoryCreatureSmall).transform.Find("uiIconRoot");
+		Assert.Equal(1, helpers.childCount);
+		Assert.True(UICamera.Click(helpers.GetChild(0).gameObject));
 		Click(WindowType.InventoryCreatureSmall, "uiConfirmButton");
+		RunUntil(() => BattleManager.instance.tagManager.friendData != null);
+		Assert.Equal(helper.LordIdx, BattleManager.instance.tagManager.friendData.info.friend_idx);
+		Assert.Equal(helper.Creatures[0].Idx, BattleManager.instance.tagManager.mercenaryCreatureData.instanceId);
 		Character[] sides = SpawnWhenLoaded(memberItem, null, 0);
-		// The lobby's windows closed with the move into the dungeon.
+		// The helper's tag panel is up; the lobby's windows closed with the move into the dungeon.
+		Assert.Contains(WindowType.FriendChangeGUI, OpenWindows());
 		Assert.DoesNotContain(WindowType.InventoryCreatureSmall, OpenWindows());
 		Assert.DoesNotContain(WindowType.DungeonInfo, OpenWindows());
 		// The spent stamina is the server's, and its refill counts down.
@@ -120,14 +133,14 @@ public class DungeonLoopTests : LobbySession
 		Assert.True(result.Find("uiFirstClearReward").gameObject.activeSelf);
 		Assert.Equal(creature.Exp, memberItem.exp);
 
-		// Restart: the start and the helper pick again, the new stage in place of the old one, a loss (the
+		// Restart: the start and the helper pick again (none picked: no tag panel), the new stage in place of the old one, a loss (the
 		// monster out of reach in the one turn) and its result (a loss gives no gold).
 		GameStage won = GameStage.instance;
 		Click(WindowType.DungeonResult, "uiRestartButton");
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.InventoryCreatureSmall));
 		Click(WindowType.InventoryCreatureSmall, "uiConfirmButton");
 		SpawnWhenLoaded(memberItem, won, 2);
-		Assert.False(GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Assert.False(GUIManager.instance.IsOpen(WindowType.DungeonResult) || GUIManager.instance.IsOpen(WindowType.FriendChangeGUI));
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
 		Assert.Equal(GameLoseType.TurnOver, LordUserManager.instance.dungeonClientReward.loseType);
 		result = GUIManager.instance.GetWindow(WindowType.DungeonResult).transform;

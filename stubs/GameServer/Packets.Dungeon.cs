@@ -1,4 +1,4 @@
-// Plain stand-in of the game's server: dungeons outside battle (sweeping a cleared dungeon, the infinity dungeon's season and tables, sub-stories, the heroes recommended for a dungeon).
+// Plain stand-in of the game's server: dungeons outside battle (the mercenaries a start recommends and hires, sweeping a cleared dungeon, the infinity dungeon's season and tables, sub-stories, the heroes recommended for a dungeon).
 using System;
 using System.Collections.Generic;
 using System.Linq;
@@ -27,6 +27,34 @@ namespace GameServer
 		/// The creatures (hex codes) the server recommends for a dungeon, by its hex code; none until set.
 		/// </summary>
 		public readonly Dictionary<string, List<string>> DungeonRecommended = new Dictionary<string, List<string>>(StringComparer.OrdinalIgnoreCase);
+
+		/// <summary>
+		/// How many lords a dungeon's start recommends as mercenaries.
+		/// </summary>
+		const int RecommendedMercenaries = 3;
+
+		/// <summary>
+		/// The lords a dungeon's start recommends as mercenaries (its recommend_list): other lords with a
+		/// creature to lend, not the lord's friends (whose mercenaries the client lists from its friends).
+		/// </summary>
+		List<Account> RecommendedLords(Account account)
+		{
+			return Accounts.All.Where(a => a != account && !account.Friends.Contains(a.LordIdx) && a.Creatures.Count > 0).Take(RecommendedMercenaries).ToList();
+		}
+
+		/// <summary>
+		/// The mercenary a second start hires (friend_idx): the lent creature of a friend or of a
+		/// recommended lord, as its hired_info; none for another lord (the client drops the pick).
+		/// </summary>
+		void AddHired(Request request, JsonObject answer)
+		{
+			Account account = request.Account;
+			Account hired = Accounts.ByIdx(request.Long("friend_idx"));
+			if (hired == null || !(account.Friends.Contains(hired.LordIdx) || RecommendedLords(account).Contains(hired)))
+				return;
+			Creature creature = hired.Creatures.Find(c => c.Idx == hired.HiredSoldier) ?? hired.Creatures.FirstOrDefault();
+			answer["hired_info"] = CreatureInfo(creature);
+		}
 
 		void AddDungeonHandlers()
 		{

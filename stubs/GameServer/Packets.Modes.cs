@@ -107,7 +107,7 @@ namespace GameServer
 			if (mail != 0 && !account.Mails.Exists(m => m.Idx == mail))
 				return Error(ERROR_NOT_FOUND_RIDDLE_FROM_MAI);
 			account.Game = new PlayedGame { Mode = mode, DungeonCode = code, Key = gameKeys.Next(1, int.MaxValue), MailIdx = mail };
-			return new JsonObject { ["dungeon_key"] = account.Game.Key, ["replay"] = false };
+			return new JsonObject { ["dungeon_key"] = account.Game.Key, ["replay"] = false, ["recommend_list"] = new JsonArray(RecommendedLords(account).Select(LordFriend).ToArray()) };
 		}
 
 		/// <summary>
@@ -145,7 +145,9 @@ namespace GameServer
 			account.Mails.RemoveAll(m => m.Idx == game.MailIdx);
 			account.Stamina -= cost;
 			game.Started = true;
-			return new JsonObject { ["left_stamina"] = account.Stamina, ["lord_info"] = LordInfo(account) };
+			JsonObject answer = new JsonObject { ["left_stamina"] = account.Stamina, ["lord_info"] = LordInfo(account) };
+			AddHired(request, answer);
+			return answer;
 		}
 
 		/// <summary>
