@@ -521,9 +521,10 @@ public class DungeonManager
 		{
 			return true;
 		}
-		if (isShowPopup)
+		// No offer while the shop has no stamina recharge.
+		ShopData data = ShopDataManager.GetData(StaminaRechargeShopId);
+		if (isShowPopup && data != null)
 		{
-			ShopData data = ShopDataManager.GetData(StaminaRechargeShopId);
 			ShopManager.instance.OpenShopMessageBox(OpenMessageBoxType.OK, new MessageBoxData.DelegateResultHanlder(OnMessageBoxResultChargeStamina), StringTableManager.GetString(MessageBoxType.ChargeStamina), data.gamecashPrice.ToString(), string.Empty, SpriteManager.GetShopMoneyIconName(RewardType.RedRuby), 0, string.Empty, MessageBoxShowType.OK, null, null, null, null);
 		}
 		return false;
@@ -538,7 +539,7 @@ public class DungeonManager
 			return;
 		}
 		ShopData data = ShopDataManager.GetData(StaminaRechargeShopId);
-		if (ShopManager.instance.CheckCostAndGuidanceShop(CostType.Cash, data.gamecashPrice, ShopPopupMessage.None))
+		if (data != null && ShopManager.instance.CheckCostAndGuidanceShop(CostType.Cash, data.gamecashPrice, ShopPopupMessage.None))
 		{
 			NetworkManager.instance.SendShopRechargeStamina();
 		}

@@ -70,6 +70,9 @@ public partial class NetworkManager : MonoBehaviour {
 		}
 
 		OnUpdateShopBuy(p.shop_code, r, false, false);
+		// The purchase's answer carries no stamina: the recharged stamina and its refill time come
+		// from the server's stamina time.
+		SendUpdateStaminaTime();
 	}
 
 	/// <summary>

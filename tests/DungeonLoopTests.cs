@@ -155,4 +155,45 @@ public class DungeonLoopTests : LobbySession
 		Assert.Equal(lobby, OpenWindows());
 		Assert.DoesNotContain("[Exception]", log.ToString());
 	}
+
+	// A dungeon's Enter with too little stamina: no offer while the shop has no stamina recharge (the Enter does
+	// nothing), then the recharge offered and bought (its jewels spent, the stamina the server's) and the Enter goes
+	// on to the helper pick.
+	[Fact]
+	public void StaminaShortAtEnterIsRechargedFromTheOffer()
+	{
+		GameServer.Creature creature = new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" };
+		lord.Creatures.Add(creature);
+		lord.AttackTeams = new long[] { creature.Idx, -1, -1, -1, -1 };
+		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 1, \"_regionId\": 256, \"_miNo\": 1, \"_costStamina\": 5, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }");
+		BattleTests.HandBattle(BattleTests.Rows, 1, 100, 40, 5, 256);
+		BattleTests.HandTable("shopdata_cn", "ShopDataManager", "");
+		server.Packets.DungeonStamina["1"] = 5;
+		NetworkDefine.urlShopServer = server.Url;
+		lord.Stamina = 2;
+		NetworkManager.instance.SendUpdateStaminaTime();
+		RunUntil(() => LordUserManager.instance.lordUser.stamina == 2);
+		int jewels = lord.Jewelry;
+		log.GetStringBuilder().Clear();
+
+		GUIManager.instance.dungeonGUIManager.OnEnterDungeonDetail(1);
+		Click(WindowType.DungeonInfo, "uiEnterButton");
+		Assert.False(GUIManager.instance.IsOpen(WindowType.MessageBoxGUIIcon));
+		Assert.Null(lord.Game);
+
+		// The recharge in the operators' shop table, which the shop list gives the client.
+		string product = "{ \"shop_code\": \"100001\", \"category\": 10, \"item_category\": 0, \"item_code\": \"0\", \"count\": 20, \"gamecash_price\": 35, "
+			+ "\"package_code\": \"0\", \"item_code_price\": \"0\", \"price_code\": \"0\", \"shop_name\": [\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\"], \"shop_desc\": [\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\"] }";
+		((JsonArray)server.Packets.Tables["GET_SHOP_LIST"].Fields["shop_list"]).Add(JsonNode.Parse(product));
+		ShopDataManager.instance.SetShopData(new List<ShopInfo> { UtilFunc.JsonDeserialize<ShopInfo>(product) });
+		Click(WindowType.DungeonInfo, "uiEnterButton");
+		Click(WindowType.MessageBoxGUIIcon, "uiOKButton");
+		RunUntil(() => LordUserManager.instance.lordUser.stamina == 22);
+		Assert.Equal(lord.Stamina, LordUserManager.instance.lordUser.stamina);
+		Assert.Equal(jewels - 35, lord.Jewelry);
+
+		Click(WindowType.DungeonInfo, "uiEnterButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.InventoryCreatureSmall));
+		Assert.DoesNotContain("[Exception]", log.ToString());
+	}
 }

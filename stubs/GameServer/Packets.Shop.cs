@@ -29,6 +29,11 @@ namespace GameServer
 		/// A product's item_category (the client's ShopItemCategory): gold, equipment, an item, a draw, jewels.
 		/// </summary>
 		const int ShopGold = 2, ShopEquipment = 14, ShopItem = 17, ShopDraw = 19, ShopJewels = 100;
+		/// <summary>
+		/// The category (the client's ShopCategory) of a product that recharges the lord's stamina at
+		/// once, as the stamina offer's 100001.
+		/// </summary>
+		const int StaminaQuickRecovery = 10;
 		const int SHOP_NOT_FOUND_CODE = -400, SHOP_NOT_ENOUGH_JEWELRY = -401, SHOP_NOT_ENOUGH_FP = -402, SHOP_NOT_SALE = -404;
 		const int SHOP_NO_POPUP = -417, BILLING_VERIFY_FAIL = -3101, BILLING_USED = -3102;
 		/// <summary>
@@ -136,6 +141,12 @@ namespace GameServer
 		{
 			int count = (Field(product, "count") + Field(product, "count_bonus")) * buyCount;
 			string code = (string)product["item_code"];
+			if (Field(product, "category") == StaminaQuickRecovery)
+			{
+				RefillStamina(account);
+				account.Stamina += count;
+				return;
+			}
 			switch (Field(product, "item_category"))
 			{
 			case ShopGold: GiveReward(account, Gold, count.ToString(), null, answer); break;
