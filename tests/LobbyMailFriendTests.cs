@@ -133,12 +133,36 @@ public class LobbyMailFriendTests : LobbySession
 		RunUntil(() => Row(window, "Asker") != null);
 		Click(Row(window, "Asker"), "uiAddButton");
 		Assert.True(MessageBoxManager.instance.messageBox.isOpened);
+		Assert.DoesNotContain("[REQ_ADD_FRIEND]", log.ToString());
 		Assert.DoesNotContain(lord.LordIdx, asker.FriendRequests);
 
 		Click(window, "uiGameTabButton");
 		Click(Row(window, "Asker"), "uiRemoveButton");
 		RunUntil(() => FriendManager.instance.GetCount(FriendType.Game) == 0 && Row(window, "Asker") == null);
 		Assert.Empty(asker.Friends);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
+	[Fact]
+	public void FriendRequestPopupAsksThroughTheFriendManagersCheck()
+	{
+		GameServer.Account other = server.Packets.Accounts.Create("site-other", "Other", server.Packets.NewAccount);
+		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.FriendRequestPopup);
+		FriendRequestPopupGUI popup = GUIManager.instance.GetWindow<FriendRequestPopupGUI>(WindowType.FriendRequestPopup);
+
+		// The lord met in the chat is the player himself: the check refuses, nothing is asked.
+		popup.UpdateDisplay(null, lord.LordIdx, "Lord", 1, false);
+		Click(popup, "uiRequestButton");
+		for (int i = 0; i < 10; i++)
+			Engine.Frame();
+		Assert.True(MessageBoxManager.instance.messageBox.isOpened);
+		Assert.DoesNotContain("[REQ_ADD_FRIEND]", log.ToString());
+		MessageBoxManager.instance.messageBox.CloseWindow();
+
+		popup.UpdateDisplay(null, other.LordIdx, "Other", 1, false);
+		Click(popup, "uiRequestButton");
+		RunUntil(() => other.FriendRequests.Contains(lord.LordIdx));
+		Assert.DoesNotContain(lord.LordIdx, lord.FriendRequests);
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 
