@@ -170,7 +170,7 @@ public class LobbyMailFriendTests : LobbySession
 	static readonly string[] lobbyTables = { "ShopSuggestionTableManager", "PackagePopUpTableManager", "SideMenuControlManager", "OnlineRewardManager", "PackageEventControlManager", "CostumeDataManager", "CombatPowerTableManager" };
 
 	[Fact]
-	public void FriendGetsPointsIsVisitedAndLeavingBringsBackTheOwnLobby()
+	public void FriendGetsPointsTheMercenaryIsTakenAndAVisitsLeaveBringsBackTheOwnLobby()
 	{
 		foreach (string table in lobbyTables)
 		{
@@ -190,6 +190,14 @@ public class LobbyMailFriendTests : LobbySession
 		for (int i = 0; i < 5; i++)
 			Engine.Frame();
 		Assert.Single(other.Mails);
+
+		// The hero the lord lends friends (set on another device) is taken again with its gear.
+		GameServer.Creature lent = new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" };
+		lord.Creatures.Add(lent);
+		Answer(lord, "SET_HIRED_SOLDIER", "\"crs_idx\":" + lent.Idx);
+		ExpeditionManager.instance.mercenaryID = -1;
+		Click(window, "uiMercenaryButton");
+		RunUntil(() => ExpeditionManager.instance.mercenaryID == lent.Idx);
 
 		// The visit opens the lobby as the friend's; leaving it brings back the lord's own.
 		Click(Row(window, "Other"), "uiVisitButton");
