@@ -21,7 +21,11 @@ public class GuiTests
 		{ WindowType.FriendInfo, "its list request needs the session" },
 		{ WindowType.Achievement, "its list request needs the session" },
 		{ WindowType.AttendanceMissionPopupGUI, "its choice request needs the session" },
+		{ WindowType.GuildNoMemberGUI, "its guild list request needs the session" },
+		{ WindowType.GuildManagerGUI, "its member request needs the session" },
+		{ WindowType.GuildRaidRankingPopupGUI, "its ranking request needs the session" },
 		{ WindowType.DungeonWorldMap, "RegionData" },
+		{ WindowType.EquipmentDictionary, "its book check needs the session" },
 	};
 
 	// Windows whose OpenWindow declines without game data the test can't give: their view is switched on.
@@ -119,6 +123,7 @@ public class GuiTests
 		Engine.LogOutput = log;
 		try
 		{
+			GameSceneType scene = GameApp.instance.gameSceneType;
 			foreach (WindowType type in Enum.GetValues(typeof(WindowType)))
 			{
 				if (ResourceManager.GetPathGUI(type) == "" || PastTheKey.ContainsKey(type))
@@ -126,6 +131,11 @@ public class GuiTests
 				log.GetStringBuilder().Clear();
 				try
 				{
+					// The battle's windows are of the dungeon scene; the game events' windows come with their Create event there.
+					bool gameEvent = type == WindowType.Dialog || type == WindowType.DungeonResult || type == WindowType.GameOver || type == WindowType.PauseInGameGUI;
+					GameApp.instance.SetGameSceneType(gameEvent || ResourceManager.GetPathGUI(type).StartsWith("DungeonGroup/") ? GameSceneType.Dungeon : scene);
+					if (gameEvent)
+						EventGenerator.instance.UpdateGUI(GUIEventType.Create, type);
 					WindowGUI window = GUIManager.instance.GetWindow(type);
 					// The battle's start builds the lord skill button before the window opens.
 					if (type == WindowType.LordSkillGUI)

@@ -1,0 +1,233 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Text.Json.Nodes;
+using UnityEngine;
+using Xunit;
+
+// Jobs 14 (PvP arena) and 15 (arcade arena) and the dimension break behind the key, through the PvP lobby's windows:
+// the PvP window's tabs (matching, ranking, reward), the new season's popup and its reward, the defense team's
+// composition, the arena window and the dimension break's list.
+public class PvpTests : LobbySession
+{
+	// The tables an opponent's team, the PvP window and the arena are built with.
+	static readonly Type[] Tables = { typeof(MasteryDataManager), typeof(CreatureDataManager), typeof(GradeRewardManager), typeof(SkillLevelTableManager),
+		typeof(LearnSkillTableManager), typeof(EquipSetBonusTableManager), typeof(LevelTable1Manager), typeof(ExpeditionPartTableManager),
+		typeof(PvPGradeGuideManager), typeof(PvpRewardManager), typeof(CreatureHideTableManager), typeof(CombatPowerTableManager), typeof(ArenaScheduleManager), typeof(ArenaRuleDataManager), typeof(PackageEventControlManager), typeof(DungeonDataManager), typeof(RegionDataManager), typeof(RouteDataManager) };
+
+	protected override void ClearManagers()
+	{
+		((System.Collections.IDictionary)typeof(DungeonManager).GetField("_dungeonClears", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(DungeonManager.instance)).Clear();
+		foreach (Type table in Tables)
+			SetStatic(table, "_instance", null);
+		HandDecryptedBundle("masterydata_cn", "MasteryDataManager", "");
+		HandDecryptedBundle("creaturedata_cn", "CreatureDataManager", "{ \"_creatureId\": 1, \"_baseHp\": 100, \"_levelType\": 2, \"_skill0\": -1 }");
+		HandDecryptedBundle("leveltable1_cn", "LevelTable1Manager", "{ \"_level\": 1 }");
+		HandDecryptedBundle("learnskilltable_cn", "LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
+		foreach (string[] table in new[] { new[] { "gradereward_cn", "GradeRewardManager" }, new[] { "skillleveltable_cn", "SkillLevelTableManager" },
+			new[] { "equipsetbonustable_cn", "EquipSetBonusTableManager" }, new[] { "expeditionparttable_cn", "ExpeditionPartTableManager" },
+			new[] { "pvpgradeguide_cn", "PvPGradeGuideManager" }, new[] { "creaturehidetable_cn", "CreatureHideTableManager" },
+			new[] { "combatpowertable_cn", "CombatPowerTableManager" }, new[] { "packageeventcontrol_cn", "PackageEventControlManager" } })
+			HandDecryptedBundle(table[0], table[1], "");
+		// The reward table the reward tab lists.
+		HandDecryptedBundle("pvpreward_cn", "PvpRewardManager", "{ \"_pvpId\": 1, \"_title\": \"First\", \"_gold\": 500 }, { \"_pvpId\": 2, \"_title\": \"Second\", \"_gold\": 300 }");
+		PVPManager.instance.Shutdown();
+		PVPUserRankManager.instance.Clear();
+		InventoryCreatureManager.instance.Clear();
+		// This device saw the season running (the new season's popup is its own test's).
+		ES2.Save<int>(1, Global.tagPVPSeason);
+	}
+
+	public override void Dispose()
+	{
+		foreach (Type table in Tables)
+			SetStatic(table, "_instance", null);
+		base.Dispose();
+	}
+
+	static T Field<T>(object owner, string name)
+	{
+		return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+	}
+
+	// Creatures of an account; the lord's are also the client's, as its creature list gives them.
+	long[] GiveCreatures(GameServer.Account account, int count)
+	{
+		for (int i = 0; i < count; i++)
+			account.Creatures.Add(new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" });
+		if (account == lord)
+			foreach (JsonNode info in Answer(lord, "GET_MY_CREATURE_INFO", "")["creatures"].AsArray())
+				if (!InventoryCreatureManager.instance.HasItem((long)info["crs_idx"]))
+					InventoryCreatureManager.instance.AddOwnedCreature(new InventoryCreatureData(UtilFunc.JsonDeserialize<CreatureInfo>(info.ToJsonString()), LordType.PlayerLocal));
+		return account.Creatures.Select(c => c.Idx).ToArray();
+	}
+
+	GameServer.Account Rival(string name, int score)
+	{
+		GameServer.Account rival = server.Packets.Accounts.Create("site-" + name, name, server.Packets.NewAccount);
+		rival.PvpScore = score;
+		Answer(rival, "SET_DEFENSE_TEAM_PVP", "\"pvp_defense_teams\":[" + string.Join(",", GiveCreatures(rival, 4)) + "]");
+		return rival;
+	}
+
+	// The lord has cleared the dungeons that open the PvP lobby's menus (as the login's clear list gives them).
+	static void OpenMenus(params MenuLockType[] menus)
+	{
+		foreach (MenuLockType menu in menus)
+			DungeonManager.instance.AddDungeonClear(new ClearStageInfo { dg_code = GameRule.GetDungeonIDAsOpenMenu(menu).ToString("X"), clear_cnt = 1 });
+	}
+
+	// The PvP lobby, opened as the main lobby's PvP button opens it, and one of its buttons pressed.
+	void PressInPvpLobby(string button)
+	{
+		GUIManager.instance.OpenWindow(WindowType.PVPLobby);
+		PVPLobbyGUI pvpLobby = GUIManager.instance.GetWindow(WindowType.PVPLobby) as PVPLobbyGUI;
+		Assert.True(UICamera.Click(Field<Component>(pvpLobby, button).gameObject));
+	}
+
+	// The lord's PvP team (and so its defense team) registered as the team's manager registers it; the PvP menu wants
+	// five heroes owned, four make the team.
+	void RegisterPvpTeam()
+	{
+		PVPManager.instance.myPVPTeam.SetMemebersAsync(GiveCreatures(lord, 5));
+		RunUntil(() => PVPManager.instance.myPVPTeam.isValidTeamComposition);
+		RunUntil(() => PVPManager.instance.myPVPDefenseTeam.GetMemberCount() == 4);
+	}
+
+	// The PvP window opened from the PvP lobby; its rank info and matching are answered.
+	PVPGUI OpenPvpWindow()
+	{
+		OpenMenus(MenuLockType.PVP);
+		PressInPvpLobby("uiPVPButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.PVP) && !PacketLockManager.instance.IsLock("REQ_MATCHING_PVP") && PVPManager.instance.myRankInfo.season > 0);
+		return GUIManager.instance.GetWindow(WindowType.PVP) as PVPGUI;
+	}
+
+	[Fact]
+	public void RankedGameStartedFromTheMatchingTabReachesThePvpStage()
+	{
+		GameServer.Account rival = Rival("Rival", 5);
+		HandStage(0x901, 2304, 6);
+		RegisterPvpTeam();
+		PVPGUI pvp = OpenPvpWindow();
+		PVPMatchingTabPage matching = pvp.transform.Find("Pages/Matching").GetComponent<PVPMatchingTabPage>();
+		RunUntil(() => matching.GetComponentsInChildren<PVPMatchingListItem>().Length == 1);
+		PVPMatchingListItem row = matching.GetComponentsInChildren<PVPMatchingListItem>()[0];
+		Assert.Equal("Rival", Field<UILabel>(row, "uiNickName").text);
+
+		// The rival took its defense team out of the arena meanwhile: the server's refusal is shown and no game starts.
+		long[] defense = rival.Teams["pvp_defense_teams"];
+		rival.Teams["pvp_defense_teams"] = new long[] { -1, -1, -1, -1 };
+		Assert.True(UICamera.Click(Field<UIButton>(row, "uiStartButton").gameObject));
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		Assert.Equal(0, lord.PvpKey);
+		Assert.True(pvp.isOpened);
+		MessageBoxManager.instance.messageBox.CloseWindow();
+
+		rival.Teams["pvp_defense_teams"] = defense;
+		Assert.True(UICamera.Click(Field<UIButton>(row, "uiStartButton").gameObject));
+		RunUntilStage(GameStageType.PVP);
+		Assert.Equal(rival.LordIdx, lord.PvpOpponent);
+		Assert.Equal(lord.PvpKey, LordUserManager.instance.lordUser.dungeonKey);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
+	// The ranking tab asks for the view shown: the whole ranking, best first, then the friends' (the lord among them);
+	// before any season ended the past ranking holds no one.
+	[Fact]
+	public void RankingTabListsTheWholeTheFriendsAndThePastRankings()
+	{
+		GameServer.Account friend = Rival("Friend", 20);
+		Rival("Other", 5);
+		lord.Friends.Add(friend.LordIdx);
+		RegisterPvpTeam();
+		PVPGUI pvp = OpenPvpWindow();
+		Transform ranking = pvp.transform.Find("Pages/Ranking");
+		Func<string[]> shown = () => ranking.GetComponentsInChildren<PVPRankingListItem>().Select(row => Field<UILabel>(row, "uiNickName").text).ToArray();
+
+		Assert.True(UICamera.Click(pvp.transform.Find("Tabs/TabRanking").gameObject));
+		RunUntil(() => shown().Length == 3);
+		Assert.Equal(new[] { "Friend", "Other", "Lord" }, shown());
+		Assert.Equal("1", Field<UILabel>(ranking.GetComponentsInChildren<PVPRankingListItem>()[0], "uiRank").text);
+
+		Assert.True(UICamera.Click(ranking.Find("FriendRanking").gameObject));
+		RunUntil(() => shown().Length == 2);
+		Assert.Equal(new[] { "Friend", "Lord" }, shown());
+
+		Assert.True(UICamera.Click(ranking.Find("PastRanking").gameObject));
+		RunUntil(() => !PacketLockManager.instance.IsLock("GET_PREVIOUS_RANKING_PVP") && shown().Length == 0);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
+	// A week after the lord's two games the season has ended: the PvP window shows the new season's popup naming last
+	// season's first, and closing it takes the lord's reward of that season (gold by game played), applied as the server
+	// gives it.
+	[Fact]
+	public void NewSeasonPopupClosedTakesTheSeasonReward()
+	{
+		Rival("Rival", 20);
+		RegisterPvpTeam();
+		lord.PvpGames = 2;
+		server.Packets.PvpSeasonStart = DateTime.UtcNow.Date.AddDays(-7);
+		int gold = lord.Gold;
+
+		OpenPvpWindow();
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.PVPNewSeasonOpenPopup));
+		PVPNewSeasonOpenPopup popup = GUIManager.instance.GetWindow(WindowType.PVPNewSeasonOpenPopup) as PVPNewSeasonOpenPopup;
+		Assert.Equal("Rival", Field<UILabel>(popup, "uiPastSeasonTopLabel").text);
+		Assert.True(UICamera.Click(Field<UIButton>(popup, "uiCloseButton").gameObject));
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.PVPGetReward));
+		Assert.Equal(gold + 2 * server.Packets.Pvp.SeasonGoldPerGame, lord.Gold);
+		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
+		Assert.False(PVPManager.instance.myRankInfo.hasSeasonReward);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
+	[Fact]
+	public void RewardTabListsTheRewardTable()
+	{
+		RegisterPvpTeam();
+		PVPGUI pvp = OpenPvpWindow();
+		Assert.True(UICamera.Click(pvp.transform.Find("Tabs/TabReward").gameObject));
+		Engine.Frame();
+		PVPRewardListItem[] rows = pvp.transform.Find("Pages/Reward").GetComponentsInChildren<PVPRewardListItem>();
+		Assert.Equal(new[] { "First", "Second" }, rows.Select(row => Field<UILabel>(row, "uiTitle").text));
+		Assert.Equal("500", Field<UILabel>(rows[0], "uiGold").text);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
+	// The PvP lobby's arena button opens the arena, which shows the lord's arena score; its start button plays the week's
+	// arena dungeon (the schedule's) against the lord nearest in score and reaches its stage. Without an arena team the
+	// server refuses the start, which is shown.
+	[Fact]
+	public void ArenaOpenedFromThePvpLobbyStartsTheWeeksGameAndReachesItsStage()
+	{
+		GameServer.Account rival = server.Packets.Accounts.Create("site-rival", "Rival", server.Packets.NewAccount);
+		string rivalTeam = string.Join(",", GiveCreatures(rival, 4));
+		Answer(rival, "ARENA_SET_ATTACK_TEAM", "\"attack_teams\":[" + rivalTeam + "],\"defence_teams\":[" + rivalTeam + "]");
+		lord.ArenaScore = 20;
+		HandDecryptedBundle("arenaschedule_cn", "ArenaScheduleManager", "{ \"_eventNo\": 1, \"_dgCode\": " + 0xA01 + " }");
+		HandDecryptedBundle("arenaruledata_cn", "ArenaRuleDataManager", "");
+		HandStage(0xA01, 10, 10);
+		// The week the login's arena team answer gave.
+		ArcadeDungeonManager.instance.CurrentWeek = 1;
+		OpenMenus(MenuLockType.ArcadeDungeon);
+
+		PressInPvpLobby("uiArenaButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.Arena) && !PacketLockManager.instance.IsLock("GET_ARENA_LIST"));
+		ArenaGUI arena = GUIManager.instance.GetWindow(WindowType.Arena) as ArenaGUI;
+		Assert.Equal("20", Field<UILabel>(arena, "uiScoreLabel").text);
+
+		Assert.True(UICamera.Click(Field<UIButton>(arena, "uiStartButton").gameObject));
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		Assert.Equal(0, lord.ArenaKey);
+		MessageBoxManager.instance.messageBox.CloseWindow();
+
+		string team = string.Join(",", GiveCreatures(lord, 4));
+		Answer(lord, "ARENA_SET_ATTACK_TEAM", "\"attack_teams\":[" + team + "],\"defence_teams\":[" + team + "]");
+		Assert.True(UICamera.Click(Field<UIButton>(arena, "uiStartButton").gameObject));
+		RunUntilStage(GameStageType.ArcadeDungeon);
+		Assert.Equal(lord.ArenaKey, ArcadeDungeonManager.instance.arcadeDungeonKey);
+		Assert.Equal(rival.LordIdx, ArcadeDungeonManager.instance.oppArcadeTeam.userId);
+	}
+}
