@@ -18,8 +18,11 @@ public class LobbyMailFriendTests : LobbySession
 		AttackTeamManager.instance.Clear();
 	}
 
+	// The friends, mails and lent hero are left empty for the tests that follow (the helper pick lists the friends).
 	public override void Dispose()
 	{
+		ClearManagers();
+		ExpeditionManager.instance.mercenaryID = 0;
 		foreach (string table in lobbyTables)
 			SetStatic(typeof(GameRule).Assembly.GetType(table), "_instance", null);
 		foreach (string[] table in pvpTables)
