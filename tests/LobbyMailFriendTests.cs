@@ -18,8 +18,11 @@ public class LobbyMailFriendTests : LobbySession
 		AttackTeamManager.instance.Clear();
 	}
 
+	// The friends, mails and lent hero are left empty for the tests that follow (the helper pick lists the friends).
 	public override void Dispose()
 	{
+		ClearManagers();
+		ExpeditionManager.instance.mercenaryID = 0;
 		foreach (string table in lobbyTables)
 			SetStatic(typeof(GameRule).Assembly.GetType(table), "_instance", null);
 		foreach (string[] table in pvpTables)
@@ -133,6 +136,7 @@ public class LobbyMailFriendTests : LobbySession
 		RunUntil(() => Row(window, "Asker") != null);
 		Click(Row(window, "Asker"), "uiAddButton");
 		Assert.True(MessageBoxManager.instance.messageBox.isOpened);
+		Assert.DoesNotContain("[REQ_ADD_FRIEND]", log.ToString());
 		Assert.DoesNotContain(lord.LordIdx, asker.FriendRequests);
 
 		Click(window, "uiGameTabButton");
@@ -142,11 +146,34 @@ public class LobbyMailFriendTests : LobbySession
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 
+	[Fact]
+	public void FriendRequestPopupAsksThroughTheFriendManagersCheck()
+	{
+		GameServer.Account other = server.Packets.Accounts.Create("site-other", "Other", server.Packets.NewAccount);
+		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.FriendRequestPopup);
+		FriendRequestPopupGUI popup = GUIManager.instance.GetWindow<FriendRequestPopupGUI>(WindowType.FriendRequestPopup);
+
+		// The lord met in the chat is the player himself: the check refuses, nothing is asked.
+		popup.UpdateDisplay(null, lord.LordIdx, "Lord", 1, false);
+		Click(popup, "uiRequestButton");
+		for (int i = 0; i < 10; i++)
+			Engine.Frame();
+		Assert.True(MessageBoxManager.instance.messageBox.isOpened);
+		Assert.DoesNotContain("[REQ_ADD_FRIEND]", log.ToString());
+		MessageBoxManager.instance.messageBox.CloseWindow();
+
+		popup.UpdateDisplay(null, other.LordIdx, "Other", 1, false);
+		Click(popup, "uiRequestButton");
+		RunUntil(() => other.FriendRequests.Contains(lord.LordIdx));
+		Assert.DoesNotContain(lord.LordIdx, lord.FriendRequests);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
 	// The tables the lobby opens with, a visited one too (none of their rows needed).
 	static readonly string[] lobbyTables = { "ShopSuggestionTableManager", "PackagePopUpTableManager", "SideMenuControlManager", "OnlineRewardManager", "PackageEventControlManager", "CostumeDataManager", "CombatPowerTableManager" };
 
 	[Fact]
-	public void FriendGetsPointsIsVisitedAndLeavingBringsBackTheOwnLobby()
+	public void FriendGetsPointsTheMercenaryIsTakenAndAVisitsLeaveBringsBackTheOwnLobby()
 	{
 		foreach (string table in lobbyTables)
 		{
@@ -166,6 +193,14 @@ public class LobbyMailFriendTests : LobbySession
 		for (int i = 0; i < 5; i++)
 			Engine.Frame();
 		Assert.Single(other.Mails);
+
+		// The hero the lord lends friends (set on another device) is taken again with its gear.
+		GameServer.Creature lent = new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" };
+		lord.Creatures.Add(lent);
+		Answer(lord, "SET_HIRED_SOLDIER", "\"crs_idx\":" + lent.Idx);
+		ExpeditionManager.instance.mercenaryID = -1;
+		Click(window, "uiMercenaryButton");
+		RunUntil(() => ExpeditionManager.instance.mercenaryID == lent.Idx);
 
 		// The visit opens the lobby as the friend's; leaving it brings back the lord's own.
 		Click(Row(window, "Other"), "uiVisitButton");
