@@ -147,6 +147,21 @@ public class DimensionBreakManager
 	}
 
 	/// <summary>
+	/// The server started the matched stage (its key is the lord's dungeon key): the lobby gives way
+	/// to the stage's dungeon, played against the matched lord's team.
+	/// </summary>
+	public void OnStartGameCompleted()
+	{
+		GUIManager.instance.CloseWindow(WindowType.InputBreaker);
+		DungeonManager.instance.SetCurrentDungeon(_dimensionStageInfo.internalData.dungeonId);
+		LordUserManager.instance.dungeonClientReward.DungeonStart(null);
+		BattleManager.instance.tagManager.ClearFriendInfoForMercenary();
+		GameApp.instance.SetGameSceneType(GameSceneType.Dungeon);
+		GameApp.instance.LoadingGUI(false);
+		GameApp.instance.StartGameStage(true);
+	}
+
+	/// <summary>
 	/// Sends the stage result with the dimension team's hp and mp as the battle left them (a fallen
 	/// or missing member has none); giving up counts as a loss.
 	/// </summary>

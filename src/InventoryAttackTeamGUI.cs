@@ -20,8 +20,10 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 		switch (backMenu)
 		{
 			case AttackTeamTransferMenuType.AttackTeamToDungeonDetail:
-			case AttackTeamTransferMenuType.DimensionTeamToDungeonDetail:
 				GUIManager.instance.OpenWindow(WindowType.DungeonInfo);
+				break;
+			case AttackTeamTransferMenuType.DimensionTeamToDungeonDetail:
+				GUIManager.instance.OpenWindow(WindowType.DungeonInfoDimension);
 				break;
 			case AttackTeamTransferMenuType.AttackTeamToHeroInventory:
 				GUIManager.instance.OpenWindow(WindowType.InventoryCreature);
@@ -39,25 +41,36 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 	}
 
 	/// <summary>
-	/// Confirm saves the picked heroes as the PvP team or defense team (GameRule.canSaveAttackTeam
-	/// checks them first and tells what is missing), then goes back.
+	/// Confirm saves the picked heroes as the PvP team, the defense team or the dimension team once
+	/// GameRule.canSaveAttackTeam allows them (it tells what is wrong), then goes back. The PvP teams
+	/// are registered with the server by their managers; the dimension team goes with its stage's start.
 	/// </summary>
 	protected override void OnConfirmButton(GameObject go)
 	{
-		TeamManager pvpTeam = null;
+		TeamManager team = null;
 		if (inventoryKind == InventoryKind.PVPTeam)
-			pvpTeam = PVPManager.instance.myPVPTeam;
+			team = PVPManager.instance.myPVPTeam;
 		else if (inventoryKind == InventoryKind.PVPDefenseTeam)
-			pvpTeam = PVPManager.instance.myPVPDefenseTeam;
+			team = PVPManager.instance.myPVPDefenseTeam;
+		else if (inventoryKind == InventoryKind.Dimension)
+			team = DimensionBreakManager.instance.myDimensionTeam;
 
-		if (pvpTeam != null)
+		if (team != null)
 		{
-			long[] members = new long[pvpTeam.members.Length];
+			long[] members = new long[team.members.Length];
 			for (int i = 0; i < members.Length; i++)
 				members[i] = i < selectedPortraits.Count ? selectedPortraits[i].curItem.instanceId : -1;
 			if (!GameRule.canSaveAttackTeam(inventoryKind, members, true))
 				return;
-			pvpTeam.SetMemebersAsync(members);
+			if (inventoryKind == InventoryKind.Dimension)
+			{
+				for (int i = 0; i < members.Length; i++)
+					team.SetMember(0, i, members[i]);
+			}
+			else
+			{
+				team.SetMemebersAsync(members);
+			}
 		}
 		base.OnConfirmButton(go);
 	}

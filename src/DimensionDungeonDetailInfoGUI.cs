@@ -1,0 +1,73 @@
+using UnityEngine;
+
+/// <summary>
+/// The dimension break's stage detail: the stage matched for the lord (its number and the matched
+/// lord), a team button that opens the dimension team's composition, Enter, which starts the stage
+/// against the matched lord (SendReqDimensionGameStart), and back to the PvP lobby. When the
+/// start's answer comes (OnDimensionBreakStartGameCompletedEvent) the stage loads.
+/// </summary>
+public class DimensionDungeonDetailInfoGUI : WindowGUI
+{
+#pragma warning disable 649
+	[SerializeField] private UILabel uiStageLabel;
+	[SerializeField] private UILabel uiOppNickNameLabel;
+	[SerializeField] private UILabel uiOppLevelLabel;
+	[SerializeField] private UIButton uiTeamButton;
+	[SerializeField] private UIButton uiEnterButton;
+	[SerializeField] private UIButton uiBackButton;
+#pragma warning restore 649
+
+	protected override void Awake()
+	{
+		UIEventListener.Get(uiTeamButton.gameObject).onClick += OnTeamButton;
+		UIEventListener.Get(uiEnterButton.gameObject).onClick += OnEnterButton;
+		UIEventListener.Get(uiBackButton.gameObject).onClick += OnBackButton;
+	}
+
+	protected override void OnEnable()
+	{
+		EventGenerator.instance.OnDimensionBreakStartGameCompletedEvent += OnStartGameCompleted;
+
+		DimensionStageInfo.Data stage = DimensionBreakManager.instance.dimensionStageInfo.internalData;
+		uiStageLabel.text = stage.stage.ToString();
+		uiOppNickNameLabel.text = stage.nickName;
+		uiOppLevelLabel.text = string.Format("Lv.{0}", stage.lordLevel);
+	}
+
+	protected override void OnDisable()
+	{
+		if (EventGenerator.instance != null)
+			EventGenerator.instance.OnDimensionBreakStartGameCompletedEvent -= OnStartGameCompleted;
+	}
+
+	private void OnTeamButton(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		CloseWindow();
+		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.InventoryAttackTeam);
+		InventoryAttackTeamGUI window = GUIManager.instance.GetWindow(WindowType.InventoryAttackTeam) as InventoryAttackTeamGUI;
+		window.Init(InventoryKind.Dimension, DimensionBreakManager.instance.myDimensionTeam.maxSelectMemeberCount);
+		window.SetBackMenu(AttackTeamTransferMenuType.DimensionTeamToDungeonDetail);
+		window.OpenInventory();
+	}
+
+	private void OnEnterButton(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		DimensionStageInfo.Data stage = DimensionBreakManager.instance.dimensionStageInfo.internalData;
+		NetworkManager.instance.SendReqDimensionGameStart(stage.matchedLordId, stage.stage, stage.dungeonId);
+	}
+
+	private void OnStartGameCompleted()
+	{
+		CloseWindow();
+		DimensionBreakManager.instance.OnStartGameCompleted();
+	}
+
+	private void OnBackButton(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		CloseWindow();
+		GUIManager.instance.OpenWindow(WindowType.PVPLobby);
+	}
+}
