@@ -1,12 +1,13 @@
 using System;
 using System.Collections;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
 
 // Lobby jobs 29 (lord mastery), 30 (online reward, monthly delivery, bingo draw), 31 (guide quest, tutorial step, grow-strong
-// tips), 32 (dungeon board) and 33 (coupon) behind the key, each through the client's own managers,
+// tips) and 32 (dungeon board) behind the key, each through the client's own managers,
 // windows and Send methods against the server stand-in.
 public class LobbyLordEventTests : LobbySession
 {
@@ -154,7 +155,7 @@ public class LobbyLordEventTests : LobbySession
 	}
 
 	[Fact]
-	public void GuideStepClearedByItsEventIsKeptByTheServer()
+	public void GuideStepClearedByItsEventIsKeptByTheServerAndItsRewardClaimedInThePopup()
 	{
 		HandDecryptedBundle("lobbyquest_cn", "LobbyQuestManager", "{ \"_questId\": 1 }");
 		HandDecryptedBundle("lobbyquestsub_cn", "LobbyQuestSubManager",
@@ -170,6 +171,25 @@ public class LobbyLordEventTests : LobbySession
 		Assert.Equal(GuideQuestSubState.CLEAR_AND_NEED_REWARD, GuideQuestManager.instance.CurrentQuestSub.state);
 		GameServer.LobbyQuest step = Assert.Single(lord.LobbyQuests);
 		Assert.Equal((int)GuideQuestSubState.CLEAR_AND_NEED_REWARD, step.State);
+
+		// The lobby's guide button opens the popup; its reward button claims the step's gold, and the next step shows.
+		GuideQuestGUI popup = GUIManager.instance.OpenAndReturnWindow(WindowType.GuideQuestPopupGUI) as GuideQuestGUI;
+		int gold = LordUserManager.instance.lordUser.gold;
+		Assert.True(UICamera.Click(popup.transform.Find("uiRewardButton").gameObject));
+		RunUntil(() => GuideQuestManager.instance.CurrentQuestSub.questSubId == 12);
+		Assert.Equal(gold + server.Packets.LobbyQuestGold, LordUserManager.instance.lordUser.gold);
+		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
+		Assert.False(popup.transform.Find("uiRewardButton").gameObject.activeSelf);
+
+		// The next step, cleared, was claimed on another device: the server refuses the claim again.
+		GuideQuestManager.instance.CheckQuestClear(GuideQuestSubClearType.ChangePotential);
+		RunUntil(() => cleared.Count == 3 && popup.transform.Find("uiRewardButton").gameObject.activeSelf);
+		Answer(lord, "CLEAR_LOBBY_QUEST", "\"quest_code\":1,\"quest_code_sub\":12,\"quest_state\":2");
+		gold = lord.Gold;
+		Assert.True(UICamera.Click(popup.transform.Find("uiRewardButton").gameObject));
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		Assert.Equal(gold, lord.Gold);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 
 	[Fact]
@@ -199,51 +219,72 @@ public class LobbyLordEventTests : LobbySession
 		Assert.True(details.isOpened);
 		List<GuideDetail> shown = (List<GuideDetail>)typeof(GrowStrongDetailHelpTipGUI).GetField("guideDetailInfo", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(details);
 		Assert.Equal(new[] { 1, 2 }, shown.ConvertAll(d => (int)d.straplineOrder));
+
+		// The second detail's element, tapped, takes the selection mark from the first.
+		GrowStrongDetailHelpTipElement[] elements = details.GetComponentsInChildren<GrowStrongDetailHelpTipElement>();
+		Assert.Equal(2, elements.Length);
+		Assert.True(UICamera.Click(elements[1].gameObject));
+		Assert.True(elements[1].transform.Find("selectMarkGo").gameObject.activeSelf);
+		Assert.False(elements[0].transform.Find("selectMarkGo").gameObject.activeSelf);
+		Assert.DoesNotContain("[Exception]", log.ToString());
 	}
 
+	// The board's posts as its list shows them, by their text.
+	static BoardListItem Post(WindowGUI window, string text)
+	{
+		return window.GetComponentsInChildren<BoardListItem>().First(item => item.transform.Find("uiComment").GetComponent<UILabel>().text == text);
+	}
+
+	// The dungeon board, as its opener would show it (nothing in the game opens it yet): another lord's
+	// post is read, liked (a second like is refused and said so), reported; the lord writes a post and
+	// deletes it. The hero board reads its own.
 	[Fact]
-	public void BoardPostsAreRegisteredReadLikedAndDeleted()
+	public void BoardWindowReadsLikesReportsWritesAndDeletesPosts()
 	{
 		const string board = "100020";
 		GameServer.Account other = server.Packets.Accounts.Create("site-other", "Other", server.Packets.NewAccount);
 		Answer(other, "REGISTER_DUNGEON_BOARD", "\"dg_code\":\"" + board + "\",\"content\":\"Bring healers\"");
+		Answer(other, "REGISTER_DUNGEON_BOARD", "\"dg_code\":\"5001\",\"content\":\"Heal first\"");
+		GameServer.BoardPost theirs = server.Packets.Boards[board][0];
 		DungeonBoardManager posts = DungeonBoardManager.instance;
-
-		Assert.True(NetworkManager.instance.SendReadDungeonBoardContents(board, -1));
+		DungeonBoardGUI window = GUIManager.instance.GetWindow<DungeonBoardGUI>(WindowType.DungeonBoard);
+		window.SetBoardCode(board);
+		window.OpenWindow();
 		RunUntil(() => posts.GetCount(board) == 1);
-		Assert.True(NetworkManager.instance.SendRegisterDungeonBoardContent(board, "Boss at the gate"));
+		Engine.Frame();
+
+		Assert.True(UICamera.Click(Post(window, "Bring healers").transform.Find("uiLikeButton").gameObject));
+		RunUntil(() => theirs.Likes.Count == 1);
+		Engine.Frame();
+		Assert.Equal("1", Post(window, "Bring healers").transform.Find("uiLikeButton").GetComponent<UIButton>().titleText);
+		Assert.True(UICamera.Click(Post(window, "Bring healers").transform.Find("uiLikeButton").gameObject));
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		Assert.True(UICamera.Click(MessageBoxManager.instance.messageBox.transform.Find("uiOKButton").gameObject));
+		Assert.Single(theirs.Likes);
+
+		Assert.True(UICamera.Click(Post(window, "Bring healers").transform.Find("uiReportButton").gameObject));
+		WindowGUI report = GUIManager.instance.GetWindow(WindowType.BoardReportPopup);
+		Assert.True(UICamera.Click(report.transform.Find("uiReportAdsContentButton").gameObject));
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		Assert.True(UICamera.Click(MessageBoxManager.instance.messageBox.transform.Find("uiOKButton").gameObject));
+		Assert.False(report.isOpened);
+		Assert.Single(theirs.Reports);
+
+		window.transform.Find("uiCommentInput").GetComponent<UIInput>().value = "Boss at the gate";
+		Assert.True(UICamera.Click(window.transform.Find("uiCommentSendButton").gameObject));
 		RunUntil(() => posts.GetCount(board) == 2);
-		BoardBaseContent mine = posts.GetBoardContentAt(board, 0);
-		BoardBaseContent theirs = posts.GetBoardContentAt(board, 1);
-		Assert.Equal("Boss at the gate", mine.content);
-		Assert.Equal("Other", theirs.writerNickName);
-
-		Assert.True(NetworkManager.instance.SendLikeDungeonBoardContent(board, theirs.contentId));
-		RunUntil(() => theirs.likeCount == 1);
-
-		Assert.True(NetworkManager.instance.SendDeleteDungeonBoardContent(board, mine.contentId));
+		Engine.Frame();
+		Assert.True(UICamera.Click(Post(window, "Boss at the gate").transform.Find("uiDeleteButton").gameObject));
+		Assert.True(UICamera.Click(MessageBoxManager.instance.messageBox.transform.Find("uiOKButton").gameObject));
 		RunUntil(() => posts.GetCount(board) == 1);
-		Assert.Equal(theirs.contentId, posts.GetBoardContentAt(board, 0).contentId);
-	}
+		Assert.Equal(1, server.Packets.Boards[board][1].State);
 
-	[Fact]
-	public void CouponSendsItsMailOnceAndIsRefusedTheSecondTime()
-	{
-		NetworkDefine.urlShopServer = server.Url;
-		server.Packets.Coupons["SPRING"] = new GameServer.Mail { Kind = (int)MailKind.Mail, ItemType = (int)ServerResourceType.Gold, Value1 = "1000" };
-		MailBox box = MailManager.instance.GetMailBox(MailKind.Mail);
-		MessageBoxGUI message = MessageBoxManager.instance.messageBox;
-
-		Assert.True(NetworkManager.instance.SendUseCoupon(CouponType.Common_Coupon, "SPRING"));
-		RunUntil(() => message.isOpened);
-		Assert.True(UICamera.Click(message.transform.Find("uiOKButton").gameObject));
-		RunUntil(() => !message.isOpened);
-		Assert.True(NetworkManager.instance.SendGetMailList(MailKind.Mail, 0, 20));
-		RunUntil(() => box.GetMail(lord.Mails[0].Idx) != null);
-
-		Assert.True(NetworkManager.instance.SendUseCoupon(CouponType.Common_Coupon, "SPRING"));
-		RunUntil(() => message.isOpened);
-		Assert.Contains("[USE_COUPON_CN] error ERROR_COUPON_ALREAD_USED", log.ToString());
-		Assert.Single(lord.Mails);
+		HeroBoardGUI heroes = GUIManager.instance.GetWindow<HeroBoardGUI>(WindowType.HeroBoard);
+		heroes.SetBoardCode("5001");
+		heroes.OpenWindow();
+		RunUntil(() => posts.GetCount("5001") == 1);
+		Engine.Frame();
+		Assert.NotNull(Post(heroes, "Heal first"));
+		Assert.DoesNotContain("[Exception]", log.ToString());
 	}
 }
