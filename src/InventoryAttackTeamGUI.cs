@@ -46,13 +46,13 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 
 	/// <summary>
 	/// The attack team's picks become the playing team (empty places -1) and go to the server;
-	/// the window goes back once the server took them. Other teams go back as before.
+	/// the window goes back once the server took them. Other teams: ConfirmOtherTeam.
 	/// </summary>
 	protected override void OnConfirmButton(GameObject go)
 	{
 		if (inventoryKind != InventoryKind.AttackTeam)
 		{
-			base.OnConfirmButton(go);
+			ConfirmOtherTeam(go);
 			return;
 		}
 
@@ -105,7 +105,7 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 	/// GameRule.canSaveAttackTeam allows them (it tells what is wrong), then goes back. The PvP teams
 	/// are registered with the server by their managers; the dimension team goes with its stage's start.
 	/// </summary>
-	protected override void OnConfirmButton(GameObject go)
+	private void ConfirmOtherTeam(GameObject go)
 	{
 		TeamManager team = null;
 		if (inventoryKind == InventoryKind.PVPTeam)

@@ -477,6 +477,9 @@ namespace GameServer
 			JsonObject error = TeamError(me, request.Longs("attack_team"));
 			if (error != null)
 				return error;
+			// The stage is fought by the dimension team: one member at least.
+			if (!request.Longs("attack_team").Any(idx => idx >= 0))
+				return Error(ERROR_PENETRATION_CANOT_START);
 			me.StageKey = gameKeys.Next(1, int.MaxValue);
 			return new JsonObject { ["dungeon_key"] = me.StageKey };
 		}
