@@ -46,13 +46,41 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 
 	/// <summary>
 	/// The attack team's picks become the playing team (empty places -1) and go to the server;
-	/// the window goes back once the server took them. Other teams: ConfirmOtherTeam.
+	/// the window goes back once the server took them. The picks of the PvP team, defense team or
+	/// dimension team are saved as that team (GameRule.canSaveAttackTeam checks them first and tells
+	/// what is wrong), then the window goes back; other teams go back as before. The PvP teams are
+	/// registered with the server by their managers; the dimension team goes with its stage's start.
 	/// </summary>
 	protected override void OnConfirmButton(GameObject go)
 	{
 		if (inventoryKind != InventoryKind.AttackTeam)
 		{
-			ConfirmOtherTeam(go);
+			TeamManager otherTeam = null;
+			if (inventoryKind == InventoryKind.PVPTeam)
+				otherTeam = PVPManager.instance.myPVPTeam;
+			else if (inventoryKind == InventoryKind.PVPDefenseTeam)
+				otherTeam = PVPManager.instance.myPVPDefenseTeam;
+			else if (inventoryKind == InventoryKind.Dimension)
+				otherTeam = DimensionBreakManager.instance.myDimensionTeam;
+
+			if (otherTeam != null)
+			{
+				long[] members = new long[otherTeam.members.Length];
+				for (int i = 0; i < members.Length; i++)
+					members[i] = i < selectedPortraits.Count ? selectedPortraits[i].curItem.instanceId : -1;
+				if (!GameRule.canSaveAttackTeam(inventoryKind, members, true))
+					return;
+				if (inventoryKind == InventoryKind.Dimension)
+				{
+					for (int i = 0; i < members.Length; i++)
+						otherTeam.SetMember(0, i, members[i]);
+				}
+				else
+				{
+					otherTeam.SetMemebersAsync(members);
+				}
+			}
+			base.OnConfirmButton(go);
 			return;
 		}
 
@@ -98,40 +126,5 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 				GUIManager.instance.OpenWindow(WindowType.MainLobby);
 				break;
 		}
-	}
-
-	/// <summary>
-	/// Confirm saves the picked heroes as the PvP team, the defense team or the dimension team once
-	/// GameRule.canSaveAttackTeam allows them (it tells what is wrong), then goes back. The PvP teams
-	/// are registered with the server by their managers; the dimension team goes with its stage's start.
-	/// </summary>
-	private void ConfirmOtherTeam(GameObject go)
-	{
-		TeamManager team = null;
-		if (inventoryKind == InventoryKind.PVPTeam)
-			team = PVPManager.instance.myPVPTeam;
-		else if (inventoryKind == InventoryKind.PVPDefenseTeam)
-			team = PVPManager.instance.myPVPDefenseTeam;
-		else if (inventoryKind == InventoryKind.Dimension)
-			team = DimensionBreakManager.instance.myDimensionTeam;
-
-		if (team != null)
-		{
-			long[] members = new long[team.members.Length];
-			for (int i = 0; i < members.Length; i++)
-				members[i] = i < selectedPortraits.Count ? selectedPortraits[i].curItem.instanceId : -1;
-			if (!GameRule.canSaveAttackTeam(inventoryKind, members, true))
-				return;
-			if (inventoryKind == InventoryKind.Dimension)
-			{
-				for (int i = 0; i < members.Length; i++)
-					team.SetMember(0, i, members[i]);
-			}
-			else
-			{
-				team.SetMemebersAsync(members);
-			}
-		}
-		base.OnConfirmButton(go);
 	}
 }
