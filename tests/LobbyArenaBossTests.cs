@@ -39,34 +39,6 @@ public class LobbyArenaBossTests : LobbySession
 		return account.Creatures.Select(c => c.Idx).ToArray();
 	}
 
-	[Fact]
-	public void PvpDefenseRegisteredRivalMatchedAndAWinRaisesTheRank()
-	{
-		GameServer.Account rival = server.Packets.Accounts.Create("site-rival", "Rival", server.Packets.NewAccount);
-		rival.PvpScore = 5;
-		Answer(rival, "SET_DEFENSE_TEAM_PVP", "\"pvp_defense_teams\":[" + string.Join(",", GiveCreatures(rival, 4)) + "]");
-
-		long[] team = GiveCreatures(lord, 4);
-		Assert.True(NetworkManager.instance.SendReqRegisterPVPDefense(team));
-		RunUntil(() => PVPManager.instance.myPVPDefenseTeam.isValidTeamComposition);
-		Assert.True(NetworkManager.instance.SendGetMyPVPRankingInfo());
-		RunUntil(() => PVPManager.instance.myRankInfo.rank == 2);
-
-		Assert.True(NetworkManager.instance.SendReqPVPMatching(true));
-		RunUntil(() => PVPManager.instance.myMatchingPVPTeams.Count == 1);
-		Assert.Equal(rival.LordIdx, PVPManager.instance.myMatchingPVPTeams[0].userId);
-
-		// The game against the rival starts with its key and reaches its PvP stage (the battle is job 12's); its win goes out.
-		HandStage(0x901, 2304, 6);
-		Assert.True(NetworkManager.instance.SendReqPVPStart(rival.LordIdx, false));
-		RunUntilStage(GameStageType.PVP);
-		Assert.Equal(lord.PvpKey, LordUserManager.instance.lordUser.dungeonKey);
-		PVPManager.instance.SendGameResult(true);
-		RunUntil(() => PVPManager.instance.myRankInfo.honourPoint == 10);
-		Assert.Equal(1, PVPManager.instance.myRankInfo.rank);
-		Assert.Equal(1, lord.PvpWins);
-	}
-
 	// A game of the arena as the server plays it: start (a revenge or not) and a won result.
 	void PlayPvp(GameServer.Account attacker, GameServer.Account defender, long[] team, bool revenge)
 	{
@@ -95,32 +67,6 @@ public class LobbyArenaBossTests : LobbySession
 		Assert.True(NetworkManager.instance.SendGetPVPBattleHistory());
 		RunUntil(() => PVPBattleHistoryManager.instance.GetCount(PVPBattleType.OnlyRevengeOffense) == 1);
 		Assert.Equal(0, PVPBattleHistoryManager.instance.GetCount(PVPBattleType.OnlyRevengeDefense));
-	}
-
-	[Fact]
-	public void ArenaLeaguesSecondWeekRegistersAnEmptyTeamAndBringsTheWeeksRule()
-	{
-		HandDecryptedBundle("arenaschedule_cn", "ArenaScheduleManager", "{ \"_eventNo\": 2, \"_ruleId01\": 7 }");
-		HandDecryptedBundle("arenaruledata_cn", "ArenaRuleDataManager", "{ \"_ruleId\": 7, \"_ruleEffectType\": 7, \"_value01\": 3 }");
-		server.Packets.ArenaSeasonStart = DateTime.UtcNow.Date.AddDays(-7);
-		ArcadeDungeonManager.instance.CurrentWeek = 1;
-		ArcadeNetworkEventType answered = ArcadeNetworkEventType.GetMatchingFailed;
-		EventGenerator.DelegateArcadeNetwork onEvent = (e, error) => answered = e;
-		EventGenerator.instance.OnArcadeNetworkEvent += onEvent;
-		try
-		{
-			Assert.True(NetworkManager.instance.UpdateArcadeDungeonList(1, 0));
-			RunUntil(() => answered == ArcadeNetworkEventType.NeedAttackTeamUpdate);
-		}
-		finally
-		{
-			EventGenerator.instance.OnArcadeNetworkEvent -= onEvent;
-		}
-		Assert.Equal(2, ArcadeDungeonManager.instance.CurrentWeek);
-		Assert.All(lord.Teams["attack_teams"], idx => Assert.Equal(-1, idx));
-		Assert.True(ArcadeDungeonManager.instance.GetArcadeRuleFlag(ArcadeDungeonRule.LimitMaximumMove));
-		Assert.Equal(3f, ArcadeDungeonManager.instance.GetRuleValue(ArcadeDungeonRule.LimitMaximumMove, 0));
-		Assert.False(ArcadeDungeonManager.instance.GetArcadeRuleFlag(ArcadeDungeonRule.AdjustAP));
 	}
 
 	// A friend's friendly game, started by the PvP manager with a registered team, is played in a dungeon of the PvP

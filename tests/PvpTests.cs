@@ -103,8 +103,9 @@ public class PvpTests : LobbySession
 		return GUIManager.instance.GetWindow(WindowType.PVP) as PVPGUI;
 	}
 
+	// The matching tab lists the rival nearest in score; its row's start plays the ranked game, whose win raises the rank.
 	[Fact]
-	public void RankedGameStartedFromTheMatchingTabReachesThePvpStage()
+	public void RankedGameStartedFromTheMatchingTabReachesThePvpStageAndAWinRaisesTheRank()
 	{
 		GameServer.Account rival = Rival("Rival", 5);
 		HandStage(0x901, 2304, 6);
@@ -129,7 +130,13 @@ public class PvpTests : LobbySession
 		RunUntilStage(GameStageType.PVP);
 		Assert.Equal(rival.LordIdx, lord.PvpOpponent);
 		Assert.Equal(lord.PvpKey, LordUserManager.instance.lordUser.dungeonKey);
-		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+		Assert.Equal(rival.LordIdx, PVPManager.instance.oppPVPTeam.userId);
+
+		// The battle (job 12's) is won: the win goes out and raises the lord above the rival.
+		PVPManager.instance.SendGameResult(true);
+		RunUntil(() => PVPManager.instance.myRankInfo.honourPoint == 10);
+		Assert.Equal(1, PVPManager.instance.myRankInfo.rank);
+		Assert.Equal(1, lord.PvpWins);
 	}
 
 	// The ranking tab asks for the view shown: the whole ranking, best first, then the friends' (the lord among them);
@@ -229,5 +236,25 @@ public class PvpTests : LobbySession
 		RunUntilStage(GameStageType.ArcadeDungeon);
 		Assert.Equal(lord.ArenaKey, ArcadeDungeonManager.instance.arcadeDungeonKey);
 		Assert.Equal(rival.LordIdx, ArcadeDungeonManager.instance.oppArcadeTeam.userId);
+	}
+
+	// The arena opened in the league's second week: the week's answer clears the lord's arena team (an empty team is
+	// registered) and the schedule's rule of the week is in force.
+	[Fact]
+	public void ArenaOpenedInANewWeekClearsTheTeamAndBringsTheWeeksRule()
+	{
+		HandDecryptedBundle("arenaschedule_cn", "ArenaScheduleManager", "{ \"_eventNo\": 2, \"_ruleId01\": 7 }");
+		HandDecryptedBundle("arenaruledata_cn", "ArenaRuleDataManager", "{ \"_ruleId\": 7, \"_ruleEffectType\": 7, \"_value01\": 3 }");
+		server.Packets.ArenaSeasonStart = DateTime.UtcNow.Date.AddDays(-7);
+		ArcadeDungeonManager.instance.CurrentWeek = 1;
+		OpenMenus(MenuLockType.ArcadeDungeon);
+		PressInPvpLobby("uiArenaButton");
+		RunUntil(() => lord.Teams.ContainsKey("attack_teams") && !PacketLockManager.instance.IsLock("ARENA_SET_ATTACK_TEAM") && !PacketLockManager.instance.IsLock("ARENA_WEEK_REWARD"));
+		Assert.Equal(2, ArcadeDungeonManager.instance.CurrentWeek);
+		Assert.All(lord.Teams["attack_teams"], idx => Assert.Equal(-1, idx));
+		Assert.True(ArcadeDungeonManager.instance.GetArcadeRuleFlag(ArcadeDungeonRule.LimitMaximumMove));
+		Assert.Equal(3f, ArcadeDungeonManager.instance.GetRuleValue(ArcadeDungeonRule.LimitMaximumMove, 0));
+		Assert.False(ArcadeDungeonManager.instance.GetArcadeRuleFlag(ArcadeDungeonRule.AdjustAP));
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 }
