@@ -17,7 +17,6 @@ public class GuiTests
 		{ WindowType.Dialog, "opens through OpenDialogueWindow with a scenario's lines" },
 		{ WindowType.MainLobby, "PackageShopSuggestion; the side-menu request needs the session" },
 		{ WindowType.PVP, "its rank request needs the session" },
-		{ WindowType.Arena, "its arena list request needs the session" },
 		{ WindowType.Mail, "its list request needs the session" },
 		{ WindowType.FriendInfo, "its list request needs the session" },
 		{ WindowType.Achievement, "its list request needs the session" },
