@@ -2,8 +2,8 @@ using System;
 using System.Linq;
 using Xunit;
 
-// Jobs 14 (PvP arena: matching, result, history and revenge) and 15 (arcade arena league) behind the key, each through
-// the client's own managers and Send methods against the server stand-in (the world boss is in WorldBossTests).
+// Job 14 (PvP arena: history and revenge, friendly games) behind the key, each through the client's own managers and
+// Send methods against the server stand-in (the PvP and arena windows are in PvpTests, the world boss in WorldBossTests).
 public class LobbyArenaBossTests : LobbySession
 {
 	// The tables an opponent's team, the world boss ship and the arena week are built with.
