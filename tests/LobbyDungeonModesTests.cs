@@ -17,6 +17,9 @@ public class LobbyDungeonModesTests : LobbySession
 	public override void Dispose()
 	{
 		ClearManagers();
+		// The mails the ticket test's list brought leave the client's box with it.
+		foreach (MailInfo mail in MailManager.instance.GetMailBox(MailKind.Mail).mailContainer.ToArray())
+			MailManager.instance.GetMailBox(MailKind.Mail).RemoveMail(mail.mailID);
 		base.Dispose();
 	}
 
@@ -87,6 +90,19 @@ public class LobbyDungeonModesTests : LobbySession
 		RunUntil(() => lord.Game == null);
 	}
 
+	// A tower dungeon the server does not know: the first start's error is shown and no helper pick opens.
+	[Fact]
+	public void EventTowerStartRefusedShowsItsErrorAndOpensNoHelperPick()
+	{
+		HandStage(0xE01, 14, 14);
+		EnterFromTheList(14, WindowType.DungeonInfo);
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		Assert.Contains("[TOG_START_GAME] error", log.ToString());
+		Assert.False(GUIManager.instance.IsOpen(WindowType.InventoryCreatureSmall));
+		Assert.Null(lord.Game);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
 	// Infinity dungeon 0x601 of region 0x600: its Enter is the infinity manager's start, which goes through the helper pick.
 	[Fact]
 	public void InfinityEnteredFromItsListGoesThroughTheHelperPickToItsStage()
@@ -139,7 +155,8 @@ public class LobbyDungeonModesTests : LobbySession
 
 		lord.Mails.Add(new GameServer.Mail { Idx = server.Packets.Accounts.NextIdx(), ItemType = 55, TypeValue = "5" });
 		Assert.True(NetworkManager.instance.SendGetMailList(MailKind.Mail, 0, 20));
-		RunUntil(() => MailManager.instance.GetMailBox(MailKind.Mail).GetMail(lord.Mails[0].Idx) != null);
+		// (A box an earlier test filled may hold another mail of that index until the answer comes.)
+		RunUntil(() => MailManager.instance.GetMailBox(MailKind.Mail).GetMail(lord.Mails[0].Idx) is MailInfo mail && mail.serverResourceType == ServerResourceType.TicketDungeonTicket);
 		Click(WindowType.TicketDungeonDetailInfo, "uiEnterButton");
 		ConfirmTheHelperPick();
 		RunUntilStage(GameStageType.TicketDungeon);
