@@ -168,7 +168,7 @@ public class PvpTests : LobbySession
 
 	// A week after the lord's two games the season has ended: the PvP window shows the new season's popup naming last
 	// season's first, and closing it takes the lord's reward of that season (gold by game played), applied as the server
-	// gives it.
+	// gives it; the reward's window closed brings the PvP window back.
 	[Fact]
 	public void NewSeasonPopupClosedTakesTheSeasonReward()
 	{
@@ -178,7 +178,7 @@ public class PvpTests : LobbySession
 		server.Packets.PvpSeasonStart = DateTime.UtcNow.Date.AddDays(-7);
 		int gold = lord.Gold;
 
-		OpenPvpWindow();
+		PVPGUI pvp = OpenPvpWindow();
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.PVPNewSeasonOpenPopup));
 		PVPNewSeasonOpenPopup popup = GUIManager.instance.GetWindow(WindowType.PVPNewSeasonOpenPopup) as PVPNewSeasonOpenPopup;
 		Assert.Equal("Rival", Field<UILabel>(popup, "uiPastSeasonTopLabel").text);
@@ -187,6 +187,12 @@ public class PvpTests : LobbySession
 		Assert.Equal(gold + 2 * server.Packets.Pvp.SeasonGoldPerGame, lord.Gold);
 		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
 		Assert.False(PVPManager.instance.myRankInfo.hasSeasonReward);
+
+		// The reward window hid the PVP window; its close brings it back.
+		PVPGetRewardGUI reward = GUIManager.instance.GetWindow(WindowType.PVPGetReward) as PVPGetRewardGUI;
+		Assert.False(pvp.gameObject.activeSelf);
+		Assert.True(UICamera.Click(Field<UIButton>(reward, "uiCloseButton").gameObject));
+		Assert.True(pvp.gameObject.activeSelf && !reward.isOpened);
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 
