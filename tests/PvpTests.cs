@@ -263,4 +263,73 @@ public class PvpTests : LobbySession
 		Assert.False(ArcadeDungeonManager.instance.GetArcadeRuleFlag(ArcadeDungeonRule.AdjustAP));
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
+
+	// The PvP window's defense team button opens the team composition; four heroes tapped and confirmed become the
+	// defense team on both sides, and the PvP window is back. One hero confirmed is refused by the defense team's rule
+	// (all four places filled) and registers nothing.
+	[Fact]
+	public void DefenseTeamComposedFromThePvpWindowIsRegistered()
+	{
+		RegisterPvpTeam();
+		long[] defense = lord.Teams["pvp_defense_teams"];
+		PVPGUI pvp = OpenPvpWindow();
+		Assert.True(UICamera.Click(Field<UIButton>(Field<PVPMyInfoGUI>(pvp, "uiMyInfoGUI"), "uiComposeDefenseTeamButton").gameObject));
+		InventoryAttackTeamGUI compose = GUIManager.instance.GetWindow(WindowType.InventoryAttackTeam) as InventoryAttackTeamGUI;
+		Assert.True(compose.isOpened && !pvp.isOpened);
+		PortraitIconBase[] heroes = Field<Transform>(compose, "uiIconRoot").GetComponentsInChildren<PortraitIconBase>();
+		Assert.Equal(5, heroes.Length);
+		GameObject confirm = Field<UIButton>(compose, "uiConfirmButton").gameObject;
+
+		// The hero outside the team, alone.
+		Assert.True(UICamera.Click(heroes[4].gameObject));
+		Assert.True(UICamera.Click(confirm));
+		Engine.Frame();
+		Assert.True(compose.isOpened);
+		Assert.Equal(defense, lord.Teams["pvp_defense_teams"]);
+
+		foreach (PortraitIconBase hero in heroes.Take(3))
+			Assert.True(UICamera.Click(hero.gameObject));
+		Assert.True(UICamera.Click(confirm));
+		long[] chosen = new[] { heroes[4], heroes[0], heroes[1], heroes[2] }.Select(hero => hero.curItem.instanceId).ToArray();
+		RunUntil(() => PVPManager.instance.myPVPDefenseTeam.GetMember(0, 0) == chosen[0]);
+		Assert.Equal(chosen, lord.Teams["pvp_defense_teams"]);
+		Assert.True(pvp.isOpened && !compose.isOpened);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
+	// The PvP lobby's dimension break button matches the lord's stage with another lord's defense team and opens the
+	// region's list, whose dungeon shows the match; its Enter without a dimension team is refused (shown), and with the
+	// team composed from the detail the stage starts and loads.
+	[Fact]
+	public void DimensionBreakFromThePvpLobbyMatchesAnotherLordAndItsStageLoads()
+	{
+		GameServer.Account rival = Rival("Rival", 5);
+		GiveCreatures(lord, 5);
+		HandStage(0x501, 1280, (int)RegionType.Dimension);
+		OpenMenus(MenuLockType.DimensionBreak);
+		PressInPvpLobby("uiDimensionButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonList));
+		DungeonListMenuGUI list = GUIManager.instance.GetWindow(WindowType.DungeonList) as DungeonListMenuGUI;
+		Assert.True(UICamera.Click(Field<SpriteOnOff[]>(list, "uiDungeonButtons")[0].gameObject));
+		DimensionDungeonDetailInfoGUI detail = GUIManager.instance.GetWindow(WindowType.DungeonInfoDimension) as DimensionDungeonDetailInfoGUI;
+		Assert.True(detail.isOpened);
+		Assert.Equal("Rival", Field<UILabel>(detail, "uiOppNickNameLabel").text);
+		Assert.Equal("1", Field<UILabel>(detail, "uiStageLabel").text);
+
+		Assert.True(UICamera.Click(Field<UIButton>(detail, "uiEnterButton").gameObject));
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		Assert.Equal(0, lord.StageKey);
+		MessageBoxManager.instance.messageBox.CloseWindow();
+
+		Assert.True(UICamera.Click(Field<UIButton>(detail, "uiTeamButton").gameObject));
+		InventoryAttackTeamGUI compose = GUIManager.instance.GetWindow(WindowType.InventoryAttackTeam) as InventoryAttackTeamGUI;
+		foreach (PortraitIconBase hero in Field<Transform>(compose, "uiIconRoot").GetComponentsInChildren<PortraitIconBase>().Take(4))
+			Assert.True(UICamera.Click(hero.gameObject));
+		Assert.True(UICamera.Click(Field<UIButton>(compose, "uiConfirmButton").gameObject));
+		Assert.True(detail.isOpened);
+		Assert.True(UICamera.Click(Field<UIButton>(detail, "uiEnterButton").gameObject));
+		RunUntilStage(GameStageType.DimensionBreak);
+		Assert.Equal(lord.StageKey, LordUserManager.instance.lordUser.dungeonKey);
+		Assert.Equal(rival.LordIdx, lord.StageOpponent);
+	}
 }
