@@ -2,21 +2,23 @@ using UnityEngine;
 
 /// <summary>
 /// The arcade arena's window, opened by the PvP lobby's arena button: on open it asks for the arena
-/// of the week (its answer, OnArcadeNetworkEvent, shows the lord's score and league), its start
-/// button starts the week's arena game (the schedule's dungeon), and its exit button goes back to
-/// the PvP lobby.
+/// of the week (its answer, OnArcadeNetworkEvent, shows the lord's score and league), its team
+/// button opens the arena team's composition, its start button starts the week's arena game (the
+/// schedule's dungeon), and its exit button goes back to the PvP lobby.
 /// </summary>
 public class ArenaGUI : WindowGUI
 {
 #pragma warning disable 649
 	[SerializeField] private UILabel uiScoreLabel;
 	[SerializeField] private UILabel uiLeagueLabel;
+	[SerializeField] private UIButton uiTeamButton;
 	[SerializeField] private UIButton uiStartButton;
 	[SerializeField] private UIButton uiExitButton;
 #pragma warning restore 649
 
 	protected override void Awake()
 	{
+		UIEventListener.Get(uiTeamButton.gameObject).onClick += OnTeamButton;
 		UIEventListener.Get(uiStartButton.gameObject).onClick += OnStartButton;
 		UIEventListener.Get(uiExitButton.gameObject).onClick += OnExitButton;
 	}
@@ -55,6 +57,20 @@ public class ArenaGUI : WindowGUI
 			UpdateArenaInfo();
 			break;
 		}
+	}
+
+	/// <summary>
+	/// The arena team's composition (its pairs), which comes back here.
+	/// </summary>
+	private void OnTeamButton(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		CloseWindow();
+		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.InventoryArcadeAttackTeam);
+		InventoryAttackTeamGUI window = GUIManager.instance.GetWindow(WindowType.InventoryArcadeAttackTeam) as InventoryAttackTeamGUI;
+		window.Init(InventoryKind.ArcadeAttackTeam, ArcadeDungeonManager.instance.myArcadeTeam.maxSelectMemeberCount);
+		window.SetBackMenu(AttackTeamTransferMenuType.ArcadeAttackTeamToArenaMenu);
+		window.OpenInventory();
 	}
 
 	/// <summary>

@@ -84,8 +84,8 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 
 	/// <summary>
 	/// The attack team's picks become the playing team (empty places -1) and go to the server;
-	/// the window goes back once the server took them. The picks of the PvP team, defense team or
-	/// dimension team are saved as that team (GameRule.canSaveAttackTeam checks them first and tells
+	/// the window goes back once the server took them. The picks of the PvP team, defense team,
+	/// dimension team or arena team (its pairs) are saved as that team (GameRule.canSaveAttackTeam checks them first and tells
 	/// what is wrong), then the window goes back; other teams go back as before. The PvP teams are
 	/// registered with the server by their managers; the dimension team goes with its stage's start.
 	/// </summary>
@@ -100,6 +100,8 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 				otherTeam = PVPManager.instance.myPVPDefenseTeam;
 			else if (inventoryKind == InventoryKind.Dimension)
 				otherTeam = DimensionBreakManager.instance.myDimensionTeam;
+			else if (inventoryKind == InventoryKind.ArcadeAttackTeam)
+				otherTeam = ArcadeDungeonManager.instance.myArcadeTeam;
 
 			if (otherTeam != null)
 			{
@@ -112,6 +114,18 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 				{
 					for (int i = 0; i < members.Length; i++)
 						otherTeam.SetMember(0, i, members[i]);
+				}
+				else if (inventoryKind == InventoryKind.ArcadeAttackTeam)
+				{
+					// The arena's pairs (members 0-1, 2-3, ...); the first of each pair guards.
+					long[] defTeam = new long[ArcadeDungeonManager.ArcadeTeam.PairCount];
+					int defTeamCP = 0;
+					for (int pair = 0; pair < defTeam.Length; pair++)
+					{
+						defTeam[pair] = members[pair * 2];
+						defTeamCP += GameRule.GetCombatPower(InventoryCreatureManager.instance.GetItem(defTeam[pair]), false);
+					}
+					NetworkManager.instance.SendReqRegisterArcadePVP(members, defTeam, defTeamCP);
 				}
 				else
 				{
@@ -156,6 +170,9 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 				break;
 			case AttackTeamTransferMenuType.PVPTeamToPVPMenu:
 				GUIManager.instance.OpenWindow(WindowType.PVP);
+				break;
+			case AttackTeamTransferMenuType.ArcadeAttackTeamToArenaMenu:
+				GUIManager.instance.OpenWindow(WindowType.Arena);
 				break;
 			case AttackTeamTransferMenuType.HeroMenuToWorldbossAttackTeamMenu:
 				GUIManager.instance.OpenWindow(WindowType.WorldBossLobby);

@@ -211,7 +211,7 @@ public class PvpTests : LobbySession
 
 	// The PvP lobby's arena button opens the arena, which shows the lord's arena score; its start button plays the week's
 	// arena dungeon (the schedule's) against the lord nearest in score and reaches its stage. Without an arena team the
-	// server refuses the start, which is shown.
+	// server refuses the start, which is shown; the team is composed from the arena's team button.
 	[Fact]
 	public void ArenaOpenedFromThePvpLobbyStartsTheWeeksGameAndReachesItsStage()
 	{
@@ -236,8 +236,21 @@ public class PvpTests : LobbySession
 		Assert.Equal(0, lord.ArenaKey);
 		MessageBoxManager.instance.messageBox.CloseWindow();
 
-		string team = string.Join(",", GiveCreatures(lord, 4));
-		Answer(lord, "ARENA_SET_ATTACK_TEAM", "\"attack_teams\":[" + team + "],\"defence_teams\":[" + team + "]");
+		// The arena team of two pairs, composed from the arena's team button (one hero is no pair: not saved).
+		GiveCreatures(lord, 4);
+		Assert.True(UICamera.Click(Field<UIButton>(arena, "uiTeamButton").gameObject));
+		InventoryAttackTeamGUI compose = GUIManager.instance.GetWindow(WindowType.InventoryArcadeAttackTeam) as InventoryAttackTeamGUI;
+		PortraitIconBase[] heroes = Field<Transform>(compose, "uiIconRoot").GetComponentsInChildren<PortraitIconBase>();
+		GameObject confirm = Field<UIButton>(compose, "uiConfirmButton").gameObject;
+		Assert.True(UICamera.Click(heroes[0].gameObject));
+		Assert.True(UICamera.Click(confirm));
+		Assert.True(compose.isOpened);
+		foreach (PortraitIconBase hero in heroes.Skip(1))
+			Assert.True(UICamera.Click(hero.gameObject));
+		Assert.True(UICamera.Click(confirm));
+		RunUntil(() => arena.isOpened && ArcadeDungeonManager.instance.myArcadeTeam.GetMember(0, 3) == heroes[3].curItem.instanceId);
+		Assert.Equal(new[] { heroes[0].curItem.instanceId, heroes[2].curItem.instanceId, -1, -1 }, lord.Teams["defence_teams"]);
+
 		Assert.True(UICamera.Click(Field<UIButton>(arena, "uiStartButton").gameObject));
 		RunUntilStage(GameStageType.ArcadeDungeon);
 		Assert.Equal(lord.ArenaKey, ArcadeDungeonManager.instance.arcadeDungeonKey);
