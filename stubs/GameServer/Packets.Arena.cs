@@ -121,7 +121,9 @@ namespace GameServer
 		JsonObject ArenaStart(Request request)
 		{
 			Account me = request.Account;
-			if (!me.Teams.ContainsKey("attack_teams") || !TeamOf(me, "attack_teams").Any(idx => idx >= 0))
+			// The arena team plays in pairs (members 0-1, 2-3, ...): two full pairs at least, as the client saves it.
+			long[] attack = TeamOf(me, "attack_teams");
+			if (Enumerable.Range(0, attack.Length / 2).Count(pair => attack[pair * 2] >= 0 && attack[pair * 2 + 1] >= 0) < 2)
 				return Error(ERROR_ARENA_HAS_NOT_ATTACK_TEAM);
 			Account opponent = Accounts.All.Where(a => a != me && TeamOf(a, "defence_teams").Any(idx => idx >= 0)).OrderBy(a => Math.Abs(a.ArenaScore - me.ArenaScore)).FirstOrDefault();
 			if (opponent == null)
