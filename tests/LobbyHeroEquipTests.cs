@@ -143,10 +143,9 @@ public class LobbyHeroEquipTests : LobbySession
 		return lobby;
 	}
 
-	// A portrait tapped: the call its tap reaches.
 	static void Tap(PortraitIconBase icon)
 	{
-		typeof(PortraitIconBase).GetMethod("OnSelectIcon", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(icon, new object[] { icon.gameObject });
+		Assert.True(UICamera.Click(icon.gameObject));
 	}
 
 	void Click(object window, string button)
