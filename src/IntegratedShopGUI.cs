@@ -3,18 +3,14 @@ using UnityEngine;
 
 /// <summary>
 /// The lobby's shop: every product of the shop table, bought from its list item as in the normal
-/// shop; the mileage the purchases earned, whose first reward the mileage button takes; and the
-/// sell button, which sells the player's unequipped, unlocked equipment for its price in gold.
+/// shop; and the mileage the purchases earned, whose first reward the mileage button takes.
 /// </summary>
 public class IntegratedShopGUI : NormalShopGUI
 {
 #pragma warning disable 649
 	[SerializeField] private UILabel uiMileageLabel;
 	[SerializeField] private UIButton uiMileageButton;
-	[SerializeField] private UIButton uiSellButton;
 #pragma warning restore 649
-
-	private readonly List<long> sellList = new List<long>();
 
 	protected override WindowType windowType
 	{
@@ -25,7 +21,6 @@ public class IntegratedShopGUI : NormalShopGUI
 	{
 		base.Awake();
 		UIEventListener.Get(uiMileageButton.gameObject).onClick += OnMileageButton;
-		UIEventListener.Get(uiSellButton.gameObject).onClick += OnSellButton;
 	}
 
 	protected override void OnEnable()
@@ -33,7 +28,6 @@ public class IntegratedShopGUI : NormalShopGUI
 		base.OnEnable();
 		EventGenerator.instance.OnShopEvent += OnMileageChanged;
 		EventGenerator.instance.OnShopBuyComplete += OnShopBuy;
-		EventGenerator.instance.OnSellShopItem += OnSellShopItem;
 	}
 
 	protected override void OnDisable()
@@ -43,7 +37,6 @@ public class IntegratedShopGUI : NormalShopGUI
 		{
 			EventGenerator.instance.OnShopEvent -= OnMileageChanged;
 			EventGenerator.instance.OnShopBuyComplete -= OnShopBuy;
-			EventGenerator.instance.OnSellShopItem -= OnSellShopItem;
 		}
 	}
 
@@ -88,46 +81,5 @@ public class IntegratedShopGUI : NormalShopGUI
 
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		NetworkManager.instance.SendGetMileageReward(reward.rewardId);
-	}
-
-	/// <summary>
-	/// Asks to sell the equipment no hero wears and no lock keeps, at its total sell price.
-	/// </summary>
-	private void OnSellButton(GameObject go)
-	{
-		sellList.Clear();
-		int price = 0;
-		foreach (InventoryEquipmentData equipment in InventoryEquipmentManager.instance.items)
-		{
-			if (equipment.creatureInstanceID != -1 || equipment.IsDisAssemblyLock())
-				continue;
-
-			sellList.Add(equipment.instanceId);
-			price += equipment.data.sellPrice;
-		}
-
-		if (sellList.Count == 0)
-		{
-			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
-			AlarmManager.instance.AlarmClientMessage(StringTableManager.GetString(ShopPopupMessage.FailSelectedItems));
-			return;
-		}
-
-		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
-		ShopManager.instance.OpenShopMessageBox(OpenMessageBoxType.NormalPopupGUI, OnSellConfirm, sellList.Count.ToString(),
-			price.ToString(), string.Empty, SpriteManager.GetShopMoneyIconName(RewardType.Gold));
-	}
-
-	private void OnSellConfirm(MessageBoxResult result)
-	{
-		if (result.resultType != MessageBoxResultType.OK)
-			return;
-
-		NetworkManager.instance.SendShopSell(SellItemType.equip, new List<long>(sellList));
-	}
-
-	private void OnSellShopItem()
-	{
-		AlarmManager.instance.AlarmClientMessage(StringTableManager.GetString(ShopPopupMessage.CompleteSellItem));
 	}
 }

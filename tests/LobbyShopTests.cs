@@ -8,10 +8,10 @@ using Xunit;
 // Jobs 21 (shops) and 22 (gacha), from the lobby's Shop and Summon buttons: the shop list comes from
 // the server's shop table and its answer opens the shop with its top bar; a product is bought with
 // goods from its list item and message box and earns mileage, which the shop's mileage button spends
-// on a reward; the sell button sells the spare equipment; a draw product of the gacha shop draws from
-// the server's draw table into the inventory and its direction shows the results; the event coin shop
-// buys with the event's coins, one product or all; a cash product goes to the store through the
-// sign-in service's bridge, which answers unpaid, and the server gives nothing for the unpaid order.
+// on a reward; a draw product of the gacha shop draws from the server's draw table into the inventory
+// and its direction shows the results; the event coin shop buys with the event's coins, one product or
+// all; a cash product goes to the store through the sign-in service's bridge, which answers unpaid, and
+// the server gives nothing for the unpaid order.
 public class LobbyShopTests : LobbySession
 {
 	static readonly string[] ShopTables =
@@ -142,36 +142,6 @@ public class LobbyShopTests : LobbySession
 		RunUntil(() => MileageRewardManager.instance.currentMileage == 2);
 		Assert.Equal("3", lord.Mails[0].Value1);
 		Assert.Equal("2/8", shop.transform.Find("uiMileageLabel").GetComponent<UILabel>().text);
-	}
-
-	[Fact]
-	public void SellButtonSellsTheEquipmentNoHeroWearsForItsPrice()
-	{
-		HandDecryptedBundle("equiptable_cn", "EquipTableManager", "{ \"_equipId\": 20737, \"_equipName\": \"Sword\", \"_sellPrice\": 250 }");
-		HandEquipmentTables();
-		WindowGUI shop = OpenShopFromLobby("uiButtonShop", WindowType.IntegratedShop);
-		GameObject sell = shop.transform.Find("uiSellButton").gameObject;
-
-		// Nothing to sell yet: the shop says so.
-		Assert.True(UICamera.Click(sell));
-		CloseMessage();
-
-		// A spare sword and one a hero wears (which the inventory lists with the hero).
-		server.Packets.SellPrices["5101"] = 250;
-		lord.Equipments.Add(new GameServer.Equipment { Idx = 77, Code = "5101" });
-		lord.Equipments.Add(new GameServer.Equipment { Idx = 78, Code = "5101", CreatureIdx = 5 });
-		InventoryEquipmentManager.instance.AddItem(new InventoryEquipmentData(new EquipmentInfo { equip_idx = 77, equip_code = "5101", crs_idx = -1 }));
-		InventoryEquipmentManager.instance.AddItem(new InventoryEquipmentData(new EquipmentInfo { equip_idx = 78, equip_code = "5101", crs_idx = 5 }));
-		int gold = LordUserManager.instance.lordUser.gold;
-
-		Assert.True(UICamera.Click(sell));
-		Engine.Frame();
-		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(WindowType.MessageBoxGUIIcon).transform.Find("uiOKButton").gameObject));
-		RunUntil(() => LordUserManager.instance.lordUser.gold != gold);
-
-		Assert.Equal(gold + 250, LordUserManager.instance.lordUser.gold);
-		Assert.Equal(78, Assert.Single(lord.Equipments).Idx);
-		Assert.Equal(0, InventoryEquipmentManager.instance.count);
 	}
 
 	[Fact]
