@@ -6,8 +6,6 @@ using UnityEngine;
 /// </summary>
 public class DungeonBoardGUI : BoardBaseGUI
 {
-	private string _boardCode = string.Empty;
-
 	public override BoardContentBaseManager boardContentManager
 	{
 		get { return DungeonBoardManager.instance; }
@@ -18,28 +16,22 @@ public class DungeonBoardGUI : BoardBaseGUI
 		get { return WindowType.DungeonBoard; }
 	}
 
-	/// <summary>
-	/// The dungeon (its code) whose board the window shows when it opens.
-	/// </summary>
-	public void SetBoardCode(string boardCode)
-	{
-		_boardCode = boardCode;
-	}
-
 	protected override void LocalizeDisplayText()
 	{
 		base.LocalizeDisplayText();
 		uiCommentInput.mDefaultText = StringTableManager.GetString(UIText.DungeonBoardInputDefaultText);
 	}
 
+	/// <summary>
+	/// Shows the tab page once its opener has given it the board (BoardTabPage.SetTabPageData).
+	/// </summary>
 	protected override void InitUI()
 	{
 		base.InitUI();
-		if (string.IsNullOrEmpty(_boardCode))
+		if (string.IsNullOrEmpty(uiTabPages[0].boardCode))
 			return;
 
 		uiTabButton[0].gameObject.SetActive(true);
-		uiTabPages[0].SetTabPageData(this, _boardCode);
 		SelectTab(0);
 	}
 

@@ -235,7 +235,7 @@ public class LobbyLordEventTests : LobbySession
 		return window.GetComponentsInChildren<BoardListItem>().First(item => item.transform.Find("uiComment").GetComponent<UILabel>().text == text);
 	}
 
-	// The dungeon board, as its opener would show it (nothing in the game opens it yet): another lord's
+	// The dungeon board, its tab page given the board as an opener would (nothing in the game opens it): another lord's
 	// post is read, liked (a second like is refused and said so), reported; the lord writes a post and
 	// deletes it. The hero board reads its own.
 	[Fact]
@@ -248,7 +248,7 @@ public class LobbyLordEventTests : LobbySession
 		GameServer.BoardPost theirs = server.Packets.Boards[board][0];
 		DungeonBoardManager posts = DungeonBoardManager.instance;
 		DungeonBoardGUI window = GUIManager.instance.GetWindow<DungeonBoardGUI>(WindowType.DungeonBoard);
-		window.SetBoardCode(board);
+		window.transform.Find("uiTabPage0").GetComponent<BoardTabPage>().SetTabPageData(window, board);
 		window.OpenWindow();
 		RunUntil(() => posts.GetCount(board) == 1);
 		Engine.Frame();
@@ -280,7 +280,7 @@ public class LobbyLordEventTests : LobbySession
 		Assert.Equal(1, server.Packets.Boards[board][1].State);
 
 		HeroBoardGUI heroes = GUIManager.instance.GetWindow<HeroBoardGUI>(WindowType.HeroBoard);
-		heroes.SetBoardCode("5001");
+		heroes.transform.Find("uiTabPage0").GetComponent<BoardTabPage>().SetTabPageData(heroes, "5001");
 		heroes.OpenWindow();
 		RunUntil(() => posts.GetCount("5001") == 1);
 		Engine.Frame();
