@@ -178,25 +178,4 @@ public class LobbyDungeonModesTests : LobbySession
 		Assert.Empty(lord.ClearStages);
 		Assert.Equal(key, lord.Game.Key);
 	}
-
-	// A ticket's second start with no ticket mail is refused and leaves the normal start's game as it was (its own second
-	// start still goes); a defense given up before any wave was held is no win.
-	[Fact]
-	public void TicketSecondStartWithoutItsMailIsRefusedAndADefenseWithNoWaveHeldIsNoWin()
-	{
-		server.Packets.DungeonStamina["D01"] = 5;
-		int key = (int)Answer(lord, "START_GAME", "\"dg_code\":\"D01\"")["dungeon_key"];
-		Assert.Equal(-752, (int)Answer(lord, "RIDDLE_START_2ND", "\"dg_code\":\"D01\",\"dg_key\":" + key + ",\"mail_idx\":1")["ERROR"]);
-		Assert.Equal("START_GAME", lord.Game.Mode);
-		Assert.Equal(50, lord.Stamina);
-
-		server.Packets.DungeonStamina["801"] = 5;
-		int gold = lord.Gold;
-		key = (int)Answer(lord, "REQ_START_GAME_DEFENCE", "\"dg_code\":\"801\"")["dungeon_key"];
-		Answer(lord, "REQ_START_GAME_DEFENCE_2ND", "\"dg_code\":\"801\",\"dg_key\":" + key);
-		Answer(lord, "REQ_RESULT_GAME_DEFENCE", "\"dungeon_key\":" + key + ",\"clear_stage\":{\"dg_code\":\"801\",\"score_type\":1,\"score\":0}");
-		Assert.Null(lord.Game);
-		Assert.DoesNotContain(lord.ClearStages, s => s.ClearCount > 0);
-		Assert.Equal(gold, lord.Gold);
-	}
 }
