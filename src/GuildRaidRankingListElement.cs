@@ -1,5 +1,18 @@
 using UnityEngine;
 
+/// <summary>
+/// One member of the guild raid ranking: name and score.
+/// </summary>
 public class GuildRaidRankingListElement : MonoBehaviour
 {
+#pragma warning disable 649
+	[SerializeField] private UILabel uiNickName;
+	[SerializeField] private UILabel uiScore;
+#pragma warning restore 649
+
+	public void SetData(GuildRaidGuildMemberRankInfo member)
+	{
+		uiNickName.text = member.friend_nick;
+		uiScore.text = member.rank_score.ToString();
+	}
 }

@@ -8,7 +8,7 @@ public class GuildRaidRankingPopupGUI : WindowGUI
 {
 	/// The members' rows in rank order.
 	[SerializeField]
-	private UILabel[] uiMemberLabels;
+	private UIScrollView2 uiMemberScroll;
 
 	[SerializeField]
 	private UIButton uiCloseButton;
@@ -45,12 +45,17 @@ public class GuildRaidRankingPopupGUI : WindowGUI
 
 	private void ShowMembers()
 	{
-		for (int i = 0; i < uiMemberLabels.Length; i++)
-		{
-			GuildRaidGuildMemberRankInfo member = GuildRaidRankManager.instance.GetGuildMemberRankInfo(i);
-			uiMemberLabels[i].gameObject.SetActive(member != null);
-			uiMemberLabels[i].text = member == null ? string.Empty : string.Format("{0} {1}", member.friend_nick, member.rank_score);
-		}
+		WidgetGUIPrefabs widgets = GUIManager.instance.GetWindow(WindowType.WidgetGUIPrefabs) as WidgetGUIPrefabs;
+		uiMemberScroll.Init(GuildRaidRankManager.instance.myGuildAttendence, UpdateMemberItem, widgets.guildRaidRankingListElemet.gameObject, -1);
+		uiMemberScroll.UpdateItemCallback();
+	}
+
+	private void UpdateMemberItem(UIListItem item, int index)
+	{
+		GuildRaidGuildMemberRankInfo member = GuildRaidRankManager.instance.GetGuildMemberRankInfo(index);
+		item.Target.SetActive(member != null);
+		if (member != null)
+			item.Target.GetComponent<GuildRaidRankingListElement>().SetData(member);
 	}
 
 	private void OnCloseButton(GameObject go)

@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using Xunit;
 
 // Jobs 11 (dungeons), 16 (infinity dungeon) and 19 (guild raid) behind the key (job 18, the guild, is GuildTests), each
@@ -111,9 +112,8 @@ public class LobbyDungeonGuildTests : LobbySession
 		Assert.True(UICamera.Click(list.transform.Find("uiGuildRaidRankingButton").gameObject));
 		RunUntil(() => GuildRaidRankManager.instance.myGuildAttendence == 2);
 		WindowGUI ranking = GUIManager.instance.GetWindow(WindowType.GuildRaidRankingPopupGUI);
-		Assert.Equal("Master 120", ranking.transform.Find("uiMember0").GetComponent<UILabel>().text);
-		Assert.Equal("Lord 80", ranking.transform.Find("uiMember1").GetComponent<UILabel>().text);
-		Assert.False(ranking.transform.Find("uiMember2").gameObject.activeSelf);
+		Assert.Equal(new[] { "Master 120", "Lord 80" }, ranking.GetComponentsInChildren<GuildRaidRankingListElement>()
+			.Select(row => row.transform.Find("uiNickName").GetComponent<UILabel>().text + " " + row.transform.Find("uiScore").GetComponent<UILabel>().text));
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 }
