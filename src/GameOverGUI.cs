@@ -53,6 +53,16 @@ public class GameOverGUI : WindowGUI
 	private void OnDirectComplete()
 	{
 		isExpectRefreshPacket = true;
+		// A friendly match has no result to show: the game goes back to the friend list it was started from.
+		if (isFriendlyMatch)
+		{
+			isFriendlyMatch = false;
+			WidgetGUIPrefabs widgetGUIPrefabs = GUIManager.instance.GetWindow(WindowType.WidgetGUIPrefabs) as WidgetGUIPrefabs;
+			LoadingGUI loadingGUI = Instantiate(widgetGUIPrefabs.loadingGUI) as LoadingGUI;
+			UtilFunc.SetTransform(loadingGUI.gameObject, GUIManager.instance.uiAnchor.transform, widgetGUIPrefabs.loadingGUI.transform);
+			loadingGUI.PlayLoadingToLobby(DungeonResultNextType.PVPToFriend);
+			return;
+		}
 		if (!string.IsNullOrEmpty(NetworkManager.instance.dungeonResponseString))
 			NetworkManager.instance.ExcuteDungeonResult();
 	}

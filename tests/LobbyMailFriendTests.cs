@@ -264,6 +264,13 @@ public class LobbyMailFriendTests : LobbySession
 		Click(Row(window, "Rival"), "uiPVPButton");
 		RunUntilStage(GameStageType.PVP);
 		Assert.Equal(rival.LordIdx, lord.PvpFriendly);
+
+		// Left from the battle menu, the friendly result goes out and the game comes back to the friend list (the region's
+		// routes, which the way home reads, loaded before it unloads the bundles).
+		Assert.NotNull(RouteDataManager.instance);
+		GameStage.instance.MenuExit();
+		RunUntil(() => lord.PvpFriendly == 0 && window.isOpened);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 		// The PvP manager (process-wide) is left as the next tests find it.
 		PVPManager.instance.Shutdown();
 		typeof(PVPManager).GetField("_bIsFriendlyMatch", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(PVPManager.instance, false);
