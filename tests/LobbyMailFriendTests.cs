@@ -5,9 +5,9 @@ using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
-// Lobby jobs behind the key: the mailbox (a reward mail read, every mail read) and friends (found
-// by nick, asked, accepted by the other lord, listed, removed, visited, their lent mercenary), each
-// through the client's own managers and Send methods against the server stand-in (jobs 23, 24).
+// Lobby jobs behind the key: the mailbox (a mail read by its row, the rest by read all) and friends (found
+// by nick, asked, accepted, removed, sent points, visited and left, the lent mercenary, a friendly PvP and
+// back), each through the buttons of the mail and friend windows against the server stand-in (jobs 23, 24).
 public class LobbyMailFriendTests : LobbySession
 {
 	protected override void ClearManagers()

@@ -4,10 +4,10 @@ using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
-// Jobs 25 (achievements: daily reward, reward all) and 26 (attendance: checked at the day's first
-// login, the lobby's popup) (27 and 28, the laboratory and the expedition, are in LobbyLaboratoryExpeditionTests):
-// each through the client's own manager and Send method against the server stand-in's tables, the
-// lord's goods and the manager's marks changed as the server says.
+// Jobs 25 (achievements: a reward by its row, reward all; attendance missions and activities: a day's reward, the
+// final reward) through the buttons of their windows, and 26 (attendance: checked at the day's first login, the lobby's
+// popup) (27 and 28, the laboratory and the expedition, are in LobbyLaboratoryExpeditionTests), against the server
+// stand-in's tables, the lord's goods and the manager's marks changed as the server says.
 public class LobbyRewardTests : LobbySession
 {
 	protected override void ClearManagers()
