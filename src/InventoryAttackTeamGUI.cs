@@ -7,7 +7,45 @@ using UnityEngine;
 /// </summary>
 public class InventoryAttackTeamGUI : InventoryBaseGUI
 {
+#pragma warning disable 649
+	[SerializeField] private UIButton uiPresetSaveButton;
+	[SerializeField] private UIButton uiPresetLoadButton;
+#pragma warning restore 649
+
 	private AttackTeamTransferMenuType backMenu;
+
+	/// <summary>
+	/// The preset buttons open the preset list: save keeps the picks as a preset, load makes a
+	/// preset the playing team.
+	/// </summary>
+	protected override void Awake()
+	{
+		base.Awake();
+		UIEventListener.Get(uiPresetSaveButton.gameObject).onClick += go => OpenPresetList(PresetListPopupType.Save);
+		UIEventListener.Get(uiPresetLoadButton.gameObject).onClick += go => OpenPresetList(PresetListPopupType.Load);
+	}
+
+	private void OpenPresetList(PresetListPopupType type)
+	{
+		if (inventoryKind != InventoryKind.AttackTeam)
+			return;
+		SoundManager.PlayTouchSound(UITouchSoundType.Popup);
+		long[] picks = new long[AttackTeamManager.instance.maxTeamMemberCount];
+		for (int i = 0; i < picks.Length; i++)
+			picks[i] = i < selectedPortraits.Count ? selectedPortraits[i].curItem.instanceId : -1;
+		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.PresetListPopup);
+		PresetListPopup popup = GUIManager.instance.GetWindow(WindowType.PresetListPopup) as PresetListPopup;
+		popup.SetData(type, AttackTeamManager.instance.playedTeamIndex, picks);
+		popup.OnLoadPresetEvent -= OnLoadPreset;
+		popup.OnLoadPresetEvent += OnLoadPreset;
+		GUIManager.instance.OpenWindow(WindowType.PresetListPopup);
+	}
+
+	/// The loaded preset is the playing team now: shown picked.
+	private void OnLoadPreset()
+	{
+		OpenInventory();
+	}
 
 	public void SetBackMenu(AttackTeamTransferMenuType menuType)
 	{
@@ -46,28 +84,39 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 
 	/// <summary>
 	/// The attack team's picks become the playing team (empty places -1) and go to the server;
-	/// the window goes back once the server took them. The picks of the PvP team or defense team
-	/// are saved as that team (GameRule.canSaveAttackTeam checks them first and tells what is
-	/// missing), then the window goes back; other teams go back as before.
+	/// the window goes back once the server took them. The picks of the PvP team, defense team or
+	/// dimension team are saved as that team (GameRule.canSaveAttackTeam checks them first and tells
+	/// what is wrong), then the window goes back; other teams go back as before. The PvP teams are
+	/// registered with the server by their managers; the dimension team goes with its stage's start.
 	/// </summary>
 	protected override void OnConfirmButton(GameObject go)
 	{
 		if (inventoryKind != InventoryKind.AttackTeam)
 		{
-			TeamManager pvpTeam = null;
+			TeamManager otherTeam = null;
 			if (inventoryKind == InventoryKind.PVPTeam)
-				pvpTeam = PVPManager.instance.myPVPTeam;
+				otherTeam = PVPManager.instance.myPVPTeam;
 			else if (inventoryKind == InventoryKind.PVPDefenseTeam)
-				pvpTeam = PVPManager.instance.myPVPDefenseTeam;
+				otherTeam = PVPManager.instance.myPVPDefenseTeam;
+			else if (inventoryKind == InventoryKind.Dimension)
+				otherTeam = DimensionBreakManager.instance.myDimensionTeam;
 
-			if (pvpTeam != null)
+			if (otherTeam != null)
 			{
-				long[] members = new long[pvpTeam.members.Length];
+				long[] members = new long[otherTeam.members.Length];
 				for (int i = 0; i < members.Length; i++)
 					members[i] = i < selectedPortraits.Count ? selectedPortraits[i].curItem.instanceId : -1;
 				if (!GameRule.canSaveAttackTeam(inventoryKind, members, true))
 					return;
-				pvpTeam.SetMemebersAsync(members);
+				if (inventoryKind == InventoryKind.Dimension)
+				{
+					for (int i = 0; i < members.Length; i++)
+						otherTeam.SetMember(0, i, members[i]);
+				}
+				else
+				{
+					otherTeam.SetMemebersAsync(members);
+				}
 			}
 			base.OnConfirmButton(go);
 			return;
@@ -97,8 +146,10 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 		switch (backMenu)
 		{
 			case AttackTeamTransferMenuType.AttackTeamToDungeonDetail:
-			case AttackTeamTransferMenuType.DimensionTeamToDungeonDetail:
 				GUIManager.instance.OpenWindow(WindowType.DungeonInfo);
+				break;
+			case AttackTeamTransferMenuType.DimensionTeamToDungeonDetail:
+				GUIManager.instance.OpenWindow(WindowType.DungeonInfoDimension);
 				break;
 			case AttackTeamTransferMenuType.AttackTeamToHeroInventory:
 				GUIManager.instance.OpenWindow(WindowType.InventoryCreature);

@@ -111,7 +111,7 @@ namespace GameServer
 			if (mode == TicketMode && TicketMail(account, mail) == null)
 				return Error(ERROR_NOT_FOUND_RIDDLE_FROM_MAI);
 			account.Game = new PlayedGame { Mode = mode, DungeonCode = code, Key = gameKeys.Next(1, int.MaxValue), MailIdx = mail };
-			return new JsonObject { ["dungeon_key"] = account.Game.Key, ["replay"] = false };
+			return new JsonObject { ["dungeon_key"] = account.Game.Key, ["replay"] = false, ["recommend_list"] = new JsonArray(RecommendedLords(account).Select(LordFriend).ToArray()) };
 		}
 
 		/// <summary>
@@ -162,7 +162,9 @@ namespace GameServer
 			account.Stamina -= cost;
 			game.Mode = mode;
 			game.Started = true;
-			return new JsonObject { ["left_stamina"] = account.Stamina, ["lord_info"] = LordInfo(account) };
+			JsonObject answer = new JsonObject { ["left_stamina"] = account.Stamina, ["lord_info"] = LordInfo(account) };
+			AddHired(request, answer);
+			return answer;
 		}
 
 		/// <summary>
