@@ -5,9 +5,9 @@ using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
-// Lobby jobs behind the key: the mailbox (a reward mail read, every mail read) and friends (found
-// by nick, asked, accepted by the other lord, listed, removed, visited, their lent mercenary), each
-// through the client's own managers and Send methods against the server stand-in (jobs 23, 24).
+// Lobby jobs behind the key: the mailbox (a mail read by its row, the rest by read all) and friends (found
+// by nick, asked, accepted, removed, sent points, visited and left, the lent mercenary, a friendly PvP and
+// back), each through the buttons of the mail and friend windows against the server stand-in (jobs 23, 24).
 public class LobbyMailFriendTests : LobbySession
 {
 	protected override void ClearManagers()
@@ -264,6 +264,13 @@ public class LobbyMailFriendTests : LobbySession
 		Click(Row(window, "Rival"), "uiPVPButton");
 		RunUntilStage(GameStageType.PVP);
 		Assert.Equal(rival.LordIdx, lord.PvpFriendly);
+
+		// Left from the battle menu, the friendly result goes out and the game comes back to the friend list (the region's
+		// routes, which the way home reads, loaded before it unloads the bundles).
+		Assert.NotNull(RouteDataManager.instance);
+		GameStage.instance.MenuExit();
+		RunUntil(() => lord.PvpFriendly == 0 && window.isOpened);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 		// The PvP manager (process-wide) is left as the next tests find it.
 		PVPManager.instance.Shutdown();
 		typeof(PVPManager).GetField("_bIsFriendlyMatch", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(PVPManager.instance, false);
