@@ -13,7 +13,9 @@ public class PvpTests : LobbySession
 	// The tables an opponent's team, the PvP window and the arena are built with.
 	static readonly Type[] Tables = { typeof(MasteryDataManager), typeof(CreatureDataManager), typeof(GradeRewardManager), typeof(SkillLevelTableManager),
 		typeof(LearnSkillTableManager), typeof(EquipSetBonusTableManager), typeof(LevelTable1Manager), typeof(ExpeditionPartTableManager),
-		typeof(PvPGradeGuideManager), typeof(PvpRewardManager), typeof(CreatureHideTableManager), typeof(CombatPowerTableManager), typeof(ArenaScheduleManager), typeof(ArenaRuleDataManager), typeof(PackageEventControlManager), typeof(DungeonDataManager), typeof(RegionDataManager), typeof(RouteDataManager) };
+		typeof(PvPGradeGuideManager), typeof(PvpRewardManager), typeof(CreatureHideTableManager), typeof(CombatPowerTableManager),
+		typeof(ArenaScheduleManager), typeof(ArenaRuleDataManager), typeof(PackageEventControlManager), typeof(DungeonDataManager),
+		typeof(RegionDataManager), typeof(RouteDataManager) };
 
 	protected override void ClearManagers()
 	{
@@ -85,13 +87,15 @@ public class PvpTests : LobbySession
 		Assert.True(UICamera.Click(Field<Component>(pvpLobby, button).gameObject));
 	}
 
-	// The lord's PvP team (and so its defense team) registered as the team's manager registers it; the PvP menu wants
-	// five heroes owned, four make the team.
+	// The lord's PvP team and defense team, registered before, as the login's team answers give them; the PvP menu
+	// wants five heroes owned, four make the teams.
 	void RegisterPvpTeam()
 	{
-		PVPManager.instance.myPVPTeam.SetMemebersAsync(GiveCreatures(lord, 5));
-		RunUntil(() => PVPManager.instance.myPVPTeam.isValidTeamComposition);
-		RunUntil(() => PVPManager.instance.myPVPDefenseTeam.GetMemberCount() == 4);
+		long[] team = GiveCreatures(lord, 5).Take(4).ToArray();
+		Answer(lord, "REQ_REGISTER_PVP", "\"pvp_attack_teams\":[" + string.Join(",", team) + "]");
+		Answer(lord, "SET_DEFENSE_TEAM_PVP", "\"pvp_defense_teams\":[" + string.Join(",", team) + "]");
+		PVPManager.instance.SetMyPVPTeam(team);
+		PVPManager.instance.SetMyPVPDefenseTeam(team, null);
 	}
 
 	// The PvP window opened from the PvP lobby; its rank info and matching are answered.
