@@ -2,11 +2,11 @@ using System;
 using System.Linq;
 using Xunit;
 
-// Job 14 (PvP arena: history and revenge, friendly games) behind the key, each through the client's own managers and
-// Send methods against the server stand-in (the PvP and arena windows are in PvpTests, the world boss in WorldBossTests).
+// Job 14 (PvP arena: history and revenge) behind the key, each through the client's own managers and
+// Send methods against the server stand-in (the PvP and arena windows are in PvpTests, friendly games in LobbyMailFriendTests, the world boss in WorldBossTests).
 public class LobbyArenaBossTests : LobbySession
 {
-	// The tables an opponent's team, the world boss ship and the arena week are built with.
+	// The tables an opponent's team is built with.
 	static readonly Type[] Tables = { typeof(MasteryDataManager), typeof(CreatureDataManager), typeof(GradeRewardManager), typeof(SkillLevelTableManager),
 		typeof(LearnSkillTableManager), typeof(EquipSetBonusTableManager), typeof(LevelTable1Manager), typeof(ExpeditionPartTableManager),
 		typeof(ArenaScheduleManager), typeof(ArenaRuleDataManager), typeof(DungeonDataManager), typeof(RegionDataManager), typeof(RouteDataManager) };
@@ -67,26 +67,5 @@ public class LobbyArenaBossTests : LobbySession
 		Assert.True(NetworkManager.instance.SendGetPVPBattleHistory());
 		RunUntil(() => PVPBattleHistoryManager.instance.GetCount(PVPBattleType.OnlyRevengeOffense) == 1);
 		Assert.Equal(0, PVPBattleHistoryManager.instance.GetCount(PVPBattleType.OnlyRevengeDefense));
-	}
-
-	// A friend's friendly game, started by the PvP manager with a registered team, is played in a dungeon of the PvP
-	// region (not the one the answer names) on the PvP stage; left from the battle menu, its friendly result goes out.
-	[Fact]
-	public void FriendlyPvpStartedByItsManagerReachesThePvpStageAndSendsItsResult()
-	{
-		GameServer.Account rival = server.Packets.Accounts.Create("site-rival", "Rival", server.Packets.NewAccount);
-		Answer(rival, "SET_DEFENSE_TEAM_PVP", "\"pvp_defense_teams\":[" + string.Join(",", GiveCreatures(rival, 4)) + "]");
-		lord.Friends.Add(rival.LordIdx);
-		Assert.True(NetworkManager.instance.SendReqRegisterPVP(GiveCreatures(lord, 4), 0));
-		RunUntil(() => PVPManager.instance.myPVPTeam.isValidTeamComposition);
-		HandStage(0x900001, 2304, 6);
-		PVPManager.instance.StartFriendlyGame(rival.LordIdx);
-		RunUntilStage(GameStageType.PVP);
-		Assert.Equal(0x900001, DungeonManager.instance.curDungeonId);
-		Assert.Equal(rival.LordIdx, lord.PvpFriendly);
-		GameStage.instance.MenuExit();
-		RunUntil(() => lord.PvpFriendly == 0);
-		// The manager's friendly flag (which its shutdown keeps) is left as the ranked tests found it.
-		typeof(PVPManager).GetField("_bIsFriendlyMatch", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(PVPManager.instance, false);
 	}
 }
