@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// The end-of-battle window. It plays the win or lose directing; once that is over it waits for the
 /// result packet, so the network handlers run the result as soon as it comes (isExpectRefreshPacket).
-/// A friendly PVP match is flagged so that no ranked result is expected.
+/// A friendly PVP match is flagged so that no ranked result is expected; a PvP game goes back to the lobby.
 /// </summary>
 public class GameOverGUI : WindowGUI
 {
@@ -53,14 +53,16 @@ public class GameOverGUI : WindowGUI
 	private void OnDirectComplete()
 	{
 		isExpectRefreshPacket = true;
-		// A friendly match has no result to show: the game goes back to the friend list it was started from.
-		if (isFriendlyMatch)
+		// A PvP game has no dungeon result to show: a friendly one goes back to the friend list it was started from, a
+		// ranked one (its result applied by its own answer) to the PvP menu.
+		if (isFriendlyMatch || GameStage.instance.stageType == GameStageType.PVP)
 		{
+			DungeonResultNextType nextType = isFriendlyMatch ? DungeonResultNextType.PVPToFriend : DungeonResultNextType.ToPVPmenu;
 			isFriendlyMatch = false;
 			WidgetGUIPrefabs widgetGUIPrefabs = GUIManager.instance.GetWindow(WindowType.WidgetGUIPrefabs) as WidgetGUIPrefabs;
 			LoadingGUI loadingGUI = Instantiate(widgetGUIPrefabs.loadingGUI) as LoadingGUI;
 			UtilFunc.SetTransform(loadingGUI.gameObject, GUIManager.instance.uiAnchor.transform, widgetGUIPrefabs.loadingGUI.transform);
-			loadingGUI.PlayLoadingToLobby(DungeonResultNextType.PVPToFriend);
+			loadingGUI.PlayLoadingToLobby(nextType);
 			return;
 		}
 		if (!string.IsNullOrEmpty(NetworkManager.instance.dungeonResponseString))

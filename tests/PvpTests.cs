@@ -136,11 +136,15 @@ public class PvpTests : LobbySession
 		Assert.Equal(lord.PvpKey, LordUserManager.instance.lordUser.dungeonKey);
 		Assert.Equal(rival.LordIdx, PVPManager.instance.oppPVPTeam.userId);
 
-		// The battle (job 12's) is won: the win goes out and raises the lord above the rival.
-		PVPManager.instance.SendGameResult(true);
-		RunUntil(() => PVPManager.instance.myRankInfo.honourPoint == 10);
+		// The battle (job 12's) is won: the win goes out and raises the lord above the rival, and once the win is shown
+		// the game goes back to the PvP lobby (the region's routes, which the way back reads, loaded before it unloads the
+		// bundles).
+		Assert.NotNull(RouteDataManager.instance);
+		GameStage.instance.missionMgr.CheckCompletedMission(MAINSUBTYPE.MAINTYPE, MISSIONTYPE.NONE, true, string.Empty);
+		RunUntil(() => PVPManager.instance.myRankInfo.honourPoint == 10 && GUIManager.instance.IsOpen(WindowType.PVPLobby) && GameStage.instance == null);
 		Assert.Equal(1, PVPManager.instance.myRankInfo.rank);
 		Assert.Equal(1, lord.PvpWins);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 
 	// The ranking tab asks for the view shown: the whole ranking, best first, then the friends' (the lord among them);
