@@ -1730,6 +1730,7 @@ public partial class NetworkManager : MonoBehaviour
 			return;
 
 		ApplyPVPResult(r);
+		PVPManager.instance.FinishGame(p.is_win);
 	}
 
 	/// <summary>

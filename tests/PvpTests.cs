@@ -138,13 +138,18 @@ public class PvpTests : LobbySession
 
 		// The battle (job 12's) is won: the win goes out and raises the lord above the rival, and once the win is shown
 		// the game goes back to the PvP lobby (the region's routes, which the way back reads, loaded before it unloads the
-		// bundles).
+		// bundles), whence the next game starts.
 		Assert.NotNull(RouteDataManager.instance);
 		GameStage.instance.missionMgr.CheckCompletedMission(MAINSUBTYPE.MAINTYPE, MISSIONTYPE.NONE, true, string.Empty);
 		RunUntil(() => PVPManager.instance.myRankInfo.honourPoint == 10 && GUIManager.instance.IsOpen(WindowType.PVPLobby) && GameStage.instance == null);
 		Assert.Equal(1, PVPManager.instance.myRankInfo.rank);
 		Assert.Equal(1, lord.PvpWins);
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+		int played = lord.PvpKey;
+		OpenPvpWindow();
+		RunUntil(() => matching.GetComponentsInChildren<PVPMatchingListItem>().Length == 1);
+		Assert.True(UICamera.Click(Field<UIButton>(matching.GetComponentsInChildren<PVPMatchingListItem>()[0], "uiStartButton").gameObject));
+		RunUntil(() => lord.PvpKey != played);
 	}
 
 	// The ranking tab asks for the view shown: the whole ranking, best first, then the friends' (the lord among them);
