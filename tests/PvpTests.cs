@@ -6,7 +6,7 @@ using UnityEngine;
 using Xunit;
 
 // Jobs 14 (PvP arena) and 15 (arcade arena) and the dimension break behind the key, through the PvP lobby's windows:
-// the PvP window's tabs (matching, ranking, reward), the new season's popup and its reward, the defense team's
+// the PvP window's tabs (matching, ranking, reward, history and its revenge), the new season's popup and its reward, the defense team's
 // composition, the arena window and the dimension break's list.
 public class PvpTests : LobbySession
 {
@@ -150,6 +150,44 @@ public class PvpTests : LobbySession
 		RunUntil(() => matching.GetComponentsInChildren<PVPMatchingListItem>().Length == 1);
 		Assert.True(UICamera.Click(Field<UIButton>(matching.GetComponentsInChildren<PVPMatchingListItem>()[0], "uiStartButton").gameObject));
 		RunUntil(() => lord.PvpKey != played);
+	}
+
+	// A rival's win against the lord's defense team is listed on the PvP window's history page, whose revenge (confirmed)
+	// plays the revenge game; once it is won, the history lists the revenge and the lost defense offers none any more.
+	[Fact]
+	public void RevengeFromTheHistoryPageIsPlayedAndOfferedNoMore()
+	{
+		GameServer.Account rival = Rival("Rival", 5);
+		HandStage(0x901, 2304, 6);
+		RegisterPvpTeam();
+		int key = (int)Answer(rival, "REQ_START_PVP", "\"opp_lord_idx\":" + lord.LordIdx + ",\"attack_team\":[" + string.Join(",", rival.Teams["pvp_defense_teams"]) + "]")["dungeon_key"];
+		Answer(rival, "REQ_RESULT_PVP", "\"dungeon_key\":" + key + ",\"is_win\":true");
+		PVPGUI pvp = OpenPvpWindow();
+		Transform history = pvp.transform.Find("Pages/BattleHistory");
+		Assert.True(UICamera.Click(pvp.transform.Find("Tabs/TabBattleHistory").gameObject));
+		// The history's answer opens the offense list; the defense tab lists the lost defense.
+		RunUntil(() => history.Find("Offense").gameObject.activeSelf);
+		Assert.True(UICamera.Click(history.Find("TabDefense").gameObject));
+		PVPBattleHistoryListItem row = history.Find("Defense").GetComponentsInChildren<PVPBattleHistoryListItem>()[0];
+		Assert.Equal(ButtonState.On, Field<SpriteOnOff>(row, "uiRevengeableOnOff").state);
+
+		Assert.True(UICamera.Click(Field<UIButton>(row, "uiRevengeButton").gameObject));
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		Assert.True(UICamera.Click(MessageBoxManager.instance.messageBox.transform.Find("uiOKButton").gameObject));
+		RunUntilStage(GameStageType.PVP);
+		Assert.True(PVPManager.instance.isRevengeBattle);
+		Assert.NotNull(RouteDataManager.instance);
+		GameStage.instance.missionMgr.CheckCompletedMission(MAINSUBTYPE.MAINTYPE, MISSIONTYPE.NONE, true, string.Empty);
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.PVPLobby) && lord.PvpWins == 1);
+
+		OpenPvpWindow();
+		Assert.True(UICamera.Click(pvp.transform.Find("Tabs/TabBattleHistory").gameObject));
+		RunUntil(() => history.Find("Offense").gameObject.activeSelf);
+		Assert.Equal(1, PVPBattleHistoryManager.instance.GetCount(PVPBattleType.OnlyRevengeOffense));
+		Assert.True(UICamera.Click(history.Find("TabDefense").gameObject));
+		row = history.Find("Defense").GetComponentsInChildren<PVPBattleHistoryListItem>()[0];
+		Assert.Equal(ButtonState.Off, Field<SpriteOnOff>(row, "uiRevengeableOnOff").state);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 
 	// The ranking tab asks for the view shown: the whole ranking, best first, then the friends' (the lord among them);
