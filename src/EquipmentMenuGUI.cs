@@ -5,8 +5,9 @@ using UnityEngine;
 /// The equipment menu: the lord's heroes on the left (one picked: the hero equipped), the owned
 /// equipment (or runes) listed on the right, the grade the list shows, and the menu buttons the
 /// tutorial points at. A tapped piece opens its detail popup, whose buttons put it on the picked
-/// hero (or in place of the hero's piece of its slot), take it off or enchant it. It remembers
-/// where it was entered from.
+/// hero (or in place of the hero's piece of its slot), take it off or enchant it. In sell mode the
+/// taps pick the pieces to sell instead, and the sell button sells them. It remembers where it was
+/// entered from.
 /// </summary>
 public class EquipmentMenuGUI : WindowGUI
 {
@@ -18,10 +19,13 @@ public class EquipmentMenuGUI : WindowGUI
 	/// The menu's buttons and the tutorial phases that point at them, pair by pair.
 	[SerializeField] private TutorialUIBtnPhase[] buttonPhases;
 	[SerializeField] private UIButton[] phaseButtons;
+	[SerializeField] private UIButton uiSellModeButton;
+	[SerializeField] private UIButton uiSellButton;
 #pragma warning restore 649
 
 	private EquipmentMenuTransferType transferType = EquipmentMenuTransferType.None;
 	private byte currentShowGrade;
+	private bool isSellMode;
 
 	/// The detail popups of the first commit's widgets, made on first use.
 	private EquipmentDetailPopup equipmentDetailPopup;
@@ -31,6 +35,9 @@ public class EquipmentMenuGUI : WindowGUI
 	{
 		_rightInventory.OnSelectItemEvent += OnSelectEquipment;
 		_rightRuneInventory.OnSelectItemEvent += OnSelectRune;
+		_leftHeroInventory.OnSelectItemEvent += OnSelectHero;
+		UIEventListener.Get(uiSellModeButton.gameObject).onClick += OnSellModeButton;
+		UIEventListener.Get(uiSellButton.gameObject).onClick += OnSellButton;
 	}
 
 	/// While shown, an open detail popup follows the moves and enchants of its piece.
@@ -40,6 +47,7 @@ public class EquipmentMenuGUI : WindowGUI
 		EventGenerator.instance.OnEquipInventory += OnEquipInventory;
 		EventGenerator.instance.OnRuneInventory += OnRuneInventory;
 		EventGenerator.instance.OnMultipleRuneInventory += OnMultipleRuneInventory;
+		EventGenerator.instance.OnSellShopItem += OnSellShopItem;
 	}
 
 	protected override void OnDisable()
@@ -50,6 +58,7 @@ public class EquipmentMenuGUI : WindowGUI
 		EventGenerator.instance.OnEquipInventory -= OnEquipInventory;
 		EventGenerator.instance.OnRuneInventory -= OnRuneInventory;
 		EventGenerator.instance.OnMultipleRuneInventory -= OnMultipleRuneInventory;
+		EventGenerator.instance.OnSellShopItem -= OnSellShopItem;
 	}
 
 	public InventoryEquipGUI rightInventory
@@ -68,12 +77,15 @@ public class EquipmentMenuGUI : WindowGUI
 		OpenWindow();
 
 		bool isRune = type == EquipmentMenuTransferType.FromHeroRuneMenuToEquipMenu;
+		isSellMode = false;
+		uiSellButton.gameObject.SetActive(false);
+		uiSellModeButton.gameObject.SetActive(!isRune);
 		_rightRuneInventory.CloseWindow();
 		_rightInventory.CloseWindow();
 		if (isRune)
 			_rightRuneInventory.OpenInventory();
 		else
-			_rightInventory.OpenInventory();
+			_rightInventory.SetSellMode(false);
 		_leftHeroInventory.Init(InventoryKind.Player, 1);
 		_leftHeroInventory.OpenInventory();
 	}
@@ -86,6 +98,9 @@ public class EquipmentMenuGUI : WindowGUI
 
 	private void OnSelectEquipment(PortraitIconBase icon)
 	{
+		// In sell mode the tap only picked or unpicked the piece.
+		if (isSellMode)
+			return;
 		if (equipmentDetailPopup == null)
 		{
 			WidgetGUIPrefabs prefabs = GUIManager.instance.GetWindow(WindowType.WidgetGUIPrefabs) as WidgetGUIPrefabs;
@@ -222,6 +237,40 @@ public class EquipmentMenuGUI : WindowGUI
 	{
 		if (runeDetailPopup != null && runeDetailPopup.isOpened && runeDetailPopup.invenRuneData != null)
 			ShowRuneDetail(runeDetailPopup.invenRuneData);
+	}
+
+	/// The hero picked on the left is the one equipped, which sell mode does not do.
+	private void OnSelectHero(PortraitIconBase icon)
+	{
+		if (isSellMode)
+			AlarmManager.instance.AlarmClientMessage(ClientMessage.EquipNotFuncWhenSellMode);
+	}
+
+	/// Sell mode on or off: the list is made again with no piece picked.
+	private void OnSellModeButton(GameObject go)
+	{
+		isSellMode = !isSellMode;
+		uiSellButton.gameObject.SetActive(isSellMode);
+		_rightInventory.SetSellMode(isSellMode);
+	}
+
+	/// The picked pieces are sold; with none picked the player is told to pick.
+	private void OnSellButton(GameObject go)
+	{
+		List<long> picks = _rightInventory.selectedInstanceIds;
+		if (picks.Count == 0)
+		{
+			AlarmManager.instance.AlarmClientMessage(StringTableManager.GetString(ShopPopupMessage.FailSelectedItems));
+			return;
+		}
+		NetworkManager.instance.SendShopSell(SellItemType.equip, picks);
+	}
+
+	/// The sold pieces have left the inventory: the list is made again without them.
+	private void OnSellShopItem()
+	{
+		_rightInventory.OpenInventory();
+		AlarmManager.instance.AlarmClientMessage(StringTableManager.GetString(ShopPopupMessage.CompleteSellItem));
 	}
 
 	/// The equipment list shows the grade of the piece the manager picked.

@@ -17,6 +17,28 @@ public class InventoryEquipGUI : InventoryBaseGUI
 		return prefabs.equipIconPrefab;
 	}
 
+	/// <summary>
+	/// In sell mode any number of pieces are picked (for selling), otherwise one; the list is made
+	/// again with none picked.
+	/// </summary>
+	public void SetSellMode(bool sellMode)
+	{
+		maxSelectCount = sellMode ? InventoryEquipmentManager.instance.equipmentItems.Count : 1;
+		OpenInventory();
+	}
+
+	/// The instance ids of the picked pieces.
+	public List<long> selectedInstanceIds
+	{
+		get
+		{
+			List<long> ids = new List<long>();
+			foreach (PortraitIconBase icon in selectedPortraits)
+				ids.Add(icon.curItem.instanceId);
+			return ids;
+		}
+	}
+
 	public void OnRegisterEventButton(TutorialEventButton eventBtn, Transform tutorialPanelTrans, TutorialUIBtnPhase uiType)
 	{
 		OnRegisterEventButton(eventBtn, tutorialPanelTrans, uiType, 0);

@@ -389,6 +389,44 @@ public class LobbyHeroEquipTests : LobbySession
 	}
 
 	[Fact]
+	public void PiecesPickedInTheEquipmentMenusSellModeAreSoldForTheirGold()
+	{
+		Table("EquipTableManager", "{ \"_equipId\": 17 }, { \"_equipId\": 18 }");
+		foreach (string table in new[] { "EnchantDataManager", "TranscendEnchantManager", "SpecialOptionTableManager" })
+			Table(table, "");
+		server.Packets.SellPrices["11"] = 300;
+		NetworkDefine.urlShopServer = server.Url;
+		GameServer.Equipment sword = new GameServer.Equipment { Idx = server.Packets.Accounts.NextIdx(), Code = "11" };
+		GameServer.Equipment axe = new GameServer.Equipment { Idx = server.Packets.Accounts.NextIdx(), Code = "12" };
+		lord.Equipments.AddRange(new[] { sword, axe });
+		Assert.True(NetworkManager.instance.SendGetMyEquipmentInfo(new List<long>()));
+		RunUntil(() => InventoryEquipmentManager.instance.HasItem(axe.Idx));
+		EquipmentMenuGUI menu = EquipmentMenu();
+		InventoryEquipGUI list = menu.rightInventory;
+		int gold = LordUserManager.instance.lordUser.gold;
+
+		// Sell mode: selling with nothing picked is refused; taps pick (the axe unpicked again), opening no detail.
+		Click(menu, "uiSellModeButton");
+		Click(menu, "uiSellButton");
+		Assert.True(MessageBoxManager.instance.messageBox.isOpened);
+		Assert.True(UICamera.Click(MessageBoxManager.instance.messageBox.transform.Find("uiOKButton").gameObject));
+		Tap(list.GetPortraitAtId(sword.Idx));
+		Tap(list.GetPortraitAtId(axe.Idx));
+		Tap(list.GetPortraitAtId(axe.Idx));
+		Assert.Null(Field<EquipmentDetailPopup>(menu, "equipmentDetailPopup"));
+		Assert.Equal(2, lord.Equipments.Count);
+
+		Click(menu, "uiSellButton");
+		RunUntil(() => !InventoryEquipmentManager.instance.HasItem(sword.Idx));
+		Assert.Equal(new[] { axe }, lord.Equipments);
+		Assert.Equal(gold + 300, LordUserManager.instance.lordUser.gold);
+		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
+		Assert.Equal(1, Field<Transform>(list, "uiIconRoot").childCount);
+		Assert.True(MessageBoxManager.instance.messageBox.isOpened);
+		AssertNoException();
+	}
+
+	[Fact]
 	public void RuneListedByTheLobbyGoesOnAnAwakenedHeroPickedInTheMenuAndIsEnchanted()
 	{
 		GameServer.Creature[] heroes = Heroes(1, 1);
