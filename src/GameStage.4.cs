@@ -82,9 +82,6 @@ public partial class GameStage : MonoBehaviour {
 		ReportLoadProgress(0.7f);
 
 		LoadGameEvents(dungeonName, subject, snapInfo);
-		if (snapInfo != null) {
-			RestoreStageObjects(snapInfo);
-		}
 
 		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.Dialog);
 		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.PauseInGameGUI);
@@ -173,7 +170,7 @@ public partial class GameStage : MonoBehaviour {
 
 	/// <summary>
 	/// Wakes the loaded stage: input, the battle windows, the challenge missions and the first event root start, and
-	/// the ready event goes out (the triggers of the start script fire on it). A restore wakes
+	/// the ready event goes out (the triggers of the start script fire on it). A restore puts back the snapshot's units and wakes
 	/// the event roots that were running when the snapshot was taken.
 	/// </summary>
 	public void AwakeGameStage(bool isRestore) {
@@ -186,6 +183,9 @@ public partial class GameStage : MonoBehaviour {
 		}
 
 		if (isRestore && GameSnapShotSystem.instance.inGameSnapInfo != null) {
+			// The units come back once the missions have started (their Setup, a frame after the load, subscribes
+			// the kill count to the spawns), as the start script's spawns do.
+			RestoreStageObjects(GameSnapShotSystem.instance.inGameSnapInfo);
 			List<GameSnapShotSystem.InGameSnapInfo.StageEventSnapInfo> events = GameSnapShotSystem.instance.inGameSnapInfo.stageEvents;
 			for (int i = 0; i < gameEventObjs.Length && i < events.Count; i++) {
 				if (events[i].activeState) {

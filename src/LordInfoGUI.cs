@@ -39,6 +39,13 @@ public class LordInfoGUI : WindowGUI
 	{
 		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButtonPressed;
 		UIEventListener.Get(uiHomeButton.gameObject).onClick += OnHomeButtonPressed;
+		EventGenerator.instance.OnLordInfo += OnUpdateLordInfo;
+	}
+
+	protected override void OnDestroy()
+	{
+		if (EventGenerator.instance != null)
+			EventGenerator.instance.OnLordInfo -= OnUpdateLordInfo;
 	}
 
 	/// <summary>
@@ -47,6 +54,19 @@ public class LordInfoGUI : WindowGUI
 	public void InitAsMenu(MenuType menuType)
 	{
 		currentMenuType = menuType;
+		UpdateLordValues();
+	}
+
+	/// <summary>
+	/// The lord's goods or stamina changed: the bar follows.
+	/// </summary>
+	private void OnUpdateLordInfo(LordFlag flag, LordFlagParameter parameter)
+	{
+		UpdateLordValues();
+	}
+
+	private void UpdateLordValues()
+	{
 		LordUser lord = LordUserManager.instance.lordUser;
 		uiNickNameLabel.text = lord.nickName;
 		uiGoldLabel.text = lord.gold.ToString();

@@ -271,4 +271,21 @@ public class BattleTests : LobbySession
 		Assert.Null(DungeonManager.instance.GetDungeonClear(1));
 		Assert.Null(lord.Game);
 	}
+
+	// The member's turn ended with the action buttons' end turn: the turn goes to the monster and comes back as the
+	// next turn.
+	[Fact]
+	public void EndTurnPassesTheTurn()
+	{
+		HandBattle(Rows, 10, 100, 1, 5);
+		StartedFromTheLobby(-1);
+		Character[] sides = StartBattle(Rows);
+		RunUntil(() => sides[0].states.IsEqualState<HandleInputState>() && GUIManager.instance.IsOpen(WindowType.ActionButtonGUI));
+		Assert.Equal(GameCampType.Player0, GameStage.instance.currentCamp.campType);
+		Assert.Equal(0, GameStage.instance.currentTurnNo);
+		Transform endTurn = GUIManager.instance.GetWindow(WindowType.ActionButtonGUI).transform.Find("uiEndTurnButton");
+		Assert.True(UICamera.Click(endTurn.gameObject));
+		RunUntil(() => GameStage.instance.currentCamp.campType == GameCampType.Opponent0);
+		RunUntil(() => GameStage.instance.currentTurnNo == 1 && GameStage.instance.currentCamp.campType == GameCampType.Player0);
+	}
 }

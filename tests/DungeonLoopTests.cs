@@ -63,12 +63,12 @@ public class DungeonLoopTests : LobbySession
 		GameServer.Creature creature = new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" };
 		lord.Creatures.Add(creature);
 		lord.AttackTeams = new long[] { creature.Idx, -1, -1, -1, -1 };
-		// Another lord, who lends his creature to the lords he is recommended to.
-		GameServer.Account helper = server.Packets.Accounts.Create("site-helper", "Helper", server.Packets.NewAccount);
-		helper.Creatures.Add(new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" });
 		// The stamina's refill time, as the login asks it (before the tutorial table, which would start the new lord's tutorial).
 		NetworkManager.instance.SendUpdateStaminaTime();
 		RunUntil(() => !PacketLockManager.instance.IsLock("UPDATE_STAMINA_TIME"));
+		// Another lord, who lends his creature to the lords he is recommended to.
+		GameServer.Account helper = server.Packets.Accounts.Create("site-helper", "Helper", server.Packets.NewAccount);
+		helper.Creatures.Add(new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" });
 		// The route and dungeon of the bridge region 274, which the world choice reads (a bundle handed twice keeps its first).
 		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 1, \"_regionId\": 256, \"_miNo\": 1, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\", \"_bgTheme\": \"\", \"_dungeonWeather\": \"\" }, { \"_dgId\": 5, \"_regionId\": 274, \"_miNo\": 1 }");
 		HandDecryptedBundle("routedata_cn", "RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 274, \"_dgId\": 5, \"_predgId\": 4 }, { \"_routeId\": 0, \"_regionId\": 1792, \"_dgId\": 3, \"_predgId\": 2, \"_nextdgId\": 4 }");
@@ -157,8 +157,8 @@ public class DungeonLoopTests : LobbySession
 	}
 
 	// A dungeon's Enter with too little stamina: no offer while the shop has no stamina recharge (the Enter does
-	// nothing), then the recharge offered and bought (its jewels spent, the stamina the server's) and the Enter goes
-	// on to the helper pick.
+	// nothing), then the recharge offered and bought (its jewels spent, the stamina the server's, the top bar following)
+	// and the Enter goes on to the helper pick.
 	[Fact]
 	public void StaminaShortAtEnterIsRechargedFromTheOffer()
 	{
@@ -176,6 +176,9 @@ public class DungeonLoopTests : LobbySession
 		int jewels = lord.Jewelry;
 		log.GetStringBuilder().Clear();
 
+		// The dungeon's info under the world map's top bar.
+		LordInfoGUI bar = GUIManager.instance.OpenAndReturnWindow(WindowType.LordInfo) as LordInfoGUI;
+		bar.InitAsMenu(MenuType.WorldMap);
 		GUIManager.instance.dungeonGUIManager.OnEnterDungeonDetail(1);
 		Click(WindowType.DungeonInfo, "uiEnterButton");
 		Assert.False(GUIManager.instance.IsOpen(WindowType.MessageBoxGUIIcon));
@@ -191,6 +194,9 @@ public class DungeonLoopTests : LobbySession
 		RunUntil(() => LordUserManager.instance.lordUser.stamina == 22);
 		Assert.Equal(lord.Stamina, LordUserManager.instance.lordUser.stamina);
 		Assert.Equal(jewels - 35, lord.Jewelry);
+		// The top bar follows.
+		Assert.Equal("22/50", bar.transform.Find("uiStaminaLabel").GetComponent<UILabel>().text);
+		Assert.Equal((jewels - 35).ToString(), bar.transform.Find("uiCashLabel").GetComponent<UILabel>().text);
 
 		Click(WindowType.DungeonInfo, "uiEnterButton");
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.InventoryCreatureSmall));

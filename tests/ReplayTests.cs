@@ -2,7 +2,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Job 34: a running battle's snapshot (as its decrypted file gives it) resumes the battle with its units and turn.
+// Job 34: a running battle's snapshot (as its decrypted file gives it) resumes the battle with its units and turn, and the battle goes on to its end.
 public class ReplayTests
 {
 	// The battle scene of BattleTests' small dungeon: the units' tables, the GUI root with its battle manager, the map loaded.
@@ -87,6 +87,8 @@ public class ReplayTests
 		typeof(GameSnapShotSystem).GetField("_gameSnapInfo", BindingFlags.Instance | BindingFlags.NonPublic)
 			.SetValue(GameSnapShotSystem.instance, UtilFunc.JsonDeserialize<GameSnapShotSystem.GameSnapInfo>(file));
 		GameStage.instance.LoadGameStage(subject, true);
+		// A frame of the loading: the missions start (the kill mission counts the units put back after it).
+		UnityEngine.Engine.Frame();
 		GameStage.instance.AwakeGameStage(true);
 
 		Assert.True(GameStage.instance.isStartGame);
@@ -98,9 +100,15 @@ public class ReplayTests
 		Assert.Equal(monsterHp, resumedMonster.stats.hp);
 		Assert.Equal(100, resumedMember.stats.maxHp);
 		// The monster takes its turn again and hands the turn on.
+		((Player)resumedMember).SetAutoPlay(true);
 		for (int f = 0; f < 300 && GameStage.instance.currentCamp == GameStage.instance.opponentCamp; f++)
 			UnityEngine.Engine.Frame();
 		Assert.NotSame(GameStage.instance.opponentCamp, GameStage.instance.currentCamp);
+		// The resumed battle goes on to its end as the unresumed one: the member kills the monster and the kill mission is won.
+		for (int f = 0; f < 3000 && !LordUserManager.instance.dungeonClientReward.winner; f++)
+			UnityEngine.Engine.Frame();
+		Assert.True(resumedMonster.stats.IsDead());
+		Assert.True(LordUserManager.instance.dungeonClientReward.winner);
 		// What follows sees the battle statics as this test found them.
 		GameSnapShotSystem.instance.UnLoadSnapShot();
 		GameRule.fixedSeed = seed;
