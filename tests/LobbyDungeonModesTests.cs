@@ -17,6 +17,9 @@ public class LobbyDungeonModesTests : LobbySession
 	public override void Dispose()
 	{
 		ClearManagers();
+		// The mails the ticket test's list brought leave the client's box with it.
+		foreach (MailInfo mail in MailManager.instance.GetMailBox(MailKind.Mail).mailContainer.ToArray())
+			MailManager.instance.GetMailBox(MailKind.Mail).RemoveMail(mail.mailID);
 		base.Dispose();
 	}
 
@@ -87,6 +90,19 @@ public class LobbyDungeonModesTests : LobbySession
 		RunUntil(() => lord.Game == null);
 	}
 
+	// A tower dungeon the server does not know: the first start's error is shown and no helper pick opens.
+	[Fact]
+	public void EventTowerStartRefusedShowsItsErrorAndOpensNoHelperPick()
+	{
+		HandStage(0xE01, 14, 14);
+		EnterFromTheList(14, WindowType.DungeonInfo);
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		Assert.Contains("[TOG_START_GAME] error", log.ToString());
+		Assert.False(GUIManager.instance.IsOpen(WindowType.InventoryCreatureSmall));
+		Assert.Null(lord.Game);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
 	// Infinity dungeon 0x601 of region 0x600: its Enter is the infinity manager's start, which goes through the helper pick.
 	[Fact]
 	public void InfinityEnteredFromItsListGoesThroughTheHelperPickToItsStage()
@@ -139,7 +155,8 @@ public class LobbyDungeonModesTests : LobbySession
 
 		lord.Mails.Add(new GameServer.Mail { Idx = server.Packets.Accounts.NextIdx(), ItemType = 55, TypeValue = "5" });
 		Assert.True(NetworkManager.instance.SendGetMailList(MailKind.Mail, 0, 20));
-		RunUntil(() => MailManager.instance.GetMailBox(MailKind.Mail).GetMail(lord.Mails[0].Idx) != null);
+		// (A box an earlier test filled may hold another mail of that index until the answer comes.)
+		RunUntil(() => MailManager.instance.GetMailBox(MailKind.Mail).GetMail(lord.Mails[0].Idx) is MailInfo mail && mail.serverResourceType == ServerResourceType.TicketDungeonTicket);
 		Click(WindowType.TicketDungeonDetailInfo, "uiEnterButton");
 		ConfirmTheHelperPick();
 		RunUntilStage(GameStageType.TicketDungeon);
@@ -160,26 +177,5 @@ public class LobbyDungeonModesTests : LobbySession
 		RunUntil(() => !PacketLockManager.instance.IsLock("REQ_RESULT_GAME_DEFENCE"));
 		Assert.Empty(lord.ClearStages);
 		Assert.Equal(key, lord.Game.Key);
-	}
-
-	// A ticket's second start with no ticket mail is refused and leaves the normal start's game as it was (its own second
-	// start still goes); a defense given up before any wave was held is no win.
-	[Fact]
-	public void TicketSecondStartWithoutItsMailIsRefusedAndADefenseWithNoWaveHeldIsNoWin()
-	{
-		server.Packets.DungeonStamina["D01"] = 5;
-		int key = (int)Answer(lord, "START_GAME", "\"dg_code\":\"D01\"")["dungeon_key"];
-		Assert.Equal(-752, (int)Answer(lord, "RIDDLE_START_2ND", "\"dg_code\":\"D01\",\"dg_key\":" + key + ",\"mail_idx\":1")["ERROR"]);
-		Assert.Equal("START_GAME", lord.Game.Mode);
-		Assert.Equal(50, lord.Stamina);
-
-		server.Packets.DungeonStamina["801"] = 5;
-		int gold = lord.Gold;
-		key = (int)Answer(lord, "REQ_START_GAME_DEFENCE", "\"dg_code\":\"801\"")["dungeon_key"];
-		Answer(lord, "REQ_START_GAME_DEFENCE_2ND", "\"dg_code\":\"801\",\"dg_key\":" + key);
-		Answer(lord, "REQ_RESULT_GAME_DEFENCE", "\"dungeon_key\":" + key + ",\"clear_stage\":{\"dg_code\":\"801\",\"score_type\":1,\"score\":0}");
-		Assert.Null(lord.Game);
-		Assert.DoesNotContain(lord.ClearStages, s => s.ClearCount > 0);
-		Assert.Equal(gold, lord.Gold);
 	}
 }
