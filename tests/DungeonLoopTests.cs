@@ -23,6 +23,15 @@ public class DungeonLoopTests : LobbySession
 		ClearManagers();
 	}
 
+	static void HandLobbyTables()
+	{
+		foreach (string table in new[] { "Comment", "SetItemTable", "EquipTable", "MonsterFirstTurn", "SideMenuControl", "OnlineReward", "ShopSuggestionTable", "PackagePopUpTable", "PackageEventControl", "CostumeData" })
+		{
+			BattleTests.HandTable(table.ToLowerInvariant() + "_cn", table + "Manager", "");
+			typeof(GameStage).Assembly.GetType(table + "Manager").GetProperty("instance").GetValue(null);
+		}
+	}
+
 	// The windows open, in the order of their types.
 	static List<WindowType> OpenWindows()
 	{
@@ -78,11 +87,7 @@ public class DungeonLoopTests : LobbySession
 		InventoryCreatureManager.instance.AddOwnedCreature(memberItem);
 		// The player creatures login lists and the tables of what the loading screen, the battle and the
 		// lobby show, loaded as the login loads them (the way home unloads the bundles).
-		foreach (string table in new[] { "Comment", "SetItemTable", "EquipTable", "MonsterFirstTurn", "SideMenuControl", "OnlineReward", "ShopSuggestionTable", "PackagePopUpTable", "PackageEventControl", "CostumeData" })
-		{
-			BattleTests.HandTable(table.ToLowerInvariant() + "_cn", table + "Manager", "");
-			typeof(GameStage).Assembly.GetType(table + "Manager").GetProperty("instance").GetValue(null);
-		}
+		HandLobbyTables();
 		CreatureKindManager.instance.playerCreatureKindContainer.Add(new CreatureKind(1, CreatureDataManager.GetData(1)));
 		server.Packets.DungeonStamina["1"] = 5;
 		log.GetStringBuilder().Clear();
@@ -200,6 +205,31 @@ public class DungeonLoopTests : LobbySession
 
 		Click(WindowType.DungeonInfo, "uiEnterButton");
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.InventoryCreatureSmall));
+		Assert.DoesNotContain("[Exception]", log.ToString());
+	}
+
+	// The world lobby of the main lobby's Battle under its top bar: the library in the sky, still locked (its dungeon
+	// not cleared), says so and the world lobby stays; the top bar's close goes back to the main lobby.
+	[Fact]
+	public void WorldLobbyTellsALockedModeAndGoesBackToTheMainLobby()
+	{
+		BattleTests.HandBattle(BattleTests.Rows, 1, 100, 40, 5, 256);
+		HandLobbyTables();
+		GameApp.instance.EnterLobby();
+		log.GetStringBuilder().Clear();
+
+		Click(WindowType.MainLobby, "uiOwnerButtonMenuOnOff/OwnerMenu/uiButtonWorldMap");
+		Assert.True(GUIManager.instance.IsOpen(WindowType.WorldLobby) && GUIManager.instance.IsOpen(WindowType.LordInfo));
+		Assert.False(GUIManager.instance.IsOpen(WindowType.MainLobby));
+		Click(WindowType.WorldLobby, "uiLibraryInTheSkyButton");
+		Assert.True(MessageBoxManager.instance.messageBox.isOpened);
+		Assert.False(GUIManager.instance.IsOpen(WindowType.DefenseList));
+		Assert.True(GUIManager.instance.IsOpen(WindowType.WorldLobby));
+		MessageBoxManager.instance.messageBox.CloseWindow();
+
+		Click(WindowType.LordInfo, "uiCloseButton");
+		Assert.True(GUIManager.instance.IsOpen(WindowType.MainLobby));
+		Assert.False(GUIManager.instance.IsOpen(WindowType.WorldLobby) || GUIManager.instance.IsOpen(WindowType.LordInfo));
 		Assert.DoesNotContain("[Exception]", log.ToString());
 	}
 }
