@@ -13,7 +13,9 @@ public class PvpTests : LobbySession
 	// The tables an opponent's team, the PvP window and the arena are built with.
 	static readonly Type[] Tables = { typeof(MasteryDataManager), typeof(CreatureDataManager), typeof(GradeRewardManager), typeof(SkillLevelTableManager),
 		typeof(LearnSkillTableManager), typeof(EquipSetBonusTableManager), typeof(LevelTable1Manager), typeof(ExpeditionPartTableManager),
-		typeof(PvPGradeGuideManager), typeof(PvpRewardManager), typeof(CreatureHideTableManager), typeof(CombatPowerTableManager), typeof(ArenaScheduleManager), typeof(ArenaRuleDataManager), typeof(PackageEventControlManager), typeof(DungeonDataManager), typeof(RegionDataManager), typeof(RouteDataManager) };
+		typeof(PvPGradeGuideManager), typeof(PvpRewardManager), typeof(CreatureHideTableManager), typeof(CombatPowerTableManager),
+		typeof(ArenaScheduleManager), typeof(ArenaRuleDataManager), typeof(PackageEventControlManager), typeof(DungeonDataManager),
+		typeof(RegionDataManager), typeof(RouteDataManager) };
 
 	protected override void ClearManagers()
 	{
@@ -85,13 +87,15 @@ public class PvpTests : LobbySession
 		Assert.True(UICamera.Click(Field<Component>(pvpLobby, button).gameObject));
 	}
 
-	// The lord's PvP team (and so its defense team) registered as the team's manager registers it; the PvP menu wants
-	// five heroes owned, four make the team.
+	// The lord's PvP team and defense team, registered before, as the login's team answers give them; the PvP menu
+	// wants five heroes owned, four make the teams.
 	void RegisterPvpTeam()
 	{
-		PVPManager.instance.myPVPTeam.SetMemebersAsync(GiveCreatures(lord, 5));
-		RunUntil(() => PVPManager.instance.myPVPTeam.isValidTeamComposition);
-		RunUntil(() => PVPManager.instance.myPVPDefenseTeam.GetMemberCount() == 4);
+		long[] team = GiveCreatures(lord, 5).Take(4).ToArray();
+		Answer(lord, "REQ_REGISTER_PVP", "\"pvp_attack_teams\":[" + string.Join(",", team) + "]");
+		Answer(lord, "SET_DEFENSE_TEAM_PVP", "\"pvp_defense_teams\":[" + string.Join(",", team) + "]");
+		PVPManager.instance.SetMyPVPTeam(team);
+		PVPManager.instance.SetMyPVPDefenseTeam(team, null);
 	}
 
 	// The PvP window opened from the PvP lobby; its rank info and matching are answered.
@@ -211,7 +215,7 @@ public class PvpTests : LobbySession
 
 	// The PvP lobby's arena button opens the arena, which shows the lord's arena score; its start button plays the week's
 	// arena dungeon (the schedule's) against the lord nearest in score and reaches its stage. Without an arena team the
-	// server refuses the start, which is shown.
+	// server refuses the start, which is shown; the team is composed from the arena's team button.
 	[Fact]
 	public void ArenaOpenedFromThePvpLobbyStartsTheWeeksGameAndReachesItsStage()
 	{
@@ -236,8 +240,21 @@ public class PvpTests : LobbySession
 		Assert.Equal(0, lord.ArenaKey);
 		MessageBoxManager.instance.messageBox.CloseWindow();
 
-		string team = string.Join(",", GiveCreatures(lord, 4));
-		Answer(lord, "ARENA_SET_ATTACK_TEAM", "\"attack_teams\":[" + team + "],\"defence_teams\":[" + team + "]");
+		// The arena team of two pairs, composed from the arena's team button (one hero is no pair: not saved).
+		GiveCreatures(lord, 4);
+		Assert.True(UICamera.Click(Field<UIButton>(arena, "uiTeamButton").gameObject));
+		InventoryAttackTeamGUI compose = GUIManager.instance.GetWindow(WindowType.InventoryArcadeAttackTeam) as InventoryAttackTeamGUI;
+		PortraitIconBase[] heroes = Field<Transform>(compose, "uiIconRoot").GetComponentsInChildren<PortraitIconBase>();
+		GameObject confirm = Field<UIButton>(compose, "uiConfirmButton").gameObject;
+		Assert.True(UICamera.Click(heroes[0].gameObject));
+		Assert.True(UICamera.Click(confirm));
+		Assert.True(compose.isOpened);
+		foreach (PortraitIconBase hero in heroes.Skip(1))
+			Assert.True(UICamera.Click(hero.gameObject));
+		Assert.True(UICamera.Click(confirm));
+		RunUntil(() => arena.isOpened && ArcadeDungeonManager.instance.myArcadeTeam.GetMember(0, 3) == heroes[3].curItem.instanceId);
+		Assert.Equal(new[] { heroes[0].curItem.instanceId, heroes[2].curItem.instanceId, -1, -1 }, lord.Teams["defence_teams"]);
+
 		Assert.True(UICamera.Click(Field<UIButton>(arena, "uiStartButton").gameObject));
 		RunUntilStage(GameStageType.ArcadeDungeon);
 		Assert.Equal(lord.ArenaKey, ArcadeDungeonManager.instance.arcadeDungeonKey);
@@ -262,5 +279,74 @@ public class PvpTests : LobbySession
 		Assert.Equal(3f, ArcadeDungeonManager.instance.GetRuleValue(ArcadeDungeonRule.LimitMaximumMove, 0));
 		Assert.False(ArcadeDungeonManager.instance.GetArcadeRuleFlag(ArcadeDungeonRule.AdjustAP));
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
+	// The PvP window's defense team button opens the team composition; four heroes tapped and confirmed become the
+	// defense team on both sides, and the PvP window is back. One hero confirmed is refused by the defense team's rule
+	// (all four places filled) and registers nothing.
+	[Fact]
+	public void DefenseTeamComposedFromThePvpWindowIsRegistered()
+	{
+		RegisterPvpTeam();
+		long[] defense = lord.Teams["pvp_defense_teams"];
+		PVPGUI pvp = OpenPvpWindow();
+		Assert.True(UICamera.Click(Field<UIButton>(Field<PVPMyInfoGUI>(pvp, "uiMyInfoGUI"), "uiComposeDefenseTeamButton").gameObject));
+		InventoryAttackTeamGUI compose = GUIManager.instance.GetWindow(WindowType.InventoryAttackTeam) as InventoryAttackTeamGUI;
+		Assert.True(compose.isOpened && !pvp.isOpened);
+		PortraitIconBase[] heroes = Field<Transform>(compose, "uiIconRoot").GetComponentsInChildren<PortraitIconBase>();
+		Assert.Equal(5, heroes.Length);
+		GameObject confirm = Field<UIButton>(compose, "uiConfirmButton").gameObject;
+
+		// The hero outside the team, alone.
+		Assert.True(UICamera.Click(heroes[4].gameObject));
+		Assert.True(UICamera.Click(confirm));
+		Engine.Frame();
+		Assert.True(compose.isOpened);
+		Assert.Equal(defense, lord.Teams["pvp_defense_teams"]);
+
+		foreach (PortraitIconBase hero in heroes.Take(3))
+			Assert.True(UICamera.Click(hero.gameObject));
+		Assert.True(UICamera.Click(confirm));
+		long[] chosen = new[] { heroes[4], heroes[0], heroes[1], heroes[2] }.Select(hero => hero.curItem.instanceId).ToArray();
+		RunUntil(() => PVPManager.instance.myPVPDefenseTeam.GetMember(0, 0) == chosen[0]);
+		Assert.Equal(chosen, lord.Teams["pvp_defense_teams"]);
+		Assert.True(pvp.isOpened && !compose.isOpened);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
+	// The PvP lobby's dimension break button matches the lord's stage with another lord's defense team and opens the
+	// region's list, whose dungeon shows the match; its Enter without a dimension team is refused (shown), and with the
+	// team composed from the detail the stage starts and loads.
+	[Fact]
+	public void DimensionBreakFromThePvpLobbyMatchesAnotherLordAndItsStageLoads()
+	{
+		GameServer.Account rival = Rival("Rival", 5);
+		GiveCreatures(lord, 5);
+		HandStage(0x501, 1280, (int)RegionType.Dimension);
+		OpenMenus(MenuLockType.DimensionBreak);
+		PressInPvpLobby("uiDimensionButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonList));
+		DungeonListMenuGUI list = GUIManager.instance.GetWindow(WindowType.DungeonList) as DungeonListMenuGUI;
+		Assert.True(UICamera.Click(Field<SpriteOnOff[]>(list, "uiDungeonButtons")[0].gameObject));
+		DimensionDungeonDetailInfoGUI detail = GUIManager.instance.GetWindow(WindowType.DungeonInfoDimension) as DimensionDungeonDetailInfoGUI;
+		Assert.True(detail.isOpened);
+		Assert.Equal("Rival", Field<UILabel>(detail, "uiOppNickNameLabel").text);
+		Assert.Equal("1", Field<UILabel>(detail, "uiStageLabel").text);
+
+		Assert.True(UICamera.Click(Field<UIButton>(detail, "uiEnterButton").gameObject));
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		Assert.Equal(0, lord.StageKey);
+		MessageBoxManager.instance.messageBox.CloseWindow();
+
+		Assert.True(UICamera.Click(Field<UIButton>(detail, "uiTeamButton").gameObject));
+		InventoryAttackTeamGUI compose = GUIManager.instance.GetWindow(WindowType.InventoryAttackTeam) as InventoryAttackTeamGUI;
+		foreach (PortraitIconBase hero in Field<Transform>(compose, "uiIconRoot").GetComponentsInChildren<PortraitIconBase>().Take(4))
+			Assert.True(UICamera.Click(hero.gameObject));
+		Assert.True(UICamera.Click(Field<UIButton>(compose, "uiConfirmButton").gameObject));
+		Assert.True(detail.isOpened);
+		Assert.True(UICamera.Click(Field<UIButton>(detail, "uiEnterButton").gameObject));
+		RunUntilStage(GameStageType.DimensionBreak);
+		Assert.Equal(lord.StageKey, LordUserManager.instance.lordUser.dungeonKey);
+		Assert.Equal(rival.LordIdx, lord.StageOpponent);
 	}
 }
