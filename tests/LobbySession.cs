@@ -46,6 +46,12 @@ public abstract class LobbySession : IDisposable
 		SceneFile.Load(System.IO.Path.Combine(AppContext.BaseDirectory, "Scenes", "GameScene.json"));
 		JsonNode myInfo = Answer(lord, "GET_MY_INFO", "");
 		LordUserManager.instance.UpdateServerData(UtilFunc.JsonDeserialize<LordInfo>(myInfo["my_info"].ToJsonString()));
+		// The stamina as the login's UPDATE_STAMINA_TIME answer sets it (OnUpdateStaminaTime, whose login chain is left out).
+		JsonNode stamina = Answer(lord, "UPDATE_STAMINA_TIME", "");
+		LordUser lordUser = LordUserManager.instance.lordUser;
+		lordUser.leftTimeUpdateStamina = (int)stamina["left_seconds"];
+		lordUser.updataTimeStamina = (int)stamina["left_seconds"];
+		lordUser.SetStamina((int)stamina["left_stamina"], (int)stamina["max_stamina"]);
 		// The scheduler's clocks as login and OnGetMyInfo start them (a day to the next midnight).
 		GameScheduler.instance.StartSchduling();
 		GameScheduler.instance.SetLeftTimeToUTCMidnight(DateTime.UtcNow);
