@@ -173,7 +173,7 @@ public class AchievementEventManager
 				return AttendanceMissionState.NoSelectedReward;
 			}
 
-			List<AchievementEventInfo> missions = _achievements.FindAll(e => e.event_id == schedule.eventId);
+			List<AchievementEventInfo> missions = GetAchievementEventList(schedule.eventId);
 			if (missions.Count > 0 && missions.TrueForAll(e => e.is_reward))
 			{
 				return AttendanceMissionState.AllClear;

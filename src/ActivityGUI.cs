@@ -3,8 +3,8 @@ using System.Collections.Generic;
 
 /// <summary>
 /// The activities running now (opened by the lobby's activity button, which asks the mission list
-/// first): each mission a row of the activity list item (its order, and the button that takes its
-/// reward once it is complete), following AchievementEventManager's state.
+/// first): each mission a row of the activity list item (an AttendanceMissionListItem: its order, and
+/// the button that takes its reward once it is complete), following AchievementEventManager's state.
 /// </summary>
 public class ActivityGUI : WindowGUI
 {
@@ -13,8 +13,7 @@ public class ActivityGUI : WindowGUI
 	[SerializeField] private GameObject uiListRoot;
 #pragma warning restore 649
 
-	// Each row's reward button and its mission.
-	private readonly Dictionary<GameObject, AchievementEventInfo> missionRows = new Dictionary<GameObject, AchievementEventInfo>();
+	private readonly List<GameObject> missionRows = new List<GameObject>();
 
 	protected override void Awake()
 	{
@@ -44,27 +43,17 @@ public class ActivityGUI : WindowGUI
 
 	private void UpdateDisplay()
 	{
-		foreach (GameObject rewardButton in missionRows.Keys)
-			Destroy(rewardButton.transform.parent.gameObject);
+		foreach (GameObject row in missionRows)
+			Destroy(row);
 		missionRows.Clear();
 
 		WidgetGUIPrefabs widgetPrefab = GUIManager.instance.GetWindow(WindowType.WidgetGUIPrefabs) as WidgetGUIPrefabs;
 		foreach (AchievementEventInfo mission in AchievementEventManager.instance.GetRunningActivityMissions())
 		{
 			GameObject row = NGUITools.AddChild(uiListRoot, widgetPrefab.activityListItem);
-			row.transform.Find("uiOrderLabel").GetComponent<UILabel>().text = mission.order.ToString();
-			GameObject rewardButton = row.transform.Find("uiRewardButton").gameObject;
-			rewardButton.SetActive(mission.is_complete && !mission.is_reward);
-			UIEventListener.Get(rewardButton).onClick += OnRewardButton;
-			missionRows.Add(rewardButton, mission);
+			row.GetComponent<AttendanceMissionListItem>().SetMission(mission);
+			missionRows.Add(row);
 		}
-	}
-
-	private void OnRewardButton(GameObject go)
-	{
-		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
-		AchievementEventInfo mission = missionRows[go];
-		NetworkManager.instance.SendGetAttendanceMissionReward(mission.event_id, DataFunc.ConvertHexU32(mission.eacv_code));
 	}
 
 	private void OnCloseButton(GameObject go)
