@@ -468,8 +468,9 @@ public class LobbyHeroEquipTests : LobbySession
 	public void AttackTeamPickedInItsWindowIsSavedOnConfirm()
 	{
 		GameServer.Creature[] heroes = Heroes(1, 1, 1, 1, 1, 1, 1);
-		AttackTeamManager.instance.SendForceSetMemberInTeam(1);
-		RunUntil(() => AttackTeamManager.instance.GetMember(0, 0) == heroes[0].Idx);
+		// The playing team holds the first hero, as the login's team answer gives it.
+		lord.AttackTeams = new[] { heroes[0].Idx };
+		AttackTeamManager.instance.SetMember(0, 0, heroes[0].Idx);
 		InventoryAttackTeamGUI window = AttackTeamWindow();
 		// The playing team's member is shown picked; a tap drops it, and taps pick in order, five at most.
 		Tap(window.GetPortraitAtId(heroes[0].Idx));

@@ -259,8 +259,10 @@ public class LobbyMailFriendTests : LobbySession
 		MessageBoxManager.instance.messageBox.CloseWindow();
 		Assert.Equal(0, lord.PvpFriendly);
 
-		Assert.True(NetworkManager.instance.SendReqRegisterPVP(GiveCreatures(lord), 0));
-		RunUntil(() => PVPManager.instance.myPVPTeam.isValidTeamComposition);
+		// The PvP team, registered since, as the login's team answer gives it.
+		long[] team = GiveCreatures(lord);
+		Answer(lord, "REQ_REGISTER_PVP", "\"pvp_attack_teams\":[" + string.Join(",", team) + "]");
+		PVPManager.instance.SetMyPVPTeam(team);
 		Click(Row(window, "Rival"), "uiPVPButton");
 		RunUntilStage(GameStageType.PVP);
 		Assert.Equal(rival.LordIdx, lord.PvpFriendly);
