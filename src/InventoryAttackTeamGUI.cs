@@ -30,15 +30,21 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 		if (inventoryKind != InventoryKind.AttackTeam)
 			return;
 		SoundManager.PlayTouchSound(UITouchSoundType.Popup);
-		long[] picks = new long[AttackTeamManager.instance.maxTeamMemberCount];
-		for (int i = 0; i < picks.Length; i++)
-			picks[i] = i < selectedPortraits.Count ? selectedPortraits[i].curItem.instanceId : -1;
 		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.PresetListPopup);
 		PresetListPopup popup = GUIManager.instance.GetWindow(WindowType.PresetListPopup) as PresetListPopup;
-		popup.SetData(type, AttackTeamManager.instance.playedTeamIndex, picks);
+		popup.SetData(type, AttackTeamManager.instance.playedTeamIndex, GetPicks(AttackTeamManager.instance.maxTeamMemberCount));
 		popup.OnLoadPresetEvent -= OnLoadPreset;
 		popup.OnLoadPresetEvent += OnLoadPreset;
 		GUIManager.instance.OpenWindow(WindowType.PresetListPopup);
+	}
+
+	/// The picks in tap order, as many places as given (empty places -1).
+	private long[] GetPicks(int count)
+	{
+		long[] picks = new long[count];
+		for (int i = 0; i < count; i++)
+			picks[i] = i < selectedPortraits.Count ? selectedPortraits[i].curItem.instanceId : -1;
+		return picks;
 	}
 
 	/// The loaded preset is the playing team now: shown picked.
@@ -105,9 +111,7 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 
 			if (otherTeam != null)
 			{
-				long[] members = new long[otherTeam.members.Length];
-				for (int i = 0; i < members.Length; i++)
-					members[i] = i < selectedPortraits.Count ? selectedPortraits[i].curItem.instanceId : -1;
+				long[] members = GetPicks(otherTeam.members.Length);
 				if (!GameRule.canSaveAttackTeam(inventoryKind, members, true))
 					return;
 				if (inventoryKind == InventoryKind.Dimension)
@@ -139,11 +143,7 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		AttackTeamManager team = AttackTeamManager.instance;
 		long[] attackTeams = (long[])team.members.Clone();
-		for (int memberIndex = 0; memberIndex < team.maxTeamMemberCount; memberIndex++)
-		{
-			attackTeams[team.playedTeamIndex * team.maxTeamMemberCount + memberIndex] =
-				memberIndex < selectedPortraits.Count ? selectedPortraits[memberIndex].curItem.instanceId : -1;
-		}
+		GetPicks(team.maxTeamMemberCount).CopyTo(attackTeams, team.playedTeamIndex * team.maxTeamMemberCount);
 		NetworkManager.instance.SendSaveAttackTeam(team.playedTeamIndex, attackTeams);
 	}
 
