@@ -3,8 +3,8 @@ using UnityEngine;
 /// <summary>
 /// The dimension break's stage detail: the stage matched for the lord (its number and the matched
 /// lord), a team button that opens the dimension team's composition, Enter, which starts the stage
-/// against the matched lord (SendReqDimensionGameStart), and back to the PvP lobby. When the
-/// start's answer comes (OnDimensionBreakStartGameCompletedEvent) the stage loads.
+/// against the matched lord (SendReqDimensionGameStart), and back to the list it was opened over.
+/// When the start's answer comes (OnDimensionBreakStartGameCompletedEvent) the stage loads.
 /// </summary>
 public class DimensionDungeonDetailInfoGUI : WindowGUI
 {
@@ -68,6 +68,5 @@ public class DimensionDungeonDetailInfoGUI : WindowGUI
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		CloseWindow();
-		GUIManager.instance.OpenWindow(WindowType.PVPLobby);
 	}
 }

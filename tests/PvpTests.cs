@@ -385,6 +385,10 @@ public class PvpTests : LobbySession
 		Assert.Equal(0, lord.StageKey);
 		MessageBoxManager.instance.messageBox.CloseWindow();
 
+		// Back is the list the detail was opened over.
+		Assert.True(UICamera.Click(Field<UIButton>(detail, "uiBackButton").gameObject));
+		Assert.True(list.isOpened && !detail.isOpened && !GUIManager.instance.IsOpen(WindowType.PVPLobby));
+		Assert.True(UICamera.Click(Field<SpriteOnOff[]>(list, "uiDungeonButtons")[0].gameObject));
 		Assert.True(UICamera.Click(Field<UIButton>(detail, "uiTeamButton").gameObject));
 		InventoryAttackTeamGUI compose = GUIManager.instance.GetWindow(WindowType.InventoryAttackTeam) as InventoryAttackTeamGUI;
 		foreach (PortraitIconBase hero in Field<Transform>(compose, "uiIconRoot").GetComponentsInChildren<PortraitIconBase>().Take(4))
