@@ -665,7 +665,7 @@ public class TagManager
 
             CreatureOption creatureOption = CreatureOptionManager.instance.GetCreatureOption(mercenaryCreatureData.dataId);
             spawnTile = FindTagInAvailableMapTile(spawnTile, mercenaryCreatureData.data);
-            tagInCharacter = GameStage.instance.SpawnObject(StageObjectType.Player, mercenaryCreatureData.dataId, spawnTile, tagOutCharacter.assets.direction, 1.0f, "MercenaryTag", false, null, mercenaryCreatureData, false, creatureOption.isShowSoulGear);
+            tagInCharacter = GameStage.instance.SpawnObject(StageObjectType.Player, mercenaryCreatureData.dataId, spawnTile, tagOutCharacter.assets.direction, 1.0f, "MercenaryTag", false, null, mercenaryCreatureData, true, creatureOption.isShowSoulGear);
         }
         else
         {

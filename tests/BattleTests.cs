@@ -112,13 +112,22 @@ public class BattleTests : LobbySession
 		HandTable("routedata_cn", "RouteDataManager", "{ \"_routeId\": 0, \"_regionId\": 1792, \"_dgId\": 3, \"_predgId\": 2, \"_nextdgId\": 4 }");
 		// The region clears are made anew from these tables (a lobby's midnight reset made them from the tables it found).
 		typeof(DungeonManager).GetField("_regionClears", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(DungeonManager.instance, null);
+		HandMap(rows);
+		DungeonManager.instance.SetCurrentDungeon(1);
+	}
+
+	// The dungeon's map of the rows, its art and the units', as bundles (a way back to the lobby unloads them).
+	internal static void HandMap(string[] rows)
+	{
 		HandPrefab("/Resources/Map/Background", "Background", "{ \"type\": \"MeshRenderer\" }");
 		HandPrefab("/Resources/Map/Background", "Forground", "{ \"type\": \"MeshRenderer\" }");
 		HandPrefab(ResourceManager.PathOfTileComponentPrefabs[0] + "/", "TempRes", "{ \"type\": \"tk2dSprite\" }");
 		string subject = ((DungeonMissionType)1).ToString();
 		HandBundle(ResourceManager.GetAssetBundlePath(ResourceManager.GameDataResPath + GameStage.GetResRegionPath(Dungeon, true), Dungeon + "_" + subject),
 			"{ \"" + Dungeon + "\": { \"type\": \"TextAsset\", \"bytes\": \"" + Convert.ToBase64String(MapFile(rows)) + "\" } }");
-		DungeonManager.instance.SetCurrentDungeon(1);
+		HandPrefab(ResourceManager.MonsterPrefabDirectory, "Unit", "");
+		foreach (string mark in new[] { "ETC_T_Castrange_Opponent_01", "ETC_T_Affectedrange_Opponent_01" })
+			HandPrefab(EffectManager.EffectPath, mark, "");
 	}
 
 	[Fact]
@@ -168,9 +177,6 @@ public class BattleTests : LobbySession
 		HandTable("creaturehidetable_cn", "CreatureHideTableManager", "");
 		HandTable("creaturechangedata_cn", "CreatureChangeDataManager", "");
 		HandTable("tutorialdata_cn", "TutorialDataManager", "");
-		HandPrefab(ResourceManager.MonsterPrefabDirectory, "Unit", "");
-		foreach (string mark in new[] { "ETC_T_Castrange_Opponent_01", "ETC_T_Affectedrange_Opponent_01" })
-			HandPrefab(EffectManager.EffectPath, mark, "");
 	}
 
 	// The stage loaded as the dungeon's loading does, a monster and a member spawned by the start script, and the battle started.

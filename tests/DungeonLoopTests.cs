@@ -5,8 +5,9 @@ using UnityEngine;
 using Xunit;
 
 // Jobs 11-13 as a player runs them: a normal dungeon entered from the main lobby's Battle button through the
-// windows' own buttons, its stage loaded by the loading screen, played to a win, restarted from the
-// result window and lost, and the result window's button back to the lobby.
+// windows' own buttons, its stage loaded by the loading screen, played to a win with the picked helper swapped in,
+// restarted from the result window and won, the result window's next dungeon played and lost, and the result
+// window's button back to the lobby.
 public class DungeonLoopTests : LobbySession
 {
 	protected override void ClearManagers()
@@ -62,12 +63,11 @@ public class DungeonLoopTests : LobbySession
 		RunUntil(() => !GUIManager.instance.isLoading);
 		GameStage.instance.ActionEventNextGameEvent();
 		RunUntil(() => GameStage.instance.isStartGame);
-		((Player)member).SetAutoPlay(true);
 		return new[] { member, monster };
 	}
 
 	[Fact]
-	public void NormalDungeonFromTheWorldMapWonRestartedLostAndLeftForHome()
+	public void NormalDungeonFromTheWorldMapWonWithTheHelperRestartedNextLostAndLeftForHome()
 	{
 		GameServer.Creature creature = new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" };
 		lord.Creatures.Add(creature);
@@ -78,9 +78,13 @@ public class DungeonLoopTests : LobbySession
 		// Another lord, who lends his creature to the lords he is recommended to.
 		GameServer.Account helper = server.Packets.Accounts.Create("site-helper", "Helper", server.Packets.NewAccount);
 		helper.Creatures.Add(new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" });
-		// The route and dungeon of the bridge region 274, which the world choice reads (a bundle handed twice keeps its first).
-		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 1, \"_regionId\": 256, \"_miNo\": 1, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\", \"_bgTheme\": \"\", \"_dungeonWeather\": \"\" }, { \"_dgId\": 5, \"_regionId\": 274, \"_miNo\": 1 }");
-		HandDecryptedBundle("routedata_cn", "RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 274, \"_dgId\": 5, \"_predgId\": 4 }, { \"_routeId\": 0, \"_regionId\": 1792, \"_dgId\": 3, \"_predgId\": 2, \"_nextdgId\": 4 }");
+		// Region 256's two dungeons in a route, with their missions, and the route and dungeon of the bridge region 274, which the
+		// world choice reads (a bundle handed twice keeps its first).
+		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 1, \"_regionId\": 256, \"_miNo\": 1, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\", \"_bgTheme\": \"\", \"_dungeonWeather\": \"\" }, "
+			+ "{ \"_dgId\": 2, \"_regionId\": 256, \"_miNo\": 1, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\", \"_bgTheme\": \"\", \"_dungeonWeather\": \"\" }, { \"_dgId\": 5, \"_regionId\": 274, \"_miNo\": 1 }");
+		HandDecryptedBundle("routedata_cn", "RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 274, \"_dgId\": 5, \"_predgId\": 4 }, "
+			+ "{ \"_routeId\": 2, \"_regionId\": 256, \"_dgId\": 1, \"_predgId\": -1, \"_nextdgId\": 2 }, { \"_routeId\": 3, \"_regionId\": 256, \"_dgId\": 2, \"_predgId\": 1 }, { \"_routeId\": 0, \"_regionId\": 1792, \"_dgId\": 3, \"_predgId\": 2, \"_nextdgId\": 4 }");
+		HandDecryptedBundle("missiondata_cn", "MissionDataManager", "{ \"_missionId\": 1, \"_missionType\": \"kill\", \"_missionTarget\": \"-1\", \"_turnlimit\": 1 }, { \"_missionId\": 2, \"_missionType\": \"kill\", \"_missionTarget\": \"-1\", \"_turnlimit\": 1 }");
 		BattleTests.HandBattle(BattleTests.Rows, 1, 100, 40, 5, 256);
 		JsonNode owned = Answer(lord, "GET_MY_CREATURE_INFO", "")["creatures"][0];
 		InventoryCreatureData memberItem = new InventoryCreatureData(UtilFunc.JsonDeserialize<CreatureInfo>(owned.ToJsonString()), LordType.PlayerLocal);
@@ -90,6 +94,11 @@ public class DungeonLoopTests : LobbySession
 		HandLobbyTables();
 		CreatureKindManager.instance.playerCreatureKindContainer.Add(new CreatureKind(1, CreatureDataManager.GetData(1)));
 		server.Packets.DungeonStamina["1"] = 5;
+		server.Packets.DungeonStamina["2"] = 5;
+		// The tutorial dungeon 101020 cleared, as the login's clear list gives it: the helper's swap is open.
+		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = "101020", ClearCount = 1 });
+		Assert.True(NetworkManager.instance.SendGetClearStage());
+		RunUntil(() => DungeonManager.instance.isClearDungeon(1052704, false));
 		log.GetStringBuilder().Clear();
 		int gold = LordUserManager.instance.lordUser.gold;
 
@@ -122,13 +131,25 @@ public class DungeonLoopTests : LobbySession
 		Character[] sides = SpawnWhenLoaded(memberItem, null, 0);
 		// The helper's tag panel is up; the lobby's windows closed with the move into the dungeon.
 		Assert.Contains(WindowType.FriendChangeGUI, OpenWindows());
+		// On the member's turn the panel's swap puts the helper on the map in his place, and the turn is the helper's.
+		RunUntil(() => sides[0].states.IsEqualState<HandleInputState>());
+		Click(WindowType.FriendChangeGUI, "changeButton");
+		Character hired = GameStage.instance.currentMember;
+		Assert.True(BattleManager.instance.tagManager.IsMercenaryCharacter(hired));
+		Assert.Same(sides[0], BattleManager.instance.tagManager.tagOuttedOriginalCharacter);
+		Assert.Equal(hired, GameStage.currentMap.GetMapTileOnTheMap(2, 0, 0).character);
+		RunUntil(() => hired.states.IsEqualState<HandleInputState>());
+		((Player)hired).SetAutoPlay(true);
 		Assert.DoesNotContain(WindowType.InventoryCreatureSmall, OpenWindows());
 		Assert.DoesNotContain(WindowType.DungeonInfo, OpenWindows());
 		// The spent stamina is the server's, and its refill counts down.
 		Assert.Equal(lord.Stamina, LordUserManager.instance.lordUser.stamina);
 		Assert.True(LordUserManager.instance.lordUser.leftTimeUpdateStamina > 0);
+		// The helper fights in the member's place: the monster hits him and falls on his turn.
+		RunUntil(() => sides[1].stats.IsDead());
+		Assert.Same(hired, GameStage.instance.currentMember);
+		Assert.True(hired.stats.hp < hired.stats.maxHp);
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
-		Assert.True(sides[1].stats.IsDead());
 
 		// The result window shows the server's gold and first clear; the hero has the exp it gave.
 		Transform result = GUIManager.instance.GetWindow(WindowType.DungeonResult).transform;
@@ -138,14 +159,28 @@ public class DungeonLoopTests : LobbySession
 		Assert.True(result.Find("uiFirstClearReward").gameObject.activeSelf);
 		Assert.Equal(creature.Exp, memberItem.exp);
 
-		// Restart: the start and the helper pick again (none picked: no tag panel), the new stage in place of the old one, a loss (the
-		// monster out of reach in the one turn) and its result (a loss gives no gold).
+		// Restart: the start and the helper pick again (none picked: no tag panel), the new stage in place of the old one, won again.
 		GameStage won = GameStage.instance;
 		Click(WindowType.DungeonResult, "uiRestartButton");
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.InventoryCreatureSmall));
 		Click(WindowType.InventoryCreatureSmall, "uiConfirmButton");
-		SpawnWhenLoaded(memberItem, won, 2);
+		((Player)SpawnWhenLoaded(memberItem, won, 0)[0]).SetAutoPlay(true);
 		Assert.False(GUIManager.instance.IsOpen(WindowType.DungeonResult) || GUIManager.instance.IsOpen(WindowType.FriendChangeGUI));
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+
+		// Next: the stage goes and the lobby opens the next dungeon's detail on the world map; its Enter plays the next dungeon,
+		// a loss (the monster out of reach in the one turn) and its result (a loss gives no gold).
+		Click(WindowType.DungeonResult, "uiNextDungeonButton");
+		RunUntil(() => GameStage.instance == null && GUIManager.instance.IsOpen(WindowType.DungeonInfo));
+		Assert.Equal(2, DungeonManager.instance.curDungeonId);
+		// Only the detail is open beside the windows always up (no main lobby, result or battle window).
+		Assert.Equal(new List<WindowType> { WindowType.Blind, WindowType.WidgetGUIPrefabs, WindowType.DungeonInfo }, OpenWindows());
+		// (The map's bundles, which the way to the lobby unloaded, as the loading finds them.)
+		BattleTests.HandMap(BattleTests.Rows);
+		Click(WindowType.DungeonInfo, "uiEnterButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.InventoryCreatureSmall));
+		Click(WindowType.InventoryCreatureSmall, "uiConfirmButton");
+		((Player)SpawnWhenLoaded(memberItem, null, 2)[0]).SetAutoPlay(true);
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
 		Assert.Equal(GameLoseType.TurnOver, LordUserManager.instance.dungeonClientReward.loseType);
 		result = GUIManager.instance.GetWindow(WindowType.DungeonResult).transform;
