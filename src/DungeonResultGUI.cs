@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Dungeon result window: shows what the result answer gave (the win or loss, gold, lord exp, the
-/// first clear's reward). Exit goes back to the dungeon list, Restart starts the dungeon again,
+/// first clear's reward). Exit goes back to the dungeon list (the arena or nightmare lobby for their games), Restart starts the dungeon again,
 /// Next dungeon opens the next dungeon's detail and Home the main lobby; the stage is left through
 /// the loading screen. These buttons are the tutorial's targets.
 /// </summary>
@@ -86,9 +86,23 @@ public class DungeonResultGUI : WindowGUI
 		loadingGUI.PlayLoadingToLobby(nextType);
 	}
 
+	/// <summary>
+	/// Back to where the mode's game was started: the arena or the nightmare lobby, else the dungeon list.
+	/// </summary>
 	private void OnExitButton(GameObject go)
 	{
-		GoLobby(DungeonResultNextType.NormalToDungeonList);
+		switch (GameStage.instance.stageType)
+		{
+		case GameStageType.ArcadeDungeon:
+			GoLobby(DungeonResultNextType.ToArcademenu);
+			break;
+		case GameStageType.NightMare:
+			GoLobby(DungeonResultNextType.ToNightmareMenu);
+			break;
+		default:
+			GoLobby(DungeonResultNextType.NormalToDungeonList);
+			break;
+		}
 	}
 
 	private void OnNextDungeonButton(GameObject go)

@@ -65,7 +65,17 @@ public class GameOverGUI : WindowGUI
 			loadingGUI.PlayLoadingToLobby(nextType);
 			return;
 		}
-		if (!string.IsNullOrEmpty(NetworkManager.instance.dungeonResponseString))
+		// A result that came during the directing is run by its mode's own handler, as its answer runs it.
+		if (string.IsNullOrEmpty(NetworkManager.instance.dungeonResponseString))
+			return;
+		GameStageType stageType = GameStage.instance.stageType;
+		if (stageType == GameStageType.ArcadeDungeon)
+			NetworkManager.instance.ExecuteArcadeResult();
+		else if (stageType == GameStageType.InfinityDungeon)
+			NetworkManager.instance.ExcuteInfinityDungeonGameResult();
+		else if (stageType == GameStageType.NightMare)
+			NetworkManager.instance.ExcuteNightmareDungeonGameResult();
+		else
 			NetworkManager.instance.ExcuteDungeonResult();
 	}
 

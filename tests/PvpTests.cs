@@ -306,6 +306,19 @@ public class PvpTests : LobbySession
 		RunUntilStage(GameStageType.ArcadeDungeon);
 		Assert.Equal(lord.ArenaKey, ArcadeDungeonManager.instance.arcadeDungeonKey);
 		Assert.Equal(rival.LordIdx, ArcadeDungeonManager.instance.oppArcadeTeam.userId);
+
+		// The battle is won by its end: the arena's result goes out and is applied as the arena's (the lord's arena score;
+		// not as a dungeon's, whose clear it would record), the result window shows the win, and its exit goes back to the arena.
+		// The first pair placed (the arena's spawn is an event of the stage's script, which the stage handed here lacks).
+		ArcadeDungeonManager.instance.IsGameStarted = true;
+		GameStage.instance.missionMgr.CheckCompletedMission(MAINSUBTYPE.MAINTYPE, MISSIONTYPE.NONE, true, string.Empty);
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Assert.NotEqual(20, ArcadeDungeonManager.instance.MyArenaInfo.score);
+		Assert.Equal(ArcadeDungeonManager.instance.MyArenaInfo.score, lord.ArenaScore);
+		Assert.Null(DungeonManager.instance.GetDungeonClear(0xA01));
+		Assert.True(UICamera.Click(Field<UIButton>(GUIManager.instance.GetWindow(WindowType.DungeonResult), "uiExitButton").gameObject));
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.Arena) && GameStage.instance == null);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 
 	// The arena opened in the league's second week: the week's answer clears the lord's arena team (an empty team is
