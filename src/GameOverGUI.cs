@@ -75,6 +75,10 @@ public class GameOverGUI : WindowGUI
 			NetworkManager.instance.ExcuteInfinityDungeonGameResult();
 		else if (stageType == GameStageType.NightMare)
 			NetworkManager.instance.ExcuteNightmareDungeonGameResult();
+		else if (stageType == GameStageType.Defense)
+			NetworkManager.instance.ExcuteDefenseGameResult();
+		else if (stageType == GameStageType.TicketDungeon)
+			NetworkManager.instance.ExcuteTicketDungeonGameResult();
 		else
 			NetworkManager.instance.ExcuteDungeonResult();
 	}

@@ -516,7 +516,16 @@ public partial class NetworkManager : MonoBehaviour
         dungeonResponseString = responseString;
         ES2.Delete(Global.tagSave);
         GameSnapShotSystem.instance.DestroySnapShot();
-        ExceuteDungeonReward(new Packet_GAME_RESULT_BASE { clear_stage = p.clear_stage }, r, true, true);
+        // Applied now if the game over window waits for it, else by that window once its directing is over.
+        if ((GUIManager.instance.GetWindow(WindowType.GameOver) as GameOverGUI).isExpectRefreshPacket)
+            ExcuteDefenseGameResult();
+    }
+
+    /// <summary>Applies the defense result OnDefenseGameResult stored.</summary>
+    public void ExcuteDefenseGameResult()
+    {
+        Packet_REQ_RESULT_GAME_DEFENCE p = UtilFunc.JsonDeserialize<Packet_REQ_RESULT_GAME_DEFENCE>(dungeonPostString);
+        ExceuteDungeonReward(new Packet_GAME_RESULT_BASE { clear_stage = p.clear_stage }, ParseRecievePacket<Result_REQ_RESULT_GAME_DEFENCE>(p, dungeonResponseString), true, true);
     }
 
     public void FallbackSendDefenseGameResultForCancellation(MessageBoxResult result) //강제 resend
@@ -1588,7 +1597,16 @@ public partial class NetworkManager : MonoBehaviour
         dungeonResponseString = responseString;
         ES2.Delete(Global.tagSave);
         GameSnapShotSystem.instance.DestroySnapShot();
-        ExceuteDungeonReward(new Packet_GAME_RESULT_BASE { clear_stage = p.clear_stage }, r, p.is_win);
+        // Applied now if the game over window waits for it, else by that window once its directing is over.
+        if ((GUIManager.instance.GetWindow(WindowType.GameOver) as GameOverGUI).isExpectRefreshPacket)
+            ExcuteTicketDungeonGameResult();
+    }
+
+    /// <summary>Applies the ticket dungeon result OnTicketDungeonGameResult stored.</summary>
+    public void ExcuteTicketDungeonGameResult()
+    {
+        Packet_REQ_RIDDLE_GAME_RESULT p = UtilFunc.JsonDeserialize<Packet_REQ_RIDDLE_GAME_RESULT>(dungeonPostString);
+        ExceuteDungeonReward(new Packet_GAME_RESULT_BASE { clear_stage = p.clear_stage }, ParseRecievePacket<Result_GAME_RESULT>(p, dungeonResponseString), p.is_win);
     }
     #endregion
 

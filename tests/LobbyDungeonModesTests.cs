@@ -37,6 +37,18 @@ public class LobbyDungeonModesTests : LobbySession
 		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(window).transform.Find(path).gameObject));
 	}
 
+	// The battle won by its end: its result goes out and is applied, the result window opens, and its exit opens the window
+	// the mode's games are entered from.
+	void WinAndExitTo(WindowType back)
+	{
+		GameStage.instance.missionMgr.CheckCompletedMission(MAINSUBTYPE.MAINTYPE, MISSIONTYPE.NONE, true, string.Empty);
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Assert.True(lord.Game == null && LordUserManager.instance.lordUser.dungeonKey == 0);
+		Click(WindowType.DungeonResult, "uiExitButton");
+		RunUntil(() => GUIManager.instance.IsOpen(back) && GameStage.instance == null);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
 	// The first start's answer opens the helper pick, whose confirm sends the mode's second start.
 	void ConfirmTheHelperPick()
 	{
@@ -48,7 +60,8 @@ public class LobbyDungeonModesTests : LobbySession
 	public void DefenseDungeonEnteredFromItsListHoldsItsWavesAndItsResultRecordsTheClearAndGivesGold()
 	{
 		// Defense dungeon 0x801 of a defense region (type 8), 5 stamina a game: the defense list's dragon lair button opens
-		// the region's list, its dungeon the defense detail, whose Enter is the defense manager's start.
+		// the region's list, its dungeon the defense detail, whose Enter is the defense manager's start. The battle's win (the
+		// waves held) is applied once the game over screen waits for it, and the result window's exit goes back to the list.
 		HandStage(2049, 8, 8);
 		server.Packets.DungeonStamina["801"] = 5;
 		GUIManager.instance.OpenWindow(WindowType.DefenseList);
@@ -66,8 +79,9 @@ public class LobbyDungeonModesTests : LobbySession
 		Assert.True(NetworkManager.instance.SendDefenseWaveGame(2049, 3, false));
 		RunUntil(() => lord.Game.Wave == 3);
 		int gold = LordUserManager.instance.lordUser.gold;
-		DungeonDefenseManager.instance.SendGameResult(3);
-		RunUntil(() => lord.Game == null && LordUserManager.instance.lordUser.dungeonKey == 0);
+		// The third wave held, as the mission counts it when the wave's last monster falls.
+		DungeonDefenseManager.instance.lastClearedWaveCount = 3;
+		WinAndExitTo(WindowType.DungeonList);
 		Assert.Equal(1, lord.ClearStages.Find(s => s.DungeonCode == "801").ClearCount);
 		Assert.Equal(3, DungeonManager.instance.GetDungeonClear(2049).dungeonScore);
 		Assert.Equal(gold + server.Packets.DungeonReward.Gold, LordUserManager.instance.lordUser.gold);
@@ -75,7 +89,7 @@ public class LobbyDungeonModesTests : LobbySession
 	}
 
 	// Event tower's Enter sends its own first start; its answer opens the helper pick, whose confirm sends the tower's second
-	// start. The stage loads, and its menu exit sends the lost result (no game left on the server).
+	// start. The stage loads, and its battle's win goes out and is applied; the result window's exit goes back to the list.
 	[Fact]
 	public void EventTowerEnteredFromItsListReachesItsStageAndItsExitSendsTheResult()
 	{
@@ -86,8 +100,7 @@ public class LobbyDungeonModesTests : LobbySession
 		RunUntilStage(GameStageType.TowerOfGodEventDungeon);
 		Assert.Equal("TOG_START_GAME", lord.Game.Mode);
 		Assert.Equal(lord.Game.Key, LordUserManager.instance.lordUser.dungeonKey);
-		GameStage.instance.MenuExit();
-		RunUntil(() => lord.Game == null);
+		WinAndExitTo(WindowType.DungeonList);
 	}
 
 	// A tower dungeon the server does not know: the first start's error is shown and no helper pick opens.
@@ -119,8 +132,8 @@ public class LobbyDungeonModesTests : LobbySession
 	}
 
 	// Nightmare dungeon 0xB01 of a nightmare region (type 11) with 3 entries a day: its Enter is the nightmare manager's
-	// start, which passes the region's clear count and the mission before it and sends both starts itself; its exit's result
-	// is accepted as the nightmare game's.
+	// start, which passes the region's clear count and the mission before it and sends both starts itself; its battle's win
+	// is accepted and applied as the nightmare game's, and the result window's exit goes back to the nightmare lobby.
 	[Fact]
 	public void NightmareEnteredFromItsListReachesItsStageAndItsResultIsAccepted()
 	{
@@ -135,13 +148,13 @@ public class LobbyDungeonModesTests : LobbySession
 		RunUntilStage(GameStageType.NightMare);
 		Assert.Equal("NIGHTMARE_START_GAME", lord.Game.Mode);
 		Assert.Equal(lord.Game.Key, LordUserManager.instance.lordUser.dungeonKey);
-		GameStage.instance.MenuExit();
-		RunUntil(() => lord.Game == null && LordUserManager.instance.lordUser.dungeonKey == 0);
+		WinAndExitTo(WindowType.NightmareLobby);
 	}
 
 	// Ticket dungeon 0xD01 of the ticket region (13), whose ticket (TicketDataManager) is ticket 5: without its ticket mail
 	// the detail's Enter tells so and sends nothing; with it, the ticket's own first start names the mail, the helper
-	// pick's confirm sends the ticket's second start, which spends the mail; the stage loads and its exit sends the result.
+	// pick's confirm sends the ticket's second start, which spends the mail; the stage loads and its battle's win goes out,
+	// applied once the game over screen waits for it (it came before), and the result window's exit goes back to the list.
 	[Fact]
 	public void TicketDungeonEnteredWithItsTicketMailReachesItsStage()
 	{
@@ -162,8 +175,7 @@ public class LobbyDungeonModesTests : LobbySession
 		RunUntilStage(GameStageType.TicketDungeon);
 		Assert.Equal("RIDDLE_START", lord.Game.Mode);
 		Assert.Empty(lord.Mails);
-		GameStage.instance.MenuExit();
-		RunUntil(() => lord.Game == null);
+		WinAndExitTo(WindowType.DungeonList);
 	}
 
 	[Fact]
