@@ -2,7 +2,7 @@ using UnityEngine;
 
 /// <summary>
 /// Dungeon result window: shows what the result answer gave (the win or loss, gold, lord exp, the
-/// first clear's reward). Exit goes back to the dungeon list (the arena or nightmare lobby for their games), Restart starts the dungeon again,
+/// first clear's reward). Exit goes back to the dungeon list (the arena, nightmare or world boss lobby for their games), Restart starts the dungeon again,
 /// Next dungeon opens the next dungeon's detail and Home the main lobby; the stage is left through
 /// the loading screen. These buttons are the tutorial's targets.
 /// </summary>
@@ -87,7 +87,7 @@ public class DungeonResultGUI : WindowGUI
 	}
 
 	/// <summary>
-	/// Back to where the mode's game was started: the arena or the nightmare lobby, else the dungeon list.
+	/// Back to where the mode's game was started: the arena, the nightmare or the world boss lobby, else the dungeon list.
 	/// </summary>
 	private void OnExitButton(GameObject go)
 	{
@@ -98,6 +98,9 @@ public class DungeonResultGUI : WindowGUI
 			break;
 		case GameStageType.NightMare:
 			GoLobby(DungeonResultNextType.ToNightmareMenu);
+			break;
+		case GameStageType.WorldBoss:
+			GoLobby(DungeonResultNextType.ToWorldBossLobby);
 			break;
 		default:
 			GoLobby(DungeonResultNextType.NormalToDungeonList);

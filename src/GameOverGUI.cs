@@ -53,11 +53,13 @@ public class GameOverGUI : WindowGUI
 	private void OnDirectComplete()
 	{
 		isExpectRefreshPacket = true;
+		GameStageType stageType = GameStage.instance.stageType;
 		// A PvP game has no dungeon result to show: a friendly one goes back to the friend list it was started from, a
-		// ranked one (its result applied by its own answer) to the PvP menu.
-		if (isFriendlyMatch || GameStage.instance.stageType == GameStageType.PVP)
+		// ranked one (its result applied by its own answer) to the PvP menu, a dimension break one to the dimension menu.
+		if (isFriendlyMatch || stageType == GameStageType.PVP || stageType == GameStageType.DimensionBreak)
 		{
-			DungeonResultNextType nextType = isFriendlyMatch ? DungeonResultNextType.PVPToFriend : DungeonResultNextType.ToPVPmenu;
+			DungeonResultNextType nextType = isFriendlyMatch ? DungeonResultNextType.PVPToFriend
+				: stageType == GameStageType.DimensionBreak ? DungeonResultNextType.ToDimentionMenu : DungeonResultNextType.ToPVPmenu;
 			isFriendlyMatch = false;
 			WidgetGUIPrefabs widgetGUIPrefabs = GUIManager.instance.GetWindow(WindowType.WidgetGUIPrefabs) as WidgetGUIPrefabs;
 			LoadingGUI loadingGUI = Instantiate(widgetGUIPrefabs.loadingGUI) as LoadingGUI;
@@ -68,7 +70,6 @@ public class GameOverGUI : WindowGUI
 		// A result that came during the directing is run by its mode's own handler, as its answer runs it.
 		if (string.IsNullOrEmpty(NetworkManager.instance.dungeonResponseString))
 			return;
-		GameStageType stageType = GameStage.instance.stageType;
 		if (stageType == GameStageType.ArcadeDungeon)
 			NetworkManager.instance.ExecuteArcadeResult();
 		else if (stageType == GameStageType.InfinityDungeon)
@@ -79,6 +80,10 @@ public class GameOverGUI : WindowGUI
 			NetworkManager.instance.ExcuteDefenseGameResult();
 		else if (stageType == GameStageType.TicketDungeon)
 			NetworkManager.instance.ExcuteTicketDungeonGameResult();
+		else if (stageType == GameStageType.GuildRaidDungeon)
+			NetworkManager.instance.ExcuteGuildRaidGameResult();
+		else if (stageType == GameStageType.WorldBoss)
+			NetworkManager.instance.ExcuteWorldBossRaidGameResult();
 		else
 			NetworkManager.instance.ExcuteDungeonResult();
 	}

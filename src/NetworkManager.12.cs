@@ -525,7 +525,16 @@ public partial class NetworkManager : MonoBehaviour {
 		dungeonResponseString = responseString;
 		ES2.Delete(Global.tagSave);
 		GameSnapShotSystem.instance.DestroySnapShot();
-		ExceuteDungeonReward(new Packet_GAME_RESULT_BASE { clear_stage = p.clear_stage }, r, true);
+		// Applied now if the game over window waits for it, else by that window once its directing is over.
+		if ((GUIManager.instance.GetWindow(WindowType.GameOver) as GameOverGUI).isExpectRefreshPacket)
+			ExcuteGuildRaidGameResult();
+	}
+
+	/// <summary>Applies the guild raid result OnGameResultGuildRaid stored.</summary>
+	public void ExcuteGuildRaidGameResult()
+	{
+		Packet_REQ_RESULT_GAME_GUILD p = UtilFunc.JsonDeserialize<Packet_REQ_RESULT_GAME_GUILD>(dungeonPostString);
+		ExceuteDungeonReward(new Packet_GAME_RESULT_BASE { clear_stage = p.clear_stage }, ParseRecievePacket<Result_REQ_GAME_RESULT_GUILD>(p, dungeonResponseString), true);
 	}
 
 	#region 길드 대결 연습모드 던전중 서버사간 동기화 체크
@@ -871,7 +880,16 @@ public partial class NetworkManager : MonoBehaviour {
         dungeonResponseString = responseString;
         ES2.Delete(Global.tagSave);
         GameSnapShotSystem.instance.DestroySnapShot();
-        ExceuteDungeonReward(null, r, p.is_win);
+        // Applied now if the game over window waits for it, else by that window once its directing is over.
+        if ((GUIManager.instance.GetWindow(WindowType.GameOver) as GameOverGUI).isExpectRefreshPacket)
+            ExcuteWorldBossRaidGameResult();
+    }
+
+    /// <summary>Applies the world boss result OnGameResultWorldBossRaid stored.</summary>
+    public void ExcuteWorldBossRaidGameResult()
+    {
+        Packet_WORLDBOSS_RESULT_GAME p = UtilFunc.JsonDeserialize<Packet_WORLDBOSS_RESULT_GAME>(dungeonPostString);
+        ExceuteDungeonReward(null, ParseRecievePacket<Result_WORLDBOSS_RESULT_GAME>(p, dungeonResponseString), p.is_win);
         EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.WorldBossRaidRewardGUI);
     }
 

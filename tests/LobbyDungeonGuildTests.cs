@@ -92,7 +92,7 @@ public class LobbyDungeonGuildTests : LobbySession
 
 		// Each member plays a raid game (the battle is job 12's): its start gives the key, its result brings the score.
 		// The lord's starts from the raid region's list (the lobbies' guild raid buttons open it; it shows the raid's week),
-		// its dungeon's detail and Enter (paid with a raid key), and reaches its stage; left with 80 points, the score goes out.
+		// its dungeon's detail and Enter (paid with a raid key), and reaches its stage; left with 80 points, the score goes out, and the result window's exit is the list again.
 		HandStage(0x501, 1024, 7);
 		BattleTests.HandTable("guildraidreward_cn", "GuildRaidRewardManager", "");
 		GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(1024);
@@ -103,7 +103,9 @@ public class LobbyDungeonGuildTests : LobbySession
 		RunUntilStage(GameStageType.GuildRaidDungeon);
 		BattleManager.instance.raidScoreManager.currentPoint = 80;
 		GameStage.instance.MenuExit();
-		RunUntil(() => lord.GuildRaidScore == 80);
+		RunUntil(() => lord.GuildRaidScore == 80 && GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(WindowType.DungeonResult).transform.Find("uiExitButton").gameObject));
+		RunUntil(() => list.isOpened && GameStage.instance == null);
 		int key = (int)Answer(master, "REQ_START_GAME_GUILD", "\"dg_code\":\"501\"")["dungeon_key"];
 		Answer(master, "REQ_RESULT_GAME_GUILD", "\"dungeon_key\":" + key + ",\"clear_stage\":{\"dg_code\":\"501\",\"score\":120}");
 

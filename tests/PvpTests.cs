@@ -412,5 +412,15 @@ public class PvpTests : LobbySession
 		RunUntilStage(GameStageType.DimensionBreak);
 		Assert.Equal(lord.StageKey, LordUserManager.instance.lordUser.dungeonKey);
 		Assert.Equal(rival.LordIdx, lord.StageOpponent);
+
+		// The battle is won by its end: the result goes out (the next stage) and is applied (its gold), and once the win is
+		// shown the game goes back to the PvP lobby (the region's routes, which the way back reads, loaded before it unloads
+		// the bundles).
+		Assert.NotNull(RouteDataManager.instance);
+		GameStage.instance.missionMgr.CheckCompletedMission(MAINSUBTYPE.MAINTYPE, MISSIONTYPE.NONE, true, string.Empty);
+		RunUntil(() => lord.StageKey == 0 && GUIManager.instance.IsOpen(WindowType.PVPLobby) && GameStage.instance == null);
+		Assert.Equal(2, lord.StageNo);
+		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 }

@@ -89,7 +89,7 @@ public class WorldBossTests : LobbySession
 	}
 
 	// The battle button opens the cycle's raid dungeon (a1), whose Enter starts the raid; the ship leaves the battle, given up,
-	// with 60 hp, and the lobby's info shows it so.
+	// with 60 hp, and the lobby's info shows it so; the result window's exit is the world boss lobby again.
 	[Fact]
 	public void WorldBossRaidReachedFromTheLobbysBattleButtonBringsTheShipBackDamaged()
 	{
@@ -102,7 +102,11 @@ public class WorldBossTests : LobbySession
 		RunUntilStage(GameStageType.WorldBoss);
 		WorldBossRaidManager.instance.currentShipHp = 60;
 		GameStage.instance.MenuExit();
-		RunUntil(() => lord.WorldBossDamage == 40);
+		RunUntil(() => lord.WorldBossDamage == 40 && GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		// The result window's exit goes back to the world boss lobby.
+		Click(GUIManager.instance.GetWindow(WindowType.DungeonResult).gameObject, "uiExitButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.WorldBossLobby) && GameStage.instance == null);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 
 	// A lost ship (distress): reviving it without the jewels is refused and it stays lost; asking for rescue brings the rowing
