@@ -56,7 +56,11 @@ public class AchievementGUI : WindowGUI
 	{
 		shownType = type;
 		UpdateList();
-		NetworkManager.instance.SendGetAchievements(type);
+		// The daily ones the server reset since their list was read are renewed.
+		if (type == AchievementType.Daily && AchievementManager.instance.isDailyAchieveReset)
+			NetworkManager.instance.SendUpdateDailyAchievements();
+		else
+			NetworkManager.instance.SendGetAchievements(type);
 	}
 
 	/// <summary>The tab's achievements the table holds, in the player's state.</summary>

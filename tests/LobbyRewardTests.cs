@@ -103,6 +103,27 @@ public class LobbyRewardTests : LobbySession
 	}
 
 	[Fact]
+	public void DailyAchievementsResetByTheServerAreRenewedWhenTheWindowOpens()
+	{
+		// An answer's is_daily_reset marked the daily ones reset (the stand-in never resets them).
+		AchievementManager.instance.isDailyAchieveReset = true;
+		List<AchievementNetworkEventType> events = new List<AchievementNetworkEventType>();
+		EventGenerator.DelegateAchievementNetwork listener = (eventType, errorCode) => events.Add(eventType);
+		EventGenerator.instance.OnAchievementNetworkEvent += listener;
+		try
+		{
+			ReachAchievements(AchievementType.Daily, "daily_achieves", 2, "300", 0x100001);
+		}
+		finally
+		{
+			EventGenerator.instance.OnAchievementNetworkEvent -= listener;
+		}
+		Assert.Equal(new[] { AchievementNetworkEventType.UpdateDailyAchievementsSucceeded }, events);
+		Assert.False(AchievementManager.instance.isDailyAchieveReset);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
+	[Fact]
 	public void RewardAllTakesEveryReachedAchievementOfTheTab()
 	{
 		AchievementGUI window = ReachAchievements((AchievementType)2, "permanent_achieves", 5, "7", 0x200001, 0x200002);
