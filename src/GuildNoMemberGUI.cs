@@ -78,7 +78,15 @@ public class GuildNoMemberGUI : WindowGUI
 	public override bool OpenWindow()
 	{
 		bool isOpened = base.OpenWindow();
-		OnRecommendTab(uiFirstTabButton.gameObject);
+		if (GuildSystemManager.instance.hasLeftGuild)
+		{
+			// Opened after leaving (or disbanding) a guild: the list after leaving is asked.
+			GuildSystemManager.instance.hasLeftGuild = false;
+			tabType = GuildNoMemberTabType.Recommend;
+			NetworkManager.instance.SendGetRecommendGuildListAfterLeaveGuild();
+		}
+		else
+			OnRecommendTab(uiFirstTabButton.gameObject);
 		return isOpened;
 	}
 

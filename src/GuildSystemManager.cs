@@ -65,6 +65,9 @@ public class GuildSystemManager
 	/// <summary>Whether today's attendance reward has been taken.</summary>
 	public bool isAttendanceRewarded { get; private set; }
 
+	/// <summary>Set when the player leaves (or disbands) the guild, until the no-guild window asks the list after leaving.</summary>
+	public bool hasLeftGuild;
+
 	private readonly Stack<WindowType> visitWindowTypes = new Stack<WindowType>();
 	private readonly Stack<long> visitLords = new Stack<long>();
 
@@ -187,6 +190,7 @@ public class GuildSystemManager
 		isAttendanceRewarded = false;
 		requestMemberList = null;
 		hasGuildNewInfo = false;
+		hasLeftGuild = true;
 
 		GuildEvent guildEvent = (hasReservedDirecting && reservedDirecting == GuildMarkType.GuildDisband) ? GuildEvent.Disband : GuildEvent.GuildOut;
 		EventGenerator.instance.UpdateGuildNoticeEvent(guildEvent, reserveData ?? reservedDirectingData);

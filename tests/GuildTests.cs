@@ -286,7 +286,7 @@ public class GuildTests : LobbySession
 	}
 
 	// A member (who has no notice button) leaves after the lobby asks (a cancel keeps the lord in);
-	// the lobby gives way to the window for a lord without a guild.
+	// the lobby gives way to the window for a lord without a guild, listing the guilds after leaving.
 	[Fact]
 	public void MemberLeavesAndTheNoGuildWindowFollows()
 	{
@@ -304,6 +304,10 @@ public class GuildTests : LobbySession
 		Assert.False(lobby.isOpened);
 		Assert.Null(server.Packets.GuildOf(lord.LordIdx));
 		Assert.Equal(GuildUserType.NoMember, GuildSystemManager.instance.guildUserType);
+		GuildNoMemberGUI window = GUIManager.instance.GetWindow(WindowType.GuildNoMemberGUI) as GuildNoMemberGUI;
+		RunUntil(() => Items<GuildNoMemberListItem>(window).Length == 1);
+		Assert.Equal("Knights", Field<UILabel>(Items<GuildNoMemberListItem>(window)[0], "uiNameLabel").text);
+		Assert.False(GuildSystemManager.instance.hasLeftGuild);
 		AssertNoException();
 	}
 
