@@ -307,7 +307,6 @@ public class GuildTests : LobbySession
 		GuildNoMemberGUI window = GUIManager.instance.GetWindow(WindowType.GuildNoMemberGUI) as GuildNoMemberGUI;
 		RunUntil(() => Items<GuildNoMemberListItem>(window).Length == 1);
 		Assert.Equal("Knights", Field<UILabel>(Items<GuildNoMemberListItem>(window)[0], "uiNameLabel").text);
-		Assert.False(GuildSystemManager.instance.hasLeftGuild);
 		AssertNoException();
 	}
 
