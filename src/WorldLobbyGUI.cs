@@ -113,18 +113,12 @@ public class WorldLobbyGUI : WindowGUI
 	}
 
 	/// <summary>
-	/// As the lobby's move to the defense lobby.
+	/// The lobby's move to the defense lobby (refused while locked).
 	/// </summary>
 	private void OnLibraryInTheSkyButtonPressed(GameObject go)
 	{
-		if (GameRule.CanOpenMenuByDungeonClear(MenuLockType.Guild) == false)
-		{
-			AlarmManager.instance.AlarmClientMessage(ClientMessage.AchiveConfirmNoneMove);
-			return;
-		}
-		SoundManager.PlaySFX(UISoundType.Button_MainMenu, gameObject);
-		CloseWindow();
-		GUIManager.instance.OpenWindow(WindowType.DefenseList);
+		if (GameRule.MoveToMenuFromMainLobby(MoveToMenuType.DefenseLobby, go))
+			CloseWindow();
 	}
 
 	/// <summary>
