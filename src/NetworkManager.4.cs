@@ -737,13 +737,7 @@ public partial class NetworkManager : MonoBehaviour
         // first branch that matches.
         if (needEvolutionBoth)
         {
-            EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.InventoryCreatureSmall);
-            InventoryCreatureSmallGUI inventoryWindow = GUIManager.instance.GetWindow(WindowType.InventoryCreatureSmall) as InventoryCreatureSmallGUI;
-            // The inventory type is set before the window opens so it shows in mercenary mode.
-            inventoryWindow.SetInventoryType(SmallInventoryType.DungeonMercenary);
-
-            GUIManager.instance.OpenWindow(WindowType.InventoryCreatureSmall);
-            EventGenerator.instance.UpdateNormalStartGameCompleted();
+            OpenDungeonMercenaryPick();
         }
         else
         {

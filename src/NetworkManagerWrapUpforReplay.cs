@@ -249,13 +249,14 @@ public partial class NetworkManager : MonoBehaviour
     }
 
     /// <summary>
-    /// A mode's first start was accepted: as the normal start's answer does, the helper pick opens
-    /// in mercenary mode, and its confirm sends the mode's second start.
+    /// A dungeon's first start was accepted (the normal start's or a mode's): the helper pick opens
+    /// in mercenary mode, and its confirm sends the dungeon's second start.
     /// </summary>
     private void OpenDungeonMercenaryPick()
     {
         EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.InventoryCreatureSmall);
         InventoryCreatureSmallGUI inventoryWindow = GUIManager.instance.GetWindow(WindowType.InventoryCreatureSmall) as InventoryCreatureSmallGUI;
+        // The inventory type is set before the window opens so it shows in mercenary mode.
         inventoryWindow.SetInventoryType(SmallInventoryType.DungeonMercenary);
         GUIManager.instance.OpenWindow(WindowType.InventoryCreatureSmall);
         EventGenerator.instance.UpdateNormalStartGameCompleted();
