@@ -61,22 +61,7 @@ public class DungeonListMenuGUI : WindowGUI
 	/// </summary>
 	public override bool OpenWindow()
 	{
-		DungeonManager dungeonManager = DungeonManager.instance;
-		RegionData region = RegionDataManager.GetData(dungeonManager.curRegionId);
-		uiRegionNameLabel.text = region == null ? string.Empty : region.regionName;
-
-		dungeons.Clear();
-		dungeons.AddRange(dungeonManager.GetDungeonsInRegion(dungeonManager.curRegionId));
-		for (int i = 0; i < uiDungeonButtons.Length; ++i)
-		{
-			bool isShown = i < dungeons.Count;
-			uiDungeonButtons[i].gameObject.SetActive(isShown);
-			if (!isShown)
-				continue;
-
-			uiDungeonButtons[i].SetLabel(dungeons[i].dgName);
-			uiDungeonButtons[i].state = dungeons[i].dgId == dungeonManager.curDungeonId ? ButtonState.On : ButtonState.Off;
-		}
+		RegionData region = WorldDungeonListMenuGUI.ShowRegionDungeons(uiRegionNameLabel, uiDungeonButtons, dungeons);
 
 		bool isGuildRaid = region != null && region.regionType == (int)RegionType.GuildRaid;
 		uiGuildRaidRankingButton.gameObject.SetActive(isGuildRaid);
@@ -104,15 +89,7 @@ public class DungeonListMenuGUI : WindowGUI
 
 	private void OnDungeonButton(GameObject go)
 	{
-		for (int i = 0; i < uiDungeonButtons.Length && i < dungeons.Count; ++i)
-		{
-			if (uiDungeonButtons[i].gameObject != go)
-				continue;
-
-			SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
-			GUIManager.instance.dungeonGUIManager.OnEnterDungeonDetail(dungeons[i].dgId);
-			return;
-		}
+		WorldDungeonListMenuGUI.EnterDungeonOfButton(go, uiDungeonButtons, dungeons);
 	}
 
 	/// <summary>

@@ -34,30 +34,48 @@ public class WorldDungeonListMenuGUI : WindowGUI
 
 	public override bool OpenWindow()
 	{
+		ShowRegionDungeons(uiRegionNameLabel, uiDungeonButtons, dungeons);
+		return base.OpenWindow();
+	}
+
+	/// <summary>
+	/// Shows the current region's name and one button per dungeon of the region (the current one
+	/// lit), keeping the dungeons in the buttons' order; returns the region (null when not in the table).
+	/// </summary>
+	internal static RegionData ShowRegionDungeons(UILabel regionNameLabel, SpriteOnOff[] dungeonButtons, System.Collections.Generic.List<DungeonData> dungeons)
+	{
 		DungeonManager dungeonManager = DungeonManager.instance;
 		RegionData region = RegionDataManager.GetData(dungeonManager.curRegionId);
-		uiRegionNameLabel.text = region == null ? string.Empty : region.regionName;
+		regionNameLabel.text = region == null ? string.Empty : region.regionName;
 
 		dungeons.Clear();
 		dungeons.AddRange(dungeonManager.GetDungeonsInRegion(dungeonManager.curRegionId));
-		for (int i = 0; i < uiDungeonButtons.Length; ++i)
+		for (int i = 0; i < dungeonButtons.Length; ++i)
 		{
 			bool isShown = i < dungeons.Count;
-			uiDungeonButtons[i].gameObject.SetActive(isShown);
+			dungeonButtons[i].gameObject.SetActive(isShown);
 			if (!isShown)
 				continue;
 
-			uiDungeonButtons[i].SetLabel(dungeons[i].dgName);
-			uiDungeonButtons[i].state = dungeons[i].dgId == dungeonManager.curDungeonId ? ButtonState.On : ButtonState.Off;
+			dungeonButtons[i].SetLabel(dungeons[i].dgName);
+			dungeonButtons[i].state = dungeons[i].dgId == dungeonManager.curDungeonId ? ButtonState.On : ButtonState.Off;
 		}
-		return base.OpenWindow();
+		return region;
 	}
 
 	private void OnDungeonButton(GameObject go)
 	{
-		for (int i = 0; i < uiDungeonButtons.Length && i < dungeons.Count; ++i)
+		EnterDungeonOfButton(go, uiDungeonButtons, dungeons);
+	}
+
+	/// <summary>
+	/// The dungeon of the tapped button opens its detail.
+	/// </summary>
+	internal static void EnterDungeonOfButton(GameObject go, SpriteOnOff[] dungeonButtons, System.Collections.Generic.List<DungeonData> dungeons)
+	{
+		for (int i = 0; i < dungeonButtons.Length && i < dungeons.Count; ++i)
 		{
-			if (uiDungeonButtons[i].gameObject != go)
+			if (dungeonButtons[i].gameObject != go)
 				continue;
 
 			SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
