@@ -13,6 +13,9 @@ public class DungeonBoardManager : BoardContentBaseManager
 		get { return _instance; }
 	}
 
+	/// <summary>The posts the server sends in a page of a board.</summary>
+	private const int BoardPageSize = 20;
+
 	/// <summary>The boards read so far.</summary>
 	private readonly HashSet<string> _boardCodes = new HashSet<string>();
 
@@ -22,8 +25,8 @@ public class DungeonBoardManager : BoardContentBaseManager
 
 	/// <summary>
 	/// A page of a board: a first page replaces what the board held, a further one (isAppend) adds
-	/// to it. The oldest post of the page is where the next page starts; an empty page ends the
-	/// board.
+	/// to it. The oldest post of a full page is where the next page starts; a page of fewer posts
+	/// ends the board.
 	/// </summary>
 	public void SetContents(string boardCode, List<BoardContents> bestContents, List<BoardContents> contents, bool isAppend)
 	{
@@ -51,7 +54,7 @@ public class DungeonBoardManager : BoardContentBaseManager
 				}
 			}
 		}
-		SetNextBoardContentId(boardCode, nextBoardContentId);
+		SetNextBoardContentId(boardCode, contents != null && contents.Count >= BoardPageSize ? nextBoardContentId : -1);
 		SortAndDistinct(boardCode);
 	}
 

@@ -47,6 +47,7 @@ public class FriendInfo : GameUserInfo
 		_line = lordFriend.line;
 		_lastPlayTime = lordFriend.last_play_date;
 		_hiredSoldier = lordFriend.hired_soldier;
+		_isSendPoint = lordFriend.is_send_point;
 
 		// A row without a lent creature (e.g. a friend request) has no first creature.
 		if (_hiredSoldier != null)

@@ -13,4 +13,5 @@ public class LordFriend
 	public string line;
 	public DateTime last_play_date;
 	public CreatureInfo hired_soldier;
+	public bool is_send_point;	// friendship points went to this friend today
 }

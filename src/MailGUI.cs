@@ -1,10 +1,12 @@
 using UnityEngine;
 using System.Collections.Generic;
+using System.Linq;
 
 /// <summary>
 /// The mailbox of the kind MailManager reserved (set before the window opens): on open its count
-/// and list are asked, each mail is a row that claims it when tapped, and read all claims the
-/// whole box. The rows follow the mailbox on each mail event.
+/// and list are asked, a page of MailListCount at a time, each full page followed by the page of
+/// mails older than its oldest; each mail is a row that claims it when tapped, and read all claims
+/// the whole box. The rows follow the mailbox on each mail event.
 /// </summary>
 public class MailGUI : WindowGUI
 {
@@ -18,6 +20,9 @@ public class MailGUI : WindowGUI
 #pragma warning restore 649
 
 	private readonly Dictionary<GameObject, long> mailRows = new Dictionary<GameObject, long>();
+
+	/// The mail the last page asked was older than (0: the newest page).
+	private long pageMailID;
 
 	protected override void Awake()
 	{
@@ -45,7 +50,8 @@ public class MailGUI : WindowGUI
 			return false;
 		UpdateMailList();
 		NetworkManager.instance.SendGetMailInfo();
-		NetworkManager.instance.SendGetMailList(MailManager.instance.reserveOpenMailKind, 0, MailListCount);
+		pageMailID = 0;
+		NetworkManager.instance.SendGetMailList(MailManager.instance.reserveOpenMailKind, pageMailID, MailListCount);
 		return true;
 	}
 
@@ -54,6 +60,21 @@ public class MailGUI : WindowGUI
 		if (eventType == MailEventType.UpdateMailList && (MailKind)param != MailManager.instance.reserveOpenMailKind)
 			return;
 		UpdateMailList();
+		if (eventType == MailEventType.UpdateMailList)
+			RequestNextPage();
+	}
+
+	/// <summary>
+	/// Once the box holds a full page older than the last page asked, the mails older than that
+	/// page's oldest are asked.
+	/// </summary>
+	private void RequestNextPage()
+	{
+		List<MailInfo> page = MailManager.instance.GetCurrentMailBox().mailContainer.FindAll(mail => pageMailID == 0 || mail.mailID < pageMailID);
+		if (page.Count < MailListCount)
+			return;
+		pageMailID = page.Min(mail => mail.mailID);
+		NetworkManager.instance.SendGetMailList(MailManager.instance.reserveOpenMailKind, pageMailID, MailListCount);
 	}
 
 	private void UpdateMailList()

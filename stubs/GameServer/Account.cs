@@ -128,6 +128,10 @@ namespace GameServer
 		/// </summary>
 		public List<long> PointsSentTo = new List<long>();
 		public DateTime PointsDay;
+		/// <summary>
+		/// The local day the daily achievements (the rows of daily_achieves) count for.
+		/// </summary>
+		public DateTime DailyAchieveDay;
 
 		/// <summary>
 		/// The 5 attack teams of 5 slots, flat (team i slot j at i*5+j), as SET_ATTACK_TEAM sent

@@ -51,6 +51,28 @@ namespace GameServer
 		}
 
 		/// <summary>
+		/// At the first request of a new local day, the daily achievements start again (not reached,
+		/// no reward taken); true then, and the answer says so (is_daily_reset).
+		/// </summary>
+		static bool RenewDailyAchieves(Account account)
+		{
+			DateTime today = DateTime.UtcNow.AddMinutes(account.ZoneOffset).Date;
+			if (account.DailyAchieveDay == today)
+				return false;
+			bool isNewDay = account.DailyAchieveDay != default(DateTime);
+			account.DailyAchieveDay = today;
+			if (!isNewDay)
+				return false;
+			foreach (JsonNode row in account.RowsOf("daily_achieves"))
+			{
+				row["daily_count"] = 0;
+				row["is_achieve"] = false;
+				row["is_reward"] = false;
+			}
+			return true;
+		}
+
+		/// <summary>
 		/// Takes the reward of the reached achievement acv_code (a daily one of the account's
 		/// daily_achieves, or a permanent one of its permanent_achieves, which then is completed).
 		/// </summary>

@@ -9,7 +9,7 @@ namespace GameServer
 	{
 		void AddFriendHandlers()
 		{
-			Add("GET_FRIEND_LIST", r => new JsonObject { ["friend_lists"] = Friends(r.Account.Friends) });
+			Add("GET_FRIEND_LIST", r => new JsonObject { ["friend_lists"] = Friends(r.Account.Friends, r.Account) });
 			Add("GET_FRIEND_REQ_LIST", r => new JsonObject { ["friend_req_lists"] = Friends(r.Account.FriendRequests) });
 			Add("REQ_SEARCH_FRIEND", SearchFriend);
 			Add("REQ_ADD_FRIEND", AddFriend);
@@ -20,15 +20,16 @@ namespace GameServer
 			Add("GET_HIRED_SOLDIER_DECK", r => HiredSoldier(r.Account));
 		}
 
-		JsonArray Friends(List<long> lordIdxs)
+		JsonArray Friends(List<long> lordIdxs, Account viewer = null)
 		{
-			return List(lordIdxs, idx => LordFriend(Accounts.ByIdx(idx)));
+			return List(lordIdxs, idx => LordFriend(Accounts.ByIdx(idx), viewer));
 		}
 
 		/// <summary>
-		/// The client's LordFriend; the entry's list_idx is the friend's lord index.
+		/// The client's LordFriend; the entry's list_idx is the friend's lord index. For a friend
+		/// of the viewer, whether the viewer sent it friendship points today.
 		/// </summary>
-		JsonNode LordFriend(Account friend)
+		JsonNode LordFriend(Account friend, Account viewer = null)
 		{
 			Creature hired = friend.Creatures.Find(c => c.Idx == friend.HiredSoldier) ?? friend.Creatures.FirstOrDefault();
 			return new JsonObject
@@ -40,6 +41,7 @@ namespace GameServer
 				["line"] = friend.Line,
 				["last_play_date"] = friend.LastPlayDate,
 				["hired_soldier"] = hired != null ? CreatureInfo(hired) : null,
+				["is_send_point"] = viewer != null && PointsSentToday(viewer).Contains(friend.LordIdx),
 			};
 		}
 

@@ -407,17 +407,23 @@ namespace GameServer
 				guild.Members.Remove(account.LordIdx);
 				return new JsonObject();
 			}
-			if (request.Long("do_flag") != GuildDoInvitation || !guild.Invited.Remove(account.LordIdx))
+			if (request.Long("do_flag") != GuildDoInvitation || !guild.Invited.Contains(account.LordIdx))
 				return Error(ErrorCode.INVALID_PACKET);
-			if (request.Long("sub_do_flag") != 1)
-				return new JsonObject();
-			if (GuildOf(account.LordIdx) != null)
-				return Error(ERROR_GUILD_ALREADY_JOINED);
-			if (guild.State != GuildJoined)
-				return Error(ERROR_GUILD_CLOSE_GUILD);
-			if (guild.Members.Count >= guild.MaxCount)
-				return Error(ERROR_GUILD_OVER_MAX);
-			guild.Members.Add(account.LordIdx);
+			// A taking refused for the guild's state or room keeps the invitation, to be taken later.
+			if (request.Long("sub_do_flag") == 1)
+			{
+				if (GuildOf(account.LordIdx) != null)
+				{
+					guild.Invited.Remove(account.LordIdx);
+					return Error(ERROR_GUILD_ALREADY_JOINED);
+				}
+				if (guild.State != GuildJoined)
+					return Error(ERROR_GUILD_CLOSE_GUILD);
+				if (guild.Members.Count >= guild.MaxCount)
+					return Error(ERROR_GUILD_OVER_MAX);
+				guild.Members.Add(account.LordIdx);
+			}
+			guild.Invited.Remove(account.LordIdx);
 			return new JsonObject();
 		}
 
@@ -484,12 +490,17 @@ namespace GameServer
 			long lordIdx = request.Long("selected_lord_idx");
 			if (manage == GuildManageAccept)
 			{
-				if (!guild.Requests.Remove(lordIdx))
+				if (!guild.Requests.Contains(lordIdx))
 					return Error(ERROR_GUILD_CANNOT_FIND_GUILD);
+				// A lord in a guild no longer asks; a full guild keeps the request, to let in once there is room.
 				if (GuildOf(lordIdx) != null)
+				{
+					guild.Requests.Remove(lordIdx);
 					return Error(ERROR_GUILD_ALREADY_JOINED);
+				}
 				if (guild.Members.Count >= guild.MaxCount)
 					return Error(ERROR_GUILD_OVER_MAX);
+				guild.Requests.Remove(lordIdx);
 				guild.Members.Add(lordIdx);
 				return new JsonObject();
 			}

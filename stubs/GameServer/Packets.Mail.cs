@@ -193,12 +193,7 @@ namespace GameServer
 			Account me = request.Account;
 			if (request.Long("item_type") != FriendshipPointItem)
 				return Error(ErrorCode.NOT_ATTACK_MAIL);
-			DateTime today = DateTime.UtcNow.AddMinutes(me.ZoneOffset).Date;
-			if (me.PointsDay != today)
-			{
-				me.PointsDay = today;
-				me.PointsSentTo.Clear();
-			}
+			List<long> sentTo = PointsSentToday(me);
 			List<long> friends = request.Longs("recv_friend_list");
 			foreach (long idx in friends)
 			{
@@ -206,9 +201,11 @@ namespace GameServer
 					return Error(ErrorCode.MAIL_CANT_SEND_TO_ME);
 				if (!me.Friends.Contains(idx))
 					return Error(ErrorCode.FRIEND_NOT_FOUND);
-				if (me.PointsSentTo.Contains(idx))
-					return Error(ErrorCode.MAIL_ALREADY_SEND);
 			}
+			// The friends already sent to today are passed over; a request naming only those is refused.
+			friends.RemoveAll(sentTo.Contains);
+			if (friends.Count == 0)
+				return Error(ErrorCode.MAIL_ALREADY_SEND);
 			foreach (long idx in friends)
 			{
 				Mail mail = new Mail
@@ -225,6 +222,20 @@ namespace GameServer
 				me.PointsSentTo.Add(idx);
 			}
 			return new JsonObject { ["send_count"] = me.PointsSentTo.Count };
+		}
+
+		/// <summary>
+		/// The friends the lord sent friendship points to on its local day (a new day starts none).
+		/// </summary>
+		static List<long> PointsSentToday(Account me)
+		{
+			DateTime today = DateTime.UtcNow.AddMinutes(me.ZoneOffset).Date;
+			if (me.PointsDay != today)
+			{
+				me.PointsDay = today;
+				me.PointsSentTo.Clear();
+			}
+			return me.PointsSentTo;
 		}
 
 		Item AddItem(Account account, string code, int count)

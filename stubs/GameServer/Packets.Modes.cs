@@ -111,7 +111,7 @@ namespace GameServer
 			if (mode == TicketMode && TicketMail(account, mail) == null)
 				return Error(ERROR_NOT_FOUND_RIDDLE_FROM_MAI);
 			account.Game = new PlayedGame { Mode = mode, DungeonCode = code, Key = gameKeys.Next(1, int.MaxValue), MailIdx = mail };
-			return new JsonObject { ["dungeon_key"] = account.Game.Key, ["replay"] = false, ["recommend_list"] = new JsonArray(RecommendedLords(account).Select(LordFriend).ToArray()) };
+			return new JsonObject { ["dungeon_key"] = account.Game.Key, ["replay"] = false, ["recommend_list"] = new JsonArray(RecommendedLords(account).Select(f => LordFriend(f)).ToArray()) };
 		}
 
 		/// <summary>

@@ -182,7 +182,12 @@ namespace GameServer
 				else if (!beforeLogin.Contains(cmd) && (request.Session = LoggedIn(request)) == null)
 					answer = Error(ErrorCode.NOT_FOUND_LORD);
 				else
+				{
+					bool isDailyReset = request.Session != null && RenewDailyAchieves(request.Account);
 					answer = handler(request);
+					if (isDailyReset && answer["ERROR"] == null)
+						answer["is_daily_reset"] = true;
+				}
 			}
 
 			answer["CMD"] = cmd;
