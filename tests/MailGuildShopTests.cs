@@ -116,4 +116,114 @@ public class MailGuildShopTests : LobbySession
 		RunUntil(() => !Row(window, "Bob").transform.Find("uiPointButton").gameObject.activeSelf);
 		AssertNoException();
 	}
+
+	static T Field<T>(object owner, string name)
+	{
+		return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
+	}
+
+	T OpenGuild<T>(WindowType type) where T : WindowGUI
+	{
+		GuildSystemManager.instance.OpenGuildMenu(GuildMenuOpenType.GuildOpen);
+		RunUntil(() => GUIManager.instance.IsOpen(type));
+		return GUIManager.instance.GetWindow(type) as T;
+	}
+
+	// A full guild refuses the lord taking its invitation; the row stays and takes the lord in once
+	// there is room.
+	[Fact]
+	public void InvitationRefusedForRoomIsTakenOnceThereIsRoom()
+	{
+		GameServer.Account master = server.Packets.Accounts.Create("site-km", "KnightsMaster", server.Packets.NewAccount);
+		Assert.Equal(0, (int)Answer(master, "REQ_ESTABLISH_GUILD", "\"guild_name\":\"Knights\"")["ERROR"]);
+		GameServer.Guild knights = server.Packets.GuildOf(master.LordIdx);
+		knights.MaxCount = 1;
+		Answer(master, "REQ_INVITE_GUILD", "\"invited_lord_idx\":" + lord.LordIdx);
+		GuildNoMemberGUI window = OpenGuild<GuildNoMemberGUI>(WindowType.GuildNoMemberGUI);
+		Click(window, "uiInviteTabButton");
+		RunUntil(() => Shown<GuildNoMemberListItem>(window).Any(item => Field<UIButton>(item, "uiAcceptButton").gameObject.activeSelf));
+		Click(Shown<GuildNoMemberListItem>(window)[0], "uiAcceptButton");
+		AssertRefused();
+		RunUntil(() => Shown<GuildNoMemberListItem>(window).Length == 1);
+		knights.MaxCount = 2;
+		Click(Shown<GuildNoMemberListItem>(window)[0], "uiAcceptButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.GuildLobbyGUI));
+		Assert.Contains(lord.LordIdx, knights.Members);
+
+		AssertNoException();
+	}
+
+	// The master's letting in a lord who asked is refused while the guild is full; the row stays and
+	// lets the lord in once there is room.
+	[Fact]
+	public void LetInRefusedForRoomKeepsTheRequest()
+	{
+		Assert.Equal(0, (int)Answer(lord, "REQ_ESTABLISH_GUILD", "\"guild_name\":\"Wardens\"")["ERROR"]);
+		GameServer.Guild wardens = server.Packets.GuildOf(lord.LordIdx);
+		GameServer.Account ann = server.Packets.Accounts.Create("site-ann", "Ann", server.Packets.NewAccount);
+		Answer(ann, "REQ_JOIN_GUILD", "\"guild_idx\":" + wardens.Idx);
+		wardens.MaxCount = 1;
+		GuildLobbyGUI lobby = OpenGuild<GuildLobbyGUI>(WindowType.GuildLobbyGUI);
+		RunUntil(() => Field<GameObject>(lobby, "uiGuildManagerNewGo").activeSelf);
+		Click(lobby, "uiGuildMemberButton");
+		GuildManagerGUI manager = GUIManager.instance.GetWindow(WindowType.GuildManagerGUI) as GuildManagerGUI;
+		Click(manager, "uiInviteTabButton");
+		RunUntil(() => Shown<GuildMemberListItem>(manager).Length == 1);
+		Click(Shown<GuildMemberListItem>(manager)[0], "uiAcceptButton");
+		AssertRefused();
+		Assert.Single(Shown<GuildMemberListItem>(manager));
+		wardens.MaxCount = 2;
+		Click(Shown<GuildMemberListItem>(manager)[0], "uiAcceptButton");
+		RunUntil(() => wardens.Members.Contains(ann.LordIdx));
+		AssertNoException();
+	}
+
+	// The board's rows: its posts' texts and whether a read-more row closes the list.
+	static List<string> BoardRows(WindowGUI window, out bool readMore)
+	{
+		BoardListItem[] items = Shown<BoardListItem>(window);
+		readMore = items.Any(item => Field<SpriteOnOff>(item, "uiContentItemReadMoreItemOnOff").state == ButtonState.Off);
+		return items.Where(item => Field<SpriteOnOff>(item, "uiContentItemReadMoreItemOnOff").state == ButtonState.On).Select(item => Text(item, "uiComment")).ToList();
+	}
+
+	// A board of 21 posts: its first page ends in a read-more row that brings the last post and goes;
+	// the lord's post, written and deleted, leaves each post listed once.
+	[Fact]
+	public void BoardReadsItsNextPageAndListsEachPostOnceAfterADelete()
+	{
+		const string board = "100020";
+		GameServer.Account other = server.Packets.Accounts.Create("site-other", "Other", server.Packets.NewAccount);
+		for (int i = 0; i < 21; i++)
+			Answer(other, "REGISTER_DUNGEON_BOARD", "\"dg_code\":\"" + board + "\",\"content\":\"Post " + i + "\"");
+		// Nothing in the game opens the board: its tab is given the board as an opener would.
+		DungeonBoardGUI window = GUIManager.instance.GetWindow<DungeonBoardGUI>(WindowType.DungeonBoard);
+		window.transform.Find("uiTabPage0").GetComponent<BoardTabPage>().SetTabPageData(window, board);
+		window.OpenWindow();
+		bool readMore;
+		RunUntil(() => BoardRows(window, out readMore).Count == 20);
+		Engine.Frame();
+		Assert.Equal(20, BoardRows(window, out readMore).Count);
+		Assert.True(readMore);
+		BoardListItem more = Shown<BoardListItem>(window).First(item => Field<SpriteOnOff>(item, "uiContentItemReadMoreItemOnOff").state == ButtonState.Off);
+		Click(more, "uiReadMoreButton");
+		RunUntil(() => BoardRows(window, out readMore).Count == 21);
+		Engine.Frame();
+		Assert.Contains("Post 0", BoardRows(window, out readMore));
+		Assert.False(readMore);
+
+		window.transform.Find("uiCommentInput").GetComponent<UIInput>().value = "Mine";
+		Click(window, "uiCommentSendButton");
+		RunUntil(() => BoardRows(window, out readMore).Contains("Mine"));
+		Engine.Frame();
+		BoardListItem mine = Shown<BoardListItem>(window).First(item => Text(item, "uiComment") == "Mine");
+		Click(mine, "uiDeleteButton");
+		Assert.True(UICamera.Click(MessageBoxManager.instance.messageBox.transform.Find("uiOKButton").gameObject));
+		RunUntil(() => !BoardRows(window, out readMore).Contains("Mine"));
+		Engine.Frame();
+		List<string> rows = BoardRows(window, out readMore);
+		Assert.Equal(rows.Count, rows.Distinct().Count());
+		Assert.Equal(20, rows.Count);
+		Assert.True(readMore);
+		AssertNoException();
+	}
 }
