@@ -389,8 +389,6 @@ public class GuildMarkPopupGUI : WindowGUI
 				
 		NetworkManager.instance.SendGetGuildMarkChange(GuildSystemManager.instance.guilduserinfo.guildInfo.guild_idx, sendServerData[0], sendServerData[1]);
 		sendServerData = null;
-		// The price shown was this change's; the next opening shows the next one's.
-		CloseWindow();
 	}
 	
 	/// <summary>

@@ -5,7 +5,8 @@ using System.Collections.Generic;
 /// Guild window for a lord without a guild: the recommended guilds (or those found by name) to ask
 /// to join or visit, the guilds inviting the lord to answer, and founding a guild. First tab,
 /// search and first join buttons are the tutorial's targets. Once the lord is in a guild (founded
-/// or an invitation taken) the guild lobby opens.
+/// or an invitation taken) the guild lobby opens. Founding takes the guild's mark from the mark
+/// editor first; the first join button asks to join the first guild listed.
 /// </summary>
 public class GuildNoMemberGUI : WindowGUI
 {
@@ -36,9 +37,14 @@ public class GuildNoMemberGUI : WindowGUI
 	[SerializeField]
 	private UIButton uiFirstItemJoinButton;
 
+	/// The mark of the guild being founded, as the mark editor gave it.
+	[SerializeField]
+	private PortraitIconAsGuildFlagSmall uiFlagIcon;
+
 	private GuildNoMemberTabType tabType = GuildNoMemberTabType.Recommend;
 	private List<GuildCustomInfo> guildList = new List<GuildCustomInfo>();
 	private long requestedGuildIdx = -1;
+	private bool isFounding = false;
 
 	protected override WindowType windowType
 	{
@@ -55,6 +61,7 @@ public class GuildNoMemberGUI : WindowGUI
 		UIEventListener.Get(uiSearchButton.gameObject).onClick += OnSearch;
 		UIEventListener.Get(uiCreateButton.gameObject).onClick += OnCreate;
 		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnClose;
+		UIEventListener.Get(uiFirstItemJoinButton.gameObject).onClick += OnFirstItemJoin;
 	}
 
 	protected override void OnEnable()
@@ -64,6 +71,7 @@ public class GuildNoMemberGUI : WindowGUI
 		EventGenerator.instance.OnGuildNoMemberEvent += OnGuildEvent;
 		EventGenerator.instance.OnGuildOpenLobbyEvent += OnGuildInfo;
 		EventGenerator.instance.OnPostAfterReqGuildInfoEvent += OnGuildInfoAfterAnswer;
+		EventGenerator.instance.OnCompleteChangeMark += OnMarkEdited;
 	}
 
 	protected override void OnDisable()
@@ -73,6 +81,7 @@ public class GuildNoMemberGUI : WindowGUI
 		EventGenerator.instance.OnGuildNoMemberEvent -= OnGuildEvent;
 		EventGenerator.instance.OnGuildOpenLobbyEvent -= OnGuildInfo;
 		EventGenerator.instance.OnPostAfterReqGuildInfoEvent -= OnGuildInfoAfterAnswer;
+		EventGenerator.instance.OnCompleteChangeMark -= OnMarkEdited;
 	}
 
 	public override bool OpenWindow()
@@ -111,12 +120,41 @@ public class GuildNoMemberGUI : WindowGUI
 	}
 
 	/// <summary>
-	/// Founds a guild of the typed name, with no mark yet (its first mark is free).
+	/// Founding a guild of the typed name opens the mark editor on a new mark.
 	/// </summary>
 	private void OnCreate(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
-		NetworkManager.instance.SendNoMemberBuildGuild(uiCreateInput.value, (short)Global.InvalidValue, (short)Global.InvalidValue);
+		isFounding = true;
+		GuildSystemManager.instance.GetImaginalMarkData(true);
+		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.GuildMarkPopupGUI);
+		GUIManager.instance.OpenWindow(WindowType.GuildMarkPopupGUI);
+	}
+
+	/// <summary>
+	/// The mark editor completed the mark of the guild being founded: the guild is founded with it.
+	/// </summary>
+	private void OnMarkEdited(string[] data)
+	{
+		if (!isFounding)
+			return;
+		isFounding = false;
+		uiFlagIcon.UpdateGuildMark(data);
+		short[] mark = uiFlagIcon.GetMarkdServerData();
+		if (mark == null)
+			mark = new short[] { (short)Global.InvalidValue, (short)Global.InvalidValue };
+		NetworkManager.instance.SendNoMemberBuildGuild(uiCreateInput.value, mark[0], mark[1]);
+	}
+
+	/// <summary>
+	/// The tutorial's join button: asks to join the first guild listed.
+	/// </summary>
+	private void OnFirstItemJoin(GameObject go)
+	{
+		if (guildList.Count == 0)
+			return;
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		RequestJoin(guildList[0]);
 	}
 
 	private void OnClose(GameObject go)
@@ -155,6 +193,7 @@ public class GuildNoMemberGUI : WindowGUI
 			GuildCustomInfo asked = guildList.Find(info => info.guild_idx == requestedGuildIdx);
 			if (asked != null)
 				asked.IsJoinRequest = true;
+			UpdateFirstItemJoinButton();
 			uiGuildScroll.UpdateItemCallback();
 		}
 		else if (eventType == GuildEventType.VisitGuild)
@@ -192,9 +231,16 @@ public class GuildNoMemberGUI : WindowGUI
 			for (int i = 0; i < guilds.Count; ++i)
 				guildList.Add(new GuildCustomInfo(guilds[i], GuildVisitType.None));
 		}
+		UpdateFirstItemJoinButton();
 		uiGuildScroll.UpdateTotalCount(guildList.Count);
 		if (uiGuildScroll.ResetPosition() == false)
 			uiGuildScroll.UpdateItemCallback();
+	}
+
+	/// <summary>Shown while the first recommended guild can be asked.</summary>
+	private void UpdateFirstItemJoinButton()
+	{
+		uiFirstItemJoinButton.gameObject.SetActive(tabType == GuildNoMemberTabType.Recommend && guildList.Count > 0 && !guildList[0].IsJoinRequest);
 	}
 
 	private void UpdateItemsAsDraggable(UIListItem item, int index)

@@ -3,4 +3,5 @@
 /// </summary>
 public enum GuildRaidGuildRankType
 {
+	ThisWeek = 0,
 }

@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// One member of the guild raid ranking: name and score.
+/// One member (or guild) of the guild raid ranking: name and score.
 /// </summary>
 public class GuildRaidRankingListElement : MonoBehaviour
 {
@@ -14,5 +14,11 @@ public class GuildRaidRankingListElement : MonoBehaviour
 	{
 		uiNickName.text = member.friend_nick;
 		uiScore.text = member.rank_score.ToString();
+	}
+
+	public void SetData(GuildRaidGuildRankInfo guild)
+	{
+		uiNickName.text = guild.guild_name;
+		uiScore.text = guild.rank_score.ToString();
 	}
 }

@@ -2,7 +2,9 @@ using UnityEngine;
 
 /// <summary>
 /// The guild raid ranking popup: on open it asks for the ranking of the lord's guild members, and
-/// shows them in rank order (name and score) when the answer comes; the close button closes it.
+/// shows them in rank order (name and score) when the answer comes; the guild tab asks for this
+/// week's first page of the guilds' ranking and shows it, the member tab the members again; the
+/// close button closes it.
 /// </summary>
 public class GuildRaidRankingPopupGUI : WindowGUI
 {
@@ -13,9 +15,19 @@ public class GuildRaidRankingPopupGUI : WindowGUI
 	[SerializeField]
 	private UIButton uiCloseButton;
 
+	[SerializeField]
+	private UIButton uiMemberTabButton;
+
+	[SerializeField]
+	private UIButton uiGuildTabButton;
+
+	private bool isGuildTab = false;
+
 	protected override void Awake()
 	{
 		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButton;
+		UIEventListener.Get(uiMemberTabButton.gameObject).onClick += OnMemberTabButton;
+		UIEventListener.Get(uiGuildTabButton.gameObject).onClick += OnGuildTabButton;
 	}
 
 	protected override void OnEnable()
@@ -30,6 +42,7 @@ public class GuildRaidRankingPopupGUI : WindowGUI
 
 	public override bool OpenWindow()
 	{
+		isGuildTab = false;
 		ShowMembers();
 		NetworkManager.instance.SendGetGuildRaidMemberRanking();
 		return base.OpenWindow();
@@ -37,10 +50,38 @@ public class GuildRaidRankingPopupGUI : WindowGUI
 
 	private void OnGuildRaidRank(GuildRaidRankEventType eventType)
 	{
-		if (eventType == GuildRaidRankEventType.MemberRanking)
+		if (eventType == GuildRaidRankEventType.MemberRanking && !isGuildTab)
 		{
 			ShowMembers();
 		}
+		else if (eventType == GuildRaidRankEventType.GuildRanking && isGuildTab)
+		{
+			WidgetGUIPrefabs widgets = GUIManager.instance.GetWindow(WindowType.WidgetGUIPrefabs) as WidgetGUIPrefabs;
+			uiMemberScroll.Init(GuildRaidManager.instance.guildRankList.Count, UpdateGuildItem, widgets.guildRaidRankingListElemet.gameObject, -1);
+			uiMemberScroll.UpdateItemCallback();
+		}
+	}
+
+	private void UpdateGuildItem(UIListItem item, int index)
+	{
+		bool isShown = index >= 0 && index < GuildRaidManager.instance.guildRankList.Count;
+		item.Target.SetActive(isShown);
+		if (isShown)
+			item.Target.GetComponent<GuildRaidRankingListElement>().SetData(GuildRaidManager.instance.guildRankList[index]);
+	}
+
+	private void OnMemberTabButton(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		isGuildTab = false;
+		ShowMembers();
+	}
+
+	private void OnGuildTabButton(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		isGuildTab = true;
+		NetworkManager.instance.SendGetGuidlRaidGuildRanking(1, GuildRaidGuildRankType.ThisWeek);
 	}
 
 	private void ShowMembers()

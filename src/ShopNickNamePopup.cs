@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// Nickname popup; in name-change mode it shows the change title instead of the first-naming one.
-/// Opened by the guild management popup to rename the guild: OK sends the typed name, and the popup
-/// closes once the guild has it.
+/// Opened by the guild management popup to rename the guild: OK (shown in that mode only) sends the
+/// typed name, and the popup closes once the guild has it.
 /// </summary>
 public class ShopNickNamePopup : WindowGUI
 {
@@ -26,6 +26,7 @@ public class ShopNickNamePopup : WindowGUI
 	{
 		UIEventListener.Get(uiOkButton.gameObject).onClick += OnOk;
 		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnClose;
+		UpdateNameChangeMode(false);
 	}
 
 	protected override void OnEnable()
@@ -42,6 +43,7 @@ public class ShopNickNamePopup : WindowGUI
 	{
 		uiChangeTitle.SetActive(isChange);
 		uiCreateTitle.SetActive(!isChange);
+		uiOkButton.gameObject.SetActive(isChange);
 	}
 
 	private void OnOk(GameObject go)

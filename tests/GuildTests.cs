@@ -114,14 +114,21 @@ public class GuildTests : LobbySession
 		GuildNoMemberGUI window = OpenGuild<GuildNoMemberGUI>(WindowType.GuildNoMemberGUI);
 		UIInput name = Field<UIInput>(window, "uiCreateInput");
 
+		// Founding takes the guild's mark from the mark editor first.
+		HandDecryptedBundle("guildmarkcustom_cn", "GuildMarkCustomManager", "{ \"_customCostFirst\": 0, \"_customCost\": 100 }");
+		Action found = () =>
+		{
+			Click(window, "uiCreateButton");
+			Click(GUIManager.instance.GetWindow(WindowType.GuildMarkPopupGUI), "uiSubEditMarkButton");
+		};
 		name.value = "Knights";
-		Click(window, "uiCreateButton");
+		found();
 		AssertRefused();
 		Assert.Null(server.Packets.GuildOf(lord.LordIdx));
 		Assert.True(window.isOpened);
 
 		name.value = "Wardens";
-		Click(window, "uiCreateButton");
+		found();
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.GuildLobbyGUI));
 		Assert.Equal(GuildUserType.Master, GuildSystemManager.instance.guildUserType);
 		Assert.Equal("Wardens", server.Packets.GuildOf(lord.LordIdx).Name);
@@ -373,6 +380,9 @@ public class GuildTests : LobbySession
 		Assert.Equal("0", price());
 		Click(confirm, "uiOKButton");
 		RunUntil(() => guild.Logo == 2 * 256);
+		// The editor stays open; opened again, it shows the next change's price.
+		Assert.True(GUIManager.instance.IsOpen(WindowType.GuildMarkPopupGUI));
+		Click(GUIManager.instance.GetWindow(WindowType.GuildMarkPopupGUI), "uiCloseButton");
 		Assert.Equal(150, lord.Jewelry);
 		RunUntil(() => Field<PortraitIconAsGuildFlagSmall>(lobby, "portraitIcon").spriteMarkName == "Guild_Mark_02");
 

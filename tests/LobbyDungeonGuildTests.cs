@@ -116,6 +116,12 @@ public class LobbyDungeonGuildTests : LobbySession
 		WindowGUI ranking = GUIManager.instance.GetWindow(WindowType.GuildRaidRankingPopupGUI);
 		Assert.Equal(new[] { "Master 120", "Lord 80" }, ranking.GetComponentsInChildren<GuildRaidRankingListElement>()
 			.Select(row => row.transform.Find("uiNickName").GetComponent<UILabel>().text + " " + row.transform.Find("uiScore").GetComponent<UILabel>().text));
+		// Its guild tab lists this week's guilds' ranking: the guild's score is its members'.
+		Assert.True(UICamera.Click(ranking.transform.Find("uiGuildTabButton").gameObject));
+		RunUntil(() => GuildRaidManager.instance.guildRankList.Count == 1);
+		UnityEngine.Engine.Frame();
+		Assert.Equal(new[] { server.Packets.GuildOf(master.LordIdx).Name + " 200" }, ranking.GetComponentsInChildren<GuildRaidRankingListElement>()
+			.Select(row => row.transform.Find("uiNickName").GetComponent<UILabel>().text + " " + row.transform.Find("uiScore").GetComponent<UILabel>().text));
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 }
