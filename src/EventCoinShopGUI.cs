@@ -84,19 +84,31 @@ public class EventCoinShopGUI : WindowGUI
 	}
 
 	/// <summary>
-	/// Buys one of each product listed; the server buys them all or none.
+	/// Buys every product listed: a product limited in its period all of its purchases left (none
+	/// once used up), another one; the server buys them all or none and answers the limits' counts.
 	/// </summary>
 	private void OnBuyAllButton(GameObject go)
 	{
-		if (shopDataList.Count == 0)
+		List<string> codes = new List<string>();
+		List<int> counts = new List<int>();
+		foreach (ShopContentsData data in shopDataList)
+		{
+			int count = 1;
+			if ((LimitCountPeriodType)data.purchaselimittype != LimitCountPeriodType.None)
+				count = data.purchasecountperlimit - LimitCountManager.instance.GetLimitCount(LimitCountType.ShopPurchaseCount, data.shopId);
+			if (count <= 0)
+				continue;
+			codes.Add(data.shopId.ToString("X"));
+			counts.Add(count);
+		}
+		if (codes.Count == 0)
 		{
 			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
 			return;
 		}
 
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
-		List<string> codes = shopDataList.ConvertAll(data => data.shopId.ToString("X"));
-		NetworkManager.instance.SendEventCoinShopBuyAll(codes, codes.ConvertAll(code => 1));
+		NetworkManager.instance.SendEventCoinShopBuyAll(codes, counts);
 	}
 
 	private void OnCloseButton(GameObject go)

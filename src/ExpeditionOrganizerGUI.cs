@@ -3,7 +3,9 @@ using UnityEngine;
 /// <summary>
 /// Expedition organizer for a free slot: on open it asks for the player's mercenary, lists the
 /// regions of the expedition table, and the start button sends the mercenary to the region chosen.
-/// Hero pick, mercenary and start buttons are the tutorial's targets.
+/// The hero button picks the next of the lord's heroes, the mercenary button makes the picked hero
+/// the mercenary; the close button goes back to the expedition window. Hero pick, mercenary and
+/// start buttons are the tutorial's targets.
 /// </summary>
 public class ExpeditionOrganizerGUI : WindowGUI
 {
@@ -19,8 +21,20 @@ public class ExpeditionOrganizerGUI : WindowGUI
 	[SerializeField]
 	private UIScrollView2 uiRegionScroll;
 
+	[SerializeField]
+	private UIButton uiCloseButton;
+
+	/// The picked hero's name.
+	[SerializeField]
+	private UILabel uiHeroLabel;
+
+	/// The mercenary's name.
+	[SerializeField]
+	private UILabel uiMercenaryLabel;
+
 	private byte slotIndex;
 	private int selectedRegionId = -1;
+	private int pickedHeroIndex = -1;
 
 	protected override WindowType windowType
 	{
@@ -31,6 +45,9 @@ public class ExpeditionOrganizerGUI : WindowGUI
 	{
 		base.Awake();
 		UIEventListener.Get(uiStartButton.gameObject).onClick += OnStartButton;
+		UIEventListener.Get(uiSelectHeroButton.gameObject).onClick += OnSelectHeroButton;
+		UIEventListener.Get(uiMercenaryButton.gameObject).onClick += OnMercenaryButton;
+		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButton;
 	}
 
 	protected override void OnEnable()
@@ -53,6 +70,8 @@ public class ExpeditionOrganizerGUI : WindowGUI
 	{
 		slotIndex = slot;
 		selectedRegionId = -1;
+		pickedHeroIndex = -1;
+		uiHeroLabel.text = string.Empty;
 		OpenWindow();
 		NetworkManager.instance.SendGetHiredSoldier();
 
@@ -98,6 +117,41 @@ public class ExpeditionOrganizerGUI : WindowGUI
 	{
 		if (expeditionEvent == ExpeditionEvent.Start && param == slotIndex)
 			CloseWindow();
+		else if (expeditionEvent == ExpeditionEvent.GetMercenary || expeditionEvent == ExpeditionEvent.SetMercenary)
+		{
+			InventoryCreatureData mercenary = InventoryCreatureManager.instance.GetItem(ExpeditionManager.instance.mercenaryID);
+			uiMercenaryLabel.text = mercenary != null ? mercenary.name : string.Empty;
+		}
+	}
+
+	private void OnSelectHeroButton(GameObject go)
+	{
+		int count = InventoryCreatureManager.instance.count;
+		if (count == 0)
+		{
+			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
+			return;
+		}
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		pickedHeroIndex = (pickedHeroIndex + 1) % count;
+		uiHeroLabel.text = InventoryCreatureManager.instance.GetItem(pickedHeroIndex).name;
+	}
+
+	private void OnMercenaryButton(GameObject go)
+	{
+		if (pickedHeroIndex < 0)
+		{
+			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
+			return;
+		}
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		NetworkManager.instance.SendSetHiredSoldier(InventoryCreatureManager.instance.GetItem(pickedHeroIndex).instanceId);
+	}
+
+	private void OnCloseButton(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
+		CloseWindow();
 	}
 
 	/// <summary>

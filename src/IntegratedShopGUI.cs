@@ -3,7 +3,7 @@ using UnityEngine;
 
 /// <summary>
 /// The lobby's shop: every product of the shop table, bought from its list item as in the normal
-/// shop; and the mileage the purchases earned, whose first reward the mileage button takes.
+/// shop; and the mileage the purchases earned, whose rewards the mileage button shows.
 /// </summary>
 public class IntegratedShopGUI : NormalShopGUI
 {
@@ -68,18 +68,12 @@ public class IntegratedShopGUI : NormalShopGUI
 	}
 
 	/// <summary>
-	/// Takes the first mileage reward; the server checks the mileage it costs.
+	/// Opens the mileage rewards' popup.
 	/// </summary>
 	private void OnMileageButton(GameObject go)
 	{
-		MileageReward reward = MileageRewardManager.instance.GetMileageReward(0);
-		if (reward == null)
-		{
-			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
-			return;
-		}
-
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
-		NetworkManager.instance.SendGetMileageReward(reward.rewardId);
+		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.MileageRewardDetailPopup);
+		GUIManager.instance.OpenWindow(WindowType.MileageRewardDetailPopup);
 	}
 }

@@ -1,5 +1,91 @@
 using UnityEngine;
+using System.Collections.Generic;
 
+/// <summary>
+/// The shop mileage's rewards (MileageRewardManager's tiers, cheapest first): each tier a row with
+/// its reward (value01) and the mileage it costs, which takes it when the mileage reaches that cost. The rows
+/// follow the mileage after each reward taken; the close button closes the popup.
+/// </summary>
 public class MileageRewardDetailPopup : WindowGUI
 {
+#pragma warning disable 649
+	[SerializeField] private UIButton uiCloseButton;
+	[SerializeField] private UILabel uiMileageLabel;
+	[SerializeField] private GameObject uiRewardListRoot;
+	[SerializeField] private UILabel uiRewardItem;		// the row copied for each tier: reward and cost
+#pragma warning restore 649
+
+	private readonly Dictionary<GameObject, MileageReward> rewardRows = new Dictionary<GameObject, MileageReward>();
+
+	protected override void Awake()
+	{
+		base.Awake();
+		uiRewardItem.gameObject.SetActive(false);
+		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButton;
+	}
+
+	protected override void OnEnable()
+	{
+		base.OnEnable();
+		EventGenerator.instance.OnShopEvent += OnShopEvent;
+	}
+
+	protected override void OnDisable()
+	{
+		base.OnDisable();
+		if (EventGenerator.instance != null)
+			EventGenerator.instance.OnShopEvent -= OnShopEvent;
+	}
+
+	public override bool OpenWindow()
+	{
+		bool isOpened = base.OpenWindow();
+		UpdateRewardList();
+		return isOpened;
+	}
+
+	private void OnShopEvent(ShopEvent shopEvent, int shopID, int itemID)
+	{
+		UpdateRewardList();
+	}
+
+	private void UpdateRewardList()
+	{
+		foreach (GameObject row in rewardRows.Keys)
+			Destroy(row);
+		rewardRows.Clear();
+
+		int mileage = MileageRewardManager.instance.currentMileage;
+		uiMileageLabel.text = mileage.ToString();
+		for (int grade = 0; MileageRewardManager.instance.GetMileageReward(grade) != null; ++grade)
+		{
+			MileageReward reward = MileageRewardManager.instance.GetMileageReward(grade);
+			GameObject row = NGUITools.AddChild(uiRewardListRoot, uiRewardItem.gameObject);
+			row.SetActive(true);
+			row.GetComponent<UILabel>().text = string.Format("{0} {1}", reward.value01, reward.neededPoint);
+			UIEventListener.Get(row).onClick += OnRewardRow;
+			rewardRows.Add(row, reward);
+		}
+	}
+
+	/// <summary>
+	/// Takes the tier's reward once the mileage reaches its cost.
+	/// </summary>
+	private void OnRewardRow(GameObject go)
+	{
+		MileageReward reward = rewardRows[go];
+		if (MileageRewardManager.instance.currentMileage < reward.neededPoint)
+		{
+			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
+			return;
+		}
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		NetworkManager.instance.SendGetMileageReward(reward.rewardId);
+	}
+
+	private void OnCloseButton(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
+		CloseWindow();
+	}
 }

@@ -127,11 +127,16 @@ public class LobbyShopTests : LobbySession
 		GameObject mileage = shop.transform.Find("uiMileageButton").gameObject;
 		int gold = LordUserManager.instance.lordUser.gold, jewels = lord.Jewelry;
 
-		// The reward before the mileage is earned: the server refuses it, and the shop says so.
+		// The mileage button shows the rewards' popup; the reward before the mileage is earned is not asked.
 		Assert.True(UICamera.Click(mileage));
-		RunUntil(() => log.ToString().Contains("[USE_ITEM_MILEAGE] error"));
-		CloseMessage();
+		WindowGUI rewards = GUIManager.instance.GetWindow(WindowType.MileageRewardDetailPopup);
+		Func<GameObject> tier = () => rewards.transform.Find("uiRewardListRoot").Cast<Transform>().First(row => row.gameObject.activeSelf).gameObject;
+		Assert.True(UICamera.Click(tier()));
+		for (int i = 0; i < 5; i++)
+			Engine.Frame();
+		Assert.DoesNotContain("[USE_ITEM_MILEAGE] error", log.ToString());
 		Assert.Empty(lord.Mails);
+		Assert.True(UICamera.Click(rewards.transform.Find("uiCloseButton").gameObject));
 
 		BuyFromList(WindowType.IntegratedShop);
 		RunUntil(() => LordUserManager.instance.lordUser.gold == gold + 5000);
@@ -139,6 +144,8 @@ public class LobbyShopTests : LobbySession
 		Assert.Equal("10/8", shop.transform.Find("uiMileageLabel").GetComponent<UILabel>().text);
 
 		Assert.True(UICamera.Click(mileage));
+		Engine.Frame();
+		Assert.True(UICamera.Click(tier()));
 		RunUntil(() => MileageRewardManager.instance.currentMileage == 2);
 		Assert.Equal("3", lord.Mails[0].Value1);
 		Assert.Equal("2/8", shop.transform.Find("uiMileageLabel").GetComponent<UILabel>().text);

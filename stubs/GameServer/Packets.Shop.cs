@@ -34,7 +34,7 @@ namespace GameServer
 		/// once, as the stamina offer's 100001.
 		/// </summary>
 		const int StaminaQuickRecovery = 10;
-		const int SHOP_NOT_FOUND_CODE = -400, SHOP_NOT_ENOUGH_JEWELRY = -401, SHOP_NOT_ENOUGH_FP = -402, SHOP_NOT_SALE = -404;
+		const int SHOP_NOT_FOUND_CODE = -400, SHOP_NOT_ENOUGH_JEWELRY = -401, SHOP_NOT_ENOUGH_FP = -402, SHOP_NOT_SALE = -404, ShopPurchaseCount = 5;
 		const int SHOP_NO_POPUP = -417, BILLING_VERIFY_FAIL = -3101, BILLING_USED = -3102;
 		/// <summary>
 		/// A product's category (the client's ShopCategory) of a monthly delivery, and the days it delivers.
@@ -112,6 +112,9 @@ namespace GameServer
 				return Error(SHOP_NOT_FOUND_CODE);
 			if (Field(product, "cash_price") > 0)
 				return Error(SHOP_NOT_SALE);
+			// A product of a kind this server doesn't give is not sold (nothing is charged).
+			if (Field(product, "category") != StaminaQuickRecovery && Array.IndexOf(new[] { ShopGold, ShopJewels, ShopItem, ShopEquipment, ShopDraw }, Field(product, "item_category")) < 0)
+				return Error(SHOP_NOT_FOUND_CODE);
 			int buyCount = Math.Max(1, (int)request.Long("buy_count"));
 			int jewels = Field(product, "gamecash_price") * buyCount, gold = Field(product, "gold_price") * buyCount, points = Field(product, "friend_price") * buyCount;
 			if (account.Jewelry < jewels)
@@ -305,6 +308,8 @@ namespace GameServer
 				JsonObject product = (JsonObject)FindRow(table, row => string.Equals((string)row["shop_code"], codes[i], StringComparison.OrdinalIgnoreCase));
 				if (product == null || counts.Length != codes.Length || counts[i] < 1 || Array.IndexOf(new[] { Jewels, Gold, FriendshipPoints, Manastones, Coins, Stamina, EquipmentReward, ItemReward }, Field(product, "item_category")) < 0)
 					return Error(SHOP_NOT_FOUND_CODE);
+				if (Field(product, "limit_type") != 0 && ContentsBought(account, codes[i]) + counts[i] > Field(product, "limit_max"))
+					return Error(SHOP_LIMIT);
 				string price = (string)product["price_code"] ?? string.Empty;
 				prices[price] = (prices.ContainsKey(price) ? prices[price] : 0) + Field(product, "price_count") * (int)counts[i];
 				products.Add(product);
@@ -327,6 +332,15 @@ namespace GameServer
 			}
 			for (int i = 0; i < products.Count; ++i)
 			{
+				if (Field(products[i], "limit_type") != 0)
+				{
+					// The purchases of a limited product so far, as the client's LimitCountInfo counts them.
+					int bought = ContentsBought(account, codes[i]) + (int)counts[i];
+					account.RowsOf("contents_bought").Add(new JsonObject { ["code"] = codes[i], ["count"] = (int)counts[i] });
+					JsonObject limit = new JsonObject { ["limit_type"] = Field(products[i], "limit_type"), ["daily_count"] = bought, ["buy_count"] = Field(products[i], "limit_max"), ["daily_code"] = codes[i], ["daily_type"] = ShopPurchaseCount };
+					ListOf(answer, "daily_limit_count_list").Add(limit);
+					answer["daily_limit_count"] = limit.DeepClone();
+				}
 				int category = Field(products[i], "item_category"), count = Field(products[i], "item_count") * (int)counts[i];
 				if (category == EquipmentReward)
 				{
@@ -340,6 +354,11 @@ namespace GameServer
 			}
 			answer["lord_info"] = LordInfo(account);
 			return answer;
+		}
+
+		static int ContentsBought(Account account, string code)
+		{
+			return account.RowsOf("contents_bought").Where(row => string.Equals((string)row["code"], code, StringComparison.OrdinalIgnoreCase)).Sum(row => (int)row["count"]);
 		}
 
 		/// <summary>
