@@ -2,6 +2,7 @@ using System;
 using System.Collections.Generic;
 using System.Linq;
 using System.Reflection;
+using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
@@ -21,10 +22,42 @@ public class MailGuildShopTests : LobbySession
 		DungeonBoardManager.instance.Clear();
 	}
 
+	// The shop tables the shop list answer fills (the client's own are the decrypted bundles).
+	static readonly string[] ShopTables =
+	{
+		"shopdata_cn ShopDataManager", "shopcontentsdata_cn ShopContentsDataManager", "packagedata_cn PackageDataManager",
+		"packageeventcontrol_cn PackageEventControlManager", "packagepopuptable_cn PackagePopUpTableManager",
+		"shopsuggestiontable_cn ShopSuggestionTableManager", "shoplisttable_cn ShopListTableManager", "cashpricetable_cn CashPriceTableManager",
+		"mileagereward_cn MileageRewardManager",
+	};
+
 	public override void Dispose()
 	{
 		ClearManagers();
+		foreach (string table in ShopTables)
+			SetStatic(typeof(ShopManager).Assembly.GetType(table.Split(' ')[1]), "_instance", null);
+		ContentsShopManager.instance.SetOpenUITab(ShopContentMenuType.None, -1, -1);
+		InventoryItemManager.instance.Clear();
+		LimitCountManager.instance.ResetDaliyData(LimitCountPeriodType.Daily);
 		base.Dispose();
+	}
+
+	static void HandShopTables()
+	{
+		foreach (string table in ShopTables)
+			HandDecryptedBundle(table.Split(' ')[0], table.Split(' ')[1], "");
+	}
+
+	// The shop of this type, as a banner asks it (its type set, the shop list asked): its answer
+	// opens the shop.
+	WindowGUI OpenShopOfType(ShopType type, WindowType window)
+	{
+		NetworkDefine.urlShopServer = server.Url;
+		ShopManager.instance.shopTimeIdx = 0;
+		ShopSuggestionTableManager.instance.ShopType = type;
+		Assert.True(NetworkManager.instance.SendShopDataList());
+		RunUntil(() => GUIManager.instance.IsOpen(window));
+		return GUIManager.instance.GetWindow(window);
 	}
 
 	static void Click(Component window, string path)
@@ -224,6 +257,64 @@ public class MailGuildShopTests : LobbySession
 		Assert.Equal(rows.Count, rows.Distinct().Count());
 		Assert.Equal(20, rows.Count);
 		Assert.True(readMore);
+		AssertNoException();
+	}
+
+	static JsonArray ShopTable(GameServer.Server server, string name)
+	{
+		return (JsonArray)server.Packets.Tables["GET_SHOP_LIST"].Fields[name];
+	}
+
+	// A package banner's popup: the package shop opens with its package rows, and its top bar's close
+	// goes back to the integrated shop.
+	[Fact]
+	public void PackageShopOpensWithItsRowsAndCloses()
+	{
+		string texts = "[\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"Packs\"]";
+		ShopTable(server, "shop_package_popup").Add(JsonNode.Parse("{ \"popup_id\": 55, \"package_group_id\": 1, \"popup_title\": " + texts
+			+ ", \"button_title\": " + texts + ", \"popup_desc\": [[\"\",\"\",\"\"],[\"\",\"\",\"\"],[\"\",\"\",\"\"],[\"\",\"\",\"\"],[\"\",\"\",\"\"],[\"\",\"\",\"\"],[\"\",\"\",\"\"],[\"a\",\"b\",\"c\"]]"
+			+ ", \"package_order\": \"1\" }"));
+		HandShopTables();
+		PackagePopUpTableManager.instance.PackagePopUpTableID = 55;
+		WindowGUI shop = OpenShopOfType(ShopType.PackageShop, WindowType.PackageShop);
+		Assert.Equal(3, shop.transform.Find("Scroll/uiPackageTable").GetComponentsInChildren<PackageListItem>().Length);
+		LordInfoGUI top = GUIManager.instance.GetWindow(WindowType.LordInfo) as LordInfoGUI;
+		Assert.True(top.isOpened);
+		Click(top, "uiCloseButton");
+		Assert.False(shop.isOpened);
+		Assert.True(GUIManager.instance.IsOpen(WindowType.IntegratedShop));
+		AssertNoException();
+	}
+
+	// The event coin shop's buy all: the limited product's purchases left (2 of 3, one bought) and one
+	// of the other; once used up, buy all buys the unlimited one only.
+	[Fact]
+	public void EventCoinBuyAllBuysTheLimitedProductsPurchasesLeft()
+	{
+		HandDecryptedBundle("item_cn", "ItemManager", "{ \"_itemid\": 39845889 }");
+		HandDecryptedBundle("itemtype_cn", "ItemTypeManager", "{ \"_itemid\": 39845889 }");
+		foreach (string product in new[] { "\"shop_code\": \"8001\", \"limit_type\": 1, \"limit_max\": 3, \"shop_name\": [\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"Limited\"]",
+			"\"shop_code\": \"8002\", \"shop_name\": [\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"Other\"]" })
+			ShopTable(server, "shop_contents_list").Add(JsonNode.Parse("{ " + product + ", \"shop_content\": 2, \"item_category\": 2, \"item_code\": \"0\", \"item_count\": 100"
+				+ ", \"price_code\": \"2600001\", \"price_count\": 1, \"shop_desc\": [\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\"] }"));
+		lord.Items.Add(new GameServer.Item { Idx = 901, Code = "2600001", Count = 9 });
+		Assert.True(NetworkManager.instance.SendGetMyItemInfo());
+		RunUntil(() => InventoryItemManager.instance.GetItemCount(0x2600001) == 9);
+		ContentsShopManager.instance.SetOpenUITab(ShopContentMenuType.CoinEvent, -1, -1);
+		HandShopTables();
+		WindowGUI shop = OpenShopOfType(ShopType.EventShop, WindowType.EventCoinShop);
+		int gold = lord.Gold;
+
+		Click(shop.GetComponentsInChildren<ShopCoinListItem>().First(item => Text(item, "uiNameLabel") == "Limited"), "uiBuyButton");
+		RunUntil(() => InventoryItemManager.instance.GetItemCount(0x2600001) == 8);
+		Click(shop, "uiBuyAllButton");
+		RunUntil(() => InventoryItemManager.instance.GetItemCount(0x2600001) == 5);
+		Assert.Equal(gold + 400, lord.Gold);
+		Engine.Frame();
+		Click(shop, "uiBuyAllButton");
+		RunUntil(() => InventoryItemManager.instance.GetItemCount(0x2600001) == 4);
+		Assert.Equal(gold + 500, lord.Gold);
+		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
 		AssertNoException();
 	}
 }
