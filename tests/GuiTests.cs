@@ -19,6 +19,7 @@ public class GuiTests
 		{ WindowType.PVP, "its rank request needs the session" },
 		{ WindowType.Mail, "its list request needs the session" },
 		{ WindowType.FriendInfo, "its list request needs the session" },
+		{ WindowType.PackageShop, "its close clears the package popup table's filter (a data table)" },
 		{ WindowType.Achievement, "its list request needs the session" },
 		{ WindowType.AttendanceMissionPopupGUI, "its choice request needs the session" },
 		{ WindowType.GuildNoMemberGUI, "its guild list request needs the session" },
