@@ -21,7 +21,7 @@ public class LoginChatReplayTests : LobbySession
 
 	// Every data table the login chain reads, as its decrypted bundle with no rows (the tables a
 	// manager names "<name>_cn" after its class); the managers load them again.
-	static void HandEmptyTables(bool hand)
+	internal static void HandEmptyTables(bool hand)
 	{
 		foreach (Type type in typeof(GameApp).Assembly.GetTypes())
 		{

@@ -39,6 +39,10 @@ public class MailGuildShopTests : LobbySession
 		ContentsShopManager.instance.SetOpenUITab(ShopContentMenuType.None, -1, -1);
 		InventoryItemManager.instance.Clear();
 		LimitCountManager.instance.ResetDaliyData(LimitCountPeriodType.Daily);
+		ExpeditionManager.instance.expeditionContainer.Clear();
+		ExpeditionManager.instance.mercenaryID = 0;
+		InventoryCreatureManager.instance.Clear();
+		LoginChatReplayTests.HandEmptyTables(false);
 		base.Dispose();
 	}
 
@@ -315,6 +319,54 @@ public class MailGuildShopTests : LobbySession
 		RunUntil(() => InventoryItemManager.instance.GetItemCount(0x2600001) == 4);
 		Assert.Equal(gold + 500, lord.Gold);
 		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
+		AssertNoException();
+	}
+
+	// The expedition window's party button opens the organizer: its hero button picks the second
+	// hero, its mercenary button makes it the mercenary; a start refused (no friendship points)
+	// leaves the organizer open, and its close button goes back to the expedition window.
+	[Fact]
+	public void ExpeditionOrganizerSetsThePickedHeroAsMercenaryAndCloses()
+	{
+		HandDecryptedBundle("expeditionreward_cn", "ExpeditionRewardManager", "{ \"_regionId\": 42, \"_time\": 60 }");
+		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 42, \"_regionName\": \"Coast\" }");
+		HandDecryptedBundle("expeditionleveltable_cn", "ExpeditionLevelTableManager", "");
+		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 1, \"_regionId\": 42 }");
+		HandDecryptedBundle("routedata_cn", "RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 42, \"_dgId\": 1, \"_predgId\": -1 }");
+		HandDecryptedBundle("creaturedata_cn", "CreatureDataManager", "{ \"_creatureId\": 1, \"_baseHp\": 100, \"_levelType\": 2, \"_graphicPrefeb\": \"Unit\" }");
+		HandDecryptedBundle("learnskilltable_cn", "LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
+		// The other tables a hero reads, empty (those handed above stay).
+		LoginChatReplayTests.HandEmptyTables(true);
+		server.Packets.ExpeditionRegions["2A"] = new GameServer.ExpeditionRegion { Seconds = 3600, Cost = 20, Gold = 700 };
+		lord.FriendshipPoint = 0;
+		List<GameServer.Creature> heroes = new List<GameServer.Creature>();
+		for (int i = 0; i < 2; i++)
+		{
+			GameServer.Creature hero = new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" };
+			lord.Creatures.Add(hero);
+			heroes.Add(hero);
+			InventoryCreatureManager.instance.AddOwnedCreature(new InventoryCreatureData(new CreatureInfo { crs_idx = hero.Idx, crs_code = hero.Code, crs_level = 1, grade = 1 }, LordType.PlayerLocal));
+		}
+		GUIManager.instance.OpenWindow(WindowType.Expedetion);
+		WindowGUI expedition = GUIManager.instance.GetWindow(WindowType.Expedetion);
+		Click(expedition, "uiSetPartyButton");
+		WindowGUI organizer = GUIManager.instance.GetWindow(WindowType.ExpedetionOrganizer);
+		RunUntil(() => !PacketLockManager.instance.IsLock("GET_HIRED_SOLDIER_DECK"));
+
+		Click(organizer, "uiSelectHeroButton");
+		Click(organizer, "uiSelectHeroButton");
+		Click(organizer, "uiMercenaryButton");
+		RunUntil(() => ExpeditionManager.instance.mercenaryID == heroes[1].Idx);
+		Assert.Equal(heroes[1].Idx, lord.HiredSoldier);
+
+		Assert.True(UICamera.Click(organizer.GetComponentInChildren<ExpeditionOrganizerListItem>().gameObject));
+		Click(organizer, "uiStartButton");
+		AssertRefused();
+		Assert.True(organizer.isOpened);
+		Click(organizer, "uiCloseButton");
+		Assert.False(organizer.isOpened);
+		Assert.True(expedition.isOpened);
+		Assert.Empty(ExpeditionManager.instance.expeditionContainer);
 		AssertNoException();
 	}
 }
