@@ -62,6 +62,7 @@ public class GuildNoMemberGUI : WindowGUI
 		UIEventListener.Get(uiCreateButton.gameObject).onClick += OnCreate;
 		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnClose;
 		UIEventListener.Get(uiFirstItemJoinButton.gameObject).onClick += OnFirstItemJoin;
+		UpdateFirstItemJoinButton();
 	}
 
 	protected override void OnEnable()

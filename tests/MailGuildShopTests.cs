@@ -190,6 +190,22 @@ public class MailGuildShopTests : LobbySession
 		AssertNoException();
 	}
 
+	// The no-guild window's first join button (the tutorial's) asks to join the first guild listed,
+	// and goes once asked.
+	[Fact]
+	public void FirstJoinButtonAsksTheFirstGuildListed()
+	{
+		GameServer.Account master = server.Packets.Accounts.Create("site-km", "KnightsMaster", server.Packets.NewAccount);
+		Assert.Equal(0, (int)Answer(master, "REQ_ESTABLISH_GUILD", "\"guild_name\":\"Knights\"")["ERROR"]);
+		GuildNoMemberGUI window = OpenGuild<GuildNoMemberGUI>(WindowType.GuildNoMemberGUI);
+		GameObject join = window.transform.Find("uiFirstItemJoinButton").gameObject;
+		RunUntil(() => join.activeSelf);
+		Click(window, "uiFirstItemJoinButton");
+		RunUntil(() => !join.activeSelf);
+		Assert.Contains(lord.LordIdx, server.Packets.GuildOf(master.LordIdx).Requests);
+		AssertNoException();
+	}
+
 	// The master's letting in a lord who asked is refused while the guild is full; the row stays and
 	// lets the lord in once there is room.
 	[Fact]
