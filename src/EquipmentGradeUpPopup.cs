@@ -1,16 +1,77 @@
 using UnityEngine;
 
 /// <summary>
-/// Equipment grade-up popup; its close button, or a caller on its behalf, shuts it.
+/// Equipment grade-up popup, opened with a piece from its detail popup's grade-up button: the
+/// grade-up button grades it up one count, the auto button up to the count the automatic grade-up
+/// asks; the piece's name and count follow each answer. Its close button, or a caller on its
+/// behalf, shuts it.
 /// </summary>
 public class EquipmentGradeUpPopup : WindowGUI
 {
 	[SerializeField]
 	private UIButton uiCloseButton;
+	[SerializeField]	private UILabel uiEquipName;
+	[SerializeField]	private SpriteOnOff uiGradeUpButton;
+	[SerializeField]	private SpriteOnOff uiAutoGradeUpButton;
+
+	private long instanceID = -1;
 
 	protected override void Awake()
 	{
 		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnClosePressed;
+		UIEventListener.Get(uiGradeUpButton.gameObject).onClick += OnGradeUpPressed;
+		UIEventListener.Get(uiAutoGradeUpButton.gameObject).onClick += OnAutoGradeUpPressed;
+	}
+
+	protected override void OnEnable()
+	{
+		EventGenerator.instance.OnEquipInventory += OnEquipInventory;
+	}
+
+	protected override void OnDisable()
+	{
+		if (EventGenerator.instance != null)
+			EventGenerator.instance.OnEquipInventory -= OnEquipInventory;
+	}
+
+	public void UpdateDisplay(long instanceID)
+	{
+		this.instanceID = instanceID;
+		OpenWindow();
+		UpdateEquip();
+	}
+
+	/// The buttons are off once the piece is at its highest count.
+	private void UpdateEquip()
+	{
+		InventoryEquipmentData equipment = InventoryEquipmentManager.instance.GetItem(instanceID);
+		if (equipment == null)
+			return;
+		uiEquipName.text = EquipmentStringManager.EquipmentNameWithGradeState(equipment);
+		uiGradeUpButton.state = equipment.isGradeUP() ? ButtonState.On : ButtonState.Off;
+		uiAutoGradeUpButton.state = uiGradeUpButton.state;
+	}
+
+	private void OnGradeUpPressed(GameObject go)
+	{
+		if (uiGradeUpButton.state == ButtonState.Off)
+			return;
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		NetworkManager.instance.SendGradeUpEquipment(instanceID, false);
+	}
+
+	private void OnAutoGradeUpPressed(GameObject go)
+	{
+		if (uiAutoGradeUpButton.state == ButtonState.Off)
+			return;
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		NetworkManager.instance.SendDecidedGradeUpEquipment(instanceID);
+	}
+
+	private void OnEquipInventory(EquipInventoryEventType invenEvent, long equipInstanceID, bool isSuccess, long creatureInstanceID)
+	{
+		if (invenEvent == EquipInventoryEventType.Upgrade && equipInstanceID == instanceID)
+			UpdateEquip();
 	}
 
 	public void OnClosePressed(GameObject go)

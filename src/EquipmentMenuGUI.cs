@@ -155,9 +155,11 @@ public class EquipmentMenuGUI : WindowGUI
 			NetworkManager.instance.SendSetEquipment(hero.instanceId, instanceID, false);
 	}
 
+	/// The piece is graded up in the grade-up popup.
 	private void OnEquipGradeUp(long instanceID)
 	{
-		NetworkManager.instance.SendGradeUpEquipment(instanceID, false);
+		EquipmentGradeUpPopup popup = GUIManager.instance.GetWindow(WindowType.EquipmentGradeUp) as EquipmentGradeUpPopup;
+		popup.UpdateDisplay(instanceID);
 	}
 
 	private void OnSelectRune(PortraitIconBase icon)

@@ -349,12 +349,14 @@ public class LobbyHeroEquipTests : LobbySession
 		lord.Gold = 0;
 		Tap(list.GetPortraitAtId(sword.Idx));
 		Click(popup, "uiEquipGradeUPButton");
+		Click(GUIManager.instance.GetWindow(WindowType.EquipmentGradeUp), "uiGradeUpButton");
 		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
 		Assert.Equal(0, sword.Enchant);
 		lord.Gold = 1000;
 		server.Packets.EnchantChance = 100;
 		Tap(list.GetPortraitAtId(sword.Idx));
 		Click(popup, "uiEquipGradeUPButton");
+		Click(GUIManager.instance.GetWindow(WindowType.EquipmentGradeUp), "uiGradeUpButton");
 		RunUntil(() => InventoryEquipmentManager.instance.GetItem(sword.Idx).enchantCount == 1);
 		Assert.Equal(1, sword.Enchant);
 		// The list was made again after each change, holding one icon a piece.

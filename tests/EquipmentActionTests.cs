@@ -1,0 +1,119 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using UnityEngine;
+using Xunit;
+
+// Job 8 behind the key: the equipment actions (grade up, option change, smelt, disassembly, divert,
+// transcend), each through the window the equipment menu or the piece's detail popup opens, its
+// Send and handler, against the server stand-in.
+public class EquipmentActionTests : LobbySession
+{
+	static readonly List<Type> handedTables = new List<Type>();
+
+	protected override void ClearManagers()
+	{
+		InventoryCreatureManager.instance.Clear();
+		InventoryEquipmentManager.instance.Clear();
+		InventoryItemManager.instance.Clear();
+	}
+
+	public override void Dispose()
+	{
+		foreach (Type table in handedTables)
+			SetStatic(table, "_instance", null);
+		handedTables.Clear();
+		base.Dispose();
+		ClearManagers();
+	}
+
+	// A table (its manager's type name) handed in decrypted with these rows; dropped after the test.
+	static void Table(string type, string rows)
+	{
+		HandDecryptedBundle(type.Substring(0, type.Length - "Manager".Length).ToLowerInvariant() + "_cn", type, rows);
+		Type manager = typeof(GameRule).Assembly.GetType(type);
+		SetStatic(manager, "_instance", null);
+		handedTables.Add(manager);
+	}
+
+	static T Field<T>(object owner, string name)
+	{
+		return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+	}
+
+	static void Click(object window, string button)
+	{
+		object field = Field<object>(window, button);
+		Assert.True(UICamera.Click(field is Component ? ((Component)field).gameObject : (GameObject)field));
+		Engine.Frame();
+	}
+
+	// The lord's pieces (equipment table rows: id = code), in the inventory as the login fills it, the tables
+	// their detail reads, and the equipment menu as the lobby's equipment button opens it.
+	EquipmentMenuGUI MenuWith(string equipRows, params GameServer.Equipment[] pieces)
+	{
+		Table("EquipTableManager", equipRows);
+		foreach (string table in new[] { "EnchantDataManager", "TranscendEnchantManager", "SpecialOptionTableManager", "EquipSetBonusTableManager", "CombatPowerTableManager" })
+			Table(table, "");
+		foreach (GameServer.Equipment piece in pieces)
+			piece.Idx = server.Packets.Accounts.NextIdx();
+		lord.Equipments.AddRange(pieces);
+		Assert.True(NetworkManager.instance.SendGetMyEquipmentInfo(new List<long>()));
+		RunUntil(() => InventoryEquipmentManager.instance.HasItem(pieces[pieces.Length - 1].Idx));
+		foreach (string table in new[] { "ShopSuggestionTableManager", "PackagePopUpTableManager" })
+			Table(table, "");
+		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = GameRule.GetDungeonIDAsOpenMenu(MenuLockType.EquipSet).ToString("x"), ClearCount = 1 });
+		Assert.True(NetworkManager.instance.SendGetClearStage());
+		RunUntil(() => GameRule.CanOpenMenuByDungeonClear(MenuLockType.EquipSet));
+		GUIManager.instance.OpenWindow(WindowType.MainLobby);
+		for (int i = 0; i < 100; i++)
+			Engine.Frame();
+		logMark = log.ToString().Length;
+		Click(GUIManager.instance.GetWindow(WindowType.MainLobby), "uiButtonEquipMenu");
+		EquipmentMenuGUI menu = GUIManager.instance.GetWindow(WindowType.EquipmentMenu) as EquipmentMenuGUI;
+		Assert.True(menu.isOpened);
+		return menu;
+	}
+
+	int logMark;
+
+	// The piece's detail popup, as a tap in the menu's list opens it.
+	static EquipmentDetailPopup Detail(EquipmentMenuGUI menu, long idx)
+	{
+		Assert.True(UICamera.Click(menu.rightInventory.GetPortraitAtId(idx).gameObject));
+		EquipmentDetailPopup popup = Field<EquipmentDetailPopup>(menu, "equipmentDetailPopup");
+		Assert.True(popup.isOpened);
+		return popup;
+	}
+
+	void AssertNoException()
+	{
+		string logged = log.ToString().Substring(logMark);
+		Assert.True(!logged.Contains("[Exception]"), logged);
+	}
+
+	[Fact]
+	public void GradeUpPopupGradesThePieceUpToItsHighestCountAndThenRefuses()
+	{
+		GameServer.Equipment sword = new GameServer.Equipment { Code = "11" };
+		EquipmentMenuGUI menu = MenuWith("{ \"_equipId\": 17 }", sword);
+		lord.Gold = 100000;
+		server.Packets.EnchantChance = 100;
+
+		Click(Detail(menu, sword.Idx), "uiEquipGradeUPButton");
+		EquipmentGradeUpPopup popup = GUIManager.instance.GetWindow(WindowType.EquipmentGradeUp) as EquipmentGradeUpPopup;
+		Assert.True(popup.isOpened);
+		Click(popup, "uiAutoGradeUpButton");
+		RunUntil(() => InventoryEquipmentManager.instance.GetItem(sword.Idx).enchantCount == 9);
+		Assert.Equal(9, sword.Enchant);
+		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
+
+		// At its highest count the buttons are off: nothing more is asked.
+		int gold = lord.Gold;
+		Assert.Equal(ButtonState.Off, Field<SpriteOnOff>(popup, "uiGradeUpButton").state);
+		Click(popup, "uiGradeUpButton");
+		Click(popup, "uiAutoGradeUpButton");
+		Assert.Equal(gold, lord.Gold);
+		AssertNoException();
+	}
+}
