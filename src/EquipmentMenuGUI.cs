@@ -110,6 +110,7 @@ public class EquipmentMenuGUI : WindowGUI
 			equipmentDetailPopup.OnEquipSetUnSetEvent += OnEquipSetUnSet;
 			equipmentDetailPopup.OnEquipChangeEvent += OnEquipChange;
 			equipmentDetailPopup.OnGradeUPButtonEvent += OnEquipGradeUp;
+			equipmentDetailPopup.OnOptionButtonEvent += OnEquipOptionChange;
 		}
 		ShowEquipmentDetail(icon.curItem as InventoryEquipmentData);
 	}
@@ -159,6 +160,13 @@ public class EquipmentMenuGUI : WindowGUI
 	private void OnEquipGradeUp(long instanceID)
 	{
 		EquipmentGradeUpPopup popup = GUIManager.instance.GetWindow(WindowType.EquipmentGradeUp) as EquipmentGradeUpPopup;
+		popup.UpdateDisplay(instanceID);
+	}
+
+	/// The piece's options are changed in the option change popup.
+	private void OnEquipOptionChange(long instanceID)
+	{
+		EquipmentOptionChangePopup popup = GUIManager.instance.GetWindow(WindowType.EquipmentOptionChange) as EquipmentOptionChangePopup;
 		popup.UpdateDisplay(instanceID);
 	}
 

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using UnityEngine;
 using Xunit;
@@ -53,7 +54,7 @@ public class EquipmentActionTests : LobbySession
 	EquipmentMenuGUI MenuWith(string equipRows, params GameServer.Equipment[] pieces)
 	{
 		Table("EquipTableManager", equipRows);
-		foreach (string table in new[] { "EnchantDataManager", "TranscendEnchantManager", "SpecialOptionTableManager", "EquipSetBonusTableManager", "CombatPowerTableManager" })
+		foreach (string table in new[] { "EnchantDataManager", "TranscendEnchantManager", "SpecialOptionTableManager", "EquipSetBonusTableManager", "CombatPowerTableManager", "ETCFXManager" })
 			Table(table, "");
 		foreach (GameServer.Equipment piece in pieces)
 			piece.Idx = server.Packets.Accounts.NextIdx();
@@ -66,8 +67,12 @@ public class EquipmentActionTests : LobbySession
 		Assert.True(NetworkManager.instance.SendGetClearStage());
 		RunUntil(() => GameRule.CanOpenMenuByDungeonClear(MenuLockType.EquipSet));
 		GUIManager.instance.OpenWindow(WindowType.MainLobby);
+		// The lobby's own notices are put away.
 		for (int i = 0; i < 100; i++)
+		{
 			Engine.Frame();
+			MessageBoxManager.instance.messageBox.CloseWindow();
+		}
 		logMark = log.ToString().Length;
 		Click(GUIManager.instance.GetWindow(WindowType.MainLobby), "uiButtonEquipMenu");
 		EquipmentMenuGUI menu = GUIManager.instance.GetWindow(WindowType.EquipmentMenu) as EquipmentMenuGUI;
@@ -114,6 +119,63 @@ public class EquipmentActionTests : LobbySession
 		Click(popup, "uiGradeUpButton");
 		Click(popup, "uiAutoGradeUpButton");
 		Assert.Equal(gold, lord.Gold);
+		AssertNoException();
+	}
+
+	// The lord's items (hex code, count), in the inventory as the login fills it, with their item table rows.
+	void Items(string itemRows, params GameServer.Item[] items)
+	{
+		Table("ItemManager", itemRows);
+		Table("ItemTypeManager", itemRows);
+		foreach (GameServer.Item item in items)
+		{
+			item.Idx = server.Packets.Accounts.NextIdx();
+			lord.Items.Add(item);
+		}
+		Assert.True(NetworkManager.instance.SendGetMyItemInfo());
+		RunUntil(() => InventoryItemManager.instance.GetItemCount(Convert.ToInt32(items[0].Code, 16)) == items[0].Count);
+	}
+
+	static void ClickMessageBox(string button)
+	{
+		Assert.True(MessageBoxManager.instance.messageBox.isOpened);
+		Click(MessageBoxManager.instance.messageBox, button);
+	}
+
+	[Fact]
+	public void OptionChangePopupDrawsTheUnlockedOptionsAnewForAStoneAndAsksForOneWithoutIt()
+	{
+		// Options 1-6 are drawn; the piece has two of 7 (each row's type is its id).
+		Table("RandOptionTableManager", string.Join(", ", new[] { 1, 2, 3, 4, 5, 6, 7 }.Select(id => "{ \"_randoptionId\": " + id + ", \"_randoptiontype\": " + id + " }")));
+		GameServer.Item stone = new GameServer.Item { Code = "20", Count = 1 };
+		Items("{ \"_itemid\": 32, \"_itemImage\": \"Icon_Equip_4-1\" }", stone);
+		GameServer.Equipment ring = new GameServer.Equipment { Code = "11", Options = { "7", "7" } };
+		EquipmentMenuGUI menu = MenuWith("{ \"_equipId\": 17, \"_equipGrade\": 1 }", ring);
+
+		Click(Detail(menu, ring.Idx), "uiEquipOptionChangeButton");
+		EquipmentOptionChangePopup popup = GUIManager.instance.GetWindow(WindowType.EquipmentOptionChange) as EquipmentOptionChangePopup;
+		Assert.True(popup.isOpened);
+		// The first option locked, the change asked and confirmed: only the second is drawn anew.
+		Assert.True(UICamera.Click(Field<SpriteOnOff[]>(popup, "uiOptionLocks")[0].gameObject));
+		Click(popup, "uiChangeButton");
+		ClickMessageBox("uiCancelButton");
+		Assert.Equal(1, stone.Count);
+		Click(popup, "uiChangeButton");
+		ClickMessageBox("uiOKButton");
+		RunUntil(() => InventoryItemManager.instance.GetItemCount(0x20) == 0);
+		Assert.Equal("7", ring.Options[0]);
+		Assert.NotEqual("7", ring.Options[1]);
+		InventoryEquipmentData equipment = InventoryEquipmentManager.instance.GetItem(ring.Idx);
+		Assert.Equal((PotentialType)7, equipment.potentials[0].type);
+		Assert.Equal((PotentialType)int.Parse(ring.Options[1]), equipment.potentials[1].type);
+
+		// Without a stone the player is told so, and nothing is asked of the server.
+		string options = string.Join(",", ring.Options);
+		Click(popup, "uiChangeButton");
+		// A notice (no cancel), not the question.
+		Assert.False(Field<UIButton>(MessageBoxManager.instance.messageBox, "uiCancelButton").gameObject.activeSelf);
+		ClickMessageBox("uiOKButton");
+		Assert.Equal(options, string.Join(",", ring.Options));
 		AssertNoException();
 	}
 }

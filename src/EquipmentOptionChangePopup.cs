@@ -1,0 +1,106 @@
+using UnityEngine;
+
+/// <summary>
+/// The option change popup (WindowType.EquipmentOptionChange), opened with a piece from its detail
+/// popup's option button: the piece's options, a lock a row (a locked option is kept), and the
+/// change button, which asks first and draws the other options anew for a stone of the piece's
+/// grade (ItemManager.GetOptionChagenStoneItem); without the stone the player is told so.
+/// </summary>
+public class EquipmentOptionChangePopup : WindowGUI
+{
+	[SerializeField]	private UILabel uiEquipName;
+	[SerializeField]	private UILabel[] uiOptions = new UILabel[4];
+	[SerializeField]	private SpriteOnOff[] uiOptionLocks = new SpriteOnOff[4];
+	[SerializeField]	private UIButton uiChangeButton;
+	[SerializeField]	private UIButton uiCloseButton;
+
+	private long instanceID = -1;
+	/// A valid value at a locked position (SendOptionChangeEquipment sends those positions).
+	private int[] optionLocks = new int[4];
+
+	protected override void Awake()
+	{
+		for (int i = 0; i < uiOptionLocks.Length; ++i)
+		{
+			int index = i;
+			UIEventListener.Get(uiOptionLocks[i].gameObject).onClick += go => OnLockPressed(index);
+		}
+		UIEventListener.Get(uiChangeButton.gameObject).onClick += OnChangePressed;
+		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnClosePressed;
+	}
+
+	protected override void OnEnable()
+	{
+		EventGenerator.instance.OnEquipInventory += OnEquipInventory;
+	}
+
+	protected override void OnDisable()
+	{
+		if (EventGenerator.instance != null)
+			EventGenerator.instance.OnEquipInventory -= OnEquipInventory;
+	}
+
+	public void UpdateDisplay(long instanceID)
+	{
+		this.instanceID = instanceID;
+		for (int i = 0; i < optionLocks.Length; ++i)
+			optionLocks[i] = Global.InvalidValue;
+		OpenWindow();
+		UpdateOptions();
+	}
+
+	private void UpdateOptions()
+	{
+		InventoryEquipmentData equipment = InventoryEquipmentManager.instance.GetItem(instanceID);
+		uiEquipName.text = EquipmentStringManager.EquipmentNameWithGradeState(equipment);
+		for (int i = 0; i < uiOptions.Length; ++i)
+		{
+			uiOptions[i].text = equipment.GetPotentialStringAtIndex(i);
+			uiOptionLocks[i].state = Global.IsValidValue(optionLocks[i]) ? ButtonState.On : ButtonState.Off;
+		}
+	}
+
+	private void OnLockPressed(int index)
+	{
+		InventoryEquipmentData equipment = InventoryEquipmentManager.instance.GetItem(instanceID);
+		if (!Global.IsValidValue(equipment.potentials[index].instanceID))
+			return;
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		optionLocks[index] = Global.IsValidValue(optionLocks[index]) ? Global.InvalidValue : index;
+		UpdateOptions();
+	}
+
+	private void OnChangePressed(GameObject go)
+	{
+		InventoryEquipmentData equipment = InventoryEquipmentManager.instance.GetItem(instanceID);
+		Item stone = ItemManager.GetOptionChagenStoneItem(equipment.data.equipGrade);
+		if (stone == null || InventoryItemManager.instance.GetItemCount(stone.itemid) <= 0)
+		{
+			AlarmManager.instance.AlarmClientMessage(ClientMessage.NeedOptionChangeStone);
+			return;
+		}
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		AlarmManager.instance.AlarmClientMessageSelectType(StringTableManager.GetString(ClientMessage.ConfirmOptionChange), OnConfirmChange);
+	}
+
+	private void OnConfirmChange(MessageBoxResult result)
+	{
+		if (result.resultType == MessageBoxResultType.OK)
+			NetworkManager.instance.SendOptionChangeEquipment(instanceID, optionLocks);
+	}
+
+	/// The new options are shown as the change's effect plays.
+	private void OnEquipInventory(EquipInventoryEventType invenEvent, long equipInstanceID, bool isSuccess, long creatureInstanceID)
+	{
+		if (invenEvent != EquipInventoryEventType.OptionChange || equipInstanceID != instanceID)
+			return;
+		GUIManager.instance.composeDirectManager.PlayComposeEquipOptionChange(instanceID, GetComponent<UIPanel>(), gameObject);
+		UpdateOptions();
+	}
+
+	private void OnClosePressed(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
+		CloseWindow();
+	}
+}
