@@ -111,6 +111,7 @@ public class EquipmentMenuGUI : WindowGUI
 			equipmentDetailPopup.OnEquipChangeEvent += OnEquipChange;
 			equipmentDetailPopup.OnGradeUPButtonEvent += OnEquipGradeUp;
 			equipmentDetailPopup.OnOptionButtonEvent += OnEquipOptionChange;
+			equipmentDetailPopup.OnSmeltButtonEvent += OnEquipSmelt;
 		}
 		ShowEquipmentDetail(icon.curItem as InventoryEquipmentData);
 	}
@@ -167,6 +168,13 @@ public class EquipmentMenuGUI : WindowGUI
 	private void OnEquipOptionChange(long instanceID)
 	{
 		EquipmentOptionChangePopup popup = GUIManager.instance.GetWindow(WindowType.EquipmentOptionChange) as EquipmentOptionChangePopup;
+		popup.UpdateDisplay(instanceID);
+	}
+
+	/// The piece at its highest count is smelted in the smelt popup.
+	private void OnEquipSmelt(long instanceID)
+	{
+		EquipmentSmeltPopup popup = GUIManager.instance.GetWindow(WindowType.EquipmentSmelt) as EquipmentSmeltPopup;
 		popup.UpdateDisplay(instanceID);
 	}
 

@@ -1150,8 +1150,8 @@ public partial class NetworkManager : MonoBehaviour
         }
 
         ApplyLordInfo(r.lord_info);
-        // The smelted equipment comes back as metal.
-        InventoryEquipmentManager.instance.RemoveItem(p.base_idx);
+        // The smelted equipment, and the metal left.
+        InventoryEquipmentManager.instance.UpdateItem(r.equipment);
         if (r.metal_info != null)
         {
             InventoryItemManager.instance.UpdateItem(r.metal_info);

@@ -178,4 +178,37 @@ public class EquipmentActionTests : LobbySession
 		Assert.Equal(options, string.Join(",", ring.Options));
 		AssertNoException();
 	}
+
+	[Fact]
+	public void SmeltPopupMakesAPieceAtItsHighestCountTheNextForMetalsAndGoldAndSaysWhenTheGoldIsShort()
+	{
+		GameServer.Item metal = new GameServer.Item { Code = "B", Count = 3 };
+		Items("{ \"_itemid\": 11 }", metal);
+		Table("SmeltTableManager", "{ \"_equipCategory\": 1, \"_quality\": 1, \"_equipGrade\": 1, \"_metal\": 11, \"_count\": 3, \"_gold\": 2000 }");
+		GameServer.Equipment sword = new GameServer.Equipment { Code = "11", Enchant = 9 };
+		GameServer.Equipment axe = new GameServer.Equipment { Code = "11" };
+		EquipmentMenuGUI menu = MenuWith("{ \"_equipId\": 17, \"_equipCategory\": 1, \"_quality\": 1, \"_equipGrade\": 1 }, { \"_equipId\": 18, \"_equipCategory\": 1, \"_quality\": 2, \"_equipGrade\": 1 }", sword, axe);
+		server.Packets.SmeltCodes["11"] = "12";
+
+		// Below its highest count a piece shows the grade-up instead.
+		Assert.False(Field<SpriteOnOff>(Detail(menu, axe.Idx), "uiEquipSmeltButton").gameObject.activeSelf);
+		Click(Detail(menu, sword.Idx), "uiEquipSmeltButton");
+		EquipmentSmeltPopup popup = GUIManager.instance.GetWindow(WindowType.EquipmentSmelt) as EquipmentSmeltPopup;
+		Assert.True(popup.isOpened);
+		Assert.Equal("2000", Field<UILabel>(popup, "uiCostGold").text);
+
+		lord.Gold = 1000;
+		Click(popup, "uiSmeltButton");
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		ClickMessageBox("uiOKButton");
+		Assert.Equal("11", sword.Code);
+
+		lord.Gold = 3000;
+		Click(popup, "uiSmeltButton");
+		RunUntil(() => InventoryEquipmentManager.instance.GetItem(sword.Idx).data.equipId == 18);
+		Assert.Equal(0, InventoryItemManager.instance.GetItemCount(11));
+		Assert.Equal(1000, LordUserManager.instance.lordUser.gold);
+		Assert.Equal(17, ItemTransfromResultContainer.instance.equipmentSmeltResult.postEquipTable.equipId);
+		AssertNoException();
+	}
 }

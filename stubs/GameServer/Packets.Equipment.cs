@@ -12,7 +12,8 @@ namespace GameServer
 		/// This server keeps no equipment tables; what they would give is these plain settings. A
 		/// grade up costs EnchantGold times the count it reaches and succeeds EnchantChance in 100,
 		/// up to EnchantMax; a piece at EnchantMax transcends for TranscendGold up to TranscendMax.
-		/// Smelting gives SmeltCount of the metal MetalCode; disassembly DisassembleGold, one metal
+		/// Smelting a piece at EnchantMax takes SmeltCount of the metal MetalCode and SmeltGold and
+		/// makes it the equipment of SmeltCodes (code: code); disassembly DisassembleGold, one metal
 		/// and one convert stone (ConvertCode) a piece. MetalMixCount metals make one of the next
 		/// (code + 1). An option change costs one OptionChangeItem and draws from OptionCodes.
 		/// </summary>
@@ -23,6 +24,8 @@ namespace GameServer
 		const int TranscendGold = 5000;
 		const string MetalCode = "B";
 		const int SmeltCount = 3;
+		const int SmeltGold = 2000;
+		public readonly Dictionary<string, string> SmeltCodes = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 		const string ConvertCode = "1F";
 		const int DisassembleGold = 500;
 		const int MetalMixCount = 3;
@@ -268,17 +271,27 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The piece base_idx melts into SmeltCount metals; its code is written in the book.
+		/// The piece base_idx, at its highest count, is smelted into the equipment SmeltCodes names
+		/// for its code, for SmeltCount metals (MetalCode) and SmeltGold; the new code is written in
+		/// the book.
 		/// </summary>
 		JsonObject SmeltEquipment(Request request)
 		{
 			Account account = request.Account;
 			Equipment equipment = account.Equipments.Find(e => e.Idx == request.Long("base_idx"));
-			if (Spare(equipment) != ErrorCode.OK)
-				return Error(Spare(equipment));
+			if (equipment == null || !SmeltCodes.ContainsKey(equipment.Code))
+				return Error(ERROR_NOT_FOUND_EQUIP);
+			if (equipment.Enchant < EnchantMax)
+				return Error(ERROR_NOT_MAX_ENCHANT);
+			Item metal = account.Items.Find(i => i.Code == MetalCode);
+			if (metal == null || metal.Count < SmeltCount)
+				return Error(ErrorCode.NOT_ENOUGH_ITEM_COUNT);
+			if (account.Gold < SmeltGold)
+				return Error(ErrorCode.NOT_ENOUGH_GOLD);
 
-			account.Equipments.Remove(equipment);
-			Item metal = AddItem(account, MetalCode, SmeltCount);
+			metal.Count -= SmeltCount;
+			account.Gold -= SmeltGold;
+			equipment.Code = SmeltCodes[equipment.Code];
 			return new JsonObject
 			{
 				["lord_info"] = LordInfo(account),
