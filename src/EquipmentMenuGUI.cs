@@ -21,6 +21,7 @@ public class EquipmentMenuGUI : WindowGUI
 	[SerializeField] private UIButton[] phaseButtons;
 	[SerializeField] private UIButton uiSellModeButton;
 	[SerializeField] private UIButton uiSellButton;
+	[SerializeField] private UIButton uiDisAssemblyButton;
 #pragma warning restore 649
 
 	private EquipmentMenuTransferType transferType = EquipmentMenuTransferType.None;
@@ -38,6 +39,7 @@ public class EquipmentMenuGUI : WindowGUI
 		_leftHeroInventory.OnSelectItemEvent += OnSelectHero;
 		UIEventListener.Get(uiSellModeButton.gameObject).onClick += OnSellModeButton;
 		UIEventListener.Get(uiSellButton.gameObject).onClick += OnSellButton;
+		UIEventListener.Get(uiDisAssemblyButton.gameObject).onClick += OnDisAssemblyButton;
 	}
 
 	/// While shown, an open detail popup follows the moves and enchants of its piece.
@@ -289,6 +291,13 @@ public class EquipmentMenuGUI : WindowGUI
 	{
 		_rightInventory.OpenInventory();
 		AlarmManager.instance.AlarmClientMessage(StringTableManager.GetString(ShopPopupMessage.CompleteSellItem));
+	}
+
+	/// Pieces are disassembled in the disassembly window.
+	private void OnDisAssemblyButton(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		GUIManager.instance.OpenWindow(WindowType.EquipmentDisAssembly);
 	}
 
 	/// The equipment list shows the grade of the piece the manager picked.

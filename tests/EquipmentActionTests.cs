@@ -211,4 +211,34 @@ public class EquipmentActionTests : LobbySession
 		Assert.Equal(17, ItemTransfromResultContainer.instance.equipmentSmeltResult.postEquipTable.equipId);
 		AssertNoException();
 	}
+
+	[Fact]
+	public void DisassemblyWindowBreaksThePickedPiecesForGoldAndMaterialsAndAsksForAPickFirst()
+	{
+		Table("ItemManager", "{ \"_itemid\": 11 }, { \"_itemid\": 31 }");
+		Table("ItemTypeManager", "{ \"_itemid\": 11 }, { \"_itemid\": 31 }");
+		GameServer.Equipment sword = new GameServer.Equipment { Code = "11" };
+		GameServer.Equipment axe = new GameServer.Equipment { Code = "11" };
+		EquipmentMenuGUI menu = MenuWith("{ \"_equipId\": 17 }", sword, axe);
+		int gold = LordUserManager.instance.lordUser.gold;
+
+		Click(menu, "uiDisAssemblyButton");
+		EquipmentDisAssemblyGUI window = GUIManager.instance.GetWindow(WindowType.EquipmentDisAssembly) as EquipmentDisAssemblyGUI;
+		Assert.True(window.isOpened);
+		InventoryEquipGUI list = Field<InventoryEquipGUI>(window, "uiInventory");
+		Click(window, "uiDisAssemblyButton");
+		Assert.False(Field<UIButton>(MessageBoxManager.instance.messageBox, "uiCancelButton").gameObject.activeSelf);
+		ClickMessageBox("uiOKButton");
+
+		Assert.True(UICamera.Click(list.GetPortraitAtId(sword.Idx).gameObject));
+		Click(window, "uiDisAssemblyButton");
+		ClickMessageBox("uiOKButton");
+		RunUntil(() => !InventoryEquipmentManager.instance.HasItem(sword.Idx));
+		Assert.Equal(new[] { axe }, lord.Equipments);
+		Assert.Equal(gold + 500, LordUserManager.instance.lordUser.gold);
+		Assert.Equal(1, InventoryItemManager.instance.GetItemCount(0xB));
+		Assert.Equal(1, InventoryItemManager.instance.GetItemCount(0x1F));
+		Assert.Equal(1, Field<Transform>(list, "uiIconRoot").childCount);
+		AssertNoException();
+	}
 }
