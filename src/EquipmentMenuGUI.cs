@@ -22,6 +22,7 @@ public class EquipmentMenuGUI : WindowGUI
 	[SerializeField] private UIButton uiSellModeButton;
 	[SerializeField] private UIButton uiSellButton;
 	[SerializeField] private UIButton uiDisAssemblyButton;
+	[SerializeField] private UIButton uiDivertButton;
 #pragma warning restore 649
 
 	private EquipmentMenuTransferType transferType = EquipmentMenuTransferType.None;
@@ -40,6 +41,7 @@ public class EquipmentMenuGUI : WindowGUI
 		UIEventListener.Get(uiSellModeButton.gameObject).onClick += OnSellModeButton;
 		UIEventListener.Get(uiSellButton.gameObject).onClick += OnSellButton;
 		UIEventListener.Get(uiDisAssemblyButton.gameObject).onClick += OnDisAssemblyButton;
+		UIEventListener.Get(uiDivertButton.gameObject).onClick += OnDivertButton;
 	}
 
 	/// While shown, an open detail popup follows the moves and enchants of its piece.
@@ -298,6 +300,13 @@ public class EquipmentMenuGUI : WindowGUI
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		GUIManager.instance.OpenWindow(WindowType.EquipmentDisAssembly);
+	}
+
+	/// A piece is diverted in the divert window.
+	private void OnDivertButton(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		GUIManager.instance.OpenWindow(WindowType.EquipmentDivert);
 	}
 
 	/// The equipment list shows the grade of the piece the manager picked.

@@ -241,4 +241,39 @@ public class EquipmentActionTests : LobbySession
 		Assert.Equal(1, Field<Transform>(list, "uiIconRoot").childCount);
 		AssertNoException();
 	}
+
+	[Fact]
+	public void DivertWindowMakesThePickedPieceAnotherTypeForItsCostAfterTheCheckAndRefusesWithoutTargetOrLocked()
+	{
+		GameServer.Item cost = new GameServer.Item { Code = "21", Count = 1 };
+		Items("{ \"_itemid\": 33 }", cost);
+		Table("DivertCostManager", "{ \"_grade\": 1, \"_divertCostItem\": 33, \"_divertCost\": 1 }");
+		GameServer.Equipment sword = new GameServer.Equipment { Code = "11" };
+		GameServer.Equipment axe = new GameServer.Equipment { Code = "11", Locked = true };
+		EquipmentMenuGUI menu = MenuWith("{ \"_equipId\": 17, \"_equipCategory\": 1, \"_equipGrade\": 1, \"_equipType\": 1 }, { \"_equipId\": 18, \"_equipCategory\": 1, \"_equipGrade\": 1, \"_equipType\": 2 }", sword, axe);
+
+		Click(menu, "uiDivertButton");
+		EquipmentDivertGUI window = GUIManager.instance.GetWindow(WindowType.EquipmentDivert) as EquipmentDivertGUI;
+		Assert.True(window.isOpened);
+		InventoryEquipGUI list = Field<InventoryEquipGUI>(window, "uiInventory");
+		// No target, then a locked piece: refused.
+		Assert.True(UICamera.Click(list.GetPortraitAtId(axe.Idx).gameObject));
+		Click(window, "uiDivertOkButton");
+		ClickMessageBox("uiOKButton");
+		Click(window, "_rightSelectTrans");
+		Click(window, "uiDivertOkButton");
+		ClickMessageBox("uiOKButton");
+		Assert.False(GUIManager.instance.IsOpen(WindowType.EquipmentDivertCheck));
+
+		Assert.True(UICamera.Click(list.GetPortraitAtId(sword.Idx).gameObject));
+		Click(window, "_rightSelectTrans");
+		Click(window, "uiDivertOkButton");
+		EquipmentComposeCheckPopupGUI check = GUIManager.instance.GetWindow(WindowType.EquipmentDivertCheck) as EquipmentComposeCheckPopupGUI;
+		Assert.True(check.isOpened);
+		Click(check, "OKButton");
+		RunUntil(() => InventoryEquipmentManager.instance.GetItem(sword.Idx).data.equipId == 18);
+		Assert.Equal("12", sword.Code);
+		Assert.Equal(0, InventoryItemManager.instance.GetItemCount(33));
+		AssertNoException();
+	}
 }
