@@ -23,6 +23,7 @@ public class EquipmentMenuGUI : WindowGUI
 	[SerializeField] private UIButton uiSellButton;
 	[SerializeField] private UIButton uiDisAssemblyButton;
 	[SerializeField] private UIButton uiDivertButton;
+	[SerializeField] private UIButton uiTranscendButton;
 #pragma warning restore 649
 
 	private EquipmentMenuTransferType transferType = EquipmentMenuTransferType.None;
@@ -40,8 +41,9 @@ public class EquipmentMenuGUI : WindowGUI
 		_leftHeroInventory.OnSelectItemEvent += OnSelectHero;
 		UIEventListener.Get(uiSellModeButton.gameObject).onClick += OnSellModeButton;
 		UIEventListener.Get(uiSellButton.gameObject).onClick += OnSellButton;
-		UIEventListener.Get(uiDisAssemblyButton.gameObject).onClick += OnDisAssemblyButton;
-		UIEventListener.Get(uiDivertButton.gameObject).onClick += OnDivertButton;
+		UIEventListener.Get(uiDisAssemblyButton.gameObject).onClick += go => OpenActionWindow(WindowType.EquipmentDisAssembly);
+		UIEventListener.Get(uiDivertButton.gameObject).onClick += go => OpenActionWindow(WindowType.EquipmentDivert);
+		UIEventListener.Get(uiTranscendButton.gameObject).onClick += go => OpenActionWindow(WindowType.EquipmentTranscend);
 	}
 
 	/// While shown, an open detail popup follows the moves and enchants of its piece.
@@ -295,18 +297,11 @@ public class EquipmentMenuGUI : WindowGUI
 		AlarmManager.instance.AlarmClientMessage(StringTableManager.GetString(ShopPopupMessage.CompleteSellItem));
 	}
 
-	/// Pieces are disassembled in the disassembly window.
-	private void OnDisAssemblyButton(GameObject go)
+	/// The disassembly, divert and transcend buttons open their windows.
+	private void OpenActionWindow(WindowType windowType)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
-		GUIManager.instance.OpenWindow(WindowType.EquipmentDisAssembly);
-	}
-
-	/// A piece is diverted in the divert window.
-	private void OnDivertButton(GameObject go)
-	{
-		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
-		GUIManager.instance.OpenWindow(WindowType.EquipmentDivert);
+		GUIManager.instance.OpenWindow(windowType);
 	}
 
 	/// The equipment list shows the grade of the piece the manager picked.

@@ -110,7 +110,9 @@ public class EquipmentActionTests : LobbySession
 		Assert.True(popup.isOpened);
 		Click(popup, "uiAutoGradeUpButton");
 		RunUntil(() => InventoryEquipmentManager.instance.GetItem(sword.Idx).enchantCount == 9);
-		Assert.Equal(9, sword.Enchant);
+		Click(popup, "uiGradeUpButton");
+		RunUntil(() => InventoryEquipmentManager.instance.GetItem(sword.Idx).enchantCount == 10);
+		Assert.Equal(10, sword.Enchant);
 		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
 
 		// At its highest count the buttons are off: nothing more is asked.
@@ -185,7 +187,7 @@ public class EquipmentActionTests : LobbySession
 		GameServer.Item metal = new GameServer.Item { Code = "B", Count = 3 };
 		Items("{ \"_itemid\": 11 }", metal);
 		Table("SmeltTableManager", "{ \"_equipCategory\": 1, \"_quality\": 1, \"_equipGrade\": 1, \"_metal\": 11, \"_count\": 3, \"_gold\": 2000 }");
-		GameServer.Equipment sword = new GameServer.Equipment { Code = "11", Enchant = 9 };
+		GameServer.Equipment sword = new GameServer.Equipment { Code = "11", Enchant = 10 };
 		GameServer.Equipment axe = new GameServer.Equipment { Code = "11" };
 		EquipmentMenuGUI menu = MenuWith("{ \"_equipId\": 17, \"_equipCategory\": 1, \"_quality\": 1, \"_equipGrade\": 1 }, { \"_equipId\": 18, \"_equipCategory\": 1, \"_quality\": 2, \"_equipGrade\": 1 }", sword, axe);
 		server.Packets.SmeltCodes["11"] = "12";
@@ -274,6 +276,58 @@ public class EquipmentActionTests : LobbySession
 		RunUntil(() => InventoryEquipmentManager.instance.GetItem(sword.Idx).data.equipId == 18);
 		Assert.Equal("12", sword.Code);
 		Assert.Equal(0, InventoryItemManager.instance.GetItemCount(33));
+		AssertNoException();
+	}
+
+	[Fact]
+	public void TranscendPopupOpensACountMoreWithTheItemOrALegendOfTheSamePieceAndRefusesALockedMaterialOrAPieceBelowItsTop()
+	{
+		GameServer.Item blessing = new GameServer.Item { Code = "1", Count = 1 };
+		Items("{ \"_itemid\": 1 }", blessing);
+		Table("TranscendTableManager", "{ \"_equipType\": 1, \"_transcendMax\": 3 }");
+		Table("TranscendEnchantManager", "{ \"_grade\": 1, \"_equipType\": 1, \"_enchantNum\": 11 }");
+		GameServer.Equipment sword = new GameServer.Equipment { Code = "11", Enchant = 10 };
+		GameServer.Equipment bow = new GameServer.Equipment { Code = "11", Enchant = 10 };
+		GameServer.Equipment locked = new GameServer.Equipment { Code = "11", Locked = true };
+		GameServer.Equipment dagger = new GameServer.Equipment { Code = "11" };
+		EquipmentMenuGUI menu = MenuWith("{ \"_equipId\": 17, \"_quality\": 5, \"_equipGrade\": 1, \"_equipType\": 1 }", sword, bow, locked, dagger);
+		lord.Gold = 10000;
+
+		Click(menu, "uiTranscendButton");
+		EquipmentTranscendPopup popup = GUIManager.instance.GetWindow(WindowType.EquipmentTranscend) as EquipmentTranscendPopup;
+		Assert.True(popup.isOpened);
+		InventoryEquipGUI list = Field<InventoryEquipGUI>(popup, "uiInventory");
+		EquipmentComposeCheckPopupGUI check = GUIManager.instance.GetWindow(WindowType.EquipmentDivertCheck) as EquipmentComposeCheckPopupGUI;
+
+		// With the item: the sword opens its 11th count.
+		Assert.True(UICamera.Click(list.GetPortraitAtId(sword.Idx).gameObject));
+		Click(popup, "uiTranscendByItemButton");
+		Assert.True(check.isOpened);
+		Click(check, "OKButton");
+		RunUntil(() => InventoryEquipmentManager.instance.GetItem(sword.Idx).maxEnchantCount == 11);
+		Assert.Equal(0, InventoryItemManager.instance.GetItemCount(1));
+
+		// With a piece: a locked one is refused, the dagger is used up for the bow.
+		Assert.True(UICamera.Click(list.GetPortraitAtId(sword.Idx).gameObject));
+		Assert.True(UICamera.Click(list.GetPortraitAtId(bow.Idx).gameObject));
+		Assert.True(UICamera.Click(list.GetPortraitAtId(locked.Idx).gameObject));
+		Click(popup, "uiTranscendByEquipButton");
+		ClickMessageBox("uiOKButton");
+		Assert.False(check.isOpened);
+		Assert.True(UICamera.Click(list.GetPortraitAtId(dagger.Idx).gameObject));
+		Click(popup, "uiTranscendByEquipButton");
+		Click(check, "OKButton");
+		RunUntil(() => !InventoryEquipmentManager.instance.HasItem(dagger.Idx));
+		Assert.Equal(11, InventoryEquipmentManager.instance.GetItem(bow.Idx).maxEnchantCount);
+		Assert.Equal(3, lord.Equipments.Count);
+
+		// Below its new top the sword can't open another.
+		Assert.True(UICamera.Click(list.GetPortraitAtId(bow.Idx).gameObject));
+		Assert.True(UICamera.Click(list.GetPortraitAtId(sword.Idx).gameObject));
+		Click(popup, "uiTranscendByItemButton");
+		ClickMessageBox("uiOKButton");
+		Assert.False(check.isOpened);
+		Assert.Equal(1, sword.Transcend);
 		AssertNoException();
 	}
 }

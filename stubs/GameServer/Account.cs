@@ -44,6 +44,10 @@ namespace GameServer
 		/// The grade ups (enchant count) and the options' codes (decimal), by position.
 		/// </summary>
 		public int Enchant;
+		/// <summary>
+		/// The counts opened past EnchantMax by transcending.
+		/// </summary>
+		public int Transcend;
 		public List<string> Options = new List<string>();
 	}
 

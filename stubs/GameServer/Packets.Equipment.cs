@@ -11,13 +11,14 @@ namespace GameServer
 		/// <summary>
 		/// This server keeps no equipment tables; what they would give is these plain settings. A
 		/// grade up costs EnchantGold times the count it reaches and succeeds EnchantChance in 100,
-		/// up to EnchantMax; a piece at EnchantMax transcends for TranscendGold up to TranscendMax.
-		/// Smelting a piece at EnchantMax takes SmeltCount of the metal MetalCode and SmeltGold and
+		/// up to EnchantMax and the counts transcending opened; a piece at its highest count
+		/// transcends (opens one count more) for TranscendGold, up to TranscendMax.
+		/// Smelting a piece at its highest count takes SmeltCount of the metal MetalCode and SmeltGold and
 		/// makes it the equipment of SmeltCodes (code: code); disassembly DisassembleGold, one metal
 		/// and one convert stone (ConvertCode) a piece. MetalMixCount metals make one of the next
 		/// (code + 1). An option change costs one OptionChangeItem and draws from OptionCodes.
 		/// </summary>
-		const int EnchantMax = 9;
+		const int EnchantMax = 10;
 		const int TranscendMax = 12;
 		const int EnchantGold = 1000;
 		public int EnchantChance = 80;
@@ -173,9 +174,10 @@ namespace GameServer
 			Equipment equipment = account.Equipments.Find(e => e.Idx == request.Long("base_idx"));
 			if (equipment == null)
 				return Error(ERROR_NOT_FOUND_EQUIP);
-			if (equipment.Enchant >= EnchantMax)
+			int max = EnchantMax + equipment.Transcend;
+			if (equipment.Enchant >= max)
 				return Error(ERROR_ALREADY_MAX_ENCHANT);
-			int target = auto ? Math.Min((int)request.Long("set_enchant_cnt"), EnchantMax) : equipment.Enchant + 1;
+			int target = auto ? Math.Min((int)request.Long("set_enchant_cnt"), max) : equipment.Enchant + 1;
 			if (account.Gold < EnchantGold * (equipment.Enchant + 1))
 				return Error(ErrorCode.NOT_ENOUGH_GOLD);
 
@@ -191,7 +193,7 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// A piece at its highest grade goes one count past it, for gold and a material: another
+		/// A piece at its highest count opens one count more, for gold and a material: another
 		/// piece (material_type 0, stuff_idx, used up) or one item (item_code).
 		/// </summary>
 		JsonObject TranscendEquipment(Request request)
@@ -205,9 +207,10 @@ namespace GameServer
 				return Error(ERROR_NOT_FOUND_EQUIP);
 			if (!byPiece && item == null)
 				return Error(ErrorCode.NOT_ENOUGH_ITEM_COUNT);
-			if (equipment.Enchant < EnchantMax)
+			int max = EnchantMax + equipment.Transcend;
+			if (equipment.Enchant < max)
 				return Error(ERROR_NOT_MAX_ENCHANT);
-			if (equipment.Enchant >= TranscendMax)
+			if (max >= TranscendMax)
 				return Error(ERROR_EQUIPMENT_TRANSCEND_OVER_MAX);
 			if (byPiece && (stuff.CreatureIdx >= 0 || stuff.Locked))
 				return Error(stuff.Locked ? ERROR_EQUIPMENT_HAS_LOCK : ERROR_EQUIPMENT_ALREADY_EQUIP);
@@ -219,14 +222,14 @@ namespace GameServer
 				account.Equipments.Remove(stuff);
 			else
 				item.Count--;
-			equipment.Enchant++;
+			equipment.Transcend++;
 			return new JsonObject
 			{
 				["equipment"] = EquipmentInfo(equipment),
 				["material_type"] = byPiece ? 0 : 1,
 				["stuff_idx"] = byPiece ? stuff.Idx : -1,
 				["item_used"] = byPiece ? null : ItemInfo(item),
-				["beforeEnchant_cnt"] = equipment.Enchant - 1,
+				["beforeEnchant_cnt"] = max,
 				["left_gold"] = account.Gold,
 				["left_cash_gold"] = 0,
 			};
@@ -281,7 +284,7 @@ namespace GameServer
 			Equipment equipment = account.Equipments.Find(e => e.Idx == request.Long("base_idx"));
 			if (equipment == null || !SmeltCodes.ContainsKey(equipment.Code))
 				return Error(ERROR_NOT_FOUND_EQUIP);
-			if (equipment.Enchant < EnchantMax)
+			if (equipment.Enchant < EnchantMax + equipment.Transcend)
 				return Error(ERROR_NOT_MAX_ENCHANT);
 			Item metal = account.Items.Find(i => i.Code == MetalCode);
 			if (metal == null || metal.Count < SmeltCount)

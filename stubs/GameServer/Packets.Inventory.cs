@@ -81,7 +81,7 @@ namespace GameServer
 				["crs_idx"] = equipment.CreatureIdx,
 				["is_lock"] = equipment.Locked ? 1 : 0,
 				["enchant_cnt"] = equipment.Enchant,
-				["max_enchant_cnt"] = EnchantMax,
+				["max_enchant_cnt"] = EnchantMax + equipment.Transcend,
 				["options"] = List(equipment.Options, o => JsonValue.Create(o)),
 			};
 		}
