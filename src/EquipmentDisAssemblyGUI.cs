@@ -7,27 +7,15 @@ using UnityEngine;
 /// The list is made again once they are gone. Touches stay blocked while the alchemy window plays
 /// its new alchemy effect; the effect's end frees them.
 /// </summary>
-public class EquipmentDisAssemblyGUI : WindowGUI
+public class EquipmentDisAssemblyGUI : EquipmentActionWindow
 {
 	[SerializeField]	private InventoryEquipGUI uiInventory;
 	[SerializeField]	private UIButton uiDisAssemblyButton;
-	[SerializeField]	private UIButton uiCloseButton;
 
 	protected override void Awake()
 	{
+		base.Awake();
 		UIEventListener.Get(uiDisAssemblyButton.gameObject).onClick += OnDisAssemblyPressed;
-		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnClosePressed;
-	}
-
-	protected override void OnEnable()
-	{
-		EventGenerator.instance.OnEquipInventory += OnEquipInventory;
-	}
-
-	protected override void OnDisable()
-	{
-		if (EventGenerator.instance != null)
-			EventGenerator.instance.OnEquipInventory -= OnEquipInventory;
 	}
 
 	public override bool OpenWindow()
@@ -54,16 +42,10 @@ public class EquipmentDisAssemblyGUI : WindowGUI
 			NetworkManager.instance.SendDisAssemblyEquipment(uiInventory.selectedInstanceIds);
 	}
 
-	private void OnEquipInventory(EquipInventoryEventType invenEvent, long equipInstanceID, bool isSuccess, long creatureInstanceID)
+	protected override void OnEquipInventory(EquipInventoryEventType invenEvent, long equipInstanceID, bool isSuccess, long creatureInstanceID)
 	{
 		if (invenEvent == EquipInventoryEventType.DisAssembly)
 			uiInventory.SetSellMode(true);
-	}
-
-	private void OnClosePressed(GameObject go)
-	{
-		SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
-		CloseWindow();
 	}
 
 	public void EndAssemblyDirection()

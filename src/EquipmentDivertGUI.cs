@@ -8,7 +8,7 @@ using UnityEngine;
 /// a missing target or a short cost (the divert cost table's row of the piece's grade), and
 /// otherwise asks in the divert check popup before the piece is diverted.
 /// </summary>
-public class EquipmentDivertGUI : WindowGUI
+public class EquipmentDivertGUI : EquipmentActionWindow
 {
 #pragma warning disable 649
 	[SerializeField] private Transform _leftSelectTrans;
@@ -17,7 +17,6 @@ public class EquipmentDivertGUI : WindowGUI
 	[SerializeField] private InventoryEquipGUI uiInventory;
 	[SerializeField] private UILabel uiBaseEquipName;
 	[SerializeField] private UILabel uiDestEquipName;
-	[SerializeField] private UIButton uiCloseButton;
 #pragma warning restore 649
 
 	private InventoryEquipmentData baseEquipment;
@@ -30,21 +29,10 @@ public class EquipmentDivertGUI : WindowGUI
 
 	protected override void Awake()
 	{
+		base.Awake();
 		uiInventory.OnSelectItemEvent += OnSelectEquipment;
 		UIEventListener.Get(_rightSelectTrans.gameObject).onClick += OnRightSelect;
 		UIEventListener.Get(uiDivertOkButton.gameObject).onClick += OnDivertOkButton;
-		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnClosePressed;
-	}
-
-	protected override void OnEnable()
-	{
-		EventGenerator.instance.OnEquipInventory += OnEquipInventory;
-	}
-
-	protected override void OnDisable()
-	{
-		if (EventGenerator.instance != null)
-			EventGenerator.instance.OnEquipInventory -= OnEquipInventory;
 	}
 
 	public override bool OpenWindow()
@@ -126,15 +114,9 @@ public class EquipmentDivertGUI : WindowGUI
 	}
 
 	/// The diverted piece stays given, as what it became.
-	private void OnEquipInventory(EquipInventoryEventType invenEvent, long equipInstanceID, bool isSuccess, long creatureInstanceID)
+	protected override void OnEquipInventory(EquipInventoryEventType invenEvent, long equipInstanceID, bool isSuccess, long creatureInstanceID)
 	{
 		if (invenEvent == EquipInventoryEventType.Divert)
 			SetBaseEquipment(InventoryEquipmentManager.instance.GetItem(equipInstanceID));
-	}
-
-	private void OnClosePressed(GameObject go)
-	{
-		SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
-		CloseWindow();
 	}
 }

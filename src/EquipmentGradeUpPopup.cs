@@ -6,10 +6,8 @@ using UnityEngine;
 /// asks; the piece's name and count follow each answer. Its close button, or a caller on its
 /// behalf, shuts it.
 /// </summary>
-public class EquipmentGradeUpPopup : WindowGUI
+public class EquipmentGradeUpPopup : EquipmentActionWindow
 {
-	[SerializeField]
-	private UIButton uiCloseButton;
 	[SerializeField]	private UILabel uiEquipName;
 	[SerializeField]	private SpriteOnOff uiGradeUpButton;
 	[SerializeField]	private SpriteOnOff uiAutoGradeUpButton;
@@ -18,20 +16,9 @@ public class EquipmentGradeUpPopup : WindowGUI
 
 	protected override void Awake()
 	{
-		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnClosePressed;
+		base.Awake();
 		UIEventListener.Get(uiGradeUpButton.gameObject).onClick += OnGradeUpPressed;
 		UIEventListener.Get(uiAutoGradeUpButton.gameObject).onClick += OnAutoGradeUpPressed;
-	}
-
-	protected override void OnEnable()
-	{
-		EventGenerator.instance.OnEquipInventory += OnEquipInventory;
-	}
-
-	protected override void OnDisable()
-	{
-		if (EventGenerator.instance != null)
-			EventGenerator.instance.OnEquipInventory -= OnEquipInventory;
 	}
 
 	public void UpdateDisplay(long instanceID)
@@ -68,15 +55,9 @@ public class EquipmentGradeUpPopup : WindowGUI
 		NetworkManager.instance.SendDecidedGradeUpEquipment(instanceID);
 	}
 
-	private void OnEquipInventory(EquipInventoryEventType invenEvent, long equipInstanceID, bool isSuccess, long creatureInstanceID)
+	protected override void OnEquipInventory(EquipInventoryEventType invenEvent, long equipInstanceID, bool isSuccess, long creatureInstanceID)
 	{
 		if (invenEvent == EquipInventoryEventType.Upgrade && equipInstanceID == instanceID)
 			UpdateEquip();
-	}
-
-	public void OnClosePressed(GameObject go)
-	{
-		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
-		CloseWindow();
 	}
 }

@@ -6,13 +6,12 @@ using UnityEngine;
 /// change button, which asks first and draws the other options anew for a stone of the piece's
 /// grade (ItemManager.GetOptionChagenStoneItem); without the stone the player is told so.
 /// </summary>
-public class EquipmentOptionChangePopup : WindowGUI
+public class EquipmentOptionChangePopup : EquipmentActionWindow
 {
 	[SerializeField]	private UILabel uiEquipName;
 	[SerializeField]	private UILabel[] uiOptions = new UILabel[4];
 	[SerializeField]	private SpriteOnOff[] uiOptionLocks = new SpriteOnOff[4];
 	[SerializeField]	private UIButton uiChangeButton;
-	[SerializeField]	private UIButton uiCloseButton;
 
 	private long instanceID = -1;
 	/// A valid value at a locked position (SendOptionChangeEquipment sends those positions).
@@ -20,24 +19,13 @@ public class EquipmentOptionChangePopup : WindowGUI
 
 	protected override void Awake()
 	{
+		base.Awake();
 		for (int i = 0; i < uiOptionLocks.Length; ++i)
 		{
 			int index = i;
 			UIEventListener.Get(uiOptionLocks[i].gameObject).onClick += go => OnLockPressed(index);
 		}
 		UIEventListener.Get(uiChangeButton.gameObject).onClick += OnChangePressed;
-		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnClosePressed;
-	}
-
-	protected override void OnEnable()
-	{
-		EventGenerator.instance.OnEquipInventory += OnEquipInventory;
-	}
-
-	protected override void OnDisable()
-	{
-		if (EventGenerator.instance != null)
-			EventGenerator.instance.OnEquipInventory -= OnEquipInventory;
 	}
 
 	public void UpdateDisplay(long instanceID)
@@ -90,17 +78,11 @@ public class EquipmentOptionChangePopup : WindowGUI
 	}
 
 	/// The new options are shown as the change's effect plays.
-	private void OnEquipInventory(EquipInventoryEventType invenEvent, long equipInstanceID, bool isSuccess, long creatureInstanceID)
+	protected override void OnEquipInventory(EquipInventoryEventType invenEvent, long equipInstanceID, bool isSuccess, long creatureInstanceID)
 	{
 		if (invenEvent != EquipInventoryEventType.OptionChange || equipInstanceID != instanceID)
 			return;
 		GUIManager.instance.composeDirectManager.PlayComposeEquipOptionChange(instanceID, GetComponent<UIPanel>(), gameObject);
 		UpdateOptions();
-	}
-
-	private void OnClosePressed(GameObject go)
-	{
-		SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
-		CloseWindow();
 	}
 }

@@ -6,31 +6,19 @@ using UnityEngine;
 /// category, quality and grade), and the smelt button. The smelted piece is shown with the
 /// smelt's effect and the player is told it is done.
 /// </summary>
-public class EquipmentSmeltPopup : WindowGUI
+public class EquipmentSmeltPopup : EquipmentActionWindow
 {
 	[SerializeField]	private UILabel uiEquipName;
 	[SerializeField]	private UILabel uiCostMetal;
 	[SerializeField]	private UILabel uiCostGold;
 	[SerializeField]	private UIButton uiSmeltButton;
-	[SerializeField]	private UIButton uiCloseButton;
 
 	private long instanceID = -1;
 
 	protected override void Awake()
 	{
+		base.Awake();
 		UIEventListener.Get(uiSmeltButton.gameObject).onClick += OnSmeltPressed;
-		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnClosePressed;
-	}
-
-	protected override void OnEnable()
-	{
-		EventGenerator.instance.OnEquipInventory += OnEquipInventory;
-	}
-
-	protected override void OnDisable()
-	{
-		if (EventGenerator.instance != null)
-			EventGenerator.instance.OnEquipInventory -= OnEquipInventory;
 	}
 
 	public void UpdateDisplay(long instanceID)
@@ -63,7 +51,7 @@ public class EquipmentSmeltPopup : WindowGUI
 		NetworkManager.instance.SendSmeltEquipment(instanceID);
 	}
 
-	private void OnEquipInventory(EquipInventoryEventType invenEvent, long equipInstanceID, bool isSuccess, long creatureInstanceID)
+	protected override void OnEquipInventory(EquipInventoryEventType invenEvent, long equipInstanceID, bool isSuccess, long creatureInstanceID)
 	{
 		if (invenEvent != EquipInventoryEventType.Smelt || equipInstanceID != instanceID)
 			return;
@@ -71,11 +59,5 @@ public class EquipmentSmeltPopup : WindowGUI
 		GUIManager.instance.composeDirectManager.PlayComposeEquipSmelt(GetComponent<UIPanel>());
 		UpdateEquip();
 		AlarmManager.instance.AlarmClientMessage(ClientMessage.CompleteEquipmentSmelt);
-	}
-
-	private void OnClosePressed(GameObject go)
-	{
-		SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
-		CloseWindow();
 	}
 }

@@ -8,35 +8,23 @@ using UnityEngine;
 /// (InventoryEquipmentData.CanTranscend), a locked material or one not a legend of the same
 /// equipment is refused.
 /// </summary>
-public class EquipmentTranscendPopup : WindowGUI
+public class EquipmentTranscendPopup : EquipmentActionWindow
 {
 	[SerializeField]	private InventoryEquipGUI uiInventory;
 	[SerializeField]	private UILabel uiBaseEquipName;
 	[SerializeField]	private UILabel uiMaterialEquipName;
 	[SerializeField]	private UIButton uiTranscendByEquipButton;
 	[SerializeField]	private UIButton uiTranscendByItemButton;
-	[SerializeField]	private UIButton uiCloseButton;
 
 	private InventoryEquipmentData baseEquipment;
 	private InventoryEquipmentData materialEquipment;
 
 	protected override void Awake()
 	{
+		base.Awake();
 		uiInventory.OnSelectItemEvent += OnSelectEquipment;
 		UIEventListener.Get(uiTranscendByEquipButton.gameObject).onClick += OnTranscendByEquipPressed;
 		UIEventListener.Get(uiTranscendByItemButton.gameObject).onClick += OnTranscendByItemPressed;
-		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnClosePressed;
-	}
-
-	protected override void OnEnable()
-	{
-		EventGenerator.instance.OnEquipInventory += OnEquipInventory;
-	}
-
-	protected override void OnDisable()
-	{
-		if (EventGenerator.instance != null)
-			EventGenerator.instance.OnEquipInventory -= OnEquipInventory;
 	}
 
 	public override bool OpenWindow()
@@ -127,15 +115,9 @@ public class EquipmentTranscendPopup : WindowGUI
 	}
 
 	/// The transcended piece stays chosen; a material piece is used up.
-	private void OnEquipInventory(EquipInventoryEventType invenEvent, long equipInstanceID, bool isSuccess, long creatureInstanceID)
+	protected override void OnEquipInventory(EquipInventoryEventType invenEvent, long equipInstanceID, bool isSuccess, long creatureInstanceID)
 	{
 		if (invenEvent == EquipInventoryEventType.CompleteTranscend)
 			SetEquipments(baseEquipment, null);
-	}
-
-	private void OnClosePressed(GameObject go)
-	{
-		SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
-		CloseWindow();
 	}
 }

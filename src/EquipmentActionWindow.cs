@@ -1,0 +1,35 @@
+using UnityEngine;
+
+/// <summary>
+/// What the equipment action windows (grade up, option change, smelt, disassembly, divert,
+/// transcend) share: while shown each follows the equipment inventory's events, and its close
+/// button, or a caller on its behalf, shuts it.
+/// </summary>
+public abstract class EquipmentActionWindow : WindowGUI
+{
+	[SerializeField]	private UIButton uiCloseButton;
+
+	protected override void Awake()
+	{
+		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnClosePressed;
+	}
+
+	protected override void OnEnable()
+	{
+		EventGenerator.instance.OnEquipInventory += OnEquipInventory;
+	}
+
+	protected override void OnDisable()
+	{
+		if (EventGenerator.instance != null)
+			EventGenerator.instance.OnEquipInventory -= OnEquipInventory;
+	}
+
+	protected abstract void OnEquipInventory(EquipInventoryEventType invenEvent, long equipInstanceID, bool isSuccess, long creatureInstanceID);
+
+	public void OnClosePressed(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
+		CloseWindow();
+	}
+}
