@@ -12,11 +12,12 @@ namespace GameServer
 		/// This server keeps no equipment tables; what they would give is these plain settings. A
 		/// grade up costs EnchantGold times the count it reaches and succeeds EnchantChance in 100,
 		/// up to EnchantMax and the counts transcending opened; a piece at its highest count
-		/// transcends (opens one count more) for TranscendGold, up to TranscendMax.
-		/// Smelting a piece at its highest count takes SmeltCount of the metal MetalCode and SmeltGold and
-		/// makes it the equipment of SmeltCodes (code: code); disassembly DisassembleGold, one metal
-		/// and one convert stone (ConvertCode) a piece. MetalMixCount metals make one of the next
-		/// (code + 1). An option change costs one OptionChangeItem and draws from OptionCodes.
+		/// transcends (opens one count more) for TranscendGold, up to TranscendMax. Smelting a piece
+		/// at its highest count takes SmeltCount of the metal MetalCode and SmeltGold and makes it the
+		/// equipment its code names in SmeltCodes (filled by a test or the host, as SellPrices);
+		/// disassembly gives DisassembleGold, one metal and one convert stone (ConvertCode) a piece.
+		/// MetalMixCount metals make one of the next (code + 1). An option change costs one
+		/// OptionChangeItem and draws from OptionCodes.
 		/// </summary>
 		const int EnchantMax = 10;
 		const int TranscendMax = 12;
