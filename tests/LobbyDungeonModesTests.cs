@@ -167,10 +167,14 @@ public class LobbyDungeonModesTests : LobbySession
 		MessageBoxManager.instance.messageBox.CloseWindow();
 
 		lord.Mails.Add(new GameServer.Mail { Idx = server.Packets.Accounts.NextIdx(), ItemType = 55, TypeValue = "5" });
-		Assert.True(NetworkManager.instance.SendGetMailList(MailKind.Mail, 0, 20));
+		// The player looks in the mailbox by the lobby's mail menu, which lists the ticket, and comes back to the list.
+		GUIManager.instance.CloseWindow(WindowType.TicketDungeonDetailInfo);
+		SettledLobby();
+		Assert.True(GameRule.MoveToMenuFromMainLobby(MoveToMenuType.MailShop, null));
 		// (A box an earlier test filled may hold another mail of that index until the answer comes.)
 		RunUntil(() => MailManager.instance.GetMailBox(MailKind.Mail).GetMail(lord.Mails[0].Idx) is MailInfo mail && mail.serverResourceType == ServerResourceType.TicketDungeonTicket);
-		Click(WindowType.TicketDungeonDetailInfo, "uiEnterButton");
+		GUIManager.instance.CloseWindow(WindowType.Mail);
+		EnterFromTheList(13, WindowType.TicketDungeonDetailInfo);
 		ConfirmTheHelperPick();
 		RunUntilStage(GameStageType.TicketDungeon);
 		Assert.Equal("RIDDLE_START", lord.Game.Mode);

@@ -114,9 +114,6 @@ public class LobbyHeroEquipTests : LobbySession
 		return heroes.ToArray();
 	}
 
-	// Where the log stood when the window under test was opened.
-	int logMark;
-
 	// The hero's window as the hero list opens it, on its detail page.
 	HeroInfoMenuGUISeason2 HeroWindow(long idx)
 	{
@@ -124,23 +121,6 @@ public class LobbyHeroEquipTests : LobbySession
 		lobby.GoToHeroInfo(InventoryCreatureManager.instance.GetItem(idx), HeroMenuType.DetailStat);
 		Engine.Frame();
 		return GUIManager.instance.GetWindow(WindowType.HeroInfo) as HeroInfoMenuGUISeason2;
-	}
-
-	// The lobby, once its own requests are answered (those behind the key fail there, not in the
-	// window under test), and the log's mark set.
-	MainLobbyGUI SettledLobby()
-	{
-		MainLobbyGUI lobby = Lobby();
-		GUIManager.instance.OpenWindow(WindowType.MainLobby);
-		for (int quiet = 0, i = 0; quiet < 10 && i < 400; i++)
-		{
-			int logged = log.ToString().Length;
-			Engine.Frame();
-			System.Threading.Thread.Sleep(5);
-			quiet = log.ToString().Length == logged ? quiet + 1 : 0;
-		}
-		logMark = log.ToString().Length;
-		return lobby;
 	}
 
 	static void Tap(PortraitIconBase icon)
@@ -153,13 +133,6 @@ public class LobbyHeroEquipTests : LobbySession
 		object field = window.GetType().GetField(button, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(window);
 		Assert.True(UICamera.Click(field is Component ? ((Component)field).gameObject : (GameObject)field));
 		Engine.Frame();
-	}
-
-	// No exception logged since the window under test was opened.
-	void AssertNoException()
-	{
-		string logged = log.ToString().Substring(logMark);
-		Assert.True(!logged.Contains("[Exception]"), logged);
 	}
 
 	[Fact]

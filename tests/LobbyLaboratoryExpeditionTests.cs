@@ -74,10 +74,11 @@ public class LobbyLaboratoryExpeditionTests : LobbySession
 		LordUser user = LordUserManager.instance.lordUser;
 		int gold = user.gold, mana = user.manaStone, stamina = user.stamina;
 
-		// The laboratory, as the lobby's menu opens it, the first time (its tutorial not cleared).
+		// The laboratory, opened by the lobby's menu, the first time (its tutorial not cleared).
 		Assert.False(TutorialManager.instance.IsGetTutorialClear(TutorialNumbering.Laboratory));
-		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.LaboratoryGUI);
-		GUIManager.instance.OpenWindow(WindowType.LaboratoryGUI);
+		DungeonManager.instance.AddDungeonClear(new ClearStageInfo { dg_code = GameRule.GetDungeonIDAsOpenMenu(MenuLockType.Laboratory).ToString("X"), clear_cnt = 1 });
+		SettledLobby();
+		Assert.True(GameRule.MoveToMenuFromMainLobby(MoveToMenuType.LaboratoryMenu, null));
 		WindowGUI laboratory = GUIManager.instance.GetWindow(WindowType.LaboratoryGUI);
 		Assert.True(laboratory.isOpened);
 		Engine.Frame();
@@ -134,7 +135,10 @@ public class LobbyLaboratoryExpeditionTests : LobbySession
 		LordUser user = LordUserManager.instance.lordUser;
 		int gold = lord.Gold, jewels = lord.Jewelry;
 
-		GUIManager.instance.OpenWindow(WindowType.Expedetion);
+		DungeonManager.instance.AddDungeonClear(new ClearStageInfo { dg_code = GameRule.GetDungeonIDAsOpenMenu(MenuLockType.Expedition).ToString("X"), clear_cnt = 1 });
+		TutorialManager.instance.SetTutorialClear(TutorialNumbering.Expedition);
+		SettledLobby();
+		Assert.True(GameRule.MoveToMenuFromMainLobby(MoveToMenuType.ExpeditionMenu, null));
 		WindowGUI expedition = GUIManager.instance.GetWindow(WindowType.Expedetion);
 		WindowGUI organizer = OrganizeCoast(expedition);
 		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);

@@ -212,7 +212,11 @@ public class LobbyLordEventTests : LobbySession
 	[Fact]
 	public void GuideStepClearedByItsEventIsKeptByTheServerAndItsRewardClaimedInThePopup()
 	{
-		HandDecryptedBundle("lobbyquest_cn", "LobbyQuestManager", "{ \"_questId\": 1 }");
+		// The quest opens after dungeon 1, cleared.
+		HandDecryptedBundle("lobbyquest_cn", "LobbyQuestManager", "{ \"_questId\": 1, \"_preconStage\": 1 }");
+		DungeonManager.instance.AddDungeonClear(new ClearStageInfo { dg_code = "1", clear_cnt = 1 });
+		// The shop the guide button's reward icon reads (no row).
+		HandDecryptedBundle("shopdata_cn", "ShopDataManager", "");
 		HandDecryptedBundle("lobbyquestsub_cn", "LobbyQuestSubManager",
 			"{ \"_questSubId\": 11, \"_questId\": 1, \"_clearType\": 0 }, { \"_questSubId\": 12, \"_questId\": 1, \"_clearType\": 0 }");
 		GuideQuestManager.instance.SetQuestList(new List<LobbyQuestInfo>());
@@ -227,8 +231,16 @@ public class LobbyLordEventTests : LobbySession
 		GameServer.LobbyQuest step = Assert.Single(lord.LobbyQuests);
 		Assert.Equal((int)GuideQuestSubState.CLEAR_AND_NEED_REWARD, step.State);
 
-		// The lobby's guide button opens the popup; its reward button claims the step's gold, and the next step shows.
-		GuideQuestGUI popup = GUIManager.instance.OpenAndReturnWindow(WindowType.GuideQuestPopupGUI) as GuideQuestGUI;
+		// The lobby's guide button: its first tap shows the guide's info, the next opens the popup, whose reward
+		// button claims the step's gold, and the next step shows.
+		GuideQuestManager.instance.SetOpenGuideQuestWindowOnce(false);
+		GameObject guide = SettledLobby().transform.Find("uiButtonGuideQuest").gameObject;
+		Assert.True(UICamera.Click(guide));
+		Assert.True(GUIManager.instance.IsOpen(WindowType.GuideQuestInfoPopupGUI));
+		GUIManager.instance.CloseWindow(WindowType.GuideQuestInfoPopupGUI);
+		Assert.True(UICamera.Click(guide));
+		GuideQuestGUI popup = GUIManager.instance.GetWindow<GuideQuestGUI>(WindowType.GuideQuestPopupGUI);
+		Assert.True(popup.isOpened);
 		int gold = LordUserManager.instance.lordUser.gold;
 		Assert.True(UICamera.Click(popup.transform.Find("uiRewardButton").gameObject));
 		RunUntil(() => GuideQuestManager.instance.CurrentQuestSub.questSubId == 12);

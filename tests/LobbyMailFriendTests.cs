@@ -23,19 +23,17 @@ public class LobbyMailFriendTests : LobbySession
 	{
 		ClearManagers();
 		ExpeditionManager.instance.mercenaryID = 0;
-		foreach (string table in lobbyTables)
-			SetStatic(typeof(GameRule).Assembly.GetType(table), "_instance", null);
+		SetStatic(typeof(CombatPowerTableManager), "_instance", null);
 		foreach (string[] table in pvpTables)
 			SetStatic(typeof(GameRule).Assembly.GetType(table[0]), "_instance", null);
 		base.Dispose();
 	}
 
-	// The mail window, opened on the reserved kind as the lobby's mail menu opens it.
+	// The mail window, opened by the lobby's mail menu.
 	MailGUI OpenMail()
 	{
-		MailManager.instance.reserveOpenMailKind = MailKind.Mail;
-		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.Mail);
-		GUIManager.instance.OpenWindow(WindowType.Mail);
+		SettledLobby();
+		Assert.True(GameRule.MoveToMenuFromMainLobby(MoveToMenuType.MailShop, null));
 		return GUIManager.instance.GetWindow<MailGUI>(WindowType.Mail);
 	}
 
@@ -169,17 +167,13 @@ public class LobbyMailFriendTests : LobbySession
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 
-	// The tables the lobby opens with, a visited one too (none of their rows needed).
-	static readonly string[] lobbyTables = { "ShopSuggestionTableManager", "PackagePopUpTableManager", "SideMenuControlManager", "OnlineRewardManager", "PackageEventControlManager", "CostumeDataManager", "CombatPowerTableManager" };
 
 	[Fact]
 	public void FriendGetsPointsTheMercenaryIsTakenAndAVisitsLeaveBringsBackTheOwnLobby()
 	{
-		foreach (string table in lobbyTables)
-		{
-			HandDecryptedBundle(table.Substring(0, table.Length - "Manager".Length).ToLowerInvariant() + "_cn", table, "");
-			SetStatic(typeof(GameRule).Assembly.GetType(table), "_instance", null);
-		}
+		// The lobby's tables, and a visited lobby's combat power's.
+		HandLobbyTables();
+		HandDecryptedBundle("combatpowertable_cn", "CombatPowerTableManager", "");
 		GameServer.Account other = server.Packets.Accounts.Create("site-other", "Other", server.Packets.NewAccount);
 		lord.Friends.Add(other.LordIdx);
 		other.Friends.Add(lord.LordIdx);

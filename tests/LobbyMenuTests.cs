@@ -9,8 +9,6 @@ using Xunit;
 // message, with no exception logged.
 public class LobbyMenuTests : LobbySession
 {
-	static readonly string[] Tables = { "ShopSuggestionTableManager", "PackagePopUpTableManager", "SideMenuControlManager", "OnlineRewardManager", "PackageEventControlManager", "CostumeDataManager" };
-
 	// A new lord: no hero and no dungeon cleared yet (the managers are process-wide).
 	protected override void ClearManagers()
 	{
@@ -19,21 +17,10 @@ public class LobbyMenuTests : LobbySession
 		((System.Collections.IDictionary)typeof(DungeonManager).GetField("_dungeonClears", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(DungeonManager.instance)).Clear();
 	}
 
-	public override void Dispose()
-	{
-		foreach (string table in Tables)
-			SetStatic(typeof(GameRule).Assembly.GetType(table), "_instance", null);
-		base.Dispose();
-	}
-
 	[Fact]
 	public void EachMenuButtonOpensItsWindowOrTellsItIsLocked()
 	{
-		foreach (string table in Tables)
-		{
-			HandDecryptedBundle(table.Substring(0, table.Length - "Manager".Length).ToLowerInvariant() + "_cn", table, "");
-			SetStatic(typeof(GameRule).Assembly.GetType(table), "_instance", null);
-		}
+		HandLobbyTables();
 		MainLobbyGUI lobby = GUIManager.instance.GetWindow(WindowType.MainLobby) as MainLobbyGUI;
 		// A window to open, or none: the lock message (the shop and equipment dungeons are not cleared).
 		Dictionary<string, WindowType?> buttons = new Dictionary<string, WindowType?>

@@ -59,8 +59,8 @@ public class LobbyRewardTests : LobbySession
 		}
 		HandDecryptedBundle("achievedata_cn", "AchieveDataManager", string.Join(",", rows));
 
-		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.Achievement);
-		GUIManager.instance.OpenWindow(WindowType.Achievement);
+		SettledLobby();
+		Assert.True(GameRule.MoveToMenuFromMainLobby(MoveToMenuType.AchieveMenu, null));
 		AchievementGUI window = GUIManager.instance.GetWindow<AchievementGUI>(WindowType.Achievement);
 		if (tab != AchievementType.Daily)
 			Assert.True(UICamera.Click(window.transform.Find("Tabs/Tab" + (int)tab).gameObject));
@@ -157,13 +157,14 @@ public class LobbyRewardTests : LobbySession
 		RunUntil(() => AchieveEventScheduleManager.GetDataWithValue(AchieveEventSchedule.iEventId, 8) != null);
 	}
 
-	// The lobby's button of the window: the mission list asked, the window opened.
-	T OpenMissions<T>(WindowType type) where T : WindowGUI
+	// The lobby's button of the window pressed: it asks the mission list and opens the window.
+	T OpenMissions<T>(WindowType type, string button) where T : WindowGUI
 	{
 		GameApp.instance.SetGameSceneType(GameSceneType.Lobby);
-		Assert.True(NetworkManager.instance.SendGetAttendanceMissionList());
-		EventGenerator.instance.UpdateGUI(GUIEventType.Create, type);
-		GUIManager.instance.OpenWindow(type);
+		// The button shows once the lobby's own request for the missions is answered.
+		GameObject pressed = SettledLobby().transform.Find(button).gameObject;
+		Assert.True(pressed.activeInHierarchy);
+		Assert.True(UICamera.Click(pressed));
 		return GUIManager.instance.GetWindow<T>(type);
 	}
 
@@ -186,7 +187,7 @@ public class LobbyRewardTests : LobbySession
 		server.Packets.AchieveRewards[0xA1] = server.Packets.AchieveRewards[0xA2] = new GameServer.AchieveReward { ItemType = 2, Value1 = "100" };
 		server.Packets.ChoiceRewards[16] = new GameServer.Mail { ItemType = (int)ServerResourceType.Gold, Value1 = "1000" };
 		int gold = lord.Gold;
-		AttendanceMissionPopupGUI popup = OpenMissions<AttendanceMissionPopupGUI>(WindowType.AttendanceMissionPopupGUI);
+		AttendanceMissionPopupGUI popup = OpenMissions<AttendanceMissionPopupGUI>(WindowType.AttendanceMissionPopupGUI, "uiAttendanceMission");
 		RunUntil(() => MissionRewardButton(popup, 2) != null);
 
 		Assert.True(UICamera.Click(MissionRewardButton(popup, 1)));
@@ -200,7 +201,7 @@ public class LobbyRewardTests : LobbySession
 
 		// Opened again, every day is rewarded: the final reward chosen is taken.
 		popup.CloseWindow();
-		popup = OpenMissions<AttendanceMissionPopupGUI>(WindowType.AttendanceMissionPopupGUI);
+		popup = OpenMissions<AttendanceMissionPopupGUI>(WindowType.AttendanceMissionPopupGUI, "uiAttendanceMission");
 		RunUntil(() => popup.transform.Find("uiFinalRewardButton").gameObject.activeSelf);
 		Assert.True(UICamera.Click(popup.transform.Find("uiFinalRewardButton").gameObject));
 		RunUntil(() => AchievementEventManager.instance.currentState == AttendanceMissionState.FinalRewared);
@@ -215,7 +216,7 @@ public class LobbyRewardTests : LobbySession
 		RunEvents("{ \"event_id\": 8, \"eacv_code\": \"B1\", \"order\": 1, \"count\": 3, \"is_complete\": true, \"is_reward\": false }");
 		server.Packets.AchieveRewards[0xB1] = new GameServer.AchieveReward { ItemType = 2, Value1 = "50" };
 		int gold = lord.Gold;
-		ActivityGUI window = OpenMissions<ActivityGUI>(WindowType.ActivityGUI);
+		ActivityGUI window = OpenMissions<ActivityGUI>(WindowType.ActivityGUI, "uiButtonActivity");
 		RunUntil(() => MissionRewardButton(window, 1) != null);
 
 		Assert.True(UICamera.Click(MissionRewardButton(window, 1)));

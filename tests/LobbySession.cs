@@ -62,6 +62,19 @@ public abstract class LobbySession : IDisposable
 
 	static readonly string[] LordSkillTables = { "ActiveData", "ActiveSkillValue", "MonsterFirstTurn" };
 
+	// The tables the main lobby's opening and closing read (its menus, banners and package popups), with no rows.
+	protected static readonly string[] LobbyTables = { "ShopSuggestionTableManager", "PackagePopUpTableManager", "SideMenuControlManager", "OnlineRewardManager", "PackageEventControlManager", "CostumeDataManager" };
+
+	// The lobby's tables handed, for a test that goes through the lobby's menus; forgotten again at the end.
+	protected void HandLobbyTables()
+	{
+		foreach (string table in LobbyTables)
+		{
+			HandDecryptedBundle(table.Substring(0, table.Length - "Manager".Length).ToLowerInvariant() + "_cn", table, "");
+			SetStatic(typeof(GameRule).Assembly.GetType(table), "_instance", null);
+		}
+	}
+
 	// The managers are process-wide singletons: each test class empties those it reads.
 	protected virtual void ClearManagers()
 	{
@@ -79,6 +92,8 @@ public abstract class LobbySession : IDisposable
 		SetStatic(typeof(StringTableManager), "_instance", null);
 		foreach (string table in LordSkillTables)
 			SetStatic(typeof(GameStage).Assembly.GetType(table + "Manager"), "_instance", null);
+		foreach (string table in LobbyTables)
+			SetStatic(typeof(GameRule).Assembly.GetType(table), "_instance", null);
 		ResourceManager.ClearLoadedAssetBundles();
 		// The regions' clear records are built anew from the region handed.
 		typeof(DungeonManager).GetField("_regionClears", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(DungeonManager.instance, null);
@@ -122,6 +137,35 @@ public abstract class LobbySession : IDisposable
 		ResourceManager.ClearLoadedAssetBundles();
 		// The regions' clear records are built anew from the region handed.
 		typeof(DungeonManager).GetField("_regionClears", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(DungeonManager.instance, null);
+	}
+
+	// Where the log stood once the lobby settled.
+	protected int logMark;
+
+	// The main lobby, its tables handed, opened once its own requests are answered (those behind the key fail
+	// there, not in the window under test) and the notices they raise are closed; the log's mark set.
+	protected MainLobbyGUI SettledLobby()
+	{
+		HandLobbyTables();
+		GUIManager.instance.OpenWindow(WindowType.MainLobby);
+		for (int quiet = 0, i = 0; quiet < 10 && i < 400; i++)
+		{
+			int logged = log.ToString().Length;
+			Engine.Frame();
+			System.Threading.Thread.Sleep(5);
+			quiet = log.ToString().Length == logged ? quiet + 1 : 0;
+		}
+		for (int i = 0; i < 10 && MessageBoxManager.instance.messageBox.isOpened; i++, Engine.Frame())
+			MessageBoxManager.instance.messageBox.CloseWindow();
+		logMark = log.ToString().Length;
+		return GUIManager.instance.GetWindow(WindowType.MainLobby) as MainLobbyGUI;
+	}
+
+	// No exception logged since the lobby settled.
+	protected void AssertNoException()
+	{
+		string logged = log.ToString().Substring(logMark);
+		Assert.True(!logged.Contains("[Exception]"), logged);
 	}
 
 	// Runs frames until the client's handler has applied the server's answer.

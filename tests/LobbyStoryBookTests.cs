@@ -38,9 +38,11 @@ public class LobbyStoryBookTests : LobbySession
 		// The reward popup's effect (missing art: no row).
 		HandDecryptedBundle("etcfx_cn", "ETCFXManager", "");
 		int gold = lord.Gold;
-		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.SubScenario);
+		// The sub stories' dungeon cleared, the lobby's sub story menu pressed.
+		DungeonManager.instance.AddDungeonClear(new ClearStageInfo { dg_code = GameRule.GetDungeonIDAsOpenMenu(MenuLockType.SubScenario).ToString("X"), clear_cnt = 1 });
+		SettledLobby();
+		Assert.True(GameRule.MoveToMenuFromMainLobby(MoveToMenuType.SubScenario, null));
 		SubScenarioMenuGUI menu = GUIManager.instance.GetWindow<SubScenarioMenuGUI>(WindowType.SubScenario);
-		menu.UpdateDisplay();
 		Engine.Frame();
 		SubSceneElement element = Field<UIScrollView2>(menu, "uiScrollView").listItems[0].Target.GetComponent<SubSceneElement>();
 
@@ -69,7 +71,8 @@ public class LobbyStoryBookTests : LobbySession
 		EquipmentDictionaryManager.instance.AddEquipmentDataID("101", 1);
 		EquipmentDictionaryManager.instance.AddEquipmentDataID("103", 3);
 
-		GUIManager.instance.OpenWindow(WindowType.EquipmentDictionary);
+		SettledLobby();
+		Assert.True(GameRule.MoveToMenuFromMainLobby(MoveToMenuType.EquipmentDictionary, null));
 		EquipmentDictionaryUI window = GUIManager.instance.GetWindow<EquipmentDictionaryUI>(WindowType.EquipmentDictionary);
 		UIScrollView2 list = Field<UIScrollView2>(window, "uiScrollView");
 		RunUntil(() => list.listItems.Count == 4);

@@ -59,8 +59,7 @@ public class OptionTests : IDisposable
 		typeof(StringTableManager).GetField("_instance", BindingFlags.NonPublic | BindingFlags.Static).SetValue(null, null);
 		BattleTests.HandTable("voicepatch_cn", "VoicePatchManager", "{ \"_id\": 1, \"_chineseCn\": 0 }");
 		System.IO.Directory.CreateDirectory(Global.defaultDataPath + "/VoiceResources/");
-		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.Option);
-		GUIManager.instance.OpenWindow(WindowType.Option);
+		Assert.True(GameRule.MoveToMenuFromMainLobby(MoveToMenuType.Option, null));
 		Transform option = GUIManager.instance.GetWindow(WindowType.Option).transform;
 		Assert.True(UICamera.Click(option.Find("TabMisc").gameObject));
 		Transform misc = option.Find("Misc");
@@ -83,8 +82,7 @@ public class OptionTests : IDisposable
 		BattleTests.HandTable("voicepatch_cn", "VoicePatchManager", "{ \"_id\": 1, \"_chineseCn\": 12 }");
 		if (System.IO.Directory.Exists(Global.defaultDataPath + "/VoiceResources/"))
 			System.IO.Directory.Delete(Global.defaultDataPath + "/VoiceResources/", true);
-		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.Option);
-		GUIManager.instance.OpenWindow(WindowType.Option);
+		Assert.True(GameRule.MoveToMenuFromMainLobby(MoveToMenuType.Option, null));
 		Transform option = GUIManager.instance.GetWindow(WindowType.Option).transform;
 		Assert.True(UICamera.Click(option.Find("TabMisc").gameObject));
 		Assert.True(UICamera.Click(option.Find("Misc/uiVoiceLanguageDownloadButton").gameObject));
@@ -109,25 +107,21 @@ public class OptionTests : IDisposable
 public class OptionLobbyTests : LobbySession
 {
 	readonly string shopServer = NetworkDefine.urlShopServer;
-	// The tables the main lobby's opening reads, with no rows.
-	static readonly string[] Tables = { "ShopSuggestionTableManager", "PackagePopUpTableManager", "SideMenuControlManager", "OnlineRewardManager", "PackageEventControlManager", "CostumeDataManager" };
 
 	public override void Dispose()
 	{
 		NetworkDefine.urlShopServer = shopServer;
-		foreach (string table in Tables)
-			SetStatic(typeof(GameRule).Assembly.GetType(table), "_instance", null);
 		SetStatic(typeof(VoicePatchManager), "_instance", null);
 		base.Dispose();
 	}
 
-	// The option window as the lobby's option menu opens it (its misc tab reads the voice packs' table).
-	static Transform OpenOption()
+	// The option window opened by the lobby's option menu (its misc tab reads the voice packs' table).
+	Transform OpenOption()
 	{
 		HandDecryptedBundle("voicepatch_cn", "VoicePatchManager", "{ \"_id\": 1, \"_chineseCn\": 0 }");
 		SetStatic(typeof(VoicePatchManager), "_instance", null);
-		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.Option);
-		GUIManager.instance.OpenWindow(WindowType.Option);
+		SettledLobby();
+		Assert.True(GameRule.MoveToMenuFromMainLobby(MoveToMenuType.Option, null));
 		return GUIManager.instance.GetWindow(WindowType.Option).transform;
 	}
 
@@ -162,7 +156,7 @@ public class OptionLobbyTests : LobbySession
 		}
 		Assert.Contains("[USE_COUPON_CN] error ERROR_COUPON_ALREAD_USED", log.ToString());
 		Assert.Single(lord.Mails);
-		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+		AssertNoException();
 	}
 
 	// The misc tab's logout, once cancelled in its question and then confirmed: the session ends and
@@ -170,18 +164,8 @@ public class OptionLobbyTests : LobbySession
 	[Fact]
 	public void LogoutFromTheMiscTabLeavesOnlyTheTitleOpen()
 	{
-		foreach (string table in Tables)
-		{
-			HandDecryptedBundle(table.Substring(0, table.Length - "Manager".Length).ToLowerInvariant() + "_cn", table, "");
-			SetStatic(typeof(GameRule).Assembly.GetType(table), "_instance", null);
-		}
-		GUIManager.instance.OpenWindow(WindowType.MainLobby);
-		RunUntil(() => !PacketLockManager.instance.IsLock("EVENT_BUFF_INFO"));
-		// The lobby's notices (each closed, the next shows).
-		MessageBoxGUI message = MessageBoxManager.instance.messageBox;
-		for (int i = 0; i < 10; i++, Engine.Frame())
-			message.CloseWindow();
 		Transform option = OpenOption();
+		MessageBoxGUI message = MessageBoxManager.instance.messageBox;
 		Assert.True(UICamera.Click(option.Find("TabMisc").gameObject));
 		RunUntil(() => !PacketLockManager.instance.IsLock("GET_COUPON_OPEN_INFO"));
 		GameObject logout = option.Find("Misc/uiLogoutButton").gameObject;

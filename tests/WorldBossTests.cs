@@ -11,8 +11,6 @@ public class WorldBossTests : LobbySession
 	static readonly Type[] Tables = { typeof(MasteryDataManager), typeof(CreatureDataManager), typeof(GradeRewardManager), typeof(SkillLevelTableManager),
 		typeof(LearnSkillTableManager), typeof(EquipSetBonusTableManager), typeof(LevelTable1Manager), typeof(ExpeditionPartTableManager),
 		typeof(DungeonDataManager), typeof(RegionDataManager), typeof(RouteDataManager), typeof(WorldBossWreckTableManager), typeof(ExpeditionLevelTableManager), typeof(WorldBossNPClineManager) };
-	// The tables the main lobby reads when it opens (none of their rows).
-	static readonly string[] LobbyTables = { "ShopSuggestionTableManager", "PackagePopUpTableManager", "SideMenuControlManager", "OnlineRewardManager", "PackageEventControlManager", "CostumeDataManager" };
 
 	protected override void ClearManagers()
 	{
@@ -31,8 +29,6 @@ public class WorldBossTests : LobbySession
 	{
 		foreach (Type table in Tables)
 			SetStatic(table, "_instance", null);
-		foreach (string table in LobbyTables)
-			SetStatic(typeof(GameRule).Assembly.GetType(table), "_instance", null);
 		base.Dispose();
 	}
 
@@ -48,11 +44,7 @@ public class WorldBossTests : LobbySession
 		RunUntil(() => DungeonManager.instance.isClearDungeon(1122384));
 		Assert.True(NetworkManager.instance.SendGetWorldBossInfo());
 		RunUntil(() => WorldBossRaidManager.instance.isOpenWorldBoss());
-		foreach (string table in LobbyTables)
-		{
-			HandDecryptedBundle(table.Substring(0, table.Length - "Manager".Length).ToLowerInvariant() + "_cn", table, "");
-			SetStatic(typeof(GameRule).Assembly.GetType(table), "_instance", null);
-		}
+		HandLobbyTables();
 		GUIManager.instance.OpenWindow(WindowType.MainLobby);
 		RunUntil(() => !PacketLockManager.instance.IsLock("EVENT_BUFF_INFO"));
 		MessageBoxManager.instance.messageBox.CloseWindow();
