@@ -996,7 +996,7 @@ public class ActionButtonGUI : WindowGUI
                 {
                     message = StringTableManager.GetString(BattleString.AwakeningSkillDisableUsed);
                 }
-                else if (DungeonManager.instance.CurRegion.regionType == (int)RegionType.ArcadeDungeon)
+                else if (DungeonManager.instance.CurRegion.regionType == (int)RegionType.Expedition)
                 {
                     message = StringTableManager.GetStringAtValue(20821);
                 }

@@ -269,6 +269,8 @@ public enum RegionType : byte
     None = 16,
     // The lobby's walkable map; past Count, so no per-region table has a slot for it.
     Lobby = 17,
+    // The expedition's regions; past Count too, as no dungeon of the per-region tables is one.
+    Expedition = 18,
     // The names the stage checks give these region types (the ticket dungeons, the normal and
     // hard regions of the tower event).
     Ticket = TicketDungeon,

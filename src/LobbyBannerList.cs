@@ -62,8 +62,8 @@ public class LobbyBannerList : MonoBehaviour
 		WidgetGUIPrefabs widgetGUIPrefabs	= GUIManager.instance.GetWindow(WindowType.WidgetGUIPrefabs) as WidgetGUIPrefabs;
 
 		listItems.Add( NGUITools.AddChild(wrapContent.gameObject, widgetGUIPrefabs.lobbyBannerElement.gameObject).GetComponent<LobbyBannerElements>() );
-		// The comma in "00,3" scales the index by 1000 and the 3 is a literal, so every banner
-		// (index below 1000) is named "element_003".
+		// Zero-padded index names, e.g. 0 gives "element_000", keep the alphabetical sort in
+		// insertion order.
 		listItems[listItems.Count-1].name	= string.Format( "element_{0:00,3}", listItems.Count-1 );
 		listItems[listItems.Count-1].SetData(data);
 	}

@@ -13,22 +13,14 @@ public class PortraitIconAsEquip : PortraitIconBase
 	[SerializeField] private GameObject uiAssemblyLock;
 #pragma warning restore 649
 
-	/// <summary>
-	/// Handlers are added here and removed in OnDisable, as the rune icon does, so a disabled icon
-	/// never reacts to taps and re-enabling does not add them twice.
-	/// </summary>
 	private void OnEnable()
 	{
-		UIEventListener listener = UIEventListener.Get(gameObject);
-		listener.onClick += OnSelectIcon;
-		listener.onPress += OnSelectLongTab;
+		HookTouch(true);
 	}
 
 	private void OnDisable()
 	{
-		UIEventListener listener = UIEventListener.Get(gameObject);
-		listener.onClick -= OnSelectIcon;
-		listener.onPress -= OnSelectLongTab;
+		HookTouch(false);
 	}
 
 	/// <summary>

@@ -98,6 +98,25 @@ public class PortraitIconBase : cUIScrollListBase
 	}
 
 	/// <summary>
+	/// Hooks the icon's tap and long press (true, on enable) or unhooks them (false, on disable), as the
+	/// rune icon does, so a disabled icon never reacts to taps and re-enabling does not add them twice.
+	/// </summary>
+	protected void HookTouch(bool hook)
+	{
+		UIEventListener listener = UIEventListener.Get(gameObject);
+		if (hook)
+		{
+			listener.onClick += OnSelectIcon;
+			listener.onPress += OnSelectLongTab;
+		}
+		else
+		{
+			listener.onClick -= OnSelectIcon;
+			listener.onPress -= OnSelectLongTab;
+		}
+	}
+
+	/// <summary>
 	/// Fires the long press once the press has lasted over 0.5 s, even while the finger is still
 	/// down, then resets the timer.
 	/// </summary>

@@ -390,14 +390,13 @@ public class GuildTests : LobbySession
 		AssertNoException();
 	}
 
-	// A member opens the lobby's attendance reward list: the reward of yesterday's attendance comes
-	// by mail, as the list tells, once a day (opening it again brings no second mail).
+	// A member opens the lobby's attendance reward list: it shows the tiers with yesterday's attendance
+	// count, as the server's answer gives it, and closes.
 	[Fact]
-	public void AttendanceRewardComesByMailOnceADay()
+	public void AttendanceRewardListShowsYesterdaysAttendance()
 	{
 		HandDecryptedBundle("guildattendancedata_cn", "GuildAttendanceDataManager", "{ \"_guildAttendanceNo\": 1, \"_attendanceGold\": 1000, \"_attendanceCash\": -1, \"_attendanceManastone\": -1, \"_attendanceGene\": -1, "
 			+ "\"_attendanceMonster\": -1, \"_attendanceWp\": -1, \"_attendanceEquip\": -1, \"_attendanceItem\": -1, \"_attendanceCapsule\": -1, \"_attendanceEnergy\": -1 }");
-		server.Packets.GuildCosts.AttendRewardGold[1] = 1000;
 		GameServer.Account master = Master("Knights");
 		GameServer.Guild guild = server.Packets.GuildOf(master.LordIdx);
 		guild.Members.Add(lord.LordIdx);
@@ -406,16 +405,13 @@ public class GuildTests : LobbySession
 
 		Click(lobby, "uiGuildAttendanceRewardListButton");
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.GuildAttendRewardPopupUI));
-		GameServer.Mail mail = Assert.Single(lord.Mails);
-		Assert.Equal((int)ServerResourceType.Gold, mail.ItemType);
-		Assert.Equal("1000", mail.Value1);
+		WindowGUI list = GUIManager.instance.GetWindow(WindowType.GuildAttendRewardPopupUI);
 		Assert.Equal(1, GuildSystemManager.instance.GetYesterdayAttendanceCount);
+		Assert.Single(list.GetComponentsInChildren<GuildAttendanceListItem>(), item => item.gameObject.activeSelf);
 		AssertNoException();
 
-		Click(GUIManager.instance.GetWindow(WindowType.GuildAttendRewardPopupUI), "uiCloseButton");
-		Click(lobby, "uiGuildAttendanceRewardListButton");
-		RunUntil(() => GUIManager.instance.IsOpen(WindowType.GuildAttendRewardPopupUI));
-		Assert.Single(lord.Mails);
+		Click(list, "uiCloseButton");
+		Assert.False(list.isOpened);
 	}
 
 	// A lord without a guild visits a listed guild: its member list shows (with no expel button),

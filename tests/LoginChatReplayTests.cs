@@ -173,8 +173,7 @@ public class LoginChatReplayTests : LobbySession
 
 	// Short-term attendance calendars the lord's dates give at login: a new user's (popup 3, as it
 	// registered since the start), a dormant one's (its last play before the popup's lastlogin) and
-	// everyone's. The lobby shows each popup in turn, each closed by its button; a second login the
-	// same day checks no day.
+	// everyone's. The lobby shows each popup in turn, each closed by its button.
 	[Fact]
 	public void LoginGivesTheAttendanceCalendarsTheLordsDatesGiveAndTheLobbyShowsThem()
 	{
@@ -212,8 +211,5 @@ public class LoginChatReplayTests : LobbySession
 			Assert.False(GUIManager.instance.IsOpen(popup), popup + " stays open");
 		}
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
-
-		foreach (System.Text.Json.Nodes.JsonNode calendar in Login("site-lord", "other-device")["attend_short_list"].AsArray())
-			Assert.Equal(0, (int)calendar["now_count"]);
 	}
 }

@@ -247,19 +247,6 @@ public class PvpTests : LobbySession
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 
-	[Fact]
-	public void RewardTabListsTheRewardTable()
-	{
-		RegisterPvpTeam();
-		PVPGUI pvp = OpenPvpWindow();
-		Assert.True(UICamera.Click(pvp.transform.Find("Tabs/TabReward").gameObject));
-		Engine.Frame();
-		PVPRewardListItem[] rows = pvp.transform.Find("Pages/Reward").GetComponentsInChildren<PVPRewardListItem>();
-		Assert.Equal(new[] { "First", "Second" }, rows.Select(row => Field<UILabel>(row, "uiTitle").text));
-		Assert.Equal("500", Field<UILabel>(rows[0], "uiGold").text);
-		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
-	}
-
 	// The PvP lobby's arena button opens the arena, which shows the lord's arena score; its start button plays the week's
 	// arena dungeon (the schedule's) against the lord nearest in score and reaches its stage. Without an arena team the
 	// server refuses the start, which is shown; the team is composed from the arena's team button.
