@@ -23,20 +23,6 @@ public class LobbyDungeonModesTests : LobbySession
 		base.Dispose();
 	}
 
-	// Opens the region's dungeon list, its first dungeon's detail window (of the region's kind) and presses its Enter.
-	void EnterFromTheList(int region, WindowType detail)
-	{
-		GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(region);
-		Click(WindowType.DungeonList, "uiDungeon0");
-		Assert.True(GUIManager.instance.IsOpen(detail));
-		Click(detail, "uiEnterButton");
-	}
-
-	static void Click(WindowType window, string path)
-	{
-		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(window).transform.Find(path).gameObject));
-	}
-
 	// The battle won by its end: its result goes out and is applied, the result window opens, and its exit opens the window
 	// the mode's games are entered from.
 	void WinAndExitTo(WindowType back)
@@ -49,12 +35,6 @@ public class LobbyDungeonModesTests : LobbySession
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 
-	// The first start's answer opens the helper pick, whose confirm sends the mode's second start.
-	void ConfirmTheHelperPick()
-	{
-		RunUntil(() => GUIManager.instance.IsOpen(WindowType.InventoryCreatureSmall));
-		Click(WindowType.InventoryCreatureSmall, "uiConfirmButton");
-	}
 
 	[Fact]
 	public void DefenseDungeonEnteredFromItsListHoldsItsWavesAndItsResultRecordsTheClearAndGivesGold()

@@ -197,6 +197,27 @@ public abstract class LobbySession : IDisposable
 		stageHanded = log.ToString().Length;
 	}
 
+	// Opens the region's dungeon list, its first dungeon's detail window (of the region's kind) and presses its Enter.
+	protected static void EnterFromTheList(int region, WindowType detail)
+	{
+		GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(region);
+		Click(WindowType.DungeonList, "uiDungeon0");
+		Assert.True(GUIManager.instance.IsOpen(detail));
+		Click(detail, "uiEnterButton");
+	}
+
+	// The first start's answer opens the helper pick, whose confirm sends the mode's second start.
+	protected void ConfirmTheHelperPick()
+	{
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.InventoryCreatureSmall));
+		Click(WindowType.InventoryCreatureSmall, "uiConfirmButton");
+	}
+
+	protected static void Click(WindowType window, string path)
+	{
+		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(window).transform.Find(path).gameObject));
+	}
+
 	// Where the log stood when the stage was handed (-1: not handed).
 	int stageHanded = -1;
 

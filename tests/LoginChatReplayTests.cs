@@ -119,9 +119,10 @@ public class LoginChatReplayTests : LobbySession
 		Assert.True(GUIManager.instance.GetWindow(WindowType.MainLobby).isOpened);
 	}
 
-	// A guild member's chat joins its guild's room at login. In the chat popup the lord changes
-	// channel (100 is refused, out of range) and sends to the common and the guild tab, each line
-	// coming back to its tab; chat on a new device joins the channel the lord joined last.
+	// A guild member's chat joins its guild's room at login. In a battle (the event tower's), the menu's chat
+	// button opens the chat popup, where the lord changes channel (100 is refused, out of range) and sends to
+	// the common and the guild tab, each line coming back to its tab; chat on a new device joins the channel
+	// the lord joined last.
 	[Fact]
 	public void ChatPopupChangesChannelAndSendsToItsTabs()
 	{
@@ -134,8 +135,15 @@ public class LoginChatReplayTests : LobbySession
 		NetworkManager.instance.ChattingConnect();
 		RunUntil(() => GameConfig.instance.chattingChannel == 1 && GuildSystemManager.instance.isConnectedGuildChat);
 
-		GUIManager.instance.OpenWindow(WindowType.Chatting);
+		HandStage(0xE01, 14, 14);
+		server.Packets.DungeonStamina["E01"] = 5;
+		DungeonManager.instance.AddDungeonClear(new ClearStageInfo { dg_code = GameRule.GetDungeonIDAsOpenMenu(MenuLockType.GameMenus).ToString("X"), clear_cnt = 1 });
+		EnterFromTheList(14, WindowType.DungeonInfo);
+		ConfirmTheHelperPick();
+		RunUntilStage(GameStageType.TowerOfGodEventDungeon);
+		Assert.True(UICamera.Click(GUIManager.instance.GetWindow<MenuButtonGUI>(WindowType.MenuButtonGUI).uiChatButton.gameObject));
 		ChattingPopupGUI chat = GUIManager.instance.GetWindow<ChattingPopupGUI>(WindowType.Chatting);
+		Assert.True(chat.isOpened);
 		Transform popup = chat.transform.Find("uiChannelChangePopup");
 		UIInput channel = Field<UIInput>(popup.GetComponent<ChattingChannelChangePopupGUI>(), "uiInputText");
 		Assert.True(UICamera.Click(Field<UIButton>(chat, "uiChannelButton").gameObject));
