@@ -61,26 +61,14 @@ public class EquipmentActionTests : LobbySession
 		lord.Equipments.AddRange(pieces);
 		Assert.True(NetworkManager.instance.SendGetMyEquipmentInfo(new List<long>()));
 		RunUntil(() => InventoryEquipmentManager.instance.HasItem(pieces[pieces.Length - 1].Idx));
-		foreach (string table in new[] { "ShopSuggestionTableManager", "PackagePopUpTableManager" })
-			Table(table, "");
 		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = GameRule.GetDungeonIDAsOpenMenu(MenuLockType.EquipSet).ToString("x"), ClearCount = 1 });
 		Assert.True(NetworkManager.instance.SendGetClearStage());
 		RunUntil(() => GameRule.CanOpenMenuByDungeonClear(MenuLockType.EquipSet));
-		GUIManager.instance.OpenWindow(WindowType.MainLobby);
-		// The lobby's own notices are put away.
-		for (int i = 0; i < 100; i++)
-		{
-			Engine.Frame();
-			MessageBoxManager.instance.messageBox.CloseWindow();
-		}
-		logMark = log.ToString().Length;
-		Click(GUIManager.instance.GetWindow(WindowType.MainLobby), "uiButtonEquipMenu");
+		Click(SettledLobby(), "uiButtonEquipMenu");
 		EquipmentMenuGUI menu = GUIManager.instance.GetWindow(WindowType.EquipmentMenu) as EquipmentMenuGUI;
 		Assert.True(menu.isOpened);
 		return menu;
 	}
-
-	int logMark;
 
 	// The piece's detail popup, as a tap in the menu's list opens it.
 	static EquipmentDetailPopup Detail(EquipmentMenuGUI menu, long idx)
@@ -89,12 +77,6 @@ public class EquipmentActionTests : LobbySession
 		EquipmentDetailPopup popup = Field<EquipmentDetailPopup>(menu, "equipmentDetailPopup");
 		Assert.True(popup.isOpened);
 		return popup;
-	}
-
-	void AssertNoException()
-	{
-		string logged = log.ToString().Substring(logMark);
-		Assert.True(!logged.Contains("[Exception]"), logged);
 	}
 
 	[Fact]
