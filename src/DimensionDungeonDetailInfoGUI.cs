@@ -3,8 +3,10 @@ using UnityEngine;
 /// <summary>
 /// The dimension break's stage detail: the stage matched for the lord (its number and the matched
 /// lord), a team button that opens the dimension team's composition, Enter, which starts the stage
-/// against the matched lord (SendReqDimensionGameStart), and back to the list it was opened over.
-/// When the start's answer comes (OnDimensionBreakStartGameCompletedEvent) the stage loads.
+/// against the matched lord (SendReqDimensionGameStart), the stage's rematching (another lord for the
+/// same stage: SendReqDimensionStageRematching, shown when its answer comes, its refusal told), and
+/// back to the list it was opened over. When the start's answer comes
+/// (OnDimensionBreakStartGameCompletedEvent) the stage loads.
 /// </summary>
 public class DimensionDungeonDetailInfoGUI : WindowGUI
 {
@@ -14,6 +16,7 @@ public class DimensionDungeonDetailInfoGUI : WindowGUI
 	[SerializeField] private UILabel uiOppLevelLabel;
 	[SerializeField] private UIButton uiTeamButton;
 	[SerializeField] private UIButton uiEnterButton;
+	[SerializeField] private UIButton uiRematchButton;
 	[SerializeField] private UIButton uiBackButton;
 #pragma warning restore 649
 
@@ -21,13 +24,19 @@ public class DimensionDungeonDetailInfoGUI : WindowGUI
 	{
 		UIEventListener.Get(uiTeamButton.gameObject).onClick += OnTeamButton;
 		UIEventListener.Get(uiEnterButton.gameObject).onClick += OnEnterButton;
+		UIEventListener.Get(uiRematchButton.gameObject).onClick += OnRematchButton;
 		UIEventListener.Get(uiBackButton.gameObject).onClick += OnBackButton;
 	}
 
 	protected override void OnEnable()
 	{
 		EventGenerator.instance.OnDimensionBreakStartGameCompletedEvent += OnStartGameCompleted;
+		EventGenerator.instance.OnDimensionBreakNetworkEvent += OnDimensionBreakNetwork;
+		ShowStage();
+	}
 
+	private void ShowStage()
+	{
 		DimensionStageInfo.Data stage = DimensionBreakManager.instance.dimensionStageInfo.internalData;
 		uiStageLabel.text = stage.stage.ToString();
 		uiOppNickNameLabel.text = stage.nickName;
@@ -37,7 +46,10 @@ public class DimensionDungeonDetailInfoGUI : WindowGUI
 	protected override void OnDisable()
 	{
 		if (EventGenerator.instance != null)
+		{
 			EventGenerator.instance.OnDimensionBreakStartGameCompletedEvent -= OnStartGameCompleted;
+			EventGenerator.instance.OnDimensionBreakNetworkEvent -= OnDimensionBreakNetwork;
+		}
 	}
 
 	private void OnTeamButton(GameObject go)
@@ -56,6 +68,25 @@ public class DimensionDungeonDetailInfoGUI : WindowGUI
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		DimensionStageInfo.Data stage = DimensionBreakManager.instance.dimensionStageInfo.internalData;
 		NetworkManager.instance.SendReqDimensionGameStart(stage.matchedLordId, stage.stage, stage.dungeonId);
+	}
+
+	private void OnRematchButton(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		DimensionStageInfo.Data stage = DimensionBreakManager.instance.dimensionStageInfo.internalData;
+		NetworkManager.instance.SendReqDimensionStageRematching(stage.stage, stage.dungeonId, DimensionBreakManager.instance.myDimensionTeam.GetTeamCP());
+	}
+
+	private void OnDimensionBreakNetwork(DimensionBreakNetworkEventType eventType, ErrorCodes errorCode)
+	{
+		if (eventType == DimensionBreakNetworkEventType.RematchingCurrentStageSucceeded)
+		{
+			ShowStage();
+		}
+		else if (eventType == DimensionBreakNetworkEventType.RematchingCurrentStageFailed)
+		{
+			AlarmManager.instance.AlarmServerMessage("REQ_STAGE_REMATCHING", errorCode);
+		}
 	}
 
 	private void OnStartGameCompleted()

@@ -1764,6 +1764,7 @@ public partial class NetworkManager : MonoBehaviour {
 	{
 		Packet_REQ_STAGE_REMATCHING p = UtilFunc.JsonDeserialize<Packet_REQ_STAGE_REMATCHING>(postString);
 		Result_REQ_STAGE_REMATCHING r = ParseRecievePacket<Result_REQ_STAGE_REMATCHING>(p, responseString);
+		GUIManager.instance.CloseWindow(WindowType.InputBreaker);
 		if (r.ERROR != ErrorCode.None)
 		{
 			EventGenerator.instance.UpdateDimensionBreakNetwork(DimensionBreakNetworkEventType.RematchingCurrentStageFailed, r.ERROR);

@@ -1,0 +1,39 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Issue 32's Sends that had no caller, made from the windows the first commit registers for them: the dimension
+// break detail's rematching and the guild raid detail's practice.
+public class ModeSendsTests : PvpSession
+{
+	// The dimension break detail's rematching asks another lord for the same stage: with no other lord it is refused
+	// (shown, the match kept), with one it shows him; the input is free after either answer.
+	[Fact]
+	public void DimensionBreakDetailRematchesTheStageWithAnotherLord()
+	{
+		Rival("Rival", 5);
+		GiveCreatures(lord, 5);
+		HandStage(0x501, 1280, (int)RegionType.Dimension);
+		OpenMenus(MenuLockType.DimensionBreak);
+		PressInPvpLobby("uiDimensionButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonList));
+		DungeonListMenuGUI list = GUIManager.instance.GetWindow(WindowType.DungeonList) as DungeonListMenuGUI;
+		Assert.True(UICamera.Click(Field<SpriteOnOff[]>(list, "uiDungeonButtons")[0].gameObject));
+		DimensionDungeonDetailInfoGUI detail = GUIManager.instance.GetWindow(WindowType.DungeonInfoDimension) as DimensionDungeonDetailInfoGUI;
+		Assert.Equal("Rival", Field<UILabel>(detail, "uiOppNickNameLabel").text);
+
+		Assert.True(UICamera.Click(Field<UIButton>(detail, "uiRematchButton").gameObject));
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		Assert.Equal("Rival", Field<UILabel>(detail, "uiOppNickNameLabel").text);
+		Assert.False(GUIManager.instance.IsOpen(WindowType.InputBreaker));
+		MessageBoxManager.instance.messageBox.CloseWindow();
+
+		GameServer.Account other = Rival("Other", 40);
+		Assert.True(UICamera.Click(Field<UIButton>(detail, "uiRematchButton").gameObject));
+		RunUntil(() => Field<UILabel>(detail, "uiOppNickNameLabel").text == "Other");
+		Assert.Equal(other.LordIdx, lord.StageOpponent);
+		Assert.Equal("1", Field<UILabel>(detail, "uiStageLabel").text);
+		Assert.True(detail.isOpened && !GUIManager.instance.IsOpen(WindowType.InputBreaker));
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+}
