@@ -502,9 +502,13 @@ public partial class NetworkManager : MonoBehaviour {
             return;
         }
 
+        dungeonPostString = postString;
+        dungeonResponseString = responseString;
         ES2.Delete(Global.tagSave);
         GameSnapShotSystem.instance.DestroySnapShot();
-        ExceuteDungeonReward(null, r, true, false);
+        // Applied as the raid's result is: now if the game over window waits for it, else by that window.
+        if ((GUIManager.instance.GetWindow(WindowType.GameOver) as GameOverGUI).isExpectRefreshPacket)
+            ExcuteGuildRaidGameResult();
     }
     #endregion
 
@@ -530,9 +534,15 @@ public partial class NetworkManager : MonoBehaviour {
 			ExcuteGuildRaidGameResult();
 	}
 
-	/// <summary>Applies the guild raid result OnGameResultGuildRaid stored.</summary>
+	/// <summary>Applies the guild raid result OnGameResultGuildRaid (or its practice's, OnGameResultGuildRaidPracticeMode) stored.</summary>
 	public void ExcuteGuildRaidGameResult()
 	{
+		if (GuildRaidManager.instance.isPracticeMode)
+		{
+			Packet_REQ_PRACTICE_RESULT_GUILD practice = UtilFunc.JsonDeserialize<Packet_REQ_PRACTICE_RESULT_GUILD>(dungeonPostString);
+			ExceuteDungeonReward(null, ParseRecievePacket<Result_REQ_PRACTICE_RESULT_GUILD>(practice, dungeonResponseString), true, false);
+			return;
+		}
 		Packet_REQ_RESULT_GAME_GUILD p = UtilFunc.JsonDeserialize<Packet_REQ_RESULT_GAME_GUILD>(dungeonPostString);
 		ExceuteDungeonReward(new Packet_GAME_RESULT_BASE { clear_stage = p.clear_stage }, ParseRecievePacket<Result_REQ_GAME_RESULT_GUILD>(p, dungeonResponseString), true);
 	}

@@ -36,4 +36,30 @@ public class ModeSendsTests : PvpSession
 		Assert.True(detail.isOpened && !GUIManager.instance.IsOpen(WindowType.InputBreaker));
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
+
+	// The guild raid detail's practice starts the raid's dungeon as a practice (its own key) and the battle loads; its
+	// end sends the practice's result, which adds nothing to the member's raid score.
+	[Fact]
+	public void GuildRaidDetailsPracticeIsPlayedAndScoresNothing()
+	{
+		GameServer.Account master = server.Packets.Accounts.Create("site-master", "Master", server.Packets.NewAccount);
+		Answer(master, "REQ_ESTABLISH_GUILD", "\"guild_name\":\"Knights\"");
+		server.Packets.GuildOf(master.LordIdx).Members.Add(lord.LordIdx);
+		GiveCreatures(lord, 4);
+		HandStage(0x501, 1024, 7);
+		BattleTests.HandTable("guildraidreward_cn", "GuildRaidRewardManager", "");
+		GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(1024);
+		Click(WindowType.DungeonList, "uiDungeon0");
+		Click(WindowType.DungeonInfoGuildRaid, "uiPracticeButton");
+		RunUntilStage(GameStageType.GuildRaidDungeon);
+		Assert.True(GuildRaidManager.instance.isPracticeMode);
+		Assert.Equal(lord.GuildRaidPracticeKey, LordUserManager.instance.lordUser.dungeonKey);
+		Assert.Equal(0, lord.GuildRaidKey);
+
+		BattleManager.instance.raidScoreManager.currentPoint = 80;
+		GameStage.instance.MenuExit();
+		RunUntil(() => lord.GuildRaidPracticeKey == 0 && GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Assert.Equal(0, lord.GuildRaidScore);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
 }

@@ -1,0 +1,24 @@
+using UnityEngine;
+
+/// <summary>
+/// The guild raid's dungeon detail: the dungeon detail, and its practice, which starts the raid's
+/// dungeon as a game whose score counts for nothing (SendStartGuildRaidPractice; the answer starts
+/// the battle, GuildRaidManager.StartGame, and its end sends the practice's result).
+/// </summary>
+public class GuildRaidDungeonDetailInfoGUI : DungeonDetailInfoGUI
+{
+	[SerializeField]
+	private UIButton uiPracticeButton;
+
+	protected override void Awake()
+	{
+		base.Awake();
+		UIEventListener.Get(uiPracticeButton.gameObject).onClick += OnPracticeButton;
+	}
+
+	private void OnPracticeButton(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		NetworkManager.instance.SendStartGuildRaidPractice(DungeonManager.instance.curDungeonId.ToString("X"), -1, -1, AttackTeamManager.instance.GetTeamCombatPower());
+	}
+}
