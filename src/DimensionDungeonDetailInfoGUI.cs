@@ -4,8 +4,9 @@ using UnityEngine;
 /// The dimension break's stage detail: the stage matched for the lord (its number and the matched
 /// lord), a team button that opens the dimension team's composition, Enter, which starts the stage
 /// against the matched lord (SendReqDimensionGameStart), the stage's rematching (another lord for the
-/// same stage: SendReqDimensionStageRematching, shown when its answer comes, its refusal told), and
-/// back to the list it was opened over. When the start's answer comes
+/// same stage: SendReqDimensionStageRematching, shown when its answer comes, its refusal told), the
+/// run's restart (SendReqDimensionBreakRestart, a restart potion spent; the run's first stage is then
+/// matched and shown), and back to the list it was opened over. When the start's answer comes
 /// (OnDimensionBreakStartGameCompletedEvent) the stage loads.
 /// </summary>
 public class DimensionDungeonDetailInfoGUI : WindowGUI
@@ -17,14 +18,19 @@ public class DimensionDungeonDetailInfoGUI : WindowGUI
 	[SerializeField] private UIButton uiTeamButton;
 	[SerializeField] private UIButton uiEnterButton;
 	[SerializeField] private UIButton uiRematchButton;
+	[SerializeField] private UIButton uiRestartButton;
 	[SerializeField] private UIButton uiBackButton;
 #pragma warning restore 649
+
+	/// The restart was asked; its success matches the run's first stage.
+	private bool isRestarting;
 
 	protected override void Awake()
 	{
 		UIEventListener.Get(uiTeamButton.gameObject).onClick += OnTeamButton;
 		UIEventListener.Get(uiEnterButton.gameObject).onClick += OnEnterButton;
 		UIEventListener.Get(uiRematchButton.gameObject).onClick += OnRematchButton;
+		UIEventListener.Get(uiRestartButton.gameObject).onClick += OnRestartButton;
 		UIEventListener.Get(uiBackButton.gameObject).onClick += OnBackButton;
 	}
 
@@ -77,15 +83,38 @@ public class DimensionDungeonDetailInfoGUI : WindowGUI
 		NetworkManager.instance.SendReqDimensionStageRematching(stage.stage, stage.dungeonId, DimensionBreakManager.instance.myDimensionTeam.GetTeamCP());
 	}
 
+	private void OnRestartButton(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		isRestarting = NetworkManager.instance.SendReqDimensionBreakRestart();
+	}
+
 	private void OnDimensionBreakNetwork(DimensionBreakNetworkEventType eventType, ErrorCodes errorCode)
 	{
-		if (eventType == DimensionBreakNetworkEventType.RematchingCurrentStageSucceeded)
+		switch (eventType)
 		{
+		case DimensionBreakNetworkEventType.RematchingCurrentStageSucceeded:
 			ShowStage();
-		}
-		else if (eventType == DimensionBreakNetworkEventType.RematchingCurrentStageFailed)
-		{
+			break;
+		case DimensionBreakNetworkEventType.RematchingCurrentStageFailed:
 			AlarmManager.instance.AlarmServerMessage("REQ_STAGE_REMATCHING", errorCode);
+			break;
+		case DimensionBreakNetworkEventType.StartDimensionBreakSucceeded:
+			if (isRestarting)
+			{
+				isRestarting = false;
+				DimensionStageInfo.Data stage = DimensionBreakManager.instance.dimensionStageInfo.internalData;
+				NetworkManager.instance.SendReqDimensionStageMatching(1, stage.dungeonId, DimensionBreakManager.instance.myDimensionTeam.GetTeamCP(), false);
+			}
+			else
+			{
+				ShowStage();
+			}
+			break;
+		case DimensionBreakNetworkEventType.StartDimensionBreakFailed:
+			AlarmManager.instance.AlarmServerMessage(isRestarting ? "REQ_RESET_PENETRATION" : "REQ_STAGE_MATCHING", errorCode);
+			isRestarting = false;
+			break;
 		}
 	}
 

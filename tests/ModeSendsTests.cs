@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 // Issue 32's Sends that had no caller, made from the windows the first commit registers for them: the dimension
-// break detail's rematching and the guild raid detail's practice.
+// break detail's rematching and restart, and the guild raid detail's practice.
 public class ModeSendsTests : PvpSession
 {
 	// The dimension break detail's rematching asks another lord for the same stage: with no other lord it is refused
@@ -33,6 +33,40 @@ public class ModeSendsTests : PvpSession
 		RunUntil(() => Field<UILabel>(detail, "uiOppNickNameLabel").text == "Other");
 		Assert.Equal(other.LordIdx, lord.StageOpponent);
 		Assert.Equal("1", Field<UILabel>(detail, "uiStageLabel").text);
+		Assert.True(detail.isOpened && !GUIManager.instance.IsOpen(WindowType.InputBreaker));
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
+	// The dimension break detail's restart spends a restart potion and begins the run again: its first stage is matched
+	// and shown; with no potion left it is refused (shown, the stage kept).
+	[Fact]
+	public void DimensionBreakDetailRestartsTheRunAtItsFirstStage()
+	{
+		Rival("Rival", 5);
+		GiveCreatures(lord, 5);
+		lord.StageNo = 3;
+		lord.PenetrationResets = 10;
+		lord.PenetrationResetTime = System.DateTime.UtcNow;
+		HandStage(0x501, 1280, (int)RegionType.Dimension);
+		OpenMenus(MenuLockType.DimensionBreak);
+		PressInPvpLobby("uiDimensionButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonList));
+		DungeonListMenuGUI list = GUIManager.instance.GetWindow(WindowType.DungeonList) as DungeonListMenuGUI;
+		Assert.True(UICamera.Click(Field<SpriteOnOff[]>(list, "uiDungeonButtons")[0].gameObject));
+		DimensionDungeonDetailInfoGUI detail = GUIManager.instance.GetWindow(WindowType.DungeonInfoDimension) as DimensionDungeonDetailInfoGUI;
+		Assert.Equal("3", Field<UILabel>(detail, "uiStageLabel").text);
+
+		Assert.True(UICamera.Click(Field<UIButton>(detail, "uiRestartButton").gameObject));
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		Assert.Equal(3, lord.StageNo);
+		Assert.Equal("3", Field<UILabel>(detail, "uiStageLabel").text);
+		MessageBoxManager.instance.messageBox.CloseWindow();
+
+		lord.PenetrationResets = 0;
+		Assert.True(UICamera.Click(Field<UIButton>(detail, "uiRestartButton").gameObject));
+		RunUntil(() => Field<UILabel>(detail, "uiStageLabel").text == "1");
+		Assert.Equal(1, lord.PenetrationResets);
+		Assert.Equal(9, DimensionBreakManager.instance.myDimensionStaminaInfo.curValue);
 		Assert.True(detail.isOpened && !GUIManager.instance.IsOpen(WindowType.InputBreaker));
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}

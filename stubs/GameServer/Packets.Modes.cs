@@ -253,13 +253,16 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// A dimension break restart spends one of its potions.
+		/// A dimension break restart spends one of its potions and begins the run again (stage 1, no
+		/// wins).
 		/// </summary>
 		JsonObject ResetPenetration(Request request)
 		{
 			PenetrationRefill(request.Account);
 			if (request.Account.PenetrationResets >= PenetrationResetMax)
 				return Error(ERROR_PENETRATION_RESET_COUNT);
+			request.Account.StageNo = 1;
+			request.Account.StageWins = 0;
 			if (request.Account.PenetrationResets == 0)
 				request.Account.PenetrationResetTime = DateTime.UtcNow;
 			request.Account.PenetrationResets++;
