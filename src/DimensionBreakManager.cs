@@ -22,6 +22,12 @@ public class DimensionBreakManager
 			_syncTime = UnityEngine.Time.realtimeSinceStartup;
 		}
 
+		/// <summary>A potion's recovery clock has run out: the server holds the potions to sync.</summary>
+		public bool IsRequireSyncWithServer()
+		{
+			return _remainTimeAtSync > 0 && GetUpdateRemainTime() <= 0;
+		}
+
 		/// <summary>Seconds until the next potion; 0 once it is due.</summary>
 		public float GetUpdateRemainTime()
 		{

@@ -1,3 +1,4 @@
+using System.Collections;
 using UnityEngine;
 
 /// <summary>
@@ -6,7 +7,8 @@ using UnityEngine;
 /// against the matched lord (SendReqDimensionGameStart), the stage's rematching (another lord for the
 /// same stage: SendReqDimensionStageRematching, shown when its answer comes, its refusal told), the
 /// run's restart (SendReqDimensionBreakRestart, a restart potion spent; the run's first stage is then
-/// matched and shown), and back to the list it was opened over. When the start's answer comes
+/// matched and shown), and back to the list it was opened over. It shows the restart potions, asked
+/// of the server (SendUpdateDimensionStaminaInfo) when a potion's recovery clock runs out. When the start's answer comes
 /// (OnDimensionBreakStartGameCompletedEvent) the stage loads.
 /// </summary>
 public class DimensionDungeonDetailInfoGUI : WindowGUI
@@ -15,6 +17,7 @@ public class DimensionDungeonDetailInfoGUI : WindowGUI
 	[SerializeField] private UILabel uiStageLabel;
 	[SerializeField] private UILabel uiOppNickNameLabel;
 	[SerializeField] private UILabel uiOppLevelLabel;
+	[SerializeField] private UILabel uiPotionLabel;
 	[SerializeField] private UIButton uiTeamButton;
 	[SerializeField] private UIButton uiEnterButton;
 	[SerializeField] private UIButton uiRematchButton;
@@ -39,6 +42,17 @@ public class DimensionDungeonDetailInfoGUI : WindowGUI
 		EventGenerator.instance.OnDimensionBreakStartGameCompletedEvent += OnStartGameCompleted;
 		EventGenerator.instance.OnDimensionBreakNetworkEvent += OnDimensionBreakNetwork;
 		ShowStage();
+		StartCoroutine(CoUpdateStamina());
+	}
+
+	/// <summary>Polls once a second until a potion is due, then asks the potions; the answer polls again.</summary>
+	private IEnumerator CoUpdateStamina()
+	{
+		while (!DimensionBreakManager.instance.myDimensionStaminaInfo.IsRequireSyncWithServer())
+		{
+			yield return new WaitForSeconds(1f);
+		}
+		NetworkManager.instance.SendUpdateDimensionStaminaInfo();
 	}
 
 	private void ShowStage()
@@ -47,6 +61,7 @@ public class DimensionDungeonDetailInfoGUI : WindowGUI
 		uiStageLabel.text = stage.stage.ToString();
 		uiOppNickNameLabel.text = stage.nickName;
 		uiOppLevelLabel.text = string.Format("Lv.{0}", stage.lordLevel);
+		uiPotionLabel.text = DimensionBreakManager.instance.myDimensionStaminaInfo.curValue.ToString();
 	}
 
 	protected override void OnDisable()
@@ -110,6 +125,13 @@ public class DimensionDungeonDetailInfoGUI : WindowGUI
 			{
 				ShowStage();
 			}
+			break;
+		case DimensionBreakNetworkEventType.UpdateDimensionStaminaSucceeded:
+			ShowStage();
+			StartCoroutine(CoUpdateStamina());
+			break;
+		case DimensionBreakNetworkEventType.UpdateDimensionStaminaFailed:
+			AlarmManager.instance.AlarmServerMessage("UPDATE_RESET_COUNT", errorCode);
 			break;
 		case DimensionBreakNetworkEventType.StartDimensionBreakFailed:
 			AlarmManager.instance.AlarmServerMessage(isRestarting ? "REQ_RESET_PENETRATION" : "REQ_STAGE_MATCHING", errorCode);

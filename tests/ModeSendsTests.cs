@@ -3,7 +3,7 @@ using UnityEngine;
 using Xunit;
 
 // Issue 32's Sends that had no caller, made from the windows the first commit registers for them: the dimension
-// break detail's rematching and restart, and the guild raid detail's practice.
+// break detail's rematching, restart and restart potions, and the guild raid detail's practice.
 public class ModeSendsTests : PvpSession
 {
 	// The dimension break detail's rematching asks another lord for the same stage: with no other lord it is refused
@@ -68,6 +68,30 @@ public class ModeSendsTests : PvpSession
 		Assert.Equal(1, lord.PenetrationResets);
 		Assert.Equal(9, DimensionBreakManager.instance.myDimensionStaminaInfo.curValue);
 		Assert.True(detail.isOpened && !GUIManager.instance.IsOpen(WindowType.InputBreaker));
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
+	// The dimension break detail shows the restart potions; when a potion's recovery clock (as the login gave it) runs
+	// out, it asks the server, which gives the potion back, and shows it.
+	[Fact]
+	public void DimensionBreakDetailTakesBackAPotionWhenItsClockRunsOut()
+	{
+		Rival("Rival", 5);
+		GiveCreatures(lord, 5);
+		lord.PenetrationResets = 1;
+		lord.PenetrationResetTime = System.DateTime.UtcNow.AddHours(-1);
+		DimensionBreakManager.instance.SetMyDimensionStaminaInfo(new Result_UPDATE_RESET_COUNT { potion_count = 9, left_seconds = 1 });
+		HandStage(0x501, 1280, (int)RegionType.Dimension);
+		OpenMenus(MenuLockType.DimensionBreak);
+		PressInPvpLobby("uiDimensionButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonList));
+		DungeonListMenuGUI list = GUIManager.instance.GetWindow(WindowType.DungeonList) as DungeonListMenuGUI;
+		Assert.True(UICamera.Click(Field<SpriteOnOff[]>(list, "uiDungeonButtons")[0].gameObject));
+		DimensionDungeonDetailInfoGUI detail = GUIManager.instance.GetWindow(WindowType.DungeonInfoDimension) as DimensionDungeonDetailInfoGUI;
+		Assert.Equal("9", Field<UILabel>(detail, "uiPotionLabel").text);
+
+		RunUntil(() => Field<UILabel>(detail, "uiPotionLabel").text == "10");
+		Assert.Equal(0, lord.PenetrationResets);
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 
