@@ -13,13 +13,7 @@ public class ModeSendsTests : PvpSession
 	{
 		Rival("Rival", 5);
 		GiveCreatures(lord, 5);
-		HandStage(0x501, 1280, (int)RegionType.Dimension);
-		OpenMenus(MenuLockType.DimensionBreak);
-		PressInPvpLobby("uiDimensionButton");
-		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonList));
-		DungeonListMenuGUI list = GUIManager.instance.GetWindow(WindowType.DungeonList) as DungeonListMenuGUI;
-		Assert.True(UICamera.Click(Field<SpriteOnOff[]>(list, "uiDungeonButtons")[0].gameObject));
-		DimensionDungeonDetailInfoGUI detail = GUIManager.instance.GetWindow(WindowType.DungeonInfoDimension) as DimensionDungeonDetailInfoGUI;
+		DimensionDungeonDetailInfoGUI detail = OpenDimensionDetail();
 		Assert.Equal("Rival", Field<UILabel>(detail, "uiOppNickNameLabel").text);
 
 		Assert.True(UICamera.Click(Field<UIButton>(detail, "uiRematchButton").gameObject));
@@ -47,13 +41,7 @@ public class ModeSendsTests : PvpSession
 		lord.StageNo = 3;
 		lord.PenetrationResets = 10;
 		lord.PenetrationResetTime = System.DateTime.UtcNow;
-		HandStage(0x501, 1280, (int)RegionType.Dimension);
-		OpenMenus(MenuLockType.DimensionBreak);
-		PressInPvpLobby("uiDimensionButton");
-		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonList));
-		DungeonListMenuGUI list = GUIManager.instance.GetWindow(WindowType.DungeonList) as DungeonListMenuGUI;
-		Assert.True(UICamera.Click(Field<SpriteOnOff[]>(list, "uiDungeonButtons")[0].gameObject));
-		DimensionDungeonDetailInfoGUI detail = GUIManager.instance.GetWindow(WindowType.DungeonInfoDimension) as DimensionDungeonDetailInfoGUI;
+		DimensionDungeonDetailInfoGUI detail = OpenDimensionDetail();
 		Assert.Equal("3", Field<UILabel>(detail, "uiStageLabel").text);
 
 		Assert.True(UICamera.Click(Field<UIButton>(detail, "uiRestartButton").gameObject));
@@ -81,13 +69,7 @@ public class ModeSendsTests : PvpSession
 		lord.PenetrationResets = 1;
 		lord.PenetrationResetTime = System.DateTime.UtcNow.AddHours(-1);
 		DimensionBreakManager.instance.SetMyDimensionStaminaInfo(new Result_UPDATE_RESET_COUNT { potion_count = 9, left_seconds = 1 });
-		HandStage(0x501, 1280, (int)RegionType.Dimension);
-		OpenMenus(MenuLockType.DimensionBreak);
-		PressInPvpLobby("uiDimensionButton");
-		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonList));
-		DungeonListMenuGUI list = GUIManager.instance.GetWindow(WindowType.DungeonList) as DungeonListMenuGUI;
-		Assert.True(UICamera.Click(Field<SpriteOnOff[]>(list, "uiDungeonButtons")[0].gameObject));
-		DimensionDungeonDetailInfoGUI detail = GUIManager.instance.GetWindow(WindowType.DungeonInfoDimension) as DimensionDungeonDetailInfoGUI;
+		DimensionDungeonDetailInfoGUI detail = OpenDimensionDetail();
 		Assert.Equal("9", Field<UILabel>(detail, "uiPotionLabel").text);
 
 		RunUntil(() => Field<UILabel>(detail, "uiPotionLabel").text == "10");

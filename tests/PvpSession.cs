@@ -85,4 +85,17 @@ public abstract class PvpSession : LobbySession
 		PVPLobbyGUI pvpLobby = GUIManager.instance.GetWindow(WindowType.PVPLobby) as PVPLobbyGUI;
 		Assert.True(UICamera.Click(Field<Component>(pvpLobby, button).gameObject));
 	}
+
+	// The PvP lobby's dimension break button, the stage handed: the region's list opens on the match's answer, and its
+	// first dungeon's detail is opened.
+	protected DimensionDungeonDetailInfoGUI OpenDimensionDetail()
+	{
+		HandStage(0x501, 1280, (int)RegionType.Dimension);
+		OpenMenus(MenuLockType.DimensionBreak);
+		PressInPvpLobby("uiDimensionButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonList));
+		DungeonListMenuGUI list = GUIManager.instance.GetWindow(WindowType.DungeonList) as DungeonListMenuGUI;
+		Assert.True(UICamera.Click(Field<SpriteOnOff[]>(list, "uiDungeonButtons")[0].gameObject));
+		return GUIManager.instance.GetWindow(WindowType.DungeonInfoDimension) as DimensionDungeonDetailInfoGUI;
+	}
 }

@@ -292,13 +292,8 @@ public class PvpTests : PvpSession
 	{
 		GameServer.Account rival = Rival("Rival", 5);
 		GiveCreatures(lord, 5);
-		HandStage(0x501, 1280, (int)RegionType.Dimension);
-		OpenMenus(MenuLockType.DimensionBreak);
-		PressInPvpLobby("uiDimensionButton");
-		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonList));
+		DimensionDungeonDetailInfoGUI detail = OpenDimensionDetail();
 		DungeonListMenuGUI list = GUIManager.instance.GetWindow(WindowType.DungeonList) as DungeonListMenuGUI;
-		Assert.True(UICamera.Click(Field<SpriteOnOff[]>(list, "uiDungeonButtons")[0].gameObject));
-		DimensionDungeonDetailInfoGUI detail = GUIManager.instance.GetWindow(WindowType.DungeonInfoDimension) as DimensionDungeonDetailInfoGUI;
 		Assert.True(detail.isOpened);
 		Assert.Equal("Rival", Field<UILabel>(detail, "uiOppNickNameLabel").text);
 		Assert.Equal("1", Field<UILabel>(detail, "uiStageLabel").text);
