@@ -202,6 +202,40 @@ public partial class GameRule : MonoBehaviour
         }
     }
 
+    /// <summary>
+    /// Equipment by the saved key (each key's comparer, highest first), turned round when the saved
+    /// order is inverse (inverseOrder other than 1, as the creatures' sort reads it).
+    /// </summary>
+    public static void SortBySortType(List<InventoryEquipmentData> items, InventoryEquipSortType sortType)
+    {
+        switch (sortType)
+        {
+            case InventoryEquipSortType.Grade: items.Sort(new InventoryEquipSort.GradeTypes()); break;
+            case InventoryEquipSortType.Quality: items.Sort(new InventoryEquipSort.QualityTypes()); break;
+            case InventoryEquipSortType.Enchant: items.Sort(new InventoryEquipSort.EncantTypes()); break;
+            case InventoryEquipSortType.DataID: items.Sort(new InventoryEquipSort.DataIDTypes()); break;
+            case InventoryEquipSortType.Time: items.Sort(new InventoryEquipSort.TimeTypes()); break;
+            default: items.Sort(new InventoryEquipSort.InvenItemSortCompare()); break;
+        }
+        if (GameConfig.instance.inverseOrder != 1)
+            items.Reverse();
+    }
+
+    public static void SortBySortType(List<InventoryRuneData> items, InventoryRuneSortType sortType)
+    {
+        switch (sortType)
+        {
+            case InventoryRuneSortType.Grade: items.Sort(new InventoryRuneSort.GradeTypes()); break;
+            case InventoryRuneSortType.Quality: items.Sort(new InventoryRuneSort.QualityTypes()); break;
+            case InventoryRuneSortType.Enchant: items.Sort(new InventoryRuneSort.EncantTypes()); break;
+            case InventoryRuneSortType.DataID: items.Sort(new InventoryRuneSort.DataIDTypes()); break;
+            case InventoryRuneSortType.Time: items.Sort(new InventoryRuneSort.TimeTypes()); break;
+            default: items.Sort(new InventoryRuneSort.InvenItemSortCompare()); break;
+        }
+        if (GameConfig.instance.inverseOrder != 1)
+            items.Reverse();
+    }
+
     public static void SortBySortType(List<FriendInfo> friendsForGUI, FriendSortType sortMecenaryType)
     {
         if (friendsForGUI == null)

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Hero detail page of the hero shown: level-up opens the compose window, skill-up raises its first
-/// skill, rebirth and limit break send its rebirth or limit break once the rules allow them,
+/// Hero detail page of the hero shown: level-up opens the compose window, skill-up the skill
+/// level-up window, rebirth and limit break send its rebirth or limit break once the rules allow them,
 /// potential opens its potential page.
 /// These buttons are also the tutorial's targets.
 /// </summary>
@@ -60,13 +60,15 @@ public class HeroInfoDetailInfoGUISeason2 : WindowGUI
 		window.OpenCompose(creature);
 	}
 
-	/// The hero's first skill a level up, for its genes.
+	/// The skill level-up window of the hero, where the skill is chosen.
 	private void OnSkillUpButton(GameObject go)
 	{
-		if (creature == null || Global.IsInvalidValue(creature.skillId(0)))
+		if (creature == null)
 			return;
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
-		NetworkManager.instance.SendSkillLevelupCreature(creature.dataId, creature.skillId(0));
+		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.HeroInfoSkillLevelUp);
+		HeroSkillLevelUpGUISeason2 window = GUIManager.instance.GetWindow(WindowType.HeroInfoSkillLevelUp) as HeroSkillLevelUpGUISeason2;
+		window.OpenSkillLevelUp(creature);
 	}
 
 	private void OnRebirthButton(GameObject go)

@@ -33,13 +33,17 @@ public class HeroInfoLevelUpGUISeason2 : InventoryBaseGUI
 		OpenInventory();
 	}
 
-	/// The materials: every other hero of the lord.
+	/// The materials: every other hero of the lord but the members of a team or an expedition
+	/// and the heroes wearing equipment.
 	protected override IEnumerable<InventoryDataBase> GetItems()
 	{
 		foreach (InventoryCreatureData item in InventoryCreatureManager.instance.creatureItems)
 		{
-			if (creature == null || item.instanceId != creature.instanceId)
-				yield return item;
+			if (creature != null && item.instanceId == creature.instanceId)
+				continue;
+			if (item.IsAttackTeam() || item.IsExpeditionTeam() || System.Array.Exists(item.GetAllEquipment(), e => e != null))
+				continue;
+			yield return item;
 		}
 	}
 

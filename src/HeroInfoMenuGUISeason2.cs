@@ -2,8 +2,8 @@ using UnityEngine;
 
 /// <summary>
 /// The hero menu: the chosen hero (owned, or from the tables when not owned) with its portrait,
-/// name and level, and its detail page; the exit button leads back where the menu was entered
-/// from.
+/// name and level, and its detail page; the soul gear button opens the hero's soul gear window, the
+/// exit button leads back where the menu was entered from.
 /// </summary>
 public class HeroInfoMenuGUISeason2 : WindowGUI
 {
@@ -13,6 +13,7 @@ public class HeroInfoMenuGUISeason2 : WindowGUI
 	[SerializeField] private UILabel uiNameLabel;
 	[SerializeField] private UILabel uiLevelLabel;
 	[SerializeField] private UIButton uiExitButton;
+	[SerializeField] private UIButton uiSoulGearButton;
 	/// The menu's buttons and the tutorial phases that point at them, pair by pair.
 	[SerializeField] private TutorialUIBtnPhase[] buttonPhases;
 	[SerializeField] private UIButton[] phaseButtons;
@@ -31,6 +32,18 @@ public class HeroInfoMenuGUISeason2 : WindowGUI
 	protected override void Awake()
 	{
 		UIEventListener.Get(uiExitButton.gameObject).onClick += OnExitButton;
+		UIEventListener.Get(uiSoulGearButton.gameObject).onClick += OnSoulGearButton;
+	}
+
+	/// The soul gear window of the owned hero shown.
+	private void OnSoulGearButton(GameObject go)
+	{
+		if (creature == null)
+			return;
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.SoulGearGUI);
+		SoulGearGUI window = GUIManager.instance.GetWindow(WindowType.SoulGearGUI) as SoulGearGUI;
+		window.OpenSoulGear(creature);
 	}
 
 	/// <summary>

@@ -4,7 +4,8 @@ using UnityEngine;
 /// <summary>
 /// Base of the inventory windows: Init names the kind shown and how many may be picked,
 /// OpenInventory opens the window and lays out one portrait per owned entry, and the exit button
-/// goes back to the window the caller named.
+/// goes back to the window the caller named. The list is sorted by the saved key and order, which
+/// its sort popup and order button change, and its filter button opens the filter popup.
 /// </summary>
 public class InventoryBaseGUI : WindowGUI
 {
@@ -19,6 +20,15 @@ public class InventoryBaseGUI : WindowGUI
 
 	[SerializeField]
 	protected UIButton uiConfirmButton;
+
+	[SerializeField]
+	protected ComboBox uiSortPopup;
+
+	[SerializeField]
+	protected UIButton uiSortOrderButton;
+
+	[SerializeField]
+	protected UIButton uiFilterButton;
 
 	protected InventoryKind inventoryKind;
 
@@ -37,6 +47,18 @@ public class InventoryBaseGUI : WindowGUI
 			UIEventListener.Get(uiExitButton.gameObject).onClick += OnExitButton;
 		if (uiConfirmButton != null)
 			UIEventListener.Get(uiConfirmButton.gameObject).onClick += OnConfirmButton;
+		if (uiSortOrderButton != null)
+			UIEventListener.Get(uiSortOrderButton.gameObject).onClick += OnSortOrderButton;
+		if (uiFilterButton != null)
+			UIEventListener.Get(uiFilterButton.gameObject).onClick += OnFilterButton;
+		if (uiSortPopup != null)
+		{
+			int[] keys = sortKeys;
+			for (int i = 0; i < keys.Length && i < uiSortPopup.IndexCount(); i++)
+				uiSortPopup.SetPopupButtonName(i, GetSortKeyName(keys[i]));
+			uiSortPopup.SetSelectIndex(System.Math.Max(0, System.Array.IndexOf(keys, savedSortKey)));
+			uiSortPopup.OnSelectPopupButtonEvent += OnSelectSortPopup;
+		}
 	}
 
 	/// <summary>
@@ -45,16 +67,73 @@ public class InventoryBaseGUI : WindowGUI
 	protected override void OnEnable()
 	{
 		EventGenerator.instance.OnInventoryCreature += OnInventoryCreature;
+		EventGenerator.instance.OnInvenvoryGUISortEvent += OnInvenvoryGUISort;
 	}
 
 	protected override void OnDisable()
 	{
 		EventGenerator.instance.OnInventoryCreature -= OnInventoryCreature;
+		EventGenerator.instance.OnInvenvoryGUISortEvent -= OnInvenvoryGUISort;
 	}
 
 	void OnInventoryCreature(CreatureInventoryEventType invenEvent, long creatureInstanceID, bool isSuccess)
 	{
 		RefreshList();
+	}
+
+	/// The filter popup changed the filter: the list is made again under it.
+	void OnInvenvoryGUISort(InventoryGUISortEventType eventType)
+	{
+		RefreshList();
+	}
+
+	/// <summary>
+	/// The keys the sort popup offers, in its buttons' order, and the saved key (numbers of the
+	/// list's sort type); the base sorts heroes.
+	/// </summary>
+	protected virtual int[] sortKeys
+	{
+		get
+		{
+			return new int[] { (int)InventoryCreatureSortType.Level, (int)InventoryCreatureSortType.Grade, (int)InventoryCreatureSortType.Power,
+				(int)InventoryCreatureSortType.Name, (int)InventoryCreatureSortType.Time, (int)InventoryCreatureSortType.DataId };
+		}
+	}
+
+	protected virtual string GetSortKeyName(int key)
+	{
+		return StringTableManager.GetString((InventoryCreatureSortType)key);
+	}
+
+	protected virtual int savedSortKey
+	{
+		get { return (int)GameConfig.instance.creatureSortType; }
+		set { GameConfig.instance.creatureSortType = (InventoryCreatureSortType)value; }
+	}
+
+	/// The key picked in the sort popup is saved and the list sorted by it.
+	void OnSelectSortPopup(int index)
+	{
+		savedSortKey = sortKeys[index];
+		RefreshList();
+	}
+
+	/// Highest first or lowest first, saved.
+	void OnSortOrderButton(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		GameConfig.instance.SetInverseOrder(GameConfig.instance.inverseOrder == 1 ? 2 : 1);
+		RefreshList();
+	}
+
+	/// The filter popup of the hero inventory; its close tells the list when the filter changed.
+	void OnFilterButton(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.SortOptionSettingPopup);
+		SortOptionSettingPopup popup = GUIManager.instance.GetWindow(WindowType.SortOptionSettingPopup) as SortOptionSettingPopup;
+		popup.SetCurrunetFilter(InventoryFilterSaveType.InventroyCreature);
+		popup.OpenWindow();
 	}
 
 	public virtual void Init(InventoryKind kind, int maxSelect)
@@ -71,7 +150,8 @@ public class InventoryBaseGUI : WindowGUI
 	}
 
 	/// <summary>
-	/// The entries this window lists; the base lists the owned creatures or monsters by kind.
+	/// The entries this window lists; the base lists the owned creatures (by the saved sort) or
+	/// monsters by kind.
 	/// </summary>
 	protected virtual IEnumerable<InventoryDataBase> GetItems()
 	{
@@ -81,7 +161,9 @@ public class InventoryBaseGUI : WindowGUI
 				yield return monster;
 			yield break;
 		}
-		foreach (InventoryCreatureData creature in InventoryCreatureManager.instance.creatureItems)
+		List<InventoryCreatureData> creatures = new List<InventoryCreatureData>(InventoryCreatureManager.instance.creatureItems);
+		GameRule.SortBySortType(creatures, GameConfig.instance.creatureSortType);
+		foreach (InventoryCreatureData creature in creatures)
 			yield return creature;
 	}
 
@@ -177,12 +259,16 @@ public class InventoryBaseGUI : WindowGUI
 	}
 
 	/// <summary>
-	/// Closes the inventory and opens the window it goes back to; the base goes to the lobby.
+	/// Closes the inventory (a list of the equipment menu, the menu with it) and opens the window
+	/// it goes back to; the base goes to the lobby.
 	/// </summary>
 	protected virtual void OnExitButton(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		CloseWindow();
+		EquipmentMenuGUI menu = NGUITools.FindInParents<EquipmentMenuGUI>(transform);
+		if (menu != null)
+			menu.CloseWindow();
 		GUIManager.instance.OpenWindow(WindowType.MainLobby);
 	}
 

@@ -1,8 +1,22 @@
+using System.Collections.Generic;
+
 /// <summary>
 /// Hero inventory: the owned creatures as portraits; refreshed when the creature tables change.
+/// It shows the heroes its filter popup leaves; a tapped hero opens its detail through the lobby,
+/// whose hero menu comes back here.
 /// </summary>
 public class InventoryCreatureGUI : InventoryBaseGUI
 {
+	protected override IEnumerable<InventoryDataBase> GetItems()
+	{
+		foreach (InventoryDataBase item in base.GetItems())
+		{
+			InventoryCreatureData creature = item as InventoryCreatureData;
+			if (creature == null || !GameRule.NotShowByFilter(CreatureDataManager.GetData(creature.dataId), InventoryFilterSaveType.InventroyCreature))
+				yield return item;
+		}
+	}
+
 	/// <summary>
 	/// Rebuilds the shown list after the creature data was reloaded; a closed window waits for its
 	/// next open.
@@ -11,5 +25,16 @@ public class InventoryCreatureGUI : InventoryBaseGUI
 	{
 		if (isOpened)
 			RefreshList();
+	}
+
+	protected override void OnSelectPortrait(PortraitIconBase icon)
+	{
+		base.OnSelectPortrait(icon);
+		MainLobbyGUI lobby = GUIManager.instance.GetWindow(WindowType.MainLobby) as MainLobbyGUI;
+		InventoryCreatureData creature = icon.curItem as InventoryCreatureData;
+		if (lobby == null || creature == null)
+			return;
+		CloseWindow();
+		lobby.GoToHeroInfo(creature, HeroMenuType.DetailStat);
 	}
 }

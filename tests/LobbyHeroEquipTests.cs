@@ -243,13 +243,15 @@ public class LobbyHeroEquipTests : LobbySession
 		lord.RowsOf("genes").Add(new JsonObject { ["gene_code"] = "1", ["gene_count"] = 5 });
 		HeroInfoMenuGUISeason2 menu = HeroWindow(hero.Idx);
 
-		// Fewer genes than the level costs: refused.
+		// Fewer genes than the level costs: refused (the skill level-up window opens on the first skill).
 		Click(menu.uiMenuDetailInfo, "uiSkillUpButton");
+		object window = GUIManager.instance.GetWindow(WindowType.HeroInfoSkillLevelUp);
+		Click(window, "uiLevelUpButton");
 		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
 		Assert.Equal(1, hero.SkillLevels[0]);
 
 		lord.RowsOf("genes")[0]["gene_count"] = 15;
-		Click(menu.uiMenuDetailInfo, "uiSkillUpButton");
+		Click(window, "uiLevelUpButton");
 		RunUntil(() => (int)lord.RowsOf("genes")[0]["gene_count"] == 5);
 		Assert.Equal(2, hero.SkillLevels[0]);
 		AssertNoException();

@@ -372,9 +372,25 @@ namespace GameServer
 		readonly Dictionary<string, Account> byNick = new Dictionary<string, Account>();
 		long lastIdx = 1000;
 
+		/// <summary>
+		/// The slot of each equipment code (Equipment.Slot), as this server's equipment setting gives
+		/// it; a code not set goes in slot 0.
+		/// </summary>
+		public readonly Dictionary<string, int> EquipmentSlots = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
+
 		public long NextIdx()
 		{
 			return ++lastIdx;
+		}
+
+		/// <summary>
+		/// A new piece of the code, in its code's slot.
+		/// </summary>
+		public Equipment NewEquipment(string code)
+		{
+			int slot;
+			EquipmentSlots.TryGetValue(code, out slot);
+			return new Equipment { Idx = NextIdx(), Code = code, Slot = slot };
 		}
 
 		public Account BySite(string siteUserId)
@@ -414,7 +430,7 @@ namespace GameServer
 			foreach (string code in settings.CreatureCodes)
 				account.Creatures.Add(new Creature { Idx = NextIdx(), Code = code });
 			foreach (string code in settings.EquipmentCodes)
-				account.Equipments.Add(new Equipment { Idx = NextIdx(), Code = code });
+				account.Equipments.Add(NewEquipment(code));
 			foreach (KeyValuePair<string, int> item in settings.Items)
 				account.Items.Add(new Item { Idx = NextIdx(), Code = item.Key, Count = item.Value });
 

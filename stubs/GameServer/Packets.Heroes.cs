@@ -110,6 +110,24 @@ namespace GameServer
 		}
 
 		/// <summary>
+		/// A hero gone: the teams' slots and the pieces, runes and soul gear that named it are emptied.
+		/// </summary>
+		static void Forget(Account account, long creatureIdx)
+		{
+			foreach (long[] team in new List<long[]>(account.Teams.Values) { account.AttackTeams })
+				for (int i = 0; i < team.Length; i++)
+					if (team[i] == creatureIdx)
+						team[i] = -1;
+			foreach (Equipment equipment in account.Equipments)
+				if (equipment.CreatureIdx == creatureIdx)
+					equipment.CreatureIdx = -1;
+			foreach (string rows in new[] { "runes", "soulgears" })
+				foreach (JsonNode row in account.RowsOf(rows))
+					if (Number(row["crs_idx"]) == creatureIdx)
+						row["crs_idx"] = -1;
+		}
+
+		/// <summary>
 		/// The materials (stuff_idx_list) are used up and their exp goes to the hero (origin_idx);
 		/// the gold is paid first.
 		/// </summary>
@@ -133,6 +151,7 @@ namespace GameServer
 			{
 				GainExp(origin, stuff.Exp + stuff.Level * CreatureLevelExp);
 				account.Creatures.Remove(stuff);
+				Forget(account, stuff.Idx);
 			}
 			return new JsonObject
 			{

@@ -140,7 +140,7 @@ namespace GameServer
 			case Coins: account.Coin += amount; break;
 			case Stamina: account.Stamina += amount; break;
 			case EquipmentReward:
-				Equipment equipment = new Equipment { Idx = Accounts.NextIdx(), Code = mail.Value1 };
+				Equipment equipment = Accounts.NewEquipment(mail.Value1);
 				account.Equipments.Add(equipment);
 				ListOf(answer, "equipments").Add(EquipmentInfo(equipment));
 				break;

@@ -36,6 +36,18 @@ namespace GameServer
 		const int ERROR_NOT_FOUND_BASE_RUNE = -124;
 
 		/// <summary>
+		/// The soul gear this server makes, by code (hex): the hero's creature code it is made for and
+		/// its part, as the client's soul gear table gives them (creatureId, partsType).
+		/// </summary>
+		public readonly Dictionary<string, SoulGearKind> SoulGears = new Dictionary<string, SoulGearKind>(StringComparer.OrdinalIgnoreCase);
+
+		public class SoulGearKind
+		{
+			public string CreatureCode;
+			public int Part;
+		}
+
+		/// <summary>
 		/// The slot the account keeps the rune in (its row's "slot", as the client's rune table
 		/// places its code: its category - 1).
 		/// </summary>
@@ -123,20 +135,24 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Makes the soul gear sg_code (one of each code) from its material.
+		/// Makes the soul gear sg_code (one of each code, of the settings' SoulGears) from its
+		/// material, for its hero and part.
 		/// </summary>
 		JsonObject SoulGearMake(Request request)
 		{
 			Account account = request.Account;
 			string code = request.Str("sg_code");
 			Item stuff = SoulGearStuff(request);
+			SoulGearKind kind;
+			if (!SoulGears.TryGetValue(code, out kind))
+				return Error(ERROR_NOT_FOUND_SOULGEAR);
 			if (stuff == null)
 				return Error(ErrorCode.NOT_ENOUGH_ITEM_COUNT);
 			if (FindRow(account.RowsOf("soulgears"), g => (string)g["sg_code"] == code) != null)
 				return Error(ERROR_ALREADY_HAS_SOULGEAR);
 
 			stuff.Count -= SoulGearItems;
-			JsonObject gear = new JsonObject { ["sg_idx"] = Accounts.NextIdx(), ["sg_code"] = code, ["crs_idx"] = -1, ["enchant_cnt"] = 0 };
+			JsonObject gear = new JsonObject { ["sg_idx"] = Accounts.NextIdx(), ["sg_code"] = code, ["crs_idx"] = -1, ["enchant_cnt"] = 0, ["creature_code"] = kind.CreatureCode, ["parts_type"] = kind.Part };
 			account.RowsOf("soulgears").Add(gear);
 			return new JsonObject { ["soulgear"] = gear.DeepClone(), ["item_list"] = new JsonArray(ItemInfo(stuff)) };
 		}
