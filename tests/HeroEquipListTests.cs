@@ -4,6 +4,7 @@ using System.Reflection;
 using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
+using static LobbyHeroEquipTests;
 
 // Jobs 7, 8, 9 and 37 behind the key, from the windows: the hero list's tap, filter and the detail's
 // compose and skill windows; the equipment and rune lists of the equipment menu (worn pieces, sorting,
@@ -20,7 +21,6 @@ public class HeroEquipListTests : LobbySession
 		AttackTeamManager.instance.Clear();
 	}
 
-	readonly List<Type> tables = new List<Type>();
 	// The saved sort and filter, put back after the test (they are kept with the options).
 	readonly InventoryEquipSortType equipSort = GameConfig.instance.equipSortType;
 	readonly int inverseOrder = GameConfig.instance.inverseOrder;
@@ -30,24 +30,11 @@ public class HeroEquipListTests : LobbySession
 		GameConfig.instance.equipSortType = equipSort;
 		GameConfig.instance.SetInverseOrder(inverseOrder);
 		GameConfig.instance.SetSortOptionFilter(InventoryFilterSaveType.InventroyCreature, 0);
-		foreach (Type table in tables)
+		foreach (Type table in LobbyHeroEquipTests.handedTables)
 			SetStatic(table, "_instance", null);
+		LobbyHeroEquipTests.handedTables.Clear();
 		base.Dispose();
 		ClearManagers();
-	}
-
-	// A table (its manager's type name) handed in decrypted with these rows; dropped after the test.
-	void Table(string type, string rows)
-	{
-		HandDecryptedBundle(type.Substring(0, type.Length - "Manager".Length).ToLowerInvariant() + "_cn", type, rows);
-		Type manager = typeof(GameRule).Assembly.GetType(type);
-		SetStatic(manager, "_instance", null);
-		tables.Add(manager);
-	}
-
-	static T Get<T>(object owner, string name)
-	{
-		return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
 	}
 
 	static void Click(Component button)
@@ -58,7 +45,7 @@ public class HeroEquipListTests : LobbySession
 
 	static void Click(object window, string button)
 	{
-		Click(Get<Component>(window, button));
+		Click(Field<Component>(window, button));
 	}
 
 	static void Tap(InventoryBaseGUI list, long idx)
@@ -75,7 +62,7 @@ public class HeroEquipListTests : LobbySession
 	static List<long> Listed(InventoryBaseGUI list)
 	{
 		List<long> ids = new List<long>();
-		foreach (Transform icon in Get<Transform>(list, "uiIconRoot"))
+		foreach (Transform icon in Field<Transform>(list, "uiIconRoot"))
 			ids.Add(icon.GetComponent<PortraitIconBase>().curItem.instanceId);
 		return ids;
 	}
@@ -175,7 +162,7 @@ public class HeroEquipListTests : LobbySession
 		Click(list, "uiFilterButton");
 		SortOptionSettingPopup filter = GUIManager.instance.GetWindow(WindowType.SortOptionSettingPopup) as SortOptionSettingPopup;
 		Assert.True(filter.isOpened);
-		Get<UIToggle>(filter, "uiToggleJopTypePaper").value = false;
+		Field<UIToggle>(filter, "uiToggleJopTypePaper").value = false;
 		Click(filter, "uiOkButton");
 		Assert.Equal(new[] { heroes[0].Idx }, Listed(list));
 
@@ -215,13 +202,13 @@ public class HeroEquipListTests : LobbySession
 		Click(Detail(hero.Idx).uiMenuDetailInfo, "uiSkillUpButton");
 		HeroSkillLevelUpGUISeason2 window = GUIManager.instance.GetWindow(WindowType.HeroInfoSkillLevelUp) as HeroSkillLevelUpGUISeason2;
 		Assert.True(window.isOpened);
-		SpriteOnOff[] slots = Get<SpriteOnOff[]>(window, "uiSkillSlots");
+		SpriteOnOff[] slots = Field<SpriteOnOff[]>(window, "uiSkillSlots");
 		Assert.False(slots[2].gameObject.activeSelf);
 		Click(slots[1]);
 		Click(window, "uiLevelUpButton");
 		RunUntil(() => hero.SkillLevels[1] == 2);
 		Assert.Equal(1, hero.SkillLevels[0]);
-		RunUntil(() => Get<UILabel[]>(window, "uiSkillLevelLabels")[1].text == "2");
+		RunUntil(() => Field<UILabel[]>(window, "uiSkillLevelLabels")[1].text == "2");
 		AssertNoException();
 	}
 
@@ -236,7 +223,7 @@ public class HeroEquipListTests : LobbySession
 		InventoryEquipGUI list = menu.rightInventory;
 
 		// By enchant, highest first, then turned round.
-		ComboBox keys = Get<ComboBox>(list, "uiSortPopup");
+		ComboBox keys = Field<ComboBox>(list, "uiSortPopup");
 		Click(keys.transform.Find("Key3"));
 		Assert.Equal(InventoryEquipSortType.Enchant, GameConfig.instance.equipSortType);
 		GameConfig.instance.SetInverseOrder(1);
@@ -246,9 +233,9 @@ public class HeroEquipListTests : LobbySession
 		Assert.Equal(new[] { sword.Idx, shield.Idx, axe.Idx }, Listed(list));
 
 		// The worn sword is listed and taken off from it; the list follows.
-		Tap(Get<InventoryBaseGUI>(menu, "_leftHeroInventory"), hero.Idx);
+		Tap(Field<InventoryBaseGUI>(menu, "_leftHeroInventory"), hero.Idx);
 		Tap(list, sword.Idx);
-		Click(Get<EquipmentDetailPopup>(menu, "equipmentDetailPopup"), "uiEquipUnSetButton");
+		Click(Field<EquipmentDetailPopup>(menu, "equipmentDetailPopup"), "uiEquipUnSetButton");
 		RunUntil(() => sword.CreatureIdx == -1 && InventoryEquipmentManager.instance.GetItem(sword.Idx).creatureInstanceID == -1);
 		Assert.Equal(3, Listed(list).Count);
 
@@ -284,18 +271,18 @@ public class HeroEquipListTests : LobbySession
 		Lobby();
 		GameRule.MoveToMenuFromMainLobby(MoveToMenuType.MailShop, null);
 		MailGUI mail = GUIManager.instance.GetWindow<MailGUI>(WindowType.Mail);
-		RunUntil(() => Get<UIButton>(mail, "uiReadAllButton").gameObject.activeSelf);
+		RunUntil(() => Field<UIButton>(mail, "uiReadAllButton").gameObject.activeSelf);
 		Click(mail, "uiReadAllButton");
 		RunUntil(() => InventoryEquipmentManager.instance.equipmentItems.Count == 2);
 		mail.CloseWindow();
 		GameServer.Equipment sword = lord.Equipments.Find(e => e.Code == "11"), shield = lord.Equipments.Find(e => e.Code == "13");
 
 		EquipmentMenuGUI menu = EquipmentMenu();
-		Tap(Get<InventoryBaseGUI>(menu, "_leftHeroInventory"), hero.Idx);
+		Tap(Field<InventoryBaseGUI>(menu, "_leftHeroInventory"), hero.Idx);
 		foreach (GameServer.Equipment piece in new[] { sword, shield })
 		{
 			Tap(menu.rightInventory, piece.Idx);
-			Click(Get<EquipmentDetailPopup>(menu, "equipmentDetailPopup"), "uiEquipSetButton");
+			Click(Field<EquipmentDetailPopup>(menu, "equipmentDetailPopup"), "uiEquipSetButton");
 			RunUntil(() => InventoryEquipmentManager.instance.GetItem(piece.Idx).creatureInstanceID == hero.Idx);
 		}
 		Assert.Equal(hero.Idx, sword.CreatureIdx);
@@ -344,7 +331,7 @@ public class HeroEquipListTests : LobbySession
 		SoulGearGUI window = GUIManager.instance.GetWindow(WindowType.SoulGearGUI) as SoulGearGUI;
 		Assert.True(window.isOpened);
 		SoulGearListItem row = window.GetComponentsInChildren<SoulGearListItem>()[0];
-		TypesOnOff buttons = Get<TypesOnOff>(row, "buttons");
+		TypesOnOff buttons = Field<TypesOnOff>(row, "buttons");
 
 		Click(buttons[0].transform);
 		Ok();

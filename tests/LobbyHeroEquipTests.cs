@@ -10,7 +10,7 @@ using Xunit;
 // method and handler against the server stand-in.
 public class LobbyHeroEquipTests : LobbySession
 {
-	static readonly List<Type> handedTables = new List<Type>();
+	internal static readonly List<Type> handedTables = new List<Type>();
 
 	protected override void ClearManagers()
 	{
@@ -39,7 +39,7 @@ public class LobbyHeroEquipTests : LobbySession
 	}
 
 	// A table (its manager's type name) handed in decrypted with these rows; dropped after the test.
-	static void Table(string type, string rows)
+	internal static void Table(string type, string rows)
 	{
 		HandDecryptedBundle(type.Substring(0, type.Length - "Manager".Length).ToLowerInvariant() + "_cn", type, rows);
 		Type manager = typeof(GameRule).Assembly.GetType(type);
@@ -47,7 +47,7 @@ public class LobbyHeroEquipTests : LobbySession
 		handedTables.Add(manager);
 	}
 
-	static T Field<T>(object owner, string name)
+	internal static T Field<T>(object owner, string name)
 	{
 		return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
 	}
