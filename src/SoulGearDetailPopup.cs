@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// Soul gear detail: the owned piece or its table entry with icon and name; the force page button is the tutorial's target.
+/// Soul gear detail: the owned piece or its table entry with icon and name; the force page button
+/// (the tutorial's target) opens the owned piece's grade-up popup.
 /// </summary>
 public class SoulGearDetailPopup : WindowGUI
 {
@@ -17,11 +18,29 @@ public class SoulGearDetailPopup : WindowGUI
 	[SerializeField]
 	private UILabel uiEnchantLabel;
 
+	/// The owned piece shown (null: a table entry).
+	private InventorySoulGearData soulGear;
+
+	protected override void Awake()
+	{
+		UIEventListener.Get(uiForcePageButton.gameObject).onClick += OnForcePageButton;
+	}
+
+	private void OnForcePageButton(GameObject go)
+	{
+		if (soulGear == null)
+			return;
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		SoulGearGradeUpPopup popup = GUIManager.instance.OpenAndReturnWindow(WindowType.SoulGearGradeUp) as SoulGearGradeUpPopup;
+		popup.SetSoulGear(soulGear);
+	}
+
 	/// <summary>
 	/// A piece the lord does not own: no enchant and no force page.
 	/// </summary>
 	public void SetSoulGear(SoulGearTable table)
 	{
+		soulGear = null;
 		uiSoulGearIcon.UpdateDisplay(table);
 		uiNameLabel.text = table.name;
 		uiEnchantLabel.text = string.Empty;
@@ -30,6 +49,7 @@ public class SoulGearDetailPopup : WindowGUI
 
 	public void SetSoulGear(InventorySoulGearData soulGear)
 	{
+		this.soulGear = soulGear;
 		uiSoulGearIcon.UpdateDisplay(soulGear);
 		uiNameLabel.text = soulGear.name;
 		uiEnchantLabel.text = string.Format("+{0}", soulGear.enchantCount);

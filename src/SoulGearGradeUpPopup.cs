@@ -1,7 +1,10 @@
 using UnityEngine;
 
 /// <summary>
-/// Soul gear grade-up popup: commit and force buttons are the tutorial's targets.
+/// Soul gear grade-up popup of an owned piece: the force button grades it up for a summon item
+/// (the tutorial's grade up takes the same), the commit button closes the popup; the answer is told
+/// to the soul gear rows (SuccessGradeUp or FailGradeUp) and the enchant shown. Commit and force
+/// buttons are the tutorial's targets.
 /// </summary>
 public class SoulGearGradeUpPopup : WindowGUI
 {
@@ -10,6 +13,67 @@ public class SoulGearGradeUpPopup : WindowGUI
 
 	[SerializeField]
 	private UIButton uiForceButton;
+
+	[SerializeField]
+	private UILabel uiEnchantLabel;
+
+	/// The summon item a grade up takes (SoulGearListItem's and the tutorial's).
+	private const int GradeUpItem = 1507329;
+
+	private InventorySoulGearData soulGear;
+
+	protected override void Awake()
+	{
+		UIEventListener.Get(uiForceButton.gameObject).onClick += OnForceButton;
+		UIEventListener.Get(uiCommitButton.gameObject).onClick += OnCommitButton;
+	}
+
+	protected override void OnEnable()
+	{
+		EventGenerator.instance.OnInventoryCreature += OnInventoryCreature;
+	}
+
+	protected override void OnDisable()
+	{
+		if (EventGenerator.instance != null)
+			EventGenerator.instance.OnInventoryCreature -= OnInventoryCreature;
+	}
+
+	public void SetSoulGear(InventorySoulGearData data)
+	{
+		soulGear = data;
+		uiEnchantLabel.text = string.Format("+{0}", soulGear.enchantCount);
+	}
+
+	/// The piece a grade up for its item; without the item the player is told.
+	private void OnForceButton(GameObject go)
+	{
+		InventoryItemData item = InventoryItemManager.instance.GetItem(GradeUpItem);
+		if (soulGear == null || item == null)
+		{
+			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
+			AlarmManager.instance.AlarmClientMessage(ClientMessage.SoulGearNotEnoughChangeItem);
+			return;
+		}
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		NetworkManager.instance.SendSoulGearEnchant(soulGear.instanceId, item.instanceId);
+	}
+
+	private void OnCommitButton(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		CloseWindow();
+	}
+
+	/// The grade up's answer: the rows redraw the piece on a success.
+	private void OnInventoryCreature(CreatureInventoryEventType invenEvent, long creatureInstanceID, bool isSuccess)
+	{
+		if (invenEvent != CreatureInventoryEventType.UpdateSoulGearEquip || soulGear == null)
+			return;
+		soulGear = InventorySoulGearManager.instance.GetItem(soulGear.instanceId);
+		uiEnchantLabel.text = string.Format("+{0}", soulGear.enchantCount);
+		EventGenerator.instance.SoulGearEvent(isSuccess ? SoulGearEvent.SuccessGradeUp : SoulGearEvent.FailGradeUp, soulGear.dataId, soulGear.instanceId);
+	}
 
 	/// <summary>
 	/// Registers the button of the tutorial phase; a hidden button is not registered.

@@ -313,7 +313,7 @@ public class HeroEquipListTests : LobbySession
 	}
 
 	[Fact]
-	public void SoulGearIsMadeSetAndTakenOffFromTheHerosSoulGearWindow()
+	public void SoulGearIsMadeSetTakenOffAndGradedUpFromTheHerosSoulGearWindow()
 	{
 		GameServer.Creature hero = Heroes("1")[0];
 		// A weapon gear (part 1) of the hero's creature, made from the summon item 0x170001.
@@ -323,7 +323,7 @@ public class HeroEquipListTests : LobbySession
 		// Its skill, the hero's first, at each enchant.
 		Table("SkillOverlapTableManager", "{ \"_groupId\": 5, \"_equipLevel\": 0, \"_skillId\": 81 }");
 		server.Packets.SoulGears["41"] = new GameServer.Packets.SoulGearKind { CreatureCode = "1", Part = 1 };
-		lord.Items.Add(new GameServer.Item { Idx = server.Packets.Accounts.NextIdx(), Code = "170001", Count = 1 });
+		lord.Items.Add(new GameServer.Item { Idx = server.Packets.Accounts.NextIdx(), Code = "170001", Count = 2 });
 		Assert.True(NetworkManager.instance.SendGetMyItemInfo());
 		RunUntil(() => InventoryItemManager.instance.GetItem(1507329) != null);
 
@@ -350,6 +350,16 @@ public class HeroEquipListTests : LobbySession
 		Click(buttons[2].transform);
 		RunUntil(() => InventorySoulGearManager.instance.GetItem(65).creatureInstanceID == -1);
 		Assert.Equal(-1, (long)gear["crs_idx"]);
+
+		// Graded up from the row's detail, its force page, for the second item.
+		server.Packets.EnchantChance = 100;
+		Click(row, "detailButton");
+		Click(GUIManager.instance.GetWindow(WindowType.SoulGearDetail), "uiForcePageButton");
+		SoulGearGradeUpPopup gradeUp = GUIManager.instance.GetWindow(WindowType.SoulGearGradeUp) as SoulGearGradeUpPopup;
+		Click(gradeUp, "uiForceButton");
+		RunUntil(() => InventorySoulGearManager.instance.GetItem(65).enchantCount == 1);
+		Assert.Equal(1, (int)gear["enchant_cnt"]);
+		Assert.Equal("+1", Field<UILabel>(gradeUp, "uiEnchantLabel").text);
 		AssertNoException();
 	}
 }
