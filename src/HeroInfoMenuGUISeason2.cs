@@ -124,7 +124,8 @@ public class HeroInfoMenuGUISeason2 : WindowGUI
 				GUIManager.instance.OpenWindow(WindowType.HeroSelectPopupGUI);
 				break;
 			case HeroInfoMenuTrasnferType.HeroInfoMenuToCretureInventory:
-				GUIManager.instance.OpenWindow(WindowType.InventoryCreature);
+				// The list made again: heroes composed away meanwhile are gone from it.
+				(GUIManager.instance.GetWindow(WindowType.InventoryCreature) as InventoryBaseGUI).OpenInventory();
 				break;
 			default:
 				GUIManager.instance.OpenWindow(WindowType.MainLobby);

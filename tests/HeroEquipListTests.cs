@@ -176,7 +176,7 @@ public class HeroEquipListTests : LobbySession
 	}
 
 	[Fact]
-	public void ComposeOffersNoTeamMemberNorHeroWearingAPiece()
+	public void ComposeOffersNoTeamMemberNorHeroWearingAPieceAndTheListFollowsIt()
 	{
 		GameServer.Creature[] heroes = Heroes("1", "1", "1", "1");
 		AttackTeamManager.instance.SetMember(0, 0, heroes[1].Idx);
@@ -186,9 +186,20 @@ public class HeroEquipListTests : LobbySession
 		// The login puts the worn piece on its hero (its chain is left out behind the key).
 		InventoryCreatureManager.instance.GetItem(heroes[2].Idx).SetEquipment(sword.Idx);
 
-		Click(Detail(heroes[0].Idx).uiMenuDetailInfo, "uiLevelUpButton");
+		HeroInfoMenuGUISeason2 menu = Detail(heroes[0].Idx);
+		Click(menu.uiMenuDetailInfo, "uiLevelUpButton");
 		HeroInfoLevelUpGUISeason2 levelUp = GUIManager.instance.GetWindow(WindowType.HeroInfoLevelUp) as HeroInfoLevelUpGUISeason2;
 		Assert.Equal(new[] { heroes[3].Idx }, Listed(levelUp));
+
+		// Composed away, the material is gone from the hero list the detail goes back to.
+		Tap(levelUp, heroes[3].Idx);
+		Click(levelUp, "uiComposeButton");
+		RunUntil(() => !InventoryCreatureManager.instance.HasItem(heroes[3].Idx));
+		Click(levelUp, "uiConfirmButton");
+		Click(menu, "uiExitButton");
+		InventoryCreatureGUI list = GUIManager.instance.GetWindow(WindowType.InventoryCreature) as InventoryCreatureGUI;
+		Assert.True(list.isOpened);
+		Assert.Equal(3, Listed(list).Count);
 		AssertNoException();
 	}
 
