@@ -5,7 +5,7 @@ using UnityEngine;
 /// Base of the inventory windows: Init names the kind shown and how many may be picked,
 /// OpenInventory opens the window and lays out one portrait per owned entry, and the exit button
 /// goes back to the window the caller named. The list is sorted by the saved key and order, which
-/// its sort popup and order button change, and its filter button opens the filter popup.
+/// its sort popup and order button change, and made again when the filter popup changes the filter.
 /// </summary>
 public class InventoryBaseGUI : WindowGUI
 {
@@ -27,9 +27,6 @@ public class InventoryBaseGUI : WindowGUI
 	[SerializeField]
 	protected UIButton uiSortOrderButton;
 
-	[SerializeField]
-	protected UIButton uiFilterButton;
-
 	protected InventoryKind inventoryKind;
 
 	protected int maxSelectCount;
@@ -49,8 +46,6 @@ public class InventoryBaseGUI : WindowGUI
 			UIEventListener.Get(uiConfirmButton.gameObject).onClick += OnConfirmButton;
 		if (uiSortOrderButton != null)
 			UIEventListener.Get(uiSortOrderButton.gameObject).onClick += OnSortOrderButton;
-		if (uiFilterButton != null)
-			UIEventListener.Get(uiFilterButton.gameObject).onClick += OnFilterButton;
 		if (uiSortPopup != null)
 		{
 			int[] keys = sortKeys;
@@ -124,16 +119,6 @@ public class InventoryBaseGUI : WindowGUI
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		GameConfig.instance.SetInverseOrder(GameConfig.instance.inverseOrder == 1 ? 2 : 1);
 		RefreshList();
-	}
-
-	/// The filter popup of the hero inventory; its close tells the list when the filter changed.
-	void OnFilterButton(GameObject go)
-	{
-		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
-		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.SortOptionSettingPopup);
-		SortOptionSettingPopup popup = GUIManager.instance.GetWindow(WindowType.SortOptionSettingPopup) as SortOptionSettingPopup;
-		popup.SetCurrunetFilter(InventoryFilterSaveType.InventroyCreature);
-		popup.OpenWindow();
 	}
 
 	public virtual void Init(InventoryKind kind, int maxSelect)

@@ -1,12 +1,32 @@
 using System.Collections.Generic;
+using UnityEngine;
 
 /// <summary>
 /// Hero inventory: the owned creatures as portraits; refreshed when the creature tables change.
-/// It shows the heroes its filter popup leaves; a tapped hero opens its detail through the lobby,
-/// whose hero menu comes back here.
+/// It shows the heroes its filter popup (the filter button's) leaves; a tapped hero opens its detail
+/// through the lobby, whose hero menu comes back here.
 /// </summary>
 public class InventoryCreatureGUI : InventoryBaseGUI
 {
+	[SerializeField]
+	private UIButton uiFilterButton;
+
+	protected override void Awake()
+	{
+		base.Awake();
+		UIEventListener.Get(uiFilterButton.gameObject).onClick += OnFilterButton;
+	}
+
+	/// The filter popup of the hero inventory; its close tells the list when the filter changed.
+	private void OnFilterButton(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.SortOptionSettingPopup);
+		SortOptionSettingPopup popup = GUIManager.instance.GetWindow(WindowType.SortOptionSettingPopup) as SortOptionSettingPopup;
+		popup.SetCurrunetFilter(InventoryFilterSaveType.InventroyCreature);
+		popup.OpenWindow();
+	}
+
 	protected override IEnumerable<InventoryDataBase> GetItems()
 	{
 		foreach (InventoryDataBase item in base.GetItems())
