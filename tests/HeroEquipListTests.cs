@@ -114,14 +114,7 @@ public class HeroEquipListTests : LobbySession
 		Assert.True(NetworkManager.instance.SendGetClearStage());
 		RunUntil(() => GameRule.CanOpenMenuByDungeonClear(MenuLockType.EquipSet));
 		GUIManager.instance.OpenWindow(WindowType.MainLobby);
-		for (int quiet = 0, i = 0; quiet < 10 && i < 400; i++)
-		{
-			int logged = log.ToString().Length;
-			Engine.Frame();
-			System.Threading.Thread.Sleep(5);
-			quiet = log.ToString().Length == logged ? quiet + 1 : 0;
-		}
-		logMark = log.ToString().Length;
+		logMark = RunUntilQuiet();
 		return GUIManager.instance.GetWindow(WindowType.MainLobby) as MainLobbyGUI;
 	}
 

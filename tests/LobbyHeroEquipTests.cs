@@ -132,14 +132,7 @@ public class LobbyHeroEquipTests : LobbySession
 	{
 		MainLobbyGUI lobby = Lobby();
 		GUIManager.instance.OpenWindow(WindowType.MainLobby);
-		for (int quiet = 0, i = 0; quiet < 10 && i < 400; i++)
-		{
-			int logged = log.ToString().Length;
-			Engine.Frame();
-			System.Threading.Thread.Sleep(5);
-			quiet = log.ToString().Length == logged ? quiet + 1 : 0;
-		}
-		logMark = log.ToString().Length;
+		logMark = RunUntilQuiet();
 		return lobby;
 	}
 

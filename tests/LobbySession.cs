@@ -135,6 +135,20 @@ public abstract class LobbySession : IDisposable
 		Assert.True(done(), "no answer; log:\n" + log);
 	}
 
+	// Runs frames until nothing more is logged for ten of them (the open windows' own requests answered);
+	// returns where the log then stands.
+	protected int RunUntilQuiet()
+	{
+		for (int quiet = 0, i = 0; quiet < 10 && i < 400; i++)
+		{
+			int logged = log.ToString().Length;
+			Engine.Frame();
+			System.Threading.Thread.Sleep(5);
+			quiet = log.ToString().Length == logged ? quiet + 1 : 0;
+		}
+		return log.ToString().Length;
+	}
+
 	// The tables a mode's start, its loading screen and its result read: its dungeon, region and route (with the first
 	// coocoo dungeon's) handed first, as a bundle handed twice keeps its first, then the battle's map (job 12's) and tables;
 	// the loading screen shows creature 1.
