@@ -36,7 +36,8 @@ namespace GameServer
 		public long CreatureIdx = -1;
 		/// <summary>
 		/// The hero's slot the piece goes in, as the client's EquipTable places its code (category
-		/// - 1 + (grade - 1) * 3, three slots a grade).
+		/// - 1 + (grade - 1) * 3, three slots a grade); a piece the server makes takes it from
+		/// Accounts.EquipmentSlots.
 		/// </summary>
 		public int Slot;
 		public bool Locked;
