@@ -4,8 +4,8 @@ using UnityEngine;
 /// <summary>
 /// Base of the inventory windows: Init names the kind shown and how many may be picked,
 /// OpenInventory opens the window and lays out one portrait per owned entry, and the exit button
-/// goes back to the window the caller named. The list is sorted by the saved key and order, which
-/// its sort popup and order button change, and made again when the filter popup changes the filter.
+/// goes back to the window the caller named. A sorted list's sort popup and order button change the
+/// saved key and order it is sorted by; the list is made again when the filter popup changes the filter.
 /// </summary>
 public class InventoryBaseGUI : WindowGUI
 {
@@ -135,8 +135,7 @@ public class InventoryBaseGUI : WindowGUI
 	}
 
 	/// <summary>
-	/// The entries this window lists; the base lists the owned creatures (by the saved sort) or
-	/// monsters by kind.
+	/// The entries this window lists; the base lists the owned creatures or monsters by kind.
 	/// </summary>
 	protected virtual IEnumerable<InventoryDataBase> GetItems()
 	{
@@ -146,9 +145,7 @@ public class InventoryBaseGUI : WindowGUI
 				yield return monster;
 			yield break;
 		}
-		List<InventoryCreatureData> creatures = new List<InventoryCreatureData>(InventoryCreatureManager.instance.creatureItems);
-		GameRule.SortBySortType(creatures, GameConfig.instance.creatureSortType);
-		foreach (InventoryCreatureData creature in creatures)
+		foreach (InventoryCreatureData creature in InventoryCreatureManager.instance.creatureItems)
 			yield return creature;
 	}
 

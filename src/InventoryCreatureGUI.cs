@@ -3,8 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// Hero inventory: the owned creatures as portraits; refreshed when the creature tables change.
-/// It shows the heroes its filter popup (the filter button's) leaves; a tapped hero opens its detail
-/// through the lobby, whose hero menu comes back here.
+/// It shows the heroes its filter popup (the filter button's) leaves, by the saved sort; a tapped
+/// hero opens its detail through the lobby, whose hero menu comes back here.
 /// </summary>
 public class InventoryCreatureGUI : InventoryBaseGUI
 {
@@ -27,14 +27,15 @@ public class InventoryCreatureGUI : InventoryBaseGUI
 		popup.OpenWindow();
 	}
 
+	/// The heroes the filter shows, by the saved sort (monsters as the base lists them).
 	protected override IEnumerable<InventoryDataBase> GetItems()
 	{
-		foreach (InventoryDataBase item in base.GetItems())
-		{
-			InventoryCreatureData creature = item as InventoryCreatureData;
-			if (creature == null || !GameRule.NotShowByFilter(CreatureDataManager.GetData(creature.dataId), InventoryFilterSaveType.InventroyCreature))
-				yield return item;
-		}
+		if (inventoryKind == InventoryKind.Monster)
+			return base.GetItems();
+		List<InventoryCreatureData> creatures = InventoryCreatureManager.instance.creatureItems.FindAll(
+			creature => !GameRule.NotShowByFilter(CreatureDataManager.GetData(creature.dataId), InventoryFilterSaveType.InventroyCreature));
+		GameRule.SortBySortType(creatures, GameConfig.instance.creatureSortType);
+		return creatures.ConvertAll(creature => (InventoryDataBase)creature);
 	}
 
 	/// <summary>

@@ -77,8 +77,7 @@ public class HeroEquipListTests : LobbySession
 		BattleTests.HandPrefab(ResourceManager.MonsterPrefabDirectory, "Unit", "{ \"type\": \"Animation\" }");
 		Table("LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0, \"_skill1\": true }");
 		Table("SkillLevelTableManager", "{ \"_skillId\": 81, \"_maxLevel\": 5 }, { \"_skillId\": 82, \"_maxLevel\": 5 }");
-		foreach (string table in new[] { "GradeRewardManager", "SkillDataManager", "CreatureHideTableManager", "CreatureChangeDataManager", "ShopSuggestionTableManager",
-			"PackagePopUpTableManager", "EnchantDataManager", "TranscendEnchantManager", "SpecialOptionTableManager", "EquipSetBonusTableManager", "CombatPowerTableManager" })
+		foreach (string table in new[] { "GradeRewardManager", "SkillDataManager", "CreatureHideTableManager", "CreatureChangeDataManager", "EnchantDataManager", "TranscendEnchantManager", "SpecialOptionTableManager", "EquipSetBonusTableManager", "CombatPowerTableManager" })
 			Table(table, "");
 		List<GameServer.Creature> heroes = new List<GameServer.Creature>();
 		foreach (string code in codes)
@@ -104,17 +103,13 @@ public class HeroEquipListTests : LobbySession
 		return new GameServer.Equipment { Idx = server.Packets.Accounts.NextIdx(), Code = code, Slot = code == "13" ? 1 : 0, Enchant = enchant };
 	}
 
-	int logMark;
-
-	// The lobby once its own requests are answered (those behind the key fail there, not in the window under test).
+	// The settled lobby, its equipment menu open (its dungeon cleared).
 	MainLobbyGUI Lobby()
 	{
 		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = GameRule.GetDungeonIDAsOpenMenu(MenuLockType.EquipSet).ToString("x"), ClearCount = 1 });
 		Assert.True(NetworkManager.instance.SendGetClearStage());
 		RunUntil(() => GameRule.CanOpenMenuByDungeonClear(MenuLockType.EquipSet));
-		GUIManager.instance.OpenWindow(WindowType.MainLobby);
-		logMark = RunUntilQuiet();
-		return GUIManager.instance.GetWindow(WindowType.MainLobby) as MainLobbyGUI;
+		return SettledLobby();
 	}
 
 	EquipmentMenuGUI EquipmentMenu()
@@ -135,12 +130,6 @@ public class HeroEquipListTests : LobbySession
 	{
 		Tap(HeroList(), idx);
 		return GUIManager.instance.GetWindow(WindowType.HeroInfo) as HeroInfoMenuGUISeason2;
-	}
-
-	void AssertNoException()
-	{
-		string logged = log.ToString().Substring(logMark);
-		Assert.True(!logged.Contains("[Exception]"), logged);
 	}
 
 	[Fact]
