@@ -21,6 +21,9 @@ public class EquipmentMenuGUI : WindowGUI
 	[SerializeField] private UIButton[] phaseButtons;
 	[SerializeField] private UIButton uiSellModeButton;
 	[SerializeField] private UIButton uiSellButton;
+	[SerializeField] private UIButton uiDisAssemblyButton;
+	[SerializeField] private UIButton uiDivertButton;
+	[SerializeField] private UIButton uiTranscendButton;
 #pragma warning restore 649
 
 	private EquipmentMenuTransferType transferType = EquipmentMenuTransferType.None;
@@ -38,6 +41,9 @@ public class EquipmentMenuGUI : WindowGUI
 		_leftHeroInventory.OnSelectItemEvent += OnSelectHero;
 		UIEventListener.Get(uiSellModeButton.gameObject).onClick += OnSellModeButton;
 		UIEventListener.Get(uiSellButton.gameObject).onClick += OnSellButton;
+		UIEventListener.Get(uiDisAssemblyButton.gameObject).onClick += go => OpenActionWindow(WindowType.EquipmentDisAssembly);
+		UIEventListener.Get(uiDivertButton.gameObject).onClick += go => OpenActionWindow(WindowType.EquipmentDivert);
+		UIEventListener.Get(uiTranscendButton.gameObject).onClick += go => OpenActionWindow(WindowType.EquipmentTranscend);
 	}
 
 	/// While shown, an open detail popup follows the moves and enchants of its piece.
@@ -110,6 +116,8 @@ public class EquipmentMenuGUI : WindowGUI
 			equipmentDetailPopup.OnEquipSetUnSetEvent += OnEquipSetUnSet;
 			equipmentDetailPopup.OnEquipChangeEvent += OnEquipChange;
 			equipmentDetailPopup.OnGradeUPButtonEvent += OnEquipGradeUp;
+			equipmentDetailPopup.OnOptionButtonEvent += OnEquipOptionChange;
+			equipmentDetailPopup.OnSmeltButtonEvent += OnEquipSmelt;
 		}
 		ShowEquipmentDetail(icon.curItem as InventoryEquipmentData);
 	}
@@ -155,9 +163,25 @@ public class EquipmentMenuGUI : WindowGUI
 			NetworkManager.instance.SendSetEquipment(hero.instanceId, instanceID, false);
 	}
 
+	/// The piece is graded up in the grade-up popup.
 	private void OnEquipGradeUp(long instanceID)
 	{
-		NetworkManager.instance.SendGradeUpEquipment(instanceID, false);
+		EquipmentGradeUpPopup popup = GUIManager.instance.GetWindow(WindowType.EquipmentGradeUp) as EquipmentGradeUpPopup;
+		popup.UpdateDisplay(instanceID);
+	}
+
+	/// The piece's options are changed in the option change popup.
+	private void OnEquipOptionChange(long instanceID)
+	{
+		EquipmentOptionChangePopup popup = GUIManager.instance.GetWindow(WindowType.EquipmentOptionChange) as EquipmentOptionChangePopup;
+		popup.UpdateDisplay(instanceID);
+	}
+
+	/// The piece at its highest count is smelted in the smelt popup.
+	private void OnEquipSmelt(long instanceID)
+	{
+		EquipmentSmeltPopup popup = GUIManager.instance.GetWindow(WindowType.EquipmentSmelt) as EquipmentSmeltPopup;
+		popup.UpdateDisplay(instanceID);
 	}
 
 	private void OnSelectRune(PortraitIconBase icon)
@@ -271,6 +295,13 @@ public class EquipmentMenuGUI : WindowGUI
 	{
 		_rightInventory.OpenInventory();
 		AlarmManager.instance.AlarmClientMessage(StringTableManager.GetString(ShopPopupMessage.CompleteSellItem));
+	}
+
+	/// The disassembly, divert and transcend buttons open their windows.
+	private void OpenActionWindow(WindowType windowType)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		GUIManager.instance.OpenWindow(windowType);
 	}
 
 	/// The equipment list shows the grade of the piece the manager picked.
