@@ -420,7 +420,7 @@ public class LobbyHeroEquipTests : LobbySession
 		Assert.True(NetworkManager.instance.SendGetMyRuneInfo());
 		RunUntil(() => InventoryRuneManager.instance.GetItem(runeIdx) != null);
 
-		SettledLobby().OnShowRuneInventory(null);
+		Assert.True(UICamera.Click(SettledLobby().transform.Find("uiOwnerButtonMenuOnOff/OwnerMenu/uiButtonRune").gameObject));
 		EquipmentMenuGUI menu = GUIManager.instance.GetWindow(WindowType.EquipmentMenu) as EquipmentMenuGUI;
 		InventoryRuneGUI list = menu.rightRuneInventory;
 		Assert.True(list.isOpened);

@@ -86,21 +86,7 @@ public class LobbyLordEventTests : LobbySession
 
 		// The lobby's more-info button in the lord menu mode, then the battle mastery tab.
 		GameConfig.instance.mainLobbyMode = GameConfig.MainLobbyMode.LordMenu;
-		HandDecryptedBundle("shopsuggestiontable_cn", "ShopSuggestionTableManager", "");
-		HandDecryptedBundle("packagepopuptable_cn", "PackagePopUpTableManager", "");
-		GUIManager.instance.OpenWindow(WindowType.MainLobby);
-		// The lobby's own requests answered and its notices closed (those behind the key fail there).
-		for (int quiet = 0, i = 0; quiet < 10 && i < 400; i++)
-		{
-			int length = log.ToString().Length;
-			Engine.Frame();
-			System.Threading.Thread.Sleep(5);
-			quiet = log.ToString().Length == length ? quiet + 1 : 0;
-		}
-		while (MessageBoxManager.instance.messageBox.isOpened)
-			ClickOk();
-		int logMark = log.ToString().Length;
-		Assert.True(UICamera.Click(Field<UIButton>(GUIManager.instance.GetWindow(WindowType.MainLobby), "uiMoreInfoBtn").gameObject));
+		Assert.True(UICamera.Click(Field<UIButton>(SettledLobby(), "uiMoreInfoBtn").gameObject));
 		LordMenuGUI menu = GUIManager.instance.GetWindow(WindowType.LordMenu) as LordMenuGUI;
 		Assert.True(menu.isOpened);
 		Assert.True(UICamera.Click(menu.uiBattleMasteryGo));
@@ -134,8 +120,7 @@ public class LobbyLordEventTests : LobbySession
 			Assert.True(UICamera.Click(menu.decideButtonGo));
 			RunUntil(() => attack.originalMastery.masteryLevel == 1);
 		}
-		string logged = log.ToString().Substring(logMark);
-		Assert.True(!logged.Contains("[Exception]"), logged);
+		AssertNoException();
 	}
 
 	[Fact]
