@@ -202,9 +202,12 @@ public class EquipmentMenuGUI : WindowGUI
 		NetworkManager.instance.SendSetRune(hero.instanceId, instanceID);
 	}
 
+	/// The rune's grade up window (WindowType.RuneGradeUp) opens on it.
 	private void OnRuneGradeUp(long instanceID)
 	{
-		NetworkManager.instance.SendGradeUpRune(instanceID, false);
+		GUIManager.instance.OpenWindow(WindowType.RuneGradeUp);
+		RuneGradeUpPopup gradeUpPopup = GUIManager.instance.GetWindow(WindowType.RuneGradeUp) as RuneGradeUpPopup;
+		gradeUpPopup.UpdateDisplay(InventoryRuneManager.instance.GetItem(instanceID));
 	}
 
 	private void OnMultipleEquipInventory(MultipleEquipInventoryEventType invenEvent, List<long> equipInstanceIDs, bool isSuccess, List<long> creatureInstanceIDs)

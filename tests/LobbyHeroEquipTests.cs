@@ -436,7 +436,7 @@ public class LobbyHeroEquipTests : LobbySession
 		foreach (JsonNode info in Answer(lord, "GET_MY_CREATURE_INFO", "")["creatures"].AsArray())
 			InventoryCreatureManager.instance.UpdateItem((long)info["crs_idx"], UtilFunc.JsonDeserialize<CreatureInfo>(info.ToJsonString()));
 		Table("RuneTableManager", "{ \"_runeId\": 33, \"_runeSlot\": 1 }");
-		foreach (string table in new[] { "RuneEnchantStatManager", "EquipSetBonusTableManager", "CombatPowerTableManager" })
+		foreach (string table in new[] { "RuneEnchantStatManager", "EquipSetBonusTableManager", "CombatPowerTableManager", "RuneDecidedEnchantManager" })
 			Table(table, "");
 		long runeIdx = server.Packets.Accounts.NextIdx();
 		lord.RowsOf("runes").Add(new JsonObject { ["rune_idx"] = runeIdx, ["rune_code"] = "21", ["crs_idx"] = -1, ["slot"] = 0, ["enchant_cnt"] = 0, ["max_enchant_cnt"] = 15, ["options"] = new JsonArray() });
@@ -468,6 +468,7 @@ public class LobbyHeroEquipTests : LobbySession
 		server.Packets.EnchantChance = 100;
 		Tap(list.GetPortraitAtId(runeIdx));
 		Click(popup, "uiEquipGradeUPButton");
+		Click(GUIManager.instance.GetWindow(WindowType.RuneGradeUp), "uiGradeUpButton");
 		RunUntil(() => InventoryRuneManager.instance.GetItem(runeIdx).enchantCount == 1);
 		Assert.Equal(1, (int)lord.RowsOf("runes")[0]["enchant_cnt"]);
 		AssertNoException();

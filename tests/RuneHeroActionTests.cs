@@ -1,0 +1,157 @@
+using System;
+using System.Collections.Generic;
+using System.Reflection;
+using System.Text.Json.Nodes;
+using UnityEngine;
+using Xunit;
+
+// Jobs 7, 9, 10 behind the key: the rune, hero and team actions done from the windows the first
+// commit registers for them (rune grade up, costume, potential, rebirth by item, team name), each
+// opened from its button and answered by the server stand-in.
+public class RuneHeroActionTests : LobbySession
+{
+	static readonly List<Type> handedTables = new List<Type>();
+
+	protected override void ClearManagers()
+	{
+		InventoryCreatureManager.instance.Clear();
+		InventoryRuneManager.instance.Clear();
+		InventoryItemManager.instance.Clear();
+		InventoryCostumeManager.instance.Clear();
+		AttackTeamManager.instance.Clear();
+	}
+
+	public override void Dispose()
+	{
+		foreach (Type table in handedTables)
+			SetStatic(table, "_instance", null);
+		handedTables.Clear();
+		base.Dispose();
+		ClearManagers();
+	}
+
+	// A table (its manager's type name) handed in decrypted with these rows; dropped after the test.
+	static void Table(string type, string rows)
+	{
+		HandDecryptedBundle(type.Substring(0, type.Length - "Manager".Length).ToLowerInvariant() + "_cn", type, rows);
+		Type manager = typeof(GameRule).Assembly.GetType(type);
+		SetStatic(manager, "_instance", null);
+		handedTables.Add(manager);
+	}
+
+	static T Field<T>(object owner, string name)
+	{
+		return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+	}
+
+	static void Click(object window, string button)
+	{
+		Assert.True(UICamera.Click(Field<Component>(window, button).gameObject));
+		Engine.Frame();
+	}
+
+	// The lobby with the package tables it reads, once its own requests are answered; the log's mark set.
+	MainLobbyGUI SettledLobby()
+	{
+		foreach (string table in new[] { "ShopSuggestionTableManager", "PackagePopUpTableManager" })
+			Table(table, "");
+		GUIManager.instance.OpenWindow(WindowType.MainLobby);
+		for (int i = 0; i < 40; i++)
+			Engine.Frame();
+		logMark = log.ToString().Length;
+		return GUIManager.instance.GetWindow(WindowType.MainLobby) as MainLobbyGUI;
+	}
+
+	int logMark;
+
+	void AssertNoException()
+	{
+		string logged = log.ToString().Substring(logMark);
+		Assert.True(!logged.Contains("[Exception]"), logged);
+	}
+
+	static bool Alarmed
+	{
+		get { return MessageBoxManager.instance.messageBox.isOpened; }
+	}
+
+	// A rune of grade 2 at the enchant given, in the lord's account.
+	long AddRune(int enchant)
+	{
+		long runeIdx = server.Packets.Accounts.NextIdx();
+		lord.RowsOf("runes").Add(new JsonObject { ["rune_idx"] = runeIdx, ["rune_code"] = "21", ["crs_idx"] = -1, ["slot"] = 0, ["enchant_cnt"] = enchant, ["max_enchant_cnt"] = 15, ["options"] = new JsonArray() });
+		return runeIdx;
+	}
+
+	// The lord's runes as the client takes them, the rune list of the equipment menu open, and the
+	// detail popup of the rune tapped.
+	RuneDetailPopup RuneDetail(long runeIdx)
+	{
+		Table("RuneTableManager", "{ \"_runeId\": 33, \"_runeSlot\": 1, \"_runeGrade\": 2 }");
+		foreach (string table in new[] { "RuneEnchantStatManager", "EquipSetBonusTableManager", "CombatPowerTableManager" })
+			Table(table, "");
+		Assert.True(NetworkManager.instance.SendGetMyRuneInfo());
+		RunUntil(() => InventoryRuneManager.instance.GetItem(runeIdx) != null);
+		SettledLobby().OnShowRuneInventory(null);
+		return TapRune(runeIdx);
+	}
+
+	static RuneDetailPopup TapRune(long runeIdx)
+	{
+		EquipmentMenuGUI menu = GUIManager.instance.GetWindow(WindowType.EquipmentMenu) as EquipmentMenuGUI;
+		Assert.True(UICamera.Click(menu.rightRuneInventory.GetPortraitAtId(runeIdx).gameObject));
+		RuneDetailPopup popup = Field<RuneDetailPopup>(menu, "runeDetailPopup");
+		Assert.True(popup.isOpened);
+		return popup;
+	}
+
+	[Fact]
+	public void RuneDetailsGradeUpOpensItsWindowWhichEnchantsTheRuneToTheCountChosen()
+	{
+		Table("RuneDecidedEnchantManager", "{ \"_runeGrade\": 2, \"_runeEnchant\": 2, \"_expectedGold\": 1500 }");
+		long runeIdx = AddRune(0);
+		RuneDetailPopup detail = RuneDetail(runeIdx);
+		Click(detail, "uiEquipGradeUPButton");
+		RuneGradeUpPopup gradeUp = GUIManager.instance.GetWindow(WindowType.RuneGradeUp) as RuneGradeUpPopup;
+		Assert.True(gradeUp.isOpened);
+		Assert.Equal("+0 > +1", Field<UILabel>(gradeUp, "uiEnchantLabel").text);
+
+		Click(gradeUp, "uiTargetUpButton");
+		Assert.Equal("+0 > +2", Field<UILabel>(gradeUp, "uiEnchantLabel").text);
+		Assert.Equal("1500", Field<UILabel>(gradeUp, "uiExpectedGoldLabel").text);
+		server.Packets.EnchantChance = 100;
+		int gold = lord.Gold;
+		Click(gradeUp, "uiDecideGradeUpButton");
+		RunUntil(() => InventoryRuneManager.instance.GetItem(runeIdx).enchantCount == 2);
+		// Two counts paid: 500 for the first, 1000 for the second.
+		Assert.Equal(gold - 1500, lord.Gold);
+		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
+		Assert.Equal("+2 > +3", Field<UILabel>(gradeUp, "uiEnchantLabel").text);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void RuneGradeUpIsRefusedAtTheTopEnchantAndWithoutGold()
+	{
+		Table("RuneDecidedEnchantManager", "");
+		long topIdx = AddRune(15);
+		long runeIdx = AddRune(3);
+		RuneDetailPopup detail = RuneDetail(topIdx);
+		Click(detail, "uiEquipGradeUPButton");
+		RuneGradeUpPopup gradeUp = GUIManager.instance.GetWindow(WindowType.RuneGradeUp) as RuneGradeUpPopup;
+		// At the top enchant: told, and nothing sent.
+		Click(gradeUp, "uiDecideGradeUpButton");
+		Assert.True(Alarmed);
+		MessageBoxManager.instance.messageBox.CloseWindow();
+
+		// Below it but without the gold: the server refuses and the lord is told.
+		lord.Gold = 100;
+		Click(TapRune(runeIdx), "uiEquipGradeUPButton");
+		Click(gradeUp, "uiGradeUpButton");
+		RunUntil(() => Alarmed);
+		Assert.Equal(3, (int)lord.RowsOf("runes")[1]["enchant_cnt"]);
+		Assert.Equal(3, InventoryRuneManager.instance.GetItem(runeIdx).enchantCount);
+		Assert.Equal(15, InventoryRuneManager.instance.GetItem(topIdx).enchantCount);
+		AssertNoException();
+	}
+}
