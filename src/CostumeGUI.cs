@@ -4,6 +4,8 @@ using UnityEngine;
 /// <summary>
 /// The costume room: the creature's model in the costume shown, with the creature's and the
 /// costume's names, and the costumes on offer for that creature; picking one shows the model in it.
+/// A costume shown that the lord holds is put on the creature (the lord, or its hero) by the wear
+/// button, and marked worn once the server has put it on.
 /// </summary>
 public class CostumeGUI : WindowGUI
 {
@@ -13,12 +15,15 @@ public class CostumeGUI : WindowGUI
 	[SerializeField] private UILabel uiCostumeNameLabel;
 	[SerializeField] private UITable uiCostumeTable;
 	[SerializeField] private GameObject uiCloseButton;
+	[SerializeField] private UIButton uiWearButton;
+	[SerializeField] private GameObject uiWornMark;
 #pragma warning restore 649
 
 	private GameObject model;
 	private CreatureData curCreatureData;
 	private bool isModelAnimation;
 	private bool isModelShowEffect;
+	private CostumeData shownCostume;
 	private readonly List<CostumeData> costumes = new List<CostumeData>();
 	private readonly List<PortraitIconAsConstume> costumeIcons = new List<PortraitIconAsConstume>();
 
@@ -26,6 +31,20 @@ public class CostumeGUI : WindowGUI
 	{
 		base.Awake();
 		UIEventListener.Get(uiCloseButton).onClick += OnCloseButton;
+		UIEventListener.Get(uiWearButton.gameObject).onClick += OnWearButton;
+	}
+
+	protected override void OnEnable()
+	{
+		base.OnEnable();
+		EventGenerator.instance.OnCostume += OnCostume;
+	}
+
+	protected override void OnDisable()
+	{
+		base.OnDisable();
+		if (EventGenerator.instance != null)
+			EventGenerator.instance.OnCostume -= OnCostume;
 	}
 
 	/// <summary>
@@ -59,6 +78,50 @@ public class CostumeGUI : WindowGUI
 
 		uiCreatureNameLabel.text = curCreatureData.name;
 		uiCostumeNameLabel.text = costumeData == null ? string.Empty : costumeData.costumeName;
+		shownCostume = costumeData;
+		UpdateWearState();
+	}
+
+	/// The costume shown as the lord holds it (null: not held).
+	private InventoryCostumeData shownOwnedCostume
+	{
+		get { return shownCostume == null ? null : InventoryCostumeManager.instance.GetItemWithTableID(shownCostume.costumeNumber); }
+	}
+
+	/// Who wears the creature's costumes: the lord for a lord's look, else the lord's hero of the creature (-1: none).
+	private long wearerInstanceID
+	{
+		get
+		{
+			if (GameRule.instance.IsLordTableID(curCreatureData.creatureId))
+				return LordUserManager.instance.lordData.lordID;
+			InventoryCreatureData hero = InventoryCreatureManager.instance.GetItemAsSameCreature(curCreatureData.creatureId);
+			return hero == null ? -1L : hero.instanceId;
+		}
+	}
+
+	/// A held costume is marked worn when its wearer has it on, else offered to wear.
+	private void UpdateWearState()
+	{
+		InventoryCostumeData owned = shownOwnedCostume;
+		bool isWorn = owned != null && wearerInstanceID >= 0 && owned.creatureInstanceID == wearerInstanceID;
+		uiWornMark.SetActive(isWorn);
+		uiWearButton.gameObject.SetActive(owned != null && wearerInstanceID >= 0 && !isWorn);
+	}
+
+	private void OnWearButton(GameObject go)
+	{
+		InventoryCostumeData owned = shownOwnedCostume;
+		if (owned == null || wearerInstanceID < 0)
+			return;
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		NetworkManager.instance.SendSetCostume(wearerInstanceID, owned.instanceId);
+	}
+
+	private void OnCostume(CostumeEvent costumeEvent, int costumeID, long costumeInstanceID, long creatureInstanceID)
+	{
+		if (costumeEvent == CostumeEvent.PutCostumeOnServer)
+			UpdateWearState();
 	}
 
 	private void UpdateCostumeList()

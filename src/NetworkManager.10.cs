@@ -241,6 +241,11 @@ public partial class NetworkManager : MonoBehaviour
 		}
 		AttackTeamManager.instance.ReCreateMember(p.crs_idx);
 		InventoryCostumeManager.instance.UpdateGUIList();
+		// A lord's costume put on is the lord's look, as ProcessPutonAllEquipment applies it at login.
+		InventoryCostumeData setCostume = InventoryCostumeManager.instance.GetItem(p.costume_idx);
+		if (setCostume != null && GameRule.instance.IsLordTableID(setCostume.data.creatureId) && setCostume.creatureInstanceID.IsValidValue())
+			LordUserManager.instance.lordData.SetCostume(setCostume.data);
+		EventGenerator.instance.CostumeEvent(CostumeEvent.PutCostumeOnServer, setCostume == null ? -1 : setCostume.dataId, p.costume_idx, p.crs_idx);
 	}
 
 	#endregion

@@ -5,6 +5,17 @@ using UnityEngine;
 /// </summary>
 public class PortraitIconAsConstume : PortraitIconBase
 {
+	/// A tap selects the costume, as the equipment and rune icons hook theirs.
+	private void OnEnable()
+	{
+		UIEventListener.Get(gameObject).onClick += OnSelectIcon;
+	}
+
+	private void OnDisable()
+	{
+		UIEventListener.Get(gameObject).onClick -= OnSelectIcon;
+	}
+
 	public override void UpdateDisplay(CostumeData costumeData)
 	{
 		base.UpdateDisplay(costumeData);

@@ -53,7 +53,7 @@ public class RuneHeroActionTests : LobbySession
 	// The lobby with the package tables it reads, once its own requests are answered; the log's mark set.
 	MainLobbyGUI SettledLobby()
 	{
-		foreach (string table in new[] { "ShopSuggestionTableManager", "PackagePopUpTableManager" })
+		foreach (string table in new[] { "ShopSuggestionTableManager", "PackagePopUpTableManager", "SideMenuControlManager", "OnlineRewardManager", "PackageEventControlManager" })
 			Table(table, "");
 		GUIManager.instance.OpenWindow(WindowType.MainLobby);
 		for (int i = 0; i < 40; i++)
@@ -152,6 +152,54 @@ public class RuneHeroActionTests : LobbySession
 		Assert.Equal(3, (int)lord.RowsOf("runes")[1]["enchant_cnt"]);
 		Assert.Equal(3, InventoryRuneManager.instance.GetItem(runeIdx).enchantCount);
 		Assert.Equal(15, InventoryRuneManager.instance.GetItem(topIdx).enchantCount);
+		AssertNoException();
+	}
+
+	// The lord's costume (number 1234, on offer in the shop) that the lord holds, taken as the
+	// login takes it (OnGetMyCostumeInfo, then the costume list made at the login's end); the
+	// lobby settled.
+	long HeldLordCostume()
+	{
+		int lordCreature = 1310721;
+		Table("CreatureDataManager", "{ \"_creatureId\": " + lordCreature + ", \"_graphicPrefeb\": \"Lord\" }");
+		Table("CostumeDataManager", "{ \"_costumeNumber\": 1234, \"_costumeType\": 1, \"_costumeName\": \"Robe\", \"_creatureId\": " + lordCreature + ", \"_costumePrefeb\": \"Robe\", \"_costumeIcon\": \"Icon_Lord_Cos_01\" }");
+		Table("ShopDataManager", "{ \"_shopId\": 7, \"_category\": 22, \"_itemId\": " + 0x1234 + " }");
+		foreach (string table in new[] { "ShopContentsDataManager", "CreatureHideTableManager", "CreatureChangeDataManager" })
+			Table(table, "");
+		// The lord's models in the room: its own look and the costume's.
+		foreach (string model in new[] { "Lord", "Robe" })
+			BattleTests.HandPrefab(ResourceManager.LordPrefabDirectory, model, "{ \"type\": \"Animation\" }");
+		// The lord's own look, of its gender's row.
+		Table("LordGenderDataManager", "{ \"_creatureId\": " + lordCreature + ", \"_creatureIcon\": \"Icon_Lord_01\", \"_graphicPrefeb\": \"Lord\" }");
+		LordUserManager.instance.lordData.SetLordGender(true);
+		long costumeIdx = server.Packets.Accounts.NextIdx();
+		lord.RowsOf("costumes").Add(new JsonObject { ["costume_idx"] = costumeIdx, ["costume_code"] = "1234", ["crs_idx"] = -1L });
+		foreach (JsonNode info in Answer(lord, "GET_MY_COSTUME_INFO", "")["costumes"].AsArray())
+			InventoryCostumeManager.instance.AddItem(new InventoryCostumeData(UtilFunc.JsonDeserialize<CostumeInfo>(info.ToJsonString())));
+		InventoryCostumeManager.instance.UpdateGUIList();
+		SettledLobby();
+		return costumeIdx;
+	}
+
+	[Fact]
+	public void CostumeRoomOfTheLordMenuPutsTheHeldCostumeOnTheLord()
+	{
+		long costumeIdx = HeldLordCostume();
+		Assert.True(GameRule.MoveToMenuFromMainLobby(MoveToMenuType.LordMenu_CostumeTab, null));
+		CostumeGUI room = GUIManager.instance.GetWindow(WindowType.CostumeGUI) as CostumeGUI;
+		Assert.True(room.isOpened);
+		// The lord in its own look: nothing to wear.
+		Assert.False(Field<UIButton>(room, "uiWearButton").gameObject.activeSelf);
+
+		List<PortraitIconAsConstume> icons = Field<List<PortraitIconAsConstume>>(room, "costumeIcons");
+		Assert.Single(icons);
+		Assert.True(UICamera.Click(icons[0].gameObject));
+		Assert.Equal("Robe", Field<UILabel>(room, "uiCostumeNameLabel").text);
+		Click(room, "uiWearButton");
+		RunUntil(() => Field<GameObject>(room, "uiWornMark").activeSelf);
+		Assert.False(Field<UIButton>(room, "uiWearButton").gameObject.activeSelf);
+		Assert.Equal(lord.LordIdx, (long)lord.RowsOf("costumes")[0]["crs_idx"]);
+		Assert.Equal(1234, LordUserManager.instance.lordData.costumeData.costumeNumber);
 		AssertNoException();
 	}
 }

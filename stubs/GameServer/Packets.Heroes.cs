@@ -295,7 +295,8 @@ namespace GameServer
 			JsonNode costume = FindRow(account.RowsOf("costumes"), c => (long)c["costume_idx"] == request.Long("costume_idx"));
 			if (costume == null)
 				return Error(NOT_FOUND_COSTUME);
-			if (creatureIdx >= 0 && !account.Creatures.Exists(c => c.Idx == creatureIdx))
+			// The lord wears its own costumes (crs_idx: the lord's idx).
+			if (creatureIdx >= 0 && creatureIdx != account.LordIdx && !account.Creatures.Exists(c => c.Idx == creatureIdx))
 				return Error(ErrorCode.NOT_FOUND_CREATURE_IDX);
 
 			JsonObject answer = new JsonObject();
