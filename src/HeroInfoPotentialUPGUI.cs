@@ -3,7 +3,9 @@ using UnityEngine;
 /// <summary>
 /// Hero potential page: the hero's potential slots, one of them selected by a tap (the one whose
 /// result is shown). Up-once opens a locked slot or rolls an open one once, select keeps the roll,
-/// up raises the slot a phase. The potential-up buttons are the tutorial's targets.
+/// rollback drops it, up raises the slot a phase. Up-ten rolls the slot ten times: the rolls are
+/// listed (also when the lobby offers a ten-roll left unchosen) and select keeps the roll tapped
+/// (none tapped: the slot keeps its own). The potential-up buttons are the tutorial's targets.
 /// </summary>
 public class HeroInfoPotentialUPGUI : WindowGUI
 {
@@ -16,9 +18,23 @@ public class HeroInfoPotentialUPGUI : WindowGUI
 	[SerializeField]
 	private UIButton uiPotentialSelectButton;
 
+	[SerializeField]
+	private UIButton uiPotentialUp10Button;
+
+	[SerializeField]
+	private UIButton uiPotentialRollbackButton;
+
 	/// One mark per potential slot of the hero, in slot order.
 	[SerializeField]
 	private SpriteOnOff[] uiPotentialSlots;
+
+	/// The ten rolls of an up-ten waiting to be chosen, one label each.
+	[SerializeField]
+	private UILabel[] uiPotential10Results;
+
+	/// The roll of the ten tapped (-1: none); rolls10Waiting while a ten-roll waits.
+	private int selectedRollIndex = -1;
+	private bool rolls10Waiting;
 
 	private InventoryCreatureData creature;
 
@@ -32,6 +48,24 @@ public class HeroInfoPotentialUPGUI : WindowGUI
 		UIEventListener.Get(uiPotentialUpButton.gameObject).onClick += OnPotentialUpButton;
 		foreach (SpriteOnOff slot in uiPotentialSlots)
 			UIEventListener.Get(slot.gameObject).onClick += OnPotentialSlot;
+		UIEventListener.Get(uiPotentialUp10Button.gameObject).onClick += OnPotentialUp10Button;
+		UIEventListener.Get(uiPotentialRollbackButton.gameObject).onClick += OnPotentialRollbackButton;
+		foreach (UILabel result in uiPotential10Results)
+			UIEventListener.Get(result.gameObject).onClick += OnPotential10Result;
+	}
+
+	protected override void OnEnable()
+	{
+		EventGenerator.instance.OnPotentialPopupEventType += OnPotentialPopupEvent;
+		EventGenerator.instance.OnInventoryCreature += OnInventoryCreature;
+	}
+
+	protected override void OnDisable()
+	{
+		if (EventGenerator.instance == null)
+			return;
+		EventGenerator.instance.OnPotentialPopupEventType -= OnPotentialPopupEvent;
+		EventGenerator.instance.OnInventoryCreature -= OnInventoryCreature;
 	}
 
 	public void SetCreature(InventoryCreatureData data)
@@ -88,11 +122,80 @@ public class HeroInfoPotentialUPGUI : WindowGUI
 
 	private void OnPotentialSelectButton(GameObject go)
 	{
+		if (rolls10Waiting)
+		{
+			SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+			CreatureUpgradeResult rolls = ItemTransfromResultContainer.instance.creatureUpgradeResult;
+			NetworkManager.instance.SendSelectPotentialGradeUP10Creature(rolls.baseCreature.instanceId, rolls.beforePotential.instanceID, rolls.potentialMulitiID, selectedRollIndex);
+			return;
+		}
 		PotentialData potential = GetSelectedPotential();
 		if (potential == null)
 			return;
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		NetworkManager.instance.SendSelectPotentialGradeUPCreature(creature.instanceId, potential.instanceID);
+	}
+
+	/// The selected open slot's roll dropped: it keeps its code.
+	private void OnPotentialRollbackButton(GameObject go)
+	{
+		PotentialData potential = GetSelectedPotential();
+		if (potential == null || Global.IsInvalidValue(potential.dataID))
+		{
+			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
+			return;
+		}
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		NetworkManager.instance.Send_RollbackGradeUpCreature(creature.instanceId, potential.instanceID);
+	}
+
+	/// The selected open slot rolled ten times.
+	private void OnPotentialUp10Button(GameObject go)
+	{
+		PotentialData potential = GetSelectedPotential();
+		if (potential == null || Global.IsInvalidValue(potential.dataID))
+		{
+			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
+			return;
+		}
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		NetworkManager.instance.SendPotential10Renovate(creature.instanceId, potential.instanceID);
+	}
+
+	private void OnPotential10Result(GameObject go)
+	{
+		int index = System.Array.FindIndex(uiPotential10Results, result => result.gameObject == go);
+		if (!rolls10Waiting || index < 0)
+			return;
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		selectedRollIndex = index;
+	}
+
+	/// The ten rolls ready: listed, none tapped yet.
+	private void OnPotentialPopupEvent(PotentialPopupEventType type)
+	{
+		if (type != PotentialPopupEventType.ResultGrade10Ready)
+			return;
+		CreatureUpgradeResult rolls = ItemTransfromResultContainer.instance.creatureUpgradeResult;
+		rolls10Waiting = true;
+		selectedRollIndex = -1;
+		for (int i = 0; i < uiPotential10Results.Length; ++i)
+		{
+			bool isShow = i < rolls.afterPotentials.Count;
+			uiPotential10Results[i].gameObject.SetActive(isShow);
+			if (isShow)
+				uiPotential10Results[i].text = StringTableManager.GetPotentialString(rolls.afterPotentials[i]);
+		}
+	}
+
+	/// A roll chosen: the ten rolls are put away.
+	private void OnInventoryCreature(CreatureInventoryEventType invenEvent, long creatureInstanceID, bool isSuccess)
+	{
+		if (invenEvent != CreatureInventoryEventType.PotentialUpgradeSelect || !rolls10Waiting)
+			return;
+		rolls10Waiting = false;
+		foreach (UILabel result in uiPotential10Results)
+			result.gameObject.SetActive(false);
 	}
 
 	private void OnPotentialUpButton(GameObject go)

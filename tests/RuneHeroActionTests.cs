@@ -202,4 +202,70 @@ public class RuneHeroActionTests : LobbySession
 		Assert.Equal(1234, LordUserManager.instance.lordData.costumeData.costumeNumber);
 		AssertNoException();
 	}
+
+	// A hero of the lord (its first potential slot open) as the client takes it at login, and its
+	// window as the hero list opens it.
+	HeroInfoMenuGUISeason2 HeroWindow(out GameServer.Creature hero)
+	{
+		Table("CreatureDataManager", "{ \"_creatureId\": 1, \"_levelType\": 2, \"_baseHp\": 100, \"_graphicPrefeb\": \"Unit\", \"_skill0\": -1, \"_skill1\": -1, \"_skill2\": -1, \"_skill3\": -1, \"_skill4\": -1 }");
+		Table("LevelTable1Manager", "{ \"_level\": 1, \"_needExp\": 100, \"_totalExp\": 100 }");
+		Table("LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
+		foreach (string table in new[] { "SkillLevelTableManager", "GradeRewardManager", "SkillDataManager", "CreatureHideTableManager", "CreatureChangeDataManager", "CombatPowerTableManager" })
+			Table(table, "");
+		BattleTests.HandPrefab(ResourceManager.MonsterPrefabDirectory, "Unit", "{ \"type\": \"Animation\" }");
+		Table("PotentialTableManager", string.Join(", ", server.Packets.HeroGrowth.PotentialCodes.ConvertAll(code => "{ \"_potentialId\": " + code + ", \"_potentialtype\": 1 }")));
+		hero = new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1", Level = 1 };
+		for (int no = 1; no <= 5; ++no)
+			hero.Potentials.Add(new JsonObject { ["idx"] = server.Packets.Accounts.NextIdx(), ["pt_no"] = no, ["pt_phase"] = 1, ["pt_level"] = 1, ["pt_code"] = no == 1 ? server.Packets.HeroGrowth.PotentialCodes[0] : -1 });
+		lord.Creatures.Add(hero);
+		foreach (JsonNode info in Answer(lord, "GET_MY_CREATURE_INFO", "")["creatures"].AsArray())
+			InventoryCreatureManager.instance.AddOwnedCreature(new InventoryCreatureData(UtilFunc.JsonDeserialize<CreatureInfo>(info.ToJsonString()), LordType.PlayerLocal));
+		SettledLobby().GoToHeroInfo(InventoryCreatureManager.instance.GetItem(hero.Idx), HeroMenuType.DetailStat);
+		Engine.Frame();
+		return GUIManager.instance.GetWindow(WindowType.HeroInfo) as HeroInfoMenuGUISeason2;
+	}
+
+	[Fact]
+	public void PotentialPageRollsASlotTenTimesKeepsTheRollTappedAndRollsBackASingleRoll()
+	{
+		GameServer.Creature hero;
+		HeroInfoMenuGUISeason2 menu = HeroWindow(out hero);
+		Click(menu.uiMenuDetailInfo, "uiPotentialButton");
+		HeroInfoPotentialUPGUI page = menu.uiMenuDetailInfo.uiMenuPotentailUP;
+		SpriteOnOff[] slots = Field<SpriteOnOff[]>(page, "uiPotentialSlots");
+		UILabel[] rolls = Field<UILabel[]>(page, "uiPotential10Results");
+		lord.Manastone = 10000;
+
+		// A locked slot is not rolled.
+		Assert.True(UICamera.Click(slots[1].gameObject));
+		Click(page, "uiPotentialUp10Button");
+		Click(page, "uiPotentialRollbackButton");
+		Assert.Equal(10000, lord.Manastone);
+
+		Assert.True(UICamera.Click(slots[0].gameObject));
+		Click(page, "uiPotentialUp10Button");
+		RunUntil(() => rolls[9].gameObject.activeSelf);
+		Assert.True(lord.Manastone < 10000);
+		int third = (int)lord.PotentialRolls["pt_code3"];
+		Assert.True(UICamera.Click(rolls[2].gameObject));
+		Click(page, "uiPotentialSelectButton");
+		InventoryCreatureData creature = InventoryCreatureManager.instance.GetItem(hero.Idx);
+		RunUntil(() => lord.PotentialRolls == null && !rolls[0].gameObject.activeSelf);
+		Assert.Equal(third, (int)hero.Potentials[0]["pt_code"]);
+		Assert.Equal(third, creature.potentials[0].dataID);
+
+		// A single roll rolled back: the slot keeps its code.
+		Click(page, "uiPotentialUpOnceButton");
+		RunUntil(() => lord.RerolledPotentials.Count == 1);
+		Click(page, "uiPotentialRollbackButton");
+		RunUntil(() => lord.RerolledPotentials.Count == 0);
+		Assert.Equal(third, (int)hero.Potentials[0]["pt_code"]);
+
+		// Without the manastones the server refuses the ten rolls and the lord is told.
+		lord.Manastone = 0;
+		Click(page, "uiPotentialUp10Button");
+		RunUntil(() => Alarmed);
+		Assert.Null(lord.PotentialRolls);
+		AssertNoException();
+	}
 }
