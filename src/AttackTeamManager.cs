@@ -33,6 +33,12 @@ public class AttackTeamManager : TeamManager
 		_teamNames[teamIndex] = teamName;
 	}
 
+	/// <summary>The team's name as the server holds it ("-1" or null for a team never named).</summary>
+	public string GetTeamName(int teamIndex)
+	{
+		return teamIndex < 0 || teamIndex >= TeamCount ? null : _teamNames[teamIndex];
+	}
+
 	/// <summary>The first team that holds this creature, or -1.</summary>
 	public int GetTeamIndexInAttackTeam(long instanceID)
 	{

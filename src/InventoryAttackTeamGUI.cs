@@ -3,13 +3,17 @@ using UnityEngine;
 /// <summary>
 /// Attack team inventory: picks team members from the owned creatures and goes back to the menu it
 /// was opened from. For the attack team the playing team's members are shown picked, and confirm
-/// saves the picks, in tap order, as that team.
+/// saves the picks, in tap order, as that team. The playing team's name is shown, and the name
+/// typed renames it once the server took it.
 /// </summary>
 public class InventoryAttackTeamGUI : InventoryBaseGUI
 {
 #pragma warning disable 649
 	[SerializeField] private UIButton uiPresetSaveButton;
 	[SerializeField] private UIButton uiPresetLoadButton;
+	[SerializeField] private UILabel uiTeamNameLabel;
+	[SerializeField] private UIInput uiTeamNameInput;
+	[SerializeField] private UIButton uiTeamNameButton;
 #pragma warning restore 649
 
 	private AttackTeamTransferMenuType backMenu;
@@ -23,6 +27,27 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 		base.Awake();
 		UIEventListener.Get(uiPresetSaveButton.gameObject).onClick += go => OpenPresetList(PresetListPopupType.Save);
 		UIEventListener.Get(uiPresetLoadButton.gameObject).onClick += go => OpenPresetList(PresetListPopupType.Load);
+		UIEventListener.Get(uiTeamNameButton.gameObject).onClick += OnTeamNameButton;
+	}
+
+	/// The playing team renamed as typed (an empty name is not sent).
+	private void OnTeamNameButton(GameObject go)
+	{
+		string name = uiTeamNameInput.value.Trim();
+		if (inventoryKind != InventoryKind.AttackTeam || string.IsNullOrEmpty(name))
+		{
+			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
+			return;
+		}
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		NetworkManager.instance.SendSetAttackTeamName(AttackTeamManager.instance.playedTeamIndex, name);
+	}
+
+	private void ShowTeamName()
+	{
+		string name = AttackTeamManager.instance.GetTeamName(AttackTeamManager.instance.playedTeamIndex);
+		// "-1" stands for a team never named.
+		uiTeamNameLabel.text = name == null || name == "-1" ? string.Empty : name;
 	}
 
 	private void OpenPresetList(PresetListPopupType type)
@@ -76,6 +101,7 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 		if (inventoryKind != InventoryKind.AttackTeam)
 			return;
 
+		ShowTeamName();
 		AttackTeamManager team = AttackTeamManager.instance;
 		for (int memberIndex = 0; memberIndex < team.maxTeamMemberCount; memberIndex++)
 		{
@@ -151,6 +177,8 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 	{
 		if (kind == AttackTeamSaveKind.MemeberSave && isOpened)
 			OnExitButton(null);
+		else if (kind == AttackTeamSaveKind.ChangeTeamName)
+			ShowTeamName();
 	}
 
 	protected override void OnExitButton(GameObject go)

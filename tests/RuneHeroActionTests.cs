@@ -21,8 +21,12 @@ public class RuneHeroActionTests : LobbySession
 		AttackTeamManager.instance.Clear();
 	}
 
+	// The lobby's more-info mode as it was before a test set it (it is saved with the options).
+	int lobbyMode = GameConfig.instance.mainLobbyMode;
+
 	public override void Dispose()
 	{
+		GameConfig.instance.mainLobbyMode = lobbyMode;
 		foreach (Type table in handedTables)
 			SetStatic(table, "_instance", null);
 		handedTables.Clear();
@@ -266,6 +270,27 @@ public class RuneHeroActionTests : LobbySession
 		Click(page, "uiPotentialUp10Button");
 		RunUntil(() => Alarmed);
 		Assert.Null(lord.PotentialRolls);
+		AssertNoException();
+	}
+
+	[Fact]
+	public void AttackTeamWindowOfTheLobbyRenamesThePlayingTeam()
+	{
+		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = GameRule.GetDungeonIDAsOpenMenu(MenuLockType.AttackTeamSet).ToString("x"), ClearCount = 1 });
+		Assert.True(NetworkManager.instance.SendGetClearStage());
+		RunUntil(() => GameRule.CanOpenMenuByDungeonClear(MenuLockType.AttackTeamSet));
+		GameConfig.instance.mainLobbyMode = GameConfig.MainLobbyMode.AttackTeamInventory;
+		Click(SettledLobby(), "uiMoreInfoBtn");
+		InventoryAttackTeamGUI window = GUIManager.instance.GetWindow(WindowType.InventoryAttackTeam) as InventoryAttackTeamGUI;
+		Assert.True(window.isOpened);
+		UILabel name = Field<UILabel>(window, "uiTeamNameLabel");
+		Assert.Equal(string.Empty, name.text);
+
+		UIInput input = Field<UIInput>(window, "uiTeamNameInput");
+		input.value = "Vanguard";
+		Click(window, "uiTeamNameButton");
+		RunUntil(() => name.text == "Vanguard");
+		Assert.Equal(new[] { "Vanguard" }, lord.TeamNames.Values);
 		AssertNoException();
 	}
 }
