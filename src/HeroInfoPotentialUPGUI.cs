@@ -139,27 +139,17 @@ public class HeroInfoPotentialUPGUI : WindowGUI
 	/// The selected open slot's roll dropped: it keeps its code.
 	private void OnPotentialRollbackButton(GameObject go)
 	{
-		PotentialData potential = GetSelectedPotential();
-		if (potential == null || Global.IsInvalidValue(potential.dataID))
-		{
-			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
-			return;
-		}
-		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
-		NetworkManager.instance.Send_RollbackGradeUpCreature(creature.instanceId, potential.instanceID);
+		PotentialData potential = GetOpenSelectedPotential();
+		if (potential != null)
+			NetworkManager.instance.Send_RollbackGradeUpCreature(creature.instanceId, potential.instanceID);
 	}
 
 	/// The selected open slot rolled ten times.
 	private void OnPotentialUp10Button(GameObject go)
 	{
-		PotentialData potential = GetSelectedPotential();
-		if (potential == null || Global.IsInvalidValue(potential.dataID))
-		{
-			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
-			return;
-		}
-		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
-		NetworkManager.instance.SendPotential10Renovate(creature.instanceId, potential.instanceID);
+		PotentialData potential = GetOpenSelectedPotential();
+		if (potential != null)
+			NetworkManager.instance.SendPotential10Renovate(creature.instanceId, potential.instanceID);
 	}
 
 	private void OnPotential10Result(GameObject go)
@@ -198,16 +188,20 @@ public class HeroInfoPotentialUPGUI : WindowGUI
 			result.gameObject.SetActive(false);
 	}
 
-	private void OnPotentialUpButton(GameObject go)
+	/// The selected slot when it is open (with the OK sound); otherwise null (with the cancel sound).
+	private PotentialData GetOpenSelectedPotential()
 	{
 		PotentialData potential = GetSelectedPotential();
-		if (potential == null || Global.IsInvalidValue(potential.dataID))
-		{
-			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
-			return;
-		}
-		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
-		NetworkManager.instance.SendUpgradePotentialSlot(creature.instanceId, potential.instanceID);
+		bool isOpen = potential != null && !Global.IsInvalidValue(potential.dataID);
+		SoundManager.PlayTouchSound(isOpen ? UITouchSoundType.ButtonOK : UITouchSoundType.ButtonCancel);
+		return isOpen ? potential : null;
+	}
+
+	private void OnPotentialUpButton(GameObject go)
+	{
+		PotentialData potential = GetOpenSelectedPotential();
+		if (potential != null)
+			NetworkManager.instance.SendUpgradePotentialSlot(creature.instanceId, potential.instanceID);
 	}
 
 	/// <summary>

@@ -67,8 +67,28 @@ public abstract class LobbySession : IDisposable
 	{
 	}
 
+	// The tables a test handed with Table, dropped when it ends.
+	readonly System.Collections.Generic.List<Type> handedTables = new System.Collections.Generic.List<Type>();
+
+	// A table (its manager's type name) handed in decrypted with these rows; dropped after the test.
+	protected void Table(string type, string rows)
+	{
+		HandDecryptedBundle(type.Substring(0, type.Length - "Manager".Length).ToLowerInvariant() + "_cn", type, rows);
+		Type manager = typeof(GameRule).Assembly.GetType(type);
+		SetStatic(manager, "_instance", null);
+		handedTables.Add(manager);
+	}
+
+	// A field of a window or manager, at any access level.
+	protected static T Field<T>(object owner, string name)
+	{
+		return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+	}
+
 	public virtual void Dispose()
 	{
+		foreach (Type table in handedTables)
+			SetStatic(table, "_instance", null);
 		server.Dispose();
 		if (stageHanded >= 0)
 		{
