@@ -120,7 +120,7 @@ public class CostumeGUI : WindowGUI
 
 	private void OnCostume(CostumeEvent costumeEvent, int costumeID, long costumeInstanceID, long creatureInstanceID)
 	{
-		if (costumeEvent == CostumeEvent.PutCostumeOnServer)
+		if (costumeEvent == CostumeEvent.PutCostumeOnServer || costumeEvent == CostumeEvent.PutCostumeOffServer)
 			UpdateWearState();
 	}
 

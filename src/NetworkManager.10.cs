@@ -243,9 +243,10 @@ public partial class NetworkManager : MonoBehaviour
 		InventoryCostumeManager.instance.UpdateGUIList();
 		// A lord's costume put on is the lord's look, as ProcessPutonAllEquipment applies it at login.
 		InventoryCostumeData setCostume = InventoryCostumeManager.instance.GetItem(p.costume_idx);
-		if (setCostume != null && GameRule.instance.IsLordTableID(setCostume.data.creatureId) && setCostume.creatureInstanceID.IsValidValue())
+		bool isPutOn = setCostume != null && setCostume.creatureInstanceID.IsValidValue();
+		if (isPutOn && GameRule.instance.IsLordTableID(setCostume.data.creatureId))
 			LordUserManager.instance.lordData.SetCostume(setCostume.data);
-		EventGenerator.instance.CostumeEvent(CostumeEvent.PutCostumeOnServer, setCostume == null ? -1 : setCostume.dataId, p.costume_idx, p.crs_idx);
+		EventGenerator.instance.CostumeEvent(isPutOn ? CostumeEvent.PutCostumeOnServer : CostumeEvent.PutCostumeOffServer, setCostume == null ? -1 : setCostume.dataId, p.costume_idx, p.crs_idx);
 	}
 
 	#endregion
