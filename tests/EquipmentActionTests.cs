@@ -10,8 +10,6 @@ using Xunit;
 // Send and handler, against the server stand-in.
 public class EquipmentActionTests : LobbySession
 {
-	static readonly List<Type> handedTables = new List<Type>();
-
 	protected override void ClearManagers()
 	{
 		InventoryCreatureManager.instance.Clear();
@@ -21,25 +19,8 @@ public class EquipmentActionTests : LobbySession
 
 	public override void Dispose()
 	{
-		foreach (Type table in handedTables)
-			SetStatic(table, "_instance", null);
-		handedTables.Clear();
 		base.Dispose();
 		ClearManagers();
-	}
-
-	// A table (its manager's type name) handed in decrypted with these rows; dropped after the test.
-	static void Table(string type, string rows)
-	{
-		HandDecryptedBundle(type.Substring(0, type.Length - "Manager".Length).ToLowerInvariant() + "_cn", type, rows);
-		Type manager = typeof(GameRule).Assembly.GetType(type);
-		SetStatic(manager, "_instance", null);
-		handedTables.Add(manager);
-	}
-
-	static T Field<T>(object owner, string name)
-	{
-		return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
 	}
 
 	static void Click(object window, string button)

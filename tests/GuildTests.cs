@@ -43,11 +43,6 @@ public class GuildTests : LobbySession
 		Assert.True(UICamera.Click(window.transform.Find(path).gameObject), path);
 	}
 
-	static T Field<T>(object owner, string name)
-	{
-		return (T)owner.GetType().GetField(name, System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(owner);
-	}
-
 	static T[] Items<T>(Component window) where T : Component
 	{
 		return window.GetComponentsInChildren<T>().Where(item => item.gameObject.activeInHierarchy).ToArray();

@@ -29,9 +29,6 @@ public class HeroEquipListTests : LobbySession
 		GameConfig.instance.equipSortType = equipSort;
 		GameConfig.instance.SetInverseOrder(inverseOrder);
 		GameConfig.instance.SetSortOptionFilter(InventoryFilterSaveType.InventroyCreature, 0);
-		foreach (Type table in LobbyHeroEquipTests.handedTables)
-			SetStatic(table, "_instance", null);
-		LobbyHeroEquipTests.handedTables.Clear();
 		base.Dispose();
 		ClearManagers();
 	}

@@ -10,8 +10,6 @@ using Xunit;
 // method and handler against the server stand-in.
 public class LobbyHeroEquipTests : LobbySession
 {
-	internal static readonly List<Type> handedTables = new List<Type>();
-
 	protected override void ClearManagers()
 	{
 		InventoryCreatureManager.instance.Clear();
@@ -30,26 +28,9 @@ public class LobbyHeroEquipTests : LobbySession
 	public override void Dispose()
 	{
 		GameConfig.instance.mainLobbyMode = lobbyMode;
-		foreach (Type table in handedTables)
-			SetStatic(table, "_instance", null);
-		handedTables.Clear();
 		base.Dispose();
 		// What the lord held is not left to the tests that follow.
 		ClearManagers();
-	}
-
-	// A table (its manager's type name) handed in decrypted with these rows; dropped after the test.
-	internal static void Table(string type, string rows)
-	{
-		HandDecryptedBundle(type.Substring(0, type.Length - "Manager".Length).ToLowerInvariant() + "_cn", type, rows);
-		Type manager = typeof(GameRule).Assembly.GetType(type);
-		SetStatic(manager, "_instance", null);
-		handedTables.Add(manager);
-	}
-
-	internal static T Field<T>(object owner, string name)
-	{
-		return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
 	}
 
 	// The lobby window with the package tables it reads (none running).

@@ -81,10 +81,10 @@ public abstract class LobbySession : IDisposable
 	}
 
 	// The tables a test handed with Table, dropped when it ends.
-	readonly System.Collections.Generic.List<Type> handedTables = new System.Collections.Generic.List<Type>();
+	static readonly System.Collections.Generic.List<Type> handedTables = new System.Collections.Generic.List<Type>();
 
 	// A table (its manager's type name) handed in decrypted with these rows; dropped after the test.
-	protected void Table(string type, string rows)
+	protected static void Table(string type, string rows)
 	{
 		HandDecryptedBundle(type.Substring(0, type.Length - "Manager".Length).ToLowerInvariant() + "_cn", type, rows);
 		Type manager = typeof(GameRule).Assembly.GetType(type);
@@ -102,6 +102,7 @@ public abstract class LobbySession : IDisposable
 	{
 		foreach (Type table in handedTables)
 			SetStatic(table, "_instance", null);
+		handedTables.Clear();
 		server.Dispose();
 		if (stageHanded >= 0)
 		{

@@ -23,11 +23,6 @@ public class LobbyStoryBookTests : LobbySession
 		base.Dispose();
 	}
 
-	static T Field<T>(object owner, string name)
-	{
-		return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-	}
-
 	// A sub story with no condition and 100 gold of reward: its reward, pressed before the story is
 	// read, is refused; read, its reward is taken once and shown in the reward popup.
 	[Fact]

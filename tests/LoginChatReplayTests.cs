@@ -47,11 +47,6 @@ public class LoginChatReplayTests : LobbySession
 		base.Dispose();
 	}
 
-	static T Field<T>(object window, string name)
-	{
-		return (T)window.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
-	}
-
 	// A new sign-in account names its lord in the nickname window (a banned nick is refused by
 	// GameRule.VerifyNickName before anything is sent); then the lord agrees to the terms.
 	[Fact]

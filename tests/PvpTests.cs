@@ -47,11 +47,6 @@ public class PvpTests : LobbySession
 		base.Dispose();
 	}
 
-	static T Field<T>(object owner, string name)
-	{
-		return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
-	}
-
 	// Creatures of an account; the lord's are also the client's, as its creature list gives them.
 	long[] GiveCreatures(GameServer.Account account, int count)
 	{
