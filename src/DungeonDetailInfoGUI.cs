@@ -5,7 +5,8 @@ using UnityEngine;
 /// Dungeon detail window: shows the current dungeon (DungeonManager.curDungeon); its attack team
 /// button opens the team for this dungeon, Enter starts the dungeon on the server (the answer opens
 /// the helper pick), the mission button shows its missions and the lord skill buttons pick the lord
-/// skill taken into battle. These buttons are the tutorial's targets.
+/// skill taken into battle. These buttons are the tutorial's targets. A cleared dungeon can be swept
+/// and played repeatedly from here; the heroes the server recommends for the dungeon are listed.
 /// </summary>
 public class DungeonDetailInfoGUI : WindowGUI
 {
@@ -46,6 +47,22 @@ public class DungeonDetailInfoGUI : WindowGUI
 	[SerializeField]
 	private GameObject uiLordSkillList;
 
+	[SerializeField]
+	private UIButton uiSweepButton;
+
+	[SerializeField]
+	private UILabel uiSweepLabel;
+
+	[SerializeField]
+	private UIButton uiRepeatButton;
+
+	[SerializeField]
+	private UILabel uiRecommendHeroTitleLabel;
+
+	/// The names of the recommended heroes, filled by the server's answer.
+	[SerializeField]
+	private UILabel uiRecommendHeroLabel;
+
 	/// The lord skill picked in the list, taken by the select button.
 	private int pickedLordSkillID = -1;
 
@@ -58,6 +75,15 @@ public class DungeonDetailInfoGUI : WindowGUI
 		UIEventListener.Get(uiLordSkillListButton.gameObject).onClick += OnLordSkillListButton;
 		UIEventListener.Get(uiLordSkillSelectButton.gameObject).onClick += OnLordSkillSelectButton;
 		UIEventListener.Get(uiBackButton.gameObject).onClick += OnBackButton;
+		UIEventListener.Get(uiSweepButton.gameObject).onClick += OnSweepButton;
+		UIEventListener.Get(uiRepeatButton.gameObject).onClick += OnRepeatButton;
+		uiRecommendHeroTitleLabel.text = StringTableManager.GetString(UIText.DungeonDetailRecommendHero);
+		EventGenerator.instance.OnUpdateRecommedHero += OnUpdateRecommendHero;
+	}
+
+	protected override void OnDestroy()
+	{
+		EventGenerator.instance.OnUpdateRecommedHero -= OnUpdateRecommendHero;
 	}
 
 	public override bool OpenWindow()
@@ -68,7 +94,81 @@ public class DungeonDetailInfoGUI : WindowGUI
 		uiStaminaLabel.text = dungeon == null ? string.Empty : GameRule.GetDungeonCost(dungeon).ToString();
 		uiLordSkillList.SetActive(false);
 		UpdateLordSkillLabel();
+		UpdateSweepAndRepeat(dungeon);
 		return base.OpenWindow();
+	}
+
+	/// <summary>
+	/// Sweep and repeat play once their menus are open, the sweep with the runs the stamina pays for;
+	/// the server is asked for the heroes it recommends.
+	/// </summary>
+	private void UpdateSweepAndRepeat(DungeonData dungeon)
+	{
+		uiSweepButton.gameObject.SetActive(dungeon != null && GameRule.CanOpenMenuByDungeonClear(MenuLockType.Sweep));
+		uiRepeatButton.gameObject.SetActive(dungeon != null && GameRule.CanOpenMenuByDungeonClear(MenuLockType.RepeatPlay));
+		uiRecommendHeroLabel.text = string.Empty;
+		if (dungeon == null)
+		{
+			return;
+		}
+		uiSweepLabel.text = string.Format(StringTableManager.GetString(UIText.DungeonDetailSweepButton), SweepPlayManager.instance.GetMaxSweepCount(dungeon));
+		NetworkManager.instance.SendRecommendHero(dungeon.dgId);
+	}
+
+	private void OnUpdateRecommendHero(List<int> heroList)
+	{
+		List<string> names = new List<string>();
+		foreach (int creatureID in heroList)
+		{
+			CreatureData creature = CreatureDataManager.GetData(creatureID);
+			if (creature != null)
+				names.Add(creature.name);
+		}
+		uiRecommendHeroLabel.text = string.Join(", ", names.ToArray());
+	}
+
+	/// <summary>
+	/// A cleared dungeon whose runs the stamina pays for opens its sweep; else the player is told why
+	/// (or offered the stamina).
+	/// </summary>
+	private void OnSweepButton(GameObject go)
+	{
+		DungeonData dungeon = DungeonManager.instance.curDungeon;
+		if (!GameRule.IsCanDungeonSweep(dungeon))
+		{
+			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
+			AlarmManager.instance.AlarmClientMessage(ClientMessage.SweepPlayEnableAfterClearDungeon);
+			return;
+		}
+		if (!DungeonManager.instance.CheckAndChargeStamina(dungeon, true))
+		{
+			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
+			return;
+		}
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		GUIManager.instance.OpenWindow(WindowType.SweepPlayStartGUI);
+	}
+
+	/// <summary>
+	/// A cleared dungeon with the stamina of a run opens the repeat play's start; else the player is
+	/// told why (or offered the stamina).
+	/// </summary>
+	private void OnRepeatButton(GameObject go)
+	{
+		DungeonData dungeon = DungeonManager.instance.curDungeon;
+		if (!GameRule.IsCanDungeonRepeat(dungeon) || !DungeonManager.instance.isClearDungeon(dungeon.dgId, false))
+		{
+			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
+			AlarmManager.instance.AlarmClientMessage(ClientMessage.RepeatPlayEnableAfterClearDungeon);
+			return;
+		}
+		if (!DungeonManager.instance.CheckAndChargeStamina(dungeon, true))
+		{
+			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
+			return;
+		}
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		GUIManager.instance.OpenWindow(WindowType.RepeatPlayStart);
 	}
 
 	private void UpdateLordSkillLabel()

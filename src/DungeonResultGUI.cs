@@ -51,8 +51,8 @@ public class DungeonResultGUI : WindowGUI
 		DungeonServerReward serverReward = LordUserManager.instance.dungeonServerReward;
 		bool isWin = LordUserManager.instance.dungeonClientReward.winner;
 		uiResultLabel.text = StringTableManager.GetString(isWin ? UIText.MainMissionWin : UIText.MainMissionLose);
-		uiGoldLabel.text = RewardCount(serverReward, RewardType.Gold).ToString();
-		uiLordExpLabel.text = RewardCount(serverReward, RewardType.LordEXP).ToString();
+		uiGoldLabel.text = serverReward.GetRewardCount(RewardType.Gold).ToString();
+		uiLordExpLabel.text = serverReward.GetRewardCount(RewardType.LordEXP).ToString();
 
 		FirstClearReward firstClear = serverReward.firstClearReward;
 		uiFirstClearReward.SetActive(isWin && firstClear.isFirstClear);
@@ -60,18 +60,10 @@ public class DungeonResultGUI : WindowGUI
 		uiFirstClearCashLabel.text = firstClear.firstRewardCash.ToString();
 
 		uiNextDungeonButton.gameObject.SetActive(isWin && DungeonDataManager.GetData(DungeonManager.instance.GetNextDungeon()) != null);
-		return base.OpenWindow();
-	}
-
-	private static int RewardCount(DungeonServerReward serverReward, RewardType rewardType)
-	{
-		int count = 0;
-		foreach (ScoreGradeReward reward in serverReward.rewardList)
-		{
-			if (reward.rewardType == rewardType)
-				count += reward.rewardCount;
-		}
-		return count;
+		bool opened = base.OpenWindow();
+		if (opened)
+			RepeatPlayManager.instance.OnShowResult();
+		return opened;
 	}
 
 	/// <summary>

@@ -64,6 +64,18 @@ public class DungeonServerReward
 		ClearReward();
 	}
 
+	/// <summary>The amount of the kind among the rewards.</summary>
+	public int GetRewardCount(RewardType rewardType)
+	{
+		int count = 0;
+		foreach (ScoreGradeReward reward in rewardList)
+		{
+			if (reward.rewardType == rewardType)
+				count += reward.rewardCount;
+		}
+		return count;
+	}
+
 	/// <summary>
 	/// Adds a reward of a lord resource (or any kind counted by amount) and returns it.
 	/// </summary>

@@ -191,6 +191,7 @@ public class GameGUI : WindowGUI
 		friendChangeGUI.OpenWindow();
 		friendChangeGUI.StartGame();
 		EventGenerator.instance.UpdateGUI(GUIEventType.EnableDungeonMenu);
+		RepeatPlayManager.instance.OnStartGame();
 	}
 
 	private void OnMenuPopup()

@@ -254,6 +254,12 @@ public partial class NetworkManager : MonoBehaviour
     /// </summary>
     private void OpenDungeonMercenaryPick()
     {
+        // A repeat's run picks its helper on its own.
+        if (RepeatPlayManager.instance.isRepeating)
+        {
+            SendStartGame2ndOfDungeon(string.Format("{0:X}", DungeonManager.instance.curDungeonId), LordUserManager.instance.lordUser.dungeonKey, RepeatPlayManager.instance.GetAutoSelectMercenary());
+            return;
+        }
         EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.InventoryCreatureSmall);
         InventoryCreatureSmallGUI inventoryWindow = GUIManager.instance.GetWindow(WindowType.InventoryCreatureSmall) as InventoryCreatureSmallGUI;
         // The inventory type is set before the window opens so it shows in mercenary mode.
@@ -650,6 +656,7 @@ public partial class NetworkManager : MonoBehaviour
         Result_SWEEP r = DungeonSweepPackgetFactory.instance.createResultPacket(p, responseString);
         if (r.ERROR != ErrorCode.None)
         {
+            SweepPlayManager.instance.CancelSweep();
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
             return;
         }
@@ -663,8 +670,8 @@ public partial class NetworkManager : MonoBehaviour
         LordUser lordUser = LordUserManager.instance.lordUser;
         lordUser.SetStamina(lordUser.stamina - GameRule.GetDungeonCost(DataFunc.ConvertHexU32(p.dg_code)) * p.sweep_count, lordUser.maxStamina);
         EventGenerator.instance.UpdateLordInfo(LordFlag.Stamina);
+        // The result handler ends the sweep (SweepPlayManager.OnSweepComplete) and shows its rewards.
         ExceuteDungeonReward(null, r, true, false);
-        SweepPlayManager.instance.OnSweepComplete(LordUserManager.instance.dungeonServerReward);
     }
 
     public bool SendRecommendHero(int dungeonID)

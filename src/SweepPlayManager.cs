@@ -1,6 +1,6 @@
 /// <summary>
 /// Sweeping: clearing a dungeon already cleared without playing it again. Holds whether a sweep
-/// is running, so the result handler gives its rewards the sweep's way.
+/// is running, so the result handler gives its rewards the sweep's way, and how many runs it sweeps.
 /// </summary>
 public class SweepPlayManager
 {
@@ -16,6 +16,9 @@ public class SweepPlayManager
 		get { return _isSweeping; }
 	}
 
+	/// <summary>The runs the sweep running (or the last one) clears.</summary>
+	public int sweepCount { get; private set; }
+
 	private SweepPlayManager()
 	{
 	}
@@ -26,9 +29,45 @@ public class SweepPlayManager
 		return DungeonManager.instance.isClearDungeon(dungeonId, false);
 	}
 
-	/// <summary>The sweep's result has been applied: the sweep is over.</summary>
+	/// <summary>
+	/// The most runs of the dungeon the lord's stamina pays for at once.
+	/// </summary>
+	public int GetMaxSweepCount(DungeonData dungeon)
+	{
+		int cost = GameRule.GetDungeonCost(dungeon);
+		return cost > 0 ? LordUserManager.instance.lordUser.stamina / cost : 0;
+	}
+
+	/// <summary>
+	/// Sweeps the dungeon count times with the team in play; false (nothing sent) when the stamina
+	/// does not pay for the runs.
+	/// </summary>
+	public bool StartSweep(DungeonData dungeon, int count)
+	{
+		if (count <= 0 || count > GetMaxSweepCount(dungeon))
+		{
+			return false;
+		}
+		AttackTeamManager team = AttackTeamManager.instance;
+		if (!NetworkManager.instance.SendSweep(dungeon, team.playedTeamIndex, team.GetCurrentTeamInstanceIdList().ToArray(), count))
+		{
+			return false;
+		}
+		_isSweeping = true;
+		sweepCount = count;
+		return true;
+	}
+
+	/// <summary>The server refused the sweep: none is running.</summary>
+	public void CancelSweep()
+	{
+		_isSweeping = false;
+	}
+
+	/// <summary>The sweep's result has been applied: the sweep is over and its rewards are shown.</summary>
 	public void OnSweepComplete(DungeonServerReward serverReward)
 	{
 		_isSweeping = false;
+		GUIManager.instance.OpenWindow(WindowType.SweepPlayRewardGUI);
 	}
 }
