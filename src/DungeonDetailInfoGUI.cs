@@ -127,48 +127,38 @@ public class DungeonDetailInfoGUI : WindowGUI
 		uiRecommendHeroLabel.text = string.Join(", ", names.ToArray());
 	}
 
-	/// <summary>
-	/// A cleared dungeon whose runs the stamina pays for opens its sweep; else the player is told why
-	/// (or offered the stamina).
-	/// </summary>
 	private void OnSweepButton(GameObject go)
 	{
 		DungeonData dungeon = DungeonManager.instance.curDungeon;
-		if (!GameRule.IsCanDungeonSweep(dungeon))
-		{
-			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
-			AlarmManager.instance.AlarmClientMessage(ClientMessage.SweepPlayEnableAfterClearDungeon);
-			return;
-		}
-		if (!DungeonManager.instance.CheckAndChargeStamina(dungeon, true))
-		{
-			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
-			return;
-		}
-		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
-		GUIManager.instance.OpenWindow(WindowType.SweepPlayStartGUI);
+		OpenRunsWindow(GameRule.IsCanDungeonSweep(dungeon), ClientMessage.SweepPlayEnableAfterClearDungeon, WindowType.SweepPlayStartGUI);
 	}
 
-	/// <summary>
-	/// A cleared dungeon with the stamina of a run opens the repeat play's start; else the player is
-	/// told why (or offered the stamina).
-	/// </summary>
 	private void OnRepeatButton(GameObject go)
 	{
 		DungeonData dungeon = DungeonManager.instance.curDungeon;
-		if (!GameRule.IsCanDungeonRepeat(dungeon) || !DungeonManager.instance.isClearDungeon(dungeon.dgId, false))
+		OpenRunsWindow(GameRule.IsCanDungeonRepeat(dungeon) && DungeonManager.instance.isClearDungeon(dungeon.dgId, false),
+			ClientMessage.RepeatPlayEnableAfterClearDungeon, WindowType.RepeatPlayStart);
+	}
+
+	/// <summary>
+	/// The sweep's or the repeat's start opens for a dungeon the player may run so (cleared) with the
+	/// stamina of a run; else the player is told why (or offered the stamina).
+	/// </summary>
+	private void OpenRunsWindow(bool isAllowed, ClientMessage refusal, WindowType windowType)
+	{
+		if (!isAllowed)
 		{
 			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
-			AlarmManager.instance.AlarmClientMessage(ClientMessage.RepeatPlayEnableAfterClearDungeon);
+			AlarmManager.instance.AlarmClientMessage(refusal);
 			return;
 		}
-		if (!DungeonManager.instance.CheckAndChargeStamina(dungeon, true))
+		if (!DungeonManager.instance.CheckAndChargeStamina(DungeonManager.instance.curDungeon, true))
 		{
 			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
 			return;
 		}
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
-		GUIManager.instance.OpenWindow(WindowType.RepeatPlayStart);
+		GUIManager.instance.OpenWindow(windowType);
 	}
 
 	private void UpdateLordSkillLabel()

@@ -73,23 +73,13 @@ public class RepeatPlayStartInfoPopup : WindowGUI
 
 	private void OnClickMinusButton(GameObject go)
 	{
-		ChangeCount(repeatCount - 1);
+		repeatCount = SweepPlayManager.instance.StepRunCount(DungeonManager.instance.curDungeon, repeatCount, -1);
+		UpdateCount();
 	}
 
 	private void OnClickPlusButton(GameObject go)
 	{
-		ChangeCount(repeatCount + 1);
-	}
-
-	private void ChangeCount(int count)
-	{
-		if (count < 1 || count > SweepPlayManager.instance.GetMaxSweepCount(DungeonManager.instance.curDungeon))
-		{
-			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
-			return;
-		}
-		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
-		repeatCount = count;
+		repeatCount = SweepPlayManager.instance.StepRunCount(DungeonManager.instance.curDungeon, repeatCount, 1);
 		UpdateCount();
 	}
 

@@ -39,6 +39,21 @@ public class SweepPlayManager
 	}
 
 	/// <summary>
+	/// A count of runs stepped by step, kept when the stamina does not pay for the new one (or it is
+	/// below one); the touch sounds which.
+	/// </summary>
+	public int StepRunCount(DungeonData dungeon, int count, int step)
+	{
+		if (count + step < 1 || count + step > GetMaxSweepCount(dungeon))
+		{
+			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
+			return count;
+		}
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		return count + step;
+	}
+
+	/// <summary>
 	/// Sweeps the dungeon count times with the team in play; false (nothing sent) when the stamina
 	/// does not pay for the runs.
 	/// </summary>

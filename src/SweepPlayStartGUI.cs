@@ -48,23 +48,13 @@ public class SweepPlayStartGUI : WindowGUI
 
 	private void OnClickMinusButton(GameObject go)
 	{
-		ChangeCount(sweepCount - 1);
+		sweepCount = SweepPlayManager.instance.StepRunCount(DungeonManager.instance.curDungeon, sweepCount, -1);
+		UpdateCount();
 	}
 
 	private void OnClickPlusButton(GameObject go)
 	{
-		ChangeCount(sweepCount + 1);
-	}
-
-	private void ChangeCount(int count)
-	{
-		if (count < 1 || count > SweepPlayManager.instance.GetMaxSweepCount(DungeonManager.instance.curDungeon))
-		{
-			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
-			return;
-		}
-		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
-		sweepCount = count;
+		sweepCount = SweepPlayManager.instance.StepRunCount(DungeonManager.instance.curDungeon, sweepCount, 1);
 		UpdateCount();
 	}
 

@@ -26,6 +26,11 @@ public class GuiTests
 		{ WindowType.GuildRaidRankingPopupGUI, "its ranking request needs the session" },
 		{ WindowType.Arena, "its week request needs the session" },
 		{ WindowType.DungeonWorldMap, "RegionData" },
+		{ WindowType.DungeonInfo, "its recommended heroes request needs the session" },
+		{ WindowType.WorldBossDungeonDetailInfo, "its recommended heroes request needs the session" },
+		{ WindowType.DungeonInfoGuildRaid, "its recommended heroes request needs the session" },
+		{ WindowType.DefenseDetailInfoGUI, "its recommended heroes request needs the session" },
+		{ WindowType.TicketDungeonDetailInfo, "its recommended heroes request needs the session" },
 		{ WindowType.EquipmentDictionary, "its book check needs the session" },
 	};
 

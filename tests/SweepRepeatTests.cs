@@ -1,0 +1,196 @@
+using System.Collections.Generic;
+using System.Text.Json.Nodes;
+using UnityEngine;
+using Xunit;
+
+// Job 11's sweep and repeat play as a player runs them: a cleared dungeon's detail, opened from the main lobby's Battle
+// button, sweeps it (its rewards shown) and plays it repeatedly until a stop reason (the totals in the reward window);
+// a dungeon not cleared is refused both. The detail lists the heroes the server recommends for it.
+public class SweepRepeatTests : LobbySession
+{
+	InventoryCreatureData memberItem;
+
+	protected override void ClearManagers()
+	{
+		BattleTests.Forget();
+		CreatureKindManager.instance.Clear();
+		FriendManager.instance.Clear(FriendType.DungeonRecommendMercenary);
+	}
+
+	public override void Dispose()
+	{
+		RepeatPlayManager.instance.StopRepeat(RepeatPlayStopReason.SystemError);
+		base.Dispose();
+		ClearManagers();
+	}
+
+	static void Click(WindowType window, string path)
+	{
+		Transform button = GUIManager.instance.GetWindow(window).transform.Find(path);
+		Assert.True(UICamera.Click(button.gameObject), path);
+	}
+
+	static string Label(WindowType window, string path)
+	{
+		return GUIManager.instance.GetWindow(window).transform.Find(path).GetComponent<UILabel>().text;
+	}
+
+	// Region 256's dungeons 1 (cleared: the login's clear list holds it) and 2, costing 5 stamina a run, the lord's one
+	// creature in his team, with the stamina given, and the dungeon that opens the sweep and repeat menus cleared.
+	void HandClearedDungeon(int stamina)
+	{
+		GameServer.Creature creature = new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" };
+		lord.Creatures.Add(creature);
+		lord.AttackTeams = new long[] { creature.Idx, -1, -1, -1, -1 };
+		lord.Stamina = stamina;
+		NetworkManager.instance.SendUpdateStaminaTime();
+		RunUntil(() => LordUserManager.instance.lordUser.stamina == stamina);
+		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 1, \"_regionId\": 256, \"_miNo\": 1, \"_costStamina\": 5, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }, "
+			+ "{ \"_dgId\": 2, \"_regionId\": 256, \"_miNo\": 1, \"_costStamina\": 5, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }, { \"_dgId\": 5, \"_regionId\": 274, \"_miNo\": 1 }");
+		// With the route of the bridge region 274, which the world choice reads, and of the first coocoo dungeon.
+		HandDecryptedBundle("routedata_cn", "RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 256, \"_dgId\": 1, \"_predgId\": -1, \"_nextdgId\": 2 }, { \"_routeId\": 2, \"_regionId\": 256, \"_dgId\": 2, \"_predgId\": 1 }, "
+			+ "{ \"_routeId\": 3, \"_regionId\": 274, \"_dgId\": 5, \"_predgId\": 4 }, { \"_routeId\": 0, \"_regionId\": 1792, \"_dgId\": 3, \"_predgId\": 2, \"_nextdgId\": 4 }");
+		HandDecryptedBundle("missiondata_cn", "MissionDataManager", "{ \"_missionId\": 1, \"_missionType\": \"kill\", \"_missionTarget\": \"-1\", \"_turnlimit\": 1 }");
+		BattleTests.HandBattle(BattleTests.Rows, 1, 100, 40, 5, 256);
+		foreach (string table in new[] { "Comment", "SetItemTable", "EquipTable", "SideMenuControl", "OnlineReward", "ShopSuggestionTable", "PackagePopUpTable", "PackageEventControl", "CostumeData", "ShopData" })
+		{
+			BattleTests.HandTable(table.ToLowerInvariant() + "_cn", table + "Manager", "");
+			typeof(GameStage).Assembly.GetType(table + "Manager").GetProperty("instance").GetValue(null);
+		}
+		JsonNode owned = Answer(lord, "GET_MY_CREATURE_INFO", "")["creatures"][0];
+		memberItem = new InventoryCreatureData(UtilFunc.JsonDeserialize<CreatureInfo>(owned.ToJsonString()), LordType.PlayerLocal);
+		InventoryCreatureManager.instance.AddOwnedCreature(memberItem);
+		CreatureKindManager.instance.playerCreatureKindContainer.Add(new CreatureKind(1, CreatureDataManager.GetData(1)));
+		server.Packets.DungeonStamina["1"] = 5;
+		server.Packets.DungeonStamina["2"] = 5;
+		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = "1", ClearCount = 1 });
+		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = GameRule.GetDungeonIDAsOpenMenu(MenuLockType.RepeatPlay).ToString("X"), ClearCount = 1 });
+		Assert.True(NetworkManager.instance.SendGetClearStage());
+		RunUntil(() => DungeonManager.instance.isClearDungeon(1, false));
+		log.GetStringBuilder().Clear();
+	}
+
+	// The main lobby's Battle, the world conquest, the first continent's world map, region 256 and its first dungeon's detail.
+	static void OpenFirstDungeonFromTheLobby()
+	{
+		GameApp.instance.EnterLobby();
+		Click(WindowType.MainLobby, "uiOwnerButtonMenuOnOff/OwnerMenu/uiButtonWorldMap");
+		Click(WindowType.WorldLobby, "uiWorldConquerButton");
+		Click(WindowType.WorldChoiceLobby, "uiS1WorldmapButton");
+		Click(WindowType.DungeonWorldMap, "uiScrollView/Region256");
+		Click(WindowType.WorldDungeonList, "uiDungeon0");
+		Assert.True(GUIManager.instance.IsOpen(WindowType.DungeonInfo));
+	}
+
+	// A run's stage in place of the one before, as its loading screen loads it: the start script's monster (on the top
+	// row, or out of reach in the one turn on the bottom one) and member come, and the battle starts.
+	void PlayRun(GameStage before, int monsterRow)
+	{
+		RunUntil(() => GameStage.instance != null && GameStage.instance != before && GameStage.currentMap != null && !GameStage.instance.isStartGame);
+		Engine.Frame();
+		GameMap map = GameStage.currentMap;
+		GameStage.instance.SpawnObject(StageObjectType.Monster, 9, map.GetMapTileOnTheMap(2, monsterRow, 4), DirectionType.Left, isJoinCamp: true);
+		GameStage.instance.SpawnObject(StageObjectType.Player, 1, map.GetMapTileOnTheMap(2, 0, 0), DirectionType.Right, characterItem: memberItem, isJoinCamp: true);
+		RunUntil(() => !GUIManager.instance.isLoading);
+		GameStage.instance.ActionEventNextGameEvent();
+		RunUntil(() => GameStage.instance.isStartGame);
+	}
+
+	[Fact]
+	public void ClearedDungeonIsSweptFromItsDetailWithTheRunsItsStaminaPays()
+	{
+		HandClearedDungeon(12);
+		CreatureDataManager.GetData(1).name = "Aria";
+		server.Packets.DungeonRecommended["1"] = new List<string> { "1" };
+		int gold = LordUserManager.instance.lordUser.gold;
+
+		OpenFirstDungeonFromTheLobby();
+		// The heroes the server recommends for the dungeon.
+		RunUntil(() => Label(WindowType.DungeonInfo, "uiRecommendHeroLabel") == "Aria");
+
+		// The sweep: two runs are what 12 stamina pays for at 5 a run; a third is refused.
+		Click(WindowType.DungeonInfo, "uiSweepButton");
+		Assert.True(GUIManager.instance.IsOpen(WindowType.SweepPlayStartGUI));
+		Click(WindowType.SweepPlayStartGUI, "uiPlusButton");
+		Click(WindowType.SweepPlayStartGUI, "uiPlusButton");
+		Assert.Equal("2", Label(WindowType.SweepPlayStartGUI, "uiCountLabel"));
+		Assert.Equal("10", Label(WindowType.SweepPlayStartGUI, "uiStaminaLabel"));
+		Click(WindowType.SweepPlayStartGUI, "uiSweepButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.SweepPlayRewardGUI));
+
+		// The two runs' stamina spent and their gold and exp given, as the server counts them.
+		Assert.False(GUIManager.instance.IsOpen(WindowType.SweepPlayStartGUI));
+		Assert.Equal(2, LordUserManager.instance.lordUser.stamina);
+		Assert.Equal(lord.Stamina, LordUserManager.instance.lordUser.stamina);
+		Assert.Equal(gold + 2 * server.Packets.DungeonReward.Gold, LordUserManager.instance.lordUser.gold);
+		Assert.Equal("2", Label(WindowType.SweepPlayRewardGUI, "uiCountLabel"));
+		Assert.Equal((2 * server.Packets.DungeonReward.Gold).ToString(), Label(WindowType.SweepPlayRewardGUI, "uiGoldLabel"));
+		Assert.Equal((2 * server.Packets.DungeonReward.LordExp).ToString(), Label(WindowType.SweepPlayRewardGUI, "uiLordExpLabel"));
+		Assert.Equal(3, lord.ClearStages.Find(s => s.DungeonCode == "1").ClearCount);
+		Click(WindowType.SweepPlayRewardGUI, "uiCloseButton");
+		Assert.True(GUIManager.instance.IsOpen(WindowType.DungeonInfo));
+		Assert.DoesNotContain("[Exception]", log.ToString());
+	}
+
+	// Three runs asked: the first is won (its result counts down on the repeat window to the next run), the second lost
+	// (the monster out of reach in the one turn), which stops the repeat: the reward window shows the one run cleared.
+	[Fact]
+	public void ClearedDungeonIsPlayedRepeatedlyFromItsDetailUntilARunIsLost()
+	{
+		HandClearedDungeon(50);
+		int gold = LordUserManager.instance.lordUser.gold;
+
+		OpenFirstDungeonFromTheLobby();
+		Click(WindowType.DungeonInfo, "uiRepeatButton");
+		Assert.True(GUIManager.instance.IsOpen(WindowType.RepeatPlayStart));
+		Click(WindowType.RepeatPlayStart, "uiPlusButton");
+		Click(WindowType.RepeatPlayStart, "uiPlusButton");
+		Assert.Equal("15", Label(WindowType.RepeatPlayStart, "uiStaminaLabel"));
+		Click(WindowType.RepeatPlayStart, "uiStartButton");
+
+		// The first run: no helper pick is asked, the battle plays on auto and is won.
+		PlayRun(null, 0);
+		Assert.False(GUIManager.instance.IsOpen(WindowType.InventoryCreatureSmall));
+		Assert.True(GUIManager.instance.IsOpen(WindowType.RepeatPlayGUI));
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Assert.Equal(45, LordUserManager.instance.lordUser.stamina);
+
+		// The result's countdown starts the second run in place of the first; it is lost.
+		GameStage won = GameStage.instance;
+		PlayRun(won, 2);
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.RepeatPlayRewardGUI));
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Assert.False(GUIManager.instance.IsOpen(WindowType.RepeatPlayGUI));
+		Assert.Equal(40, lord.Stamina);
+
+		// The totals: one run cleared, its stamina, its gold; the repeat is over (no stop offered).
+		int goldGiven = server.Packets.DungeonReward.Gold + server.Packets.DungeonReward.GoldPerKill;
+		Assert.Equal(gold + goldGiven, LordUserManager.instance.lordUser.gold);
+		Assert.Equal("1", Label(WindowType.RepeatPlayRewardGUI, "uiClearCountLabel"));
+		Assert.Equal("5", Label(WindowType.RepeatPlayRewardGUI, "uiStaminaLabel"));
+		Assert.Equal(goldGiven.ToString(), Label(WindowType.RepeatPlayRewardGUI, "uiGoldLabel"));
+		Assert.False(GUIManager.instance.GetWindow(WindowType.RepeatPlayRewardGUI).transform.Find("uiStopButton").gameObject.activeSelf);
+		Assert.DoesNotContain("[Exception]", log.ToString());
+	}
+
+	// Dungeon 2, never cleared: its sweep and repeat are refused with a message and nothing is sent.
+	[Fact]
+	public void DungeonNotClearedIsRefusedSweepAndRepeat()
+	{
+		HandClearedDungeon(50);
+		GameApp.instance.EnterLobby();
+		GUIManager.instance.dungeonGUIManager.OnEnterDungeonDetail(2);
+
+		Click(WindowType.DungeonInfo, "uiSweepButton");
+		Assert.True(MessageBoxManager.instance.messageBox.isOpened);
+		Assert.False(GUIManager.instance.IsOpen(WindowType.SweepPlayStartGUI));
+		MessageBoxManager.instance.messageBox.CloseWindow();
+
+		Click(WindowType.DungeonInfo, "uiRepeatButton");
+		Assert.True(MessageBoxManager.instance.messageBox.isOpened);
+		Assert.False(GUIManager.instance.IsOpen(WindowType.RepeatPlayStart));
+		Assert.Null(lord.Game);
+		Assert.Equal(50, lord.Stamina);
+		Assert.DoesNotContain("[Exception]", log.ToString());
+	}
+}
