@@ -24,12 +24,6 @@ public class SweepRepeatTests : LobbySession
 		ClearManagers();
 	}
 
-	static void Click(WindowType window, string path)
-	{
-		Transform button = GUIManager.instance.GetWindow(window).transform.Find(path);
-		Assert.True(UICamera.Click(button.gameObject), path);
-	}
-
 	static string Label(WindowType window, string path)
 	{
 		return GUIManager.instance.GetWindow(window).transform.Find(path).GetComponent<UILabel>().text;
@@ -52,11 +46,9 @@ public class SweepRepeatTests : LobbySession
 			+ "{ \"_routeId\": 3, \"_regionId\": 274, \"_dgId\": 5, \"_predgId\": 4 }, { \"_routeId\": 0, \"_regionId\": 1792, \"_dgId\": 3, \"_predgId\": 2, \"_nextdgId\": 4 }");
 		HandDecryptedBundle("missiondata_cn", "MissionDataManager", "{ \"_missionId\": 1, \"_missionType\": \"kill\", \"_missionTarget\": \"-1\", \"_turnlimit\": 1 }");
 		BattleTests.HandBattle(BattleTests.Rows, 1, 100, 40, 5, 256);
-		foreach (string table in new[] { "Comment", "SetItemTable", "EquipTable", "SideMenuControl", "OnlineReward", "ShopSuggestionTable", "PackagePopUpTable", "PackageEventControl", "CostumeData", "ShopData" })
-		{
+		HandLobbyTables();
+		foreach (string table in new[] { "Comment", "SetItemTable", "EquipTable", "ShopData" })
 			BattleTests.HandTable(table.ToLowerInvariant() + "_cn", table + "Manager", "");
-			typeof(GameStage).Assembly.GetType(table + "Manager").GetProperty("instance").GetValue(null);
-		}
 		JsonNode owned = Answer(lord, "GET_MY_CREATURE_INFO", "")["creatures"][0];
 		memberItem = new InventoryCreatureData(UtilFunc.JsonDeserialize<CreatureInfo>(owned.ToJsonString()), LordType.PlayerLocal);
 		InventoryCreatureManager.instance.AddOwnedCreature(memberItem);
