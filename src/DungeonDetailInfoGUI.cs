@@ -53,6 +53,10 @@ public class DungeonDetailInfoGUI : WindowGUI
 	[SerializeField]
 	private UILabel uiSweepLabel;
 
+	/// The runs of the dungeon the lord's stamina pays for.
+	[SerializeField]
+	private UILabel uiSweepCountLabel;
+
 	[SerializeField]
 	private UIButton uiRepeatButton;
 
@@ -77,6 +81,7 @@ public class DungeonDetailInfoGUI : WindowGUI
 		UIEventListener.Get(uiBackButton.gameObject).onClick += OnBackButton;
 		UIEventListener.Get(uiSweepButton.gameObject).onClick += OnSweepButton;
 		UIEventListener.Get(uiRepeatButton.gameObject).onClick += OnRepeatButton;
+		uiSweepLabel.text = StringTableManager.GetString(UIText.DungeonDetailSweepButton);
 		uiRecommendHeroTitleLabel.text = StringTableManager.GetString(UIText.DungeonDetailRecommendHero);
 		EventGenerator.instance.OnUpdateRecommedHero += OnUpdateRecommendHero;
 	}
@@ -111,7 +116,7 @@ public class DungeonDetailInfoGUI : WindowGUI
 		{
 			return;
 		}
-		uiSweepLabel.text = string.Format(StringTableManager.GetString(UIText.DungeonDetailSweepButton), SweepPlayManager.instance.GetMaxSweepCount(dungeon));
+		uiSweepCountLabel.text = SweepPlayManager.instance.GetMaxSweepCount(dungeon).ToString();
 		NetworkManager.instance.SendRecommendHero(dungeon.dgId);
 	}
 

@@ -101,6 +101,7 @@ public class SweepRepeatTests : LobbySession
 		RunUntil(() => Label(WindowType.DungeonInfo, "uiRecommendHeroLabel") == "Aria");
 
 		// The sweep: two runs are what 12 stamina pays for at 5 a run; a third is refused.
+		Assert.Equal("2", Label(WindowType.DungeonInfo, "uiSweepCountLabel"));
 		Click(WindowType.DungeonInfo, "uiSweepButton");
 		Assert.True(GUIManager.instance.IsOpen(WindowType.SweepPlayStartGUI));
 		Click(WindowType.SweepPlayStartGUI, "uiPlusButton");
