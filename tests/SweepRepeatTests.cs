@@ -166,6 +166,37 @@ public class SweepRepeatTests : LobbySession
 		Assert.DoesNotContain("[Exception]", log.ToString());
 	}
 
+	// Two runs asked, both won: during the second the repeat window's button shows the totals so far and offers the stop;
+	// the second's result ends the repeat, its totals in the reward window.
+	[Fact]
+	public void RepeatPlayEndsWithItsLastRunAndItsTotals()
+	{
+		HandClearedDungeon(50);
+		OpenFirstDungeonFromTheLobby();
+		Click(WindowType.DungeonInfo, "uiRepeatButton");
+		Click(WindowType.RepeatPlayStart, "uiPlusButton");
+		Click(WindowType.RepeatPlayStart, "uiStartButton");
+		PlayRun(null, 0);
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+
+		PlayRun(GameStage.instance, 0);
+		Click(WindowType.RepeatPlayGUI, "controlButton");
+		Assert.Equal("1", Label(WindowType.RepeatPlayRewardGUI, "uiClearCountLabel"));
+		Assert.True(GUIManager.instance.GetWindow(WindowType.RepeatPlayRewardGUI).transform.Find("uiStopButton").gameObject.activeSelf);
+		Click(WindowType.RepeatPlayRewardGUI, "uiCloseButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.RepeatPlayRewardGUI));
+		Assert.True(GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Assert.Equal("2", Label(WindowType.RepeatPlayRewardGUI, "uiClearCountLabel"));
+		Assert.Equal("10", Label(WindowType.RepeatPlayRewardGUI, "uiStaminaLabel"));
+		Assert.False(GUIManager.instance.GetWindow(WindowType.RepeatPlayRewardGUI).transform.Find("uiStopButton").gameObject.activeSelf);
+		Assert.False(GUIManager.instance.IsOpen(WindowType.RepeatPlayGUI));
+		// No third run is started.
+		for (int i = 0; i < 100; i++)
+			Engine.Frame();
+		Assert.Equal(40, lord.Stamina);
+		Assert.DoesNotContain("[Exception]", log.ToString());
+	}
+
 	// Dungeon 2, never cleared: its sweep and repeat are refused with a message and nothing is sent.
 	[Fact]
 	public void DungeonNotClearedIsRefusedSweepAndRepeat()
