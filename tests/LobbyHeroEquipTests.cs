@@ -10,7 +10,7 @@ using Xunit;
 // method and handler against the server stand-in.
 public class LobbyHeroEquipTests : LobbySession
 {
-	static readonly List<Type> handedTables = new List<Type>();
+	internal static readonly List<Type> handedTables = new List<Type>();
 
 	protected override void ClearManagers()
 	{
@@ -39,7 +39,7 @@ public class LobbyHeroEquipTests : LobbySession
 	}
 
 	// A table (its manager's type name) handed in decrypted with these rows; dropped after the test.
-	static void Table(string type, string rows)
+	internal static void Table(string type, string rows)
 	{
 		HandDecryptedBundle(type.Substring(0, type.Length - "Manager".Length).ToLowerInvariant() + "_cn", type, rows);
 		Type manager = typeof(GameRule).Assembly.GetType(type);
@@ -47,7 +47,7 @@ public class LobbyHeroEquipTests : LobbySession
 		handedTables.Add(manager);
 	}
 
-	static T Field<T>(object owner, string name)
+	internal static T Field<T>(object owner, string name)
 	{
 		return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
 	}
@@ -216,13 +216,15 @@ public class LobbyHeroEquipTests : LobbySession
 		lord.RowsOf("genes").Add(new JsonObject { ["gene_code"] = "1", ["gene_count"] = 5 });
 		HeroInfoMenuGUISeason2 menu = HeroWindow(hero.Idx);
 
-		// Fewer genes than the level costs: refused.
+		// Fewer genes than the level costs: refused (the skill level-up window opens on the first skill).
 		Click(menu.uiMenuDetailInfo, "uiSkillUpButton");
+		object window = GUIManager.instance.GetWindow(WindowType.HeroInfoSkillLevelUp);
+		Click(window, "uiLevelUpButton");
 		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
 		Assert.Equal(1, hero.SkillLevels[0]);
 
 		lord.RowsOf("genes")[0]["gene_count"] = 15;
-		Click(menu.uiMenuDetailInfo, "uiSkillUpButton");
+		Click(window, "uiLevelUpButton");
 		RunUntil(() => (int)lord.RowsOf("genes")[0]["gene_count"] == 5);
 		Assert.Equal(2, hero.SkillLevels[0]);
 		AssertNoException();
@@ -411,14 +413,14 @@ public class LobbyHeroEquipTests : LobbySession
 		foreach (JsonNode info in Answer(lord, "GET_MY_CREATURE_INFO", "")["creatures"].AsArray())
 			InventoryCreatureManager.instance.UpdateItem((long)info["crs_idx"], UtilFunc.JsonDeserialize<CreatureInfo>(info.ToJsonString()));
 		Table("RuneTableManager", "{ \"_runeId\": 33, \"_runeSlot\": 1 }");
-		foreach (string table in new[] { "RuneEnchantStatManager", "EquipSetBonusTableManager", "CombatPowerTableManager" })
+		foreach (string table in new[] { "RuneEnchantStatManager", "EquipSetBonusTableManager", "CombatPowerTableManager", "RuneDecidedEnchantManager" })
 			Table(table, "");
 		long runeIdx = server.Packets.Accounts.NextIdx();
 		lord.RowsOf("runes").Add(new JsonObject { ["rune_idx"] = runeIdx, ["rune_code"] = "21", ["crs_idx"] = -1, ["slot"] = 0, ["enchant_cnt"] = 0, ["max_enchant_cnt"] = 15, ["options"] = new JsonArray() });
 		Assert.True(NetworkManager.instance.SendGetMyRuneInfo());
 		RunUntil(() => InventoryRuneManager.instance.GetItem(runeIdx) != null);
 
-		SettledLobby().OnShowRuneInventory(null);
+		Assert.True(UICamera.Click(SettledLobby().transform.Find("uiOwnerButtonMenuOnOff/OwnerMenu/uiButtonRune").gameObject));
 		EquipmentMenuGUI menu = GUIManager.instance.GetWindow(WindowType.EquipmentMenu) as EquipmentMenuGUI;
 		InventoryRuneGUI list = menu.rightRuneInventory;
 		Assert.True(list.isOpened);
@@ -443,6 +445,7 @@ public class LobbyHeroEquipTests : LobbySession
 		server.Packets.EnchantChance = 100;
 		Tap(list.GetPortraitAtId(runeIdx));
 		Click(popup, "uiEquipGradeUPButton");
+		Click(GUIManager.instance.GetWindow(WindowType.RuneGradeUp), "uiGradeUpButton");
 		RunUntil(() => InventoryRuneManager.instance.GetItem(runeIdx).enchantCount == 1);
 		Assert.Equal(1, (int)lord.RowsOf("runes")[0]["enchant_cnt"]);
 		AssertNoException();
