@@ -23,13 +23,6 @@ public class EquipmentActionTests : LobbySession
 		ClearManagers();
 	}
 
-	static void Click(object window, string button)
-	{
-		object field = Field<object>(window, button);
-		Assert.True(UICamera.Click(field is Component ? ((Component)field).gameObject : (GameObject)field));
-		Engine.Frame();
-	}
-
 	// The lord's pieces (equipment table rows: id = code), in the inventory as the login fills it, the tables
 	// their detail reads, and the equipment menu as the lobby's equipment button opens it.
 	EquipmentMenuGUI MenuWith(string equipRows, params GameServer.Equipment[] pieces)

@@ -3,7 +3,6 @@ using System.Collections.Generic;
 using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
-using static LobbyHeroEquipTests;
 
 // Jobs 7, 8, 9 and 37 behind the key, from the windows: the hero list's tap, filter and the detail's
 // compose and skill windows; the equipment and rune lists of the equipment menu (worn pieces, sorting,
@@ -37,11 +36,6 @@ public class HeroEquipListTests : LobbySession
 	{
 		Assert.True(UICamera.Click(button.gameObject), button.name);
 		Engine.Frame();
-	}
-
-	static void Click(object window, string button)
-	{
-		Click(Field<Component>(window, button));
 	}
 
 	static void Tap(InventoryBaseGUI list, long idx)

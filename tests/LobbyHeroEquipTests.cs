@@ -1,6 +1,5 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
@@ -107,13 +106,6 @@ public class LobbyHeroEquipTests : LobbySession
 	static void Tap(PortraitIconBase icon)
 	{
 		Assert.True(UICamera.Click(icon.gameObject));
-	}
-
-	void Click(object window, string button)
-	{
-		object field = window.GetType().GetField(button, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(window);
-		Assert.True(UICamera.Click(field is Component ? ((Component)field).gameObject : (GameObject)field));
-		Engine.Frame();
 	}
 
 	[Fact]

@@ -239,6 +239,14 @@ public abstract class LobbySession : IDisposable
 		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(window).transform.Find(path).gameObject));
 	}
 
+	// A window's button (its field, a widget or an object), tapped, and the frame it acts in.
+	protected static void Click(object window, string button)
+	{
+		object field = Field<object>(window, button);
+		Assert.True(UICamera.Click(field is Component ? ((Component)field).gameObject : (GameObject)field), button);
+		Engine.Frame();
+	}
+
 	// Where the log stood when the stage was handed (-1: not handed).
 	int stageHanded = -1;
 

@@ -28,32 +28,6 @@ public class RuneHeroActionTests : LobbySession
 		ClearManagers();
 	}
 
-	static void Click(object window, string button)
-	{
-		Assert.True(UICamera.Click(Field<Component>(window, button).gameObject));
-		Engine.Frame();
-	}
-
-	// The lobby with the package tables it reads, once its own requests are answered; the log's mark set.
-	MainLobbyGUI SettledLobby()
-	{
-		foreach (string table in new[] { "ShopSuggestionTableManager", "PackagePopUpTableManager", "SideMenuControlManager", "OnlineRewardManager", "PackageEventControlManager" })
-			Table(table, "");
-		GUIManager.instance.OpenWindow(WindowType.MainLobby);
-		for (int i = 0; i < 40; i++)
-			Engine.Frame();
-		logMark = log.ToString().Length;
-		return GUIManager.instance.GetWindow(WindowType.MainLobby) as MainLobbyGUI;
-	}
-
-	int logMark;
-
-	void AssertNoException()
-	{
-		string logged = log.ToString().Substring(logMark);
-		Assert.True(!logged.Contains("[Exception]"), logged);
-	}
-
 	static bool Alarmed
 	{
 		get { return MessageBoxManager.instance.messageBox.isOpened; }
@@ -76,7 +50,7 @@ public class RuneHeroActionTests : LobbySession
 			Table(table, "");
 		Assert.True(NetworkManager.instance.SendGetMyRuneInfo());
 		RunUntil(() => InventoryRuneManager.instance.GetItem(runeIdx) != null);
-		SettledLobby().OnShowRuneInventory(null);
+		Assert.True(UICamera.Click(SettledLobby().transform.Find("uiOwnerButtonMenuOnOff/OwnerMenu/uiButtonRune").gameObject));
 		return TapRune(runeIdx);
 	}
 
@@ -188,7 +162,7 @@ public class RuneHeroActionTests : LobbySession
 	}
 
 	// A hero of the lord (its first potential slot open) as the client takes it at login, and its
-	// window as the hero list opens it.
+	// window as a tap in the lobby's hero list opens it.
 	HeroInfoMenuGUISeason2 HeroWindow(out GameServer.Creature hero)
 	{
 		Table("CreatureDataManager", "{ \"_creatureId\": 1, \"_levelType\": 2, \"_baseHp\": 100, \"_graphicPrefeb\": \"Unit\", \"_skill0\": -1, \"_skill1\": -1, \"_skill2\": -1, \"_skill3\": -1, \"_skill4\": -1 }");
@@ -204,7 +178,8 @@ public class RuneHeroActionTests : LobbySession
 		lord.Creatures.Add(hero);
 		foreach (JsonNode info in Answer(lord, "GET_MY_CREATURE_INFO", "")["creatures"].AsArray())
 			InventoryCreatureManager.instance.AddOwnedCreature(new InventoryCreatureData(UtilFunc.JsonDeserialize<CreatureInfo>(info.ToJsonString()), LordType.PlayerLocal));
-		SettledLobby().GoToHeroInfo(InventoryCreatureManager.instance.GetItem(hero.Idx), HeroMenuType.DetailStat);
+		Click(SettledLobby(), "uiButtonCreatureInfo");
+		Assert.True(UICamera.Click((GUIManager.instance.GetWindow(WindowType.InventoryCreature) as InventoryBaseGUI).GetPortraitAtId(hero.Idx).gameObject));
 		Engine.Frame();
 		return GUIManager.instance.GetWindow(WindowType.HeroInfo) as HeroInfoMenuGUISeason2;
 	}

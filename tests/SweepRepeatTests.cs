@@ -62,15 +62,16 @@ public class SweepRepeatTests : LobbySession
 		log.GetStringBuilder().Clear();
 	}
 
-	// The main lobby's Battle, the world conquest, the first continent's world map, region 256 and its first dungeon's detail.
-	static void OpenFirstDungeonFromTheLobby()
+	// The main lobby's Battle, the world conquest, the first continent's world map, region 256 and its dungeon's detail
+	// (0: the first).
+	static void OpenDungeonFromTheLobby(int dungeon)
 	{
 		GameApp.instance.EnterLobby();
 		Click(WindowType.MainLobby, "uiOwnerButtonMenuOnOff/OwnerMenu/uiButtonWorldMap");
 		Click(WindowType.WorldLobby, "uiWorldConquerButton");
 		Click(WindowType.WorldChoiceLobby, "uiS1WorldmapButton");
 		Click(WindowType.DungeonWorldMap, "uiScrollView/Region256");
-		Click(WindowType.WorldDungeonList, "uiDungeon0");
+		Click(WindowType.WorldDungeonList, "uiDungeon" + dungeon);
 		Assert.True(GUIManager.instance.IsOpen(WindowType.DungeonInfo));
 	}
 
@@ -96,7 +97,7 @@ public class SweepRepeatTests : LobbySession
 		server.Packets.DungeonRecommended["1"] = new List<string> { "1" };
 		int gold = LordUserManager.instance.lordUser.gold;
 
-		OpenFirstDungeonFromTheLobby();
+		OpenDungeonFromTheLobby(0);
 		// The heroes the server recommends for the dungeon.
 		RunUntil(() => Label(WindowType.DungeonInfo, "uiRecommendHeroLabel") == "Aria");
 
@@ -133,7 +134,7 @@ public class SweepRepeatTests : LobbySession
 		HandClearedDungeon(50);
 		int gold = LordUserManager.instance.lordUser.gold;
 
-		OpenFirstDungeonFromTheLobby();
+		OpenDungeonFromTheLobby(0);
 		Click(WindowType.DungeonInfo, "uiRepeatButton");
 		Assert.True(GUIManager.instance.IsOpen(WindowType.RepeatPlayStart));
 		Click(WindowType.RepeatPlayStart, "uiPlusButton");
@@ -172,7 +173,7 @@ public class SweepRepeatTests : LobbySession
 	public void RepeatPlayEndsWithItsLastRunAndItsTotals()
 	{
 		HandClearedDungeon(50);
-		OpenFirstDungeonFromTheLobby();
+		OpenDungeonFromTheLobby(0);
 		Click(WindowType.DungeonInfo, "uiRepeatButton");
 		Click(WindowType.RepeatPlayStart, "uiPlusButton");
 		Click(WindowType.RepeatPlayStart, "uiStartButton");
@@ -202,8 +203,7 @@ public class SweepRepeatTests : LobbySession
 	public void DungeonNotClearedIsRefusedSweepAndRepeat()
 	{
 		HandClearedDungeon(50);
-		GameApp.instance.EnterLobby();
-		GUIManager.instance.dungeonGUIManager.OnEnterDungeonDetail(2);
+		OpenDungeonFromTheLobby(1);
 
 		Click(WindowType.DungeonInfo, "uiSweepButton");
 		Assert.True(MessageBoxManager.instance.messageBox.isOpened);
