@@ -176,11 +176,11 @@ public class HeroEquipListTests : LobbySession
 	}
 
 	[Fact]
-	public void SkillChosenInTheSkillWindowIsLevelledUp()
+	public void SkillChosenInTheSkillWindowIsLevelledUpForTheHerosGenes()
 	{
 		GameServer.Creature hero = Heroes("1")[0];
 		server.Packets.HeroGrowth.CreatureSkills["1"] = new[] { "51", "52" };
-		lord.RowsOf("genes").Add(new JsonObject { ["gene_code"] = "1", ["gene_count"] = 10 });
+		lord.RowsOf("genes").Add(new JsonObject { ["gene_code"] = "1", ["gene_count"] = 5 });
 
 		Click(Detail(hero.Idx).uiMenuDetailInfo, "uiSkillUpButton");
 		HeroSkillLevelUpGUISeason2 window = GUIManager.instance.GetWindow(WindowType.HeroInfoSkillLevelUp) as HeroSkillLevelUpGUISeason2;
@@ -188,6 +188,13 @@ public class HeroEquipListTests : LobbySession
 		SpriteOnOff[] slots = Field<SpriteOnOff[]>(window, "uiSkillSlots");
 		Assert.False(slots[2].gameObject.activeSelf);
 		Click(slots[1]);
+		// Fewer genes than the level costs: refused.
+		Click(window, "uiLevelUpButton");
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		Assert.Equal(1, hero.SkillLevels[1]);
+		Ok();
+
+		lord.RowsOf("genes")[0]["gene_count"] = 10;
 		Click(window, "uiLevelUpButton");
 		RunUntil(() => hero.SkillLevels[1] == 2);
 		Assert.Equal(1, hero.SkillLevels[0]);

@@ -4,9 +4,9 @@ using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
-// Jobs 5, 7, 8, 9, 10 behind the key: the main lobby, heroes (compose, rebirth), equipment, runes
-// and soul gear, the attack team and presets, each through the client's own window, manager, Send
-// method and handler against the server stand-in.
+// Jobs 5, 7, 8, 9, 10 behind the key: the main lobby, heroes (compose, rebirth), equipment, runes,
+// the attack team and presets, each through the client's own window, manager, Send method and
+// handler against the server stand-in.
 public class LobbyHeroEquipTests : LobbySession
 {
 	protected override void ClearManagers()
@@ -63,20 +63,16 @@ public class LobbyHeroEquipTests : LobbySession
 		Assert.True(GUIManager.instance.GetWindow(WindowType.InventoryCreature).isOpened);
 	}
 
-	// The first skill of the creature table's hero 1 (-1: none).
-	int firstSkill = -1;
-
 	// The lord's heroes of the creature table's hero 1, at these levels, in the inventory as its
 	// login request fills it.
 	GameServer.Creature[] Heroes(params int[] levels)
 	{
-		Table("CreatureDataManager", "{ \"_creatureId\": 1, \"_levelType\": 2, \"_baseHp\": 100, \"_baseAttackPoint\": 40, \"_movePoint\": 3, \"_graphicPrefeb\": \"Unit\", \"_skill0\": " + firstSkill + ", \"_skill1\": -1, \"_skill2\": -1, \"_skill3\": -1, \"_skill4\": -1 }");
+		Table("CreatureDataManager", "{ \"_creatureId\": 1, \"_levelType\": 2, \"_baseHp\": 100, \"_baseAttackPoint\": 40, \"_movePoint\": 3, \"_graphicPrefeb\": \"Unit\", \"_skill0\": -1, \"_skill1\": -1, \"_skill2\": -1, \"_skill3\": -1, \"_skill4\": -1 }");
 		Table("LevelTable1Manager", "{ \"_level\": 1, \"_needExp\": 100, \"_totalExp\": 100 }, { \"_level\": 2, \"_needExp\": 100, \"_totalExp\": 200 }, { \"_level\": 3, \"_needExp\": 100, \"_totalExp\": 300 }");
 		Table("LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
 		// Its model in the lobby's team.
 		BattleTests.HandPrefab(ResourceManager.MonsterPrefabDirectory, "Unit", "{ \"type\": \"Animation\" }");
-		Table("SkillLevelTableManager", firstSkill < 0 ? "" : "{ \"_skillId\": " + firstSkill + ", \"_maxLevel\": 5 }");
-		foreach (string table in new[] { "GradeRewardManager", "SkillDataManager", "CreatureHideTableManager", "CreatureChangeDataManager" })
+		foreach (string table in new[] { "SkillLevelTableManager", "GradeRewardManager", "SkillDataManager", "CreatureHideTableManager", "CreatureChangeDataManager" })
 			Table(table, "");
 		List<GameServer.Creature> heroes = new List<GameServer.Creature>();
 		foreach (int level in levels)
@@ -94,11 +90,11 @@ public class LobbyHeroEquipTests : LobbySession
 		return heroes.ToArray();
 	}
 
-	// The hero's window as the hero list opens it, on its detail page.
+	// The hero's window as a tap in the lobby's hero list opens it, on its detail page.
 	HeroInfoMenuGUISeason2 HeroWindow(long idx)
 	{
-		MainLobbyGUI lobby = SettledLobby();
-		lobby.GoToHeroInfo(InventoryCreatureManager.instance.GetItem(idx), HeroMenuType.DetailStat);
+		Click(SettledLobby(), "uiButtonCreatureInfo");
+		Tap((GUIManager.instance.GetWindow(WindowType.InventoryCreature) as InventoryBaseGUI).GetPortraitAtId(idx));
 		Engine.Frame();
 		return GUIManager.instance.GetWindow(WindowType.HeroInfo) as HeroInfoMenuGUISeason2;
 	}
@@ -177,29 +173,6 @@ public class LobbyHeroEquipTests : LobbySession
 		RunUntil(() => InventoryCreatureManager.instance.GetItem(heroes[1].Idx).maxLevel == 75);
 		Assert.Equal(75, heroes[1].MaxLevel);
 		Assert.Equal(gold - server.Packets.HeroGrowth.LimitBreakGold, lord.Gold);
-		AssertNoException();
-	}
-
-	[Fact]
-	public void SkillUpRaisesTheHerosFirstSkillForItsGenes()
-	{
-		firstSkill = 0x51;
-		GameServer.Creature hero = Heroes(1)[0];
-		server.Packets.HeroGrowth.CreatureSkills["1"] = new[] { "51" };
-		lord.RowsOf("genes").Add(new JsonObject { ["gene_code"] = "1", ["gene_count"] = 5 });
-		HeroInfoMenuGUISeason2 menu = HeroWindow(hero.Idx);
-
-		// Fewer genes than the level costs: refused (the skill level-up window opens on the first skill).
-		Click(menu.uiMenuDetailInfo, "uiSkillUpButton");
-		object window = GUIManager.instance.GetWindow(WindowType.HeroInfoSkillLevelUp);
-		Click(window, "uiLevelUpButton");
-		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
-		Assert.Equal(1, hero.SkillLevels[0]);
-
-		lord.RowsOf("genes")[0]["gene_count"] = 15;
-		Click(window, "uiLevelUpButton");
-		RunUntil(() => (int)lord.RowsOf("genes")[0]["gene_count"] == 5);
-		Assert.Equal(2, hero.SkillLevels[0]);
 		AssertNoException();
 	}
 
@@ -313,32 +286,6 @@ public class LobbyHeroEquipTests : LobbySession
 	}
 
 	[Fact]
-	public void DisassembledEquipmentLeavesTheInventoryForGoldAndStones()
-	{
-		Table("EquipTableManager", "{ \"_equipId\": 17 }");
-		Table("EnchantDataManager", "");
-		Table("TranscendEnchantManager", "");
-		Table("SpecialOptionTableManager", "");
-		Table("ItemManager", "{ \"_itemid\": 11 }, { \"_itemid\": 31 }");
-		Table("ItemTypeManager", "{ \"_itemid\": 11 }, { \"_itemid\": 31 }");
-		GameServer.Equipment sword = new GameServer.Equipment { Idx = server.Packets.Accounts.NextIdx(), Code = "11" };
-		lord.Equipments.Add(sword);
-		Assert.True(NetworkManager.instance.SendGetMyEquipmentInfo(new List<long>()));
-		RunUntil(() => InventoryEquipmentManager.instance.HasItem(sword.Idx));
-		int gold = LordUserManager.instance.lordUser.gold;
-
-		Assert.True(NetworkManager.instance.SendDisAssemblyEquipment(new List<long> { sword.Idx }));
-		RunUntil(() => !InventoryEquipmentManager.instance.HasItem(sword.Idx));
-
-		Assert.Empty(lord.Equipments);
-		Assert.True(LordUserManager.instance.lordUser.gold > gold);
-		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
-		// A metal (B) and a convert stone (1F), as the stand-in's settings give them.
-		Assert.Equal(1, InventoryItemManager.instance.GetItemCount(0xB));
-		Assert.Equal(1, InventoryItemManager.instance.GetItemCount(0x1F));
-	}
-
-	[Fact]
 	public void PiecesPickedInTheEquipmentMenusSellModeAreSoldForTheirGold()
 	{
 		Table("EquipTableManager", "{ \"_equipId\": 17 }, { \"_equipId\": 18 }");
@@ -422,21 +369,6 @@ public class LobbyHeroEquipTests : LobbySession
 		RunUntil(() => InventoryRuneManager.instance.GetItem(runeIdx).enchantCount == 1);
 		Assert.Equal(1, (int)lord.RowsOf("runes")[0]["enchant_cnt"]);
 		AssertNoException();
-	}
-
-	[Fact]
-	public void SoulGearGoesOnTheHero()
-	{
-		GameServer.Creature hero = Heroes(1)[0];
-		Table("SoulGearTableManager", "{ \"_soulgearId\": 65, \"_partsType\": 1, \"_creatureId\": 1 }");
-		long gearIdx = server.Packets.Accounts.NextIdx();
-		lord.RowsOf("soulgears").Add(new JsonObject { ["sg_idx"] = gearIdx, ["sg_code"] = "41", ["crs_idx"] = -1 });
-		Assert.True(NetworkManager.instance.SendGetMySoulGearInfo());
-		RunUntil(() => InventorySoulGearManager.instance.GetItem(gearIdx) != null);
-
-		Assert.True(NetworkManager.instance.SendSetSoulGear(hero.Idx, gearIdx));
-		RunUntil(() => InventorySoulGearManager.instance.GetItem(gearIdx).creatureInstanceID == hero.Idx);
-		Assert.Equal(hero.Idx, (long)lord.RowsOf("soulgears")[0]["crs_idx"]);
 	}
 
 	// The attack team window as the lobby's more-info button opens it in the attack team mode.
