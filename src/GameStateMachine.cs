@@ -266,8 +266,12 @@ public class GameStateMachine : IDataContainer
 	{
 	}
 
+	/// <summary>
+	/// A turn cleared (the unit taken off the map by a tag) drops the states it left queued.
+	/// </summary>
 	public void ClearTurn()
 	{
+		Clear();
 	}
 
 	public void EndTurn()

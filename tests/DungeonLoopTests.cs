@@ -84,8 +84,8 @@ public class DungeonLoopTests : LobbySession
 			+ "{ \"_dgId\": 2, \"_regionId\": 256, \"_miNo\": 1, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\", \"_bgTheme\": \"\", \"_dungeonWeather\": \"\" }, { \"_dgId\": 5, \"_regionId\": 274, \"_miNo\": 1 }");
 		HandDecryptedBundle("routedata_cn", "RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 274, \"_dgId\": 5, \"_predgId\": 4 }, "
 			+ "{ \"_routeId\": 2, \"_regionId\": 256, \"_dgId\": 1, \"_predgId\": -1, \"_nextdgId\": 2 }, { \"_routeId\": 3, \"_regionId\": 256, \"_dgId\": 2, \"_predgId\": 1 }, { \"_routeId\": 0, \"_regionId\": 1792, \"_dgId\": 3, \"_predgId\": 2, \"_nextdgId\": 4 }");
-		HandDecryptedBundle("missiondata_cn", "MissionDataManager", "{ \"_missionId\": 1, \"_missionType\": \"kill\", \"_missionTarget\": \"-1\", \"_turnlimit\": 1 }, { \"_missionId\": 2, \"_missionType\": \"kill\", \"_missionTarget\": \"-1\", \"_turnlimit\": 1 }");
-		BattleTests.HandBattle(BattleTests.Rows, 1, 100, 40, 5, 256);
+		HandDecryptedBundle("missiondata_cn", "MissionDataManager", "{ \"_missionId\": 1, \"_missionType\": \"kill\", \"_missionTarget\": \"-1\", \"_turnlimit\": 10 }, { \"_missionId\": 2, \"_missionType\": \"kill\", \"_missionTarget\": \"-1\", \"_turnlimit\": 1 }");
+		BattleTests.HandBattle(BattleTests.Rows, 1, 100, 15, 5, 256);
 		JsonNode owned = Answer(lord, "GET_MY_CREATURE_INFO", "")["creatures"][0];
 		InventoryCreatureData memberItem = new InventoryCreatureData(UtilFunc.JsonDeserialize<CreatureInfo>(owned.ToJsonString()), LordType.PlayerLocal);
 		InventoryCreatureManager.instance.AddOwnedCreature(memberItem);
@@ -145,10 +145,18 @@ public class DungeonLoopTests : LobbySession
 		// The spent stamina is the server's, and its refill counts down.
 		Assert.Equal(lord.Stamina, LordUserManager.instance.lordUser.stamina);
 		Assert.True(LordUserManager.instance.lordUser.leftTimeUpdateStamina > 0);
-		// The helper fights in the member's place: the monster hits him and falls on his turn.
-		RunUntil(() => sides[1].stats.IsDead());
-		Assert.Same(hired, GameStage.instance.currentMember);
+		// The helper fights his two turns in the member's place (the monster hits him, he hits it) and leaves: the member comes
+		// back in his place and, by hand, ends his turn; the monster's turn comes, and on his next turn, on auto, he kills it.
+		RunUntil(() => hired.DropOut && sides[0].states.IsEqualState<HandleInputState>());
 		Assert.True(hired.stats.hp < hired.stats.maxHp);
+		Assert.True(sides[1].stats.hp < sides[1].stats.maxHp);
+		Assert.Same(sides[0], GameStage.instance.currentMember);
+		int turn = GameStage.instance.currentTurnNo;
+		Click(WindowType.ActionButtonGUI, "uiEndTurnButton");
+		RunUntil(() => GameStage.instance.currentTurnNo > turn && sides[0].states.IsEqualState<HandleInputState>());
+		((Player)sides[0]).SetAutoPlay(true);
+		RunUntil(() => sides[1].stats.IsDead());
+		Assert.Same(sides[0], GameStage.instance.currentMember);
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
 
 		// The result window shows the server's gold and first clear; the hero has the exp it gave.
