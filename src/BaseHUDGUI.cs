@@ -52,6 +52,9 @@ public class BaseHUDGUI : MonoBehaviour
         CharacterAsset asset = owner.assets as CharacterAsset;
         if (asset != null)
             asset.AttatchToHead(hud.transform, 0.0f, 0.0f, isMove);
+        // A unit without a head node keeps its HUD all the same: the HUD goes (and hides) with it.
+        if (hud.transform.parent == null)
+            hud.transform.parent = owner.transform;
     }
 
     public virtual float SetHpWithTween(int hp, int maxHp, bool fromZero = false)

@@ -72,6 +72,30 @@ public class DungeonGUIManager : MonoBehaviour
 		uiLordCharacter.PlayForward();
 	}
 
+	/// <summary>
+	/// The world map a region lies on: the second continent's from its first region on.
+	/// </summary>
+	private void OnEnterWorldMapOf(int regionID)
+	{
+		if (regionID >= FirstRegionOfS2 && IsWorldRegion(regionID))
+			OnEnterWorldMapS2();
+		else
+			OnEnterWorldMap();
+	}
+
+	/// <summary>
+	/// Opens what a world region's list stands on as the player comes to it: the region's world map with its top bar; and
+	/// withList, the region's list, for a dungeon's detail to open over.
+	/// </summary>
+	private void OpenWayToRegion(int regionID, bool withList)
+	{
+		if (!IsWorldRegion(regionID))
+			return;
+		OnEnterWorldMapOf(regionID);
+		if (withList)
+			OnEnterDungeonList(regionID);
+	}
+
 	private void CloseWorldMaps()
 	{
 		DestroyRegionClearDirection();
@@ -180,13 +204,11 @@ public class DungeonGUIManager : MonoBehaviour
 		case DungeonResultNextType.DimensionToDungeonList:
 		case DungeonResultNextType.NormalToLostIsland:
 		case DungeonResultNextType.InfinityDungeon:
+			OpenWayToRegion(regionID, false);
 			OnEnterDungeonList(regionID);
 			break;
 		case DungeonResultNextType.NormalToDungeonWorldMap:
-			if (regionID >= FirstRegionOfS2 && IsWorldRegion(regionID))
-				OnEnterWorldMapS2();
-			else
-				OnEnterWorldMap();
+			OnEnterWorldMapOf(regionID);
 			break;
 		case DungeonResultNextType.FiveStars:
 			clearDirection = DungeonClearDirection.FiveStars;
@@ -194,10 +216,14 @@ public class DungeonGUIManager : MonoBehaviour
 			break;
 		case DungeonResultNextType.NormalToDungeonDetailCurrent:
 		case DungeonResultNextType.DimensionToDungeonDetail:
+			OpenWayToRegion(regionID, true);
 			OnEnterDungeonDetail(DungeonManager.instance.curDungeonId);
 			break;
 		case DungeonResultNextType.NormalToDungeonDetailNext:
-			OnEnterDungeonDetail(DungeonManager.instance.GetNextDungeon());
+			int nextDungeonID = DungeonManager.instance.GetNextDungeon();
+			DungeonManager.instance.SetCurrentDungeon(nextDungeonID);
+			OpenWayToRegion(DungeonManager.instance.curRegionId, true);
+			OnEnterDungeonDetail(nextDungeonID);
 			break;
 		default:
 			SoundManager.PlayBGM(SoundSceneType.Lobby);

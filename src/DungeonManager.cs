@@ -513,7 +513,7 @@ public class DungeonManager
 
 	/// <summary>
 	/// Whether the lord has the stamina the dungeon costs; if not, with isShowPopup, offers to
-	/// buy a stamina recharge.
+	/// buy a stamina recharge (which the player may decline).
 	/// </summary>
 	public bool CheckAndChargeStamina(DungeonData dungeonData, bool isShowPopup)
 	{
@@ -525,7 +525,7 @@ public class DungeonManager
 		ShopData data = ShopDataManager.GetData(StaminaRechargeShopId);
 		if (isShowPopup && data != null)
 		{
-			ShopManager.instance.OpenShopMessageBox(OpenMessageBoxType.OK, new MessageBoxData.DelegateResultHanlder(OnMessageBoxResultChargeStamina), StringTableManager.GetString(MessageBoxType.ChargeStamina), data.gamecashPrice.ToString(), string.Empty, SpriteManager.GetShopMoneyIconName(RewardType.RedRuby), 0, string.Empty, MessageBoxShowType.OK, null, null, null, null);
+			ShopManager.instance.OpenShopMessageBox(OpenMessageBoxType.OK_CANCEL, new MessageBoxData.DelegateResultHanlder(OnMessageBoxResultChargeStamina), StringTableManager.GetString(MessageBoxType.ChargeStamina), data.gamecashPrice.ToString(), string.Empty, SpriteManager.GetShopMoneyIconName(RewardType.RedRuby), 0, string.Empty, MessageBoxShowType.OK_CANCEL, null, null, null, null);
 		}
 		return false;
 	}

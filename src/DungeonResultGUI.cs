@@ -80,6 +80,8 @@ public class DungeonResultGUI : WindowGUI
 	private void GoLobby(DungeonResultNextType nextType)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		// A stamina offer the restart made is left with the stage.
+		GUIManager.instance.CloseWindow(WindowType.MessageBoxGUIIcon);
 		WidgetGUIPrefabs widgetGUIPrefabs = GUIManager.instance.GetWindow(WindowType.WidgetGUIPrefabs) as WidgetGUIPrefabs;
 		LoadingGUI loadingGUI = Instantiate(widgetGUIPrefabs.loadingGUI) as LoadingGUI;
 		UtilFunc.SetTransform(loadingGUI.gameObject, GUIManager.instance.uiAnchor.transform, widgetGUIPrefabs.loadingGUI.transform);

@@ -687,6 +687,8 @@ public partial class GameStage : MonoBehaviour {
     // longer has a reference.
     if (_instance != null) {
       _instance.RemoveCamp();
+      // The members who dropped out (the dead, the helper who left) are off the camps: they go with the stage.
+      _instance.DestoryDropOutObject();
 
       instance.tk2dcollectionData.DestroyCollectionData();
       instance.tk2dcollectionData = null;

@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The message box that asks to pay: text, price and currency icon, OK and Cancel. The caller's
-/// handler gets the button pressed.
+/// The message box that asks to pay: text, price and currency icon, OK and Cancel (and close, as
+/// Cancel). The caller's handler gets the button pressed.
 /// </summary>
 public class MessageBoxGUIIcon : MessageBoxGUIComplete
 {
@@ -12,6 +12,27 @@ public class MessageBoxGUIIcon : MessageBoxGUIComplete
 	private UILabel uiPriceLabel;
 	[SerializeField]
 	private UILabel uiSubPriceLabel;
+
+	/// <summary>
+	/// The close button declines, as Cancel does; an OK-only box, which can't be declined, has none.
+	/// </summary>
+	protected override void OnEnable()
+	{
+		base.OnEnable();
+		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCancelButtonPressed;
+	}
+
+	protected override void OnDisable()
+	{
+		base.OnDisable();
+		UIEventListener.Get(uiCloseButton.gameObject).onClick -= OnCancelButtonPressed;
+	}
+
+	protected override void ChangeButtonState(MessageBoxShowType type)
+	{
+		base.ChangeButtonState(type);
+		uiCloseButton.gameObject.SetActive(type != MessageBoxShowType.OK);
+	}
 
 	public void Show(MessageBoxIconData data)
 	{

@@ -5,9 +5,9 @@ using UnityEngine;
 using Xunit;
 
 // Jobs 11-13 as a player runs them: a normal dungeon entered from the main lobby's Battle button through the
-// windows' own buttons, its stage loaded by the loading screen, played to a win with the picked helper swapped in,
-// restarted from the result window and won, the result window's next dungeon played and lost, and the result
-// window's button back to the lobby.
+// windows' own buttons, its stage loaded by the loading screen, played to a win with the picked helper swapped in
+// (and the member back after him), restarted from the result window and won, the result window's next dungeon played
+// and lost, and the result window's Exit back to the region's list, whose way leads home.
 public class DungeonLoopTests : LobbySession
 {
 	protected override void ClearManagers()
@@ -49,6 +49,16 @@ public class DungeonLoopTests : LobbySession
 		Assert.True(UICamera.Click(button.gameObject), path);
 	}
 
+	// Nothing of a battle left after its stage went: no unit and no unit's HUD.
+	static void AssertNoBattleLeft()
+	{
+		Assert.DoesNotContain(Engine.SceneObjects(), o => o.GetComponent<Character>() != null || o.GetComponent<BaseHUDGUI>() != null);
+	}
+
+	// The stamina recharge in the operators' shop table, which the shop list gives the client.
+	const string StaminaRecharge = "{ \"shop_code\": \"100001\", \"category\": 10, \"item_category\": 0, \"item_code\": \"0\", \"count\": 20, \"gamecash_price\": 35, "
+		+ "\"package_code\": \"0\", \"item_code_price\": \"0\", \"price_code\": \"0\", \"shop_name\": [\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\"], \"shop_desc\": [\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\"] }";
+
 	// The stage the loading screen loads (in place of the one before): once its map is in, the start
 	// script's monster (on the top row, or out of reach in a turn on the bottom one) and member come.
 	Character[] SpawnWhenLoaded(InventoryCreatureData memberItem, GameStage before, int monsterRow)
@@ -81,7 +91,7 @@ public class DungeonLoopTests : LobbySession
 		// Region 256's two dungeons in a route, with their missions, and the route and dungeon of the bridge region 274, which the
 		// world choice reads (a bundle handed twice keeps its first).
 		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 1, \"_regionId\": 256, \"_miNo\": 1, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\", \"_bgTheme\": \"\", \"_dungeonWeather\": \"\" }, "
-			+ "{ \"_dgId\": 2, \"_regionId\": 256, \"_miNo\": 1, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\", \"_bgTheme\": \"\", \"_dungeonWeather\": \"\" }, { \"_dgId\": 5, \"_regionId\": 274, \"_miNo\": 1 }");
+			+ "{ \"_dgId\": 2, \"_regionId\": 256, \"_miNo\": 1, \"_costStamina\": 5, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\", \"_bgTheme\": \"\", \"_dungeonWeather\": \"\" }, { \"_dgId\": 5, \"_regionId\": 274, \"_miNo\": 1 }");
 		HandDecryptedBundle("routedata_cn", "RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 274, \"_dgId\": 5, \"_predgId\": 4 }, "
 			+ "{ \"_routeId\": 2, \"_regionId\": 256, \"_dgId\": 1, \"_predgId\": -1, \"_nextdgId\": 2 }, { \"_routeId\": 3, \"_regionId\": 256, \"_dgId\": 2, \"_predgId\": 1 }, { \"_routeId\": 0, \"_regionId\": 1792, \"_dgId\": 3, \"_predgId\": 2, \"_nextdgId\": 4 }");
 		HandDecryptedBundle("missiondata_cn", "MissionDataManager", "{ \"_missionId\": 1, \"_missionType\": \"kill\", \"_missionTarget\": \"-1\", \"_turnlimit\": 10 }, { \"_missionId\": 2, \"_missionType\": \"kill\", \"_missionTarget\": \"-1\", \"_turnlimit\": 1 }");
@@ -114,7 +124,9 @@ public class DungeonLoopTests : LobbySession
 		Click(WindowType.WorldChoiceLobby, "uiS1WorldmapButton");
 		Click(WindowType.DungeonWorldMap, "uiScrollView/Region256");
 		Click(WindowType.WorldDungeonList, "uiDungeon0");
-		Assert.True(GUIManager.instance.IsOpen(WindowType.DungeonInfo));
+		// The dungeon's detail over the region's list on the world map, under its top bar.
+		List<WindowType> wayIn = OpenWindows();
+		Assert.Equal(new List<WindowType> { WindowType.Blind, WindowType.LordInfo, WindowType.WidgetGUIPrefabs, WindowType.DungeonWorldMap, WindowType.WorldDungeonList, WindowType.DungeonInfo }, wayIn);
 		Click(WindowType.DungeonInfo, "uiEnterButton");
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.InventoryCreatureSmall));
 		Assert.Equal(lord.Game.Key, LordUserManager.instance.lordUser.dungeonKey);
@@ -137,6 +149,8 @@ public class DungeonLoopTests : LobbySession
 		Character hired = GameStage.instance.currentMember;
 		Assert.True(BattleManager.instance.tagManager.IsMercenaryCharacter(hired));
 		Assert.Same(sides[0], BattleManager.instance.tagManager.tagOuttedOriginalCharacter);
+		// (The member's HUD goes off the map with him.)
+		Assert.False(sides[0].assets.hud.gameObject.activeInHierarchy);
 		Assert.Equal(hired, GameStage.currentMap.GetMapTileOnTheMap(2, 0, 0).character);
 		RunUntil(() => hired.states.IsEqualState<HandleInputState>());
 		((Player)hired).SetAutoPlay(true);
@@ -146,14 +160,17 @@ public class DungeonLoopTests : LobbySession
 		Assert.Equal(lord.Stamina, LordUserManager.instance.lordUser.stamina);
 		Assert.True(LordUserManager.instance.lordUser.leftTimeUpdateStamina > 0);
 		// The helper fights his two turns in the member's place (the monster hits him, he hits it) and leaves: the member comes
-		// back in his place and, by hand, ends his turn; the monster's turn comes, and on his next turn, on auto, he kills it.
-		RunUntil(() => hired.DropOut && sides[0].states.IsEqualState<HandleInputState>());
+		// back in his place. On his next turn he waits for input, his action buttons up, and by hand ends his turn; the
+		// monster's turn comes, and on his next turn, on auto, he kills it.
+		RunUntil(() => hired.DropOut);
 		Assert.True(hired.stats.hp < hired.stats.maxHp);
 		Assert.True(sides[1].stats.hp < sides[1].stats.maxHp);
-		Assert.Same(sides[0], GameStage.instance.currentMember);
 		int turn = GameStage.instance.currentTurnNo;
+		RunUntil(() => GameStage.instance.currentTurnNo > turn && sides[0].states.IsEqualState<HandleInputState>() && GUIManager.instance.IsOpen(WindowType.ActionButtonGUI));
+		Assert.Same(sides[0], GameStage.instance.currentMember);
 		Click(WindowType.ActionButtonGUI, "uiEndTurnButton");
-		RunUntil(() => GameStage.instance.currentTurnNo > turn && sides[0].states.IsEqualState<HandleInputState>());
+		RunUntil(() => GameStage.instance.currentCamp.campType == GameCampType.Opponent0);
+		RunUntil(() => GameStage.instance.currentCamp.campType == GameCampType.Player0 && sides[0].states.IsEqualState<HandleInputState>());
 		((Player)sides[0]).SetAutoPlay(true);
 		RunUntil(() => sides[1].stats.IsDead());
 		Assert.Same(sides[0], GameStage.instance.currentMember);
@@ -176,13 +193,18 @@ public class DungeonLoopTests : LobbySession
 		Assert.False(GUIManager.instance.IsOpen(WindowType.DungeonResult) || GUIManager.instance.IsOpen(WindowType.FriendChangeGUI));
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
 
-		// Next: the stage goes and the lobby opens the next dungeon's detail on the world map; its Enter plays the next dungeon,
-		// a loss (the monster out of reach in the one turn) and its result (a loss gives no gold).
+		// Next: the stage goes and the next dungeon's detail opens the way the player came to the first, under the top bar;
+		// nothing of the battle is left. The detail's Back shows the list, whose second dungeon opens the detail again.
 		Click(WindowType.DungeonResult, "uiNextDungeonButton");
 		RunUntil(() => GameStage.instance == null && GUIManager.instance.IsOpen(WindowType.DungeonInfo));
 		Assert.Equal(2, DungeonManager.instance.curDungeonId);
-		// Only the detail is open beside the windows always up (no main lobby, result or battle window).
-		Assert.Equal(new List<WindowType> { WindowType.Blind, WindowType.WidgetGUIPrefabs, WindowType.DungeonInfo }, OpenWindows());
+		Assert.Equal(wayIn, OpenWindows());
+		AssertNoBattleLeft();
+		Click(WindowType.DungeonInfo, "uiBackButton");
+		Assert.Equal(wayIn.GetRange(0, 5), OpenWindows());
+		Click(WindowType.WorldDungeonList, "uiDungeon1");
+		Assert.Equal(wayIn, OpenWindows());
+		// Its Enter plays the next dungeon, a loss (the monster out of reach in the one turn) and its result (a loss gives no gold).
 		// (The map's bundles, which the way to the lobby unloaded, as the loading finds them.)
 		BattleTests.HandMap(BattleTests.Rows);
 		Click(WindowType.DungeonInfo, "uiEnterButton");
@@ -194,19 +216,34 @@ public class DungeonLoopTests : LobbySession
 		result = GUIManager.instance.GetWindow(WindowType.DungeonResult).transform;
 		Assert.Equal("0", result.Find("uiGoldLabel").GetComponent<UILabel>().text);
 
-		// Home: the stage goes and the main lobby opens.
-		Click(WindowType.DungeonResult, "uiHomeButton");
-		RunUntil(() => GUIManager.instance.IsOpen(WindowType.MainLobby));
-		Assert.Null(GameStage.instance);
+		// Restart with less stamina than the dungeon costs offers the recharge; Exit leaves it with the stage and opens the
+		// region's list the way the player came, under the top bar, nothing of the battle left. The list's Back shows the
+		// world map, whose top bar's Home goes home.
+		lord.Stamina = 2;
+		NetworkManager.instance.SendUpdateStaminaTime();
+		RunUntil(() => LordUserManager.instance.lordUser.stamina == 2);
+		BattleTests.HandTable("shopdata_cn", "ShopDataManager", "");
+		ShopDataManager.instance.SetShopData(new List<ShopInfo> { UtilFunc.JsonDeserialize<ShopInfo>(StaminaRecharge) });
+		Click(WindowType.DungeonResult, "uiRestartButton");
+		Assert.True(GUIManager.instance.IsOpen(WindowType.MessageBoxGUIIcon));
+		Click(WindowType.DungeonResult, "uiExitButton");
+		RunUntil(() => GameStage.instance == null && GUIManager.instance.IsOpen(WindowType.WorldDungeonList));
+		Assert.Equal(wayIn.GetRange(0, 5), OpenWindows());
+		AssertNoBattleLeft();
+		Click(WindowType.WorldDungeonList, "uiBackButton");
+		Assert.Equal(wayIn.GetRange(0, 4), OpenWindows());
+		Click(WindowType.LordInfo, "uiHomeButton");
+		// (The offer the restart made started no game.)
+		Assert.Null(lord.Game);
 		Assert.Equal(GameSceneType.Lobby, GameApp.instance.gameSceneType);
-		// Only the windows of the lobby are open, as before its Battle: none of the battle, its result or the way to it.
+		// Only the windows of the lobby are open, as before its Battle: none of the way to the dungeons.
 		Assert.Equal(lobby, OpenWindows());
 		Assert.DoesNotContain("[Exception]", log.ToString());
 	}
 
 	// A dungeon's Enter with too little stamina: no offer while the shop has no stamina recharge (the Enter does
-	// nothing), then the recharge offered and bought (its jewels spent, the stamina the server's, the top bar following)
-	// and the Enter goes on to the helper pick.
+	// nothing), then the recharge offered, declined by the offer's close, offered again and bought (its jewels spent,
+	// the stamina the server's, the top bar following) and the Enter goes on to the helper pick.
 	[Fact]
 	public void StaminaShortAtEnterIsRechargedFromTheOffer()
 	{
@@ -232,11 +269,12 @@ public class DungeonLoopTests : LobbySession
 		Assert.False(GUIManager.instance.IsOpen(WindowType.MessageBoxGUIIcon));
 		Assert.Null(lord.Game);
 
-		// The recharge in the operators' shop table, which the shop list gives the client.
-		string product = "{ \"shop_code\": \"100001\", \"category\": 10, \"item_category\": 0, \"item_code\": \"0\", \"count\": 20, \"gamecash_price\": 35, "
-			+ "\"package_code\": \"0\", \"item_code_price\": \"0\", \"price_code\": \"0\", \"shop_name\": [\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\"], \"shop_desc\": [\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\"] }";
-		((JsonArray)server.Packets.Tables["GET_SHOP_LIST"].Fields["shop_list"]).Add(JsonNode.Parse(product));
-		ShopDataManager.instance.SetShopData(new List<ShopInfo> { UtilFunc.JsonDeserialize<ShopInfo>(product) });
+		// The recharge in the shop table: the offer's close declines it (nothing bought), its OK buys it.
+		((JsonArray)server.Packets.Tables["GET_SHOP_LIST"].Fields["shop_list"]).Add(JsonNode.Parse(StaminaRecharge));
+		ShopDataManager.instance.SetShopData(new List<ShopInfo> { UtilFunc.JsonDeserialize<ShopInfo>(StaminaRecharge) });
+		Click(WindowType.DungeonInfo, "uiEnterButton");
+		Click(WindowType.MessageBoxGUIIcon, "uiCloseButton");
+		Assert.False(GUIManager.instance.IsOpen(WindowType.MessageBoxGUIIcon));
 		Click(WindowType.DungeonInfo, "uiEnterButton");
 		Click(WindowType.MessageBoxGUIIcon, "uiOKButton");
 		RunUntil(() => LordUserManager.instance.lordUser.stamina == 22);
