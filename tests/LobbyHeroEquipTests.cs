@@ -10,8 +10,6 @@ using Xunit;
 // method and handler against the server stand-in.
 public class LobbyHeroEquipTests : LobbySession
 {
-	static readonly List<Type> handedTables = new List<Type>();
-
 	protected override void ClearManagers()
 	{
 		InventoryCreatureManager.instance.Clear();
@@ -30,26 +28,9 @@ public class LobbyHeroEquipTests : LobbySession
 	public override void Dispose()
 	{
 		GameConfig.instance.mainLobbyMode = lobbyMode;
-		foreach (Type table in handedTables)
-			SetStatic(table, "_instance", null);
-		handedTables.Clear();
 		base.Dispose();
 		// What the lord held is not left to the tests that follow.
 		ClearManagers();
-	}
-
-	// A table (its manager's type name) handed in decrypted with these rows; dropped after the test.
-	static void Table(string type, string rows)
-	{
-		HandDecryptedBundle(type.Substring(0, type.Length - "Manager".Length).ToLowerInvariant() + "_cn", type, rows);
-		Type manager = typeof(GameRule).Assembly.GetType(type);
-		SetStatic(manager, "_instance", null);
-		handedTables.Add(manager);
-	}
-
-	static T Field<T>(object owner, string name)
-	{
-		return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
 	}
 
 	// The lobby window with the package tables it reads (none running).
@@ -114,9 +95,6 @@ public class LobbyHeroEquipTests : LobbySession
 		return heroes.ToArray();
 	}
 
-	// Where the log stood when the window under test was opened.
-	int logMark;
-
 	// The hero's window as the hero list opens it, on its detail page.
 	HeroInfoMenuGUISeason2 HeroWindow(long idx)
 	{
@@ -124,23 +102,6 @@ public class LobbyHeroEquipTests : LobbySession
 		lobby.GoToHeroInfo(InventoryCreatureManager.instance.GetItem(idx), HeroMenuType.DetailStat);
 		Engine.Frame();
 		return GUIManager.instance.GetWindow(WindowType.HeroInfo) as HeroInfoMenuGUISeason2;
-	}
-
-	// The lobby, once its own requests are answered (those behind the key fail there, not in the
-	// window under test), and the log's mark set.
-	MainLobbyGUI SettledLobby()
-	{
-		MainLobbyGUI lobby = Lobby();
-		GUIManager.instance.OpenWindow(WindowType.MainLobby);
-		for (int quiet = 0, i = 0; quiet < 10 && i < 400; i++)
-		{
-			int logged = log.ToString().Length;
-			Engine.Frame();
-			System.Threading.Thread.Sleep(5);
-			quiet = log.ToString().Length == logged ? quiet + 1 : 0;
-		}
-		logMark = log.ToString().Length;
-		return lobby;
 	}
 
 	static void Tap(PortraitIconBase icon)
@@ -153,13 +114,6 @@ public class LobbyHeroEquipTests : LobbySession
 		object field = window.GetType().GetField(button, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(window);
 		Assert.True(UICamera.Click(field is Component ? ((Component)field).gameObject : (GameObject)field));
 		Engine.Frame();
-	}
-
-	// No exception logged since the window under test was opened.
-	void AssertNoException()
-	{
-		string logged = log.ToString().Substring(logMark);
-		Assert.True(!logged.Contains("[Exception]"), logged);
 	}
 
 	[Fact]
@@ -243,13 +197,15 @@ public class LobbyHeroEquipTests : LobbySession
 		lord.RowsOf("genes").Add(new JsonObject { ["gene_code"] = "1", ["gene_count"] = 5 });
 		HeroInfoMenuGUISeason2 menu = HeroWindow(hero.Idx);
 
-		// Fewer genes than the level costs: refused.
+		// Fewer genes than the level costs: refused (the skill level-up window opens on the first skill).
 		Click(menu.uiMenuDetailInfo, "uiSkillUpButton");
+		object window = GUIManager.instance.GetWindow(WindowType.HeroInfoSkillLevelUp);
+		Click(window, "uiLevelUpButton");
 		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
 		Assert.Equal(1, hero.SkillLevels[0]);
 
 		lord.RowsOf("genes")[0]["gene_count"] = 15;
-		Click(menu.uiMenuDetailInfo, "uiSkillUpButton");
+		Click(window, "uiLevelUpButton");
 		RunUntil(() => (int)lord.RowsOf("genes")[0]["gene_count"] == 5);
 		Assert.Equal(2, hero.SkillLevels[0]);
 		AssertNoException();
@@ -349,12 +305,14 @@ public class LobbyHeroEquipTests : LobbySession
 		lord.Gold = 0;
 		Tap(list.GetPortraitAtId(sword.Idx));
 		Click(popup, "uiEquipGradeUPButton");
+		Click(GUIManager.instance.GetWindow(WindowType.EquipmentGradeUp), "uiGradeUpButton");
 		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
 		Assert.Equal(0, sword.Enchant);
 		lord.Gold = 1000;
 		server.Packets.EnchantChance = 100;
 		Tap(list.GetPortraitAtId(sword.Idx));
 		Click(popup, "uiEquipGradeUPButton");
+		Click(GUIManager.instance.GetWindow(WindowType.EquipmentGradeUp), "uiGradeUpButton");
 		RunUntil(() => InventoryEquipmentManager.instance.GetItem(sword.Idx).enchantCount == 1);
 		Assert.Equal(1, sword.Enchant);
 		// The list was made again after each change, holding one icon a piece.
@@ -436,14 +394,14 @@ public class LobbyHeroEquipTests : LobbySession
 		foreach (JsonNode info in Answer(lord, "GET_MY_CREATURE_INFO", "")["creatures"].AsArray())
 			InventoryCreatureManager.instance.UpdateItem((long)info["crs_idx"], UtilFunc.JsonDeserialize<CreatureInfo>(info.ToJsonString()));
 		Table("RuneTableManager", "{ \"_runeId\": 33, \"_runeSlot\": 1 }");
-		foreach (string table in new[] { "RuneEnchantStatManager", "EquipSetBonusTableManager", "CombatPowerTableManager" })
+		foreach (string table in new[] { "RuneEnchantStatManager", "EquipSetBonusTableManager", "CombatPowerTableManager", "RuneDecidedEnchantManager" })
 			Table(table, "");
 		long runeIdx = server.Packets.Accounts.NextIdx();
 		lord.RowsOf("runes").Add(new JsonObject { ["rune_idx"] = runeIdx, ["rune_code"] = "21", ["crs_idx"] = -1, ["slot"] = 0, ["enchant_cnt"] = 0, ["max_enchant_cnt"] = 15, ["options"] = new JsonArray() });
 		Assert.True(NetworkManager.instance.SendGetMyRuneInfo());
 		RunUntil(() => InventoryRuneManager.instance.GetItem(runeIdx) != null);
 
-		SettledLobby().OnShowRuneInventory(null);
+		Assert.True(UICamera.Click(SettledLobby().transform.Find("uiOwnerButtonMenuOnOff/OwnerMenu/uiButtonRune").gameObject));
 		EquipmentMenuGUI menu = GUIManager.instance.GetWindow(WindowType.EquipmentMenu) as EquipmentMenuGUI;
 		InventoryRuneGUI list = menu.rightRuneInventory;
 		Assert.True(list.isOpened);
@@ -468,6 +426,7 @@ public class LobbyHeroEquipTests : LobbySession
 		server.Packets.EnchantChance = 100;
 		Tap(list.GetPortraitAtId(runeIdx));
 		Click(popup, "uiEquipGradeUPButton");
+		Click(GUIManager.instance.GetWindow(WindowType.RuneGradeUp), "uiGradeUpButton");
 		RunUntil(() => InventoryRuneManager.instance.GetItem(runeIdx).enchantCount == 1);
 		Assert.Equal(1, (int)lord.RowsOf("runes")[0]["enchant_cnt"]);
 		AssertNoException();
