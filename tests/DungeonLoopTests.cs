@@ -43,12 +43,6 @@ public class DungeonLoopTests : LobbySession
 		return open;
 	}
 
-	static void Click(WindowType window, string path)
-	{
-		Transform button = GUIManager.instance.GetWindow(window).transform.Find(path);
-		Assert.True(UICamera.Click(button.gameObject), path);
-	}
-
 	// Nothing of a battle left after its stage went: no unit and no unit's HUD.
 	static void AssertNoBattleLeft()
 	{
