@@ -56,6 +56,9 @@ public class DungeonGUIManager : MonoBehaviour
 	public void ReturnMainLobby()
 	{
 		CloseWorldMaps();
+		// The region's list and a dungeon's detail opened over the map go with it.
+		GUIManager.instance.CloseWindow(WindowType.WorldDungeonList);
+		GUIManager.instance.CloseWindow(WindowType.DungeonInfo);
 		SoundManager.PlayBGM(SoundSceneType.Lobby);
 		GUIManager.instance.OpenWindow(WindowType.MainLobby);
 	}

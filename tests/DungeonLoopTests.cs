@@ -212,7 +212,7 @@ public class DungeonLoopTests : LobbySession
 
 		// Restart with less stamina than the dungeon costs offers the recharge; Exit leaves it with the stage and opens the
 		// region's list the way the player came, under the top bar, nothing of the battle left. The list's Back shows the
-		// world map, whose top bar's Home goes home.
+		// world map; the region's list opened again, the top bar's Home goes home from it.
 		lord.Stamina = 2;
 		NetworkManager.instance.SendUpdateStaminaTime();
 		RunUntil(() => LordUserManager.instance.lordUser.stamina == 2);
@@ -226,6 +226,7 @@ public class DungeonLoopTests : LobbySession
 		AssertNoBattleLeft();
 		Click(WindowType.WorldDungeonList, "uiBackButton");
 		Assert.Equal(wayIn.GetRange(0, 4), OpenWindows());
+		Click(WindowType.DungeonWorldMap, "uiScrollView/Region256");
 		Click(WindowType.LordInfo, "uiHomeButton");
 		// (The offer the restart made started no game.)
 		Assert.Null(lord.Game);
