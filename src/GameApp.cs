@@ -167,13 +167,31 @@ public class GameApp : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Ends the session on the client: a running stage is removed, a server node chosen for after
-	/// the logout is taken, the session's windows close and the title opens for the next login.
+	/// Ends the session on the client: a running stage is removed, the chat socket closed, the
+	/// lord's data (goods, heroes, inventories, friends, genes, masteries, tutorial clears) and the
+	/// session's credentials dropped, a server node chosen for after the logout is taken, the
+	/// session's windows close and the title opens for the next login.
 	/// </summary>
 	public void ProcessLogOut()
 	{
 		if (GameStage.instance != null)
 			GameStage.DestroyStage();
+
+		NetworkManager.instance.ChattingLogout();
+		NetworkManager.instance.Clear();
+		LordUserManager.instance.lordUser.Clear();
+		LordUserManager.instance.lordData.Clear();
+		InventoryCreatureManager.instance.Clear();
+		InventoryEquipmentManager.instance.Clear();
+		InventoryItemManager.instance.Clear();
+		InventoryMonsterManager.instance.Clear();
+		InventoryRuneManager.instance.Clear();
+		InventorySoulGearManager.instance.Clear();
+		InventoryCostumeManager.instance.Clear();
+		FriendManager.instance.Clear();
+		GeneDataManager.instance.Clear();
+		LordMasteryUpgradeController.instance.Clear();
+		TutorialManager.instance.UITutorialClearInfomation();
 
 		if (GameConfig.instance.reservedServerNode != VALRITOServerNode.None)
 			GameConfig.instance.SetServerNodeWithReserved();

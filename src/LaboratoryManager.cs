@@ -85,10 +85,6 @@ public class LaboratoryManager
 				break;
 			case GoodsContentsType.Receipt:
 				amount = GoodsReceiptManager.instance.GetMaxAmount(GoodsReceiptType.Energy);
-				// The energy taken is stamina; the answer's lord info carries none.
-				LordUser lordUser = LordUserManager.instance.lordUser;
-				lordUser.SetStamina(lordUser.stamina + amount, lordUser.maxStamina);
-				EventGenerator.instance.UpdateLordInfo(LordFlag.Stamina, LordFlagParameter.None);
 				break;
 		}
 		SetToolInfo(info);

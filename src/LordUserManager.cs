@@ -181,10 +181,26 @@ public class LordUserManager : MonoBehaviour
 			_lordData.supportPoint = info.ut_lord_point;
 			flag |= LordFlag.Level;
 		}
-		if (Global.IsValidValue(info.max_stamina) && info.max_stamina != _lordUser.maxStamina)
+		// The refill interval before the stamina: SetStamina starts its countdown from it.
+		if (Global.IsValidValue(info.stamina_update_time))
 		{
-			_lordUser.SetStamina(_lordUser.stamina, info.max_stamina);
+			_lordUser.updataTimeStamina = info.stamina_update_time;
+		}
+		int stamina = Global.IsValidValue(info.stamina) ? info.stamina : _lordUser.stamina;
+		if (Global.IsValidValue(info.max_stamina) && (info.max_stamina != _lordUser.maxStamina || stamina != _lordUser.stamina))
+		{
+			_lordUser.SetStamina(stamina, info.max_stamina);
 			flag |= LordFlag.Stamina;
+		}
+		if (Global.IsValidValue(info.nightmare_stamina) && Global.IsValidValue(info.max_nightmare_stamina)
+			&& (info.nightmare_stamina != _lordUser.nightmareStamina || info.max_nightmare_stamina != _lordUser.maxNightmareStamina))
+		{
+			_lordUser.SetNightmareStamina(info.nightmare_stamina, info.max_nightmare_stamina);
+			flag |= LordFlag.Stamina;
+		}
+		if (Global.IsValidValue(info.mastery_reset_count))
+		{
+			_lordData.masteryResetCount = info.mastery_reset_count;
 		}
 
 		InventoryMonsterManager.instance.UpdateServerData(info);

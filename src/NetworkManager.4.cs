@@ -195,9 +195,6 @@ public partial class NetworkManager : MonoBehaviour
         // The remaining refill time is stored before the stamina values, and listeners are told
         // only after both are set.
         LordUserManager.instance.lordUser.leftTimeUpdateStamina = r.left_seconds;
-        // The server's refill time is the countdown SetStamina starts (updataTimeStamina) when the
-        // lord was not recovering.
-        LordUserManager.instance.lordUser.updataTimeStamina = r.left_seconds;
 
         LordUserManager.instance.lordUser.SetStamina(r.left_stamina, r.max_stamina);
         EventGenerator.instance.UpdateLordInfo(LordFlag.Stamina, LordFlagParameter.None);
@@ -596,8 +593,6 @@ public partial class NetworkManager : MonoBehaviour
         }
 
         LordUserManager.instance.lordData.lordMasteryPower.ResetMastery(masteryType);
-        // The server took this reset: the next one is priced one reset further.
-        LordUserManager.instance.lordData.masteryResetCount++;
 
         // Achievement 완료상태 업데이트
         bool isSystemNotify = false;

@@ -140,6 +140,7 @@ public class LobbyDungeonModesTests : LobbySession
 		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 11, \"_regionType\": 11, \"_useNo\": 3 }");
 		HandStage(0xB01, 11, 11);
 		server.Packets.DungeonStamina["B01"] = 5;
+		lord.NightmareStamina = 5;
 		// The lord has cleared the dungeon's main mission (0xB00), as the clear list gives it.
 		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = "B00", ClearCount = 1 });
 		Assert.True(NetworkManager.instance.SendGetClearStage());

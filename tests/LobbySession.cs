@@ -50,7 +50,6 @@ public abstract class LobbySession : IDisposable
 		JsonNode stamina = Answer(lord, "UPDATE_STAMINA_TIME", "");
 		LordUser lordUser = LordUserManager.instance.lordUser;
 		lordUser.leftTimeUpdateStamina = (int)stamina["left_seconds"];
-		lordUser.updataTimeStamina = (int)stamina["left_seconds"];
 		lordUser.SetStamina((int)stamina["left_stamina"], (int)stamina["max_stamina"]);
 		// The scheduler's clocks as login and OnGetMyInfo start them (a day to the next midnight).
 		GameScheduler.instance.StartSchduling();

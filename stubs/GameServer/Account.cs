@@ -113,6 +113,11 @@ namespace GameServer
 		/// When stamina was last refilled.
 		/// </summary>
 		public DateTime StaminaTime;
+		/// <summary>
+		/// The stamina nightmare dungeons spend, and its top.
+		/// </summary>
+		public int NightmareStamina;
+		public int MaxNightmareStamina;
 
 		public List<Creature> Creatures = new List<Creature>();
 		public List<Item> Items = new List<Item>();
@@ -356,6 +361,11 @@ namespace GameServer
 		public int Jewelry = 100;
 		public int Stamina = 50;
 		public int MaxStamina = 50;
+		/// <summary>
+		/// A new lord has no nightmare stamina: the nightmare dungeons open later.
+		/// </summary>
+		public int NightmareStamina;
+		public int MaxNightmareStamina;
 		public List<string> CreatureCodes = new List<string>();
 		public List<string> EquipmentCodes = new List<string>();
 		public Dictionary<string, int> Items = new Dictionary<string, int>();
@@ -411,6 +421,8 @@ namespace GameServer
 			account.Stamina = settings.Stamina;
 			account.MaxStamina = settings.MaxStamina;
 			account.StaminaTime = account.RegDate;
+			account.NightmareStamina = settings.NightmareStamina;
+			account.MaxNightmareStamina = settings.MaxNightmareStamina;
 			foreach (string code in settings.CreatureCodes)
 				account.Creatures.Add(new Creature { Idx = NextIdx(), Code = code });
 			foreach (string code in settings.EquipmentCodes)

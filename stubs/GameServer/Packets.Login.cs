@@ -314,8 +314,12 @@ namespace GameServer
 		/// <summary>
 		/// The client's LordInfo: goods, level and capacities.
 		/// </summary>
+		/// <summary>
+		/// The lord's record (its stamina refilled to now first).
+		/// </summary>
 		static JsonObject LordInfo(Account account)
 		{
+			RefillStamina(account);
 			return new JsonObject
 			{
 				["lord_idx"] = account.LordIdx,
@@ -328,7 +332,12 @@ namespace GameServer
 				["coin"] = account.Coin,
 				["manastone"] = account.Manastone,
 				["friendship_point"] = account.FriendshipPoint,
+				["stamina"] = account.Stamina,
 				["max_stamina"] = account.MaxStamina,
+				["stamina_update_time"] = StaminaSeconds,
+				["nightmare_stamina"] = account.NightmareStamina,
+				["max_nightmare_stamina"] = account.MaxNightmareStamina,
+				["mastery_reset_count"] = account.MasteryResetCount,
 				["equipment_max"] = EquipmentMax,
 				["monster_max"] = MonsterMax,
 				["rune_max"] = RuneMax,

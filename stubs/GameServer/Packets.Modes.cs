@@ -43,7 +43,7 @@ namespace GameServer
 		/// </summary>
 		public int InfinityKeyStart = 1000, InfinityKeyEnd = 1000000;
 		public int PenetrationPotionSeconds = 3600;
-		const string NormalMode = "START_GAME", DefenceMode = "REQ_START_GAME_DEFENCE", InfinityMode = "INFINITY_START_GAME", TicketMode = "RIDDLE_START";
+		const string NormalMode = "START_GAME", NightmareMode = "NIGHTMARE_START_GAME", DefenceMode = "REQ_START_GAME_DEFENCE", InfinityMode = "INFINITY_START_GAME", TicketMode = "RIDDLE_START";
 
 		/// <summary>
 		/// Each mode's CMDs: start, second start, key check of a resumed game (null when none), result.
@@ -51,7 +51,7 @@ namespace GameServer
 		static readonly string[][] GameModes =
 		{
 			new[] { NormalMode, "START_GAME_2ND", "CHECK_DUNGEON_KEY", "GAME_RESULT" },
-			new[] { "NIGHTMARE_START_GAME", "NIGHTMARE_START_GAME_2ND", "NIGHTMARE_CHECK_DUNGEON_KEY", "NIGHTMARE_RESULT_GAME" },
+			new[] { NightmareMode, "NIGHTMARE_START_GAME_2ND", "NIGHTMARE_CHECK_DUNGEON_KEY", "NIGHTMARE_RESULT_GAME" },
 			new[] { DefenceMode, "REQ_START_GAME_DEFENCE_2ND", "CHECK_DUNGEON_KEY_DEFENCE", "REQ_RESULT_GAME_DEFENCE" },
 			new[] { "RIDDLE_START", "RIDDLE_START_2ND", null, "RIDDLE_RESULT" },
 			new[] { "TOG_START_GAME", "TOG_START_GAME_2ND", null, "TOG_RESULT_GAME" },
@@ -105,13 +105,31 @@ namespace GameServer
 			int cost;
 			if (!DungeonStamina.TryGetValue(code ?? string.Empty, out cost))
 				return Error(ERROR_NOT_FOUND_DUNGEON);
-			if (account.Stamina < cost)
+			if (StaminaOf(account, mode) < GameCost(account, mode, code))
 				return Error(ErrorCode.NOT_ENOUGH_STAMINA);
 			long mail = mode == TicketMode ? request.Long("mail_idx") : 0;
 			if (mode == TicketMode && TicketMail(account, mail) == null)
 				return Error(ERROR_NOT_FOUND_RIDDLE_FROM_MAI);
 			account.Game = new PlayedGame { Mode = mode, DungeonCode = code, Key = gameKeys.Next(1, int.MaxValue), MailIdx = mail };
 			return new JsonObject { ["dungeon_key"] = account.Game.Key, ["replay"] = false, ["recommend_list"] = new JsonArray(RecommendedLords(account).Select(LordFriend).ToArray()) };
+		}
+
+		/// <summary>
+		/// The stamina a game of the mode spends: a nightmare game's is the nightmare stamina.
+		/// </summary>
+		static int StaminaOf(Account account, string mode)
+		{
+			return mode == NightmareMode ? account.NightmareStamina : account.Stamina;
+		}
+
+		/// <summary>
+		/// A game's stamina; a nightmare dungeon the lord has cleared costs none, as the client prices it.
+		/// </summary>
+		int GameCost(Account account, string mode, string code)
+		{
+			if (mode == NightmareMode && account.ClearStages.Exists(s => string.Equals(s.DungeonCode, code, StringComparison.OrdinalIgnoreCase)))
+				return 0;
+			return DungeonStamina[code];
 		}
 
 		/// <summary>
@@ -154,12 +172,15 @@ namespace GameServer
 			JsonObject error = TeamError(account, request.Longs("attack_team"));
 			if (error != null)
 				return error;
-			int cost = DungeonStamina[game.DungeonCode];
-			if (account.Stamina < cost)
+			int cost = GameCost(account, mode, game.DungeonCode);
+			if (StaminaOf(account, mode) < cost)
 				return Error(ErrorCode.NOT_ENOUGH_STAMINA);
 			if (mode == TicketMode)
 				account.Mails.Remove(ticket);
-			account.Stamina -= cost;
+			if (mode == NightmareMode)
+				account.NightmareStamina -= cost;
+			else
+				account.Stamina -= cost;
 			game.Mode = mode;
 			game.Started = true;
 			JsonObject answer = new JsonObject { ["left_stamina"] = account.Stamina, ["lord_info"] = LordInfo(account) };
