@@ -179,6 +179,7 @@ public class GameApp : MonoBehaviour
 
 		NetworkManager.instance.ChattingLogout();
 		NetworkManager.instance.Clear();
+		PacketLockManager.instance.Clear();
 		LordUserManager.instance.lordUser.Clear();
 		LordUserManager.instance.lordData.Clear();
 		InventoryCreatureManager.instance.Clear();

@@ -24,13 +24,8 @@ public abstract class LobbySession : IDisposable
 		lord = server.Packets.Accounts.Create("site-lord", "Lord", server.Packets.NewAccount);
 		SceneFile.Load(System.IO.Path.Combine(AppContext.BaseDirectory, "Scenes", "TitleScene.json"));
 
-		JsonNode login = Login("site-lord", "client-login-code");
-		string serverCode = (string)login["server_code"];
-		SetStatic(typeof(SecureDataManager), "authKey", GameServer.SessionKey.Md5Hex("client-login-code" + serverCode).Substring(0, 32));
-		SetStatic(typeof(SecureDataManager), "authIV", GameServer.SessionKey.Md5Hex(serverCode + "client-login-code").Substring(0, 16));
-		SetYelshoiDefault(false);
+		JsonNode login = LogIn("site-lord", "client-login-code");
 		accessCode = (string)login["access_code"];
-		NetworkManager.instance.SetAuth((long)login["lord_idx"], accessCode);
 		LordUserManager.instance.lordData.lordID = lord.LordIdx;
 
 		// The string table as its data-table bundle gives it (the project ships no tables).
@@ -90,6 +85,19 @@ public abstract class LobbySession : IDisposable
 		return JsonNode.Parse(server.Packets.Answer("{\"CMD\":\"LOGIN\",\"site_user_id\":\"" + siteUser + "\",\"login_code\":\"" + loginCode + "\"}"));
 	}
 
+	// A login of the sign-in account's lord: the client takes the session key (made as MakeYelshoi
+	// makes it) and the access code the handshake gives.
+	protected JsonNode LogIn(string siteUser, string loginCode)
+	{
+		JsonNode login = Login(siteUser, loginCode);
+		string serverCode = (string)login["server_code"];
+		SetStatic(typeof(SecureDataManager), "authKey", GameServer.SessionKey.Md5Hex(loginCode + serverCode).Substring(0, 32));
+		SetStatic(typeof(SecureDataManager), "authIV", GameServer.SessionKey.Md5Hex(serverCode + loginCode).Substring(0, 16));
+		SetYelshoiDefault(false);
+		NetworkManager.instance.SetAuth((long)login["lord_idx"], (string)login["access_code"]);
+		return login;
+	}
+
 	// A request of another lord's device (or of this one, outside the client): the server's plain answer.
 	// fields is the rest of the JSON body, e.g. "\"friend_idx\":5".
 	protected JsonNode Answer(GameServer.Account account, string cmd, string fields)
@@ -121,6 +129,22 @@ public abstract class LobbySession : IDisposable
 		ResourceManager.ClearLoadedAssetBundles();
 		// The regions' clear records are built anew from the region handed.
 		typeof(DungeonManager).GetField("_regionClears", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(DungeonManager.instance, null);
+	}
+
+	// Every data table the login chain reads, as its decrypted bundle with no rows (the tables a
+	// manager names "<name>_cn" after its class); the managers load them again.
+	protected static void HandEmptyTables(bool hand)
+	{
+		foreach (Type type in typeof(GameApp).Assembly.GetTypes())
+		{
+			if (!type.IsSubclassOf(typeof(ScriptableObject)) || !type.Name.EndsWith("Manager") || type == typeof(StringTableManager))
+				continue;
+			if (hand)
+				HandDecryptedBundle(type.Name.Substring(0, type.Name.Length - 7).ToLowerInvariant() + "_cn", type.Name, "");
+			foreach (FieldInfo instance in type.GetFields(BindingFlags.NonPublic | BindingFlags.Static))
+				if (instance.FieldType == type)
+					instance.SetValue(null, null);
+		}
 	}
 
 	// Runs frames until the client's handler has applied the server's answer.

@@ -19,22 +19,6 @@ public class LoginChatReplayTests : LobbySession
 		InventoryCreatureManager.instance.Clear();
 	}
 
-	// Every data table the login chain reads, as its decrypted bundle with no rows (the tables a
-	// manager names "<name>_cn" after its class); the managers load them again.
-	static void HandEmptyTables(bool hand)
-	{
-		foreach (Type type in typeof(GameApp).Assembly.GetTypes())
-		{
-			if (!type.IsSubclassOf(typeof(ScriptableObject)) || !type.Name.EndsWith("Manager") || type == typeof(StringTableManager))
-				continue;
-			if (hand)
-				HandDecryptedBundle(type.Name.Substring(0, type.Name.Length - 7).ToLowerInvariant() + "_cn", type.Name, "");
-			foreach (FieldInfo instance in type.GetFields(BindingFlags.NonPublic | BindingFlags.Static))
-				if (instance.FieldType == type)
-					instance.SetValue(null, null);
-		}
-	}
-
 	public override void Dispose()
 	{
 		NetworkManager.instance.ChattingLogout();
@@ -203,11 +187,19 @@ public class LoginChatReplayTests : LobbySession
 		NetworkManager.instance.SetAuth((long)login["lord_idx"], (string)login["access_code"]);
 		LordUserManager.instance.lordUser.SetShortAttendance(UtilFunc.JsonDeserialize<System.Collections.Generic.List<AttendanceShort>>(login["attend_short_list"].ToJsonString()));
 
+		// The check effects' rows (the table's) and their blank art, as the patch keeps the shipped bundles.
+		System.Collections.Generic.List<string> effects = new System.Collections.Generic.List<string>();
+		for (int i = 0; i <= (int)EffectId.ShortTermAttendanceEffect; i++)
+			effects.Add(i == (int)EffectId.RewardIconEffectSmall || i == (int)EffectId.ShortTermAttendanceEffect ? "{ \"_prefab\": \"" + (EffectId)i + "\" }" : "{}");
+		HandDecryptedBundle("etcfx_cn", "ETCFXManager", string.Join(",", effects));
+		SetStatic(typeof(ETCFXManager), "_instance", null);
+		Program.KeepShippedData();
 		GUIManager.instance.OpenWindow(WindowType.MainLobby);
 		foreach (WindowType popup in new[] { WindowType.EventAttendancePopupGUI, WindowType.ShortTermDormantAttendancePopupGUI, WindowType.ShorTermAttendancePopupGUI })
 		{
 			RunUntil(() => GUIManager.instance.IsOpen(popup));
-			Engine.Frame();
+			// The day's check plays its effects: the burst comes last.
+			RunUntil(() => System.Linq.Enumerable.Any(GUIManager.instance.GetWindow(popup).GetComponentsInChildren<Transform>(), t => t.name == "ShortTermAttendanceEffect(Clone)"));
 			Assert.True(UICamera.Click(Field<UIButton>(GUIManager.instance.GetWindow(popup), "uiCloseButton").gameObject));
 			Assert.False(GUIManager.instance.IsOpen(popup), popup + " stays open");
 		}
