@@ -14,8 +14,11 @@ public class LogoutLordTests : LobbySession
 		GameConfig.instance.chattingChannel = -1;
 		InventoryCreatureManager.instance.Clear();
 		TutorialManager.instance.UITutorialClearInfomation();
-		HandEmptyTables(false);
 		base.Dispose();
+		// The tables handed are forgotten (their bundles went with the engine), and with them the guide's step.
+		HandEmptyTables(false);
+		GuideQuestManager.instance.SetQuestList(null);
+		GuideQuestManager.instance.SetOpenGuideQuestWindowOnce(false);
 	}
 
 	// The tables the login chain, the lobby and the option window read (the chain's with no rows).
@@ -102,6 +105,7 @@ public class LogoutLordTests : LobbySession
 		GameServer.Account other = server.Packets.Accounts.Create("site-other", "Other", server.Packets.NewAccount);
 		other.Gold = 777;
 		other.Level = 20;
+		other.MasteryResetCount = 2;
 		other.ClearTutorials.Add(((int)TutorialNumbering.UseLordSkill).ToString());
 		LogInAndEnterTheLobby(lord, "1");
 		Assert.Equal(4321, LordUserManager.instance.lordUser.gold);
@@ -117,6 +121,8 @@ public class LogoutLordTests : LobbySession
 		LogInAndEnterTheLobby(other, "2");
 		Assert.Equal(777, LordUserManager.instance.lordUser.gold);
 		Assert.Equal(other.LordIdx, LordUserManager.instance.lordData.lordID);
+		// The next mastery reset is priced by the server's count.
+		Assert.Equal(2, LordUserManager.instance.lordData.masteryResetCount);
 		Assert.Equal(2, Assert.Single(InventoryCreatureManager.instance.items).dataId);
 		Assert.True(TutorialManager.instance.IsGetTutorialClear(TutorialNumbering.UseLordSkill));
 		Assert.True(WaitForChat());
@@ -134,6 +140,162 @@ public class LogoutLordTests : LobbySession
 			Assert.DoesNotContain("Error Same Tutorial", message.transform.Find("uiDesc").GetComponent<UILabel>().text);
 			message.CloseWindow();
 		}
+	}
+
+	// The tables the main lobby's opening and the option window read, with no rows.
+	static void HandLobbyTables()
+	{
+		foreach (string table in new[] { "ShopSuggestionTableManager", "PackagePopUpTableManager", "SideMenuControlManager", "OnlineRewardManager", "PackageEventControlManager", "CostumeDataManager", "VoicePatchManager" })
+			HandDecryptedBundle(table.Substring(0, table.Length - "Manager".Length).ToLowerInvariant() + "_cn", table, "");
+	}
+
+	// The string table's rows (the session's, handed with none, is replaced).
+	static void HandStrings(string rows)
+	{
+		string path = ResourceManager.GetAssetBundlePath("/Resources/datatable_cn", "stringtable_cn", false);
+		System.Reflection.BindingFlags field = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+		int index = ((System.Collections.Generic.List<string>)typeof(AssetBundleManager).GetField("bundleNames", field).GetValue(AssetBundleManager.instance)).IndexOf(path);
+		((System.Collections.Generic.List<AssetBundle>)typeof(AssetBundleManager).GetField("bundles", field).GetValue(AssetBundleManager.instance))[index] = AssetBundle.CreateFromMemoryImmediate(System.Text.Encoding.UTF8.GetBytes(
+			"{ \"stringtable_cn\": { \"type\": \"StringTableManager\", \"fields\": { \"_data\": [ " + rows + " ] } } }"));
+		ResourceManager.ClearLoadedAssetBundles();
+		SetStatic(typeof(StringTableManager), "_instance", null);
+	}
+
+	// The misc tab's credits button rolls the credits, which end by themselves or by a tap.
+	[Fact]
+	public void CreditsOfTheOptionWindowRollAndClose()
+	{
+		HandLobbyTables();
+		GUIManager.instance.OpenWindow(WindowType.MainLobby);
+		Assert.True(GameRule.MoveToMenuFromMainLobby(MoveToMenuType.Option, null));
+		Transform option = GUIManager.instance.GetWindow(WindowType.Option).transform;
+		Assert.True(UICamera.Click(option.Find("TabMisc").gameObject));
+		GameObject credits = option.Find("Misc/uiMakePeopleButton").gameObject;
+		Transform anchor = GUIManager.instance.uiAnchor.transform;
+
+		Assert.True(UICamera.Click(credits));
+		Assert.NotNull(anchor.Find("EndingCredit(Clone)"));
+		RunUntil(() => anchor.Find("EndingCredit(Clone)") == null);
+		Assert.True(UICamera.Click(credits));
+		Assert.True(UICamera.Click(anchor.Find("EndingCredit(Clone)").gameObject));
+		Engine.Frame();
+		Assert.Null(anchor.Find("EndingCredit(Clone)"));
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
+	// The lobby's guide button, tapped the first time, opens the guide's progress info: the open
+	// step's guide name and number and its title, under the popup's captions; its close button closes it.
+	[Fact]
+	public void GuideButtonsFirstTapShowsTheStepsProgressInfo()
+	{
+		HandLobbyTables();
+		// The guide opens once its first stage (3, the first of its route) can be entered.
+		HandDecryptedBundle("lobbyquest_cn", "LobbyQuestManager", "{ \"_questId\": 1, \"_questName\": 900001, \"_preconStage\": 3 }");
+		HandDecryptedBundle("routedata_cn", "RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 1, \"_dgId\": 3, \"_predgId\": -1 }");
+		SetStatic(typeof(RouteDataManager), "_instance", null);
+		// The step's reward (none in the shop table).
+		HandDecryptedBundle("shopdata_cn", "ShopDataManager", "");
+		SetStatic(typeof(ShopDataManager), "_instance", null);
+		HandDecryptedBundle("lobbyquestsub_cn", "LobbyQuestSubManager", "{ \"_questSubId\": 11, \"_questId\": 1, \"_num\": 1, \"_questTitle\": 900002 }");
+		SetStatic(typeof(LobbyQuestManager), "_instance", null);
+		SetStatic(typeof(LobbyQuestSubManager), "_instance", null);
+		HandStrings("{ \"_id\": 102467, \"_text\": \"Progress\" }, { \"_id\": 102471, \"_text\": \"Name\" }, { \"_id\": 102472, \"_text\": \"Description\" }, " +
+			"{ \"_id\": 900001, \"_text\": \"First steps\" }, { \"_id\": 900002, \"_text\": \"Win a dungeon\" }");
+		GuideQuestManager.instance.SetOpenGuideQuestWindowOnce(false);
+		Assert.True(NetworkManager.instance.SendGetClearGuideQuest());
+		RunUntil(() => GuideQuestManager.instance.CurrentQuestSub != null);
+		GUIManager.instance.OpenWindow(WindowType.MainLobby);
+		MainLobbyGUI lobby = GUIManager.instance.GetWindow<MainLobbyGUI>(WindowType.MainLobby);
+
+		Assert.True(UICamera.Click(lobby.uiButtonGuideQuest.gameObject));
+		WindowGUI info = GUIManager.instance.GetWindow(WindowType.GuideQuestInfoPopupGUI);
+		Assert.True(info.isOpened);
+		Func<string, string> text = name => info.transform.Find(name).GetComponent<UILabel>().text;
+		Assert.Equal(new[] { "Progress", "Name", "First steps 1", "Description", "Win a dungeon" }, new[] { text("uiTitle"), text("uiNameText"), text("uiName"), text("uiDescText"), text("uiDesc") });
+		Assert.True(UICamera.Click(info.transform.Find("uiCloseButton").gameObject));
+		Assert.False(info.isOpened);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
+	// Nightmare dungeon 0xB01 of a nightmare region (type 11, 3 entries a day), 2 nightmare stamina a
+	// game by the client's table and the server's; the lobby's tables with no rows.
+	void HandNightmareDungeon()
+	{
+		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": " + 0xB01 + ", \"_regionId\": 11, \"_miNo\": 1, \"_costStamina\": 2, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }");
+		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 11, \"_regionType\": 11, \"_useNo\": 3 }");
+		HandStage(0xB01, 11, 11);
+		HandLobbyTables();
+		server.Packets.DungeonStamina["B01"] = 2;
+	}
+
+	// Its main mission (0xB00) cleared as the clear list gives it, the dungeon is entered from its
+	// region's list and detail window, and its stage loads.
+	void EnterTheNightmareDungeon()
+	{
+		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = "B00", ClearCount = 1 });
+		Assert.True(NetworkManager.instance.SendGetClearStage());
+		RunUntil(() => DungeonManager.instance.isClearDungeon(0xB00));
+		GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(11);
+		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(WindowType.DungeonList).transform.Find("uiDungeon0").gameObject));
+		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(WindowType.DungeonInfo).transform.Find("uiEnterButton").gameObject));
+		RunUntilStage(GameStageType.NightMare);
+	}
+
+	// A stamina mail read in the lobby's mail window: the client holds the stamina (above its top)
+	// and the nightmare stamina the answer's lord record gives. A nightmare dungeon that costs 2 is
+	// let in by the client's rule on that nightmare stamina, the server spends it (not the stamina),
+	// and the won game's result brings the server's values back.
+	[Fact]
+	public void StaminaMailAndNightmareStartShowTheServersValues()
+	{
+		HandNightmareDungeon();
+		lord.NightmareStamina = 3;
+		lord.MaxNightmareStamina = 5;
+		server.Packets.GiveMail(lord.LordIdx, new GameServer.Mail { Kind = (int)MailKind.Mail, ItemType = (int)ServerResourceType.Stamina, Value1 = "9" });
+		LordUser user = LordUserManager.instance.lordUser;
+		Assert.Equal(0, user.nightmareStamina);
+
+		GUIManager.instance.OpenWindow(WindowType.MainLobby);
+		Assert.True(GameRule.MoveToMenuFromMainLobby(MoveToMenuType.MailShop, null));
+		Transform rows = GUIManager.instance.GetWindow(WindowType.Mail).transform.Find("uiMailListRoot");
+		RunUntil(() => rows.Cast<Transform>().Any(row => row.gameObject.activeSelf));
+		Assert.True(UICamera.Click(rows.Cast<Transform>().First(row => row.gameObject.activeSelf).gameObject));
+		RunUntil(() => user.stamina == 59);
+		Assert.Equal(59, lord.Stamina);
+		Assert.Equal(3, user.nightmareStamina);
+		Assert.Equal(5, user.maxNightmareStamina);
+		Assert.True(user.updataTimeStamina > 0);
+		GUIManager.instance.CloseWindow(WindowType.Mail);
+
+		EnterTheNightmareDungeon();
+		Assert.Equal(1, lord.NightmareStamina);
+		Assert.Equal(59, lord.Stamina);
+
+		GameStage.instance.missionMgr.CheckCompletedMission(MAINSUBTYPE.MAINTYPE, MISSIONTYPE.NONE, true, string.Empty);
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Assert.Equal(1, user.nightmareStamina);
+		Assert.Equal(59, user.stamina);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
+	// The sign-in service's logout may come during a battle: the stage ends with the session and the
+	// title opens, with nothing left of the battle to fail on.
+	[Fact]
+	public void LogoutFromABattleEndsItsStage()
+	{
+		HandNightmareDungeon();
+		lord.NightmareStamina = 2;
+		lord.MaxNightmareStamina = 5;
+		LordUserManager.instance.UpdateServerData(UtilFunc.JsonDeserialize<LordInfo>(Answer(lord, "GET_MY_INFO", "")["my_info"].ToJsonString()));
+		EnterTheNightmareDungeon();
+
+		NetworkManager.instance.OnTSILogOut(string.Empty);
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.Title) && GameStage.instance == null);
+		for (int i = 0; i < 30; i++)
+			Engine.Frame();
+		Assert.Equal(GameSceneType.Title, GameApp.instance.gameSceneType);
+		Assert.False(GUIManager.instance.IsOpen(WindowType.MenuButtonGUI));
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 
 	// The chat joins its channel once the lobby is entered.
