@@ -28,16 +28,15 @@ public class LogoutLordTests : LobbySession
 		NetworkDefine.urlShopServer = server.Url;
 		HandDecryptedBundle("creaturedata_cn", "CreatureDataManager", "{ \"_creatureId\": 1, \"_baseHp\": 100, \"_levelType\": 2, \"_graphicPrefeb\": \"Unit\" }, { \"_creatureId\": 2, \"_baseHp\": 100, \"_levelType\": 2, \"_graphicPrefeb\": \"Unit\" }");
 		HandDecryptedBundle("learnskilltable_cn", "LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
-		HandDecryptedBundle("voicepatch_cn", "VoicePatchManager", "{ \"_id\": 1, \"_chineseCn\": 0 }");
 		HandEmptyTables(true);
 	}
 
 	// The lord's hero as OnGetMyCreatureInfo adds it (it keeps its answer under the hidden key first).
-	static void AddHero(GameServer.Account account, string code)
+	void AddHero(GameServer.Account account, string code)
 	{
 		GameServer.Creature hero = account.Creatures.FirstOrDefault(c => c.Code == code);
 		if (hero == null)
-			account.Creatures.Add(hero = new GameServer.Creature { Idx = 5000 + account.Creatures.Count + account.LordIdx, Code = code });
+			account.Creatures.Add(hero = new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = code });
 		InventoryCreatureManager.instance.AddOwnedCreature(new InventoryCreatureData(new CreatureInfo { crs_idx = hero.Idx, crs_code = hero.Code, crs_level = 1, grade = 1 }, LordType.PlayerLocal));
 	}
 
@@ -74,18 +73,14 @@ public class LogoutLordTests : LobbySession
 	}
 
 	// A line sent from the chat popup comes back to its tab.
-	static string SendChatLine(string line)
+	string SendChatLine(string line)
 	{
 		GUIManager.instance.OpenWindow(WindowType.Chatting);
 		ChattingPopupGUI chat = GUIManager.instance.GetWindow<ChattingPopupGUI>(WindowType.Chatting);
 		chat.transform.Find("uiInputText").GetComponent<UIInput>().value = line;
 		Assert.True(UICamera.Click(chat.transform.Find("uiSendButton").gameObject));
 		UILabel text = chat.transform.Find("uiChatText").GetComponent<UILabel>();
-		for (int i = 0; i < 300 && !text.text.Contains(line); i++)
-		{
-			Engine.Frame();
-			System.Threading.Thread.Sleep(5);
-		}
+		RunUntil(() => text.text.Contains(line));
 		// Lines of a second socket come a moment after the first's.
 		for (int i = 0; i < 20; i++, Engine.Frame())
 			System.Threading.Thread.Sleep(5);
@@ -109,7 +104,7 @@ public class LogoutLordTests : LobbySession
 		other.ClearTutorials.Add(((int)TutorialNumbering.UseLordSkill).ToString());
 		LogInAndEnterTheLobby(lord, "1");
 		Assert.Equal(4321, LordUserManager.instance.lordUser.gold);
-		Assert.True(WaitForChat());
+		WaitForChat();
 
 		LogOutThroughTheOptionWindow();
 		Assert.False(NetworkManager.instance.isReadyChatting());
@@ -125,9 +120,8 @@ public class LogoutLordTests : LobbySession
 		Assert.Equal(2, LordUserManager.instance.lordData.masteryResetCount);
 		Assert.Equal(2, Assert.Single(InventoryCreatureManager.instance.items).dataId);
 		Assert.True(TutorialManager.instance.IsGetTutorialClear(TutorialNumbering.UseLordSkill));
-		Assert.True(WaitForChat());
-		string shown = SendChatLine("Hello once");
-		Assert.True(shown.Split('\n').Count(l => l.Contains("Hello once")) == 1, shown + log);
+		WaitForChat();
+		Assert.Single(SendChatLine("Hello once").Split('\n'), l => l.Contains("Hello once"));
 
 		LogOutThroughTheOptionWindow();
 		LogInAndEnterTheLobby(other, "2");
@@ -299,9 +293,8 @@ public class LogoutLordTests : LobbySession
 	}
 
 	// The chat joins its channel once the lobby is entered.
-	bool WaitForChat()
+	void WaitForChat()
 	{
 		RunUntil(() => NetworkManager.instance.isReadyChatting() && GameConfig.instance.chattingChannel != -1);
-		return true;
 	}
 }

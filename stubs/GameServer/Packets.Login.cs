@@ -312,10 +312,8 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The client's LordInfo: goods, level and capacities.
-		/// </summary>
-		/// <summary>
-		/// The lord's record (its stamina refilled to now first).
+		/// The client's LordInfo: goods, level, stamina (refilled to now first) with its refill
+		/// interval, nightmare stamina, mastery resets and capacities.
 		/// </summary>
 		static JsonObject LordInfo(Account account)
 		{

@@ -1,6 +1,6 @@
 // Plain stand-in of the game's server: the dungeon games of each mode (normal, nightmare, defense,
 // ticket, event tower, infinity): a start gives the game's key, the second start checks it, takes
-// the team and the stamina, a resumed game checks its key, and the result (its key checked) goes
+// the team and the stamina (a nightmare game's nightmare stamina), a resumed game checks its key, and the result (its key checked) goes
 // the battle result path of GAME_RESULT; the infinity ranking; the dimension break's restarts.
 using System;
 using System.Collections.Generic;
