@@ -56,13 +56,47 @@ public abstract class LobbySession : IDisposable
 
 	static readonly string[] LordSkillTables = { "ActiveData", "ActiveSkillValue", "MonsterFirstTurn" };
 
+	// The tables the main lobby's opening and closing read (its menus, banners and package popups), with no rows.
+	protected static readonly string[] LobbyTables = { "ShopSuggestionTableManager", "PackagePopUpTableManager", "SideMenuControlManager", "OnlineRewardManager", "PackageEventControlManager", "CostumeDataManager" };
+
+	// The lobby's tables handed, for a test that goes through the lobby's menus; forgotten again at the end.
+	protected void HandLobbyTables()
+	{
+		foreach (string table in LobbyTables)
+		{
+			HandDecryptedBundle(table.Substring(0, table.Length - "Manager".Length).ToLowerInvariant() + "_cn", table, "");
+			SetStatic(typeof(GameRule).Assembly.GetType(table), "_instance", null);
+		}
+	}
+
 	// The managers are process-wide singletons: each test class empties those it reads.
 	protected virtual void ClearManagers()
 	{
 	}
 
+	// The tables a test handed with Table, dropped when it ends.
+	static readonly System.Collections.Generic.List<Type> handedTables = new System.Collections.Generic.List<Type>();
+
+	// A table (its manager's type name) handed in decrypted with these rows; dropped after the test.
+	protected static void Table(string type, string rows)
+	{
+		HandDecryptedBundle(type.Substring(0, type.Length - "Manager".Length).ToLowerInvariant() + "_cn", type, rows);
+		Type manager = typeof(GameRule).Assembly.GetType(type);
+		SetStatic(manager, "_instance", null);
+		handedTables.Add(manager);
+	}
+
+	// A field of a window or manager, at any access level.
+	protected static T Field<T>(object owner, string name)
+	{
+		return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+	}
+
 	public virtual void Dispose()
 	{
+		foreach (Type table in handedTables)
+			SetStatic(table, "_instance", null);
+		handedTables.Clear();
 		server.Dispose();
 		if (stageHanded >= 0)
 		{
@@ -73,6 +107,8 @@ public abstract class LobbySession : IDisposable
 		SetStatic(typeof(StringTableManager), "_instance", null);
 		foreach (string table in LordSkillTables)
 			SetStatic(typeof(GameStage).Assembly.GetType(table + "Manager"), "_instance", null);
+		foreach (string table in LobbyTables)
+			SetStatic(typeof(GameRule).Assembly.GetType(table), "_instance", null);
 		ResourceManager.ClearLoadedAssetBundles();
 		// The regions' clear records are built anew from the region handed.
 		typeof(DungeonManager).GetField("_regionClears", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(DungeonManager.instance, null);
@@ -147,6 +183,35 @@ public abstract class LobbySession : IDisposable
 		}
 	}
 
+	// Where the log stood once the lobby settled.
+	protected int logMark;
+
+	// The main lobby, its tables handed, opened once its own requests are answered (those behind the key fail
+	// there, not in the window under test) and the notices they raise are closed; the log's mark set.
+	protected MainLobbyGUI SettledLobby()
+	{
+		HandLobbyTables();
+		GUIManager.instance.OpenWindow(WindowType.MainLobby);
+		for (int quiet = 0, i = 0; quiet < 10 && i < 400; i++)
+		{
+			int logged = log.ToString().Length;
+			Engine.Frame();
+			System.Threading.Thread.Sleep(5);
+			quiet = log.ToString().Length == logged ? quiet + 1 : 0;
+		}
+		for (int i = 0; i < 10 && MessageBoxManager.instance.messageBox.isOpened; i++, Engine.Frame())
+			MessageBoxManager.instance.messageBox.CloseWindow();
+		logMark = log.ToString().Length;
+		return GUIManager.instance.GetWindow(WindowType.MainLobby) as MainLobbyGUI;
+	}
+
+	// No exception logged since the lobby settled.
+	protected void AssertNoException()
+	{
+		string logged = log.ToString().Substring(logMark);
+		Assert.True(!logged.Contains("[Exception]"), logged);
+	}
+
 	// Runs frames until the client's handler has applied the server's answer.
 	protected void RunUntil(Func<bool> done)
 	{
@@ -174,6 +239,35 @@ public abstract class LobbySession : IDisposable
 		// A lord who reaches these modes has used his lord skill in the first dungeons' tutorial.
 		TutorialManager.instance.SetTutorialClear(TutorialNumbering.UseLordSkill);
 		stageHanded = log.ToString().Length;
+	}
+
+	// Opens the region's dungeon list, its first dungeon's detail window (of the region's kind) and presses its Enter.
+	protected static void EnterFromTheList(int region, WindowType detail)
+	{
+		GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(region);
+		Click(WindowType.DungeonList, "uiDungeon0");
+		Assert.True(GUIManager.instance.IsOpen(detail));
+		Click(detail, "uiEnterButton");
+	}
+
+	// The first start's answer opens the helper pick, whose confirm sends the mode's second start.
+	protected void ConfirmTheHelperPick()
+	{
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.InventoryCreatureSmall));
+		Click(WindowType.InventoryCreatureSmall, "uiConfirmButton");
+	}
+
+	protected static void Click(WindowType window, string path)
+	{
+		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(window).transform.Find(path).gameObject));
+	}
+
+	// A window's button (its field, a widget or an object), tapped, and the frame it acts in.
+	protected static void Click(object window, string button)
+	{
+		object field = Field<object>(window, button);
+		Assert.True(UICamera.Click(field is Component ? ((Component)field).gameObject : (GameObject)field), button);
+		Engine.Frame();
 	}
 
 	// Where the log stood when the stage was handed (-1: not handed).

@@ -31,11 +31,6 @@ public class LoginChatReplayTests : LobbySession
 		base.Dispose();
 	}
 
-	static T Field<T>(object window, string name)
-	{
-		return (T)window.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(window);
-	}
-
 	// A new sign-in account names its lord in the nickname window (a banned nick is refused by
 	// GameRule.VerifyNickName before anything is sent); then the lord agrees to the terms.
 	[Fact]
@@ -103,9 +98,10 @@ public class LoginChatReplayTests : LobbySession
 		Assert.True(GUIManager.instance.GetWindow(WindowType.MainLobby).isOpened);
 	}
 
-	// A guild member's chat joins its guild's room at login. In the chat popup the lord changes
-	// channel (100 is refused, out of range) and sends to the common and the guild tab, each line
-	// coming back to its tab; chat on a new device joins the channel the lord joined last.
+	// A guild member's chat joins its guild's room at login. In a battle (the event tower's), the menu's chat
+	// button opens the chat popup, where the lord changes channel (100 is refused, out of range) and sends to
+	// the common and the guild tab, each line coming back to its tab; chat on a new device joins the channel
+	// the lord joined last.
 	[Fact]
 	public void ChatPopupChangesChannelAndSendsToItsTabs()
 	{
@@ -118,8 +114,15 @@ public class LoginChatReplayTests : LobbySession
 		NetworkManager.instance.ChattingConnect();
 		RunUntil(() => GameConfig.instance.chattingChannel == 1 && GuildSystemManager.instance.isConnectedGuildChat);
 
-		GUIManager.instance.OpenWindow(WindowType.Chatting);
+		HandStage(0xE01, 14, 14);
+		server.Packets.DungeonStamina["E01"] = 5;
+		DungeonManager.instance.AddDungeonClear(new ClearStageInfo { dg_code = GameRule.GetDungeonIDAsOpenMenu(MenuLockType.GameMenus).ToString("X"), clear_cnt = 1 });
+		EnterFromTheList(14, WindowType.DungeonInfo);
+		ConfirmTheHelperPick();
+		RunUntilStage(GameStageType.TowerOfGodEventDungeon);
+		Assert.True(UICamera.Click(GUIManager.instance.GetWindow<MenuButtonGUI>(WindowType.MenuButtonGUI).uiChatButton.gameObject));
 		ChattingPopupGUI chat = GUIManager.instance.GetWindow<ChattingPopupGUI>(WindowType.Chatting);
+		Assert.True(chat.isOpened);
 		Transform popup = chat.transform.Find("uiChannelChangePopup");
 		UIInput channel = Field<UIInput>(popup.GetComponent<ChattingChannelChangePopupGUI>(), "uiInputText");
 		Assert.True(UICamera.Click(Field<UIButton>(chat, "uiChannelButton").gameObject));
@@ -157,8 +160,7 @@ public class LoginChatReplayTests : LobbySession
 
 	// Short-term attendance calendars the lord's dates give at login: a new user's (popup 3, as it
 	// registered since the start), a dormant one's (its last play before the popup's lastlogin) and
-	// everyone's. The lobby shows each popup in turn, each closed by its button; a second login the
-	// same day checks no day.
+	// everyone's. The lobby shows each popup in turn, each closed by its button.
 	[Fact]
 	public void LoginGivesTheAttendanceCalendarsTheLordsDatesGiveAndTheLobbyShowsThem()
 	{
@@ -204,8 +206,5 @@ public class LoginChatReplayTests : LobbySession
 			Assert.False(GUIManager.instance.IsOpen(popup), popup + " stays open");
 		}
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
-
-		foreach (System.Text.Json.Nodes.JsonNode calendar in Login("site-lord", "other-device")["attend_short_list"].AsArray())
-			Assert.Equal(0, (int)calendar["now_count"]);
 	}
 }

@@ -136,13 +136,6 @@ public class LogoutLordTests : LobbySession
 		}
 	}
 
-	// The tables the main lobby's opening and the option window read, with no rows.
-	static void HandLobbyTables()
-	{
-		foreach (string table in new[] { "ShopSuggestionTableManager", "PackagePopUpTableManager", "SideMenuControlManager", "OnlineRewardManager", "PackageEventControlManager", "CostumeDataManager", "VoicePatchManager" })
-			HandDecryptedBundle(table.Substring(0, table.Length - "Manager".Length).ToLowerInvariant() + "_cn", table, "");
-	}
-
 	// The string table's rows (the session's, handed with none, is replaced).
 	static void HandStrings(string rows)
 	{
@@ -159,8 +152,8 @@ public class LogoutLordTests : LobbySession
 	[Fact]
 	public void CreditsOfTheOptionWindowRollAndClose()
 	{
-		HandLobbyTables();
-		GUIManager.instance.OpenWindow(WindowType.MainLobby);
+		HandDecryptedBundle("voicepatch_cn", "VoicePatchManager", "");
+		SettledLobby();
 		Assert.True(GameRule.MoveToMenuFromMainLobby(MoveToMenuType.Option, null));
 		Transform option = GUIManager.instance.GetWindow(WindowType.Option).transform;
 		Assert.True(UICamera.Click(option.Find("TabMisc").gameObject));
@@ -174,7 +167,7 @@ public class LogoutLordTests : LobbySession
 		Assert.True(UICamera.Click(anchor.Find("EndingCredit(Clone)").gameObject));
 		Engine.Frame();
 		Assert.Null(anchor.Find("EndingCredit(Clone)"));
-		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+		AssertNoException();
 	}
 
 	// The lobby's guide button, tapped the first time, opens the guide's progress info: the open
@@ -182,7 +175,6 @@ public class LogoutLordTests : LobbySession
 	[Fact]
 	public void GuideButtonsFirstTapShowsTheStepsProgressInfo()
 	{
-		HandLobbyTables();
 		// The guide opens once its first stage (3, the first of its route) can be entered.
 		HandDecryptedBundle("lobbyquest_cn", "LobbyQuestManager", "{ \"_questId\": 1, \"_questName\": 900001, \"_preconStage\": 3 }");
 		HandDecryptedBundle("routedata_cn", "RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 1, \"_dgId\": 3, \"_predgId\": -1 }");
@@ -198,8 +190,7 @@ public class LogoutLordTests : LobbySession
 		GuideQuestManager.instance.SetOpenGuideQuestWindowOnce(false);
 		Assert.True(NetworkManager.instance.SendGetClearGuideQuest());
 		RunUntil(() => GuideQuestManager.instance.CurrentQuestSub != null);
-		GUIManager.instance.OpenWindow(WindowType.MainLobby);
-		MainLobbyGUI lobby = GUIManager.instance.GetWindow<MainLobbyGUI>(WindowType.MainLobby);
+		MainLobbyGUI lobby = SettledLobby();
 
 		Assert.True(UICamera.Click(lobby.uiButtonGuideQuest.gameObject));
 		WindowGUI info = GUIManager.instance.GetWindow(WindowType.GuideQuestInfoPopupGUI);
@@ -208,17 +199,16 @@ public class LogoutLordTests : LobbySession
 		Assert.Equal(new[] { "Progress", "Name", "First steps 1", "Description", "Win a dungeon" }, new[] { text("uiTitle"), text("uiNameText"), text("uiName"), text("uiDescText"), text("uiDesc") });
 		Assert.True(UICamera.Click(info.transform.Find("uiCloseButton").gameObject));
 		Assert.False(info.isOpened);
-		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+		AssertNoException();
 	}
 
 	// Nightmare dungeon 0xB01 of a nightmare region (type 11, 3 entries a day), 2 nightmare stamina a
-	// game by the client's table and the server's; the lobby's tables with no rows.
+	// game by the client's table and the server's.
 	void HandNightmareDungeon()
 	{
 		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": " + 0xB01 + ", \"_regionId\": 11, \"_miNo\": 1, \"_costStamina\": 2, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }");
 		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 11, \"_regionType\": 11, \"_useNo\": 3 }");
 		HandStage(0xB01, 11, 11);
-		HandLobbyTables();
 		server.Packets.DungeonStamina["B01"] = 2;
 	}
 
@@ -249,7 +239,7 @@ public class LogoutLordTests : LobbySession
 		LordUser user = LordUserManager.instance.lordUser;
 		Assert.Equal(0, user.nightmareStamina);
 
-		GUIManager.instance.OpenWindow(WindowType.MainLobby);
+		SettledLobby();
 		Assert.True(GameRule.MoveToMenuFromMainLobby(MoveToMenuType.MailShop, null));
 		Transform rows = GUIManager.instance.GetWindow(WindowType.Mail).transform.Find("uiMailListRoot");
 		RunUntil(() => rows.Cast<Transform>().Any(row => row.gameObject.activeSelf));
@@ -269,7 +259,7 @@ public class LogoutLordTests : LobbySession
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
 		Assert.Equal(1, user.nightmareStamina);
 		Assert.Equal(59, user.stamina);
-		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+		AssertNoException();
 	}
 
 	// The sign-in service's logout may come during a battle: the stage ends with the session and the

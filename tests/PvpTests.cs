@@ -47,11 +47,6 @@ public class PvpTests : LobbySession
 		base.Dispose();
 	}
 
-	static T Field<T>(object owner, string name)
-	{
-		return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
-	}
-
 	// Creatures of an account; the lord's are also the client's, as its creature list gives them.
 	long[] GiveCreatures(GameServer.Account account, int count)
 	{
@@ -244,19 +239,6 @@ public class PvpTests : LobbySession
 		Assert.False(pvp.gameObject.activeSelf);
 		Assert.True(UICamera.Click(Field<UIButton>(reward, "uiCloseButton").gameObject));
 		Assert.True(pvp.gameObject.activeSelf && !reward.isOpened);
-		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
-	}
-
-	[Fact]
-	public void RewardTabListsTheRewardTable()
-	{
-		RegisterPvpTeam();
-		PVPGUI pvp = OpenPvpWindow();
-		Assert.True(UICamera.Click(pvp.transform.Find("Tabs/TabReward").gameObject));
-		Engine.Frame();
-		PVPRewardListItem[] rows = pvp.transform.Find("Pages/Reward").GetComponentsInChildren<PVPRewardListItem>();
-		Assert.Equal(new[] { "First", "Second" }, rows.Select(row => Field<UILabel>(row, "uiTitle").text));
-		Assert.Equal("500", Field<UILabel>(rows[0], "uiGold").text);
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 

@@ -36,7 +36,8 @@ namespace GameServer
 		public long CreatureIdx = -1;
 		/// <summary>
 		/// The hero's slot the piece goes in, as the client's EquipTable places its code (category
-		/// - 1 + (grade - 1) * 3, three slots a grade).
+		/// - 1 + (grade - 1) * 3, three slots a grade); a piece the server makes takes it from
+		/// Accounts.EquipmentSlots.
 		/// </summary>
 		public int Slot;
 		public bool Locked;
@@ -44,6 +45,10 @@ namespace GameServer
 		/// The grade ups (enchant count) and the options' codes (decimal), by position.
 		/// </summary>
 		public int Enchant;
+		/// <summary>
+		/// The counts opened past EnchantMax by transcending.
+		/// </summary>
+		public int Transcend;
 		public List<string> Options = new List<string>();
 	}
 
@@ -382,9 +387,25 @@ namespace GameServer
 		readonly Dictionary<string, Account> byNick = new Dictionary<string, Account>();
 		long lastIdx = 1000;
 
+		/// <summary>
+		/// The slot of each equipment code (Equipment.Slot), as this server's equipment setting gives
+		/// it; a code not set goes in slot 0.
+		/// </summary>
+		public readonly Dictionary<string, int> EquipmentSlots = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
+
 		public long NextIdx()
 		{
 			return ++lastIdx;
+		}
+
+		/// <summary>
+		/// A new piece of the code, in its code's slot.
+		/// </summary>
+		public Equipment NewEquipment(string code)
+		{
+			int slot;
+			EquipmentSlots.TryGetValue(code, out slot);
+			return new Equipment { Idx = NextIdx(), Code = code, Slot = slot };
 		}
 
 		public Account BySite(string siteUserId)
@@ -426,7 +447,7 @@ namespace GameServer
 			foreach (string code in settings.CreatureCodes)
 				account.Creatures.Add(new Creature { Idx = NextIdx(), Code = code });
 			foreach (string code in settings.EquipmentCodes)
-				account.Equipments.Add(new Equipment { Idx = NextIdx(), Code = code });
+				account.Equipments.Add(NewEquipment(code));
 			foreach (KeyValuePair<string, int> item in settings.Items)
 				account.Items.Add(new Item { Idx = NextIdx(), Code = item.Key, Count = item.Value });
 

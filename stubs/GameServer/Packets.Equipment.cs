@@ -11,18 +11,23 @@ namespace GameServer
 		/// <summary>
 		/// This server keeps no equipment tables; what they would give is these plain settings. A
 		/// grade up costs EnchantGold times the count it reaches and succeeds EnchantChance in 100,
-		/// up to EnchantMax; a piece at EnchantMax transcends for TranscendGold up to TranscendMax.
-		/// Smelting gives SmeltCount of the metal MetalCode; disassembly DisassembleGold, one metal
-		/// and one convert stone (ConvertCode) a piece. MetalMixCount metals make one of the next
-		/// (code + 1). An option change costs one OptionChangeItem and draws from OptionCodes.
+		/// up to EnchantMax and the counts transcending opened; a piece at its highest count
+		/// transcends (opens one count more) for TranscendGold, up to TranscendMax. Smelting a piece
+		/// at its highest count takes SmeltCount of the metal MetalCode and SmeltGold and makes it the
+		/// equipment its code names in SmeltCodes (filled by a test or the host, as SellPrices);
+		/// disassembly gives DisassembleGold, one metal and one convert stone (ConvertCode) a piece.
+		/// MetalMixCount metals make one of the next (code + 1). An option change costs one
+		/// OptionChangeItem and draws from OptionCodes.
 		/// </summary>
-		const int EnchantMax = 9;
+		const int EnchantMax = 10;
 		const int TranscendMax = 12;
 		const int EnchantGold = 1000;
 		public int EnchantChance = 80;
 		const int TranscendGold = 5000;
 		const string MetalCode = "B";
 		const int SmeltCount = 3;
+		const int SmeltGold = 2000;
+		public readonly Dictionary<string, string> SmeltCodes = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 		const string ConvertCode = "1F";
 		const int DisassembleGold = 500;
 		const int MetalMixCount = 3;
@@ -170,9 +175,10 @@ namespace GameServer
 			Equipment equipment = account.Equipments.Find(e => e.Idx == request.Long("base_idx"));
 			if (equipment == null)
 				return Error(ERROR_NOT_FOUND_EQUIP);
-			if (equipment.Enchant >= EnchantMax)
+			int max = EnchantMax + equipment.Transcend;
+			if (equipment.Enchant >= max)
 				return Error(ERROR_ALREADY_MAX_ENCHANT);
-			int target = auto ? Math.Min((int)request.Long("set_enchant_cnt"), EnchantMax) : equipment.Enchant + 1;
+			int target = auto ? Math.Min((int)request.Long("set_enchant_cnt"), max) : equipment.Enchant + 1;
 			if (account.Gold < EnchantGold * (equipment.Enchant + 1))
 				return Error(ErrorCode.NOT_ENOUGH_GOLD);
 
@@ -188,7 +194,7 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// A piece at its highest grade goes one count past it, for gold and a material: another
+		/// A piece at its highest count opens one count more, for gold and a material: another
 		/// piece (material_type 0, stuff_idx, used up) or one item (item_code).
 		/// </summary>
 		JsonObject TranscendEquipment(Request request)
@@ -202,9 +208,10 @@ namespace GameServer
 				return Error(ERROR_NOT_FOUND_EQUIP);
 			if (!byPiece && item == null)
 				return Error(ErrorCode.NOT_ENOUGH_ITEM_COUNT);
-			if (equipment.Enchant < EnchantMax)
+			int max = EnchantMax + equipment.Transcend;
+			if (equipment.Enchant < max)
 				return Error(ERROR_NOT_MAX_ENCHANT);
-			if (equipment.Enchant >= TranscendMax)
+			if (max >= TranscendMax)
 				return Error(ERROR_EQUIPMENT_TRANSCEND_OVER_MAX);
 			if (byPiece && (stuff.CreatureIdx >= 0 || stuff.Locked))
 				return Error(stuff.Locked ? ERROR_EQUIPMENT_HAS_LOCK : ERROR_EQUIPMENT_ALREADY_EQUIP);
@@ -216,14 +223,14 @@ namespace GameServer
 				account.Equipments.Remove(stuff);
 			else
 				item.Count--;
-			equipment.Enchant++;
+			equipment.Transcend++;
 			return new JsonObject
 			{
 				["equipment"] = EquipmentInfo(equipment),
 				["material_type"] = byPiece ? 0 : 1,
 				["stuff_idx"] = byPiece ? stuff.Idx : -1,
 				["item_used"] = byPiece ? null : ItemInfo(item),
-				["beforeEnchant_cnt"] = equipment.Enchant - 1,
+				["beforeEnchant_cnt"] = max,
 				["left_gold"] = account.Gold,
 				["left_cash_gold"] = 0,
 			};
@@ -268,17 +275,27 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The piece base_idx melts into SmeltCount metals; its code is written in the book.
+		/// The piece base_idx, at its highest count, is smelted into the equipment SmeltCodes names
+		/// for its code, for SmeltCount metals (MetalCode) and SmeltGold; the new code is written in
+		/// the book.
 		/// </summary>
 		JsonObject SmeltEquipment(Request request)
 		{
 			Account account = request.Account;
 			Equipment equipment = account.Equipments.Find(e => e.Idx == request.Long("base_idx"));
-			if (Spare(equipment) != ErrorCode.OK)
-				return Error(Spare(equipment));
+			if (equipment == null || !SmeltCodes.ContainsKey(equipment.Code))
+				return Error(ERROR_NOT_FOUND_EQUIP);
+			if (equipment.Enchant < EnchantMax + equipment.Transcend)
+				return Error(ERROR_NOT_MAX_ENCHANT);
+			Item metal = account.Items.Find(i => i.Code == MetalCode);
+			if (metal == null || metal.Count < SmeltCount)
+				return Error(ErrorCode.NOT_ENOUGH_ITEM_COUNT);
+			if (account.Gold < SmeltGold)
+				return Error(ErrorCode.NOT_ENOUGH_GOLD);
 
-			account.Equipments.Remove(equipment);
-			Item metal = AddItem(account, MetalCode, SmeltCount);
+			metal.Count -= SmeltCount;
+			account.Gold -= SmeltGold;
+			equipment.Code = SmeltCodes[equipment.Code];
 			return new JsonObject
 			{
 				["lord_info"] = LordInfo(account),
