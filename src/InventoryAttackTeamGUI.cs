@@ -160,7 +160,8 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 		switch (backMenu)
 		{
 			case AttackTeamTransferMenuType.AttackTeamToDungeonDetail:
-				GUIManager.instance.OpenWindow(WindowType.DungeonInfo);
+				// The detail of the dungeon's own mode (defense, ticket, world boss...) it came from.
+				GUIManager.instance.dungeonGUIManager.OnEnterDungeonDetail(DungeonManager.instance.curDungeonId);
 				break;
 			case AttackTeamTransferMenuType.DimensionTeamToDungeonDetail:
 				GUIManager.instance.OpenWindow(WindowType.DungeonInfoDimension);

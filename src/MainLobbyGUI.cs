@@ -3031,6 +3031,11 @@ public class MainLobbyGUI : WindowGUI
 
     public void OnInfinityDungeonEvent(InfinityDungeonEvent dungeonEvent, bool isShowAlram)
     {
+        // The schedule's and data's answers come before the entry (a new season's first); the press waits on for it.
+        if (dungeonEvent != InfinityDungeonEvent.EnterInfinityDungeonRegion && dungeonEvent != InfinityDungeonEvent.EnterPreventByNotUpdate)
+        {
+            return;
+        }
         if(EventGenerator.instance != null)
         {
             // One-shot handler: it removes itself before acting.

@@ -1730,6 +1730,7 @@ public partial class NetworkManager : MonoBehaviour {
 	{
 		Packet_REQ_STAGE_MATCHING p = UtilFunc.JsonDeserialize<Packet_REQ_STAGE_MATCHING>(postString);
 		Result_REQ_STAGE_MATCHING r = ParseRecievePacket<Result_REQ_STAGE_MATCHING>(p, responseString);
+		GUIManager.instance.CloseWindow(WindowType.InputBreaker);
 		if (r.ERROR != ErrorCode.None)
 		{
 			EventGenerator.instance.UpdateDimensionBreakNetwork(DimensionBreakNetworkEventType.StartDimensionBreakFailed, r.ERROR);

@@ -95,21 +95,12 @@ public class WorldLobbyGUI : WindowGUI
 	}
 
 	/// <summary>
-	/// As the lobby's move to the infinity dungeon: its list opens once the schedule's answer comes (MainLobbyGUI.OnInfinityDungeonEvent).
+	/// The lobby's move to the infinity dungeon (refused while locked): its list opens once the schedule's answer comes.
 	/// </summary>
 	private void OnTowerOfDawnButtonPressed(GameObject go)
 	{
-		if (GameRule.CanOpenMenuByDungeonClear(MenuLockType.InfinityDungeon) == false)
-		{
-			AlarmManager.instance.AlarmClientMessage(StringTableManager.GetString(MenuLockType.InfinityDungeon));
-			return;
-		}
-		SoundManager.PlaySFX(UISoundType.Button_GoDungeon, gameObject);
-		CloseWindow();
-		MainLobbyGUI mainGUI = GUIManager.instance.GetWindow(WindowType.MainLobby) as MainLobbyGUI;
-		EventGenerator.instance.OnInfinityDungeonEvent -= mainGUI.OnInfinityDungeonEvent;
-		EventGenerator.instance.OnInfinityDungeonEvent += mainGUI.OnInfinityDungeonEvent;
-		DungeonInfinityManager.instance.UpdateInfinityDungeonSchedule();
+		if (GameRule.MoveToMenuFromMainLobby(MoveToMenuType.InfinityDungeon, go))
+			CloseWindow();
 	}
 
 	/// <summary>

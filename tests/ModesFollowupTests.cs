@@ -1,0 +1,142 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Text.Json.Nodes;
+using UnityEngine;
+using Xunit;
+
+// Jobs 14-20 (PvP, arena, infinity, dimension break, guild raid, world boss) behind the key, from the windows: the team
+// window's way back, the dimension matching's input lock, the tower of dawn's first press, the world boss ship after a raid
+// and its port windows, the arena's defence team, the PvP window's first boxes and the guild raid start's refusal.
+public class ModesFollowupTests : LobbySession
+{
+	static readonly Type[] Tables = { typeof(MasteryDataManager), typeof(CreatureDataManager), typeof(GradeRewardManager), typeof(SkillLevelTableManager),
+		typeof(LearnSkillTableManager), typeof(EquipSetBonusTableManager), typeof(LevelTable1Manager), typeof(ExpeditionPartTableManager),
+		typeof(DungeonDataManager), typeof(RegionDataManager), typeof(RouteDataManager), typeof(InfinityDungeonDataManager), typeof(InfinityDungeonScheduleManager) };
+
+	protected override void ClearManagers()
+	{
+		((System.Collections.IDictionary)typeof(DungeonManager).GetField("_dungeonClears", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(DungeonManager.instance)).Clear();
+		foreach (Type table in Tables)
+			SetStatic(table, "_instance", null);
+		HandDecryptedBundle("masterydata_cn", "MasteryDataManager", "");
+		HandDecryptedBundle("creaturedata_cn", "CreatureDataManager", "{ \"_creatureId\": 1, \"_baseHp\": 100, \"_levelType\": 2, \"_skill0\": -1 }");
+		HandDecryptedBundle("leveltable1_cn", "LevelTable1Manager", "{ \"_level\": 1 }");
+		HandDecryptedBundle("learnskilltable_cn", "LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
+		foreach (string[] table in new[] { new[] { "gradereward_cn", "GradeRewardManager" }, new[] { "skillleveltable_cn", "SkillLevelTableManager" },
+			new[] { "equipsetbonustable_cn", "EquipSetBonusTableManager" }, new[] { "expeditionparttable_cn", "ExpeditionPartTableManager" } })
+			HandDecryptedBundle(table[0], table[1], "");
+		InventoryCreatureManager.instance.Clear();
+		PVPManager.instance.Shutdown();
+	}
+
+	public override void Dispose()
+	{
+		foreach (Type table in Tables)
+			SetStatic(table, "_instance", null);
+		base.Dispose();
+	}
+
+	static T Field<T>(object owner, string name)
+	{
+		return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
+	}
+
+	static void Click(WindowType window, string path)
+	{
+		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(window).transform.Find(path).gameObject), path);
+	}
+
+	void NoException()
+	{
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
+	// The lord has cleared the dungeons that open these menus (as the login's clear list gives them).
+	static void OpenMenus(params MenuLockType[] menus)
+	{
+		foreach (MenuLockType menu in menus)
+			DungeonManager.instance.AddDungeonClear(new ClearStageInfo { dg_code = GameRule.GetDungeonIDAsOpenMenu(menu).ToString("X"), clear_cnt = 1 });
+	}
+
+	// Creatures of an account; the lord's are also the client's, as its creature list gives them.
+	long[] GiveCreatures(GameServer.Account account, int count)
+	{
+		for (int i = 0; i < count; i++)
+			account.Creatures.Add(new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" });
+		if (account == lord)
+			foreach (JsonNode info in Answer(lord, "GET_MY_CREATURE_INFO", "")["creatures"].AsArray())
+				if (!InventoryCreatureManager.instance.HasItem((long)info["crs_idx"]))
+					InventoryCreatureManager.instance.AddOwnedCreature(new InventoryCreatureData(UtilFunc.JsonDeserialize<CreatureInfo>(info.ToJsonString()), LordType.PlayerLocal));
+		return account.Creatures.Select(c => c.Idx).ToArray();
+	}
+
+	// The team window opened from a mode's detail goes back to that detail (the defense's, the ticket's), not the plain one.
+	[Fact]
+	public void TeamWindowGoesBackToTheModesDetailItWasOpenedFrom()
+	{
+		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 2049, \"_regionId\": 8 }, { \"_dgId\": 3329, \"_regionId\": 13 }");
+		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 8, \"_regionType\": 8 }, { \"_regionId\": 13, \"_regionType\": 13 }");
+		foreach (int[] mode in new[] { new[] { 8, (int)WindowType.DefenseDetailInfoGUI }, new[] { 13, (int)WindowType.TicketDungeonDetailInfo } })
+		{
+			WindowType detail = (WindowType)mode[1];
+			GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(mode[0]);
+			Click(WindowType.DungeonList, "uiDungeon0");
+			Click(detail, "uiAttackTeamButton");
+			Assert.True(GUIManager.instance.IsOpen(WindowType.InventoryAttackTeam) && !GUIManager.instance.IsOpen(detail));
+			Click(WindowType.InventoryAttackTeam, "uiExitButton");
+			Assert.True(GUIManager.instance.IsOpen(detail));
+			Assert.False(GUIManager.instance.IsOpen(WindowType.DungeonInfo) || GUIManager.instance.IsOpen(WindowType.InventoryAttackTeam));
+			GUIManager.instance.CloseWindow(detail);
+			GUIManager.instance.CloseWindow(WindowType.DungeonList);
+		}
+		NoException();
+	}
+
+	// The PvP lobby's dimension break button: with no other lord to match the refusal is shown and the input is free again;
+	// with one, the list opens free of the input lock.
+	[Fact]
+	public void DimensionMatchingReleasesTheInputAlsoWhenRefused()
+	{
+		HandStage(0x501, 1280, (int)RegionType.Dimension);
+		GiveCreatures(lord, 5);
+		OpenMenus(MenuLockType.DimensionBreak);
+		GUIManager.instance.OpenWindow(WindowType.PVPLobby);
+		Assert.True(UICamera.Click(Field<Component>(GUIManager.instance.GetWindow(WindowType.PVPLobby), "uiDimensionButton").gameObject));
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		Assert.False(GUIManager.instance.IsOpen(WindowType.InputBreaker));
+		Assert.False(GUIManager.instance.IsOpen(WindowType.DungeonList));
+		MessageBoxManager.instance.messageBox.CloseWindow();
+
+		GameServer.Account rival = server.Packets.Accounts.Create("site-rival", "Rival", server.Packets.NewAccount);
+		Answer(rival, "SET_DEFENSE_TEAM_PVP", "\"pvp_defense_teams\":[" + string.Join(",", GiveCreatures(rival, 4)) + "]");
+		Assert.True(UICamera.Click(Field<Component>(GUIManager.instance.GetWindow(WindowType.PVPLobby), "uiDimensionButton").gameObject));
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonList));
+		Assert.False(GUIManager.instance.IsOpen(WindowType.InputBreaker));
+		NoException();
+	}
+
+	// In a new season (the client's month not the server's), the world lobby's tower of dawn lists the infinity region on
+	// its first press.
+	[Fact]
+	public void TowerOfDawnListsTheInfinityRegionOnTheFirstPressOfANewSeason()
+	{
+		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 1537, \"_regionId\": 1536 }");
+		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 1536, \"_regionType\": 5 }");
+		HandDecryptedBundle("routedata_cn", "RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 1536, \"_dgId\": 1537, \"_predgId\": -1 }");
+		HandDecryptedBundle("infinitydungeondata_cn", "InfinityDungeonDataManager", "");
+		HandDecryptedBundle("infinitydungeonschedule_cn", "InfinityDungeonScheduleManager", "");
+		DungeonInfinityManager.instance.yymm = 0;
+		DungeonInfinityManager.instance.canEnter = true;
+		OpenMenus(MenuLockType.InfinityDungeon);
+		DungeonLoopTests.HandLobbyTables();
+		GameApp.instance.EnterLobby();
+		log.GetStringBuilder().Clear();
+		Click(WindowType.MainLobby, "uiOwnerButtonMenuOnOff/OwnerMenu/uiButtonWorldMap");
+		Click(WindowType.WorldLobby, "uiTowerOfDawnButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonList));
+		Assert.Equal(1536, DungeonManager.instance.curRegionId);
+		Assert.False(GUIManager.instance.IsOpen(WindowType.WorldLobby) || GUIManager.instance.IsOpen(WindowType.MainLobby));
+		NoException();
+	}
+}
