@@ -889,7 +889,13 @@ public partial class NetworkManager : MonoBehaviour {
     public void ExcuteWorldBossRaidGameResult()
     {
         Packet_WORLDBOSS_RESULT_GAME p = UtilFunc.JsonDeserialize<Packet_WORLDBOSS_RESULT_GAME>(dungeonPostString);
-        ExceuteDungeonReward(null, ParseRecievePacket<Result_WORLDBOSS_RESULT_GAME>(p, dungeonResponseString), p.is_win);
+        Result_WORLDBOSS_RESULT_GAME r = ParseRecievePacket<Result_WORLDBOSS_RESULT_GAME>(p, dungeonResponseString);
+        ExceuteDungeonReward(null, r, p.is_win);
+        // The voyage as the raid left it: its score, the ship's hp and the events it met.
+        WorldBossRaidManager.instance.SetWorldBossRaidInfoByBattleInfo(r.battle_info);
+        WorldBossRaidManager.instance.SetWorldBossShipInfo(r.ship_info);
+        WorldBossRaidManager.instance.SetEventInfo(r.event_info);
+        WorldBossRaidManager.instance.RegisterTrophyNotification(r.trophy_update_arr);
         EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.WorldBossRaidRewardGUI);
     }
 

@@ -12,7 +12,8 @@ public class ModesFollowupTests : LobbySession
 {
 	static readonly Type[] Tables = { typeof(MasteryDataManager), typeof(CreatureDataManager), typeof(GradeRewardManager), typeof(SkillLevelTableManager),
 		typeof(LearnSkillTableManager), typeof(EquipSetBonusTableManager), typeof(LevelTable1Manager), typeof(ExpeditionPartTableManager),
-		typeof(DungeonDataManager), typeof(RegionDataManager), typeof(RouteDataManager), typeof(InfinityDungeonDataManager), typeof(InfinityDungeonScheduleManager) };
+		typeof(DungeonDataManager), typeof(RegionDataManager), typeof(RouteDataManager), typeof(InfinityDungeonDataManager), typeof(InfinityDungeonScheduleManager),
+		typeof(WorldBossWreckTableManager), typeof(ExpeditionLevelTableManager) };
 
 	protected override void ClearManagers()
 	{
@@ -137,6 +138,54 @@ public class ModesFollowupTests : LobbySession
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonList));
 		Assert.Equal(1536, DungeonManager.instance.curRegionId);
 		Assert.False(GUIManager.instance.IsOpen(WindowType.WorldLobby) || GUIManager.instance.IsOpen(WindowType.MainLobby));
+		NoException();
+	}
+
+	// The main lobby's world boss shortcut (the dungeon that opens it cleared, the running cycle known) opens its lobby.
+	GameObject EnterTheWorldBossLobby()
+	{
+		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 161, \"_regionId\": 12, \"_miNo\": 1, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }");
+		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 12, \"_regionType\": 12 }");
+		OpenMenus(MenuLockType.WorldBossDungeon);
+		Assert.True(NetworkManager.instance.SendGetWorldBossInfo());
+		RunUntil(() => WorldBossRaidManager.instance.isOpenWorldBoss());
+		DungeonLoopTests.HandLobbyTables();
+		GameApp.instance.EnterLobby();
+		RunUntil(() => !PacketLockManager.instance.IsLock("EVENT_BUFF_INFO"));
+		MessageBoxManager.instance.messageBox.CloseWindow();
+		Click(WindowType.MainLobby, "uiButtonWorldBossLobbyShortCut");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.WorldBossLobby));
+		return GUIManager.instance.GetWindow(WindowType.WorldBossLobby).gameObject;
+	}
+
+	// A raid left with the ship at 75: back in the world boss lobby the ship holds the 75 the server took; once the cycle
+	// stands by again (before its next battle) the port's repair opens the garage, whose time repair starts.
+	[Fact]
+	public void WorldBossShipKeepsTheRaidsHpAndThePortsRepairOpensTheGarage()
+	{
+		GameObject lobby = EnterTheWorldBossLobby();
+		Assert.Equal(100, WorldBossRaidManager.instance.worldBossShipInfo.currentShipHp);
+		HandStage(161, 12, 12);
+		Click(WindowType.WorldBossLobby, "uiPortPage/uiBattleButton");
+		Click(WindowType.WorldBossDungeonDetailInfo, "uiEnterButton");
+		RunUntilStage(GameStageType.WorldBoss);
+		WorldBossRaidManager.instance.currentShipHp = 75;
+		GameStage.instance.MenuExit();
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Click(WindowType.DungeonResult, "uiExitButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.WorldBossLobby) && GameStage.instance == null);
+		Assert.Equal(25, lord.WorldBossDamage);
+		Assert.Equal(75, WorldBossRaidManager.instance.worldBossShipInfo.currentShipHp);
+
+		server.Packets.WorldBossStart = DateTime.UtcNow.AddDays(1);
+		Click(WindowType.WorldBossLobby, "uiBackButton");
+		Click(WindowType.MainLobby, "uiButtonWorldBossLobbyShortCut");
+		RunUntil(() => WorldBossRaidManager.instance.worldBossRaidInfo.cycleState == WorldBossCycleState.Preparation);
+		HandDecryptedBundle("expeditionleveltable_cn", "ExpeditionLevelTableManager", "");
+		Click(WindowType.WorldBossLobby, "uiPortPage/uiRepairShopButton");
+		Assert.True(GUIManager.instance.IsOpen(WindowType.WorldBossLobbyRepairGUI));
+		Click(WindowType.WorldBossLobbyRepairGUI, "btnTimeRepair");
+		RunUntil(() => WorldBossRaidManager.instance.worldBossShipInfo.isRepairing);
 		NoException();
 	}
 }
