@@ -1182,7 +1182,9 @@ public partial class NetworkManager : MonoBehaviour {
             InventoryItemManager.instance.UpdateItem(item);
         }
 
+        WorldBossRaidManager.instance.SetWorldBossShipInfo(r.ship_info);
         WorldBossRaidManager.instance.UpdateTrophy(r.trophy_update_arr);
+        EventGenerator.instance.UpdateWorldBossRaid(WorldBossEvent.CrystalSkill_UP_COMPLETE);
     }
 
     public bool SendFlyingShipPartLevelUp(int partIdx)

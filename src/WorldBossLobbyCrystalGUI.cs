@@ -1,5 +1,67 @@
 using UnityEngine;
 
+/// <summary>
+/// The crystal lab of the world boss port: a row for each crystal skill of the ship (the crystal skill table's), whose tap
+/// raises that skill (SendShipSkillLv at its place, in the running cycle); its answer (WorldBossEvent.CrystalSkill_UP_COMPLETE)
+/// has taken the materials. The close button closes it.
+/// </summary>
 public class WorldBossLobbyCrystalGUI : WindowGUI
 {
+	[SerializeField]
+	private UIScrollView2 uiSkillScroll;
+
+	/// The row each skill is shown in.
+	[SerializeField]
+	private UIButton uiSkillRow;
+
+	[SerializeField]
+	private UIButton uiCloseButton;
+
+	protected override void Awake()
+	{
+		uiSkillRow.gameObject.SetActive(false);
+		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButton;
+	}
+
+	protected override void OnEnable()
+	{
+		EventGenerator.instance.OnUpdateWorldBoss += OnUpdateWorldBoss;
+	}
+
+	protected override void OnDisable()
+	{
+		EventGenerator.instance.OnUpdateWorldBoss -= OnUpdateWorldBoss;
+	}
+
+	public override bool OpenWindow()
+	{
+		uiSkillScroll.Init(CrystalSkillInfoManager.instance.data.Length, UpdateSkillRow, uiSkillRow.gameObject, -1);
+		uiSkillScroll.UpdateItemCallback();
+		return base.OpenWindow();
+	}
+
+	private void UpdateSkillRow(UIListItem item, int index)
+	{
+		item.Target.SetActive(true);
+		item.Target.name = "uiSkill" + index;
+		UIEventListener.Get(item.Target).onClick = go => OnSkillRow(index);
+	}
+
+	private void OnSkillRow(int skillPos)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		NetworkManager.instance.SendShipSkillLv(WorldBossRaidManager.instance.worldBossRaidInfo.cycleNo, skillPos);
+	}
+
+	private void OnUpdateWorldBoss(WorldBossEvent worldBossEvent)
+	{
+		if (worldBossEvent == WorldBossEvent.CrystalSkill_UP_COMPLETE)
+			uiSkillScroll.UpdateItemCallback();
+	}
+
+	private void OnCloseButton(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		CloseWindow();
+	}
 }

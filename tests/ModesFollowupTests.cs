@@ -13,7 +13,7 @@ public class ModesFollowupTests : LobbySession
 	static readonly Type[] Tables = { typeof(MasteryDataManager), typeof(CreatureDataManager), typeof(GradeRewardManager), typeof(SkillLevelTableManager),
 		typeof(LearnSkillTableManager), typeof(EquipSetBonusTableManager), typeof(LevelTable1Manager), typeof(ExpeditionPartTableManager),
 		typeof(DungeonDataManager), typeof(RegionDataManager), typeof(RouteDataManager), typeof(InfinityDungeonDataManager), typeof(InfinityDungeonScheduleManager),
-		typeof(WorldBossWreckTableManager), typeof(ExpeditionLevelTableManager) };
+		typeof(WorldBossWreckTableManager), typeof(ExpeditionLevelTableManager), typeof(CrystalSkillInfoManager), typeof(ItemManager), typeof(ItemTypeManager) };
 
 	protected override void ClearManagers()
 	{
@@ -25,8 +25,10 @@ public class ModesFollowupTests : LobbySession
 		HandDecryptedBundle("leveltable1_cn", "LevelTable1Manager", "{ \"_level\": 1 }");
 		HandDecryptedBundle("learnskilltable_cn", "LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
 		foreach (string[] table in new[] { new[] { "gradereward_cn", "GradeRewardManager" }, new[] { "skillleveltable_cn", "SkillLevelTableManager" },
-			new[] { "equipsetbonustable_cn", "EquipSetBonusTableManager" }, new[] { "expeditionparttable_cn", "ExpeditionPartTableManager" } })
+			new[] { "equipsetbonustable_cn", "EquipSetBonusTableManager" } })
 			HandDecryptedBundle(table[0], table[1], "");
+		// The ship's parts (two of them).
+		HandDecryptedBundle("expeditionparttable_cn", "ExpeditionPartTableManager", "{ \"_expPartId\": 1, \"_row\": 1 }, { \"_expPartId\": 2, \"_row\": 2 }");
 		InventoryCreatureManager.instance.Clear();
 		PVPManager.instance.Shutdown();
 	}
@@ -186,6 +188,45 @@ public class ModesFollowupTests : LobbySession
 		Assert.True(GUIManager.instance.IsOpen(WindowType.WorldBossLobbyRepairGUI));
 		Click(WindowType.WorldBossLobbyRepairGUI, "btnTimeRepair");
 		RunUntil(() => WorldBossRaidManager.instance.worldBossShipInfo.isRepairing);
+		NoException();
+	}
+
+	// At the port (the cycle standing by): the parts window raises the picked part for its gold and shows its level; the
+	// crystal lab raises the tapped skill for its materials; each closes by its close button.
+	[Fact]
+	public void PortsPartsAndCrystalLabRaiseTheShipAndClose()
+	{
+		server.Packets.WorldBossStart = DateTime.UtcNow.AddDays(1);
+		server.Packets.WorldBoss.SkillItemCode = "7001";
+		lord.Items.Add(new GameServer.Item { Idx = server.Packets.Accounts.NextIdx(), Code = "7001", Count = 5 });
+		lord.Gold = 5000;
+		EnterTheWorldBossLobby();
+		HandDecryptedBundle("item_cn", "ItemManager", "{ \"_itemid\": " + 0x7001 + " }");
+		HandDecryptedBundle("itemtype_cn", "ItemTypeManager", "{ \"_itemid\": " + 0x7001 + " }");
+		HandDecryptedBundle("crystalskillinfo_cn", "CrystalSkillInfoManager", "{ \"_crystalSkillId\": 1 }, { \"_crystalSkillId\": 2 }");
+
+		Click(WindowType.WorldBossLobby, "uiPortPage/uiPartsGradeUpButton");
+		WindowGUI parts = GUIManager.instance.GetWindow(WindowType.FlyingShipPartsGradeUPGUI);
+		Assert.True(parts.isOpened);
+		FlyingShipExpPartsIcon[] icons = parts.GetComponentsInChildren<FlyingShipExpPartsIcon>();
+		Assert.Equal(2, icons.Length);
+		Assert.True(UICamera.Click(icons[1].gameObject));
+		Click(WindowType.FlyingShipPartsGradeUPGUI, "uiLevelUpButton");
+		RunUntil(() => WorldBossRaidManager.instance.worldBossShipInfo.partLevel[1] == 1);
+		Assert.Equal(new long[] { 0, 1, 0, 0, 0 }, lord.WorldBossParts);
+		Assert.Equal(4000, LordUserManager.instance.lordUser.gold);
+		Assert.True(Field<GameObject>(icons[1], "uiSelect").activeSelf && !Field<GameObject>(icons[0], "uiSelect").activeSelf);
+		Click(WindowType.FlyingShipPartsGradeUPGUI, "uiCloseButton");
+		Assert.False(parts.isOpened);
+
+		Click(WindowType.WorldBossLobby, "uiPortPage/uiCrystalLabButton");
+		WindowGUI lab = GUIManager.instance.GetWindow(WindowType.WorldBossLobbyCrystalGUI);
+		Assert.True(lab.isOpened);
+		Click(WindowType.WorldBossLobbyCrystalGUI, "uiSkillScroll/uiSkill1");
+		RunUntil(() => lord.WorldBossSkills.ContainsKey(1) && InventoryItemManager.instance.GetItemCount(0x7001) == 4);
+		Assert.Equal(1, lord.WorldBossSkills[1]);
+		Click(WindowType.WorldBossLobbyCrystalGUI, "uiCloseButton");
+		Assert.False(lab.isOpened);
 		NoException();
 	}
 }
