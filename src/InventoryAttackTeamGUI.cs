@@ -91,7 +91,7 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 	/// <summary>
 	/// The attack team's picks become the playing team (empty places -1) and go to the server;
 	/// the window goes back once the server took them. The picks of the PvP team, defense team,
-	/// dimension team or arena team (its pairs) are saved as that team (GameRule.canSaveAttackTeam checks them first and tells
+	/// dimension team or arena team (its pairs, whose defence team the arena team gives) are saved as that team (GameRule.canSaveAttackTeam checks them first and tells
 	/// what is wrong), then the window goes back; other teams go back as before. The PvP teams are
 	/// registered with the server by their managers; the dimension team goes with its stage's start.
 	/// </summary>
@@ -121,15 +121,10 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 				}
 				else if (inventoryKind == InventoryKind.ArcadeAttackTeam)
 				{
-					// The arena's pairs (members 0-1, 2-3, ...); the first of each pair guards.
-					long[] defTeam = new long[ArcadeDungeonManager.ArcadeTeam.PairCount];
-					int defTeamCP = 0;
-					for (int pair = 0; pair < defTeam.Length; pair++)
-					{
-						defTeam[pair] = members[pair * 2];
-						defTeamCP += GameRule.GetCombatPower(InventoryCreatureManager.instance.GetItem(defTeam[pair]), false);
-					}
-					NetworkManager.instance.SendReqRegisterArcadePVP(members, defTeam, defTeamCP);
+					// The picks as an arena team: its defence team and that team's power are the team's own.
+					ArcadeDungeonManager.ArcadeTeam picked = new ArcadeDungeonManager.ArcadeTeam();
+					picked.SetMembers(members);
+					NetworkManager.instance.SendReqRegisterArcadePVP(members, picked.GetDefTeam(), picked.GetCombatPowerOfDefTeam());
 				}
 				else
 				{
