@@ -13,6 +13,7 @@ public class ModesFollowupTests : LobbySession
 	static readonly Type[] Tables = { typeof(MasteryDataManager), typeof(CreatureDataManager), typeof(GradeRewardManager), typeof(SkillLevelTableManager),
 		typeof(LearnSkillTableManager), typeof(EquipSetBonusTableManager), typeof(LevelTable1Manager), typeof(ExpeditionPartTableManager),
 		typeof(DungeonDataManager), typeof(RegionDataManager), typeof(RouteDataManager), typeof(InfinityDungeonDataManager), typeof(InfinityDungeonScheduleManager),
+		typeof(PvPGradeGuideManager), typeof(PvpRewardManager), typeof(CreatureHideTableManager), typeof(CombatPowerTableManager), typeof(PackageEventControlManager),
 		typeof(WorldBossWreckTableManager), typeof(ExpeditionLevelTableManager), typeof(CrystalSkillInfoManager), typeof(ItemManager), typeof(ItemTypeManager) };
 
 	protected override void ClearManagers()
@@ -25,7 +26,9 @@ public class ModesFollowupTests : LobbySession
 		HandDecryptedBundle("leveltable1_cn", "LevelTable1Manager", "{ \"_level\": 1 }");
 		HandDecryptedBundle("learnskilltable_cn", "LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
 		foreach (string[] table in new[] { new[] { "gradereward_cn", "GradeRewardManager" }, new[] { "skillleveltable_cn", "SkillLevelTableManager" },
-			new[] { "equipsetbonustable_cn", "EquipSetBonusTableManager" } })
+			new[] { "equipsetbonustable_cn", "EquipSetBonusTableManager" }, new[] { "pvpgradeguide_cn", "PvPGradeGuideManager" },
+			new[] { "creaturehidetable_cn", "CreatureHideTableManager" }, new[] { "combatpowertable_cn", "CombatPowerTableManager" },
+			new[] { "packageeventcontrol_cn", "PackageEventControlManager" }, new[] { "pvpreward_cn", "PvpRewardManager" } })
 			HandDecryptedBundle(table[0], table[1], "");
 		// The ship's parts (two of them).
 		HandDecryptedBundle("expeditionparttable_cn", "ExpeditionPartTableManager", "{ \"_expPartId\": 1, \"_row\": 1 }, { \"_expPartId\": 2, \"_row\": 2 }");
@@ -227,6 +230,34 @@ public class ModesFollowupTests : LobbySession
 		Assert.Equal(1, lord.WorldBossSkills[1]);
 		Click(WindowType.WorldBossLobbyCrystalGUI, "uiCloseButton");
 		Assert.False(lab.isOpened);
+		NoException();
+	}
+
+	// The PvP window's first opening for a lord with a PvP team and no defense team: the new season's popup, and once it is
+	// closed one box, the defense team's tip, whose OK opens the defense team's composition; no other box comes.
+	[Fact]
+	public void PvpWindowsFirstOpeningShowsTheDefenseTipOnceAfterTheNewSeason()
+	{
+		GameServer.Account rival = server.Packets.Accounts.Create("site-rival", "Rival", server.Packets.NewAccount);
+		Answer(rival, "SET_DEFENSE_TEAM_PVP", "\"pvp_defense_teams\":[" + string.Join(",", GiveCreatures(rival, 4)) + "]");
+		long[] team = GiveCreatures(lord, 5).Take(4).ToArray();
+		Answer(lord, "REQ_REGISTER_PVP", "\"pvp_attack_teams\":[" + string.Join(",", team) + "]");
+		PVPManager.instance.SetMyPVPTeam(team);
+		ES2.Delete(Global.tagPVPSeason);
+		OpenMenus(MenuLockType.PVP);
+		GUIManager.instance.OpenWindow(WindowType.PVPLobby);
+		Assert.True(UICamera.Click(Field<Component>(GUIManager.instance.GetWindow(WindowType.PVPLobby), "uiPVPButton").gameObject));
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.PVPNewSeasonOpenPopup) && !PacketLockManager.instance.IsLock("REQ_MATCHING_PVP"));
+		Engine.Frame();
+		Assert.False(MessageBoxManager.instance.messageBox.isOpened);
+
+		Click(WindowType.PVPNewSeasonOpenPopup, "uiCloseButton");
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		Assert.True(UICamera.Click(MessageBoxManager.instance.messageBox.transform.Find("uiOKButton").gameObject));
+		Assert.True(GUIManager.instance.IsOpen(WindowType.InventoryAttackTeam));
+		for (int i = 0; i < 20; i++)
+			Engine.Frame();
+		Assert.False(MessageBoxManager.instance.messageBox.isOpened);
 		NoException();
 	}
 }

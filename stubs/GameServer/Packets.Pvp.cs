@@ -189,13 +189,13 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The other lords in the arena nearest in score, in that order; asking for others again
-		/// (is_matching) waits RematchSeconds after the last ask.
+		/// The other lords in the arena nearest in score, in that order, for the lord's PvP team (registered) to fight;
+		/// asking for others again (is_matching) waits RematchSeconds after the last ask.
 		/// </summary>
 		JsonObject PvpMatching(Request request)
 		{
 			Account me = request.Account;
-			if (!HasDefense(me))
+			if (!TeamOf(me, "pvp_attack_teams").Any(idx => idx >= 0))
 				return Error(ERROR_PVP_NOT_FOUND_MY_TEAM);
 			if (request.Bool("is_matching"))
 			{
