@@ -14,7 +14,7 @@ public class ModesFollowupTests : LobbySession
 		typeof(LearnSkillTableManager), typeof(EquipSetBonusTableManager), typeof(LevelTable1Manager), typeof(ExpeditionPartTableManager),
 		typeof(DungeonDataManager), typeof(RegionDataManager), typeof(RouteDataManager), typeof(InfinityDungeonDataManager), typeof(InfinityDungeonScheduleManager),
 		typeof(PvPGradeGuideManager), typeof(PvpRewardManager), typeof(CreatureHideTableManager), typeof(CombatPowerTableManager), typeof(PackageEventControlManager),
-		typeof(WorldBossWreckTableManager), typeof(ExpeditionLevelTableManager), typeof(CrystalSkillInfoManager), typeof(ItemManager), typeof(ItemTypeManager) };
+		typeof(WorldBossWreckTableManager), typeof(ExpeditionLevelTableManager), typeof(CrystalSkillInfoManager), typeof(ItemManager), typeof(ItemTypeManager), typeof(GuildRaidRewardManager) };
 
 	protected override void ClearManagers()
 	{
@@ -258,6 +258,27 @@ public class ModesFollowupTests : LobbySession
 		for (int i = 0; i < 20; i++)
 			Engine.Frame();
 		Assert.False(MessageBoxManager.instance.messageBox.isOpened);
+		NoException();
+	}
+
+	// A guild raid region whose dungeon the server holds as another mode's (a defense dungeon): the raid detail's Enter is
+	// refused, shown, and no raid game starts.
+	[Fact]
+	public void GuildRaidStartRefusesAnotherModesDungeon()
+	{
+		GameServer.Account master = server.Packets.Accounts.Create("site-master", "Master", server.Packets.NewAccount);
+		Answer(master, "REQ_ESTABLISH_GUILD", "\"guild_name\":\"Knights\"");
+		server.Packets.GuildOf(master.LordIdx).Members.Add(lord.LordIdx);
+		server.Packets.DungeonStamina["801"] = 5;
+		HandStage(0x801, 1024, 7);
+		BattleTests.HandTable("guildraidreward_cn", "GuildRaidRewardManager", "");
+		GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(1024);
+		Click(WindowType.DungeonList, "uiDungeon0");
+		Click(WindowType.DungeonInfoGuildRaid, "uiEnterButton");
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		Assert.Contains("[REQ_START_GAME_GUILD] error", log.ToString());
+		Assert.Equal(0, lord.GuildRaidKey);
+		Assert.True(GUIManager.instance.IsOpen(WindowType.DungeonInfoGuildRaid) && GameStage.instance == null);
 		NoException();
 	}
 }

@@ -47,6 +47,8 @@ namespace GameServer
 		public int RankPage = 20;
 		/// <summary>The members a new guild may hold.</summary>
 		public int MemberMax = 30;
+		/// <summary>The guild raid's dungeons (hex codes), as the server's dungeon table holds them.</summary>
+		public List<string> RaidDungeons = new List<string> { "501" };
 	}
 
 	public partial class Packets
@@ -226,7 +228,7 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// A guild raid game (or practice, whose score counts for nothing) of a guild member: its dungeon key.
+		/// A guild raid game (or practice, whose score counts for nothing) of a guild member, in a dungeon of the raid: its dungeon key.
 		/// </summary>
 		JsonObject StartGuildRaid(Request request)
 		{
@@ -238,6 +240,8 @@ namespace GameServer
 			Account account = request.Account;
 			if (GuildOf(account.LordIdx) == null)
 				return Error(ERROR_GUILD_NOT_MEMBER);
+			if (!GuildCosts.RaidDungeons.Contains(request.Str("dg_code") ?? string.Empty, StringComparer.OrdinalIgnoreCase))
+				return Error(ERROR_NOT_FOUND_DUNGEON);
 			JsonObject error = TeamError(account, request.Longs("attack_team"));
 			if (error != null)
 				return error;
