@@ -74,6 +74,8 @@ public class GuiTests
 		new[] { "routedata_cn", "RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 274, \"_dgId\": 1, \"_predgId\": 0 }, { \"_routeId\": 2, \"_regionId\": 2, \"_dgId\": 2, \"_predgId\": -1 }" },
 		new[] { "expeditionreward_cn", "ExpeditionRewardManager", "{ \"_regionId\": 1 }" },
 		new[] { "expeditionleveltable_cn", "ExpeditionLevelTableManager", "" },
+		new[] { "expeditionparttable_cn", "ExpeditionPartTableManager", "" },
+		new[] { "crystalskillinfo_cn", "CrystalSkillInfoManager", "" },
 		new[] { "voicepatch_cn", "VoicePatchManager", "" },
 		new[] { "monsterfirstturn_cn", "MonsterFirstTurnManager", "" },
 		new[] { "laboratorycooltime_cn", "LaboratoryCooltimeManager", "" },
