@@ -14,7 +14,7 @@ public class ModesFollowupTests : LobbySession
 		typeof(LearnSkillTableManager), typeof(EquipSetBonusTableManager), typeof(LevelTable1Manager), typeof(ExpeditionPartTableManager),
 		typeof(DungeonDataManager), typeof(RegionDataManager), typeof(RouteDataManager), typeof(InfinityDungeonDataManager), typeof(InfinityDungeonScheduleManager),
 		typeof(PvPGradeGuideManager), typeof(PvpRewardManager), typeof(CreatureHideTableManager), typeof(CombatPowerTableManager), typeof(PackageEventControlManager),
-		typeof(WorldBossWreckTableManager), typeof(ExpeditionLevelTableManager), typeof(CrystalSkillInfoManager), typeof(ItemManager), typeof(ItemTypeManager), typeof(GuildRaidRewardManager) };
+		typeof(WorldBossWreckTableManager), typeof(ExpeditionLevelTableManager), typeof(CrystalSkillInfoManager), typeof(ItemManager), typeof(ItemTypeManager), typeof(GuildRaidRewardManager), typeof(TrophyTableManager) };
 
 	protected override void ClearManagers()
 	{
@@ -279,6 +279,52 @@ public class ModesFollowupTests : LobbySession
 		Assert.Contains("[REQ_START_GAME_GUILD] error", log.ToString());
 		Assert.Equal(0, lord.GuildRaidKey);
 		Assert.True(GUIManager.instance.IsOpen(WindowType.DungeonInfoGuildRaid) && GameStage.instance == null);
+		NoException();
+	}
+
+	// The world boss leader board: its rank tab lists the cycle's ranking, best first, and the lord's own; its trophy tab
+	// the lord's trophies; the close button closes it.
+	[Fact]
+	public void WorldBossLeaderBoardListsTheRankingAndTheTrophies()
+	{
+		GameServer.Account rower = server.Packets.Accounts.Create("site-rower", "Rower", server.Packets.NewAccount);
+		Answer(rower, "WORLDBOSS_RESULT_ROWING", "\"cycle_no\":1,\"is_success\":true,\"rowing_distance\":5");
+		lord.WorldBossCycle = server.Packets.WorldBossCycle;
+		lord.WorldBossDistance = 2;
+		lord.WorldBossTrophies.Add(7);
+		HandDecryptedBundle("trophytable_cn", "TrophyTableManager", "{ \"_trophyId\": 7, \"_trophyName\": \"Oarsman\" }");
+		Assert.True(NetworkManager.instance.SendGetWorldBossInfo());
+		RunUntil(() => WorldBossRaidManager.instance.isOpenWorldBoss());
+
+		GUIManager.instance.OpenWindow(WindowType.WorldBossLeaderBoardGUI);
+		WindowGUI board = GUIManager.instance.GetWindow(WindowType.WorldBossLeaderBoardGUI);
+		Func<string[]> rows = () => Field<UIScrollView2>(board, "uiRankScroll").listItems.Select(row => row.Target.GetComponent<UILabel>().text).ToArray();
+		RunUntil(() => rows().Length == 2);
+		Assert.Equal(new[] { "1 Rower 5", "2 Lord 2" }, rows());
+		Assert.Equal("2 2", Field<UILabel>(board, "uiMyRankLabel").text);
+
+		Click(WindowType.WorldBossLeaderBoardGUI, "uiTrophyTabButton");
+		RunUntil(() => board.GetComponentsInChildren<WorldBossLeaderBoardTrophyItem>().Length == 1);
+		Assert.Equal("Oarsman", Field<UILabel>(board.GetComponentsInChildren<WorldBossLeaderBoardTrophyItem>()[0], "uiNameLabel").text);
+		Click(WindowType.WorldBossLeaderBoardGUI, "uiCloseButton");
+		Assert.False(board.isOpened);
+		NoException();
+	}
+
+	// The contribution's choice: an activity's button contributes it; its answer closes the choice and the result shows the
+	// reward it brought (mailed); the result's close button closes it.
+	[Fact]
+	public void ContributionChosenShowsItsResult()
+	{
+		Assert.True(NetworkManager.instance.SendGetWorldBossInfo());
+		RunUntil(() => WorldBossRaidManager.instance.isOpenWorldBoss());
+		GUIManager.instance.OpenWindow(WindowType.ContributeActivitySelectPopup);
+		Click(WindowType.ContributeActivitySelectPopup, "uiActivityButton1");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.ContributeActivityResultPopup));
+		Assert.False(GUIManager.instance.IsOpen(WindowType.ContributeActivitySelectPopup));
+		Assert.Equal(server.Packets.WorldBoss.ContributionGold.ToString(), Field<UILabel>(GUIManager.instance.GetWindow(WindowType.ContributeActivityResultPopup), "uiRewardLabel").text);
+		Click(WindowType.ContributeActivityResultPopup, "uiCloseButton");
+		Assert.False(GUIManager.instance.IsOpen(WindowType.ContributeActivityResultPopup));
 		NoException();
 	}
 }
