@@ -25,6 +25,7 @@ public class GuiTests
 		{ WindowType.GuildManagerGUI, "its member request needs the session" },
 		{ WindowType.GuildRaidRankingPopupGUI, "its ranking request needs the session" },
 		{ WindowType.WorldBossLeaderBoardGUI, "its ranking request needs the session" },
+		{ WindowType.RescueActivityResultPopup, "its rescue request needs the session" },
 		{ WindowType.Arena, "its week request needs the session" },
 		{ WindowType.DungeonWorldMap, "RegionData" },
 		{ WindowType.EquipmentDictionary, "its book check needs the session" },

@@ -327,4 +327,22 @@ public class ModesFollowupTests : LobbySession
 		Assert.False(GUIManager.instance.IsOpen(WindowType.ContributeActivityResultPopup));
 		NoException();
 	}
+
+	// A lord whose rowing reached the ship that rescues him: the rescue's result takes the rescue (the lord rescued, on the
+	// server and in the client) and shows it; its close button closes it.
+	[Fact]
+	public void RescueResultTakesTheRescue()
+	{
+		lord.WorldBossCycle = server.Packets.WorldBossCycle;
+		lord.WorldBossState = 3;
+		Assert.True(NetworkManager.instance.SendGetWorldBossInfo());
+		RunUntil(() => WorldBossRaidManager.instance.worldBossRaidInfo.myState == WorldBossMyState.Rowing);
+		GUIManager.instance.OpenWindow(WindowType.RescueActivityResultPopup);
+		RunUntil(() => WorldBossRaidManager.instance.worldBossRaidInfo.myState == WorldBossMyState.Rescued);
+		Assert.Equal(4, lord.WorldBossState);
+		Assert.Equal("0", Field<UILabel>(GUIManager.instance.GetWindow(WindowType.RescueActivityResultPopup), "uiSaviorLevelLabel").text);
+		Click(WindowType.RescueActivityResultPopup, "uiCloseButton");
+		Assert.False(GUIManager.instance.IsOpen(WindowType.RescueActivityResultPopup));
+		NoException();
+	}
 }
