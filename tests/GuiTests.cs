@@ -26,6 +26,7 @@ public class GuiTests
 		{ WindowType.GuildRaidRankingPopupGUI, "its ranking request needs the session" },
 		{ WindowType.WorldBossLeaderBoardGUI, "its ranking request needs the session" },
 		{ WindowType.RescueActivityResultPopup, "its rescue request needs the session" },
+		{ WindowType.DungeonInfinityRankingPopup, "its ranking request needs the session" },
 		{ WindowType.Arena, "its week request needs the session" },
 		{ WindowType.DungeonWorldMap, "RegionData" },
 		{ WindowType.EquipmentDictionary, "its book check needs the session" },

@@ -38,6 +38,8 @@ public class ModesFollowupTests : LobbySession
 
 	public override void Dispose()
 	{
+		DungeonInfinityManager.instance.currentInfinityLevelType = DungeonInfinityLevelType.Max;
+		DungeonInfinityRankingManager.instance.Clear();
 		foreach (Type table in Tables)
 			SetStatic(table, "_instance", null);
 		base.Dispose();
@@ -343,6 +345,31 @@ public class ModesFollowupTests : LobbySession
 		Assert.Equal("0", Field<UILabel>(GUIManager.instance.GetWindow(WindowType.RescueActivityResultPopup), "uiSaviorLevelLabel").text);
 		Click(WindowType.RescueActivityResultPopup, "uiCloseButton");
 		Assert.False(GUIManager.instance.IsOpen(WindowType.RescueActivityResultPopup));
+		NoException();
+	}
+
+	// The infinity ranking lists the lords by the floors they cleared this season, best first, and the lord's own rank; its
+	// close button closes it.
+	[Fact]
+	public void InfinityRankingListsTheSeasonsLordsAndTheLordsRank()
+	{
+		int season = DateTime.UtcNow.Year % 100 * 100 + DateTime.UtcNow.Month;
+		GameServer.Account climber = server.Packets.Accounts.Create("site-climber", "Climber", server.Packets.NewAccount);
+		foreach (string code in new[] { "601", "602" })
+			climber.RowsOf("infinity_clears").Add(new JsonObject { ["dg_code"] = code, ["yymm"] = season });
+		lord.RowsOf("infinity_clears").Add(new JsonObject { ["dg_code"] = "601", ["yymm"] = season });
+		DungeonInfinityRankingManager.instance.Clear();
+		// The level the infinity list's answer set.
+		DungeonInfinityManager.instance.currentInfinityLevelType = DungeonInfinityLevelType.Normal;
+
+		GUIManager.instance.OpenWindow(WindowType.DungeonInfinityRankingPopup);
+		WindowGUI ranking = GUIManager.instance.GetWindow(WindowType.DungeonInfinityRankingPopup);
+		RunUntil(() => ranking.GetComponentsInChildren<DungeonInfinityRankingElement>().Length == 2 && DungeonInfinityManager.instance.infinityMyRank == 2);
+		Assert.Equal(new[] { "1 Climber", "2 Lord" }, ranking.GetComponentsInChildren<DungeonInfinityRankingElement>()
+			.Select(row => Field<UILabel>(row, "uiRankLabel").text + " " + Field<UILabel>(row, "uiNickNameLabel").text));
+		Assert.Equal("2", Field<UILabel>(ranking, "uiMyRankLabel").text);
+		Click(WindowType.DungeonInfinityRankingPopup, "uiCloseButton");
+		Assert.False(ranking.isOpened);
 		NoException();
 	}
 }

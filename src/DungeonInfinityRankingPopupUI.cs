@@ -1,0 +1,67 @@
+using UnityEngine;
+
+/// <summary>
+/// The infinity dungeon's ranking of the level running: on open it asks the ranking's first page and the lord's own rank
+/// (SendInfinityDungeonRankingRequest, SendInfinityDungeonMyRankingRequest); the rows (DungeonInfinityRankingElement) are
+/// listed from DungeonInfinityRankingManager when the ranking's answer comes, the lord's rank when its answer comes. The
+/// close button closes it.
+/// </summary>
+public class DungeonInfinityRankingPopupUI : WindowGUI
+{
+	[SerializeField]
+	private UIScrollView2 uiRankingScroll;
+
+	[SerializeField]
+	private UILabel uiMyRankLabel;
+
+	[SerializeField]
+	private UIButton uiCloseButton;
+
+	protected override void Awake()
+	{
+		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButton;
+	}
+
+	protected override void OnEnable()
+	{
+		EventGenerator.instance.OnInfinityDungeonEvent += OnInfinityDungeonEvent;
+	}
+
+	protected override void OnDisable()
+	{
+		EventGenerator.instance.OnInfinityDungeonEvent -= OnInfinityDungeonEvent;
+	}
+
+	public override bool OpenWindow()
+	{
+		NetworkManager.instance.SendInfinityDungeonRankingRequest();
+		NetworkManager.instance.SendInfinityDungeonMyRankingRequest();
+		return base.OpenWindow();
+	}
+
+	private void OnInfinityDungeonEvent(InfinityDungeonEvent dungeonEvent, bool isShowAlarm)
+	{
+		if (dungeonEvent == InfinityDungeonEvent.RankingRequest)
+		{
+			WidgetGUIPrefabs widgets = GUIManager.instance.GetWindow(WindowType.WidgetGUIPrefabs) as WidgetGUIPrefabs;
+			uiRankingScroll.Init(DungeonInfinityRankingManager.instance.GetCount(DungeonInfinityManager.instance.currentInfinityLevelType), UpdateRankingRow, widgets.dungeonInfinityRakingElement.gameObject, -1);
+			uiRankingScroll.UpdateItemCallback();
+		}
+		else if (dungeonEvent == InfinityDungeonEvent.ReceiveMyRank)
+		{
+			uiMyRankLabel.text = DungeonInfinityManager.instance.infinityMyRank.ToString();
+		}
+	}
+
+	private void UpdateRankingRow(UIListItem item, int index)
+	{
+		item.Target.GetComponent<DungeonInfinityRankingElement>().SetData(
+			DungeonInfinityRankingManager.instance.GetUserRankInfoAt(DungeonInfinityManager.instance.currentInfinityLevelType, index));
+	}
+
+	private void OnCloseButton(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		CloseWindow();
+	}
+}
