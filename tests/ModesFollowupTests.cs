@@ -40,6 +40,9 @@ public class ModesFollowupTests : LobbySession
 	{
 		DungeonInfinityManager.instance.currentInfinityLevelType = DungeonInfinityLevelType.Max;
 		DungeonInfinityRankingManager.instance.Clear();
+		// The world boss ranking and contribution these tests brought leave the process-wide manager.
+		WorldBossRaidManager.instance.SetRankInfo(new Result_WORLDBOSS_GET_RANK());
+		WorldBossRaidManager.instance.SetContributionReward(0, 0, 0);
 		foreach (Type table in Tables)
 			SetStatic(table, "_instance", null);
 		base.Dispose();
