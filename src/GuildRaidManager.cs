@@ -85,6 +85,13 @@ public class GuildRaidManager
 		_mercenaryDecks[day] = deck ?? new List<HiredSoldierEquip>();
 	}
 
+	/// <summary>The creature set as the mercenary of a raid day; -1 for none.</summary>
+	public long GetDayMercenary(DayOfWeek day)
+	{
+		long creatureInstanceId;
+		return _dayMercenaries.TryGetValue(day, out creatureInstanceId) ? creatureInstanceId : -1;
+	}
+
 	/// <summary>
 	/// The creatures the raid recommends: the player's strongest ones by combat power.
 	/// </summary>

@@ -27,6 +27,7 @@ public class GuiTests
 		{ WindowType.WorldBossLeaderBoardGUI, "its ranking request needs the session" },
 		{ WindowType.RescueActivityResultPopup, "its rescue request needs the session" },
 		{ WindowType.DungeonInfinityRankingPopup, "its ranking request needs the session" },
+		{ WindowType.GuildRaidMercenaryPopupGUI, "its mercenary request needs the session" },
 		{ WindowType.Arena, "its week request needs the session" },
 		{ WindowType.DungeonWorldMap, "RegionData" },
 		{ WindowType.EquipmentDictionary, "its book check needs the session" },

@@ -375,4 +375,29 @@ public class ModesFollowupTests : LobbySession
 		Assert.False(ranking.isOpened);
 		NoException();
 	}
+
+	// A guild member's raid mercenaries: the window lists his creatures, the strongest first; a row's tap lends its creature
+	// to today's raid, on the server, and the row is marked; the close button closes it.
+	[Fact]
+	public void GuildRaidMercenaryWindowLendsTheTappedCreatureForToday()
+	{
+		GameServer.Account master = server.Packets.Accounts.Create("site-master", "Master", server.Packets.NewAccount);
+		Answer(master, "REQ_ESTABLISH_GUILD", "\"guild_name\":\"Knights\"");
+		server.Packets.GuildOf(master.LordIdx).Members.Add(lord.LordIdx);
+		GiveCreatures(lord, 2);
+		GUIManager.instance.OpenWindow(WindowType.GuildRaidMercenaryPopupGUI);
+		WindowGUI window = GUIManager.instance.GetWindow(WindowType.GuildRaidMercenaryPopupGUI);
+		RunUntil(() => !PacketLockManager.instance.IsLock("GET_HIRED_GUILD_DECK"));
+		GuildRaidMercenaryListItem[] rows = window.GetComponentsInChildren<GuildRaidMercenaryListItem>();
+		Assert.Equal(2, rows.Length);
+		Assert.True(UICamera.Click(rows[1].gameObject));
+		RunUntil(() => Field<GameObject>(rows[1], "uiSetMark").activeSelf);
+		Assert.False(Field<GameObject>(rows[0], "uiSetMark").activeSelf);
+		long lent = lord.GuildRaidMercenaries[(int)DateTime.UtcNow.DayOfWeek];
+		Assert.True(lent >= 0);
+		Assert.Equal(lent, GuildRaidManager.instance.GetDayMercenary(DateTime.UtcNow.DayOfWeek));
+		Click(WindowType.GuildRaidMercenaryPopupGUI, "uiCloseButton");
+		Assert.False(window.isOpened);
+		NoException();
+	}
 }
