@@ -5,9 +5,10 @@ using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
-// Jobs 14-20 (PvP, arena, infinity, dimension break, guild raid, world boss) behind the key, from the windows: the team
-// window's way back, the dimension matching's input lock, the tower of dawn's first press, the world boss ship after a raid
-// and its port windows, the arena's defence team, the PvP window's first boxes and the guild raid start's refusal.
+// Jobs 14-20 (PvP, infinity, dimension break, guild raid, world boss) behind the key, from the windows: the team window's
+// way back, the dimension matching's input lock, the tower of dawn's first press, the world boss ship after a raid and its
+// port windows, the PvP window's first boxes, the guild raid start's refusal; then the popups that make the modes' requests
+// nothing made: the world boss leader board, contribution and rescue result, the infinity ranking and the raid mercenaries.
 public class ModesFollowupTests : LobbySession
 {
 	static readonly Type[] Tables = { typeof(MasteryDataManager), typeof(CreatureDataManager), typeof(GradeRewardManager), typeof(SkillLevelTableManager),
