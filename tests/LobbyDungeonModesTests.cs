@@ -23,20 +23,6 @@ public class LobbyDungeonModesTests : LobbySession
 		base.Dispose();
 	}
 
-	// Opens the region's dungeon list, its first dungeon's detail window (of the region's kind) and presses its Enter.
-	void EnterFromTheList(int region, WindowType detail)
-	{
-		GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(region);
-		Click(WindowType.DungeonList, "uiDungeon0");
-		Assert.True(GUIManager.instance.IsOpen(detail));
-		Click(detail, "uiEnterButton");
-	}
-
-	static void Click(WindowType window, string path)
-	{
-		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(window).transform.Find(path).gameObject));
-	}
-
 	// The battle won by its end: its result goes out and is applied, the result window opens, and its exit opens the window
 	// the mode's games are entered from.
 	void WinAndExitTo(WindowType back)
@@ -49,12 +35,6 @@ public class LobbyDungeonModesTests : LobbySession
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 
-	// The first start's answer opens the helper pick, whose confirm sends the mode's second start.
-	void ConfirmTheHelperPick()
-	{
-		RunUntil(() => GUIManager.instance.IsOpen(WindowType.InventoryCreatureSmall));
-		Click(WindowType.InventoryCreatureSmall, "uiConfirmButton");
-	}
 
 	[Fact]
 	public void DefenseDungeonEnteredFromItsListHoldsItsWavesAndItsResultRecordsTheClearAndGivesGold()
@@ -167,10 +147,14 @@ public class LobbyDungeonModesTests : LobbySession
 		MessageBoxManager.instance.messageBox.CloseWindow();
 
 		lord.Mails.Add(new GameServer.Mail { Idx = server.Packets.Accounts.NextIdx(), ItemType = 55, TypeValue = "5" });
-		Assert.True(NetworkManager.instance.SendGetMailList(MailKind.Mail, 0, 20));
+		// The player looks in the mailbox by the lobby's mail menu, which lists the ticket, and comes back to the list.
+		GUIManager.instance.CloseWindow(WindowType.TicketDungeonDetailInfo);
+		SettledLobby();
+		Assert.True(GameRule.MoveToMenuFromMainLobby(MoveToMenuType.MailShop, null));
 		// (A box an earlier test filled may hold another mail of that index until the answer comes.)
 		RunUntil(() => MailManager.instance.GetMailBox(MailKind.Mail).GetMail(lord.Mails[0].Idx) is MailInfo mail && mail.serverResourceType == ServerResourceType.TicketDungeonTicket);
-		Click(WindowType.TicketDungeonDetailInfo, "uiEnterButton");
+		GUIManager.instance.CloseWindow(WindowType.Mail);
+		EnterFromTheList(13, WindowType.TicketDungeonDetailInfo);
 		ConfirmTheHelperPick();
 		RunUntilStage(GameStageType.TicketDungeon);
 		Assert.Equal("RIDDLE_START", lord.Game.Mode);

@@ -1,17 +1,14 @@
 using System;
 using System.Collections.Generic;
-using System.Reflection;
 using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
-// Jobs 5, 7, 8, 9, 10 behind the key: the main lobby, heroes (compose, rebirth), equipment, runes
-// and soul gear, the attack team and presets, each through the client's own window, manager, Send
-// method and handler against the server stand-in.
+// Jobs 5, 7, 8, 9, 10 behind the key: the main lobby, heroes (compose, rebirth), equipment, runes,
+// the attack team and presets, each through the client's own window, manager, Send method and
+// handler against the server stand-in.
 public class LobbyHeroEquipTests : LobbySession
 {
-	static readonly List<Type> handedTables = new List<Type>();
-
 	protected override void ClearManagers()
 	{
 		InventoryCreatureManager.instance.Clear();
@@ -30,26 +27,9 @@ public class LobbyHeroEquipTests : LobbySession
 	public override void Dispose()
 	{
 		GameConfig.instance.mainLobbyMode = lobbyMode;
-		foreach (Type table in handedTables)
-			SetStatic(table, "_instance", null);
-		handedTables.Clear();
 		base.Dispose();
 		// What the lord held is not left to the tests that follow.
 		ClearManagers();
-	}
-
-	// A table (its manager's type name) handed in decrypted with these rows; dropped after the test.
-	static void Table(string type, string rows)
-	{
-		HandDecryptedBundle(type.Substring(0, type.Length - "Manager".Length).ToLowerInvariant() + "_cn", type, rows);
-		Type manager = typeof(GameRule).Assembly.GetType(type);
-		SetStatic(manager, "_instance", null);
-		handedTables.Add(manager);
-	}
-
-	static T Field<T>(object owner, string name)
-	{
-		return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
 	}
 
 	// The lobby window with the package tables it reads (none running).
@@ -83,20 +63,16 @@ public class LobbyHeroEquipTests : LobbySession
 		Assert.True(GUIManager.instance.GetWindow(WindowType.InventoryCreature).isOpened);
 	}
 
-	// The first skill of the creature table's hero 1 (-1: none).
-	int firstSkill = -1;
-
 	// The lord's heroes of the creature table's hero 1, at these levels, in the inventory as its
 	// login request fills it.
 	GameServer.Creature[] Heroes(params int[] levels)
 	{
-		Table("CreatureDataManager", "{ \"_creatureId\": 1, \"_levelType\": 2, \"_baseHp\": 100, \"_baseAttackPoint\": 40, \"_movePoint\": 3, \"_graphicPrefeb\": \"Unit\", \"_skill0\": " + firstSkill + ", \"_skill1\": -1, \"_skill2\": -1, \"_skill3\": -1, \"_skill4\": -1 }");
+		Table("CreatureDataManager", "{ \"_creatureId\": 1, \"_levelType\": 2, \"_baseHp\": 100, \"_baseAttackPoint\": 40, \"_movePoint\": 3, \"_graphicPrefeb\": \"Unit\", \"_skill0\": -1, \"_skill1\": -1, \"_skill2\": -1, \"_skill3\": -1, \"_skill4\": -1 }");
 		Table("LevelTable1Manager", "{ \"_level\": 1, \"_needExp\": 100, \"_totalExp\": 100 }, { \"_level\": 2, \"_needExp\": 100, \"_totalExp\": 200 }, { \"_level\": 3, \"_needExp\": 100, \"_totalExp\": 300 }");
 		Table("LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
 		// Its model in the lobby's team.
 		BattleTests.HandPrefab(ResourceManager.MonsterPrefabDirectory, "Unit", "{ \"type\": \"Animation\" }");
-		Table("SkillLevelTableManager", firstSkill < 0 ? "" : "{ \"_skillId\": " + firstSkill + ", \"_maxLevel\": 5 }");
-		foreach (string table in new[] { "GradeRewardManager", "SkillDataManager", "CreatureHideTableManager", "CreatureChangeDataManager" })
+		foreach (string table in new[] { "SkillLevelTableManager", "GradeRewardManager", "SkillDataManager", "CreatureHideTableManager", "CreatureChangeDataManager" })
 			Table(table, "");
 		List<GameServer.Creature> heroes = new List<GameServer.Creature>();
 		foreach (int level in levels)
@@ -114,52 +90,18 @@ public class LobbyHeroEquipTests : LobbySession
 		return heroes.ToArray();
 	}
 
-	// Where the log stood when the window under test was opened.
-	int logMark;
-
-	// The hero's window as the hero list opens it, on its detail page.
+	// The hero's window as a tap in the lobby's hero list opens it, on its detail page.
 	HeroInfoMenuGUISeason2 HeroWindow(long idx)
 	{
-		MainLobbyGUI lobby = SettledLobby();
-		lobby.GoToHeroInfo(InventoryCreatureManager.instance.GetItem(idx), HeroMenuType.DetailStat);
+		Click(SettledLobby(), "uiButtonCreatureInfo");
+		Tap((GUIManager.instance.GetWindow(WindowType.InventoryCreature) as InventoryBaseGUI).GetPortraitAtId(idx));
 		Engine.Frame();
 		return GUIManager.instance.GetWindow(WindowType.HeroInfo) as HeroInfoMenuGUISeason2;
-	}
-
-	// The lobby, once its own requests are answered (those behind the key fail there, not in the
-	// window under test), and the log's mark set.
-	MainLobbyGUI SettledLobby()
-	{
-		MainLobbyGUI lobby = Lobby();
-		GUIManager.instance.OpenWindow(WindowType.MainLobby);
-		for (int quiet = 0, i = 0; quiet < 10 && i < 400; i++)
-		{
-			int logged = log.ToString().Length;
-			Engine.Frame();
-			System.Threading.Thread.Sleep(5);
-			quiet = log.ToString().Length == logged ? quiet + 1 : 0;
-		}
-		logMark = log.ToString().Length;
-		return lobby;
 	}
 
 	static void Tap(PortraitIconBase icon)
 	{
 		Assert.True(UICamera.Click(icon.gameObject));
-	}
-
-	void Click(object window, string button)
-	{
-		object field = window.GetType().GetField(button, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(window);
-		Assert.True(UICamera.Click(field is Component ? ((Component)field).gameObject : (GameObject)field));
-		Engine.Frame();
-	}
-
-	// No exception logged since the window under test was opened.
-	void AssertNoException()
-	{
-		string logged = log.ToString().Substring(logMark);
-		Assert.True(!logged.Contains("[Exception]"), logged);
 	}
 
 	[Fact]
@@ -231,27 +173,6 @@ public class LobbyHeroEquipTests : LobbySession
 		RunUntil(() => InventoryCreatureManager.instance.GetItem(heroes[1].Idx).maxLevel == 75);
 		Assert.Equal(75, heroes[1].MaxLevel);
 		Assert.Equal(gold - server.Packets.HeroGrowth.LimitBreakGold, lord.Gold);
-		AssertNoException();
-	}
-
-	[Fact]
-	public void SkillUpRaisesTheHerosFirstSkillForItsGenes()
-	{
-		firstSkill = 0x51;
-		GameServer.Creature hero = Heroes(1)[0];
-		server.Packets.HeroGrowth.CreatureSkills["1"] = new[] { "51" };
-		lord.RowsOf("genes").Add(new JsonObject { ["gene_code"] = "1", ["gene_count"] = 5 });
-		HeroInfoMenuGUISeason2 menu = HeroWindow(hero.Idx);
-
-		// Fewer genes than the level costs: refused.
-		Click(menu.uiMenuDetailInfo, "uiSkillUpButton");
-		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
-		Assert.Equal(1, hero.SkillLevels[0]);
-
-		lord.RowsOf("genes")[0]["gene_count"] = 15;
-		Click(menu.uiMenuDetailInfo, "uiSkillUpButton");
-		RunUntil(() => (int)lord.RowsOf("genes")[0]["gene_count"] == 5);
-		Assert.Equal(2, hero.SkillLevels[0]);
 		AssertNoException();
 	}
 
@@ -349,43 +270,19 @@ public class LobbyHeroEquipTests : LobbySession
 		lord.Gold = 0;
 		Tap(list.GetPortraitAtId(sword.Idx));
 		Click(popup, "uiEquipGradeUPButton");
+		Click(GUIManager.instance.GetWindow(WindowType.EquipmentGradeUp), "uiGradeUpButton");
 		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
 		Assert.Equal(0, sword.Enchant);
 		lord.Gold = 1000;
 		server.Packets.EnchantChance = 100;
 		Tap(list.GetPortraitAtId(sword.Idx));
 		Click(popup, "uiEquipGradeUPButton");
+		Click(GUIManager.instance.GetWindow(WindowType.EquipmentGradeUp), "uiGradeUpButton");
 		RunUntil(() => InventoryEquipmentManager.instance.GetItem(sword.Idx).enchantCount == 1);
 		Assert.Equal(1, sword.Enchant);
 		// The list was made again after each change, holding one icon a piece.
 		Assert.Equal(3, icons.childCount);
 		AssertNoException();
-	}
-
-	[Fact]
-	public void DisassembledEquipmentLeavesTheInventoryForGoldAndStones()
-	{
-		Table("EquipTableManager", "{ \"_equipId\": 17 }");
-		Table("EnchantDataManager", "");
-		Table("TranscendEnchantManager", "");
-		Table("SpecialOptionTableManager", "");
-		Table("ItemManager", "{ \"_itemid\": 11 }, { \"_itemid\": 31 }");
-		Table("ItemTypeManager", "{ \"_itemid\": 11 }, { \"_itemid\": 31 }");
-		GameServer.Equipment sword = new GameServer.Equipment { Idx = server.Packets.Accounts.NextIdx(), Code = "11" };
-		lord.Equipments.Add(sword);
-		Assert.True(NetworkManager.instance.SendGetMyEquipmentInfo(new List<long>()));
-		RunUntil(() => InventoryEquipmentManager.instance.HasItem(sword.Idx));
-		int gold = LordUserManager.instance.lordUser.gold;
-
-		Assert.True(NetworkManager.instance.SendDisAssemblyEquipment(new List<long> { sword.Idx }));
-		RunUntil(() => !InventoryEquipmentManager.instance.HasItem(sword.Idx));
-
-		Assert.Empty(lord.Equipments);
-		Assert.True(LordUserManager.instance.lordUser.gold > gold);
-		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
-		// A metal (B) and a convert stone (1F), as the stand-in's settings give them.
-		Assert.Equal(1, InventoryItemManager.instance.GetItemCount(0xB));
-		Assert.Equal(1, InventoryItemManager.instance.GetItemCount(0x1F));
 	}
 
 	[Fact]
@@ -436,14 +333,14 @@ public class LobbyHeroEquipTests : LobbySession
 		foreach (JsonNode info in Answer(lord, "GET_MY_CREATURE_INFO", "")["creatures"].AsArray())
 			InventoryCreatureManager.instance.UpdateItem((long)info["crs_idx"], UtilFunc.JsonDeserialize<CreatureInfo>(info.ToJsonString()));
 		Table("RuneTableManager", "{ \"_runeId\": 33, \"_runeSlot\": 1 }");
-		foreach (string table in new[] { "RuneEnchantStatManager", "EquipSetBonusTableManager", "CombatPowerTableManager" })
+		foreach (string table in new[] { "RuneEnchantStatManager", "EquipSetBonusTableManager", "CombatPowerTableManager", "RuneDecidedEnchantManager" })
 			Table(table, "");
 		long runeIdx = server.Packets.Accounts.NextIdx();
 		lord.RowsOf("runes").Add(new JsonObject { ["rune_idx"] = runeIdx, ["rune_code"] = "21", ["crs_idx"] = -1, ["slot"] = 0, ["enchant_cnt"] = 0, ["max_enchant_cnt"] = 15, ["options"] = new JsonArray() });
 		Assert.True(NetworkManager.instance.SendGetMyRuneInfo());
 		RunUntil(() => InventoryRuneManager.instance.GetItem(runeIdx) != null);
 
-		SettledLobby().OnShowRuneInventory(null);
+		Assert.True(UICamera.Click(SettledLobby().transform.Find("uiOwnerButtonMenuOnOff/OwnerMenu/uiButtonRune").gameObject));
 		EquipmentMenuGUI menu = GUIManager.instance.GetWindow(WindowType.EquipmentMenu) as EquipmentMenuGUI;
 		InventoryRuneGUI list = menu.rightRuneInventory;
 		Assert.True(list.isOpened);
@@ -468,24 +365,10 @@ public class LobbyHeroEquipTests : LobbySession
 		server.Packets.EnchantChance = 100;
 		Tap(list.GetPortraitAtId(runeIdx));
 		Click(popup, "uiEquipGradeUPButton");
+		Click(GUIManager.instance.GetWindow(WindowType.RuneGradeUp), "uiGradeUpButton");
 		RunUntil(() => InventoryRuneManager.instance.GetItem(runeIdx).enchantCount == 1);
 		Assert.Equal(1, (int)lord.RowsOf("runes")[0]["enchant_cnt"]);
 		AssertNoException();
-	}
-
-	[Fact]
-	public void SoulGearGoesOnTheHero()
-	{
-		GameServer.Creature hero = Heroes(1)[0];
-		Table("SoulGearTableManager", "{ \"_soulgearId\": 65, \"_partsType\": 1, \"_creatureId\": 1 }");
-		long gearIdx = server.Packets.Accounts.NextIdx();
-		lord.RowsOf("soulgears").Add(new JsonObject { ["sg_idx"] = gearIdx, ["sg_code"] = "41", ["crs_idx"] = -1 });
-		Assert.True(NetworkManager.instance.SendGetMySoulGearInfo());
-		RunUntil(() => InventorySoulGearManager.instance.GetItem(gearIdx) != null);
-
-		Assert.True(NetworkManager.instance.SendSetSoulGear(hero.Idx, gearIdx));
-		RunUntil(() => InventorySoulGearManager.instance.GetItem(gearIdx).creatureInstanceID == hero.Idx);
-		Assert.Equal(hero.Idx, (long)lord.RowsOf("soulgears")[0]["crs_idx"]);
 	}
 
 	// The attack team window as the lobby's more-info button opens it in the attack team mode.

@@ -23,11 +23,6 @@ public class LobbyStoryBookTests : LobbySession
 		base.Dispose();
 	}
 
-	static T Field<T>(object owner, string name)
-	{
-		return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
-	}
-
 	// A sub story with no condition and 100 gold of reward: its reward, pressed before the story is
 	// read, is refused; read, its reward is taken once and shown in the reward popup.
 	[Fact]
@@ -38,9 +33,11 @@ public class LobbyStoryBookTests : LobbySession
 		// The reward popup's effect (missing art: no row).
 		HandDecryptedBundle("etcfx_cn", "ETCFXManager", "");
 		int gold = lord.Gold;
-		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.SubScenario);
+		// The sub stories' dungeon cleared, the lobby's sub story menu pressed.
+		DungeonManager.instance.AddDungeonClear(new ClearStageInfo { dg_code = GameRule.GetDungeonIDAsOpenMenu(MenuLockType.SubScenario).ToString("X"), clear_cnt = 1 });
+		SettledLobby();
+		Assert.True(GameRule.MoveToMenuFromMainLobby(MoveToMenuType.SubScenario, null));
 		SubScenarioMenuGUI menu = GUIManager.instance.GetWindow<SubScenarioMenuGUI>(WindowType.SubScenario);
-		menu.UpdateDisplay();
 		Engine.Frame();
 		SubSceneElement element = Field<UIScrollView2>(menu, "uiScrollView").listItems[0].Target.GetComponent<SubSceneElement>();
 
@@ -69,7 +66,8 @@ public class LobbyStoryBookTests : LobbySession
 		EquipmentDictionaryManager.instance.AddEquipmentDataID("101", 1);
 		EquipmentDictionaryManager.instance.AddEquipmentDataID("103", 3);
 
-		GUIManager.instance.OpenWindow(WindowType.EquipmentDictionary);
+		SettledLobby();
+		Assert.True(GameRule.MoveToMenuFromMainLobby(MoveToMenuType.EquipmentDictionary, null));
 		EquipmentDictionaryUI window = GUIManager.instance.GetWindow<EquipmentDictionaryUI>(WindowType.EquipmentDictionary);
 		UIScrollView2 list = Field<UIScrollView2>(window, "uiScrollView");
 		RunUntil(() => list.listItems.Count == 4);
