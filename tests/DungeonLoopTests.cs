@@ -24,7 +24,7 @@ public class DungeonLoopTests : LobbySession
 		ClearManagers();
 	}
 
-	internal static void HandLobbyTables()
+	static void HandLobbyTables()
 	{
 		foreach (string table in new[] { "Comment", "SetItemTable", "EquipTable", "MonsterFirstTurn", "SideMenuControl", "OnlineReward", "ShopSuggestionTable", "PackagePopUpTable", "PackageEventControl", "CostumeData" })
 		{

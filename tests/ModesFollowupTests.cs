@@ -49,16 +49,6 @@ public class ModesFollowupTests : LobbySession
 		base.Dispose();
 	}
 
-	static T Field<T>(object owner, string name)
-	{
-		return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
-	}
-
-	static void Click(WindowType window, string path)
-	{
-		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(window).transform.Find(path).gameObject), path);
-	}
-
 	void NoException()
 	{
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
@@ -141,9 +131,8 @@ public class ModesFollowupTests : LobbySession
 		DungeonInfinityManager.instance.yymm = 0;
 		DungeonInfinityManager.instance.canEnter = true;
 		OpenMenus(MenuLockType.InfinityDungeon);
-		DungeonLoopTests.HandLobbyTables();
-		GameApp.instance.EnterLobby();
-		log.GetStringBuilder().Clear();
+		GameApp.instance.SetGameSceneType(GameSceneType.Lobby);
+		SettledLobby();
 		Click(WindowType.MainLobby, "uiOwnerButtonMenuOnOff/OwnerMenu/uiButtonWorldMap");
 		Click(WindowType.WorldLobby, "uiTowerOfDawnButton");
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonList));
@@ -160,10 +149,7 @@ public class ModesFollowupTests : LobbySession
 		OpenMenus(MenuLockType.WorldBossDungeon);
 		Assert.True(NetworkManager.instance.SendGetWorldBossInfo());
 		RunUntil(() => WorldBossRaidManager.instance.isOpenWorldBoss());
-		DungeonLoopTests.HandLobbyTables();
-		GameApp.instance.EnterLobby();
-		RunUntil(() => !PacketLockManager.instance.IsLock("EVENT_BUFF_INFO"));
-		MessageBoxManager.instance.messageBox.CloseWindow();
+		SettledLobby();
 		Click(WindowType.MainLobby, "uiButtonWorldBossLobbyShortCut");
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.WorldBossLobby));
 		return GUIManager.instance.GetWindow(WindowType.WorldBossLobby).gameObject;
