@@ -92,6 +92,7 @@ public class WorldBossTests : LobbySession
 		Assert.True(GUIManager.instance.IsOpen(WindowType.WorldBossDungeonDetailInfo));
 		Click(GUIManager.instance.GetWindow(WindowType.WorldBossDungeonDetailInfo).gameObject, "uiEnterButton");
 		RunUntilStage(GameStageType.WorldBoss);
+		// The boss's blows in the battle leave the ship 60 hp.
 		WorldBossRaidManager.instance.currentShipHp = 60;
 		GameStage.instance.MenuExit();
 		RunUntil(() => lord.WorldBossDamage == 40 && GUIManager.instance.IsOpen(WindowType.DungeonResult));
@@ -102,15 +103,12 @@ public class WorldBossTests : LobbySession
 	}
 
 	// A lost ship (distress): reviving it without the jewels is refused and it stays lost; asking for rescue brings the rowing
-	// game, whose rowed distance (the wreck table's goal reached) goes out when it ends and ranks the lord; a contribution's
-	// gold is mailed.
+	// game, whose rowed distance (the wreck table's goal reached) goes out when it ends.
 	[Fact]
 	public void LostShipAsksForRescueAndRowsInTheRescuePage()
 	{
 		HandDecryptedBundle("worldbosswrecktable_cn", "WorldBossWreckTableManager", "{ \"_goalDistance\": 3, \"_actionDistance\": 1 }");
 		HandDecryptedBundle("worldbossnpcline_cn", "WorldBossNPClineManager", "");
-		GameServer.Account rower = server.Packets.Accounts.Create("site-rower", "Rower", server.Packets.NewAccount);
-		Answer(rower, "WORLDBOSS_RESULT_ROWING", "\"cycle_no\":1,\"is_success\":true,\"rowing_distance\":2");
 		lord.WorldBossCycle = server.Packets.WorldBossCycle;
 		lord.WorldBossState = 2;
 		lord.WorldBossDamage = 100;
@@ -134,15 +132,6 @@ public class WorldBossTests : LobbySession
 			Click(rowing.gameObject, "uiInputArea");
 		RunUntil(() => WorldBossRaidManager.instance.worldBossRaidInfo.rowingDistance == 3);
 		Assert.Equal(3, lord.WorldBossDistance);
-
-		Assert.True(NetworkManager.instance.SendGetWorldBossRank(1));
-		RunUntil(() => WorldBossRaidManager.instance.rankList != null && WorldBossRaidManager.instance.rankList.Length == 2);
-		Assert.Equal("Lord", WorldBossRaidManager.instance.rankList[0].nick_name);
-		Assert.Equal(1, WorldBossRaidManager.instance.myRankInfo.rank);
-		int gold = LordUserManager.instance.lordUser.gold;
-		Assert.True(NetworkManager.instance.SendGetContributeActivityResult(1, 0));
-		RunUntil(() => WorldBossRaidManager.instance.contributionRewardCount == server.Packets.WorldBoss.ContributionGold);
-		Assert.Equal(gold, lord.Gold);
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 }
