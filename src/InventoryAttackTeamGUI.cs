@@ -3,13 +3,17 @@ using UnityEngine;
 /// <summary>
 /// Attack team inventory: picks team members from the owned creatures and goes back to the menu it
 /// was opened from. For the attack team the playing team's members are shown picked, and confirm
-/// saves the picks, in tap order, as that team.
+/// saves the picks, in tap order, as that team. The playing team's name is shown, and the name
+/// typed renames it once the server took it.
 /// </summary>
 public class InventoryAttackTeamGUI : InventoryBaseGUI
 {
 #pragma warning disable 649
 	[SerializeField] private UIButton uiPresetSaveButton;
 	[SerializeField] private UIButton uiPresetLoadButton;
+	[SerializeField] private UILabel uiTeamNameLabel;
+	[SerializeField] private UIInput uiTeamNameInput;
+	[SerializeField] private UIButton uiTeamNameButton;
 #pragma warning restore 649
 
 	private AttackTeamTransferMenuType backMenu;
@@ -23,6 +27,27 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 		base.Awake();
 		UIEventListener.Get(uiPresetSaveButton.gameObject).onClick += go => OpenPresetList(PresetListPopupType.Save);
 		UIEventListener.Get(uiPresetLoadButton.gameObject).onClick += go => OpenPresetList(PresetListPopupType.Load);
+		UIEventListener.Get(uiTeamNameButton.gameObject).onClick += OnTeamNameButton;
+	}
+
+	/// The playing team renamed as typed (an empty name is not sent).
+	private void OnTeamNameButton(GameObject go)
+	{
+		string name = uiTeamNameInput.value.Trim();
+		if (inventoryKind != InventoryKind.AttackTeam || string.IsNullOrEmpty(name))
+		{
+			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
+			return;
+		}
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		NetworkManager.instance.SendSetAttackTeamName(AttackTeamManager.instance.playedTeamIndex, name);
+	}
+
+	private void ShowTeamName()
+	{
+		string name = AttackTeamManager.instance.GetTeamName(AttackTeamManager.instance.playedTeamIndex);
+		// "-1" stands for a team never named.
+		uiTeamNameLabel.text = name == null || name == "-1" ? string.Empty : name;
 	}
 
 	private void OpenPresetList(PresetListPopupType type)
@@ -76,6 +101,7 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 		if (inventoryKind != InventoryKind.AttackTeam)
 			return;
 
+		ShowTeamName();
 		AttackTeamManager team = AttackTeamManager.instance;
 		for (int memberIndex = 0; memberIndex < team.maxTeamMemberCount; memberIndex++)
 		{
@@ -91,7 +117,7 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 	/// <summary>
 	/// The attack team's picks become the playing team (empty places -1) and go to the server;
 	/// the window goes back once the server took them. The picks of the PvP team, defense team,
-	/// dimension team or arena team (its pairs) are saved as that team (GameRule.canSaveAttackTeam checks them first and tells
+	/// dimension team or arena team (its pairs, whose defence team the arena team gives) are saved as that team (GameRule.canSaveAttackTeam checks them first and tells
 	/// what is wrong), then the window goes back; other teams go back as before. The PvP teams are
 	/// registered with the server by their managers; the dimension team goes with its stage's start.
 	/// </summary>
@@ -121,15 +147,10 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 				}
 				else if (inventoryKind == InventoryKind.ArcadeAttackTeam)
 				{
-					// The arena's pairs (members 0-1, 2-3, ...); the first of each pair guards.
-					long[] defTeam = new long[ArcadeDungeonManager.ArcadeTeam.PairCount];
-					int defTeamCP = 0;
-					for (int pair = 0; pair < defTeam.Length; pair++)
-					{
-						defTeam[pair] = members[pair * 2];
-						defTeamCP += GameRule.GetCombatPower(InventoryCreatureManager.instance.GetItem(defTeam[pair]), false);
-					}
-					NetworkManager.instance.SendReqRegisterArcadePVP(members, defTeam, defTeamCP);
+					// The picks as an arena team: its defence team and that team's power are the team's own.
+					ArcadeDungeonManager.ArcadeTeam picked = new ArcadeDungeonManager.ArcadeTeam();
+					picked.SetMembers(members);
+					NetworkManager.instance.SendReqRegisterArcadePVP(members, picked.GetDefTeam(), picked.GetCombatPowerOfDefTeam());
 				}
 				else
 				{
@@ -151,6 +172,8 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 	{
 		if (kind == AttackTeamSaveKind.MemeberSave && isOpened)
 			OnExitButton(null);
+		else if (kind == AttackTeamSaveKind.ChangeTeamName)
+			ShowTeamName();
 	}
 
 	protected override void OnExitButton(GameObject go)
@@ -160,7 +183,8 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 		switch (backMenu)
 		{
 			case AttackTeamTransferMenuType.AttackTeamToDungeonDetail:
-				GUIManager.instance.OpenWindow(WindowType.DungeonInfo);
+				// The detail of the dungeon's own mode (defense, ticket, world boss...) it came from.
+				GUIManager.instance.dungeonGUIManager.OnEnterDungeonDetail(DungeonManager.instance.curDungeonId);
 				break;
 			case AttackTeamTransferMenuType.DimensionTeamToDungeonDetail:
 				GUIManager.instance.OpenWindow(WindowType.DungeonInfoDimension);

@@ -10,8 +10,6 @@ using Xunit;
 // Send and handler, against the server stand-in.
 public class EquipmentActionTests : LobbySession
 {
-	static readonly List<Type> handedTables = new List<Type>();
-
 	protected override void ClearManagers()
 	{
 		InventoryCreatureManager.instance.Clear();
@@ -21,32 +19,8 @@ public class EquipmentActionTests : LobbySession
 
 	public override void Dispose()
 	{
-		foreach (Type table in handedTables)
-			SetStatic(table, "_instance", null);
-		handedTables.Clear();
 		base.Dispose();
 		ClearManagers();
-	}
-
-	// A table (its manager's type name) handed in decrypted with these rows; dropped after the test.
-	static void Table(string type, string rows)
-	{
-		HandDecryptedBundle(type.Substring(0, type.Length - "Manager".Length).ToLowerInvariant() + "_cn", type, rows);
-		Type manager = typeof(GameRule).Assembly.GetType(type);
-		SetStatic(manager, "_instance", null);
-		handedTables.Add(manager);
-	}
-
-	static T Field<T>(object owner, string name)
-	{
-		return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
-	}
-
-	static void Click(object window, string button)
-	{
-		object field = Field<object>(window, button);
-		Assert.True(UICamera.Click(field is Component ? ((Component)field).gameObject : (GameObject)field));
-		Engine.Frame();
 	}
 
 	// The lord's pieces (equipment table rows: id = code), in the inventory as the login fills it, the tables

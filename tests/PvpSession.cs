@@ -46,11 +46,6 @@ public abstract class PvpSession : LobbySession
 		base.Dispose();
 	}
 
-	protected static T Field<T>(object owner, string name)
-	{
-		return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
-	}
-
 	// Creatures of an account; the lord's are also the client's, as its creature list gives them.
 	protected long[] GiveCreatures(GameServer.Account account, int count)
 	{

@@ -36,7 +36,8 @@ namespace GameServer
 		public long CreatureIdx = -1;
 		/// <summary>
 		/// The hero's slot the piece goes in, as the client's EquipTable places its code (category
-		/// - 1 + (grade - 1) * 3, three slots a grade).
+		/// - 1 + (grade - 1) * 3, three slots a grade); a piece the server makes takes it from
+		/// Accounts.EquipmentSlots.
 		/// </summary>
 		public int Slot;
 		public bool Locked;
@@ -117,6 +118,11 @@ namespace GameServer
 		/// When stamina was last refilled.
 		/// </summary>
 		public DateTime StaminaTime;
+		/// <summary>
+		/// The stamina nightmare dungeons spend, and its top.
+		/// </summary>
+		public int NightmareStamina;
+		public int MaxNightmareStamina;
 
 		public List<Creature> Creatures = new List<Creature>();
 		public List<Item> Items = new List<Item>();
@@ -360,6 +366,11 @@ namespace GameServer
 		public int Jewelry = 100;
 		public int Stamina = 50;
 		public int MaxStamina = 50;
+		/// <summary>
+		/// A new lord has no nightmare stamina: the nightmare dungeons open later.
+		/// </summary>
+		public int NightmareStamina;
+		public int MaxNightmareStamina;
 		public List<string> CreatureCodes = new List<string>();
 		public List<string> EquipmentCodes = new List<string>();
 		public Dictionary<string, int> Items = new Dictionary<string, int>();
@@ -376,9 +387,25 @@ namespace GameServer
 		readonly Dictionary<string, Account> byNick = new Dictionary<string, Account>();
 		long lastIdx = 1000;
 
+		/// <summary>
+		/// The slot of each equipment code (Equipment.Slot), as this server's equipment setting gives
+		/// it; a code not set goes in slot 0.
+		/// </summary>
+		public readonly Dictionary<string, int> EquipmentSlots = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
+
 		public long NextIdx()
 		{
 			return ++lastIdx;
+		}
+
+		/// <summary>
+		/// A new piece of the code, in its code's slot.
+		/// </summary>
+		public Equipment NewEquipment(string code)
+		{
+			int slot;
+			EquipmentSlots.TryGetValue(code, out slot);
+			return new Equipment { Idx = NextIdx(), Code = code, Slot = slot };
 		}
 
 		public Account BySite(string siteUserId)
@@ -415,10 +442,12 @@ namespace GameServer
 			account.Stamina = settings.Stamina;
 			account.MaxStamina = settings.MaxStamina;
 			account.StaminaTime = account.RegDate;
+			account.NightmareStamina = settings.NightmareStamina;
+			account.MaxNightmareStamina = settings.MaxNightmareStamina;
 			foreach (string code in settings.CreatureCodes)
 				account.Creatures.Add(new Creature { Idx = NextIdx(), Code = code });
 			foreach (string code in settings.EquipmentCodes)
-				account.Equipments.Add(new Equipment { Idx = NextIdx(), Code = code });
+				account.Equipments.Add(NewEquipment(code));
 			foreach (KeyValuePair<string, int> item in settings.Items)
 				account.Items.Add(new Item { Idx = NextIdx(), Code = item.Key, Count = item.Value });
 
