@@ -5,7 +5,8 @@ using UnityEngine;
 /// Dungeon detail window: shows the current dungeon (DungeonManager.curDungeon); its attack team
 /// button opens the team for this dungeon, Enter starts the dungeon on the server (the answer opens
 /// the helper pick), the mission button shows its missions and the lord skill buttons pick the lord
-/// skill taken into battle. These buttons are the tutorial's targets.
+/// skill taken into battle. These buttons are the tutorial's targets. A cleared dungeon can be swept
+/// and played repeatedly from here; the heroes the server recommends for the dungeon are listed.
 /// </summary>
 public class DungeonDetailInfoGUI : WindowGUI
 {
@@ -46,6 +47,26 @@ public class DungeonDetailInfoGUI : WindowGUI
 	[SerializeField]
 	private GameObject uiLordSkillList;
 
+	[SerializeField]
+	private UIButton uiSweepButton;
+
+	[SerializeField]
+	private UILabel uiSweepLabel;
+
+	/// The runs of the dungeon the lord's stamina pays for.
+	[SerializeField]
+	private UILabel uiSweepCountLabel;
+
+	[SerializeField]
+	private UIButton uiRepeatButton;
+
+	[SerializeField]
+	private UILabel uiRecommendHeroTitleLabel;
+
+	/// The names of the recommended heroes, filled by the server's answer.
+	[SerializeField]
+	private UILabel uiRecommendHeroLabel;
+
 	/// The lord skill picked in the list, taken by the select button.
 	private int pickedLordSkillID = -1;
 
@@ -58,6 +79,16 @@ public class DungeonDetailInfoGUI : WindowGUI
 		UIEventListener.Get(uiLordSkillListButton.gameObject).onClick += OnLordSkillListButton;
 		UIEventListener.Get(uiLordSkillSelectButton.gameObject).onClick += OnLordSkillSelectButton;
 		UIEventListener.Get(uiBackButton.gameObject).onClick += OnBackButton;
+		UIEventListener.Get(uiSweepButton.gameObject).onClick += OnSweepButton;
+		UIEventListener.Get(uiRepeatButton.gameObject).onClick += OnRepeatButton;
+		uiSweepLabel.text = StringTableManager.GetString(UIText.DungeonDetailSweepButton);
+		uiRecommendHeroTitleLabel.text = StringTableManager.GetString(UIText.DungeonDetailRecommendHero);
+		EventGenerator.instance.OnUpdateRecommedHero += OnUpdateRecommendHero;
+	}
+
+	protected override void OnDestroy()
+	{
+		EventGenerator.instance.OnUpdateRecommedHero -= OnUpdateRecommendHero;
 	}
 
 	public override bool OpenWindow()
@@ -68,7 +99,71 @@ public class DungeonDetailInfoGUI : WindowGUI
 		uiStaminaLabel.text = dungeon == null ? string.Empty : GameRule.GetDungeonCost(dungeon).ToString();
 		uiLordSkillList.SetActive(false);
 		UpdateLordSkillLabel();
+		UpdateSweepAndRepeat(dungeon);
 		return base.OpenWindow();
+	}
+
+	/// <summary>
+	/// Sweep and repeat play once their menus are open, the sweep with the runs the stamina pays for;
+	/// the server is asked for the heroes it recommends.
+	/// </summary>
+	private void UpdateSweepAndRepeat(DungeonData dungeon)
+	{
+		uiSweepButton.gameObject.SetActive(dungeon != null && GameRule.CanOpenMenuByDungeonClear(MenuLockType.Sweep));
+		uiRepeatButton.gameObject.SetActive(dungeon != null && GameRule.CanOpenMenuByDungeonClear(MenuLockType.RepeatPlay));
+		uiRecommendHeroLabel.text = string.Empty;
+		if (dungeon == null)
+		{
+			return;
+		}
+		uiSweepCountLabel.text = SweepPlayManager.instance.GetMaxSweepCount(dungeon).ToString();
+		NetworkManager.instance.SendRecommendHero(dungeon.dgId);
+	}
+
+	private void OnUpdateRecommendHero(List<int> heroList)
+	{
+		List<string> names = new List<string>();
+		foreach (int creatureID in heroList)
+		{
+			CreatureData creature = CreatureDataManager.GetData(creatureID);
+			if (creature != null)
+				names.Add(creature.name);
+		}
+		uiRecommendHeroLabel.text = string.Join(", ", names.ToArray());
+	}
+
+	private void OnSweepButton(GameObject go)
+	{
+		DungeonData dungeon = DungeonManager.instance.curDungeon;
+		OpenRunsWindow(GameRule.IsCanDungeonSweep(dungeon), ClientMessage.SweepPlayEnableAfterClearDungeon, WindowType.SweepPlayStartGUI);
+	}
+
+	private void OnRepeatButton(GameObject go)
+	{
+		DungeonData dungeon = DungeonManager.instance.curDungeon;
+		OpenRunsWindow(GameRule.IsCanDungeonRepeat(dungeon) && DungeonManager.instance.isClearDungeon(dungeon.dgId, false),
+			ClientMessage.RepeatPlayEnableAfterClearDungeon, WindowType.RepeatPlayStart);
+	}
+
+	/// <summary>
+	/// The sweep's or the repeat's start opens for a dungeon the player may run so (cleared) with the
+	/// stamina of a run; else the player is told why (or offered the stamina).
+	/// </summary>
+	private void OpenRunsWindow(bool isAllowed, ClientMessage refusal, WindowType windowType)
+	{
+		if (!isAllowed)
+		{
+			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
+			AlarmManager.instance.AlarmClientMessage(refusal);
+			return;
+		}
+		if (!DungeonManager.instance.CheckAndChargeStamina(DungeonManager.instance.curDungeon, true))
+		{
+			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
+			return;
+		}
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		GUIManager.instance.OpenWindow(windowType);
 	}
 
 	private void UpdateLordSkillLabel()

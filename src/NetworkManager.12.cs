@@ -502,9 +502,13 @@ public partial class NetworkManager : MonoBehaviour {
             return;
         }
 
+        dungeonPostString = postString;
+        dungeonResponseString = responseString;
         ES2.Delete(Global.tagSave);
         GameSnapShotSystem.instance.DestroySnapShot();
-        ExceuteDungeonReward(null, r, true, false);
+        // Applied as the raid's result is: now if the game over window waits for it, else by that window.
+        if ((GUIManager.instance.GetWindow(WindowType.GameOver) as GameOverGUI).isExpectRefreshPacket)
+            ExcuteGuildRaidGameResult();
     }
     #endregion
 
@@ -530,9 +534,15 @@ public partial class NetworkManager : MonoBehaviour {
 			ExcuteGuildRaidGameResult();
 	}
 
-	/// <summary>Applies the guild raid result OnGameResultGuildRaid stored.</summary>
+	/// <summary>Applies the guild raid result OnGameResultGuildRaid (or its practice's, OnGameResultGuildRaidPracticeMode) stored.</summary>
 	public void ExcuteGuildRaidGameResult()
 	{
+		if (GuildRaidManager.instance.isPracticeMode)
+		{
+			Packet_REQ_PRACTICE_RESULT_GUILD practice = UtilFunc.JsonDeserialize<Packet_REQ_PRACTICE_RESULT_GUILD>(dungeonPostString);
+			ExceuteDungeonReward(null, ParseRecievePacket<Result_REQ_PRACTICE_RESULT_GUILD>(practice, dungeonResponseString), true, false);
+			return;
+		}
 		Packet_REQ_RESULT_GAME_GUILD p = UtilFunc.JsonDeserialize<Packet_REQ_RESULT_GAME_GUILD>(dungeonPostString);
 		ExceuteDungeonReward(new Packet_GAME_RESULT_BASE { clear_stage = p.clear_stage }, ParseRecievePacket<Result_REQ_GAME_RESULT_GUILD>(p, dungeonResponseString), true);
 	}
@@ -889,7 +899,13 @@ public partial class NetworkManager : MonoBehaviour {
     public void ExcuteWorldBossRaidGameResult()
     {
         Packet_WORLDBOSS_RESULT_GAME p = UtilFunc.JsonDeserialize<Packet_WORLDBOSS_RESULT_GAME>(dungeonPostString);
-        ExceuteDungeonReward(null, ParseRecievePacket<Result_WORLDBOSS_RESULT_GAME>(p, dungeonResponseString), p.is_win);
+        Result_WORLDBOSS_RESULT_GAME r = ParseRecievePacket<Result_WORLDBOSS_RESULT_GAME>(p, dungeonResponseString);
+        ExceuteDungeonReward(null, r, p.is_win);
+        // The voyage as the raid left it: its score, the ship's hp and the events it met.
+        WorldBossRaidManager.instance.SetWorldBossRaidInfoByBattleInfo(r.battle_info);
+        WorldBossRaidManager.instance.SetWorldBossShipInfo(r.ship_info);
+        WorldBossRaidManager.instance.SetEventInfo(r.event_info);
+        WorldBossRaidManager.instance.RegisterTrophyNotification(r.trophy_update_arr);
         EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.WorldBossRaidRewardGUI);
     }
 
@@ -1176,7 +1192,9 @@ public partial class NetworkManager : MonoBehaviour {
             InventoryItemManager.instance.UpdateItem(item);
         }
 
+        WorldBossRaidManager.instance.SetWorldBossShipInfo(r.ship_info);
         WorldBossRaidManager.instance.UpdateTrophy(r.trophy_update_arr);
+        EventGenerator.instance.UpdateWorldBossRaid(WorldBossEvent.CrystalSkill_UP_COMPLETE);
     }
 
     public bool SendFlyingShipPartLevelUp(int partIdx)

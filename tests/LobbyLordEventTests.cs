@@ -55,11 +55,6 @@ public class LobbyLordEventTests : LobbySession
 		LordUserManager.instance.UpdateServerData(UtilFunc.JsonDeserialize<LordInfo>(Answer(lord, "GET_MY_INFO", "")["my_info"].ToJsonString()));
 	}
 
-	static T Field<T>(object owner, string name)
-	{
-		return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance).GetValue(owner);
-	}
-
 	void ClickOk()
 	{
 		Engine.Frame();
@@ -86,21 +81,7 @@ public class LobbyLordEventTests : LobbySession
 
 		// The lobby's more-info button in the lord menu mode, then the battle mastery tab.
 		GameConfig.instance.mainLobbyMode = GameConfig.MainLobbyMode.LordMenu;
-		HandDecryptedBundle("shopsuggestiontable_cn", "ShopSuggestionTableManager", "");
-		HandDecryptedBundle("packagepopuptable_cn", "PackagePopUpTableManager", "");
-		GUIManager.instance.OpenWindow(WindowType.MainLobby);
-		// The lobby's own requests answered and its notices closed (those behind the key fail there).
-		for (int quiet = 0, i = 0; quiet < 10 && i < 400; i++)
-		{
-			int length = log.ToString().Length;
-			Engine.Frame();
-			System.Threading.Thread.Sleep(5);
-			quiet = log.ToString().Length == length ? quiet + 1 : 0;
-		}
-		while (MessageBoxManager.instance.messageBox.isOpened)
-			ClickOk();
-		int logMark = log.ToString().Length;
-		Assert.True(UICamera.Click(Field<UIButton>(GUIManager.instance.GetWindow(WindowType.MainLobby), "uiMoreInfoBtn").gameObject));
+		Assert.True(UICamera.Click(Field<UIButton>(SettledLobby(), "uiMoreInfoBtn").gameObject));
 		LordMenuGUI menu = GUIManager.instance.GetWindow(WindowType.LordMenu) as LordMenuGUI;
 		Assert.True(menu.isOpened);
 		Assert.True(UICamera.Click(menu.uiBattleMasteryGo));
@@ -134,8 +115,7 @@ public class LobbyLordEventTests : LobbySession
 			Assert.True(UICamera.Click(menu.decideButtonGo));
 			RunUntil(() => attack.originalMastery.masteryLevel == 1);
 		}
-		string logged = log.ToString().Substring(logMark);
-		Assert.True(!logged.Contains("[Exception]"), logged);
+		AssertNoException();
 	}
 
 	[Fact]
@@ -212,7 +192,11 @@ public class LobbyLordEventTests : LobbySession
 	[Fact]
 	public void GuideStepClearedByItsEventIsKeptByTheServerAndItsRewardClaimedInThePopup()
 	{
-		HandDecryptedBundle("lobbyquest_cn", "LobbyQuestManager", "{ \"_questId\": 1 }");
+		// The quest opens after dungeon 1, cleared.
+		HandDecryptedBundle("lobbyquest_cn", "LobbyQuestManager", "{ \"_questId\": 1, \"_preconStage\": 1 }");
+		DungeonManager.instance.AddDungeonClear(new ClearStageInfo { dg_code = "1", clear_cnt = 1 });
+		// The shop the guide button's reward icon reads (no row).
+		HandDecryptedBundle("shopdata_cn", "ShopDataManager", "");
 		HandDecryptedBundle("lobbyquestsub_cn", "LobbyQuestSubManager",
 			"{ \"_questSubId\": 11, \"_questId\": 1, \"_clearType\": 0 }, { \"_questSubId\": 12, \"_questId\": 1, \"_clearType\": 0 }");
 		GuideQuestManager.instance.SetQuestList(new List<LobbyQuestInfo>());
@@ -227,8 +211,16 @@ public class LobbyLordEventTests : LobbySession
 		GameServer.LobbyQuest step = Assert.Single(lord.LobbyQuests);
 		Assert.Equal((int)GuideQuestSubState.CLEAR_AND_NEED_REWARD, step.State);
 
-		// The lobby's guide button opens the popup; its reward button claims the step's gold, and the next step shows.
-		GuideQuestGUI popup = GUIManager.instance.OpenAndReturnWindow(WindowType.GuideQuestPopupGUI) as GuideQuestGUI;
+		// The lobby's guide button: its first tap shows the guide's info, the next opens the popup, whose reward
+		// button claims the step's gold, and the next step shows.
+		GuideQuestManager.instance.SetOpenGuideQuestWindowOnce(false);
+		GameObject guide = SettledLobby().transform.Find("uiButtonGuideQuest").gameObject;
+		Assert.True(UICamera.Click(guide));
+		Assert.True(GUIManager.instance.IsOpen(WindowType.GuideQuestInfoPopupGUI));
+		GUIManager.instance.CloseWindow(WindowType.GuideQuestInfoPopupGUI);
+		Assert.True(UICamera.Click(guide));
+		GuideQuestGUI popup = GUIManager.instance.GetWindow<GuideQuestGUI>(WindowType.GuideQuestPopupGUI);
+		Assert.True(popup.isOpened);
 		int gold = LordUserManager.instance.lordUser.gold;
 		Assert.True(UICamera.Click(popup.transform.Find("uiRewardButton").gameObject));
 		RunUntil(() => GuideQuestManager.instance.CurrentQuestSub.questSubId == 12);

@@ -42,7 +42,7 @@ public class MailGuildShopTests : LobbySession
 		ExpeditionManager.instance.expeditionContainer.Clear();
 		ExpeditionManager.instance.mercenaryID = 0;
 		InventoryCreatureManager.instance.Clear();
-		LoginChatReplayTests.HandEmptyTables(false);
+		HandEmptyTables(false);
 		base.Dispose();
 	}
 
@@ -64,7 +64,7 @@ public class MailGuildShopTests : LobbySession
 		return GUIManager.instance.GetWindow(window);
 	}
 
-	static void Click(Component window, string path)
+	static void Tap(Component window, string path)
 	{
 		Assert.True(UICamera.Click(window.transform.Find(path).gameObject), path);
 		Engine.Frame();
@@ -137,26 +137,21 @@ public class MailGuildShopTests : LobbySession
 		}
 		FriendGUI window = OpenFriends();
 		RunUntil(() => Row(window, "Ann") != null && Row(window, "Bob") != null);
-		Click(Row(window, "Ann"), "uiPointButton");
+		Tap(Row(window, "Ann"), "uiPointButton");
 		RunUntil(() => ann.Mails.Count == 1);
 
-		Click(window, "uiBackButton");
+		Tap(window, "uiBackButton");
 		FriendManager.instance.Clear();
 		window = OpenFriends();
 		RunUntil(() => FriendManager.instance.GetFriendList(FriendType.Game).Count == 2);
 		Engine.Frame();
 		Assert.False(Row(window, "Ann").transform.Find("uiPointButton").gameObject.activeSelf);
 		Assert.True(Row(window, "Bob").transform.Find("uiPointButton").gameObject.activeSelf);
-		Click(window, "uiPointAllButton");
+		Tap(window, "uiPointAllButton");
 		RunUntil(() => bob.Mails.Count == 1);
 		Assert.Single(ann.Mails);
 		RunUntil(() => !Row(window, "Bob").transform.Find("uiPointButton").gameObject.activeSelf);
 		AssertNoException();
-	}
-
-	static T Field<T>(object owner, string name)
-	{
-		return (T)owner.GetType().GetField(name, BindingFlags.NonPublic | BindingFlags.Instance).GetValue(owner);
 	}
 
 	T OpenGuild<T>(WindowType type) where T : WindowGUI
@@ -177,13 +172,13 @@ public class MailGuildShopTests : LobbySession
 		knights.MaxCount = 1;
 		Answer(master, "REQ_INVITE_GUILD", "\"invited_lord_idx\":" + lord.LordIdx);
 		GuildNoMemberGUI window = OpenGuild<GuildNoMemberGUI>(WindowType.GuildNoMemberGUI);
-		Click(window, "uiInviteTabButton");
+		Tap(window, "uiInviteTabButton");
 		RunUntil(() => Shown<GuildNoMemberListItem>(window).Any(item => Field<UIButton>(item, "uiAcceptButton").gameObject.activeSelf));
-		Click(Shown<GuildNoMemberListItem>(window)[0], "uiAcceptButton");
+		Tap(Shown<GuildNoMemberListItem>(window)[0], "uiAcceptButton");
 		AssertRefused();
 		RunUntil(() => Shown<GuildNoMemberListItem>(window).Length == 1);
 		knights.MaxCount = 2;
-		Click(Shown<GuildNoMemberListItem>(window)[0], "uiAcceptButton");
+		Tap(Shown<GuildNoMemberListItem>(window)[0], "uiAcceptButton");
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.GuildLobbyGUI));
 		Assert.Contains(lord.LordIdx, knights.Members);
 
@@ -200,7 +195,7 @@ public class MailGuildShopTests : LobbySession
 		GuildNoMemberGUI window = OpenGuild<GuildNoMemberGUI>(WindowType.GuildNoMemberGUI);
 		GameObject join = window.transform.Find("uiFirstItemJoinButton").gameObject;
 		RunUntil(() => join.activeSelf);
-		Click(window, "uiFirstItemJoinButton");
+		Tap(window, "uiFirstItemJoinButton");
 		RunUntil(() => !join.activeSelf);
 		Assert.Contains(lord.LordIdx, server.Packets.GuildOf(master.LordIdx).Requests);
 		AssertNoException();
@@ -218,15 +213,15 @@ public class MailGuildShopTests : LobbySession
 		wardens.MaxCount = 1;
 		GuildLobbyGUI lobby = OpenGuild<GuildLobbyGUI>(WindowType.GuildLobbyGUI);
 		RunUntil(() => Field<GameObject>(lobby, "uiGuildManagerNewGo").activeSelf);
-		Click(lobby, "uiGuildMemberButton");
+		Tap(lobby, "uiGuildMemberButton");
 		GuildManagerGUI manager = GUIManager.instance.GetWindow(WindowType.GuildManagerGUI) as GuildManagerGUI;
-		Click(manager, "uiInviteTabButton");
+		Tap(manager, "uiInviteTabButton");
 		RunUntil(() => Shown<GuildMemberListItem>(manager).Length == 1);
-		Click(Shown<GuildMemberListItem>(manager)[0], "uiAcceptButton");
+		Tap(Shown<GuildMemberListItem>(manager)[0], "uiAcceptButton");
 		AssertRefused();
 		Assert.Single(Shown<GuildMemberListItem>(manager));
 		wardens.MaxCount = 2;
-		Click(Shown<GuildMemberListItem>(manager)[0], "uiAcceptButton");
+		Tap(Shown<GuildMemberListItem>(manager)[0], "uiAcceptButton");
 		RunUntil(() => wardens.Members.Contains(ann.LordIdx));
 		AssertNoException();
 	}
@@ -258,18 +253,18 @@ public class MailGuildShopTests : LobbySession
 		Assert.Equal(20, BoardRows(window, out readMore).Count);
 		Assert.True(readMore);
 		BoardListItem more = Shown<BoardListItem>(window).First(item => Field<SpriteOnOff>(item, "uiContentItemReadMoreItemOnOff").state == ButtonState.Off);
-		Click(more, "uiReadMoreButton");
+		Tap(more, "uiReadMoreButton");
 		RunUntil(() => BoardRows(window, out readMore).Count == 21);
 		Engine.Frame();
 		Assert.Contains("Post 0", BoardRows(window, out readMore));
 		Assert.False(readMore);
 
 		window.transform.Find("uiCommentInput").GetComponent<UIInput>().value = "Mine";
-		Click(window, "uiCommentSendButton");
+		Tap(window, "uiCommentSendButton");
 		RunUntil(() => BoardRows(window, out readMore).Contains("Mine"));
 		Engine.Frame();
 		BoardListItem mine = Shown<BoardListItem>(window).First(item => Text(item, "uiComment") == "Mine");
-		Click(mine, "uiDeleteButton");
+		Tap(mine, "uiDeleteButton");
 		Assert.True(UICamera.Click(MessageBoxManager.instance.messageBox.transform.Find("uiOKButton").gameObject));
 		RunUntil(() => !BoardRows(window, out readMore).Contains("Mine"));
 		Engine.Frame();
@@ -300,7 +295,7 @@ public class MailGuildShopTests : LobbySession
 		Assert.Equal(3, shop.transform.Find("Scroll/uiPackageTable").GetComponentsInChildren<PackageListItem>().Length);
 		LordInfoGUI top = GUIManager.instance.GetWindow(WindowType.LordInfo) as LordInfoGUI;
 		Assert.True(top.isOpened);
-		Click(top, "uiCloseButton");
+		Tap(top, "uiCloseButton");
 		Assert.False(shop.isOpened);
 		Assert.True(GUIManager.instance.IsOpen(WindowType.IntegratedShop));
 		AssertNoException();
@@ -325,13 +320,13 @@ public class MailGuildShopTests : LobbySession
 		WindowGUI shop = OpenShopOfType(ShopType.EventShop, WindowType.EventCoinShop);
 		int gold = lord.Gold;
 
-		Click(shop.GetComponentsInChildren<ShopCoinListItem>().First(item => Text(item, "uiNameLabel") == "Limited"), "uiBuyButton");
+		Tap(shop.GetComponentsInChildren<ShopCoinListItem>().First(item => Text(item, "uiNameLabel") == "Limited"), "uiBuyButton");
 		RunUntil(() => InventoryItemManager.instance.GetItemCount(0x2600001) == 8);
-		Click(shop, "uiBuyAllButton");
+		Tap(shop, "uiBuyAllButton");
 		RunUntil(() => InventoryItemManager.instance.GetItemCount(0x2600001) == 5);
 		Assert.Equal(gold + 400, lord.Gold);
 		Engine.Frame();
-		Click(shop, "uiBuyAllButton");
+		Tap(shop, "uiBuyAllButton");
 		RunUntil(() => InventoryItemManager.instance.GetItemCount(0x2600001) == 4);
 		Assert.Equal(gold + 500, lord.Gold);
 		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
@@ -352,7 +347,7 @@ public class MailGuildShopTests : LobbySession
 		HandDecryptedBundle("creaturedata_cn", "CreatureDataManager", "{ \"_creatureId\": 1, \"_baseHp\": 100, \"_levelType\": 2, \"_graphicPrefeb\": \"Unit\" }");
 		HandDecryptedBundle("learnskilltable_cn", "LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
 		// The other tables a hero reads, empty (those handed above stay).
-		LoginChatReplayTests.HandEmptyTables(true);
+		HandEmptyTables(true);
 		server.Packets.ExpeditionRegions["2A"] = new GameServer.ExpeditionRegion { Seconds = 3600, Cost = 20, Gold = 700 };
 		lord.FriendshipPoint = 0;
 		List<GameServer.Creature> heroes = new List<GameServer.Creature>();
@@ -365,21 +360,21 @@ public class MailGuildShopTests : LobbySession
 		}
 		GUIManager.instance.OpenWindow(WindowType.Expedetion);
 		WindowGUI expedition = GUIManager.instance.GetWindow(WindowType.Expedetion);
-		Click(expedition, "uiSetPartyButton");
+		Tap(expedition, "uiSetPartyButton");
 		WindowGUI organizer = GUIManager.instance.GetWindow(WindowType.ExpedetionOrganizer);
 		RunUntil(() => !PacketLockManager.instance.IsLock("GET_HIRED_SOLDIER_DECK"));
 
-		Click(organizer, "uiSelectHeroButton");
-		Click(organizer, "uiSelectHeroButton");
-		Click(organizer, "uiMercenaryButton");
+		Tap(organizer, "uiSelectHeroButton");
+		Tap(organizer, "uiSelectHeroButton");
+		Tap(organizer, "uiMercenaryButton");
 		RunUntil(() => ExpeditionManager.instance.mercenaryID == heroes[1].Idx);
 		Assert.Equal(heroes[1].Idx, lord.HiredSoldier);
 
 		Assert.True(UICamera.Click(organizer.GetComponentInChildren<ExpeditionOrganizerListItem>().gameObject));
-		Click(organizer, "uiStartButton");
+		Tap(organizer, "uiStartButton");
 		AssertRefused();
 		Assert.True(organizer.isOpened);
-		Click(organizer, "uiCloseButton");
+		Tap(organizer, "uiCloseButton");
 		Assert.False(organizer.isOpened);
 		Assert.True(expedition.isOpened);
 		Assert.Empty(ExpeditionManager.instance.expeditionContainer);

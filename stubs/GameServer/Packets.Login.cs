@@ -312,10 +312,12 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The client's LordInfo: goods, level and capacities.
+		/// The client's LordInfo: goods, level, stamina (refilled to now first) with its refill
+		/// interval, nightmare stamina, mastery resets and capacities.
 		/// </summary>
 		static JsonObject LordInfo(Account account)
 		{
+			RefillStamina(account);
 			return new JsonObject
 			{
 				["lord_idx"] = account.LordIdx,
@@ -328,7 +330,12 @@ namespace GameServer
 				["coin"] = account.Coin,
 				["manastone"] = account.Manastone,
 				["friendship_point"] = account.FriendshipPoint,
+				["stamina"] = account.Stamina,
 				["max_stamina"] = account.MaxStamina,
+				["stamina_update_time"] = StaminaSeconds,
+				["nightmare_stamina"] = account.NightmareStamina,
+				["max_nightmare_stamina"] = account.MaxNightmareStamina,
+				["mastery_reset_count"] = account.MasteryResetCount,
 				["equipment_max"] = EquipmentMax,
 				["monster_max"] = MonsterMax,
 				["rune_max"] = RuneMax,

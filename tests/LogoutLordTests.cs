@@ -1,0 +1,290 @@
+using System;
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Jobs 3 and 33 (logout through the option window ends the session; the next login holds only its
+// lord's data), 29 (the lord's record: stamina, nightmare stamina, mastery reset count, refill
+// interval), 31 (the guide's info popup) and 33 (the credits) behind the key.
+public class LogoutLordTests : LobbySession
+{
+	public override void Dispose()
+	{
+		NetworkManager.instance.ChattingLogout();
+		GameConfig.instance.chattingChannel = -1;
+		InventoryCreatureManager.instance.Clear();
+		TutorialManager.instance.UITutorialClearInfomation();
+		base.Dispose();
+		// The tables handed are forgotten (their bundles went with the engine), and with them the guide's step.
+		HandEmptyTables(false);
+		GuideQuestManager.instance.SetQuestList(null);
+		GuideQuestManager.instance.SetOpenGuideQuestWindowOnce(false);
+	}
+
+	// The tables the login chain, the lobby and the option window read (the chain's with no rows).
+	void HandLoginTables()
+	{
+		NetworkDefine.urlChatServer = server.ChatUrl;
+		NetworkDefine.urlShopServer = server.Url;
+		HandDecryptedBundle("creaturedata_cn", "CreatureDataManager", "{ \"_creatureId\": 1, \"_baseHp\": 100, \"_levelType\": 2, \"_graphicPrefeb\": \"Unit\" }, { \"_creatureId\": 2, \"_baseHp\": 100, \"_levelType\": 2, \"_graphicPrefeb\": \"Unit\" }");
+		HandDecryptedBundle("learnskilltable_cn", "LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
+		HandEmptyTables(true);
+	}
+
+	// The lord's hero as OnGetMyCreatureInfo adds it (it keeps its answer under the hidden key first).
+	void AddHero(GameServer.Account account, string code)
+	{
+		GameServer.Creature hero = account.Creatures.FirstOrDefault(c => c.Code == code);
+		if (hero == null)
+			account.Creatures.Add(hero = new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = code });
+		InventoryCreatureManager.instance.AddOwnedCreature(new InventoryCreatureData(new CreatureInfo { crs_idx = hero.Idx, crs_code = hero.Code, crs_level = 1, grade = 1 }, LordType.PlayerLocal));
+	}
+
+	// The lord logs in (the handshake's answer taken as OnLogin takes it) and the login chain, from
+	// its GET_MY_INFO, fills the lord and opens the lobby.
+	void LogInAndEnterTheLobby(GameServer.Account account, string code)
+	{
+		LogIn(account.SiteUserId, "login-" + account.LordIdx);
+		AddHero(account, code);
+		// The channel the chat's join answer sets (the last lord's until it comes).
+		GameConfig.instance.chattingChannel = -1;
+		Assert.True(NetworkManager.instance.SendGetMyInfo());
+		RunUntil(() => GameApp.instance.gameSceneType == GameSceneType.Lobby && GUIManager.instance.IsOpen(WindowType.MainLobby));
+		// The lobby's own requests (sent as its steps come) answered: none waiting for a second.
+		System.Collections.IList locked = (System.Collections.IList)typeof(PacketLockManager).GetField("lockPackets", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).GetValue(PacketLockManager.instance);
+		int idle = 0;
+		RunUntil(() => (idle = locked.Count == 0 ? idle + 1 : 0) >= 30);
+	}
+
+	// The lobby's option menu, its misc tab's logout and OK in its question.
+	void LogOutThroughTheOptionWindow()
+	{
+		Assert.True(GameRule.MoveToMenuFromMainLobby(MoveToMenuType.Option, null));
+		Transform option = GUIManager.instance.GetWindow(WindowType.Option).transform;
+		Assert.True(UICamera.Click(option.Find("TabMisc").gameObject));
+		RunUntil(() => !PacketLockManager.instance.IsLock("GET_COUPON_OPEN_INFO"));
+		MessageBoxGUI message = MessageBoxManager.instance.messageBox;
+		for (int i = 0; i < 10 && message.isOpened; i++, Engine.Frame())
+			message.CloseWindow();
+		Assert.True(UICamera.Click(option.Find("Misc/uiLogoutButton").gameObject));
+		RunUntil(() => message.isOpened);
+		Assert.True(UICamera.Click(message.transform.Find("uiOKButton").gameObject));
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.Title) && !PacketLockManager.instance.IsLock("LOGOUT"));
+	}
+
+	// A line sent from the chat popup comes back to its tab.
+	string SendChatLine(string line)
+	{
+		GUIManager.instance.OpenWindow(WindowType.Chatting);
+		ChattingPopupGUI chat = GUIManager.instance.GetWindow<ChattingPopupGUI>(WindowType.Chatting);
+		chat.transform.Find("uiInputText").GetComponent<UIInput>().value = line;
+		Assert.True(UICamera.Click(chat.transform.Find("uiSendButton").gameObject));
+		UILabel text = chat.transform.Find("uiChatText").GetComponent<UILabel>();
+		RunUntil(() => text.text.Contains(line));
+		// Lines of a second socket come a moment after the first's.
+		for (int i = 0; i < 20; i++, Engine.Frame())
+			System.Threading.Thread.Sleep(5);
+		string shown = text.text;
+		GUIManager.instance.CloseWindow(WindowType.Chatting);
+		return shown;
+	}
+
+	// The lord logs out through the option window: the chat socket closes and his goods, heroes and
+	// tutorial clears go. Another lord logs in and holds only his own, his chat line shows once;
+	// he logs out and in again and gets his tutorial clears again without an error.
+	[Fact]
+	public void LogoutThroughTheOptionWindowAndLoginAgainHoldOnlyThatLordsData()
+	{
+		HandLoginTables();
+		lord.Gold = 4321;
+		GameServer.Account other = server.Packets.Accounts.Create("site-other", "Other", server.Packets.NewAccount);
+		other.Gold = 777;
+		other.Level = 20;
+		other.MasteryResetCount = 2;
+		other.ClearTutorials.Add(((int)TutorialNumbering.UseLordSkill).ToString());
+		LogInAndEnterTheLobby(lord, "1");
+		Assert.Equal(4321, LordUserManager.instance.lordUser.gold);
+		WaitForChat();
+
+		LogOutThroughTheOptionWindow();
+		Assert.False(NetworkManager.instance.isReadyChatting());
+		Assert.Equal(GameSceneType.Title, GameApp.instance.gameSceneType);
+		Assert.False(GUIManager.instance.IsOpen(WindowType.MainLobby));
+		Assert.Equal(0, InventoryCreatureManager.instance.count);
+		Assert.Equal(0, LordUserManager.instance.lordUser.gold);
+
+		LogInAndEnterTheLobby(other, "2");
+		Assert.Equal(777, LordUserManager.instance.lordUser.gold);
+		Assert.Equal(other.LordIdx, LordUserManager.instance.lordData.lordID);
+		// The next mastery reset is priced by the server's count.
+		Assert.Equal(2, LordUserManager.instance.lordData.masteryResetCount);
+		Assert.Equal(2, Assert.Single(InventoryCreatureManager.instance.items).dataId);
+		Assert.True(TutorialManager.instance.IsGetTutorialClear(TutorialNumbering.UseLordSkill));
+		WaitForChat();
+		Assert.Single(SendChatLine("Hello once").Split('\n'), l => l.Contains("Hello once"));
+
+		LogOutThroughTheOptionWindow();
+		LogInAndEnterTheLobby(other, "2");
+		Assert.Single(InventoryCreatureManager.instance.items);
+		Assert.True(TutorialManager.instance.IsGetTutorialClear(TutorialNumbering.UseLordSkill));
+		// The lobby's boxes, each closed (the next shows): none tells of a tutorial cleared twice.
+		MessageBoxGUI message = MessageBoxManager.instance.messageBox;
+		for (int i = 0; i < 20 && message.isOpened; i++, Engine.Frame())
+		{
+			Assert.DoesNotContain("Error Same Tutorial", message.transform.Find("uiDesc").GetComponent<UILabel>().text);
+			message.CloseWindow();
+		}
+	}
+
+	// The string table's rows (the session's, handed with none, is replaced).
+	static void HandStrings(string rows)
+	{
+		string path = ResourceManager.GetAssetBundlePath("/Resources/datatable_cn", "stringtable_cn", false);
+		System.Reflection.BindingFlags field = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+		int index = ((System.Collections.Generic.List<string>)typeof(AssetBundleManager).GetField("bundleNames", field).GetValue(AssetBundleManager.instance)).IndexOf(path);
+		((System.Collections.Generic.List<AssetBundle>)typeof(AssetBundleManager).GetField("bundles", field).GetValue(AssetBundleManager.instance))[index] = AssetBundle.CreateFromMemoryImmediate(System.Text.Encoding.UTF8.GetBytes(
+			"{ \"stringtable_cn\": { \"type\": \"StringTableManager\", \"fields\": { \"_data\": [ " + rows + " ] } } }"));
+		ResourceManager.ClearLoadedAssetBundles();
+		SetStatic(typeof(StringTableManager), "_instance", null);
+	}
+
+	// The misc tab's credits button rolls the credits, which end by themselves or by a tap.
+	[Fact]
+	public void CreditsOfTheOptionWindowRollAndClose()
+	{
+		HandDecryptedBundle("voicepatch_cn", "VoicePatchManager", "");
+		SettledLobby();
+		Assert.True(GameRule.MoveToMenuFromMainLobby(MoveToMenuType.Option, null));
+		Transform option = GUIManager.instance.GetWindow(WindowType.Option).transform;
+		Assert.True(UICamera.Click(option.Find("TabMisc").gameObject));
+		GameObject credits = option.Find("Misc/uiMakePeopleButton").gameObject;
+		Transform anchor = GUIManager.instance.uiAnchor.transform;
+
+		Assert.True(UICamera.Click(credits));
+		Assert.NotNull(anchor.Find("EndingCredit(Clone)"));
+		RunUntil(() => anchor.Find("EndingCredit(Clone)") == null);
+		Assert.True(UICamera.Click(credits));
+		Assert.True(UICamera.Click(anchor.Find("EndingCredit(Clone)").gameObject));
+		Engine.Frame();
+		Assert.Null(anchor.Find("EndingCredit(Clone)"));
+		AssertNoException();
+	}
+
+	// The lobby's guide button, tapped the first time, opens the guide's progress info: the open
+	// step's guide name and number and its title, under the popup's captions; its close button closes it.
+	[Fact]
+	public void GuideButtonsFirstTapShowsTheStepsProgressInfo()
+	{
+		// The guide opens once its first stage (3, the first of its route) can be entered.
+		HandDecryptedBundle("lobbyquest_cn", "LobbyQuestManager", "{ \"_questId\": 1, \"_questName\": 900001, \"_preconStage\": 3 }");
+		HandDecryptedBundle("routedata_cn", "RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 1, \"_dgId\": 3, \"_predgId\": -1 }");
+		SetStatic(typeof(RouteDataManager), "_instance", null);
+		// The step's reward (none in the shop table).
+		HandDecryptedBundle("shopdata_cn", "ShopDataManager", "");
+		SetStatic(typeof(ShopDataManager), "_instance", null);
+		HandDecryptedBundle("lobbyquestsub_cn", "LobbyQuestSubManager", "{ \"_questSubId\": 11, \"_questId\": 1, \"_num\": 1, \"_questTitle\": 900002 }");
+		SetStatic(typeof(LobbyQuestManager), "_instance", null);
+		SetStatic(typeof(LobbyQuestSubManager), "_instance", null);
+		HandStrings("{ \"_id\": 102467, \"_text\": \"Progress\" }, { \"_id\": 102471, \"_text\": \"Name\" }, { \"_id\": 102472, \"_text\": \"Description\" }, " +
+			"{ \"_id\": 900001, \"_text\": \"First steps\" }, { \"_id\": 900002, \"_text\": \"Win a dungeon\" }");
+		GuideQuestManager.instance.SetOpenGuideQuestWindowOnce(false);
+		Assert.True(NetworkManager.instance.SendGetClearGuideQuest());
+		RunUntil(() => GuideQuestManager.instance.CurrentQuestSub != null);
+		MainLobbyGUI lobby = SettledLobby();
+
+		Assert.True(UICamera.Click(lobby.uiButtonGuideQuest.gameObject));
+		WindowGUI info = GUIManager.instance.GetWindow(WindowType.GuideQuestInfoPopupGUI);
+		Assert.True(info.isOpened);
+		Func<string, string> text = name => info.transform.Find(name).GetComponent<UILabel>().text;
+		Assert.Equal(new[] { "Progress", "Name", "First steps 1", "Description", "Win a dungeon" }, new[] { text("uiTitle"), text("uiNameText"), text("uiName"), text("uiDescText"), text("uiDesc") });
+		Assert.True(UICamera.Click(info.transform.Find("uiCloseButton").gameObject));
+		Assert.False(info.isOpened);
+		AssertNoException();
+	}
+
+	// Nightmare dungeon 0xB01 of a nightmare region (type 11, 3 entries a day), 2 nightmare stamina a
+	// game by the client's table and the server's.
+	void HandNightmareDungeon()
+	{
+		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": " + 0xB01 + ", \"_regionId\": 11, \"_miNo\": 1, \"_costStamina\": 2, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }");
+		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 11, \"_regionType\": 11, \"_useNo\": 3 }");
+		HandStage(0xB01, 11, 11);
+		server.Packets.DungeonStamina["B01"] = 2;
+	}
+
+	// Its main mission (0xB00) cleared as the clear list gives it, the dungeon is entered from its
+	// region's list and detail window, and its stage loads.
+	void EnterTheNightmareDungeon()
+	{
+		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = "B00", ClearCount = 1 });
+		Assert.True(NetworkManager.instance.SendGetClearStage());
+		RunUntil(() => DungeonManager.instance.isClearDungeon(0xB00));
+		GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(11);
+		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(WindowType.DungeonList).transform.Find("uiDungeon0").gameObject));
+		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(WindowType.DungeonInfo).transform.Find("uiEnterButton").gameObject));
+		RunUntilStage(GameStageType.NightMare);
+	}
+
+	// A stamina mail read in the lobby's mail window: the client holds the stamina (above its top)
+	// and the nightmare stamina the answer's lord record gives. A nightmare dungeon that costs 2 is
+	// let in by the client's rule on that nightmare stamina, the server spends it (not the stamina),
+	// and the won game's result brings the server's values back.
+	[Fact]
+	public void StaminaMailAndNightmareStartShowTheServersValues()
+	{
+		HandNightmareDungeon();
+		lord.NightmareStamina = 3;
+		lord.MaxNightmareStamina = 5;
+		server.Packets.GiveMail(lord.LordIdx, new GameServer.Mail { Kind = (int)MailKind.Mail, ItemType = (int)ServerResourceType.Stamina, Value1 = "9" });
+		LordUser user = LordUserManager.instance.lordUser;
+		Assert.Equal(0, user.nightmareStamina);
+
+		SettledLobby();
+		Assert.True(GameRule.MoveToMenuFromMainLobby(MoveToMenuType.MailShop, null));
+		Transform rows = GUIManager.instance.GetWindow(WindowType.Mail).transform.Find("uiMailListRoot");
+		RunUntil(() => rows.Cast<Transform>().Any(row => row.gameObject.activeSelf));
+		Assert.True(UICamera.Click(rows.Cast<Transform>().First(row => row.gameObject.activeSelf).gameObject));
+		RunUntil(() => user.stamina == 59);
+		Assert.Equal(59, lord.Stamina);
+		Assert.Equal(3, user.nightmareStamina);
+		Assert.Equal(5, user.maxNightmareStamina);
+		Assert.True(user.updataTimeStamina > 0);
+		GUIManager.instance.CloseWindow(WindowType.Mail);
+
+		EnterTheNightmareDungeon();
+		Assert.Equal(1, lord.NightmareStamina);
+		Assert.Equal(59, lord.Stamina);
+
+		GameStage.instance.missionMgr.CheckCompletedMission(MAINSUBTYPE.MAINTYPE, MISSIONTYPE.NONE, true, string.Empty);
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Assert.Equal(1, user.nightmareStamina);
+		Assert.Equal(59, user.stamina);
+		AssertNoException();
+	}
+
+	// The sign-in service's logout may come during a battle: the stage ends with the session and the
+	// title opens, with nothing left of the battle to fail on.
+	[Fact]
+	public void LogoutFromABattleEndsItsStage()
+	{
+		HandNightmareDungeon();
+		lord.NightmareStamina = 2;
+		lord.MaxNightmareStamina = 5;
+		LordUserManager.instance.UpdateServerData(UtilFunc.JsonDeserialize<LordInfo>(Answer(lord, "GET_MY_INFO", "")["my_info"].ToJsonString()));
+		EnterTheNightmareDungeon();
+
+		NetworkManager.instance.OnTSILogOut(string.Empty);
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.Title) && GameStage.instance == null);
+		for (int i = 0; i < 30; i++)
+			Engine.Frame();
+		Assert.Equal(GameSceneType.Title, GameApp.instance.gameSceneType);
+		Assert.False(GUIManager.instance.IsOpen(WindowType.MenuButtonGUI));
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
+	// The chat joins its channel once the lobby is entered.
+	void WaitForChat()
+	{
+		RunUntil(() => NetworkManager.instance.isReadyChatting() && GameConfig.instance.chattingChannel != -1);
+	}
+}

@@ -1,0 +1,105 @@
+using System.Linq;
+using UnityEngine;
+using Xunit;
+
+// Issue 32's Sends that had no caller, made from the windows the first commit registers for them: the dimension
+// break detail's rematching, restart and restart potions, and the guild raid detail's practice.
+public class ModeSendsTests : PvpSession
+{
+	// The dimension break detail's rematching asks another lord for the same stage: with no other lord it is refused
+	// (shown, the match kept), with one it shows him; the input is free after either answer.
+	[Fact]
+	public void DimensionBreakDetailRematchesTheStageWithAnotherLord()
+	{
+		Rival("Rival", 5);
+		GiveCreatures(lord, 5);
+		DimensionDungeonDetailInfoGUI detail = OpenDimensionDetail();
+		Assert.Equal("Rival", Field<UILabel>(detail, "uiOppNickNameLabel").text);
+
+		Assert.True(UICamera.Click(Field<UIButton>(detail, "uiRematchButton").gameObject));
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		Assert.Equal("Rival", Field<UILabel>(detail, "uiOppNickNameLabel").text);
+		Assert.False(GUIManager.instance.IsOpen(WindowType.InputBreaker));
+		MessageBoxManager.instance.messageBox.CloseWindow();
+
+		GameServer.Account other = Rival("Other", 40);
+		Assert.True(UICamera.Click(Field<UIButton>(detail, "uiRematchButton").gameObject));
+		RunUntil(() => Field<UILabel>(detail, "uiOppNickNameLabel").text == "Other");
+		Assert.Equal(other.LordIdx, lord.StageOpponent);
+		Assert.Equal("1", Field<UILabel>(detail, "uiStageLabel").text);
+		Assert.True(detail.isOpened && !GUIManager.instance.IsOpen(WindowType.InputBreaker));
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
+	// The dimension break detail's restart spends a restart potion and begins the run again: its first stage is matched
+	// and shown; with no potion left it is refused (shown, the stage kept).
+	[Fact]
+	public void DimensionBreakDetailRestartsTheRunAtItsFirstStage()
+	{
+		Rival("Rival", 5);
+		GiveCreatures(lord, 5);
+		lord.StageNo = 3;
+		lord.PenetrationResets = 10;
+		lord.PenetrationResetTime = System.DateTime.UtcNow;
+		DimensionDungeonDetailInfoGUI detail = OpenDimensionDetail();
+		Assert.Equal("3", Field<UILabel>(detail, "uiStageLabel").text);
+
+		Assert.True(UICamera.Click(Field<UIButton>(detail, "uiRestartButton").gameObject));
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		Assert.Equal(3, lord.StageNo);
+		Assert.Equal("3", Field<UILabel>(detail, "uiStageLabel").text);
+		MessageBoxManager.instance.messageBox.CloseWindow();
+
+		lord.PenetrationResets = 0;
+		Assert.True(UICamera.Click(Field<UIButton>(detail, "uiRestartButton").gameObject));
+		RunUntil(() => Field<UILabel>(detail, "uiStageLabel").text == "1");
+		Assert.Equal(1, lord.PenetrationResets);
+		Assert.Equal(9, DimensionBreakManager.instance.myDimensionStaminaInfo.curValue);
+		Assert.True(detail.isOpened && !GUIManager.instance.IsOpen(WindowType.InputBreaker));
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
+	// The dimension break detail shows the restart potions; when a potion's recovery clock (as the login gave it) runs
+	// out, it asks the server, which gives the potion back, and shows it.
+	[Fact]
+	public void DimensionBreakDetailTakesBackAPotionWhenItsClockRunsOut()
+	{
+		Rival("Rival", 5);
+		GiveCreatures(lord, 5);
+		lord.PenetrationResets = 1;
+		lord.PenetrationResetTime = System.DateTime.UtcNow.AddHours(-1);
+		DimensionBreakManager.instance.SetMyDimensionStaminaInfo(new Result_UPDATE_RESET_COUNT { potion_count = 9, left_seconds = 1 });
+		DimensionDungeonDetailInfoGUI detail = OpenDimensionDetail();
+		Assert.Equal("9", Field<UILabel>(detail, "uiPotionLabel").text);
+
+		RunUntil(() => Field<UILabel>(detail, "uiPotionLabel").text == "10");
+		Assert.Equal(0, lord.PenetrationResets);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
+	// The guild raid detail's practice starts the raid's dungeon as a practice (its own key) and the battle loads; its
+	// end sends the practice's result, which adds nothing to the member's raid score.
+	[Fact]
+	public void GuildRaidDetailsPracticeIsPlayedAndScoresNothing()
+	{
+		GameServer.Account master = server.Packets.Accounts.Create("site-master", "Master", server.Packets.NewAccount);
+		Answer(master, "REQ_ESTABLISH_GUILD", "\"guild_name\":\"Knights\"");
+		server.Packets.GuildOf(master.LordIdx).Members.Add(lord.LordIdx);
+		GiveCreatures(lord, 4);
+		HandStage(0x501, 1024, 7);
+		BattleTests.HandTable("guildraidreward_cn", "GuildRaidRewardManager", "");
+		GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(1024);
+		Click(WindowType.DungeonList, "uiDungeon0");
+		Click(WindowType.DungeonInfoGuildRaid, "uiPracticeButton");
+		RunUntilStage(GameStageType.GuildRaidDungeon);
+		Assert.True(GuildRaidManager.instance.isPracticeMode);
+		Assert.Equal(lord.GuildRaidPracticeKey, LordUserManager.instance.lordUser.dungeonKey);
+		Assert.Equal(0, lord.GuildRaidKey);
+
+		BattleManager.instance.raidScoreManager.currentPoint = 80;
+		GameStage.instance.MenuExit();
+		RunUntil(() => lord.GuildRaidPracticeKey == 0 && GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Assert.Equal(0, lord.GuildRaidScore);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+}

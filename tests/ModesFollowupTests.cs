@@ -1,0 +1,390 @@
+using System;
+using System.Linq;
+using System.Reflection;
+using System.Text.Json.Nodes;
+using UnityEngine;
+using Xunit;
+
+// Jobs 14-20 (PvP, infinity, dimension break, guild raid, world boss) behind the key, from the windows: the team window's
+// way back, the dimension matching's input lock, the tower of dawn's first press, the world boss ship after a raid and its
+// port windows, the PvP window's first boxes, the guild raid start's refusal; then the popups that make the modes' requests
+// nothing made: the world boss leader board, contribution and rescue result, the infinity ranking and the raid mercenaries.
+public class ModesFollowupTests : LobbySession
+{
+	static readonly Type[] Tables = { typeof(MasteryDataManager), typeof(CreatureDataManager), typeof(GradeRewardManager), typeof(SkillLevelTableManager),
+		typeof(LearnSkillTableManager), typeof(EquipSetBonusTableManager), typeof(LevelTable1Manager), typeof(ExpeditionPartTableManager),
+		typeof(DungeonDataManager), typeof(RegionDataManager), typeof(RouteDataManager), typeof(InfinityDungeonDataManager), typeof(InfinityDungeonScheduleManager),
+		typeof(PvPGradeGuideManager), typeof(PvpRewardManager), typeof(CreatureHideTableManager), typeof(CombatPowerTableManager), typeof(PackageEventControlManager),
+		typeof(WorldBossWreckTableManager), typeof(ExpeditionLevelTableManager), typeof(CrystalSkillInfoManager), typeof(ItemManager), typeof(ItemTypeManager), typeof(GuildRaidRewardManager), typeof(TrophyTableManager) };
+
+	protected override void ClearManagers()
+	{
+		((System.Collections.IDictionary)typeof(DungeonManager).GetField("_dungeonClears", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(DungeonManager.instance)).Clear();
+		foreach (Type table in Tables)
+			SetStatic(table, "_instance", null);
+		HandDecryptedBundle("masterydata_cn", "MasteryDataManager", "");
+		HandDecryptedBundle("creaturedata_cn", "CreatureDataManager", "{ \"_creatureId\": 1, \"_baseHp\": 100, \"_levelType\": 2, \"_skill0\": -1 }");
+		HandDecryptedBundle("leveltable1_cn", "LevelTable1Manager", "{ \"_level\": 1 }");
+		HandDecryptedBundle("learnskilltable_cn", "LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
+		foreach (string[] table in new[] { new[] { "gradereward_cn", "GradeRewardManager" }, new[] { "skillleveltable_cn", "SkillLevelTableManager" },
+			new[] { "equipsetbonustable_cn", "EquipSetBonusTableManager" }, new[] { "pvpgradeguide_cn", "PvPGradeGuideManager" },
+			new[] { "creaturehidetable_cn", "CreatureHideTableManager" }, new[] { "combatpowertable_cn", "CombatPowerTableManager" },
+			new[] { "packageeventcontrol_cn", "PackageEventControlManager" }, new[] { "pvpreward_cn", "PvpRewardManager" } })
+			HandDecryptedBundle(table[0], table[1], "");
+		// The ship's parts (two of them).
+		HandDecryptedBundle("expeditionparttable_cn", "ExpeditionPartTableManager", "{ \"_expPartId\": 1, \"_row\": 1 }, { \"_expPartId\": 2, \"_row\": 2 }");
+		InventoryCreatureManager.instance.Clear();
+		PVPManager.instance.Shutdown();
+	}
+
+	public override void Dispose()
+	{
+		DungeonInfinityManager.instance.currentInfinityLevelType = DungeonInfinityLevelType.Max;
+		DungeonInfinityRankingManager.instance.Clear();
+		// The world boss ranking and contribution these tests brought leave the process-wide manager.
+		WorldBossRaidManager.instance.SetRankInfo(new Result_WORLDBOSS_GET_RANK());
+		WorldBossRaidManager.instance.SetContributionReward(0, 0, 0);
+		foreach (Type table in Tables)
+			SetStatic(table, "_instance", null);
+		base.Dispose();
+	}
+
+	void NoException()
+	{
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
+	// The lord has cleared the dungeons that open these menus (as the login's clear list gives them).
+	static void OpenMenus(params MenuLockType[] menus)
+	{
+		foreach (MenuLockType menu in menus)
+			DungeonManager.instance.AddDungeonClear(new ClearStageInfo { dg_code = GameRule.GetDungeonIDAsOpenMenu(menu).ToString("X"), clear_cnt = 1 });
+	}
+
+	// Creatures of an account; the lord's are also the client's, as its creature list gives them.
+	long[] GiveCreatures(GameServer.Account account, int count)
+	{
+		for (int i = 0; i < count; i++)
+			account.Creatures.Add(new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" });
+		if (account == lord)
+			foreach (JsonNode info in Answer(lord, "GET_MY_CREATURE_INFO", "")["creatures"].AsArray())
+				if (!InventoryCreatureManager.instance.HasItem((long)info["crs_idx"]))
+					InventoryCreatureManager.instance.AddOwnedCreature(new InventoryCreatureData(UtilFunc.JsonDeserialize<CreatureInfo>(info.ToJsonString()), LordType.PlayerLocal));
+		return account.Creatures.Select(c => c.Idx).ToArray();
+	}
+
+	// The team window opened from a mode's detail goes back to that detail (the defense's, the ticket's), not the plain one.
+	[Fact]
+	public void TeamWindowGoesBackToTheModesDetailItWasOpenedFrom()
+	{
+		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 2049, \"_regionId\": 8 }, { \"_dgId\": 3329, \"_regionId\": 13 }");
+		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 8, \"_regionType\": 8 }, { \"_regionId\": 13, \"_regionType\": 13 }");
+		foreach (int[] mode in new[] { new[] { 8, (int)WindowType.DefenseDetailInfoGUI }, new[] { 13, (int)WindowType.TicketDungeonDetailInfo } })
+		{
+			WindowType detail = (WindowType)mode[1];
+			GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(mode[0]);
+			Click(WindowType.DungeonList, "uiDungeon0");
+			Click(detail, "uiAttackTeamButton");
+			Assert.True(GUIManager.instance.IsOpen(WindowType.InventoryAttackTeam) && !GUIManager.instance.IsOpen(detail));
+			Click(WindowType.InventoryAttackTeam, "uiExitButton");
+			Assert.True(GUIManager.instance.IsOpen(detail));
+			Assert.False(GUIManager.instance.IsOpen(WindowType.DungeonInfo) || GUIManager.instance.IsOpen(WindowType.InventoryAttackTeam));
+			GUIManager.instance.CloseWindow(detail);
+			GUIManager.instance.CloseWindow(WindowType.DungeonList);
+		}
+		NoException();
+	}
+
+	// The PvP lobby's dimension break button: with no other lord to match the refusal is shown and the input is free again;
+	// with one, the list opens free of the input lock.
+	[Fact]
+	public void DimensionMatchingReleasesTheInputAlsoWhenRefused()
+	{
+		HandStage(0x501, 1280, (int)RegionType.Dimension);
+		GiveCreatures(lord, 5);
+		OpenMenus(MenuLockType.DimensionBreak);
+		GUIManager.instance.OpenWindow(WindowType.PVPLobby);
+		Assert.True(UICamera.Click(Field<Component>(GUIManager.instance.GetWindow(WindowType.PVPLobby), "uiDimensionButton").gameObject));
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		Assert.False(GUIManager.instance.IsOpen(WindowType.InputBreaker));
+		Assert.False(GUIManager.instance.IsOpen(WindowType.DungeonList));
+		MessageBoxManager.instance.messageBox.CloseWindow();
+
+		GameServer.Account rival = server.Packets.Accounts.Create("site-rival", "Rival", server.Packets.NewAccount);
+		Answer(rival, "SET_DEFENSE_TEAM_PVP", "\"pvp_defense_teams\":[" + string.Join(",", GiveCreatures(rival, 4)) + "]");
+		Assert.True(UICamera.Click(Field<Component>(GUIManager.instance.GetWindow(WindowType.PVPLobby), "uiDimensionButton").gameObject));
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonList));
+		Assert.False(GUIManager.instance.IsOpen(WindowType.InputBreaker));
+		NoException();
+	}
+
+	// In a new season (the client's month not the server's), the world lobby's tower of dawn lists the infinity region on
+	// its first press.
+	[Fact]
+	public void TowerOfDawnListsTheInfinityRegionOnTheFirstPressOfANewSeason()
+	{
+		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 1537, \"_regionId\": 1536 }");
+		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 1536, \"_regionType\": 5 }");
+		HandDecryptedBundle("routedata_cn", "RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 1536, \"_dgId\": 1537, \"_predgId\": -1 }");
+		HandDecryptedBundle("infinitydungeondata_cn", "InfinityDungeonDataManager", "");
+		HandDecryptedBundle("infinitydungeonschedule_cn", "InfinityDungeonScheduleManager", "");
+		DungeonInfinityManager.instance.yymm = 0;
+		DungeonInfinityManager.instance.canEnter = true;
+		OpenMenus(MenuLockType.InfinityDungeon);
+		GameApp.instance.SetGameSceneType(GameSceneType.Lobby);
+		SettledLobby();
+		Click(WindowType.MainLobby, "uiOwnerButtonMenuOnOff/OwnerMenu/uiButtonWorldMap");
+		Click(WindowType.WorldLobby, "uiTowerOfDawnButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonList));
+		Assert.Equal(1536, DungeonManager.instance.curRegionId);
+		Assert.False(GUIManager.instance.IsOpen(WindowType.WorldLobby) || GUIManager.instance.IsOpen(WindowType.MainLobby));
+		NoException();
+	}
+
+	// The main lobby's world boss shortcut (the dungeon that opens it cleared, the running cycle known) opens its lobby.
+	GameObject EnterTheWorldBossLobby()
+	{
+		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 161, \"_regionId\": 12, \"_miNo\": 1, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }");
+		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 12, \"_regionType\": 12 }");
+		OpenMenus(MenuLockType.WorldBossDungeon);
+		Assert.True(NetworkManager.instance.SendGetWorldBossInfo());
+		RunUntil(() => WorldBossRaidManager.instance.isOpenWorldBoss());
+		SettledLobby();
+		Click(WindowType.MainLobby, "uiButtonWorldBossLobbyShortCut");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.WorldBossLobby));
+		return GUIManager.instance.GetWindow(WindowType.WorldBossLobby).gameObject;
+	}
+
+	// A raid left with the ship at 75: back in the world boss lobby the ship holds the 75 the server took; once the cycle
+	// stands by again (before its next battle) the port's repair opens the garage, whose time repair starts.
+	[Fact]
+	public void WorldBossShipKeepsTheRaidsHpAndThePortsRepairOpensTheGarage()
+	{
+		GameObject lobby = EnterTheWorldBossLobby();
+		Assert.Equal(100, WorldBossRaidManager.instance.worldBossShipInfo.currentShipHp);
+		HandStage(161, 12, 12);
+		Click(WindowType.WorldBossLobby, "uiPortPage/uiBattleButton");
+		Click(WindowType.WorldBossDungeonDetailInfo, "uiEnterButton");
+		RunUntilStage(GameStageType.WorldBoss);
+		WorldBossRaidManager.instance.currentShipHp = 75;
+		GameStage.instance.MenuExit();
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Click(WindowType.DungeonResult, "uiExitButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.WorldBossLobby) && GameStage.instance == null);
+		Assert.Equal(25, lord.WorldBossDamage);
+		Assert.Equal(75, WorldBossRaidManager.instance.worldBossShipInfo.currentShipHp);
+
+		server.Packets.WorldBossStart = DateTime.UtcNow.AddDays(1);
+		Click(WindowType.WorldBossLobby, "uiBackButton");
+		Click(WindowType.MainLobby, "uiButtonWorldBossLobbyShortCut");
+		RunUntil(() => WorldBossRaidManager.instance.worldBossRaidInfo.cycleState == WorldBossCycleState.Preparation);
+		HandDecryptedBundle("expeditionleveltable_cn", "ExpeditionLevelTableManager", "");
+		Click(WindowType.WorldBossLobby, "uiPortPage/uiRepairShopButton");
+		Assert.True(GUIManager.instance.IsOpen(WindowType.WorldBossLobbyRepairGUI));
+		Click(WindowType.WorldBossLobbyRepairGUI, "btnTimeRepair");
+		RunUntil(() => WorldBossRaidManager.instance.worldBossShipInfo.isRepairing);
+		NoException();
+	}
+
+	// At the port (the cycle standing by): the parts window raises the picked part for its gold and shows its level; the
+	// crystal lab raises the tapped skill for its materials; each closes by its close button.
+	[Fact]
+	public void PortsPartsAndCrystalLabRaiseTheShipAndClose()
+	{
+		server.Packets.WorldBossStart = DateTime.UtcNow.AddDays(1);
+		server.Packets.WorldBoss.SkillItemCode = "7001";
+		lord.Items.Add(new GameServer.Item { Idx = server.Packets.Accounts.NextIdx(), Code = "7001", Count = 5 });
+		lord.Gold = 5000;
+		EnterTheWorldBossLobby();
+		HandDecryptedBundle("item_cn", "ItemManager", "{ \"_itemid\": " + 0x7001 + " }");
+		HandDecryptedBundle("itemtype_cn", "ItemTypeManager", "{ \"_itemid\": " + 0x7001 + " }");
+		HandDecryptedBundle("crystalskillinfo_cn", "CrystalSkillInfoManager", "{ \"_crystalSkillId\": 1 }, { \"_crystalSkillId\": 2 }");
+
+		Click(WindowType.WorldBossLobby, "uiPortPage/uiPartsGradeUpButton");
+		WindowGUI parts = GUIManager.instance.GetWindow(WindowType.FlyingShipPartsGradeUPGUI);
+		Assert.True(parts.isOpened);
+		FlyingShipExpPartsIcon[] icons = parts.GetComponentsInChildren<FlyingShipExpPartsIcon>();
+		Assert.Equal(2, icons.Length);
+		Assert.True(UICamera.Click(icons[1].gameObject));
+		Click(WindowType.FlyingShipPartsGradeUPGUI, "uiLevelUpButton");
+		RunUntil(() => WorldBossRaidManager.instance.worldBossShipInfo.partLevel[1] == 1);
+		Assert.Equal(new long[] { 0, 1, 0, 0, 0 }, lord.WorldBossParts);
+		Assert.Equal(4000, LordUserManager.instance.lordUser.gold);
+		Assert.True(Field<GameObject>(icons[1], "uiSelect").activeSelf && !Field<GameObject>(icons[0], "uiSelect").activeSelf);
+		Click(WindowType.FlyingShipPartsGradeUPGUI, "uiCloseButton");
+		Assert.False(parts.isOpened);
+
+		Click(WindowType.WorldBossLobby, "uiPortPage/uiCrystalLabButton");
+		WindowGUI lab = GUIManager.instance.GetWindow(WindowType.WorldBossLobbyCrystalGUI);
+		Assert.True(lab.isOpened);
+		Click(WindowType.WorldBossLobbyCrystalGUI, "uiSkillScroll/uiSkill1");
+		RunUntil(() => lord.WorldBossSkills.ContainsKey(1) && InventoryItemManager.instance.GetItemCount(0x7001) == 4);
+		Assert.Equal(1, lord.WorldBossSkills[1]);
+		Click(WindowType.WorldBossLobbyCrystalGUI, "uiCloseButton");
+		Assert.False(lab.isOpened);
+		NoException();
+	}
+
+	// The PvP window's first opening for a lord with a PvP team and no defense team: the new season's popup, and once it is
+	// closed one box, the defense team's tip, whose OK opens the defense team's composition; no other box comes.
+	[Fact]
+	public void PvpWindowsFirstOpeningShowsTheDefenseTipOnceAfterTheNewSeason()
+	{
+		GameServer.Account rival = server.Packets.Accounts.Create("site-rival", "Rival", server.Packets.NewAccount);
+		Answer(rival, "SET_DEFENSE_TEAM_PVP", "\"pvp_defense_teams\":[" + string.Join(",", GiveCreatures(rival, 4)) + "]");
+		long[] team = GiveCreatures(lord, 5).Take(4).ToArray();
+		Answer(lord, "REQ_REGISTER_PVP", "\"pvp_attack_teams\":[" + string.Join(",", team) + "]");
+		PVPManager.instance.SetMyPVPTeam(team);
+		ES2.Delete(Global.tagPVPSeason);
+		OpenMenus(MenuLockType.PVP);
+		GUIManager.instance.OpenWindow(WindowType.PVPLobby);
+		Assert.True(UICamera.Click(Field<Component>(GUIManager.instance.GetWindow(WindowType.PVPLobby), "uiPVPButton").gameObject));
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.PVPNewSeasonOpenPopup) && !PacketLockManager.instance.IsLock("REQ_MATCHING_PVP"));
+		Engine.Frame();
+		Assert.False(MessageBoxManager.instance.messageBox.isOpened);
+
+		Click(WindowType.PVPNewSeasonOpenPopup, "uiCloseButton");
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		Assert.True(UICamera.Click(MessageBoxManager.instance.messageBox.transform.Find("uiOKButton").gameObject));
+		Assert.True(GUIManager.instance.IsOpen(WindowType.InventoryAttackTeam));
+		for (int i = 0; i < 20; i++)
+			Engine.Frame();
+		Assert.False(MessageBoxManager.instance.messageBox.isOpened);
+		NoException();
+	}
+
+	// A guild raid region whose dungeon the server holds as another mode's (a defense dungeon): the raid detail's Enter is
+	// refused, shown, and no raid game starts.
+	[Fact]
+	public void GuildRaidStartRefusesAnotherModesDungeon()
+	{
+		GameServer.Account master = server.Packets.Accounts.Create("site-master", "Master", server.Packets.NewAccount);
+		Answer(master, "REQ_ESTABLISH_GUILD", "\"guild_name\":\"Knights\"");
+		server.Packets.GuildOf(master.LordIdx).Members.Add(lord.LordIdx);
+		server.Packets.DungeonStamina["801"] = 5;
+		HandStage(0x801, 1024, 7);
+		BattleTests.HandTable("guildraidreward_cn", "GuildRaidRewardManager", "");
+		GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(1024);
+		Click(WindowType.DungeonList, "uiDungeon0");
+		Click(WindowType.DungeonInfoGuildRaid, "uiEnterButton");
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		Assert.Contains("[REQ_START_GAME_GUILD] error", log.ToString());
+		Assert.Equal(0, lord.GuildRaidKey);
+		Assert.True(GUIManager.instance.IsOpen(WindowType.DungeonInfoGuildRaid) && GameStage.instance == null);
+		NoException();
+	}
+
+	// The world boss leader board: its rank tab lists the cycle's ranking, best first, and the lord's own; its trophy tab
+	// the lord's trophies; the close button closes it.
+	[Fact]
+	public void WorldBossLeaderBoardListsTheRankingAndTheTrophies()
+	{
+		GameServer.Account rower = server.Packets.Accounts.Create("site-rower", "Rower", server.Packets.NewAccount);
+		Answer(rower, "WORLDBOSS_RESULT_ROWING", "\"cycle_no\":1,\"is_success\":true,\"rowing_distance\":5");
+		lord.WorldBossCycle = server.Packets.WorldBossCycle;
+		lord.WorldBossDistance = 2;
+		lord.WorldBossTrophies.Add(7);
+		HandDecryptedBundle("trophytable_cn", "TrophyTableManager", "{ \"_trophyId\": 7, \"_trophyName\": \"Oarsman\" }");
+		Assert.True(NetworkManager.instance.SendGetWorldBossInfo());
+		RunUntil(() => WorldBossRaidManager.instance.isOpenWorldBoss());
+
+		GUIManager.instance.OpenWindow(WindowType.WorldBossLeaderBoardGUI);
+		WindowGUI board = GUIManager.instance.GetWindow(WindowType.WorldBossLeaderBoardGUI);
+		Func<string[]> rows = () => Field<UIScrollView2>(board, "uiRankScroll").listItems.Select(row => row.Target.GetComponent<UILabel>().text).ToArray();
+		RunUntil(() => rows().Length == 2);
+		Assert.Equal(new[] { "1 Rower 5", "2 Lord 2" }, rows());
+		Assert.Equal("2 2", Field<UILabel>(board, "uiMyRankLabel").text);
+
+		Click(WindowType.WorldBossLeaderBoardGUI, "uiTrophyTabButton");
+		RunUntil(() => board.GetComponentsInChildren<WorldBossLeaderBoardTrophyItem>().Length == 1);
+		Assert.Equal("Oarsman", Field<UILabel>(board.GetComponentsInChildren<WorldBossLeaderBoardTrophyItem>()[0], "uiNameLabel").text);
+		Click(WindowType.WorldBossLeaderBoardGUI, "uiCloseButton");
+		Assert.False(board.isOpened);
+		NoException();
+	}
+
+	// The contribution's choice: an activity's button contributes it; its answer closes the choice and the result shows the
+	// reward it brought (mailed); the result's close button closes it.
+	[Fact]
+	public void ContributionChosenShowsItsResult()
+	{
+		Assert.True(NetworkManager.instance.SendGetWorldBossInfo());
+		RunUntil(() => WorldBossRaidManager.instance.isOpenWorldBoss());
+		GUIManager.instance.OpenWindow(WindowType.ContributeActivitySelectPopup);
+		Click(WindowType.ContributeActivitySelectPopup, "uiActivityButton1");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.ContributeActivityResultPopup));
+		Assert.False(GUIManager.instance.IsOpen(WindowType.ContributeActivitySelectPopup));
+		Assert.Equal(server.Packets.WorldBoss.ContributionGold.ToString(), Field<UILabel>(GUIManager.instance.GetWindow(WindowType.ContributeActivityResultPopup), "uiRewardLabel").text);
+		Click(WindowType.ContributeActivityResultPopup, "uiCloseButton");
+		Assert.False(GUIManager.instance.IsOpen(WindowType.ContributeActivityResultPopup));
+		NoException();
+	}
+
+	// A lord whose rowing reached the ship that rescues him: the rescue's result takes the rescue (the lord rescued, on the
+	// server and in the client) and shows it; its close button closes it.
+	[Fact]
+	public void RescueResultTakesTheRescue()
+	{
+		lord.WorldBossCycle = server.Packets.WorldBossCycle;
+		lord.WorldBossState = 3;
+		Assert.True(NetworkManager.instance.SendGetWorldBossInfo());
+		RunUntil(() => WorldBossRaidManager.instance.worldBossRaidInfo.myState == WorldBossMyState.Rowing);
+		GUIManager.instance.OpenWindow(WindowType.RescueActivityResultPopup);
+		RunUntil(() => WorldBossRaidManager.instance.worldBossRaidInfo.myState == WorldBossMyState.Rescued);
+		Assert.Equal(4, lord.WorldBossState);
+		Assert.Equal("0", Field<UILabel>(GUIManager.instance.GetWindow(WindowType.RescueActivityResultPopup), "uiSaviorLevelLabel").text);
+		Click(WindowType.RescueActivityResultPopup, "uiCloseButton");
+		Assert.False(GUIManager.instance.IsOpen(WindowType.RescueActivityResultPopup));
+		NoException();
+	}
+
+	// The infinity ranking lists the lords by the floors they cleared this season, best first, and the lord's own rank; its
+	// close button closes it.
+	[Fact]
+	public void InfinityRankingListsTheSeasonsLordsAndTheLordsRank()
+	{
+		int season = DateTime.UtcNow.Year % 100 * 100 + DateTime.UtcNow.Month;
+		GameServer.Account climber = server.Packets.Accounts.Create("site-climber", "Climber", server.Packets.NewAccount);
+		foreach (string code in new[] { "601", "602" })
+			climber.RowsOf("infinity_clears").Add(new JsonObject { ["dg_code"] = code, ["yymm"] = season });
+		lord.RowsOf("infinity_clears").Add(new JsonObject { ["dg_code"] = "601", ["yymm"] = season });
+		DungeonInfinityRankingManager.instance.Clear();
+		// The level the infinity list's answer set.
+		DungeonInfinityManager.instance.currentInfinityLevelType = DungeonInfinityLevelType.Normal;
+
+		GUIManager.instance.OpenWindow(WindowType.DungeonInfinityRankingPopup);
+		WindowGUI ranking = GUIManager.instance.GetWindow(WindowType.DungeonInfinityRankingPopup);
+		RunUntil(() => ranking.GetComponentsInChildren<DungeonInfinityRankingElement>().Length == 2 && DungeonInfinityManager.instance.infinityMyRank == 2);
+		Assert.Equal(new[] { "1 Climber", "2 Lord" }, ranking.GetComponentsInChildren<DungeonInfinityRankingElement>()
+			.Select(row => Field<UILabel>(row, "uiRankLabel").text + " " + Field<UILabel>(row, "uiNickNameLabel").text));
+		Assert.Equal("2", Field<UILabel>(ranking, "uiMyRankLabel").text);
+		Click(WindowType.DungeonInfinityRankingPopup, "uiCloseButton");
+		Assert.False(ranking.isOpened);
+		NoException();
+	}
+
+	// A guild member's raid mercenaries: the window lists his creatures, the strongest first; a row's tap lends its creature
+	// to today's raid, on the server, and the row is marked; the close button closes it.
+	[Fact]
+	public void GuildRaidMercenaryWindowLendsTheTappedCreatureForToday()
+	{
+		GameServer.Account master = server.Packets.Accounts.Create("site-master", "Master", server.Packets.NewAccount);
+		Answer(master, "REQ_ESTABLISH_GUILD", "\"guild_name\":\"Knights\"");
+		server.Packets.GuildOf(master.LordIdx).Members.Add(lord.LordIdx);
+		GiveCreatures(lord, 2);
+		GUIManager.instance.OpenWindow(WindowType.GuildRaidMercenaryPopupGUI);
+		WindowGUI window = GUIManager.instance.GetWindow(WindowType.GuildRaidMercenaryPopupGUI);
+		RunUntil(() => !PacketLockManager.instance.IsLock("GET_HIRED_GUILD_DECK"));
+		GuildRaidMercenaryListItem[] rows = window.GetComponentsInChildren<GuildRaidMercenaryListItem>();
+		Assert.Equal(2, rows.Length);
+		Assert.True(UICamera.Click(rows[1].gameObject));
+		RunUntil(() => Field<GameObject>(rows[1], "uiSetMark").activeSelf);
+		Assert.False(Field<GameObject>(rows[0], "uiSetMark").activeSelf);
+		long lent = lord.GuildRaidMercenaries[(int)DateTime.UtcNow.DayOfWeek];
+		Assert.True(lent >= 0);
+		Assert.Equal(lent, GuildRaidManager.instance.GetDayMercenary(DateTime.UtcNow.DayOfWeek));
+		Click(WindowType.GuildRaidMercenaryPopupGUI, "uiCloseButton");
+		Assert.False(window.isOpened);
+		NoException();
+	}
+}
