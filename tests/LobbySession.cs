@@ -1,4 +1,5 @@
 using System;
+using System.Linq;
 using System.Reflection;
 using System.Text.Json.Nodes;
 using UnityEngine;
@@ -84,6 +85,62 @@ public abstract class LobbySession : IDisposable
 		Type manager = typeof(GameRule).Assembly.GetType(type);
 		SetStatic(manager, "_instance", null);
 		handedTables.Add(manager);
+	}
+
+	// The tables a lord's creatures (and an opponent's) are built with: creature 1's, with its level and skill rows; the
+	// rest and the tables named here with no rows (a table handed before keeps the rows it was handed with).
+	protected static void HandCreatureTables(params string[] emptyTables)
+	{
+		Table("MasteryDataManager", "");
+		Table("CreatureDataManager", "{ \"_creatureId\": 1, \"_baseHp\": 100, \"_levelType\": 2, \"_skill0\": -1 }");
+		Table("LevelTable1Manager", "{ \"_level\": 1 }");
+		Table("LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
+		foreach (string table in new[] { "GradeRewardManager", "SkillLevelTableManager", "EquipSetBonusTableManager", "ExpeditionPartTableManager" }.Concat(emptyTables))
+			Table(table, "");
+	}
+
+	// Creatures of an account; the lord's are also the client's, as its creature list gives them.
+	protected long[] GiveCreatures(GameServer.Account account, int count)
+	{
+		for (int i = 0; i < count; i++)
+			account.Creatures.Add(new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" });
+		if (account == lord)
+			foreach (JsonNode info in Answer(lord, "GET_MY_CREATURE_INFO", "")["creatures"].AsArray())
+				if (!InventoryCreatureManager.instance.HasItem((long)info["crs_idx"]))
+					InventoryCreatureManager.instance.AddOwnedCreature(new InventoryCreatureData(UtilFunc.JsonDeserialize<CreatureInfo>(info.ToJsonString()), LordType.PlayerLocal));
+		return account.Creatures.Select(c => c.Idx).ToArray();
+	}
+
+	// Another lord of this PvP score, with a defense team of four creatures.
+	protected GameServer.Account Rival(string name, int score)
+	{
+		GameServer.Account rival = server.Packets.Accounts.Create("site-" + name, name, server.Packets.NewAccount);
+		rival.PvpScore = score;
+		Answer(rival, "SET_DEFENSE_TEAM_PVP", "\"pvp_defense_teams\":[" + string.Join(",", GiveCreatures(rival, 4)) + "]");
+		return rival;
+	}
+
+	// The lord has cleared the dungeons that open these menus (as the login's clear list gives them).
+	protected static void OpenMenus(params MenuLockType[] menus)
+	{
+		foreach (MenuLockType menu in menus)
+			DungeonManager.instance.AddDungeonClear(new ClearStageInfo { dg_code = GameRule.GetDungeonIDAsOpenMenu(menu).ToString("X"), clear_cnt = 1 });
+	}
+
+	// The lord has cleared the dungeon that opens the world boss and the lobby's requests brought the running cycle: the
+	// main lobby shows the shortcut, whose tap opens the world boss lobby. The raid's dungeon (the cycle's a1) of the world
+	// boss region (type 12) is handed.
+	protected GameObject EnterTheWorldBossLobby()
+	{
+		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 161, \"_regionId\": 12, \"_miNo\": 1, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }");
+		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 12, \"_regionType\": 12 }");
+		OpenMenus(MenuLockType.WorldBossDungeon);
+		Assert.True(NetworkManager.instance.SendGetWorldBossInfo());
+		RunUntil(() => WorldBossRaidManager.instance.isOpenWorldBoss());
+		SettledLobby();
+		Click(WindowType.MainLobby, "uiButtonWorldBossLobbyShortCut");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.WorldBossLobby));
+		return GUIManager.instance.GetWindow(WindowType.WorldBossLobby).gameObject;
 	}
 
 	// A field of a window or manager, at any access level.

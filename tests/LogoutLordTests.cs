@@ -219,9 +219,7 @@ public class LogoutLordTests : LobbySession
 		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = "B00", ClearCount = 1 });
 		Assert.True(NetworkManager.instance.SendGetClearStage());
 		RunUntil(() => DungeonManager.instance.isClearDungeon(0xB00));
-		GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(11);
-		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(WindowType.DungeonList).transform.Find("uiDungeon0").gameObject));
-		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(WindowType.DungeonInfo).transform.Find("uiEnterButton").gameObject));
+		EnterFromTheList(11, WindowType.DungeonInfo);
 		RunUntilStage(GameStageType.NightMare);
 	}
 

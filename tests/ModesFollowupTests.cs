@@ -11,28 +11,19 @@ using Xunit;
 // nothing made: the world boss leader board, contribution and rescue result, the infinity ranking and the raid mercenaries.
 public class ModesFollowupTests : LobbySession
 {
-	static readonly Type[] Tables = { typeof(MasteryDataManager), typeof(CreatureDataManager), typeof(GradeRewardManager), typeof(SkillLevelTableManager),
-		typeof(LearnSkillTableManager), typeof(EquipSetBonusTableManager), typeof(LevelTable1Manager), typeof(ExpeditionPartTableManager),
-		typeof(DungeonDataManager), typeof(RegionDataManager), typeof(RouteDataManager), typeof(InfinityDungeonDataManager), typeof(InfinityDungeonScheduleManager),
-		typeof(PvPGradeGuideManager), typeof(PvpRewardManager), typeof(CreatureHideTableManager), typeof(CombatPowerTableManager), typeof(PackageEventControlManager),
-		typeof(WorldBossWreckTableManager), typeof(ExpeditionLevelTableManager), typeof(CrystalSkillInfoManager), typeof(ItemManager), typeof(ItemTypeManager), typeof(GuildRaidRewardManager), typeof(TrophyTableManager) };
+	// The tables the modes' windows are built with, besides the creatures'.
+	static readonly Type[] Tables = { typeof(DungeonDataManager), typeof(RegionDataManager), typeof(RouteDataManager), typeof(InfinityDungeonDataManager),
+		typeof(InfinityDungeonScheduleManager), typeof(WorldBossWreckTableManager), typeof(ExpeditionLevelTableManager), typeof(CrystalSkillInfoManager),
+		typeof(ItemManager), typeof(ItemTypeManager), typeof(GuildRaidRewardManager), typeof(TrophyTableManager) };
 
 	protected override void ClearManagers()
 	{
 		((System.Collections.IDictionary)typeof(DungeonManager).GetField("_dungeonClears", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(DungeonManager.instance)).Clear();
 		foreach (Type table in Tables)
 			SetStatic(table, "_instance", null);
-		HandDecryptedBundle("masterydata_cn", "MasteryDataManager", "");
-		HandDecryptedBundle("creaturedata_cn", "CreatureDataManager", "{ \"_creatureId\": 1, \"_baseHp\": 100, \"_levelType\": 2, \"_skill0\": -1 }");
-		HandDecryptedBundle("leveltable1_cn", "LevelTable1Manager", "{ \"_level\": 1 }");
-		HandDecryptedBundle("learnskilltable_cn", "LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
-		foreach (string[] table in new[] { new[] { "gradereward_cn", "GradeRewardManager" }, new[] { "skillleveltable_cn", "SkillLevelTableManager" },
-			new[] { "equipsetbonustable_cn", "EquipSetBonusTableManager" }, new[] { "pvpgradeguide_cn", "PvPGradeGuideManager" },
-			new[] { "creaturehidetable_cn", "CreatureHideTableManager" }, new[] { "combatpowertable_cn", "CombatPowerTableManager" },
-			new[] { "packageeventcontrol_cn", "PackageEventControlManager" }, new[] { "pvpreward_cn", "PvpRewardManager" } })
-			HandDecryptedBundle(table[0], table[1], "");
 		// The ship's parts (two of them).
-		HandDecryptedBundle("expeditionparttable_cn", "ExpeditionPartTableManager", "{ \"_expPartId\": 1, \"_row\": 1 }, { \"_expPartId\": 2, \"_row\": 2 }");
+		Table("ExpeditionPartTableManager", "{ \"_expPartId\": 1, \"_row\": 1 }, { \"_expPartId\": 2, \"_row\": 2 }");
+		HandCreatureTables("PvPGradeGuideManager", "CreatureHideTableManager", "CombatPowerTableManager", "PackageEventControlManager", "PvpRewardManager");
 		InventoryCreatureManager.instance.Clear();
 		PVPManager.instance.Shutdown();
 	}
@@ -52,25 +43,6 @@ public class ModesFollowupTests : LobbySession
 	void NoException()
 	{
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
-	}
-
-	// The lord has cleared the dungeons that open these menus (as the login's clear list gives them).
-	static void OpenMenus(params MenuLockType[] menus)
-	{
-		foreach (MenuLockType menu in menus)
-			DungeonManager.instance.AddDungeonClear(new ClearStageInfo { dg_code = GameRule.GetDungeonIDAsOpenMenu(menu).ToString("X"), clear_cnt = 1 });
-	}
-
-	// Creatures of an account; the lord's are also the client's, as its creature list gives them.
-	long[] GiveCreatures(GameServer.Account account, int count)
-	{
-		for (int i = 0; i < count; i++)
-			account.Creatures.Add(new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" });
-		if (account == lord)
-			foreach (JsonNode info in Answer(lord, "GET_MY_CREATURE_INFO", "")["creatures"].AsArray())
-				if (!InventoryCreatureManager.instance.HasItem((long)info["crs_idx"]))
-					InventoryCreatureManager.instance.AddOwnedCreature(new InventoryCreatureData(UtilFunc.JsonDeserialize<CreatureInfo>(info.ToJsonString()), LordType.PlayerLocal));
-		return account.Creatures.Select(c => c.Idx).ToArray();
 	}
 
 	// The team window opened from a mode's detail goes back to that detail (the defense's, the ticket's), not the plain one.
@@ -110,8 +82,7 @@ public class ModesFollowupTests : LobbySession
 		Assert.False(GUIManager.instance.IsOpen(WindowType.DungeonList));
 		MessageBoxManager.instance.messageBox.CloseWindow();
 
-		GameServer.Account rival = server.Packets.Accounts.Create("site-rival", "Rival", server.Packets.NewAccount);
-		Answer(rival, "SET_DEFENSE_TEAM_PVP", "\"pvp_defense_teams\":[" + string.Join(",", GiveCreatures(rival, 4)) + "]");
+		Rival("Rival", 0);
 		Assert.True(UICamera.Click(Field<Component>(GUIManager.instance.GetWindow(WindowType.PVPLobby), "uiDimensionButton").gameObject));
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonList));
 		Assert.False(GUIManager.instance.IsOpen(WindowType.InputBreaker));
@@ -138,51 +109,6 @@ public class ModesFollowupTests : LobbySession
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonList));
 		Assert.Equal(1536, DungeonManager.instance.curRegionId);
 		Assert.False(GUIManager.instance.IsOpen(WindowType.WorldLobby) || GUIManager.instance.IsOpen(WindowType.MainLobby));
-		NoException();
-	}
-
-	// The main lobby's world boss shortcut (the dungeon that opens it cleared, the running cycle known) opens its lobby.
-	GameObject EnterTheWorldBossLobby()
-	{
-		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 161, \"_regionId\": 12, \"_miNo\": 1, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }");
-		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 12, \"_regionType\": 12 }");
-		OpenMenus(MenuLockType.WorldBossDungeon);
-		Assert.True(NetworkManager.instance.SendGetWorldBossInfo());
-		RunUntil(() => WorldBossRaidManager.instance.isOpenWorldBoss());
-		SettledLobby();
-		Click(WindowType.MainLobby, "uiButtonWorldBossLobbyShortCut");
-		RunUntil(() => GUIManager.instance.IsOpen(WindowType.WorldBossLobby));
-		return GUIManager.instance.GetWindow(WindowType.WorldBossLobby).gameObject;
-	}
-
-	// A raid left with the ship at 75: back in the world boss lobby the ship holds the 75 the server took; once the cycle
-	// stands by again (before its next battle) the port's repair opens the garage, whose time repair starts.
-	[Fact]
-	public void WorldBossShipKeepsTheRaidsHpAndThePortsRepairOpensTheGarage()
-	{
-		GameObject lobby = EnterTheWorldBossLobby();
-		Assert.Equal(100, WorldBossRaidManager.instance.worldBossShipInfo.currentShipHp);
-		HandStage(161, 12, 12);
-		Click(WindowType.WorldBossLobby, "uiPortPage/uiBattleButton");
-		Click(WindowType.WorldBossDungeonDetailInfo, "uiEnterButton");
-		RunUntilStage(GameStageType.WorldBoss);
-		WorldBossRaidManager.instance.currentShipHp = 75;
-		GameStage.instance.MenuExit();
-		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
-		Click(WindowType.DungeonResult, "uiExitButton");
-		RunUntil(() => GUIManager.instance.IsOpen(WindowType.WorldBossLobby) && GameStage.instance == null);
-		Assert.Equal(25, lord.WorldBossDamage);
-		Assert.Equal(75, WorldBossRaidManager.instance.worldBossShipInfo.currentShipHp);
-
-		server.Packets.WorldBossStart = DateTime.UtcNow.AddDays(1);
-		Click(WindowType.WorldBossLobby, "uiBackButton");
-		Click(WindowType.MainLobby, "uiButtonWorldBossLobbyShortCut");
-		RunUntil(() => WorldBossRaidManager.instance.worldBossRaidInfo.cycleState == WorldBossCycleState.Preparation);
-		HandDecryptedBundle("expeditionleveltable_cn", "ExpeditionLevelTableManager", "");
-		Click(WindowType.WorldBossLobby, "uiPortPage/uiRepairShopButton");
-		Assert.True(GUIManager.instance.IsOpen(WindowType.WorldBossLobbyRepairGUI));
-		Click(WindowType.WorldBossLobbyRepairGUI, "btnTimeRepair");
-		RunUntil(() => WorldBossRaidManager.instance.worldBossShipInfo.isRepairing);
 		NoException();
 	}
 
@@ -230,8 +156,7 @@ public class ModesFollowupTests : LobbySession
 	[Fact]
 	public void PvpWindowsFirstOpeningShowsTheDefenseTipOnceAfterTheNewSeason()
 	{
-		GameServer.Account rival = server.Packets.Accounts.Create("site-rival", "Rival", server.Packets.NewAccount);
-		Answer(rival, "SET_DEFENSE_TEAM_PVP", "\"pvp_defense_teams\":[" + string.Join(",", GiveCreatures(rival, 4)) + "]");
+		Rival("Rival", 0);
 		long[] team = GiveCreatures(lord, 5).Take(4).ToArray();
 		Answer(lord, "REQ_REGISTER_PVP", "\"pvp_attack_teams\":[" + string.Join(",", team) + "]");
 		PVPManager.instance.SetMyPVPTeam(team);
@@ -264,9 +189,7 @@ public class ModesFollowupTests : LobbySession
 		server.Packets.DungeonStamina["801"] = 5;
 		HandStage(0x801, 1024, 7);
 		BattleTests.HandTable("guildraidreward_cn", "GuildRaidRewardManager", "");
-		GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(1024);
-		Click(WindowType.DungeonList, "uiDungeon0");
-		Click(WindowType.DungeonInfoGuildRaid, "uiEnterButton");
+		EnterFromTheList(1024, WindowType.DungeonInfoGuildRaid);
 		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
 		Assert.Contains("[REQ_START_GAME_GUILD] error", log.ToString());
 		Assert.Equal(0, lord.GuildRaidKey);

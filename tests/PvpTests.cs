@@ -10,11 +10,8 @@ using Xunit;
 // composition, the arena window and the dimension break's list.
 public class PvpTests : LobbySession
 {
-	// The tables an opponent's team, the PvP window and the arena are built with.
-	static readonly Type[] Tables = { typeof(MasteryDataManager), typeof(CreatureDataManager), typeof(GradeRewardManager), typeof(SkillLevelTableManager),
-		typeof(LearnSkillTableManager), typeof(EquipSetBonusTableManager), typeof(LevelTable1Manager), typeof(ExpeditionPartTableManager),
-		typeof(PvPGradeGuideManager), typeof(PvpRewardManager), typeof(CreatureHideTableManager), typeof(CombatPowerTableManager),
-		typeof(ArenaScheduleManager), typeof(ArenaRuleDataManager), typeof(PackageEventControlManager), typeof(DungeonDataManager),
+	// The tables the PvP window and the arena are built with, besides the creatures'.
+	static readonly Type[] Tables = { typeof(ArenaScheduleManager), typeof(ArenaRuleDataManager), typeof(DungeonDataManager),
 		typeof(RegionDataManager), typeof(RouteDataManager) };
 
 	protected override void ClearManagers()
@@ -22,17 +19,9 @@ public class PvpTests : LobbySession
 		((System.Collections.IDictionary)typeof(DungeonManager).GetField("_dungeonClears", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(DungeonManager.instance)).Clear();
 		foreach (Type table in Tables)
 			SetStatic(table, "_instance", null);
-		HandDecryptedBundle("masterydata_cn", "MasteryDataManager", "");
-		HandDecryptedBundle("creaturedata_cn", "CreatureDataManager", "{ \"_creatureId\": 1, \"_baseHp\": 100, \"_levelType\": 2, \"_skill0\": -1 }");
-		HandDecryptedBundle("leveltable1_cn", "LevelTable1Manager", "{ \"_level\": 1 }");
-		HandDecryptedBundle("learnskilltable_cn", "LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
-		foreach (string[] table in new[] { new[] { "gradereward_cn", "GradeRewardManager" }, new[] { "skillleveltable_cn", "SkillLevelTableManager" },
-			new[] { "equipsetbonustable_cn", "EquipSetBonusTableManager" }, new[] { "expeditionparttable_cn", "ExpeditionPartTableManager" },
-			new[] { "pvpgradeguide_cn", "PvPGradeGuideManager" }, new[] { "creaturehidetable_cn", "CreatureHideTableManager" },
-			new[] { "combatpowertable_cn", "CombatPowerTableManager" }, new[] { "packageeventcontrol_cn", "PackageEventControlManager" } })
-			HandDecryptedBundle(table[0], table[1], "");
+		HandCreatureTables("PvPGradeGuideManager", "CreatureHideTableManager", "CombatPowerTableManager", "PackageEventControlManager");
 		// The reward table the reward tab lists.
-		HandDecryptedBundle("pvpreward_cn", "PvpRewardManager", "{ \"_pvpId\": 1, \"_title\": \"First\", \"_gold\": 500 }, { \"_pvpId\": 2, \"_title\": \"Second\", \"_gold\": 300 }");
+		Table("PvpRewardManager", "{ \"_pvpId\": 1, \"_title\": \"First\", \"_gold\": 500 }, { \"_pvpId\": 2, \"_title\": \"Second\", \"_gold\": 300 }");
 		PVPManager.instance.Shutdown();
 		PVPUserRankManager.instance.Clear();
 		InventoryCreatureManager.instance.Clear();
@@ -45,33 +34,6 @@ public class PvpTests : LobbySession
 		foreach (Type table in Tables)
 			SetStatic(table, "_instance", null);
 		base.Dispose();
-	}
-
-	// Creatures of an account; the lord's are also the client's, as its creature list gives them.
-	long[] GiveCreatures(GameServer.Account account, int count)
-	{
-		for (int i = 0; i < count; i++)
-			account.Creatures.Add(new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" });
-		if (account == lord)
-			foreach (JsonNode info in Answer(lord, "GET_MY_CREATURE_INFO", "")["creatures"].AsArray())
-				if (!InventoryCreatureManager.instance.HasItem((long)info["crs_idx"]))
-					InventoryCreatureManager.instance.AddOwnedCreature(new InventoryCreatureData(UtilFunc.JsonDeserialize<CreatureInfo>(info.ToJsonString()), LordType.PlayerLocal));
-		return account.Creatures.Select(c => c.Idx).ToArray();
-	}
-
-	GameServer.Account Rival(string name, int score)
-	{
-		GameServer.Account rival = server.Packets.Accounts.Create("site-" + name, name, server.Packets.NewAccount);
-		rival.PvpScore = score;
-		Answer(rival, "SET_DEFENSE_TEAM_PVP", "\"pvp_defense_teams\":[" + string.Join(",", GiveCreatures(rival, 4)) + "]");
-		return rival;
-	}
-
-	// The lord has cleared the dungeons that open the PvP lobby's menus (as the login's clear list gives them).
-	static void OpenMenus(params MenuLockType[] menus)
-	{
-		foreach (MenuLockType menu in menus)
-			DungeonManager.instance.AddDungeonClear(new ClearStageInfo { dg_code = GameRule.GetDungeonIDAsOpenMenu(menu).ToString("X"), clear_cnt = 1 });
 	}
 
 	// The PvP lobby, opened as the main lobby's PvP button opens it, and one of its buttons pressed.

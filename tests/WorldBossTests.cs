@@ -7,22 +7,15 @@ using Xunit;
 // against the server stand-in.
 public class WorldBossTests : LobbySession
 {
-	// The tables the world boss ship, its rowing game and its raid are built with.
-	static readonly Type[] Tables = { typeof(MasteryDataManager), typeof(CreatureDataManager), typeof(GradeRewardManager), typeof(SkillLevelTableManager),
-		typeof(LearnSkillTableManager), typeof(EquipSetBonusTableManager), typeof(LevelTable1Manager), typeof(ExpeditionPartTableManager),
-		typeof(DungeonDataManager), typeof(RegionDataManager), typeof(RouteDataManager), typeof(WorldBossWreckTableManager), typeof(ExpeditionLevelTableManager), typeof(WorldBossNPClineManager) };
+	// The tables the world boss ship, its rowing game and its raid are built with, besides the creatures'.
+	static readonly Type[] Tables = { typeof(DungeonDataManager), typeof(RegionDataManager), typeof(RouteDataManager), typeof(WorldBossWreckTableManager),
+		typeof(ExpeditionLevelTableManager), typeof(WorldBossNPClineManager) };
 
 	protected override void ClearManagers()
 	{
 		foreach (Type table in Tables)
 			SetStatic(table, "_instance", null);
-		HandDecryptedBundle("masterydata_cn", "MasteryDataManager", "");
-		HandDecryptedBundle("creaturedata_cn", "CreatureDataManager", "{ \"_creatureId\": 1, \"_baseHp\": 100, \"_levelType\": 2, \"_skill0\": -1 }");
-		HandDecryptedBundle("leveltable1_cn", "LevelTable1Manager", "{ \"_level\": 1 }");
-		HandDecryptedBundle("learnskilltable_cn", "LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
-		foreach (string[] table in new[] { new[] { "gradereward_cn", "GradeRewardManager" }, new[] { "skillleveltable_cn", "SkillLevelTableManager" },
-			new[] { "equipsetbonustable_cn", "EquipSetBonusTableManager" }, new[] { "expeditionparttable_cn", "ExpeditionPartTableManager" } })
-			HandDecryptedBundle(table[0], table[1], "");
+		HandCreatureTables();
 	}
 
 	public override void Dispose()
@@ -30,28 +23,6 @@ public class WorldBossTests : LobbySession
 		foreach (Type table in Tables)
 			SetStatic(table, "_instance", null);
 		base.Dispose();
-	}
-
-	// The lord has cleared the dungeon that opens the world boss (1122384) and the login's lobby requests brought the running
-	// cycle: the main lobby shows the shortcut, whose tap opens the world boss lobby.
-	GameObject EnterTheWorldBossLobby()
-	{
-		// The raid's dungeon (the cycle's a1) of the world boss region (type 12).
-		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 161, \"_regionId\": 12, \"_miNo\": 1, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }");
-		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 12, \"_regionType\": 12 }");
-		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = "112050", ClearCount = 1 });
-		Assert.True(NetworkManager.instance.SendGetClearStage());
-		RunUntil(() => DungeonManager.instance.isClearDungeon(1122384));
-		Assert.True(NetworkManager.instance.SendGetWorldBossInfo());
-		RunUntil(() => WorldBossRaidManager.instance.isOpenWorldBoss());
-		HandLobbyTables();
-		GUIManager.instance.OpenWindow(WindowType.MainLobby);
-		RunUntil(() => !PacketLockManager.instance.IsLock("EVENT_BUFF_INFO"));
-		MessageBoxManager.instance.messageBox.CloseWindow();
-		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(WindowType.MainLobby).transform.Find("uiButtonWorldBossLobbyShortCut").gameObject));
-		RunUntil(() => GUIManager.instance.IsOpen(WindowType.WorldBossLobby));
-		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
-		return GUIManager.instance.GetWindow(WindowType.WorldBossLobby).gameObject;
 	}
 
 	static void Click(GameObject window, string path)
@@ -81,7 +52,7 @@ public class WorldBossTests : LobbySession
 	}
 
 	// The battle button opens the cycle's raid dungeon (a1), whose Enter starts the raid; the ship leaves the battle, given up,
-	// with 60 hp, and the lobby's info shows it so; the result window's exit is the world boss lobby again.
+	// with 60 hp, and the lobby's info and the client's ship show it so; the result window's exit is the world boss lobby again.
 	[Fact]
 	public void WorldBossRaidReachedFromTheLobbysBattleButtonBringsTheShipBackDamaged()
 	{
@@ -99,6 +70,8 @@ public class WorldBossTests : LobbySession
 		// The result window's exit goes back to the world boss lobby.
 		Click(GUIManager.instance.GetWindow(WindowType.DungeonResult).gameObject, "uiExitButton");
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.WorldBossLobby) && GameStage.instance == null);
+		// The client's ship holds the hp the server took.
+		Assert.Equal(60, WorldBossRaidManager.instance.worldBossShipInfo.currentShipHp);
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 
