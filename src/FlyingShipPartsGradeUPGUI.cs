@@ -5,7 +5,7 @@ using UnityEngine;
 /// the level up raises that part (SendFlyingShipPartLevelUp); its answer (WorldBossEvent.FlyingShipPartLevelUp) shows the
 /// new levels. The close button closes it.
 /// </summary>
-public class FlyingShipPartsGradeUPGUI : WindowGUI
+public class FlyingShipPartsGradeUPGUI : WorldBossPopupWindow
 {
 	[SerializeField]
 	private UIScrollView2 uiPartsScroll;
@@ -13,25 +13,12 @@ public class FlyingShipPartsGradeUPGUI : WindowGUI
 	[SerializeField]
 	private UIButton uiLevelUpButton;
 
-	[SerializeField]
-	private UIButton uiCloseButton;
-
 	private int selectedPart;
 
 	protected override void Awake()
 	{
+		base.Awake();
 		UIEventListener.Get(uiLevelUpButton.gameObject).onClick += OnLevelUpButton;
-		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButton;
-	}
-
-	protected override void OnEnable()
-	{
-		EventGenerator.instance.OnUpdateWorldBoss += OnUpdateWorldBoss;
-	}
-
-	protected override void OnDisable()
-	{
-		EventGenerator.instance.OnUpdateWorldBoss -= OnUpdateWorldBoss;
 	}
 
 	public override bool OpenWindow()
@@ -63,15 +50,9 @@ public class FlyingShipPartsGradeUPGUI : WindowGUI
 		NetworkManager.instance.SendFlyingShipPartLevelUp(selectedPart);
 	}
 
-	private void OnUpdateWorldBoss(WorldBossEvent worldBossEvent)
+	protected override void OnUpdateWorldBoss(WorldBossEvent worldBossEvent)
 	{
 		if (worldBossEvent == WorldBossEvent.FlyingShipPartLevelUp)
 			uiPartsScroll.UpdateItemCallback();
-	}
-
-	private void OnCloseButton(GameObject go)
-	{
-		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
-		CloseWindow();
 	}
 }

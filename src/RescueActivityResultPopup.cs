@@ -5,28 +5,10 @@ using UnityEngine;
 /// when the answer comes (WorldBossGetWorldBossRescueResult) shows the expedition level of the ship that came to the
 /// rescue. The close button closes it.
 /// </summary>
-public class RescueActivityResultPopup : WindowGUI
+public class RescueActivityResultPopup : WorldBossPopupWindow
 {
 	[SerializeField]
 	private UILabel uiSaviorLevelLabel;
-
-	[SerializeField]
-	private UIButton uiCloseButton;
-
-	protected override void Awake()
-	{
-		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButton;
-	}
-
-	protected override void OnEnable()
-	{
-		EventGenerator.instance.OnUpdateWorldBoss += OnUpdateWorldBoss;
-	}
-
-	protected override void OnDisable()
-	{
-		EventGenerator.instance.OnUpdateWorldBoss -= OnUpdateWorldBoss;
-	}
 
 	public override bool OpenWindow()
 	{
@@ -35,15 +17,9 @@ public class RescueActivityResultPopup : WindowGUI
 		return base.OpenWindow();
 	}
 
-	private void OnUpdateWorldBoss(WorldBossEvent worldBossEvent)
+	protected override void OnUpdateWorldBoss(WorldBossEvent worldBossEvent)
 	{
 		if (worldBossEvent == WorldBossEvent.WorldBossGetWorldBossRescueResult)
 			uiSaviorLevelLabel.text = WorldBossRaidManager.instance.worldBossRaidInfo.saviorExLevel.ToString();
-	}
-
-	private void OnCloseButton(GameObject go)
-	{
-		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
-		CloseWindow();
 	}
 }

@@ -5,7 +5,7 @@ using UnityEngine;
 /// (SendGetWorldBossRank) and, when it comes, lists its lords (rank, name and score) and the lord's own rank; its trophy tab
 /// asks the lord's trophies (SendGetWorldBossTrophy) and lists them. The close button closes it.
 /// </summary>
-public class WorldBossLeaderBoardGUI : WindowGUI
+public class WorldBossLeaderBoardGUI : WorldBossPopupWindow
 {
 	[SerializeField]
 	private UIButton uiRankTabButton;
@@ -26,25 +26,12 @@ public class WorldBossLeaderBoardGUI : WindowGUI
 	[SerializeField]
 	private UIScrollView2 uiTrophyScroll;
 
-	[SerializeField]
-	private UIButton uiCloseButton;
-
 	protected override void Awake()
 	{
+		base.Awake();
 		uiRankRow.gameObject.SetActive(false);
 		UIEventListener.Get(uiRankTabButton.gameObject).onClick += go => ShowTab(WorldBossLeaderBoardTab.RANK);
 		UIEventListener.Get(uiTrophyTabButton.gameObject).onClick += go => ShowTab(WorldBossLeaderBoardTab.TROPHY);
-		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButton;
-	}
-
-	protected override void OnEnable()
-	{
-		EventGenerator.instance.OnUpdateWorldBoss += OnUpdateWorldBoss;
-	}
-
-	protected override void OnDisable()
-	{
-		EventGenerator.instance.OnUpdateWorldBoss -= OnUpdateWorldBoss;
 	}
 
 	public override bool OpenWindow()
@@ -64,7 +51,7 @@ public class WorldBossLeaderBoardGUI : WindowGUI
 			NetworkManager.instance.SendGetWorldBossTrophy(cycleNo);
 	}
 
-	private void OnUpdateWorldBoss(WorldBossEvent worldBossEvent)
+	protected override void OnUpdateWorldBoss(WorldBossEvent worldBossEvent)
 	{
 		if (worldBossEvent == WorldBossEvent.WorldBossGetWorldBossRankInfo)
 		{
@@ -92,11 +79,5 @@ public class WorldBossLeaderBoardGUI : WindowGUI
 	private void UpdateTrophyRow(UIListItem item, int index)
 	{
 		item.Target.GetComponent<WorldBossLeaderBoardTrophyItem>().SetData(TrophyTableManager.GetData(WorldBossRaidManager.instance.trophies[index]));
-	}
-
-	private void OnCloseButton(GameObject go)
-	{
-		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
-		CloseWindow();
 	}
 }

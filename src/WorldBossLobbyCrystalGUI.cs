@@ -5,7 +5,7 @@ using UnityEngine;
 /// raises that skill (SendShipSkillLv at its place, in the running cycle); its answer (WorldBossEvent.CrystalSkill_UP_COMPLETE)
 /// has taken the materials. The close button closes it.
 /// </summary>
-public class WorldBossLobbyCrystalGUI : WindowGUI
+public class WorldBossLobbyCrystalGUI : WorldBossPopupWindow
 {
 	[SerializeField]
 	private UIScrollView2 uiSkillScroll;
@@ -14,23 +14,10 @@ public class WorldBossLobbyCrystalGUI : WindowGUI
 	[SerializeField]
 	private UIButton uiSkillRow;
 
-	[SerializeField]
-	private UIButton uiCloseButton;
-
 	protected override void Awake()
 	{
+		base.Awake();
 		uiSkillRow.gameObject.SetActive(false);
-		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButton;
-	}
-
-	protected override void OnEnable()
-	{
-		EventGenerator.instance.OnUpdateWorldBoss += OnUpdateWorldBoss;
-	}
-
-	protected override void OnDisable()
-	{
-		EventGenerator.instance.OnUpdateWorldBoss -= OnUpdateWorldBoss;
 	}
 
 	public override bool OpenWindow()
@@ -53,15 +40,9 @@ public class WorldBossLobbyCrystalGUI : WindowGUI
 		NetworkManager.instance.SendShipSkillLv(WorldBossRaidManager.instance.worldBossRaidInfo.cycleNo, skillPos);
 	}
 
-	private void OnUpdateWorldBoss(WorldBossEvent worldBossEvent)
+	protected override void OnUpdateWorldBoss(WorldBossEvent worldBossEvent)
 	{
 		if (worldBossEvent == WorldBossEvent.CrystalSkill_UP_COMPLETE)
 			uiSkillScroll.UpdateItemCallback();
-	}
-
-	private void OnCloseButton(GameObject go)
-	{
-		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
-		CloseWindow();
 	}
 }
