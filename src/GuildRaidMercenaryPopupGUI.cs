@@ -4,7 +4,7 @@ using UnityEngine;
 
 /// <summary>
 /// The guild raid's mercenaries: on open it asks the mercenaries the lord set (SendGetGuildRaidMercenary) and lists the
-/// lord's creatures, the raid's recommended first (FriendSortType.GuildRaidRecommend), marking today's mercenary; a row's
+/// lord's creatures, the strongest first, marking today's mercenary; a row's
 /// tap sets its creature as today's mercenary (SendSetGuildRaidMercenaryAtDay), whose answer marks it. The close button
 /// closes it.
 /// </summary>

@@ -236,7 +236,7 @@ public class LobbyRewardTests : LobbySession
 		int gold = lord.Gold;
 
 		// The lord comes back the next day: the login answer, as OnLogin takes its attendance.
-		JsonNode login = LogInAgain("next-day");
+		JsonNode login = LogIn(lord.SiteUserId, "next-day");
 		LordUserManager.instance.lordUser.attendanceCheckCount = (int)login["attend_count"];
 		Assert.Equal(2, LordUserManager.instance.lordUser.attendanceCheckCount);
 		Assert.Equal(gold + 200, lord.Gold);
@@ -246,16 +246,5 @@ public class LobbyRewardTests : LobbySession
 		Assert.True(NetworkManager.instance.SendRequestAttendanceList(AttendanceDataManager.LoadData()));
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.AttendanceCheckPopupGUI));
 		Assert.Equal(200, AttendanceDataManager.GetDataAtIndex(1).attendanceGold);
-	}
-
-	// A new login of the lord; the client takes its session key and access code as at the first.
-	JsonNode LogInAgain(string loginCode)
-	{
-		JsonNode login = Login(lord.SiteUserId, loginCode);
-		string serverCode = (string)login["server_code"];
-		SetStatic(typeof(SecureDataManager), "authKey", GameServer.SessionKey.Md5Hex(loginCode + serverCode).Substring(0, 32));
-		SetStatic(typeof(SecureDataManager), "authIV", GameServer.SessionKey.Md5Hex(serverCode + loginCode).Substring(0, 16));
-		NetworkManager.instance.SetAuth((long)login["lord_idx"], (string)login["access_code"]);
-		return login;
 	}
 }

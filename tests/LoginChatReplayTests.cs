@@ -164,12 +164,9 @@ public class LoginChatReplayTests : LobbySession
 	[Fact]
 	public void LoginGivesTheAttendanceCalendarsTheLordsDatesGiveAndTheLobbyShowsThem()
 	{
-		string[] lobbyTables = { "ShopSuggestionTableManager", "PackagePopUpTableManager", "SideMenuControlManager", "OnlineRewardManager", "PackageEventControlManager", "CostumeDataManager", "ShortAttendPopupManager", "ShortAttendDataManager" };
-		foreach (string table in lobbyTables)
-		{
-			HandDecryptedBundle(table.Substring(0, table.Length - "Manager".Length).ToLowerInvariant() + "_cn", table, "");
-			SetStatic(typeof(GameRule).Assembly.GetType(table), "_instance", null);
-		}
+		HandLobbyTables();
+		Table("ShortAttendPopupManager", "");
+		Table("ShortAttendDataManager", "");
 		DateTime today = DateTime.UtcNow.Date;
 		System.Text.Json.Nodes.JsonObject fields = server.Packets.Tables["GET_ATTENDANCE_SHORT_LIST"].Fields;
 		foreach (int[] popup in new[] { new[] { 3, 8 }, new[] { 5, 4 }, new[] { 6, 8 } })
@@ -183,18 +180,14 @@ public class LoginChatReplayTests : LobbySession
 		lord.LastPlayDate = today.AddDays(-40);
 
 		// The lord logs in again (the login chain's answer, handed to the lord as OnLogin hands it).
-		System.Text.Json.Nodes.JsonNode login = Login("site-lord", "client-login-code");
-		SetStatic(typeof(SecureDataManager), "authKey", GameServer.SessionKey.Md5Hex("client-login-code" + (string)login["server_code"]).Substring(0, 32));
-		SetStatic(typeof(SecureDataManager), "authIV", GameServer.SessionKey.Md5Hex((string)login["server_code"] + "client-login-code").Substring(0, 16));
-		NetworkManager.instance.SetAuth((long)login["lord_idx"], (string)login["access_code"]);
+		System.Text.Json.Nodes.JsonNode login = LogIn("site-lord", "client-login-code");
 		LordUserManager.instance.lordUser.SetShortAttendance(UtilFunc.JsonDeserialize<System.Collections.Generic.List<AttendanceShort>>(login["attend_short_list"].ToJsonString()));
 
 		// The check effects' rows (the table's) and their blank art, as the patch keeps the shipped bundles.
 		System.Collections.Generic.List<string> effects = new System.Collections.Generic.List<string>();
 		for (int i = 0; i <= (int)EffectId.ShortTermAttendanceEffect; i++)
 			effects.Add(i == (int)EffectId.RewardIconEffectSmall || i == (int)EffectId.ShortTermAttendanceEffect ? "{ \"_prefab\": \"" + (EffectId)i + "\" }" : "{}");
-		HandDecryptedBundle("etcfx_cn", "ETCFXManager", string.Join(",", effects));
-		SetStatic(typeof(ETCFXManager), "_instance", null);
+		Table("ETCFXManager", string.Join(",", effects));
 		Program.KeepShippedData();
 		GUIManager.instance.OpenWindow(WindowType.MainLobby);
 		foreach (WindowType popup in new[] { WindowType.EventAttendancePopupGUI, WindowType.ShortTermDormantAttendancePopupGUI, WindowType.ShorTermAttendancePopupGUI })
