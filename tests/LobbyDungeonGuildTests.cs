@@ -86,9 +86,7 @@ public class LobbyDungeonGuildTests : LobbySession
 	[Fact]
 	public void GuildRaidEnteredFromItsListAndItsMembersScoresRankThemInItsPopup()
 	{
-		GameServer.Account master = server.Packets.Accounts.Create("site-master", "Master", server.Packets.NewAccount);
-		Answer(master, "REQ_ESTABLISH_GUILD", "\"guild_name\":\"Knights\"");
-		server.Packets.GuildOf(master.LordIdx).Members.Add(lord.LordIdx);
+		GameServer.Account master = GuildMaster();
 
 		// Each member plays a raid game (the battle is job 12's): its start gives the key, its result brings the score.
 		// The lord's starts from the raid region's list (the lobbies' guild raid buttons open it; it shows the raid's week),

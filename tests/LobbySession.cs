@@ -120,6 +120,15 @@ public abstract class LobbySession : IDisposable
 		return rival;
 	}
 
+	// Another lord's guild, Knights, which the lord is a member of: its master.
+	protected GameServer.Account GuildMaster()
+	{
+		GameServer.Account master = server.Packets.Accounts.Create("site-master", "Master", server.Packets.NewAccount);
+		Answer(master, "REQ_ESTABLISH_GUILD", "\"guild_name\":\"Knights\"");
+		server.Packets.GuildOf(master.LordIdx).Members.Add(lord.LordIdx);
+		return master;
+	}
+
 	// The lord has cleared the dungeons that open these menus (as the login's clear list gives them).
 	protected static void OpenMenus(params MenuLockType[] menus)
 	{

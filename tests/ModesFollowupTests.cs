@@ -183,9 +183,7 @@ public class ModesFollowupTests : LobbySession
 	[Fact]
 	public void GuildRaidStartRefusesAnotherModesDungeon()
 	{
-		GameServer.Account master = server.Packets.Accounts.Create("site-master", "Master", server.Packets.NewAccount);
-		Answer(master, "REQ_ESTABLISH_GUILD", "\"guild_name\":\"Knights\"");
-		server.Packets.GuildOf(master.LordIdx).Members.Add(lord.LordIdx);
+		GuildMaster();
 		server.Packets.DungeonStamina["801"] = 5;
 		HandStage(0x801, 1024, 7);
 		BattleTests.HandTable("guildraidreward_cn", "GuildRaidRewardManager", "");
@@ -291,9 +289,7 @@ public class ModesFollowupTests : LobbySession
 	[Fact]
 	public void GuildRaidMercenaryWindowLendsTheTappedCreatureForToday()
 	{
-		GameServer.Account master = server.Packets.Accounts.Create("site-master", "Master", server.Packets.NewAccount);
-		Answer(master, "REQ_ESTABLISH_GUILD", "\"guild_name\":\"Knights\"");
-		server.Packets.GuildOf(master.LordIdx).Members.Add(lord.LordIdx);
+		GuildMaster();
 		GiveCreatures(lord, 2);
 		GUIManager.instance.OpenWindow(WindowType.GuildRaidMercenaryPopupGUI);
 		WindowGUI window = GUIManager.instance.GetWindow(WindowType.GuildRaidMercenaryPopupGUI);
