@@ -129,6 +129,14 @@ public abstract class LobbySession : IDisposable
 		return master;
 	}
 
+	// The PvP lobby, opened as the main lobby's PvP button opens it, and one of its buttons pressed.
+	protected static void PressInPvpLobby(string button)
+	{
+		GUIManager.instance.OpenWindow(WindowType.PVPLobby);
+		PVPLobbyGUI pvpLobby = GUIManager.instance.GetWindow(WindowType.PVPLobby) as PVPLobbyGUI;
+		Assert.True(UICamera.Click(Field<Component>(pvpLobby, button).gameObject));
+	}
+
 	// The lord has cleared the dungeons that open these menus (as the login's clear list gives them).
 	protected static void OpenMenus(params MenuLockType[] menus)
 	{

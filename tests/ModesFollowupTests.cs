@@ -67,25 +67,18 @@ public class ModesFollowupTests : LobbySession
 		NoException();
 	}
 
-	// The PvP lobby's dimension break button: with no other lord to match the refusal is shown and the input is free again;
-	// with one, the list opens free of the input lock.
+	// The PvP lobby's dimension break button with no other lord to match: the refusal is shown and the input is free again
+	// (matched, PvpTests' dimension break test finds it free too).
 	[Fact]
 	public void DimensionMatchingReleasesTheInputAlsoWhenRefused()
 	{
 		HandStage(0x501, 1280, (int)RegionType.Dimension);
 		GiveCreatures(lord, 5);
 		OpenMenus(MenuLockType.DimensionBreak);
-		GUIManager.instance.OpenWindow(WindowType.PVPLobby);
-		Assert.True(UICamera.Click(Field<Component>(GUIManager.instance.GetWindow(WindowType.PVPLobby), "uiDimensionButton").gameObject));
+		PressInPvpLobby("uiDimensionButton");
 		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
 		Assert.False(GUIManager.instance.IsOpen(WindowType.InputBreaker));
 		Assert.False(GUIManager.instance.IsOpen(WindowType.DungeonList));
-		MessageBoxManager.instance.messageBox.CloseWindow();
-
-		Rival("Rival", 0);
-		Assert.True(UICamera.Click(Field<Component>(GUIManager.instance.GetWindow(WindowType.PVPLobby), "uiDimensionButton").gameObject));
-		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonList));
-		Assert.False(GUIManager.instance.IsOpen(WindowType.InputBreaker));
 		NoException();
 	}
 
@@ -162,8 +155,7 @@ public class ModesFollowupTests : LobbySession
 		PVPManager.instance.SetMyPVPTeam(team);
 		ES2.Delete(Global.tagPVPSeason);
 		OpenMenus(MenuLockType.PVP);
-		GUIManager.instance.OpenWindow(WindowType.PVPLobby);
-		Assert.True(UICamera.Click(Field<Component>(GUIManager.instance.GetWindow(WindowType.PVPLobby), "uiPVPButton").gameObject));
+		PressInPvpLobby("uiPVPButton");
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.PVPNewSeasonOpenPopup) && !PacketLockManager.instance.IsLock("REQ_MATCHING_PVP"));
 		Engine.Frame();
 		Assert.False(MessageBoxManager.instance.messageBox.isOpened);

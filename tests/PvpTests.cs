@@ -36,14 +36,6 @@ public class PvpTests : LobbySession
 		base.Dispose();
 	}
 
-	// The PvP lobby, opened as the main lobby's PvP button opens it, and one of its buttons pressed.
-	void PressInPvpLobby(string button)
-	{
-		GUIManager.instance.OpenWindow(WindowType.PVPLobby);
-		PVPLobbyGUI pvpLobby = GUIManager.instance.GetWindow(WindowType.PVPLobby) as PVPLobbyGUI;
-		Assert.True(UICamera.Click(Field<Component>(pvpLobby, button).gameObject));
-	}
-
 	// The lord's PvP team and defense team, registered before, as the login's team answers give them; the PvP menu
 	// wants five heroes owned, four make the teams.
 	void RegisterPvpTeam()
@@ -330,6 +322,8 @@ public class PvpTests : LobbySession
 		OpenMenus(MenuLockType.DimensionBreak);
 		PressInPvpLobby("uiDimensionButton");
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonList));
+		// The matching's answer freed the input its request locked.
+		Assert.False(GUIManager.instance.IsOpen(WindowType.InputBreaker));
 		DungeonListMenuGUI list = GUIManager.instance.GetWindow(WindowType.DungeonList) as DungeonListMenuGUI;
 		Assert.True(UICamera.Click(Field<SpriteOnOff[]>(list, "uiDungeonButtons")[0].gameObject));
 		DimensionDungeonDetailInfoGUI detail = GUIManager.instance.GetWindow(WindowType.DungeonInfoDimension) as DimensionDungeonDetailInfoGUI;
