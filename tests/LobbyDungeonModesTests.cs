@@ -112,15 +112,22 @@ public class LobbyDungeonModesTests : LobbySession
 	}
 
 	// Nightmare dungeon 0xB01 of a nightmare region (type 11) with 3 entries a day: its Enter is the nightmare manager's
-	// start, which passes the region's clear count and the mission before it and sends both starts itself; its battle's win
-	// is accepted and applied as the nightmare game's, and the result window's exit goes back to the nightmare lobby.
+	// start, which passes the region's clear count and the mission before it and sends both starts itself; the game costs
+	// 2 nightmare stamina (the client's table and the server's), which the client's rule lets in on the lord's 3 and the
+	// server spends (not the stamina); its battle's win is accepted and applied as the nightmare game's, the result brings
+	// the server's values back, and the result window's exit goes back to the nightmare lobby.
 	[Fact]
 	public void NightmareEnteredFromItsListReachesItsStageAndItsResultIsAccepted()
 	{
+		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": " + 0xB01 + ", \"_regionId\": 11, \"_miNo\": 1, \"_costStamina\": 2, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }");
 		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 11, \"_regionType\": 11, \"_useNo\": 3 }");
 		HandStage(0xB01, 11, 11);
-		server.Packets.DungeonStamina["B01"] = 5;
-		lord.NightmareStamina = 5;
+		server.Packets.DungeonStamina["B01"] = 2;
+		lord.NightmareStamina = 3;
+		lord.MaxNightmareStamina = 5;
+		int stamina = lord.Stamina;
+		// The lord's record as the login's GET_MY_INFO gives it.
+		LordUserManager.instance.UpdateServerData(UtilFunc.JsonDeserialize<LordInfo>(Answer(lord, "GET_MY_INFO", "")["my_info"].ToJsonString()));
 		// The lord has cleared the dungeon's main mission (0xB00), as the clear list gives it.
 		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = "B00", ClearCount = 1 });
 		Assert.True(NetworkManager.instance.SendGetClearStage());
@@ -129,7 +136,11 @@ public class LobbyDungeonModesTests : LobbySession
 		RunUntilStage(GameStageType.NightMare);
 		Assert.Equal("NIGHTMARE_START_GAME", lord.Game.Mode);
 		Assert.Equal(lord.Game.Key, LordUserManager.instance.lordUser.dungeonKey);
+		Assert.Equal(1, lord.NightmareStamina);
+		Assert.Equal(stamina, lord.Stamina);
 		WinAndExitTo(WindowType.NightmareLobby);
+		Assert.Equal(1, LordUserManager.instance.lordUser.nightmareStamina);
+		Assert.Equal(stamina, LordUserManager.instance.lordUser.stamina);
 	}
 
 	// Ticket dungeon 0xD01 of the ticket region (13), whose ticket (TicketDataManager) is ticket 5: without its ticket mail

@@ -224,13 +224,11 @@ public class LogoutLordTests : LobbySession
 	}
 
 	// A stamina mail read in the lobby's mail window: the client holds the stamina (above its top)
-	// and the nightmare stamina the answer's lord record gives. A nightmare dungeon that costs 2 is
-	// let in by the client's rule on that nightmare stamina, the server spends it (not the stamina),
-	// and the won game's result brings the server's values back.
+	// and the nightmare stamina the answer's lord record gives (the nightmare game's spending is
+	// LobbyDungeonModesTests' nightmare test's).
 	[Fact]
-	public void StaminaMailAndNightmareStartShowTheServersValues()
+	public void StaminaMailShowsTheServersValues()
 	{
-		HandNightmareDungeon();
 		lord.NightmareStamina = 3;
 		lord.MaxNightmareStamina = 5;
 		server.Packets.GiveMail(lord.LordIdx, new GameServer.Mail { Kind = (int)MailKind.Mail, ItemType = (int)ServerResourceType.Stamina, Value1 = "9" });
@@ -247,16 +245,6 @@ public class LogoutLordTests : LobbySession
 		Assert.Equal(3, user.nightmareStamina);
 		Assert.Equal(5, user.maxNightmareStamina);
 		Assert.True(user.updataTimeStamina > 0);
-		GUIManager.instance.CloseWindow(WindowType.Mail);
-
-		EnterTheNightmareDungeon();
-		Assert.Equal(1, lord.NightmareStamina);
-		Assert.Equal(59, lord.Stamina);
-
-		GameStage.instance.missionMgr.CheckCompletedMission(MAINSUBTYPE.MAINTYPE, MISSIONTYPE.NONE, true, string.Empty);
-		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
-		Assert.Equal(1, user.nightmareStamina);
-		Assert.Equal(59, user.stamina);
 		AssertNoException();
 	}
 
