@@ -40,11 +40,6 @@ public class ModesFollowupTests : LobbySession
 		base.Dispose();
 	}
 
-	void NoException()
-	{
-		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
-	}
-
 	// The team window opened from a mode's detail goes back to that detail (the defense's, the ticket's), not the plain one.
 	[Fact]
 	public void TeamWindowGoesBackToTheModesDetailItWasOpenedFrom()
@@ -64,7 +59,7 @@ public class ModesFollowupTests : LobbySession
 			GUIManager.instance.CloseWindow(detail);
 			GUIManager.instance.CloseWindow(WindowType.DungeonList);
 		}
-		NoException();
+		AssertNoException();
 	}
 
 	// The PvP lobby's dimension break button with no other lord to match: the refusal is shown and the input is free again
@@ -79,7 +74,7 @@ public class ModesFollowupTests : LobbySession
 		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
 		Assert.False(GUIManager.instance.IsOpen(WindowType.InputBreaker));
 		Assert.False(GUIManager.instance.IsOpen(WindowType.DungeonList));
-		NoException();
+		AssertNoException();
 	}
 
 	// In a new season (the client's month not the server's), the world lobby's tower of dawn lists the infinity region on
@@ -102,7 +97,7 @@ public class ModesFollowupTests : LobbySession
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonList));
 		Assert.Equal(1536, DungeonManager.instance.curRegionId);
 		Assert.False(GUIManager.instance.IsOpen(WindowType.WorldLobby) || GUIManager.instance.IsOpen(WindowType.MainLobby));
-		NoException();
+		AssertNoException();
 	}
 
 	// At the port (the cycle standing by): the parts window raises the picked part for its gold and shows its level; the
@@ -141,7 +136,7 @@ public class ModesFollowupTests : LobbySession
 		Assert.Equal(1, lord.WorldBossSkills[1]);
 		Click(WindowType.WorldBossLobbyCrystalGUI, "uiCloseButton");
 		Assert.False(lab.isOpened);
-		NoException();
+		AssertNoException();
 	}
 
 	// The PvP window's first opening for a lord with a PvP team and no defense team: the new season's popup, and once it is
@@ -167,7 +162,7 @@ public class ModesFollowupTests : LobbySession
 		for (int i = 0; i < 20; i++)
 			Engine.Frame();
 		Assert.False(MessageBoxManager.instance.messageBox.isOpened);
-		NoException();
+		AssertNoException();
 	}
 
 	// A guild raid region whose dungeon the server holds as another mode's (a defense dungeon): the raid detail's Enter is
@@ -184,7 +179,7 @@ public class ModesFollowupTests : LobbySession
 		Assert.Contains("[REQ_START_GAME_GUILD] error", log.ToString());
 		Assert.Equal(0, lord.GuildRaidKey);
 		Assert.True(GUIManager.instance.IsOpen(WindowType.DungeonInfoGuildRaid) && GameStage.instance == null);
-		NoException();
+		AssertNoException();
 	}
 
 	// The world boss leader board: its rank tab lists the cycle's ranking, best first, and the lord's own; its trophy tab
@@ -213,7 +208,7 @@ public class ModesFollowupTests : LobbySession
 		Assert.Equal("Oarsman", Field<UILabel>(board.GetComponentsInChildren<WorldBossLeaderBoardTrophyItem>()[0], "uiNameLabel").text);
 		Click(WindowType.WorldBossLeaderBoardGUI, "uiCloseButton");
 		Assert.False(board.isOpened);
-		NoException();
+		AssertNoException();
 	}
 
 	// The contribution's choice: an activity's button contributes it; its answer closes the choice and the result shows the
@@ -230,7 +225,7 @@ public class ModesFollowupTests : LobbySession
 		Assert.Equal(server.Packets.WorldBoss.ContributionGold.ToString(), Field<UILabel>(GUIManager.instance.GetWindow(WindowType.ContributeActivityResultPopup), "uiRewardLabel").text);
 		Click(WindowType.ContributeActivityResultPopup, "uiCloseButton");
 		Assert.False(GUIManager.instance.IsOpen(WindowType.ContributeActivityResultPopup));
-		NoException();
+		AssertNoException();
 	}
 
 	// A lord whose rowing reached the ship that rescues him: the rescue's result takes the rescue (the lord rescued, on the
@@ -248,7 +243,7 @@ public class ModesFollowupTests : LobbySession
 		Assert.Equal("0", Field<UILabel>(GUIManager.instance.GetWindow(WindowType.RescueActivityResultPopup), "uiSaviorLevelLabel").text);
 		Click(WindowType.RescueActivityResultPopup, "uiCloseButton");
 		Assert.False(GUIManager.instance.IsOpen(WindowType.RescueActivityResultPopup));
-		NoException();
+		AssertNoException();
 	}
 
 	// The infinity ranking lists the lords by the floors they cleared this season, best first, and the lord's own rank; its
@@ -273,7 +268,7 @@ public class ModesFollowupTests : LobbySession
 		Assert.Equal("2", Field<UILabel>(ranking, "uiMyRankLabel").text);
 		Click(WindowType.DungeonInfinityRankingPopup, "uiCloseButton");
 		Assert.False(ranking.isOpened);
-		NoException();
+		AssertNoException();
 	}
 
 	// A guild member's raid mercenaries: the window lists his creatures, the strongest first; a row's tap lends its creature
@@ -296,6 +291,6 @@ public class ModesFollowupTests : LobbySession
 		Assert.Equal(lent, GuildRaidManager.instance.GetDayMercenary(DateTime.UtcNow.DayOfWeek));
 		Click(WindowType.GuildRaidMercenaryPopupGUI, "uiCloseButton");
 		Assert.False(window.isOpened);
-		NoException();
+		AssertNoException();
 	}
 }
