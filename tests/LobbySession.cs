@@ -257,6 +257,26 @@ public abstract class LobbySession : IDisposable
 		}
 	}
 
+	// The tables the login chain, the lobby and the option window read (the chain's with no rows).
+	protected void HandLoginTables()
+	{
+		// The chat server's, and the server list (no shop server in it) makes the game server the shop server.
+		NetworkDefine.urlChatServer = server.ChatUrl;
+		NetworkDefine.urlShopServer = server.Url;
+		HandDecryptedBundle("creaturedata_cn", "CreatureDataManager", "{ \"_creatureId\": 1, \"_baseHp\": 100, \"_levelType\": 2, \"_graphicPrefeb\": \"Unit\" }, { \"_creatureId\": 2, \"_baseHp\": 100, \"_levelType\": 2, \"_graphicPrefeb\": \"Unit\" }");
+		HandDecryptedBundle("learnskilltable_cn", "LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
+		HandEmptyTables(true);
+	}
+
+	// The lord's hero as OnGetMyCreatureInfo adds it (it keeps its answer under the hidden key first).
+	protected void AddHero(GameServer.Account account, string code)
+	{
+		GameServer.Creature hero = account.Creatures.FirstOrDefault(c => c.Code == code);
+		if (hero == null)
+			account.Creatures.Add(hero = new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = code });
+		InventoryCreatureManager.instance.AddOwnedCreature(new InventoryCreatureData(new CreatureInfo { crs_idx = hero.Idx, crs_code = hero.Code, crs_level = 1, grade = 1 }, LordType.PlayerLocal));
+	}
+
 	// Where the log stood once the lobby settled.
 	protected int logMark;
 

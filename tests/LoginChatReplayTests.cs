@@ -78,16 +78,8 @@ public class LoginChatReplayTests : LobbySession
 	public void LoginChainFillsTheLordAndOpensTheLobby()
 	{
 		lord.Gold = 4321;
-		// The server list (no shop server in it) makes the game server the shop server.
-		NetworkDefine.urlShopServer = server.Url;
-		HandDecryptedBundle("creaturedata_cn", "CreatureDataManager", "{ \"_creatureId\": 1, \"_baseHp\": 100, \"_levelType\": 2, \"_graphicPrefeb\": \"Unit\" }");
-		HandDecryptedBundle("learnskilltable_cn", "LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
-		HandEmptyTables(true);
-		GameServer.Creature hero = new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" };
-		lord.Creatures.Add(hero);
-		// OnGetMyCreatureInfo keeps its answer under the hidden key before it adds the lord's
-		// creatures: the creature is added as it adds it.
-		InventoryCreatureManager.instance.AddOwnedCreature(new InventoryCreatureData(new CreatureInfo { crs_idx = hero.Idx, crs_code = hero.Code, crs_level = 1, grade = 1 }, LordType.PlayerLocal));
+		HandLoginTables();
+		AddHero(lord, "1");
 		GameApp.instance.InitializeGame();
 		GUIManager.instance.OpenWindow(WindowType.Title);
 

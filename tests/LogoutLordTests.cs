@@ -21,25 +21,6 @@ public class LogoutLordTests : LobbySession
 		GuideQuestManager.instance.SetOpenGuideQuestWindowOnce(false);
 	}
 
-	// The tables the login chain, the lobby and the option window read (the chain's with no rows).
-	void HandLoginTables()
-	{
-		NetworkDefine.urlChatServer = server.ChatUrl;
-		NetworkDefine.urlShopServer = server.Url;
-		HandDecryptedBundle("creaturedata_cn", "CreatureDataManager", "{ \"_creatureId\": 1, \"_baseHp\": 100, \"_levelType\": 2, \"_graphicPrefeb\": \"Unit\" }, { \"_creatureId\": 2, \"_baseHp\": 100, \"_levelType\": 2, \"_graphicPrefeb\": \"Unit\" }");
-		HandDecryptedBundle("learnskilltable_cn", "LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
-		HandEmptyTables(true);
-	}
-
-	// The lord's hero as OnGetMyCreatureInfo adds it (it keeps its answer under the hidden key first).
-	void AddHero(GameServer.Account account, string code)
-	{
-		GameServer.Creature hero = account.Creatures.FirstOrDefault(c => c.Code == code);
-		if (hero == null)
-			account.Creatures.Add(hero = new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = code });
-		InventoryCreatureManager.instance.AddOwnedCreature(new InventoryCreatureData(new CreatureInfo { crs_idx = hero.Idx, crs_code = hero.Code, crs_level = 1, grade = 1 }, LordType.PlayerLocal));
-	}
-
 	// The lord logs in (the handshake's answer taken as OnLogin takes it) and the login chain, from
 	// its GET_MY_INFO, fills the lord and opens the lobby.
 	void LogInAndEnterTheLobby(GameServer.Account account, string code)
