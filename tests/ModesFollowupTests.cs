@@ -6,9 +6,9 @@ using UnityEngine;
 using Xunit;
 
 // Jobs 14-20 (PvP, infinity, dimension break, guild raid, world boss) behind the key, from the windows: the team window's
-// way back, the dimension matching's input lock, the tower of dawn's first press, the world boss ship after a raid and its
-// port windows, the PvP window's first boxes, the guild raid start's refusal; then the popups that make the modes' requests
-// nothing made: the world boss leader board, contribution and rescue result, the infinity ranking and the raid mercenaries.
+// way back, the dimension matching's input lock, the tower of dawn's first press, the world boss port's windows, the PvP
+// window's first boxes, the guild raid start's refusal; then the popups that make the modes' requests nothing made: the
+// world boss leader board, contribution and rescue result, the infinity ranking and the raid mercenaries.
 public class ModesFollowupTests : LobbySession
 {
 	// The tables the modes' windows are built with, besides the creatures'.
