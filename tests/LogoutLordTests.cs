@@ -21,25 +21,6 @@ public class LogoutLordTests : LobbySession
 		GuideQuestManager.instance.SetOpenGuideQuestWindowOnce(false);
 	}
 
-	// The tables the login chain, the lobby and the option window read (the chain's with no rows).
-	void HandLoginTables()
-	{
-		NetworkDefine.urlChatServer = server.ChatUrl;
-		NetworkDefine.urlShopServer = server.Url;
-		HandDecryptedBundle("creaturedata_cn", "CreatureDataManager", "{ \"_creatureId\": 1, \"_baseHp\": 100, \"_levelType\": 2, \"_graphicPrefeb\": \"Unit\" }, { \"_creatureId\": 2, \"_baseHp\": 100, \"_levelType\": 2, \"_graphicPrefeb\": \"Unit\" }");
-		HandDecryptedBundle("learnskilltable_cn", "LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
-		HandEmptyTables(true);
-	}
-
-	// The lord's hero as OnGetMyCreatureInfo adds it (it keeps its answer under the hidden key first).
-	void AddHero(GameServer.Account account, string code)
-	{
-		GameServer.Creature hero = account.Creatures.FirstOrDefault(c => c.Code == code);
-		if (hero == null)
-			account.Creatures.Add(hero = new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = code });
-		InventoryCreatureManager.instance.AddOwnedCreature(new InventoryCreatureData(new CreatureInfo { crs_idx = hero.Idx, crs_code = hero.Code, crs_level = 1, grade = 1 }, LordType.PlayerLocal));
-	}
-
 	// The lord logs in (the handshake's answer taken as OnLogin takes it) and the login chain, from
 	// its GET_MY_INFO, fills the lord and opens the lobby.
 	void LogInAndEnterTheLobby(GameServer.Account account, string code)
@@ -219,20 +200,16 @@ public class LogoutLordTests : LobbySession
 		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = "B00", ClearCount = 1 });
 		Assert.True(NetworkManager.instance.SendGetClearStage());
 		RunUntil(() => DungeonManager.instance.isClearDungeon(0xB00));
-		GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(11);
-		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(WindowType.DungeonList).transform.Find("uiDungeon0").gameObject));
-		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(WindowType.DungeonInfo).transform.Find("uiEnterButton").gameObject));
+		EnterFromTheList(11, WindowType.DungeonInfo);
 		RunUntilStage(GameStageType.NightMare);
 	}
 
 	// A stamina mail read in the lobby's mail window: the client holds the stamina (above its top)
-	// and the nightmare stamina the answer's lord record gives. A nightmare dungeon that costs 2 is
-	// let in by the client's rule on that nightmare stamina, the server spends it (not the stamina),
-	// and the won game's result brings the server's values back.
+	// and the nightmare stamina the answer's lord record gives (the nightmare game's spending is
+	// LobbyDungeonModesTests' nightmare test's).
 	[Fact]
-	public void StaminaMailAndNightmareStartShowTheServersValues()
+	public void StaminaMailShowsTheServersValues()
 	{
-		HandNightmareDungeon();
 		lord.NightmareStamina = 3;
 		lord.MaxNightmareStamina = 5;
 		server.Packets.GiveMail(lord.LordIdx, new GameServer.Mail { Kind = (int)MailKind.Mail, ItemType = (int)ServerResourceType.Stamina, Value1 = "9" });
@@ -249,16 +226,6 @@ public class LogoutLordTests : LobbySession
 		Assert.Equal(3, user.nightmareStamina);
 		Assert.Equal(5, user.maxNightmareStamina);
 		Assert.True(user.updataTimeStamina > 0);
-		GUIManager.instance.CloseWindow(WindowType.Mail);
-
-		EnterTheNightmareDungeon();
-		Assert.Equal(1, lord.NightmareStamina);
-		Assert.Equal(59, lord.Stamina);
-
-		GameStage.instance.missionMgr.CheckCompletedMission(MAINSUBTYPE.MAINTYPE, MISSIONTYPE.NONE, true, string.Empty);
-		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
-		Assert.Equal(1, user.nightmareStamina);
-		Assert.Equal(59, user.stamina);
 		AssertNoException();
 	}
 

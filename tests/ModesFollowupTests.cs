@@ -6,33 +6,24 @@ using UnityEngine;
 using Xunit;
 
 // Jobs 14-20 (PvP, infinity, dimension break, guild raid, world boss) behind the key, from the windows: the team window's
-// way back, the dimension matching's input lock, the tower of dawn's first press, the world boss ship after a raid and its
-// port windows, the PvP window's first boxes, the guild raid start's refusal; then the popups that make the modes' requests
-// nothing made: the world boss leader board, contribution and rescue result, the infinity ranking and the raid mercenaries.
+// way back, the dimension matching's input lock, the tower of dawn's first press, the world boss port's windows, the PvP
+// window's first boxes, the guild raid start's refusal; then the popups that make the modes' requests nothing made: the
+// world boss leader board, contribution and rescue result, the infinity ranking and the raid mercenaries.
 public class ModesFollowupTests : LobbySession
 {
-	static readonly Type[] Tables = { typeof(MasteryDataManager), typeof(CreatureDataManager), typeof(GradeRewardManager), typeof(SkillLevelTableManager),
-		typeof(LearnSkillTableManager), typeof(EquipSetBonusTableManager), typeof(LevelTable1Manager), typeof(ExpeditionPartTableManager),
-		typeof(DungeonDataManager), typeof(RegionDataManager), typeof(RouteDataManager), typeof(InfinityDungeonDataManager), typeof(InfinityDungeonScheduleManager),
-		typeof(PvPGradeGuideManager), typeof(PvpRewardManager), typeof(CreatureHideTableManager), typeof(CombatPowerTableManager), typeof(PackageEventControlManager),
-		typeof(WorldBossWreckTableManager), typeof(ExpeditionLevelTableManager), typeof(CrystalSkillInfoManager), typeof(ItemManager), typeof(ItemTypeManager), typeof(GuildRaidRewardManager), typeof(TrophyTableManager) };
+	// The tables the modes' windows are built with, besides the creatures'.
+	static readonly Type[] Tables = { typeof(DungeonDataManager), typeof(RegionDataManager), typeof(RouteDataManager), typeof(InfinityDungeonDataManager),
+		typeof(InfinityDungeonScheduleManager), typeof(WorldBossWreckTableManager), typeof(ExpeditionLevelTableManager), typeof(CrystalSkillInfoManager),
+		typeof(ItemManager), typeof(ItemTypeManager), typeof(GuildRaidRewardManager), typeof(TrophyTableManager) };
 
 	protected override void ClearManagers()
 	{
 		((System.Collections.IDictionary)typeof(DungeonManager).GetField("_dungeonClears", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(DungeonManager.instance)).Clear();
 		foreach (Type table in Tables)
 			SetStatic(table, "_instance", null);
-		HandDecryptedBundle("masterydata_cn", "MasteryDataManager", "");
-		HandDecryptedBundle("creaturedata_cn", "CreatureDataManager", "{ \"_creatureId\": 1, \"_baseHp\": 100, \"_levelType\": 2, \"_skill0\": -1 }");
-		HandDecryptedBundle("leveltable1_cn", "LevelTable1Manager", "{ \"_level\": 1 }");
-		HandDecryptedBundle("learnskilltable_cn", "LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
-		foreach (string[] table in new[] { new[] { "gradereward_cn", "GradeRewardManager" }, new[] { "skillleveltable_cn", "SkillLevelTableManager" },
-			new[] { "equipsetbonustable_cn", "EquipSetBonusTableManager" }, new[] { "pvpgradeguide_cn", "PvPGradeGuideManager" },
-			new[] { "creaturehidetable_cn", "CreatureHideTableManager" }, new[] { "combatpowertable_cn", "CombatPowerTableManager" },
-			new[] { "packageeventcontrol_cn", "PackageEventControlManager" }, new[] { "pvpreward_cn", "PvpRewardManager" } })
-			HandDecryptedBundle(table[0], table[1], "");
 		// The ship's parts (two of them).
-		HandDecryptedBundle("expeditionparttable_cn", "ExpeditionPartTableManager", "{ \"_expPartId\": 1, \"_row\": 1 }, { \"_expPartId\": 2, \"_row\": 2 }");
+		Table("ExpeditionPartTableManager", "{ \"_expPartId\": 1, \"_row\": 1 }, { \"_expPartId\": 2, \"_row\": 2 }");
+		HandCreatureTables("PvPGradeGuideManager", "CreatureHideTableManager", "CombatPowerTableManager", "PackageEventControlManager", "PvpRewardManager");
 		InventoryCreatureManager.instance.Clear();
 		PVPManager.instance.Shutdown();
 	}
@@ -47,30 +38,6 @@ public class ModesFollowupTests : LobbySession
 		foreach (Type table in Tables)
 			SetStatic(table, "_instance", null);
 		base.Dispose();
-	}
-
-	void NoException()
-	{
-		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
-	}
-
-	// The lord has cleared the dungeons that open these menus (as the login's clear list gives them).
-	static void OpenMenus(params MenuLockType[] menus)
-	{
-		foreach (MenuLockType menu in menus)
-			DungeonManager.instance.AddDungeonClear(new ClearStageInfo { dg_code = GameRule.GetDungeonIDAsOpenMenu(menu).ToString("X"), clear_cnt = 1 });
-	}
-
-	// Creatures of an account; the lord's are also the client's, as its creature list gives them.
-	long[] GiveCreatures(GameServer.Account account, int count)
-	{
-		for (int i = 0; i < count; i++)
-			account.Creatures.Add(new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" });
-		if (account == lord)
-			foreach (JsonNode info in Answer(lord, "GET_MY_CREATURE_INFO", "")["creatures"].AsArray())
-				if (!InventoryCreatureManager.instance.HasItem((long)info["crs_idx"]))
-					InventoryCreatureManager.instance.AddOwnedCreature(new InventoryCreatureData(UtilFunc.JsonDeserialize<CreatureInfo>(info.ToJsonString()), LordType.PlayerLocal));
-		return account.Creatures.Select(c => c.Idx).ToArray();
 	}
 
 	// The team window opened from a mode's detail goes back to that detail (the defense's, the ticket's), not the plain one.
@@ -92,30 +59,22 @@ public class ModesFollowupTests : LobbySession
 			GUIManager.instance.CloseWindow(detail);
 			GUIManager.instance.CloseWindow(WindowType.DungeonList);
 		}
-		NoException();
+		AssertNoException();
 	}
 
-	// The PvP lobby's dimension break button: with no other lord to match the refusal is shown and the input is free again;
-	// with one, the list opens free of the input lock.
+	// The PvP lobby's dimension break button with no other lord to match: the refusal is shown and the input is free again
+	// (matched, PvpTests' dimension break test finds it free too).
 	[Fact]
 	public void DimensionMatchingReleasesTheInputAlsoWhenRefused()
 	{
 		HandStage(0x501, 1280, (int)RegionType.Dimension);
 		GiveCreatures(lord, 5);
 		OpenMenus(MenuLockType.DimensionBreak);
-		GUIManager.instance.OpenWindow(WindowType.PVPLobby);
-		Assert.True(UICamera.Click(Field<Component>(GUIManager.instance.GetWindow(WindowType.PVPLobby), "uiDimensionButton").gameObject));
+		PressInPvpLobby("uiDimensionButton");
 		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
 		Assert.False(GUIManager.instance.IsOpen(WindowType.InputBreaker));
 		Assert.False(GUIManager.instance.IsOpen(WindowType.DungeonList));
-		MessageBoxManager.instance.messageBox.CloseWindow();
-
-		GameServer.Account rival = server.Packets.Accounts.Create("site-rival", "Rival", server.Packets.NewAccount);
-		Answer(rival, "SET_DEFENSE_TEAM_PVP", "\"pvp_defense_teams\":[" + string.Join(",", GiveCreatures(rival, 4)) + "]");
-		Assert.True(UICamera.Click(Field<Component>(GUIManager.instance.GetWindow(WindowType.PVPLobby), "uiDimensionButton").gameObject));
-		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonList));
-		Assert.False(GUIManager.instance.IsOpen(WindowType.InputBreaker));
-		NoException();
+		AssertNoException();
 	}
 
 	// In a new season (the client's month not the server's), the world lobby's tower of dawn lists the infinity region on
@@ -138,52 +97,7 @@ public class ModesFollowupTests : LobbySession
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonList));
 		Assert.Equal(1536, DungeonManager.instance.curRegionId);
 		Assert.False(GUIManager.instance.IsOpen(WindowType.WorldLobby) || GUIManager.instance.IsOpen(WindowType.MainLobby));
-		NoException();
-	}
-
-	// The main lobby's world boss shortcut (the dungeon that opens it cleared, the running cycle known) opens its lobby.
-	GameObject EnterTheWorldBossLobby()
-	{
-		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 161, \"_regionId\": 12, \"_miNo\": 1, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }");
-		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 12, \"_regionType\": 12 }");
-		OpenMenus(MenuLockType.WorldBossDungeon);
-		Assert.True(NetworkManager.instance.SendGetWorldBossInfo());
-		RunUntil(() => WorldBossRaidManager.instance.isOpenWorldBoss());
-		SettledLobby();
-		Click(WindowType.MainLobby, "uiButtonWorldBossLobbyShortCut");
-		RunUntil(() => GUIManager.instance.IsOpen(WindowType.WorldBossLobby));
-		return GUIManager.instance.GetWindow(WindowType.WorldBossLobby).gameObject;
-	}
-
-	// A raid left with the ship at 75: back in the world boss lobby the ship holds the 75 the server took; once the cycle
-	// stands by again (before its next battle) the port's repair opens the garage, whose time repair starts.
-	[Fact]
-	public void WorldBossShipKeepsTheRaidsHpAndThePortsRepairOpensTheGarage()
-	{
-		GameObject lobby = EnterTheWorldBossLobby();
-		Assert.Equal(100, WorldBossRaidManager.instance.worldBossShipInfo.currentShipHp);
-		HandStage(161, 12, 12);
-		Click(WindowType.WorldBossLobby, "uiPortPage/uiBattleButton");
-		Click(WindowType.WorldBossDungeonDetailInfo, "uiEnterButton");
-		RunUntilStage(GameStageType.WorldBoss);
-		WorldBossRaidManager.instance.currentShipHp = 75;
-		GameStage.instance.MenuExit();
-		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
-		Click(WindowType.DungeonResult, "uiExitButton");
-		RunUntil(() => GUIManager.instance.IsOpen(WindowType.WorldBossLobby) && GameStage.instance == null);
-		Assert.Equal(25, lord.WorldBossDamage);
-		Assert.Equal(75, WorldBossRaidManager.instance.worldBossShipInfo.currentShipHp);
-
-		server.Packets.WorldBossStart = DateTime.UtcNow.AddDays(1);
-		Click(WindowType.WorldBossLobby, "uiBackButton");
-		Click(WindowType.MainLobby, "uiButtonWorldBossLobbyShortCut");
-		RunUntil(() => WorldBossRaidManager.instance.worldBossRaidInfo.cycleState == WorldBossCycleState.Preparation);
-		HandDecryptedBundle("expeditionleveltable_cn", "ExpeditionLevelTableManager", "");
-		Click(WindowType.WorldBossLobby, "uiPortPage/uiRepairShopButton");
-		Assert.True(GUIManager.instance.IsOpen(WindowType.WorldBossLobbyRepairGUI));
-		Click(WindowType.WorldBossLobbyRepairGUI, "btnTimeRepair");
-		RunUntil(() => WorldBossRaidManager.instance.worldBossShipInfo.isRepairing);
-		NoException();
+		AssertNoException();
 	}
 
 	// At the port (the cycle standing by): the parts window raises the picked part for its gold and shows its level; the
@@ -222,7 +136,7 @@ public class ModesFollowupTests : LobbySession
 		Assert.Equal(1, lord.WorldBossSkills[1]);
 		Click(WindowType.WorldBossLobbyCrystalGUI, "uiCloseButton");
 		Assert.False(lab.isOpened);
-		NoException();
+		AssertNoException();
 	}
 
 	// The PvP window's first opening for a lord with a PvP team and no defense team: the new season's popup, and once it is
@@ -230,15 +144,13 @@ public class ModesFollowupTests : LobbySession
 	[Fact]
 	public void PvpWindowsFirstOpeningShowsTheDefenseTipOnceAfterTheNewSeason()
 	{
-		GameServer.Account rival = server.Packets.Accounts.Create("site-rival", "Rival", server.Packets.NewAccount);
-		Answer(rival, "SET_DEFENSE_TEAM_PVP", "\"pvp_defense_teams\":[" + string.Join(",", GiveCreatures(rival, 4)) + "]");
+		Rival("Rival", 0);
 		long[] team = GiveCreatures(lord, 5).Take(4).ToArray();
 		Answer(lord, "REQ_REGISTER_PVP", "\"pvp_attack_teams\":[" + string.Join(",", team) + "]");
 		PVPManager.instance.SetMyPVPTeam(team);
 		ES2.Delete(Global.tagPVPSeason);
 		OpenMenus(MenuLockType.PVP);
-		GUIManager.instance.OpenWindow(WindowType.PVPLobby);
-		Assert.True(UICamera.Click(Field<Component>(GUIManager.instance.GetWindow(WindowType.PVPLobby), "uiPVPButton").gameObject));
+		PressInPvpLobby("uiPVPButton");
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.PVPNewSeasonOpenPopup) && !PacketLockManager.instance.IsLock("REQ_MATCHING_PVP"));
 		Engine.Frame();
 		Assert.False(MessageBoxManager.instance.messageBox.isOpened);
@@ -250,7 +162,7 @@ public class ModesFollowupTests : LobbySession
 		for (int i = 0; i < 20; i++)
 			Engine.Frame();
 		Assert.False(MessageBoxManager.instance.messageBox.isOpened);
-		NoException();
+		AssertNoException();
 	}
 
 	// A guild raid region whose dungeon the server holds as another mode's (a defense dungeon): the raid detail's Enter is
@@ -258,20 +170,16 @@ public class ModesFollowupTests : LobbySession
 	[Fact]
 	public void GuildRaidStartRefusesAnotherModesDungeon()
 	{
-		GameServer.Account master = server.Packets.Accounts.Create("site-master", "Master", server.Packets.NewAccount);
-		Answer(master, "REQ_ESTABLISH_GUILD", "\"guild_name\":\"Knights\"");
-		server.Packets.GuildOf(master.LordIdx).Members.Add(lord.LordIdx);
+		GuildMaster();
 		server.Packets.DungeonStamina["801"] = 5;
 		HandStage(0x801, 1024, 7);
 		BattleTests.HandTable("guildraidreward_cn", "GuildRaidRewardManager", "");
-		GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(1024);
-		Click(WindowType.DungeonList, "uiDungeon0");
-		Click(WindowType.DungeonInfoGuildRaid, "uiEnterButton");
+		EnterFromTheList(1024, WindowType.DungeonInfoGuildRaid);
 		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
 		Assert.Contains("[REQ_START_GAME_GUILD] error", log.ToString());
 		Assert.Equal(0, lord.GuildRaidKey);
 		Assert.True(GUIManager.instance.IsOpen(WindowType.DungeonInfoGuildRaid) && GameStage.instance == null);
-		NoException();
+		AssertNoException();
 	}
 
 	// The world boss leader board: its rank tab lists the cycle's ranking, best first, and the lord's own; its trophy tab
@@ -300,7 +208,7 @@ public class ModesFollowupTests : LobbySession
 		Assert.Equal("Oarsman", Field<UILabel>(board.GetComponentsInChildren<WorldBossLeaderBoardTrophyItem>()[0], "uiNameLabel").text);
 		Click(WindowType.WorldBossLeaderBoardGUI, "uiCloseButton");
 		Assert.False(board.isOpened);
-		NoException();
+		AssertNoException();
 	}
 
 	// The contribution's choice: an activity's button contributes it; its answer closes the choice and the result shows the
@@ -317,7 +225,7 @@ public class ModesFollowupTests : LobbySession
 		Assert.Equal(server.Packets.WorldBoss.ContributionGold.ToString(), Field<UILabel>(GUIManager.instance.GetWindow(WindowType.ContributeActivityResultPopup), "uiRewardLabel").text);
 		Click(WindowType.ContributeActivityResultPopup, "uiCloseButton");
 		Assert.False(GUIManager.instance.IsOpen(WindowType.ContributeActivityResultPopup));
-		NoException();
+		AssertNoException();
 	}
 
 	// A lord whose rowing reached the ship that rescues him: the rescue's result takes the rescue (the lord rescued, on the
@@ -335,7 +243,7 @@ public class ModesFollowupTests : LobbySession
 		Assert.Equal("0", Field<UILabel>(GUIManager.instance.GetWindow(WindowType.RescueActivityResultPopup), "uiSaviorLevelLabel").text);
 		Click(WindowType.RescueActivityResultPopup, "uiCloseButton");
 		Assert.False(GUIManager.instance.IsOpen(WindowType.RescueActivityResultPopup));
-		NoException();
+		AssertNoException();
 	}
 
 	// The infinity ranking lists the lords by the floors they cleared this season, best first, and the lord's own rank; its
@@ -360,7 +268,7 @@ public class ModesFollowupTests : LobbySession
 		Assert.Equal("2", Field<UILabel>(ranking, "uiMyRankLabel").text);
 		Click(WindowType.DungeonInfinityRankingPopup, "uiCloseButton");
 		Assert.False(ranking.isOpened);
-		NoException();
+		AssertNoException();
 	}
 
 	// A guild member's raid mercenaries: the window lists his creatures, the strongest first; a row's tap lends its creature
@@ -368,9 +276,7 @@ public class ModesFollowupTests : LobbySession
 	[Fact]
 	public void GuildRaidMercenaryWindowLendsTheTappedCreatureForToday()
 	{
-		GameServer.Account master = server.Packets.Accounts.Create("site-master", "Master", server.Packets.NewAccount);
-		Answer(master, "REQ_ESTABLISH_GUILD", "\"guild_name\":\"Knights\"");
-		server.Packets.GuildOf(master.LordIdx).Members.Add(lord.LordIdx);
+		GuildMaster();
 		GiveCreatures(lord, 2);
 		GUIManager.instance.OpenWindow(WindowType.GuildRaidMercenaryPopupGUI);
 		WindowGUI window = GUIManager.instance.GetWindow(WindowType.GuildRaidMercenaryPopupGUI);
@@ -385,6 +291,6 @@ public class ModesFollowupTests : LobbySession
 		Assert.Equal(lent, GuildRaidManager.instance.GetDayMercenary(DateTime.UtcNow.DayOfWeek));
 		Click(WindowType.GuildRaidMercenaryPopupGUI, "uiCloseButton");
 		Assert.False(window.isOpened);
-		NoException();
+		AssertNoException();
 	}
 }

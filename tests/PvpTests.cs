@@ -293,6 +293,8 @@ public class PvpTests : PvpSession
 		GameServer.Account rival = Rival("Rival", 5);
 		GiveCreatures(lord, 5);
 		DimensionDungeonDetailInfoGUI detail = OpenDimensionDetail();
+		// The matching's answer freed the input its request locked.
+		Assert.False(GUIManager.instance.IsOpen(WindowType.InputBreaker));
 		DungeonListMenuGUI list = GUIManager.instance.GetWindow(WindowType.DungeonList) as DungeonListMenuGUI;
 		Assert.True(detail.isOpened);
 		Assert.Equal("Rival", Field<UILabel>(detail, "uiOppNickNameLabel").text);
