@@ -84,8 +84,8 @@ public class EventCoinShopGUI : WindowGUI
 	}
 
 	/// <summary>
-	/// Buys every product listed: a product limited in its period all of its purchases left (none
-	/// once used up), another one; the server buys them all or none and answers the limits' counts.
+	/// Buys all the purchases left of each product limited in its period (none once used up; a product
+	/// without a limit has no count to buy); the server buys them all or none and answers the limits' counts.
 	/// </summary>
 	private void OnBuyAllButton(GameObject go)
 	{
@@ -93,7 +93,7 @@ public class EventCoinShopGUI : WindowGUI
 		List<int> counts = new List<int>();
 		foreach (ShopContentsData data in shopDataList)
 		{
-			int count = 1;
+			int count = 0;
 			if ((LimitCountPeriodType)data.purchaselimittype != LimitCountPeriodType.None)
 				count = data.purchasecountperlimit - LimitCountManager.instance.GetLimitCount(LimitCountType.ShopPurchaseCount, data.shopId);
 			if (count <= 0)

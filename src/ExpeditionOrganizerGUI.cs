@@ -3,9 +3,9 @@ using UnityEngine;
 /// <summary>
 /// Expedition organizer for a free slot: on open it asks for the player's mercenary, lists the
 /// regions of the expedition table, and the start button sends the mercenary to the region chosen.
-/// The hero button picks the next of the lord's heroes, the mercenary button makes the picked hero
-/// the mercenary; the close button goes back to the expedition window. Hero pick, mercenary and
-/// start buttons are the tutorial's targets.
+/// The hero button opens the small creature list, where the hero picked is made the mercenary; the
+/// close button goes back to the expedition window. Hero pick, mercenary and start buttons are the
+/// tutorial's targets.
 /// </summary>
 public class ExpeditionOrganizerGUI : WindowGUI
 {
@@ -24,17 +24,12 @@ public class ExpeditionOrganizerGUI : WindowGUI
 	[SerializeField]
 	private UIButton uiCloseButton;
 
-	/// The picked hero's name.
-	[SerializeField]
-	private UILabel uiHeroLabel;
-
 	/// The mercenary's name.
 	[SerializeField]
 	private UILabel uiMercenaryLabel;
 
 	private byte slotIndex;
 	private int selectedRegionId = -1;
-	private int pickedHeroIndex = -1;
 
 	protected override WindowType windowType
 	{
@@ -46,7 +41,6 @@ public class ExpeditionOrganizerGUI : WindowGUI
 		base.Awake();
 		UIEventListener.Get(uiStartButton.gameObject).onClick += OnStartButton;
 		UIEventListener.Get(uiSelectHeroButton.gameObject).onClick += OnSelectHeroButton;
-		UIEventListener.Get(uiMercenaryButton.gameObject).onClick += OnMercenaryButton;
 		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButton;
 	}
 
@@ -70,8 +64,6 @@ public class ExpeditionOrganizerGUI : WindowGUI
 	{
 		slotIndex = slot;
 		selectedRegionId = -1;
-		pickedHeroIndex = -1;
-		uiHeroLabel.text = string.Empty;
 		OpenWindow();
 		NetworkManager.instance.SendGetHiredSoldier();
 
@@ -124,28 +116,15 @@ public class ExpeditionOrganizerGUI : WindowGUI
 		}
 	}
 
+	/// <summary>
+	/// The hero pick: the small creature list of the expedition (the tutorial's next step is its hero).
+	/// </summary>
 	private void OnSelectHeroButton(GameObject go)
 	{
-		int count = InventoryCreatureManager.instance.count;
-		if (count == 0)
-		{
-			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
-			return;
-		}
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
-		pickedHeroIndex = (pickedHeroIndex + 1) % count;
-		uiHeroLabel.text = InventoryCreatureManager.instance.GetItem(pickedHeroIndex).name;
-	}
-
-	private void OnMercenaryButton(GameObject go)
-	{
-		if (pickedHeroIndex < 0)
-		{
-			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
-			return;
-		}
-		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
-		NetworkManager.instance.SendSetHiredSoldier(InventoryCreatureManager.instance.GetItem(pickedHeroIndex).instanceId);
+		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.InventoryCreatureSmall);
+		(GUIManager.instance.GetWindow(WindowType.InventoryCreatureSmall) as InventoryCreatureSmallGUI).SetInventoryType(SmallInventoryType.ExpeditionCreature);
+		GUIManager.instance.OpenWindow(WindowType.InventoryCreatureSmall);
 	}
 
 	private void OnCloseButton(GameObject go)

@@ -3,7 +3,8 @@ using UnityEngine;
 
 /// <summary>
 /// Small creature picker used for mercenaries and expedition members; the type names what the
-/// pick is for and is kept until the next call. For a dungeon's mercenary it lists the lent
+/// pick is for and is kept until the next call. An expedition's hero picked is made the lord's
+/// mercenary (SendSetHiredSoldier) on confirm. For a dungeon's mercenary it lists the lent
 /// creatures of the friends and the recommended lords, and its confirm sends the second start of the
 /// dungeon's mode with the picked lord (or none).
 /// </summary>
@@ -53,6 +54,15 @@ public class InventoryCreatureSmallGUI : InventoryBaseGUI
 	/// </summary>
 	protected override void OnConfirmButton(GameObject go)
 	{
+		// An expedition's hero pick is made the lord's mercenary (the tutorial's HiredSoldierButton).
+		if (inventoryType == SmallInventoryType.ExpeditionCreature)
+		{
+			SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+			if (selectedItem != null)
+				NetworkManager.instance.SendSetHiredSoldier(selectedItem.instanceId);
+			CloseWindow();
+			return;
+		}
 		if (inventoryType != SmallInventoryType.DungeonMercenary)
 		{
 			base.OnConfirmButton(go);

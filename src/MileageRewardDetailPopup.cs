@@ -19,20 +19,17 @@ public class MileageRewardDetailPopup : WindowGUI
 
 	protected override void Awake()
 	{
-		base.Awake();
 		uiRewardItem.gameObject.SetActive(false);
 		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButton;
 	}
 
 	protected override void OnEnable()
 	{
-		base.OnEnable();
 		EventGenerator.instance.OnShopEvent += OnShopEvent;
 	}
 
 	protected override void OnDisable()
 	{
-		base.OnDisable();
 		if (EventGenerator.instance != null)
 			EventGenerator.instance.OnShopEvent -= OnShopEvent;
 	}

@@ -23,42 +23,6 @@ public class GuildTests : LobbySession
 		base.Dispose();
 	}
 
-	GameServer.Account Master(string guild)
-	{
-		GameServer.Account master = server.Packets.Accounts.Create("site-" + guild, guild + "Master", server.Packets.NewAccount);
-		Assert.Equal(0, (int)Answer(master, "REQ_ESTABLISH_GUILD", "\"guild_name\":\"" + guild + "\"")["ERROR"]);
-		return master;
-	}
-
-	// The lobby's guild button: the window for the lord's place in a guild opens.
-	T OpenGuild<T>(WindowType type) where T : WindowGUI
-	{
-		GuildSystemManager.instance.OpenGuildMenu(GuildMenuOpenType.GuildOpen);
-		RunUntil(() => GUIManager.instance.IsOpen(type));
-		return GUIManager.instance.GetWindow(type) as T;
-	}
-
-	static void Click(Component window, string path)
-	{
-		Assert.True(UICamera.Click(window.transform.Find(path).gameObject), path);
-	}
-
-	static T[] Items<T>(Component window) where T : Component
-	{
-		return window.GetComponentsInChildren<T>().Where(item => item.gameObject.activeInHierarchy).ToArray();
-	}
-
-	void AssertRefused()
-	{
-		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
-		MessageBoxManager.instance.messageBox.CloseWindow();
-	}
-
-	void AssertNoException()
-	{
-		Assert.False(log.ToString().Contains("Exception"), log.ToString());
-	}
-
 	// A lord without a guild finds one by name and asks to join; a full guild refuses the asking. The
 	// lord is let in only when its master accepts, and the guild then opens as the lord's, checking
 	// the lord's attendance.

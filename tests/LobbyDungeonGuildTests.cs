@@ -112,7 +112,7 @@ public class LobbyDungeonGuildTests : LobbySession
 		Assert.True(UICamera.Click(list.transform.Find("uiGuildRaidRankingButton").gameObject));
 		RunUntil(() => GuildRaidRankManager.instance.myGuildAttendence == 2);
 		WindowGUI ranking = GUIManager.instance.GetWindow(WindowType.GuildRaidRankingPopupGUI);
-		Assert.Equal(new[] { "Master 120", "Lord 80" }, ranking.GetComponentsInChildren<GuildRaidRankingListElement>()
+		Assert.Equal(new[] { "KnightsMaster 120", "Lord 80" }, ranking.GetComponentsInChildren<GuildRaidRankingListElement>()
 			.Select(row => row.transform.Find("uiNickName").GetComponent<UILabel>().text + " " + row.transform.Find("uiScore").GetComponent<UILabel>().text));
 		// Its guild tab lists this week's guilds' ranking: the guild's score is its members'.
 		Assert.True(UICamera.Click(ranking.transform.Find("uiGuildTabButton").gameObject));

@@ -26,6 +26,8 @@ public class LobbyLaboratoryExpeditionTests : LobbySession
 		InventoryItemManager.instance.Clear();
 		GeneDataManager.instance.Clear();
 		ExpeditionManager.instance.expeditionContainer.Clear();
+		ExpeditionManager.instance.mercenaryID = 0;
+		InventoryCreatureManager.instance.Clear();
 		foreach (Type table in new[] { typeof(ExpeditionRewardManager), typeof(RegionDataManager), typeof(ExpeditionLevelTableManager), typeof(DungeonDataManager), typeof(RouteDataManager) })
 			SetStatic(table, "_instance", null);
 	}
@@ -124,22 +126,12 @@ public class LobbyLaboratoryExpeditionTests : LobbySession
 	[Fact]
 	public void ExpeditionIsOrganizedStartedFinishedEarlyAndRewardedFromItsWindows()
 	{
-		HandDecryptedBundle("expeditionreward_cn", "ExpeditionRewardManager", "{ \"_regionId\": 42, \"_time\": 60 }");
-		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 42, \"_regionName\": \"Coast\" }");
-		HandDecryptedBundle("expeditionleveltable_cn", "ExpeditionLevelTableManager", "");
-		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 1, \"_regionId\": 42 }");
-		HandDecryptedBundle("routedata_cn", "RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 42, \"_dgId\": 1, \"_predgId\": -1 }");
-		GameServer.ExpeditionRegion coast = new GameServer.ExpeditionRegion { Seconds = 3600, Cost = 20, Gold = 700 };
-		server.Packets.ExpeditionRegions["2A"] = coast;
+		GameServer.ExpeditionRegion coast = HandCoast();
 		lord.FriendshipPoint = 0;
 		LordUser user = LordUserManager.instance.lordUser;
 		int gold = lord.Gold, jewels = lord.Jewelry;
 
-		DungeonManager.instance.AddDungeonClear(new ClearStageInfo { dg_code = GameRule.GetDungeonIDAsOpenMenu(MenuLockType.Expedition).ToString("X"), clear_cnt = 1 });
-		TutorialManager.instance.SetTutorialClear(TutorialNumbering.Expedition);
-		SettledLobby();
-		Assert.True(GameRule.MoveToMenuFromMainLobby(MoveToMenuType.ExpeditionMenu, null));
-		WindowGUI expedition = GUIManager.instance.GetWindow(WindowType.Expedetion);
+		WindowGUI expedition = OpenExpedition();
 		WindowGUI organizer = OrganizeCoast(expedition);
 		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
 		Assert.Contains("[START_EXPEDITION] error", log.ToString());
@@ -171,6 +163,59 @@ public class LobbyLaboratoryExpeditionTests : LobbySession
 		Assert.True(UICamera.Click(Find(expedition, "uiRegionRewardButton")));
 		Assert.True(GUIManager.instance.IsOpen(WindowType.ExpedetionRegionReward));
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
+	// The expedition table's region 2A (an hour out, 20 friendship points, 700 gold) in the reward, region and route
+	// tables and the server's.
+	GameServer.ExpeditionRegion HandCoast()
+	{
+		HandDecryptedBundle("expeditionreward_cn", "ExpeditionRewardManager", "{ \"_regionId\": 42, \"_time\": 60 }");
+		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 42, \"_regionName\": \"Coast\" }");
+		HandDecryptedBundle("expeditionleveltable_cn", "ExpeditionLevelTableManager", "");
+		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 1, \"_regionId\": 42 }");
+		HandDecryptedBundle("routedata_cn", "RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 42, \"_dgId\": 1, \"_predgId\": -1 }");
+		GameServer.ExpeditionRegion coast = new GameServer.ExpeditionRegion { Seconds = 3600, Cost = 20, Gold = 700 };
+		server.Packets.ExpeditionRegions["2A"] = coast;
+		return coast;
+	}
+
+	// The expedition window, as the lobby's menu opens it (its dungeon cleared, its tutorial done).
+	WindowGUI OpenExpedition()
+	{
+		DungeonManager.instance.AddDungeonClear(new ClearStageInfo { dg_code = GameRule.GetDungeonIDAsOpenMenu(MenuLockType.Expedition).ToString("X"), clear_cnt = 1 });
+		TutorialManager.instance.SetTutorialClear(TutorialNumbering.Expedition);
+		SettledLobby();
+		Assert.True(GameRule.MoveToMenuFromMainLobby(MoveToMenuType.ExpeditionMenu, null));
+		return GUIManager.instance.GetWindow(WindowType.Expedetion);
+	}
+
+	// The organizer's hero button opens the small creature list, whose hero picked (the second) is made the
+	// mercenary on both sides as its confirm closes it; the organizer's close button goes back to the expedition window.
+	[Fact]
+	public void ExpeditionOrganizersHeroPickIsMadeTheMercenaryAndItsCloseGoesBack()
+	{
+		HandCoast();
+		HandCreatureTables("CreatureHideTableManager");
+		long hero = GiveCreatures(lord, 2).Last();
+		WindowGUI expedition = OpenExpedition();
+		Click(expedition, "uiSetPartyButton");
+		WindowGUI organizer = GUIManager.instance.GetWindow(WindowType.ExpedetionOrganizer);
+		RunUntil(() => !PacketLockManager.instance.IsLock("GET_HIRED_SOLDIER_DECK"));
+
+		Click(organizer, "uiSelectHeroButton");
+		InventoryCreatureSmallGUI heroes = GUIManager.instance.GetWindow<InventoryCreatureSmallGUI>(WindowType.InventoryCreatureSmall);
+		Assert.True(heroes.isOpened);
+		Assert.True(UICamera.Click(heroes.GetPortraitAtId(hero).gameObject));
+		Click(heroes, "uiConfirmButton");
+		RunUntil(() => ExpeditionManager.instance.mercenaryID == hero);
+		Assert.Equal(hero, lord.HiredSoldier);
+		Assert.False(heroes.isOpened);
+		Assert.True(organizer.isOpened);
+
+		Click(organizer, "uiCloseButton");
+		Assert.False(organizer.isOpened);
+		Assert.True(expedition.isOpened);
+		AssertNoException();
 	}
 
 	// The expedition window's party button: the organizer asks for the mercenary; its start button with no

@@ -1,5 +1,6 @@
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Reflection;
 using System.Text.Json.Nodes;
 using UnityEngine;
@@ -24,8 +25,6 @@ public class LobbyMailFriendTests : LobbySession
 		ClearManagers();
 		ExpeditionManager.instance.mercenaryID = 0;
 		SetStatic(typeof(CombatPowerTableManager), "_instance", null);
-		foreach (string[] table in pvpTables)
-			SetStatic(typeof(GameRule).Assembly.GetType(table[0]), "_instance", null);
 		base.Dispose();
 	}
 
@@ -77,6 +76,21 @@ public class LobbyMailFriendTests : LobbySession
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 
+	// 23 mails: the mail window lists the newest page and then the older ones, all 23.
+	[Fact]
+	public void MailWindowListsTheMailsBeyondAPage()
+	{
+		for (int i = 0; i < 23; i++)
+			server.Packets.GiveMail(lord.LordIdx, new GameServer.Mail { Kind = (int)MailKind.Mail, ItemType = (int)ServerResourceType.Gold, Value1 = "10" });
+		MailGUI window = OpenMail();
+		RunUntil(() => MailRows(window).Count == 23);
+		for (int i = 0; i < 5; i++)
+			Engine.Frame();
+		Assert.Equal(23, MailRows(window).Count);
+		Assert.Equal(23, MailManager.instance.GetCurrentMailBox().mailContainer.Select(mail => mail.mailID).Distinct().Count());
+		AssertNoException();
+	}
+
 	// The friend window as the lobby's friend menu opens it (the game is in the lobby's scene).
 	FriendGUI OpenFriends()
 	{
@@ -84,13 +98,6 @@ public class LobbyMailFriendTests : LobbySession
 		FriendGUI window = GUIManager.instance.OpenAndReturnWindow(WindowType.FriendInfo) as FriendGUI;
 		window.SetBackMenu(FriendMenuTransferType.FriendMenuToLobby);
 		return window;
-	}
-
-	static void Click(Component window, string path)
-	{
-		Assert.True(UICamera.Click(window.transform.Find(path).gameObject), path);
-		// The rows of a list shown before go at the frame's end.
-		Engine.Frame();
 	}
 
 	// The buttons' parent of the shown list's row of this lord.
@@ -168,6 +175,37 @@ public class LobbyMailFriendTests : LobbySession
 	}
 
 
+	// Points sent to one friend, the window reopened: that friend's row offers no point, and point all
+	// sends to the other friend only.
+	[Fact]
+	public void PointAllAfterReopeningSendsToTheFriendsNotYetSent()
+	{
+		GameServer.Account ann = server.Packets.Accounts.Create("site-ann", "Ann", server.Packets.NewAccount);
+		GameServer.Account bob = server.Packets.Accounts.Create("site-bob", "Bob", server.Packets.NewAccount);
+		foreach (GameServer.Account friend in new[] { ann, bob })
+		{
+			lord.Friends.Add(friend.LordIdx);
+			friend.Friends.Add(lord.LordIdx);
+		}
+		FriendGUI window = OpenFriends();
+		RunUntil(() => Row(window, "Ann") != null && Row(window, "Bob") != null);
+		Click(Row(window, "Ann"), "uiPointButton");
+		RunUntil(() => ann.Mails.Count == 1);
+
+		Click(window, "uiBackButton");
+		FriendManager.instance.Clear();
+		window = OpenFriends();
+		RunUntil(() => FriendManager.instance.GetFriendList(FriendType.Game).Count == 2);
+		Engine.Frame();
+		Assert.False(Row(window, "Ann").transform.Find("uiPointButton").gameObject.activeSelf);
+		Assert.True(Row(window, "Bob").transform.Find("uiPointButton").gameObject.activeSelf);
+		Click(window, "uiPointAllButton");
+		RunUntil(() => bob.Mails.Count == 1);
+		Assert.Single(ann.Mails);
+		RunUntil(() => !Row(window, "Bob").transform.Find("uiPointButton").gameObject.activeSelf);
+		AssertNoException();
+	}
+
 	[Fact]
 	public void FriendGetsPointsTheMercenaryIsTakenAndAVisitsLeaveBringsBackTheOwnLobby()
 	{
@@ -218,29 +256,13 @@ public class LobbyMailFriendTests : LobbySession
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 
-	// The tables a PvP team's heroes are made with (one hero kind).
-	static readonly string[][] pvpTables = { new[] { "MasteryDataManager", "" }, new[] { "CreatureDataManager", "{ \"_creatureId\": 1, \"_baseHp\": 100, \"_levelType\": 2, \"_skill0\": -1 }" },
-		new[] { "LevelTable1Manager", "{ \"_level\": 1 }" }, new[] { "LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }" }, new[] { "GradeRewardManager", "" },
-		new[] { "SkillLevelTableManager", "" }, new[] { "EquipSetBonusTableManager", "" }, new[] { "ExpeditionPartTableManager", "" } };
-
-	long[] GiveCreatures(GameServer.Account account)
-	{
-		for (int i = 0; i < 4; i++)
-			account.Creatures.Add(new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" });
-		return account.Creatures.ConvertAll(c => c.Idx).ToArray();
-	}
-
 	[Fact]
 	public void FriendlyPvpFromAFriendsRowWantsARegisteredTeamAndReachesThePvpStage()
 	{
-		foreach (string[] table in pvpTables)
-		{
-			HandDecryptedBundle(table[0].Substring(0, table[0].Length - "Manager".Length).ToLowerInvariant() + "_cn", table[0], table[1]);
-			SetStatic(typeof(GameRule).Assembly.GetType(table[0]), "_instance", null);
-		}
+		HandCreatureTables("CreatureHideTableManager");
 		PVPManager.instance.Shutdown();
 		GameServer.Account rival = server.Packets.Accounts.Create("site-rival", "Rival", server.Packets.NewAccount);
-		Answer(rival, "SET_DEFENSE_TEAM_PVP", "\"pvp_defense_teams\":[" + string.Join(",", GiveCreatures(rival)) + "]");
+		Answer(rival, "SET_DEFENSE_TEAM_PVP", "\"pvp_defense_teams\":[" + string.Join(",", GiveCreatures(rival, 4)) + "]");
 		lord.Friends.Add(rival.LordIdx);
 		rival.Friends.Add(lord.LordIdx);
 		HandStage(0x900001, 2304, 6);
@@ -254,7 +276,7 @@ public class LobbyMailFriendTests : LobbySession
 		Assert.Equal(0, lord.PvpFriendly);
 
 		// The PvP team, registered since, as the login's team answer gives it.
-		long[] team = GiveCreatures(lord);
+		long[] team = GiveCreatures(lord, 4);
 		Answer(lord, "REQ_REGISTER_PVP", "\"pvp_attack_teams\":[" + string.Join(",", team) + "]");
 		PVPManager.instance.SetMyPVPTeam(team);
 		Click(Row(window, "Rival"), "uiPVPButton");

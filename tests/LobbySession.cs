@@ -120,13 +120,41 @@ public abstract class LobbySession : IDisposable
 		return rival;
 	}
 
+	// The master of another lord's guild of this name (KnightsMaster's Knights).
+	protected GameServer.Account Master(string guild)
+	{
+		GameServer.Account master = server.Packets.Accounts.Create("site-" + guild, guild + "Master", server.Packets.NewAccount);
+		Assert.Equal(0, (int)Answer(master, "REQ_ESTABLISH_GUILD", "\"guild_name\":\"" + guild + "\"")["ERROR"]);
+		return master;
+	}
+
 	// Another lord's guild, Knights, which the lord is a member of: its master.
 	protected GameServer.Account GuildMaster()
 	{
-		GameServer.Account master = server.Packets.Accounts.Create("site-master", "Master", server.Packets.NewAccount);
-		Answer(master, "REQ_ESTABLISH_GUILD", "\"guild_name\":\"Knights\"");
+		GameServer.Account master = Master("Knights");
 		server.Packets.GuildOf(master.LordIdx).Members.Add(lord.LordIdx);
 		return master;
+	}
+
+	// The lobby's guild button: the window for the lord's place in a guild opens.
+	protected T OpenGuild<T>(WindowType type) where T : WindowGUI
+	{
+		GuildSystemManager.instance.OpenGuildMenu(GuildMenuOpenType.GuildOpen);
+		RunUntil(() => GUIManager.instance.IsOpen(type));
+		return GUIManager.instance.GetWindow(type) as T;
+	}
+
+	// The shown rows of this kind in a window.
+	protected static T[] Items<T>(Component window) where T : Component
+	{
+		return window.GetComponentsInChildren<T>().Where(item => item.gameObject.activeInHierarchy).ToArray();
+	}
+
+	// The server's refusal, told in the message box, which is closed.
+	protected void AssertRefused()
+	{
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		MessageBoxManager.instance.messageBox.CloseWindow();
 	}
 
 	// The PvP lobby, opened as the main lobby's PvP button opens it, and one of its buttons pressed.
@@ -356,10 +384,11 @@ public abstract class LobbySession : IDisposable
 		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(window).transform.Find(path).gameObject));
 	}
 
-	// A window's button (its field, a widget or an object), tapped, and the frame it acts in.
+	// A window's button (its field, a widget or an object; else its path under the window), tapped, and the frame it acts in.
 	protected static void Click(object window, string button)
 	{
-		object field = Field<object>(window, button);
+		FieldInfo info = window.GetType().GetField(button, BindingFlags.NonPublic | BindingFlags.Public | BindingFlags.Instance);
+		object field = info != null ? info.GetValue(window) : ((Component)window).transform.Find(button).gameObject;
 		Assert.True(UICamera.Click(field is Component ? ((Component)field).gameObject : (GameObject)field), button);
 		Engine.Frame();
 	}

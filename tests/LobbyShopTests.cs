@@ -47,6 +47,7 @@ public class LobbyShopTests : LobbySession
 			SetStatic(table, "_instance", null);
 		InventoryEquipmentManager.instance.Clear();
 		InventoryItemManager.instance.Clear();
+		LimitCountManager.instance.ResetDaliyData(LimitCountPeriodType.Daily);
 	}
 
 	public override void Dispose()
@@ -243,14 +244,15 @@ public class LobbyShopTests : LobbySession
 	}
 
 	// The event coin shop, as the lobby's coin event banner opens it: a product bought with the event's
-	// coins (items), then all at once; one more than the coins left pay for is refused by the shop itself.
+	// coins (items), then all the purchases left of each (8001's one of two, 8002's one); then the shop
+	// itself refuses another.
 	[Fact]
 	public void EventCoinShopBuysAProductAndAllOfThemForItsCoins()
 	{
 		HandDecryptedBundle("item_cn", "ItemManager", "{ \"_itemid\": 39845889 }");
 		HandDecryptedBundle("itemtype_cn", "ItemTypeManager", "{ \"_itemid\": 39845889 }");
-		foreach (string code in new[] { "8001", "8002" })
-			((JsonArray)server.Packets.Tables["GET_SHOP_LIST"].Fields["shop_contents_list"]).Add(JsonNode.Parse("{ \"shop_code\": \"" + code + "\", \"shop_content\": 2"
+		foreach (string code in new[] { "8001\", \"limit_max\": 2", "8002\", \"limit_max\": 1" })
+			((JsonArray)server.Packets.Tables["GET_SHOP_LIST"].Fields["shop_contents_list"]).Add(JsonNode.Parse("{ \"shop_code\": \"" + code + ", \"limit_type\": 1, \"shop_content\": 2"
 				+ ", \"item_category\": 2, \"item_code\": \"0\", \"item_count\": 100, \"price_code\": \"2600001\", \"price_count\": 3"
 				+ ", \"shop_name\": [\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"Gold\"], \"shop_desc\": [\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\"] }"));
 		lord.Items.Add(new GameServer.Item { Idx = 901, Code = "2600001", Count = 9 });

@@ -16,19 +16,19 @@ public class ModeSendsTests : PvpSession
 		DimensionDungeonDetailInfoGUI detail = OpenDimensionDetail();
 		Assert.Equal("Rival", Field<UILabel>(detail, "uiOppNickNameLabel").text);
 
-		Assert.True(UICamera.Click(Field<UIButton>(detail, "uiRematchButton").gameObject));
+		Click(detail, "uiRematchButton");
 		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
 		Assert.Equal("Rival", Field<UILabel>(detail, "uiOppNickNameLabel").text);
 		Assert.False(GUIManager.instance.IsOpen(WindowType.InputBreaker));
 		MessageBoxManager.instance.messageBox.CloseWindow();
 
 		GameServer.Account other = Rival("Other", 40);
-		Assert.True(UICamera.Click(Field<UIButton>(detail, "uiRematchButton").gameObject));
+		Click(detail, "uiRematchButton");
 		RunUntil(() => Field<UILabel>(detail, "uiOppNickNameLabel").text == "Other");
 		Assert.Equal(other.LordIdx, lord.StageOpponent);
 		Assert.Equal("1", Field<UILabel>(detail, "uiStageLabel").text);
 		Assert.True(detail.isOpened && !GUIManager.instance.IsOpen(WindowType.InputBreaker));
-		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+		AssertNoException();
 	}
 
 	// The dimension break detail's restart spends a restart potion and begins the run again: its first stage is matched
@@ -44,19 +44,19 @@ public class ModeSendsTests : PvpSession
 		DimensionDungeonDetailInfoGUI detail = OpenDimensionDetail();
 		Assert.Equal("3", Field<UILabel>(detail, "uiStageLabel").text);
 
-		Assert.True(UICamera.Click(Field<UIButton>(detail, "uiRestartButton").gameObject));
+		Click(detail, "uiRestartButton");
 		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
 		Assert.Equal(3, lord.StageNo);
 		Assert.Equal("3", Field<UILabel>(detail, "uiStageLabel").text);
 		MessageBoxManager.instance.messageBox.CloseWindow();
 
 		lord.PenetrationResets = 0;
-		Assert.True(UICamera.Click(Field<UIButton>(detail, "uiRestartButton").gameObject));
+		Click(detail, "uiRestartButton");
 		RunUntil(() => Field<UILabel>(detail, "uiStageLabel").text == "1");
 		Assert.Equal(1, lord.PenetrationResets);
 		Assert.Equal(9, DimensionBreakManager.instance.myDimensionStaminaInfo.curValue);
 		Assert.True(detail.isOpened && !GUIManager.instance.IsOpen(WindowType.InputBreaker));
-		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+		AssertNoException();
 	}
 
 	// The dimension break detail shows the restart potions; when a potion's recovery clock (as the login gave it) runs
@@ -74,7 +74,7 @@ public class ModeSendsTests : PvpSession
 
 		RunUntil(() => Field<UILabel>(detail, "uiPotionLabel").text == "10");
 		Assert.Equal(0, lord.PenetrationResets);
-		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+		AssertNoException();
 	}
 
 	// The guild raid detail's practice starts the raid's dungeon as a practice (its own key) and the battle loads; its
@@ -82,9 +82,7 @@ public class ModeSendsTests : PvpSession
 	[Fact]
 	public void GuildRaidDetailsPracticeIsPlayedAndScoresNothing()
 	{
-		GameServer.Account master = server.Packets.Accounts.Create("site-master", "Master", server.Packets.NewAccount);
-		Answer(master, "REQ_ESTABLISH_GUILD", "\"guild_name\":\"Knights\"");
-		server.Packets.GuildOf(master.LordIdx).Members.Add(lord.LordIdx);
+		GuildMaster();
 		GiveCreatures(lord, 4);
 		HandStage(0x501, 1024, 7);
 		BattleTests.HandTable("guildraidreward_cn", "GuildRaidRewardManager", "");
@@ -100,6 +98,6 @@ public class ModeSendsTests : PvpSession
 		GameStage.instance.MenuExit();
 		RunUntil(() => lord.GuildRaidPracticeKey == 0 && GUIManager.instance.IsOpen(WindowType.DungeonResult));
 		Assert.Equal(0, lord.GuildRaidScore);
-		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+		AssertNoException();
 	}
 }
