@@ -8,10 +8,14 @@ using UnityEngine;
 [System.Serializable]
 public class AchievEventGuide
 {
-	[SerializeField] private int _eventId;
-	[SerializeField] private int _order;
-	[SerializeField] private int _stringId;
-	[SerializeField] private int _guideNum;
+	[SerializeField]
+	private int _eventId;
+	[SerializeField]
+	private int _order;
+	[SerializeField]
+	private int _stringId;
+	[SerializeField]
+	private int _guideNum;
 
 	public int eventId		{ get { return _eventId; } }
 	public int order		{ get { return _order; } }

@@ -8,30 +8,28 @@ using System.Collections.Generic;
 /// </summary>
 public class AchievementAllRewardGUI : WindowGUI
 {
-#pragma warning disable 649
-	[SerializeField] private UILabel uiCountLabel;
-	[SerializeField] private UIButton uiRewardButton;
-	[SerializeField] private UIButton uiCloseButton;
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel uiCountLabel;
+	[SerializeField]
+	private UIButton uiRewardButton;
+	[SerializeField]
+	private UIButton uiCloseButton;
 
 	private readonly List<string> achievementIDList = new List<string>();
 
 	protected override void Awake()
 	{
-		base.Awake();
 		UIEventListener.Get(uiRewardButton.gameObject).onClick += OnRewardButton;
 		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButton;
 	}
 
 	protected override void OnEnable()
 	{
-		base.OnEnable();
 		EventGenerator.instance.OnAchievementRewardEvent += OnAchievementRewardEvent;
 	}
 
 	protected override void OnDisable()
 	{
-		base.OnDisable();
 		EventGenerator.instance.OnAchievementRewardEvent -= OnAchievementRewardEvent;
 	}
 

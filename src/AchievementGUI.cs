@@ -8,13 +8,16 @@ using System.Collections.Generic;
 /// </summary>
 public class AchievementGUI : WindowGUI
 {
-#pragma warning disable 649
-	[SerializeField] private UIButton uiBackButton;
-	[SerializeField] private UIButton[] uiTabButtons;		// the tabs 1 (daily) to 5 in order
-	[SerializeField] private UIButton uiRewardAllButton;
-	[SerializeField] private UILabel uiPointLabel;
-	[SerializeField] private GameObject uiListRoot;
-#pragma warning restore 649
+	[SerializeField]
+	private UIButton uiBackButton;
+	[SerializeField]
+	private UIButton[] uiTabButtons;		// the tabs 1 (daily) to 5 in order
+	[SerializeField]
+	private UIButton uiRewardAllButton;
+	[SerializeField]
+	private UILabel uiPointLabel;
+	[SerializeField]
+	private GameObject uiListRoot;
 
 	private AchievementType shownType = AchievementType.Daily;
 
@@ -22,7 +25,6 @@ public class AchievementGUI : WindowGUI
 
 	protected override void Awake()
 	{
-		base.Awake();
 		UIEventListener.Get(uiBackButton.gameObject).onClick += OnBackButton;
 		UIEventListener.Get(uiRewardAllButton.gameObject).onClick += OnRewardAllButton;
 		foreach (UIButton tab in uiTabButtons)
@@ -31,14 +33,12 @@ public class AchievementGUI : WindowGUI
 
 	protected override void OnEnable()
 	{
-		base.OnEnable();
 		EventGenerator.instance.OnAchievementNetworkEvent += OnAchievementNetworkEvent;
 		EventGenerator.instance.OnAchievementRewardEvent += OnAchievementRewardEvent;
 	}
 
 	protected override void OnDisable()
 	{
-		base.OnDisable();
 		EventGenerator.instance.OnAchievementNetworkEvent -= OnAchievementNetworkEvent;
 		EventGenerator.instance.OnAchievementRewardEvent -= OnAchievementRewardEvent;
 	}

@@ -8,18 +8,26 @@ using UnityEngine;
 /// </summary>
 public class ActionButton : SpriteOnOff
 {
-#pragma warning disable 649
-	[SerializeField] private UISprite uiSkillIcon;
-	[SerializeField] private UILabel uiManaLabel;
-	[SerializeField] private UILabel uiCoolTimeLabel;
-	[SerializeField] private GameObject uiLockMark;
-	[SerializeField] private GameObject uiSelectNoneMark;
-	[SerializeField] private GameObject uiManaLackMark;
-	[SerializeField] private GameObject uiAutoMoveMark;
-	[SerializeField] private GameObject uiAutoUseMark;
-	[SerializeField] private GameObject uiAwakeningMark;
-	[SerializeField] private GameObject uiQuestMark;
-#pragma warning restore 649
+	[SerializeField]
+	private UISprite uiSkillIcon;
+	[SerializeField]
+	private UILabel uiManaLabel;
+	[SerializeField]
+	private UILabel uiCoolTimeLabel;
+	[SerializeField]
+	private GameObject uiLockMark;
+	[SerializeField]
+	private GameObject uiSelectNoneMark;
+	[SerializeField]
+	private GameObject uiManaLackMark;
+	[SerializeField]
+	private GameObject uiAutoMoveMark;
+	[SerializeField]
+	private GameObject uiAutoUseMark;
+	[SerializeField]
+	private GameObject uiAwakeningMark;
+	[SerializeField]
+	private GameObject uiQuestMark;
 
 	private bool _isLock;
 

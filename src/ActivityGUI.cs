@@ -8,28 +8,25 @@ using System.Collections.Generic;
 /// </summary>
 public class ActivityGUI : WindowGUI
 {
-#pragma warning disable 649
-	[SerializeField] private UIButton uiCloseButton;
-	[SerializeField] private GameObject uiListRoot;
-#pragma warning restore 649
+	[SerializeField]
+	private UIButton uiCloseButton;
+	[SerializeField]
+	private GameObject uiListRoot;
 
 	private readonly List<GameObject> missionRows = new List<GameObject>();
 
 	protected override void Awake()
 	{
-		base.Awake();
 		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButton;
 	}
 
 	protected override void OnEnable()
 	{
-		base.OnEnable();
 		AchievementEventManager.instance.OnUpdateAttendanceMissionState += UpdateDisplay;
 	}
 
 	protected override void OnDisable()
 	{
-		base.OnDisable();
 		AchievementEventManager.instance.OnUpdateAttendanceMissionState -= UpdateDisplay;
 	}
 

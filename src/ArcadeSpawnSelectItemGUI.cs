@@ -9,13 +9,14 @@ using UnityEngine;
 /// </summary>
 public class ArcadeSpawnSelectItemGUI : WindowGUI
 {
-#pragma warning disable 649
 	/// Two parents per pair, in member order (pair n: 2n and 2n+1).
-	[SerializeField] private Transform[] uiMemberIconParents;
+	[SerializeField]
+	private Transform[] uiMemberIconParents;
 	/// One mark per pair, shown once the pair is spawned.
-	[SerializeField] private GameObject[] uiSpawnedMarks;
-	[SerializeField] private UIButton uiAutoButton;
-#pragma warning restore 649
+	[SerializeField]
+	private GameObject[] uiSpawnedMarks;
+	[SerializeField]
+	private UIButton uiAutoButton;
 
 	private PortraitIconAsPlayer[] memberIcons = new PortraitIconAsPlayer[0];
 	private bool[] isPairSpawned = new bool[ArcadeDungeonManager.ArcadeTeam.PairCount];
@@ -32,7 +33,6 @@ public class ArcadeSpawnSelectItemGUI : WindowGUI
 
 	protected override void Awake()
 	{
-		base.Awake();
 		UIEventListener.Get(uiAutoButton.gameObject).onClick += OnAutoButton;
 	}
 

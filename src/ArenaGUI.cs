@@ -8,13 +8,16 @@ using UnityEngine;
 /// </summary>
 public class ArenaGUI : WindowGUI
 {
-#pragma warning disable 649
-	[SerializeField] private UILabel uiScoreLabel;
-	[SerializeField] private UILabel uiLeagueLabel;
-	[SerializeField] private UIButton uiTeamButton;
-	[SerializeField] private UIButton uiStartButton;
-	[SerializeField] private UIButton uiExitButton;
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel uiScoreLabel;
+	[SerializeField]
+	private UILabel uiLeagueLabel;
+	[SerializeField]
+	private UIButton uiTeamButton;
+	[SerializeField]
+	private UIButton uiStartButton;
+	[SerializeField]
+	private UIButton uiExitButton;
 
 	protected override void Awake()
 	{

@@ -11,10 +11,10 @@ public class AttackTeamInMainLobbyGUI : MonoBehaviour
 	public delegate void OnChangeModelModeHandler(bool is3DModel);
 	public event OnChangeModelModeHandler OnChangeModelModeEvent;
 
-#pragma warning disable 649
-	[SerializeField] private Transform[] uiModelSlots;
-	[SerializeField] private GameObject uiModeButton;
-#pragma warning restore 649
+	[SerializeField]
+	private Transform[] uiModelSlots;
+	[SerializeField]
+	private GameObject uiModeButton;
 
 	private bool is3DModel = true;
 

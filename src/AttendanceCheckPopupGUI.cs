@@ -6,15 +6,13 @@ using UnityEngine;
 /// </summary>
 public class AttendanceCheckPopupGUI : WindowGUI
 {
-#pragma warning disable 649
-	[SerializeField] private UIButton uiCloseButton;
-#pragma warning restore 649
+	[SerializeField]
+	private UIButton uiCloseButton;
 
 	private bool isOnDemand;
 
 	protected override void Awake()
 	{
-		base.Awake();
 		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButton;
 	}
 

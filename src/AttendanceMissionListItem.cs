@@ -6,12 +6,14 @@ using UnityEngine;
 /// </summary>
 public class AttendanceMissionListItem : MonoBehaviour
 {
-#pragma warning disable 649
-	[SerializeField] private UILabel uiOrderLabel;
-	[SerializeField] private UILabel uiCountLabel;
-	[SerializeField] private UIButton uiRewardButton;
-	[SerializeField] private GameObject uiRewardedMark;
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel uiOrderLabel;
+	[SerializeField]
+	private UILabel uiCountLabel;
+	[SerializeField]
+	private UIButton uiRewardButton;
+	[SerializeField]
+	private GameObject uiRewardedMark;
 
 	private AchievementEventInfo mission;
 

@@ -9,18 +9,19 @@ using System.Collections.Generic;
 /// </summary>
 public class AttendanceMissionPopupGUI : WindowGUI
 {
-#pragma warning disable 649
-	[SerializeField] private UIButton uiCloseButton;
-	[SerializeField] private UIButton uiChoiceButton;
-	[SerializeField] private UIButton uiFinalRewardButton;
-	[SerializeField] private GameObject uiListRoot;
-#pragma warning restore 649
+	[SerializeField]
+	private UIButton uiCloseButton;
+	[SerializeField]
+	private UIButton uiChoiceButton;
+	[SerializeField]
+	private UIButton uiFinalRewardButton;
+	[SerializeField]
+	private GameObject uiListRoot;
 
 	private readonly List<AttendanceMissionListItem> listItems = new List<AttendanceMissionListItem>();
 
 	protected override void Awake()
 	{
-		base.Awake();
 		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButton;
 		UIEventListener.Get(uiChoiceButton.gameObject).onClick += OnChoiceButton;
 		UIEventListener.Get(uiFinalRewardButton.gameObject).onClick += OnFinalRewardButton;
@@ -28,13 +29,11 @@ public class AttendanceMissionPopupGUI : WindowGUI
 
 	protected override void OnEnable()
 	{
-		base.OnEnable();
 		AchievementEventManager.instance.OnUpdateAttendanceMissionState += UpdateDisplay;
 	}
 
 	protected override void OnDisable()
 	{
-		base.OnDisable();
 		AchievementEventManager.instance.OnUpdateAttendanceMissionState -= UpdateDisplay;
 	}
 

@@ -15,11 +15,16 @@ public class BaseHUDGUI : MonoBehaviour
         Opponent,
     }
 
-    [SerializeField] protected UILabel[] uiHPLabel;
-    [SerializeField] protected UISlider[] uiBigHpGuages;
-    [SerializeField] protected SpriteButton uiPointTypes;
-    [SerializeField] protected UITable uiBuffGrid;
-    [SerializeField] protected GameObject uiHudText;
+    [SerializeField]
+    protected UILabel[] uiHPLabel;
+    [SerializeField]
+    protected UISlider[] uiBigHpGuages;
+    [SerializeField]
+    protected SpriteButton uiPointTypes;
+    [SerializeField]
+    protected UITable uiBuffGrid;
+    [SerializeField]
+    protected GameObject uiHudText;
 
     protected Character owner;
     protected OwnerType ownerType;

@@ -8,12 +8,14 @@ using UnityEngine;
 /// </summary>
 public class BattleInfoGUI : WindowGUI
 {
-#pragma warning disable 649
-	[SerializeField] private UILabel uiName;
-	[SerializeField] private UILabel uiHPLabel;
-	[SerializeField] private UISlider uiHpGauge;
-	[SerializeField] private UITable uiBuffGrid;
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel uiName;
+	[SerializeField]
+	private UILabel uiHPLabel;
+	[SerializeField]
+	private UISlider uiHpGauge;
+	[SerializeField]
+	private UITable uiBuffGrid;
 
 	private Character owner;
 	private readonly List<BuffDebuffIcon> buffDebuffList = new List<BuffDebuffIcon>();

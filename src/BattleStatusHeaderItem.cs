@@ -5,7 +5,8 @@ using UnityEngine;
 /// </summary>
 public class BattleStatusHeaderItem : MonoBehaviour
 {
-	[SerializeField] private UILabel uiTitle;
+	[SerializeField]
+	private UILabel uiTitle;
 
 	public void SetData(string text)
 	{

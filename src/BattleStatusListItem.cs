@@ -7,12 +7,13 @@ using UnityEngine;
 /// </summary>
 public class BattleStatusListItem : MonoBehaviour
 {
-#pragma warning disable 649
-	[SerializeField] private UILabel uiContentLabel;
-	[SerializeField] private UILabel uiInfoLabel;
+	[SerializeField]
+	private UILabel uiContentLabel;
+	[SerializeField]
+	private UILabel uiInfoLabel;
 	/// Info label colour per BattleStatusLabelType.
-	[SerializeField] private Color[] labelColors;
-#pragma warning restore 649
+	[SerializeField]
+	private Color[] labelColors;
 
 	private bool isUpdateTime;
 	private double remainSeconds;

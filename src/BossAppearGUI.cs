@@ -8,10 +8,10 @@ public class BossAppearGUI : WindowGUI
 {
 	private const float ShowSeconds = 2.5f;
 
-#pragma warning disable 649
-	[SerializeField] private UILabel uiNameLabel;
-	[SerializeField] private UISprite uiPortrait;
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel uiNameLabel;
+	[SerializeField]
+	private UISprite uiPortrait;
 
 	private float closeTime;
 

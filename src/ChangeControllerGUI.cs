@@ -10,10 +10,10 @@ public class ChangeControllerGUI : WindowGUI
 
 	public event OnSelectModeHandler OnSelectModeEvent;
 
-#pragma warning disable 649
-	[SerializeField] private UIButton uiLeftButton;
-	[SerializeField] private UIButton uiRightButton;
-#pragma warning restore 649
+	[SerializeField]
+	private UIButton uiLeftButton;
+	[SerializeField]
+	private UIButton uiRightButton;
 
 	protected override void Awake()
 	{

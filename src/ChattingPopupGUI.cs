@@ -8,16 +8,22 @@ using UnityEngine;
 /// </summary>
 public class ChattingPopupGUI : WindowGUI
 {
-#pragma warning disable 649
-	[SerializeField] private UIToggle uiCommonTab;
-	[SerializeField] private UIToggle uiGuildTab;
-	[SerializeField] private UILabel uiChatText;
-	[SerializeField] private UIInput uiInputText;
-	[SerializeField] private UIButton uiSendButton;
-	[SerializeField] private UIButton uiChannelButton;
-	[SerializeField] private UIButton uiCloseButton;
-	[SerializeField] private ChattingChannelChangePopupGUI uiChannelChangePopup;
-#pragma warning restore 649
+	[SerializeField]
+	private UIToggle uiCommonTab;
+	[SerializeField]
+	private UIToggle uiGuildTab;
+	[SerializeField]
+	private UILabel uiChatText;
+	[SerializeField]
+	private UIInput uiInputText;
+	[SerializeField]
+	private UIButton uiSendButton;
+	[SerializeField]
+	private UIButton uiChannelButton;
+	[SerializeField]
+	private UIButton uiCloseButton;
+	[SerializeField]
+	private ChattingChannelChangePopupGUI uiChannelChangePopup;
 
 	protected override void Awake()
 	{

@@ -13,14 +13,13 @@ public class ClearDirectRegionGUI : WindowGUI
 	public static bool isAshanClearDirecting { get; private set; }
 	public static bool isMoonIslandClearDirecting { get; private set; }
 
-#pragma warning disable 649
-	[SerializeField] private UILabel uiRegionNameLabel;
-	[SerializeField] private GameObject uiTouchArea;
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel uiRegionNameLabel;
+	[SerializeField]
+	private GameObject uiTouchArea;
 
 	protected override void Awake()
 	{
-		base.Awake();
 		UIEventListener.Get(uiTouchArea).onClick += OnTouch;
 	}
 

@@ -6,10 +6,10 @@ using UnityEngine;
 /// </summary>
 public class ComposeDirectEquipSmeltGUI : MonoBehaviour
 {
-#pragma warning disable 649
-	[SerializeField] private GameObject uiSmeltGroup;
-	[SerializeField] private GameObject uiTranscendGroup;
-#pragma warning restore 649
+	[SerializeField]
+	private GameObject uiSmeltGroup;
+	[SerializeField]
+	private GameObject uiTranscendGroup;
 
 	public void SetSmeltDirect()
 	{

@@ -6,11 +6,12 @@ using UnityEngine;
 /// </summary>
 public class ComposeDirectLimitBreakGUI : MonoBehaviour
 {
-#pragma warning disable 649
-	[SerializeField] private UILabel uiNameLabel;
-	[SerializeField] private UISprite uiPortrait;
-	[SerializeField] private UILabel uiLevelLabel;
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel uiNameLabel;
+	[SerializeField]
+	private UISprite uiPortrait;
+	[SerializeField]
+	private UILabel uiLevelLabel;
 
 	public void SetDirect(long instanceID, int currentLevel, int maxLevel)
 	{

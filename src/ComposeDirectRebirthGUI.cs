@@ -5,11 +5,12 @@ using UnityEngine;
 /// </summary>
 public class ComposeDirectRebirthGUI : MonoBehaviour
 {
-#pragma warning disable 649
-	[SerializeField] private UILabel uiNameLabel;
-	[SerializeField] private UISprite uiBeforePortrait;
-	[SerializeField] private UISprite uiAfterPortrait;
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel uiNameLabel;
+	[SerializeField]
+	private UISprite uiBeforePortrait;
+	[SerializeField]
+	private UISprite uiAfterPortrait;
 
 	public void SetDirect(long instanceID, int beforeID, int afterID)
 	{

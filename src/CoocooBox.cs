@@ -6,7 +6,8 @@ using UnityEngine;
 /// </summary>
 public class CoocooBox : MonoBehaviour
 {
-	[SerializeField] private float _cameraTurnAdditionalDelayTime;
+	[SerializeField]
+	private float _cameraTurnAdditionalDelayTime;
 
 	public float cameraTurnAdditionalDelayTime
 	{

@@ -7,9 +7,8 @@ using UnityEngine;
 /// </summary>
 public class CoopPlayDirectionGUI : WindowGUI
 {
-#pragma warning disable 649
-	[SerializeField] private UISprite[] uiMemberPortraits;
-#pragma warning restore 649
+	[SerializeField]
+	private UISprite[] uiMemberPortraits;
 
 	public void StartDirection(List<Character> coopMembers)
 	{

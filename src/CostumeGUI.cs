@@ -9,15 +9,20 @@ using UnityEngine;
 /// </summary>
 public class CostumeGUI : WindowGUI
 {
-#pragma warning disable 649
-	[SerializeField] private Transform uiModelParent;
-	[SerializeField] private UILabel uiCreatureNameLabel;
-	[SerializeField] private UILabel uiCostumeNameLabel;
-	[SerializeField] private UITable uiCostumeTable;
-	[SerializeField] private GameObject uiCloseButton;
-	[SerializeField] private UIButton uiWearButton;
-	[SerializeField] private GameObject uiWornMark;
-#pragma warning restore 649
+	[SerializeField]
+	private Transform uiModelParent;
+	[SerializeField]
+	private UILabel uiCreatureNameLabel;
+	[SerializeField]
+	private UILabel uiCostumeNameLabel;
+	[SerializeField]
+	private UITable uiCostumeTable;
+	[SerializeField]
+	private GameObject uiCloseButton;
+	[SerializeField]
+	private UIButton uiWearButton;
+	[SerializeField]
+	private GameObject uiWornMark;
 
 	private GameObject model;
 	private CreatureData curCreatureData;
@@ -29,20 +34,17 @@ public class CostumeGUI : WindowGUI
 
 	protected override void Awake()
 	{
-		base.Awake();
 		UIEventListener.Get(uiCloseButton).onClick += OnCloseButton;
 		UIEventListener.Get(uiWearButton.gameObject).onClick += OnWearButton;
 	}
 
 	protected override void OnEnable()
 	{
-		base.OnEnable();
 		EventGenerator.instance.OnCostume += OnCostume;
 	}
 
 	protected override void OnDisable()
 	{
-		base.OnDisable();
 		if (EventGenerator.instance != null)
 			EventGenerator.instance.OnCostume -= OnCostume;
 	}

@@ -6,10 +6,10 @@ using UnityEngine;
 /// </summary>
 public class CrystalSkillGUI : WindowGUI
 {
-#pragma warning disable 649
-	[SerializeField] private GameObject uiSkillButtons;
-	[SerializeField] private GameObject uiReserveMark;
-#pragma warning restore 649
+	[SerializeField]
+	private GameObject uiSkillButtons;
+	[SerializeField]
+	private GameObject uiReserveMark;
 
 	/// The reserved skill has been cast: its reservation mark goes.
 	public void CancelReservedCrystalSkill()

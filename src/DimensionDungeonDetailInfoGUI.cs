@@ -13,17 +13,24 @@ using UnityEngine;
 /// </summary>
 public class DimensionDungeonDetailInfoGUI : WindowGUI
 {
-#pragma warning disable 649
-	[SerializeField] private UILabel uiStageLabel;
-	[SerializeField] private UILabel uiOppNickNameLabel;
-	[SerializeField] private UILabel uiOppLevelLabel;
-	[SerializeField] private UILabel uiPotionLabel;
-	[SerializeField] private UIButton uiTeamButton;
-	[SerializeField] private UIButton uiEnterButton;
-	[SerializeField] private UIButton uiRematchButton;
-	[SerializeField] private UIButton uiRestartButton;
-	[SerializeField] private UIButton uiBackButton;
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel uiStageLabel;
+	[SerializeField]
+	private UILabel uiOppNickNameLabel;
+	[SerializeField]
+	private UILabel uiOppLevelLabel;
+	[SerializeField]
+	private UILabel uiPotionLabel;
+	[SerializeField]
+	private UIButton uiTeamButton;
+	[SerializeField]
+	private UIButton uiEnterButton;
+	[SerializeField]
+	private UIButton uiRematchButton;
+	[SerializeField]
+	private UIButton uiRestartButton;
+	[SerializeField]
+	private UIButton uiBackButton;
 
 	/// The restart was asked; its success matches the run's first stage.
 	private bool isRestarting;

@@ -6,11 +6,12 @@ using UnityEngine;
 /// </summary>
 public class DungeonRegionGUI : MonoBehaviour
 {
-#pragma warning disable 649
-	[SerializeField] private int _regionID;
-	[SerializeField] private UILabel uiNameLabel;
-	[SerializeField] private GameObject uiFlicEffect;
-#pragma warning restore 649
+	[SerializeField]
+	private int _regionID;
+	[SerializeField]
+	private UILabel uiNameLabel;
+	[SerializeField]
+	private GameObject uiFlicEffect;
 
 	public int regionID
 	{

@@ -7,15 +7,15 @@ using UnityEngine;
 /// </summary>
 public class DungeonResultWorldBossGUI : WindowGUI
 {
-#pragma warning disable 649
-	[SerializeField] private UILabel uiResultLabel;
-	[SerializeField] private GameObject uiCancellationMessage;
-	[SerializeField] private GameObject uiExitButton;
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel uiResultLabel;
+	[SerializeField]
+	private GameObject uiCancellationMessage;
+	[SerializeField]
+	private GameObject uiExitButton;
 
 	protected override void Awake()
 	{
-		base.Awake();
 		UIEventListener.Get(uiExitButton).onClick += OnExitButton;
 	}
 

@@ -7,7 +7,8 @@ using UnityEngine;
 /// </summary>
 public abstract class EquipmentActionWindow : WindowGUI
 {
-	[SerializeField]	private UIButton uiCloseButton;
+	[SerializeField]
+	private UIButton uiCloseButton;
 
 	protected override void Awake()
 	{

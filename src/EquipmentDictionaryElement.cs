@@ -6,10 +6,10 @@ using UnityEngine;
 /// </summary>
 public class EquipmentDictionaryElement : MonoBehaviour
 {
-#pragma warning disable 649
-	[SerializeField] private UILabel uiName;
-	[SerializeField] private GameObject uiOwnedMark;
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel uiName;
+	[SerializeField]
+	private GameObject uiOwnedMark;
 
 	public void UpdateElement(EquipTable equipTable)
 	{

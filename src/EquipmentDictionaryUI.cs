@@ -8,10 +8,10 @@ using UnityEngine;
 /// </summary>
 public class EquipmentDictionaryUI : WindowGUI
 {
-#pragma warning disable 649
-	[SerializeField] private UIScrollView2 uiScrollView;
-	[SerializeField] private UIButton uiBackButton;
-#pragma warning restore 649
+	[SerializeField]
+	private UIScrollView2 uiScrollView;
+	[SerializeField]
+	private UIButton uiBackButton;
 
 	protected override WindowType windowType
 	{

@@ -9,8 +9,10 @@ using UnityEngine;
 /// </summary>
 public class EquipmentDisAssemblyGUI : EquipmentActionWindow
 {
-	[SerializeField]	private InventoryEquipGUI uiInventory;
-	[SerializeField]	private UIButton uiDisAssemblyButton;
+	[SerializeField]
+	private InventoryEquipGUI uiInventory;
+	[SerializeField]
+	private UIButton uiDisAssemblyButton;
 
 	protected override void Awake()
 	{

@@ -10,14 +10,18 @@ using UnityEngine;
 /// </summary>
 public class EquipmentDivertGUI : EquipmentActionWindow
 {
-#pragma warning disable 649
-	[SerializeField] private Transform _leftSelectTrans;
-	[SerializeField] private Transform _rightSelectTrans;
-	[SerializeField] private UIButton uiDivertOkButton;
-	[SerializeField] private InventoryEquipGUI uiInventory;
-	[SerializeField] private UILabel uiBaseEquipName;
-	[SerializeField] private UILabel uiDestEquipName;
-#pragma warning restore 649
+	[SerializeField]
+	private Transform _leftSelectTrans;
+	[SerializeField]
+	private Transform _rightSelectTrans;
+	[SerializeField]
+	private UIButton uiDivertOkButton;
+	[SerializeField]
+	private InventoryEquipGUI uiInventory;
+	[SerializeField]
+	private UILabel uiBaseEquipName;
+	[SerializeField]
+	private UILabel uiDestEquipName;
 
 	private InventoryEquipmentData baseEquipment;
 	private EquipTable destEquipment;

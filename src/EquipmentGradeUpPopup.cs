@@ -8,9 +8,12 @@ using UnityEngine;
 /// </summary>
 public class EquipmentGradeUpPopup : EquipmentActionWindow
 {
-	[SerializeField]	private UILabel uiEquipName;
-	[SerializeField]	private SpriteOnOff uiGradeUpButton;
-	[SerializeField]	private SpriteOnOff uiAutoGradeUpButton;
+	[SerializeField]
+	private UILabel uiEquipName;
+	[SerializeField]
+	private SpriteOnOff uiGradeUpButton;
+	[SerializeField]
+	private SpriteOnOff uiAutoGradeUpButton;
 
 	private long instanceID = -1;
 

@@ -6,16 +6,22 @@ using UnityEngine;
 /// </summary>
 public class EquipmentInfoPopupGUI : WindowGUI
 {
-#pragma warning disable 649
-	[SerializeField] private RewardIcon uiIcon;
-	[SerializeField] private UILabel uiNameLabel;
-	[SerializeField] private UILabel uiGradeLabel;
-	[SerializeField] private UILabel uiAttackLabel;
-	[SerializeField] private UILabel uiHpLabel;
-	[SerializeField] private UILabel uiEnchantLabel;
-	[SerializeField] private GameObject uiEquipButtons;
-	[SerializeField] private UIButton uiCloseButton;
-#pragma warning restore 649
+	[SerializeField]
+	private RewardIcon uiIcon;
+	[SerializeField]
+	private UILabel uiNameLabel;
+	[SerializeField]
+	private UILabel uiGradeLabel;
+	[SerializeField]
+	private UILabel uiAttackLabel;
+	[SerializeField]
+	private UILabel uiHpLabel;
+	[SerializeField]
+	private UILabel uiEnchantLabel;
+	[SerializeField]
+	private GameObject uiEquipButtons;
+	[SerializeField]
+	private UIButton uiCloseButton;
 
 	protected override void Awake()
 	{

@@ -11,20 +11,29 @@ using UnityEngine;
 /// </summary>
 public class EquipmentMenuGUI : WindowGUI
 {
-#pragma warning disable 649
-	[SerializeField] private InventoryBaseGUI _leftHeroInventory;
-	[SerializeField] private InventoryEquipGUI _rightInventory;
-	[SerializeField] private InventoryRuneGUI _rightRuneInventory;
-	[SerializeField] private UILabel uiShowGradeLabel;
+	[SerializeField]
+	private InventoryBaseGUI _leftHeroInventory;
+	[SerializeField]
+	private InventoryEquipGUI _rightInventory;
+	[SerializeField]
+	private InventoryRuneGUI _rightRuneInventory;
+	[SerializeField]
+	private UILabel uiShowGradeLabel;
 	/// The menu's buttons and the tutorial phases that point at them, pair by pair.
-	[SerializeField] private TutorialUIBtnPhase[] buttonPhases;
-	[SerializeField] private UIButton[] phaseButtons;
-	[SerializeField] private UIButton uiSellModeButton;
-	[SerializeField] private UIButton uiSellButton;
-	[SerializeField] private UIButton uiDisAssemblyButton;
-	[SerializeField] private UIButton uiDivertButton;
-	[SerializeField] private UIButton uiTranscendButton;
-#pragma warning restore 649
+	[SerializeField]
+	private TutorialUIBtnPhase[] buttonPhases;
+	[SerializeField]
+	private UIButton[] phaseButtons;
+	[SerializeField]
+	private UIButton uiSellModeButton;
+	[SerializeField]
+	private UIButton uiSellButton;
+	[SerializeField]
+	private UIButton uiDisAssemblyButton;
+	[SerializeField]
+	private UIButton uiDivertButton;
+	[SerializeField]
+	private UIButton uiTranscendButton;
 
 	private EquipmentMenuTransferType transferType = EquipmentMenuTransferType.None;
 	private byte currentShowGrade;

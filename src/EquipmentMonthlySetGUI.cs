@@ -9,20 +9,23 @@ public class EquipmentMonthlySetGUI : WindowGUI
 	/// The set's pieces in icon order, left to right.
 	private static readonly EquipCategory[] setCategories = { EquipCategory.Weapon, EquipCategory.Shield, EquipCategory.Accessory };
 
-#pragma warning disable 649
-	[SerializeField] private UILabel uiTitleLabel;
-	[SerializeField] private UILabel uiExplainLabel;
-	[SerializeField] private UILabel uiSetNameLabel;
-	[SerializeField] private UILabel[] uiSetBonusLabels;
-	[SerializeField] private Transform[] uiEquipIconParents;
-	[SerializeField] private GameObject uiCloseButton;
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel uiTitleLabel;
+	[SerializeField]
+	private UILabel uiExplainLabel;
+	[SerializeField]
+	private UILabel uiSetNameLabel;
+	[SerializeField]
+	private UILabel[] uiSetBonusLabels;
+	[SerializeField]
+	private Transform[] uiEquipIconParents;
+	[SerializeField]
+	private GameObject uiCloseButton;
 
 	private PortraitIconAsEquip[] equipIcons;
 
 	protected override void Awake()
 	{
-		base.Awake();
 		uiTitleLabel.text = StringTableManager.GetString(UIText.EquipMonthlyTitle);
 		uiExplainLabel.text = StringTableManager.GetString(UIText.EquipMonthlyExplain);
 

@@ -8,10 +8,14 @@ using UnityEngine;
 /// </summary>
 public class EquipmentOptionChangePopup : EquipmentActionWindow
 {
-	[SerializeField]	private UILabel uiEquipName;
-	[SerializeField]	private UILabel[] uiOptions = new UILabel[4];
-	[SerializeField]	private SpriteOnOff[] uiOptionLocks = new SpriteOnOff[4];
-	[SerializeField]	private UIButton uiChangeButton;
+	[SerializeField]
+	private UILabel uiEquipName;
+	[SerializeField]
+	private UILabel[] uiOptions = new UILabel[4];
+	[SerializeField]
+	private SpriteOnOff[] uiOptionLocks = new SpriteOnOff[4];
+	[SerializeField]
+	private UIButton uiChangeButton;
 
 	private long instanceID = -1;
 	/// A valid value at a locked position (SendOptionChangeEquipment sends those positions).

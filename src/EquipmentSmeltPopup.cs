@@ -8,10 +8,14 @@ using UnityEngine;
 /// </summary>
 public class EquipmentSmeltPopup : EquipmentActionWindow
 {
-	[SerializeField]	private UILabel uiEquipName;
-	[SerializeField]	private UILabel uiCostMetal;
-	[SerializeField]	private UILabel uiCostGold;
-	[SerializeField]	private UIButton uiSmeltButton;
+	[SerializeField]
+	private UILabel uiEquipName;
+	[SerializeField]
+	private UILabel uiCostMetal;
+	[SerializeField]
+	private UILabel uiCostGold;
+	[SerializeField]
+	private UIButton uiSmeltButton;
 
 	private long instanceID = -1;
 

@@ -10,11 +10,16 @@ using UnityEngine;
 /// </summary>
 public class EquipmentTranscendPopup : EquipmentActionWindow
 {
-	[SerializeField]	private InventoryEquipGUI uiInventory;
-	[SerializeField]	private UILabel uiBaseEquipName;
-	[SerializeField]	private UILabel uiMaterialEquipName;
-	[SerializeField]	private UIButton uiTranscendByEquipButton;
-	[SerializeField]	private UIButton uiTranscendByItemButton;
+	[SerializeField]
+	private InventoryEquipGUI uiInventory;
+	[SerializeField]
+	private UILabel uiBaseEquipName;
+	[SerializeField]
+	private UILabel uiMaterialEquipName;
+	[SerializeField]
+	private UIButton uiTranscendByEquipButton;
+	[SerializeField]
+	private UIButton uiTranscendByItemButton;
 
 	private InventoryEquipmentData baseEquipment;
 	private InventoryEquipmentData materialEquipment;

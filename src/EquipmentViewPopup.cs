@@ -8,17 +8,17 @@ using UnityEngine;
 /// </summary>
 public class EquipmentViewPopup : WindowGUI
 {
-#pragma warning disable 649
-	[SerializeField] private Transform[] uiMemberPortraitParents;
-	[SerializeField] private UITable[] uiMemberEquipTables;
-	[SerializeField] private GameObject uiCloseButton;
-#pragma warning restore 649
+	[SerializeField]
+	private Transform[] uiMemberPortraitParents;
+	[SerializeField]
+	private UITable[] uiMemberEquipTables;
+	[SerializeField]
+	private GameObject uiCloseButton;
 
 	private readonly List<GameObject> icons = new List<GameObject>();
 
 	protected override void Awake()
 	{
-		base.Awake();
 		UIEventListener.Get(uiCloseButton).onClick += OnCloseButton;
 	}
 

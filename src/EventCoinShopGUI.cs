@@ -8,11 +8,12 @@ using UnityEngine;
 /// </summary>
 public class EventCoinShopGUI : WindowGUI
 {
-#pragma warning disable 649
-	[SerializeField] private UIScrollView2 scrollView;
-	[SerializeField] private UIButton uiBuyAllButton;
-	[SerializeField] private UIButton uiCloseButton;
-#pragma warning restore 649
+	[SerializeField]
+	private UIScrollView2 scrollView;
+	[SerializeField]
+	private UIButton uiBuyAllButton;
+	[SerializeField]
+	private UIButton uiCloseButton;
 
 	private List<ShopContentsData> shopDataList = new List<ShopContentsData>();
 
@@ -23,21 +24,18 @@ public class EventCoinShopGUI : WindowGUI
 
 	protected override void Awake()
 	{
-		base.Awake();
 		UIEventListener.Get(uiBuyAllButton.gameObject).onClick += OnBuyAllButton;
 		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButton;
 	}
 
 	protected override void OnEnable()
 	{
-		base.OnEnable();
 		EventGenerator.instance.OnContentsShopEvent += OnContentsShopEvent;
 		EventGenerator.instance.OnContentsShopBuyAllEvent += OnContentsShopBuyAllEvent;
 	}
 
 	protected override void OnDisable()
 	{
-		base.OnDisable();
 		if (EventGenerator.instance != null)
 		{
 			EventGenerator.instance.OnContentsShopEvent -= OnContentsShopEvent;

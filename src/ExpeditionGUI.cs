@@ -52,13 +52,11 @@ public class ExpeditionGUI : WindowGUI
 
 	protected override void OnEnable()
 	{
-		base.OnEnable();
 		EventGenerator.instance.OnUpdateExpedition += OnUpdateExpedition;
 	}
 
 	protected override void OnDisable()
 	{
-		base.OnDisable();
 		if (EventGenerator.instance != null)
 			EventGenerator.instance.OnUpdateExpedition -= OnUpdateExpedition;
 	}

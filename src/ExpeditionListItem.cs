@@ -6,11 +6,12 @@ using UnityEngine;
 /// </summary>
 public class ExpeditionListItem : MonoBehaviour
 {
-#pragma warning disable 649
-	[SerializeField] private UILabel uiRegionName;
-	[SerializeField] private UILabel uiLeftTime;
-	[SerializeField] private UIButton uiRewardButton;
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel uiRegionName;
+	[SerializeField]
+	private UILabel uiLeftTime;
+	[SerializeField]
+	private UIButton uiRewardButton;
 
 	private ExpeditionInfo expeditionInfo;
 

@@ -38,7 +38,6 @@ public class ExpeditionOrganizerGUI : WindowGUI
 
 	protected override void Awake()
 	{
-		base.Awake();
 		UIEventListener.Get(uiStartButton.gameObject).onClick += OnStartButton;
 		UIEventListener.Get(uiSelectHeroButton.gameObject).onClick += OnSelectHeroButton;
 		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButton;
@@ -46,13 +45,11 @@ public class ExpeditionOrganizerGUI : WindowGUI
 
 	protected override void OnEnable()
 	{
-		base.OnEnable();
 		EventGenerator.instance.OnUpdateExpedition += OnUpdateExpedition;
 	}
 
 	protected override void OnDisable()
 	{
-		base.OnDisable();
 		if (EventGenerator.instance != null)
 			EventGenerator.instance.OnUpdateExpedition -= OnUpdateExpedition;
 	}

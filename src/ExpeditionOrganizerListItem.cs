@@ -5,11 +5,12 @@ using UnityEngine;
 /// </summary>
 public class ExpeditionOrganizerListItem : MonoBehaviour
 {
-#pragma warning disable 649
-	[SerializeField] private UILabel uiRegionName;
-	[SerializeField] private UILabel uiTime;
-	[SerializeField] private GameObject uiSelectedMark;
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel uiRegionName;
+	[SerializeField]
+	private UILabel uiTime;
+	[SerializeField]
+	private GameObject uiSelectedMark;
 
 	private ExpeditionOrganizerGUI owner;
 	private ExpeditionReward reward;

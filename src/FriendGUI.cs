@@ -10,18 +10,24 @@ using System.Collections.Generic;
 /// </summary>
 public class FriendGUI : WindowGUI
 {
-#pragma warning disable 649
 	[SerializeField]
 	private UIButton uiBackButton;
-	[SerializeField] private UIButton uiGameTabButton;
-	[SerializeField] private UIButton uiRequestTabButton;
-	[SerializeField] private UIButton uiSearchTabButton;
-	[SerializeField] private UIInput uiSearchInput;
-	[SerializeField] private UIButton uiSearchButton;
-	[SerializeField] private UIButton uiPointAllButton;
-	[SerializeField] private UIButton uiMercenaryButton;
-	[SerializeField] private GameObject uiListRoot;
-#pragma warning restore 649
+	[SerializeField]
+	private UIButton uiGameTabButton;
+	[SerializeField]
+	private UIButton uiRequestTabButton;
+	[SerializeField]
+	private UIButton uiSearchTabButton;
+	[SerializeField]
+	private UIInput uiSearchInput;
+	[SerializeField]
+	private UIButton uiSearchButton;
+	[SerializeField]
+	private UIButton uiPointAllButton;
+	[SerializeField]
+	private UIButton uiMercenaryButton;
+	[SerializeField]
+	private GameObject uiListRoot;
 
 	private FriendMenuTransferType backMenu;
 
@@ -42,13 +48,11 @@ public class FriendGUI : WindowGUI
 
 	protected override void OnEnable()
 	{
-		base.OnEnable();
 		EventGenerator.instance.OnFriend += OnFriendEvent;
 	}
 
 	protected override void OnDisable()
 	{
-		base.OnDisable();
 		EventGenerator.instance.OnFriend -= OnFriendEvent;
 	}
 

@@ -7,17 +7,24 @@ using UnityEngine;
 /// </summary>
 public class FriendListItem : MonoBehaviour
 {
-#pragma warning disable 649
-	[SerializeField] private UILabel uiNickLabel;
-	[SerializeField] private UILabel uiLevelLabel;
-	[SerializeField] private UIButton uiVisitButton;
-	[SerializeField] private UIButton uiPointButton;
-	[SerializeField] private UIButton uiPVPButton;
-	[SerializeField] private UIButton uiRemoveButton;
-	[SerializeField] private UIButton uiAcceptButton;
-	[SerializeField] private UIButton uiRefuseButton;
-	[SerializeField] private UIButton uiAddButton;
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel uiNickLabel;
+	[SerializeField]
+	private UILabel uiLevelLabel;
+	[SerializeField]
+	private UIButton uiVisitButton;
+	[SerializeField]
+	private UIButton uiPointButton;
+	[SerializeField]
+	private UIButton uiPVPButton;
+	[SerializeField]
+	private UIButton uiRemoveButton;
+	[SerializeField]
+	private UIButton uiAcceptButton;
+	[SerializeField]
+	private UIButton uiRefuseButton;
+	[SerializeField]
+	private UIButton uiAddButton;
 
 	private FriendInfo friendInfo;
 

@@ -7,14 +7,18 @@ using UnityEngine;
 /// </summary>
 public class FriendRequestPopupGUI : WindowGUI
 {
-#pragma warning disable 649
-	[SerializeField] private PortraitIconAsPlayer uiCreatureIcon;
-	[SerializeField] private UILabel uiNickLabel;
-	[SerializeField] private UILabel uiLevelLabel;
-	[SerializeField] private GameObject uiGMMark;
-	[SerializeField] private UIButton uiRequestButton;
-	[SerializeField] private UIButton uiCloseButton;
-#pragma warning restore 649
+	[SerializeField]
+	private PortraitIconAsPlayer uiCreatureIcon;
+	[SerializeField]
+	private UILabel uiNickLabel;
+	[SerializeField]
+	private UILabel uiLevelLabel;
+	[SerializeField]
+	private GameObject uiGMMark;
+	[SerializeField]
+	private UIButton uiRequestButton;
+	[SerializeField]
+	private UIButton uiCloseButton;
 
 	private long friendLordID = -1;
 

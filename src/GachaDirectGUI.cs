@@ -17,16 +17,21 @@ public class GachaDirectGUI : WindowGUI
 	/// The marbles may take touches now.
 	public event OnGuiGachaHandler OnOnColliderEvent;
 
-#pragma warning disable 649
-	[SerializeField] private GachaIcon uiMarblePrefab;
-	[SerializeField] private Transform[] uiMarbleSlots;
-	[SerializeField] private UIButton uiExitButton;
-	[SerializeField] private UIButton uiRePurchaseButton;
-	[SerializeField] private EquipmentInfoPopupGUI _uiDeatilPopup;
+	[SerializeField]
+	private GachaIcon uiMarblePrefab;
+	[SerializeField]
+	private Transform[] uiMarbleSlots;
+	[SerializeField]
+	private UIButton uiExitButton;
+	[SerializeField]
+	private UIButton uiRePurchaseButton;
+	[SerializeField]
+	private EquipmentInfoPopupGUI _uiDeatilPopup;
 	/// Names of the creature's children: its ten-draw object and its mouth effect.
-	[SerializeField] private string aniTenObjName = "AniTen";
-	[SerializeField] private string effectObjName = "Effect";
-#pragma warning restore 649
+	[SerializeField]
+	private string aniTenObjName = "AniTen";
+	[SerializeField]
+	private string effectObjName = "Effect";
 
 	private readonly List<GachaIcon> marbles = new List<GachaIcon>();
 	private List<GachaResultItem> resultItems = new List<GachaResultItem>();

@@ -17,30 +17,50 @@ public class GameGUI : WindowGUI
 	private const float HudTextSeconds = 1.2f;
 	private const float HudTextRise = 60f;
 
-#pragma warning disable 649
-	[SerializeField] private GameObject uiTurnInfo;
-	[SerializeField] private UILabel uiTurnLabel;
-	[SerializeField] private GameObject uiMyKingdomButton;
-	[SerializeField] private GameObject uiHudRoot;
-	[SerializeField] private GameObject[] uiAnchorObjects;
-	[SerializeField] private UILabel uiCampTurnLabel;
-	[SerializeField] private UILabel uiSystemMessageLabel;
-	[SerializeField] private UILabel uiBuffTitleLabel;
-	[SerializeField] private UILabel uiDebuffTitleLabel;
-	[SerializeField] private UILabel uiLordSkillTitleLabel;
-	[SerializeField] private UILabel uiOccupyTitleLabel;
-	[SerializeField] private UILabel uiOccupyMessageLabel;
-	[SerializeField] private UILabel uiUnderAttackLabel;
-	[SerializeField] private GameObject uiWaveClearEffect;
-	[SerializeField] private GameObject uiCoopEffect;
-	[SerializeField] private GameObject uiHitFrame;
-	[SerializeField] private GameObject uiCriticalHitFrame;
-	[SerializeField] private UILabel uiHitNameLabel;
-	[SerializeField] private GameObject uiDestinationMark;
-	[SerializeField] private Transform uiEffectStringPanel;
-	[SerializeField] private UILabel uiHudTextPrefab;
-	[SerializeField] private Color[] hudTextColors;
-#pragma warning restore 649
+	[SerializeField]
+	private GameObject uiTurnInfo;
+	[SerializeField]
+	private UILabel uiTurnLabel;
+	[SerializeField]
+	private GameObject uiMyKingdomButton;
+	[SerializeField]
+	private GameObject uiHudRoot;
+	[SerializeField]
+	private GameObject[] uiAnchorObjects;
+	[SerializeField]
+	private UILabel uiCampTurnLabel;
+	[SerializeField]
+	private UILabel uiSystemMessageLabel;
+	[SerializeField]
+	private UILabel uiBuffTitleLabel;
+	[SerializeField]
+	private UILabel uiDebuffTitleLabel;
+	[SerializeField]
+	private UILabel uiLordSkillTitleLabel;
+	[SerializeField]
+	private UILabel uiOccupyTitleLabel;
+	[SerializeField]
+	private UILabel uiOccupyMessageLabel;
+	[SerializeField]
+	private UILabel uiUnderAttackLabel;
+	[SerializeField]
+	private GameObject uiWaveClearEffect;
+	[SerializeField]
+	private GameObject uiCoopEffect;
+	[SerializeField]
+	private GameObject uiHitFrame;
+	[SerializeField]
+	private GameObject uiCriticalHitFrame;
+	[SerializeField]
+	private UILabel uiHitNameLabel;
+	[SerializeField]
+	private GameObject uiDestinationMark;
+	[SerializeField]
+	private Transform uiEffectStringPanel;
+	[SerializeField]
+	private UILabel uiHudTextPrefab;
+	[SerializeField]
+	private Color[] hudTextColors;
 
 	/// A popup over the battle (skill info, mini shop, pause...) blocks camera input while set.
 	public bool isShowPopup;

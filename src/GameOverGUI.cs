@@ -7,8 +7,10 @@ using UnityEngine;
 /// </summary>
 public class GameOverGUI : WindowGUI
 {
-	[SerializeField] private GameOverWinGUI uiWin;
-	[SerializeField] private GameOverLoseGUI uiLose;
+	[SerializeField]
+	private GameOverWinGUI uiWin;
+	[SerializeField]
+	private GameOverLoseGUI uiLose;
 
 	/// <summary>True once the directing is over and the window waits for the result packet.</summary>
 	public bool isExpectRefreshPacket { get; private set; }
@@ -17,7 +19,6 @@ public class GameOverGUI : WindowGUI
 
 	protected override void OnEnable()
 	{
-		base.OnEnable();
 		isExpectRefreshPacket = false;
 		if (uiWin != null)
 			uiWin.OnAllCompleteEvent += OnDirectComplete;
@@ -26,7 +27,6 @@ public class GameOverGUI : WindowGUI
 
 	protected override void OnDisable()
 	{
-		base.OnDisable();
 		if (uiWin != null)
 			uiWin.OnAllCompleteEvent -= OnDirectComplete;
 		EventGenerator.instance.OnDungeonEvent -= OnDungeonEvent;

@@ -5,9 +5,8 @@ using UnityEngine;
 /// </summary>
 public class GradesGroupGUI : MonoBehaviour
 {
-#pragma warning disable 649
-	[SerializeField] private GameObject[] uiGradeMarks;
-#pragma warning restore 649
+	[SerializeField]
+	private GameObject[] uiGradeMarks;
 
 	public void UpdateDisplay(int grade)
 	{

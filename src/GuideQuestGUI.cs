@@ -7,28 +7,26 @@ using UnityEngine;
 /// </summary>
 public class GuideQuestGUI : WindowGUI
 {
-#pragma warning disable 649
-	[SerializeField] private UILabel uiQuestLabel;
-	[SerializeField] private UIButton uiRewardButton;
-	[SerializeField] private UIButton uiCloseButton;
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel uiQuestLabel;
+	[SerializeField]
+	private UIButton uiRewardButton;
+	[SerializeField]
+	private UIButton uiCloseButton;
 
 	protected override void Awake()
 	{
-		base.Awake();
 		UIEventListener.Get(uiRewardButton.gameObject).onClick += OnRewardButton;
 		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButton;
 	}
 
 	protected override void OnEnable()
 	{
-		base.OnEnable();
 		EventGenerator.instance.OnGuideQuestSubClearEvent += OnGuideQuestSubClear;
 	}
 
 	protected override void OnDisable()
 	{
-		base.OnDisable();
 		EventGenerator.instance.OnGuideQuestSubClearEvent -= OnGuideQuestSubClear;
 	}
 

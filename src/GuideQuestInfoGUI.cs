@@ -6,12 +6,18 @@ using UnityEngine;
 /// </summary>
 public class GuideQuestInfoGUI : WindowGUI
 {
-	[SerializeField] UILabel uiTitle;
-	[SerializeField] UILabel uiNameText;
-	[SerializeField] UILabel uiName;
-	[SerializeField] UILabel uiDescText;
-	[SerializeField] UILabel uiDesc;
-	[SerializeField] UIButton uiCloseButton;
+	[SerializeField]
+	UILabel uiTitle;
+	[SerializeField]
+	UILabel uiNameText;
+	[SerializeField]
+	UILabel uiName;
+	[SerializeField]
+	UILabel uiDescText;
+	[SerializeField]
+	UILabel uiDesc;
+	[SerializeField]
+	UIButton uiCloseButton;
 
 	protected override void Awake()
 	{

@@ -9,17 +9,24 @@ using System.Collections.Generic;
 /// </summary>
 public class GuildManagerGUI : WindowGUI
 {
-#pragma warning disable 649
-	[SerializeField] private UIButton uiMemberTabButton;
-	[SerializeField] private UIButton uiInviteTabButton;
-	[SerializeField] private UIButton uiCloseButton;
-	[SerializeField] private GuildManagerEliminateGUI uiEliminatePage;
-	[SerializeField] private UIScrollView2 uiVisitScroll;
-	[SerializeField] private GameObject uiInvitePage;
-	[SerializeField] private UIScrollView2 uiInviteScroll;
-	[SerializeField] private UIInput uiSearchInput;
-	[SerializeField] private UIButton uiSearchButton;
-#pragma warning restore 649
+	[SerializeField]
+	private UIButton uiMemberTabButton;
+	[SerializeField]
+	private UIButton uiInviteTabButton;
+	[SerializeField]
+	private UIButton uiCloseButton;
+	[SerializeField]
+	private GuildManagerEliminateGUI uiEliminatePage;
+	[SerializeField]
+	private UIScrollView2 uiVisitScroll;
+	[SerializeField]
+	private GameObject uiInvitePage;
+	[SerializeField]
+	private UIScrollView2 uiInviteScroll;
+	[SerializeField]
+	private UIInput uiSearchInput;
+	[SerializeField]
+	private UIButton uiSearchButton;
 
 	private List<GuildCustomMember> inviteList = new List<GuildCustomMember>();
 	private int requestCount;

@@ -6,9 +6,8 @@ using UnityEngine;
 /// </summary>
 public abstract class GuildMarkEditBase : MonoBehaviour
 {
-#pragma warning disable 649
-	[SerializeField] private SpriteOnOff[] uiItems;
-#pragma warning restore 649
+	[SerializeField]
+	private SpriteOnOff[] uiItems;
 
 	private bool isBound;
 

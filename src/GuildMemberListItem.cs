@@ -8,16 +8,22 @@ using UnityEngine;
 /// </summary>
 public class GuildMemberListItem : MonoBehaviour
 {
-#pragma warning disable 649
-	[SerializeField] private Transform uiPortraitParent;
-	[SerializeField] private UILabel uiNameLabel;
-	[SerializeField] private UILabel uiLevelLabel;
-	[SerializeField] private UILabel uiLastPlayLabel;
-	[SerializeField] private GameObject uiMasterMark;
-	[SerializeField] private GameObject uiEliminateButton;
-	[SerializeField] private GameObject uiAcceptButton;
-	[SerializeField] private GameObject uiInviteButton;
-#pragma warning restore 649
+	[SerializeField]
+	private Transform uiPortraitParent;
+	[SerializeField]
+	private UILabel uiNameLabel;
+	[SerializeField]
+	private UILabel uiLevelLabel;
+	[SerializeField]
+	private UILabel uiLastPlayLabel;
+	[SerializeField]
+	private GameObject uiMasterMark;
+	[SerializeField]
+	private GameObject uiEliminateButton;
+	[SerializeField]
+	private GameObject uiAcceptButton;
+	[SerializeField]
+	private GameObject uiInviteButton;
 
 	private PortraitIconAsPlayer portrait;
 	private GuildCustomMember member;

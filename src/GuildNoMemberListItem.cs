@@ -6,15 +6,20 @@ using UnityEngine;
 /// </summary>
 public class GuildNoMemberListItem : MonoBehaviour
 {
-#pragma warning disable 649
-	[SerializeField] private UILabel uiNameLabel;
-	[SerializeField] private UILabel uiMasterLabel;
-	[SerializeField] private UILabel uiCountLabel;
-	[SerializeField] private UIButton uiJoinButton;
-	[SerializeField] private UIButton uiVisitButton;
-	[SerializeField] private UIButton uiAcceptButton;
-	[SerializeField] private UIButton uiRefuseButton;
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel uiNameLabel;
+	[SerializeField]
+	private UILabel uiMasterLabel;
+	[SerializeField]
+	private UILabel uiCountLabel;
+	[SerializeField]
+	private UIButton uiJoinButton;
+	[SerializeField]
+	private UIButton uiVisitButton;
+	[SerializeField]
+	private UIButton uiAcceptButton;
+	[SerializeField]
+	private UIButton uiRefuseButton;
 
 	private GuildNoMemberGUI owner;
 	private GuildCustomInfo guild;

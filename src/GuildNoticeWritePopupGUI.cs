@@ -6,11 +6,12 @@ using UnityEngine;
 /// </summary>
 public class GuildNoticeWritePopupGUI : WindowGUI
 {
-#pragma warning disable 649
-	[SerializeField] private UIInput uiNoticeInput;
-	[SerializeField] private UIButton uiOkButton;
-	[SerializeField] private UIButton uiCloseButton;
-#pragma warning restore 649
+	[SerializeField]
+	private UIInput uiNoticeInput;
+	[SerializeField]
+	private UIButton uiOkButton;
+	[SerializeField]
+	private UIButton uiCloseButton;
 
 	protected override WindowType windowType
 	{

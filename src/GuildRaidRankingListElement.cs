@@ -5,10 +5,10 @@ using UnityEngine;
 /// </summary>
 public class GuildRaidRankingListElement : MonoBehaviour
 {
-#pragma warning disable 649
-	[SerializeField] private UILabel uiNickName;
-	[SerializeField] private UILabel uiScore;
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel uiNickName;
+	[SerializeField]
+	private UILabel uiScore;
 
 	public void SetData(GuildRaidGuildMemberRankInfo member)
 	{

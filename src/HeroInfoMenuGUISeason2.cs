@@ -7,17 +7,23 @@ using UnityEngine;
 /// </summary>
 public class HeroInfoMenuGUISeason2 : WindowGUI
 {
-#pragma warning disable 649
-	[SerializeField] private HeroInfoDetailInfoGUISeason2 _uiMenuDetailInfo;
-	[SerializeField] private PortraitIconAsPlayer uiPortrait;
-	[SerializeField] private UILabel uiNameLabel;
-	[SerializeField] private UILabel uiLevelLabel;
-	[SerializeField] private UIButton uiExitButton;
-	[SerializeField] private UIButton uiSoulGearButton;
+	[SerializeField]
+	private HeroInfoDetailInfoGUISeason2 _uiMenuDetailInfo;
+	[SerializeField]
+	private PortraitIconAsPlayer uiPortrait;
+	[SerializeField]
+	private UILabel uiNameLabel;
+	[SerializeField]
+	private UILabel uiLevelLabel;
+	[SerializeField]
+	private UIButton uiExitButton;
+	[SerializeField]
+	private UIButton uiSoulGearButton;
 	/// The menu's buttons and the tutorial phases that point at them, pair by pair.
-	[SerializeField] private TutorialUIBtnPhase[] buttonPhases;
-	[SerializeField] private UIButton[] phaseButtons;
-#pragma warning restore 649
+	[SerializeField]
+	private TutorialUIBtnPhase[] buttonPhases;
+	[SerializeField]
+	private UIButton[] phaseButtons;
 
 	private HeroInfoMenuTrasnferType backMenu = HeroInfoMenuTrasnferType.HeroInfoMenuToLobby;
 

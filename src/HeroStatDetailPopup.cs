@@ -6,15 +6,15 @@ using UnityEngine;
 /// </summary>
 public class HeroStatDetailPopup : WindowGUI
 {
-#pragma warning disable 649
-	[SerializeField] private UILabel[] uiStatValueLabels;
-	[SerializeField] private UILabel[] uiStatPlusLabels;
-	[SerializeField] private GameObject uiCloseButton;
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel[] uiStatValueLabels;
+	[SerializeField]
+	private UILabel[] uiStatPlusLabels;
+	[SerializeField]
+	private GameObject uiCloseButton;
 
 	protected override void Awake()
 	{
-		base.Awake();
 		UIEventListener.Get(uiCloseButton).onClick += OnCloseButton;
 	}
 

@@ -5,11 +5,12 @@ using UnityEngine;
 /// </summary>
 public class IntegratedShopBannerItem : MonoBehaviour
 {
-#pragma warning disable 649
-	[SerializeField] private UILabel uiTitleLabel;
-	[SerializeField] private UILabel uiDescLabel;
-	[SerializeField] private UISprite uiBannerImage;
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel uiTitleLabel;
+	[SerializeField]
+	private UILabel uiDescLabel;
+	[SerializeField]
+	private UISprite uiBannerImage;
 
 	public void SetData(ShopSuggestionTable data)
 	{

@@ -7,10 +7,10 @@ using UnityEngine;
 /// </summary>
 public class IntegratedShopGUI : NormalShopGUI
 {
-#pragma warning disable 649
-	[SerializeField] private UILabel uiMileageLabel;
-	[SerializeField] private UIButton uiMileageButton;
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel uiMileageLabel;
+	[SerializeField]
+	private UIButton uiMileageButton;
 
 	protected override WindowType windowType
 	{

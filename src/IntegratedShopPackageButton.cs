@@ -7,10 +7,10 @@ using UnityEngine;
 /// </summary>
 public class IntegratedShopPackageButton : MonoBehaviour
 {
-#pragma warning disable 649
-	[SerializeField] private UILabel uiTitleLabel;
-	[SerializeField] private UISprite uiIcon;
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel uiTitleLabel;
+	[SerializeField]
+	private UISprite uiIcon;
 
 	private ShopSuggestionTable currentData;
 

@@ -8,13 +8,16 @@ using UnityEngine;
 /// </summary>
 public class InventoryAttackTeamGUI : InventoryBaseGUI
 {
-#pragma warning disable 649
-	[SerializeField] private UIButton uiPresetSaveButton;
-	[SerializeField] private UIButton uiPresetLoadButton;
-	[SerializeField] private UILabel uiTeamNameLabel;
-	[SerializeField] private UIInput uiTeamNameInput;
-	[SerializeField] private UIButton uiTeamNameButton;
-#pragma warning restore 649
+	[SerializeField]
+	private UIButton uiPresetSaveButton;
+	[SerializeField]
+	private UIButton uiPresetLoadButton;
+	[SerializeField]
+	private UILabel uiTeamNameLabel;
+	[SerializeField]
+	private UIInput uiTeamNameInput;
+	[SerializeField]
+	private UIButton uiTeamNameButton;
 
 	private AttackTeamTransferMenuType backMenu;
 

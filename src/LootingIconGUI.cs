@@ -7,9 +7,8 @@ using UnityEngine;
 /// </summary>
 public class LootingIconGUI : MonoBehaviour
 {
-#pragma warning disable 649
-	[SerializeField] private RewardIcon uiRewardIcon;
-#pragma warning restore 649
+	[SerializeField]
+	private RewardIcon uiRewardIcon;
 
 	public static void CreateLootingIcon(Character character, Transform iconDummy, RewardType type, int count, int tableID)
 	{

@@ -6,14 +6,18 @@ using UnityEngine;
 /// </summary>
 public class LordInfoLobbyGUI : WindowGUI
 {
-#pragma warning disable 649
-	[SerializeField] private UILabel uiNickNameLabel;
-	[SerializeField] private UILabel uiLevelLabel;
-	[SerializeField] private UILabel uiGoldLabel;
-	[SerializeField] private UILabel uiCashLabel;
-	[SerializeField] private UILabel uiManaStoneLabel;
-	[SerializeField] private GameObject uiShopFunctionMenu;
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel uiNickNameLabel;
+	[SerializeField]
+	private UILabel uiLevelLabel;
+	[SerializeField]
+	private UILabel uiGoldLabel;
+	[SerializeField]
+	private UILabel uiCashLabel;
+	[SerializeField]
+	private UILabel uiManaStoneLabel;
+	[SerializeField]
+	private GameObject uiShopFunctionMenu;
 
 	public void UpdateLordInfo()
 	{

@@ -8,15 +8,20 @@ using UnityEngine;
 /// </summary>
 public class LordMenuGUI : WindowGUI
 {
-#pragma warning disable 649
-	[SerializeField] private GameObject _uiBattleMasteryGo;
-	[SerializeField] private GameObject uiBattleMasteryPage;
-	[SerializeField] private Transform uiBattleMasteryGrid;
-	[SerializeField] private GameObject _learnButtonGo;
-	[SerializeField] private GameObject _decideButtonGo;
-	[SerializeField] private GameObject _homeButtonGo;
-	[SerializeField] private GameObject uiResetButtonGo;
-#pragma warning restore 649
+	[SerializeField]
+	private GameObject _uiBattleMasteryGo;
+	[SerializeField]
+	private GameObject uiBattleMasteryPage;
+	[SerializeField]
+	private Transform uiBattleMasteryGrid;
+	[SerializeField]
+	private GameObject _learnButtonGo;
+	[SerializeField]
+	private GameObject _decideButtonGo;
+	[SerializeField]
+	private GameObject _homeButtonGo;
+	[SerializeField]
+	private GameObject uiResetButtonGo;
 
 	private readonly List<LordMasteryIcon> masteryIcons = new List<LordMasteryIcon>();
 

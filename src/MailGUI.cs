@@ -12,12 +12,14 @@ public class MailGUI : WindowGUI
 {
 	private const int MailListCount = 20;
 
-#pragma warning disable 649
-	[SerializeField] private UIButton uiCloseButton;
-	[SerializeField] private UIButton uiReadAllButton;
-	[SerializeField] private GameObject uiMailListRoot;
-	[SerializeField] private UILabel uiMailItem;		// the row copied for each mail: sender and reward
-#pragma warning restore 649
+	[SerializeField]
+	private UIButton uiCloseButton;
+	[SerializeField]
+	private UIButton uiReadAllButton;
+	[SerializeField]
+	private GameObject uiMailListRoot;
+	[SerializeField]
+	private UILabel uiMailItem;		// the row copied for each mail: sender and reward
 
 	private readonly Dictionary<GameObject, long> mailRows = new Dictionary<GameObject, long>();
 
@@ -26,7 +28,6 @@ public class MailGUI : WindowGUI
 
 	protected override void Awake()
 	{
-		base.Awake();
 		uiMailItem.gameObject.SetActive(false);
 		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButton;
 		UIEventListener.Get(uiReadAllButton.gameObject).onClick += OnReadAllButton;
@@ -34,13 +35,11 @@ public class MailGUI : WindowGUI
 
 	protected override void OnEnable()
 	{
-		base.OnEnable();
 		EventGenerator.instance.OnMailEvent += OnMailEvent;
 	}
 
 	protected override void OnDisable()
 	{
-		base.OnDisable();
 		EventGenerator.instance.OnMailEvent -= OnMailEvent;
 	}
 

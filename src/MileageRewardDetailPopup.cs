@@ -8,12 +8,14 @@ using System.Collections.Generic;
 /// </summary>
 public class MileageRewardDetailPopup : WindowGUI
 {
-#pragma warning disable 649
-	[SerializeField] private UIButton uiCloseButton;
-	[SerializeField] private UILabel uiMileageLabel;
-	[SerializeField] private GameObject uiRewardListRoot;
-	[SerializeField] private UILabel uiRewardItem;		// the row copied for each tier: reward and cost
-#pragma warning restore 649
+	[SerializeField]
+	private UIButton uiCloseButton;
+	[SerializeField]
+	private UILabel uiMileageLabel;
+	[SerializeField]
+	private GameObject uiRewardListRoot;
+	[SerializeField]
+	private UILabel uiRewardItem;		// the row copied for each tier: reward and cost
 
 	private readonly Dictionary<GameObject, MileageReward> rewardRows = new Dictionary<GameObject, MileageReward>();
 

@@ -6,15 +6,20 @@ using UnityEngine;
 /// </summary>
 public class MonsterDetailPopup : WindowGUI
 {
-#pragma warning disable 649
-	[SerializeField] private RewardIcon uiIcon;
-	[SerializeField] private UILabel uiNameLabel;
-	[SerializeField] private UILabel uiLevelLabel;
-	[SerializeField] private UILabel uiHpLabel;
-	[SerializeField] private UILabel uiAttackLabel;
-	[SerializeField] private UILabel uiCountLabel;
-	[SerializeField] private UIButton uiCloseButton;
-#pragma warning restore 649
+	[SerializeField]
+	private RewardIcon uiIcon;
+	[SerializeField]
+	private UILabel uiNameLabel;
+	[SerializeField]
+	private UILabel uiLevelLabel;
+	[SerializeField]
+	private UILabel uiHpLabel;
+	[SerializeField]
+	private UILabel uiAttackLabel;
+	[SerializeField]
+	private UILabel uiCountLabel;
+	[SerializeField]
+	private UIButton uiCloseButton;
 
 	protected override void Awake()
 	{

@@ -10,11 +10,12 @@ using UnityEngine;
 /// </summary>
 public class NormalShopGUI : WindowGUI
 {
-#pragma warning disable 649
-	[SerializeField] private UILabel uiTitleLabel;
-	[SerializeField] private UIScrollView2 scrollView;
-	[SerializeField] private UIButton uiCloseButton;
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel uiTitleLabel;
+	[SerializeField]
+	private UIScrollView2 scrollView;
+	[SerializeField]
+	private UIButton uiCloseButton;
 
 	private List<ShopData> shopDataList = new List<ShopData>();
 
@@ -25,20 +26,17 @@ public class NormalShopGUI : WindowGUI
 
 	protected override void Awake()
 	{
-		base.Awake();
 		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButton;
 	}
 
 	protected override void OnEnable()
 	{
-		base.OnEnable();
 		EventGenerator.instance.OnShopBuyComplete += OnShopBuyComplete;
 		EventGenerator.instance.OnShopEvent += OnShopEvent;
 	}
 
 	protected override void OnDisable()
 	{
-		base.OnDisable();
 		if (EventGenerator.instance != null)
 		{
 			EventGenerator.instance.OnShopBuyComplete -= OnShopBuyComplete;

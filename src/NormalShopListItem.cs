@@ -6,14 +6,18 @@ using UnityEngine;
 /// </summary>
 public class NormalShopListItem : MonoBehaviour
 {
-#pragma warning disable 649
-	[SerializeField] private UISprite uiIcon;
-	[SerializeField] private UILabel uiNameLabel;
-	[SerializeField] private UILabel uiCountLabel;
-	[SerializeField] private UISprite uiPriceIcon;
-	[SerializeField] private UILabel uiPriceLabel;
-	[SerializeField] private GameObject uiBuyButton;
-#pragma warning restore 649
+	[SerializeField]
+	private UISprite uiIcon;
+	[SerializeField]
+	private UILabel uiNameLabel;
+	[SerializeField]
+	private UILabel uiCountLabel;
+	[SerializeField]
+	private UISprite uiPriceIcon;
+	[SerializeField]
+	private UILabel uiPriceLabel;
+	[SerializeField]
+	private GameObject uiBuyButton;
 
 	private ShopData shopData;
 

@@ -6,17 +6,19 @@ using UnityEngine;
 /// </summary>
 public class OptionCouponPopupGUI : WindowGUI
 {
-#pragma warning disable 649
-	[SerializeField] private UILabel uiTitleLabel;
-	[SerializeField] private UILabel uiDescLabel;
-	[SerializeField] private UIInput uiCodeInput;
-	[SerializeField] private GameObject uiOkButton;
-	[SerializeField] private GameObject uiCancelButton;
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel uiTitleLabel;
+	[SerializeField]
+	private UILabel uiDescLabel;
+	[SerializeField]
+	private UIInput uiCodeInput;
+	[SerializeField]
+	private GameObject uiOkButton;
+	[SerializeField]
+	private GameObject uiCancelButton;
 
 	protected override void Awake()
 	{
-		base.Awake();
 		uiTitleLabel.text = StringTableManager.GetString(UIText.CouponTitle);
 		uiDescLabel.text = StringTableManager.GetString(UIText.CouponDesc);
 		UIEventListener.Get(uiOkButton).onClick += OnOkButton;

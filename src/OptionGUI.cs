@@ -7,11 +7,12 @@ using UnityEngine;
 /// </summary>
 public class OptionGUI : WindowGUI
 {
-#pragma warning disable 649
-	[SerializeField] private OptionSubTabPage[] uiTabPages;
-	[SerializeField] private UIButton[] uiTabButtons;
-	[SerializeField] private UIButton uiCloseButton;
-#pragma warning restore 649
+	[SerializeField]
+	private OptionSubTabPage[] uiTabPages;
+	[SerializeField]
+	private UIButton[] uiTabButtons;
+	[SerializeField]
+	private UIButton uiCloseButton;
 
 	protected override WindowType windowType
 	{

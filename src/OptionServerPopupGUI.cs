@@ -6,10 +6,10 @@ using UnityEngine;
 /// </summary>
 public class OptionServerPopupGUI : WindowGUI
 {
-#pragma warning disable 649
-	[SerializeField] private UIButton uiConfirmButton;
-	[SerializeField] private UIButton uiCancelButton;
-#pragma warning restore 649
+	[SerializeField]
+	private UIButton uiConfirmButton;
+	[SerializeField]
+	private UIButton uiCancelButton;
 
 	public LogOutType logoutType = LogOutType.None;
 

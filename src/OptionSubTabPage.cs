@@ -5,7 +5,8 @@ using UnityEngine;
 /// </summary>
 public class OptionSubTabPage : WindowGUI
 {
-	[SerializeField] private OptionTabPageType uiTabPageType;
+	[SerializeField]
+	private OptionTabPageType uiTabPageType;
 
 	/// <summary>Tab the page belongs to, as set on the page.</summary>
 	public virtual OptionTabPageType tabPageType

@@ -6,13 +6,16 @@ using UnityEngine;
 /// </summary>
 public class PVPMatchingListItem : MonoBehaviour
 {
-#pragma warning disable 649
-	[SerializeField] private UILabel uiNickName;
-	[SerializeField] private UILabel uiLordLevel;
-	[SerializeField] private UILabel uiHonourPoint;
-	[SerializeField] private UILabel uiTeamCP;
-	[SerializeField] private UIButton uiStartButton;
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel uiNickName;
+	[SerializeField]
+	private UILabel uiLordLevel;
+	[SerializeField]
+	private UILabel uiHonourPoint;
+	[SerializeField]
+	private UILabel uiTeamCP;
+	[SerializeField]
+	private UIButton uiStartButton;
 
 	private PVPMonsterManager _matchingTeam;
 

@@ -6,10 +6,10 @@ using UnityEngine;
 /// </summary>
 public class PVPMatchingTabPage : PVPSubTabPage
 {
-#pragma warning disable 649
-	[SerializeField] private UIScrollView2 uiMatchingScroll;
-	[SerializeField] private UILabel uiMatchingEmpty;
-#pragma warning restore 649
+	[SerializeField]
+	private UIScrollView2 uiMatchingScroll;
+	[SerializeField]
+	private UILabel uiMatchingEmpty;
 
 	private bool _isScrollInit = false;
 

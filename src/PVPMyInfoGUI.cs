@@ -7,16 +7,22 @@ using UnityEngine;
 /// </summary>
 public class PVPMyInfoGUI : WindowGUI
 {
-#pragma warning disable 649
-	[SerializeField] private UILabel uiRankLabel;
-	[SerializeField] private UILabel uiGradeLabel;
-	[SerializeField] private UILabel uiHonourPointLabel;
-	[SerializeField] private UILabel uiWinCountLabel;
-	[SerializeField] private UILabel uiTeamPowerLabel;
-	[SerializeField] private UIButton uiComposeTeamButton;
-	[SerializeField] private UIButton uiComposeDefenseTeamButton;
-	[SerializeField] private UIButton uiGetRewardButton;
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel uiRankLabel;
+	[SerializeField]
+	private UILabel uiGradeLabel;
+	[SerializeField]
+	private UILabel uiHonourPointLabel;
+	[SerializeField]
+	private UILabel uiWinCountLabel;
+	[SerializeField]
+	private UILabel uiTeamPowerLabel;
+	[SerializeField]
+	private UIButton uiComposeTeamButton;
+	[SerializeField]
+	private UIButton uiComposeDefenseTeamButton;
+	[SerializeField]
+	private UIButton uiGetRewardButton;
 
 	/// <summary>
 	/// The buttons stay hooked while the panel lives: the PVP window tears its pages down on each

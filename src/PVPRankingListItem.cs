@@ -5,13 +5,16 @@ using UnityEngine;
 /// </summary>
 public class PVPRankingListItem : MonoBehaviour
 {
-#pragma warning disable 649
-	[SerializeField] private UILabel uiRank;
-	[SerializeField] private UILabel uiNickName;
-	[SerializeField] private UILabel uiLordLevel;
-	[SerializeField] private UILabel uiHonourPoint;
-	[SerializeField] private UILabel uiGrade;
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel uiRank;
+	[SerializeField]
+	private UILabel uiNickName;
+	[SerializeField]
+	private UILabel uiLordLevel;
+	[SerializeField]
+	private UILabel uiHonourPoint;
+	[SerializeField]
+	private UILabel uiGrade;
 
 	/// <summary>
 	/// Shows the lord at the index of the ranking; a row past the list hides.

@@ -8,11 +8,12 @@ using UnityEngine;
 /// </summary>
 public class PVPRankingTabPage : PVPSubTabPage
 {
-#pragma warning disable 649
-	[SerializeField] private UILabel uiNotice;
-	[SerializeField] private SpriteOnOff[] uiViewButtons;
-	[SerializeField] private UIScrollView2 uiRankingScroll;
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel uiNotice;
+	[SerializeField]
+	private SpriteOnOff[] uiViewButtons;
+	[SerializeField]
+	private UIScrollView2 uiRankingScroll;
 
 	private PVPRankType viewType = PVPRankType.WholeRanking;
 	private bool _isScrollInit = false;

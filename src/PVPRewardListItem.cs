@@ -5,11 +5,12 @@ using UnityEngine;
 /// </summary>
 public class PVPRewardListItem : MonoBehaviour
 {
-#pragma warning disable 649
-	[SerializeField] private UILabel uiTitle;
-	[SerializeField] private UILabel uiDescription;
-	[SerializeField] private UILabel uiGold;
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel uiTitle;
+	[SerializeField]
+	private UILabel uiDescription;
+	[SerializeField]
+	private UILabel uiGold;
 
 	/// <summary>
 	/// Shows the reward; a row with none hides.

@@ -6,9 +6,8 @@ using UnityEngine;
 /// </summary>
 public class PVPRewardTabPage : PVPSubTabPage
 {
-#pragma warning disable 649
-	[SerializeField] private UIScrollView2 uiRewardScroll;
-#pragma warning restore 649
+	[SerializeField]
+	private UIScrollView2 uiRewardScroll;
 
 	private bool _isScrollInit = false;
 

@@ -6,7 +6,8 @@ using UnityEngine;
 /// </summary>
 public class PVPSubTabPage : WindowGUI
 {
-	[SerializeField] private PVPTabPageType uiTabPageType;
+	[SerializeField]
+	private PVPTabPageType uiTabPageType;
 
 	/// <summary>Tab the page belongs to, as set on the page.</summary>
 	public virtual PVPTabPageType tabPageType
@@ -16,7 +17,6 @@ public class PVPSubTabPage : WindowGUI
 
 	protected override void Awake()
 	{
-		base.Awake();
 		LocalizeDisplayText();
 	}
 

@@ -12,9 +12,8 @@ public class PackageSubListItem : MonoBehaviour
 	/// Set by the package row: called with this row's product when tapped.
 	public SubPackageClickHandler subPackageClickDelegate;
 
-#pragma warning disable 649
-	[SerializeField] private SpriteOnOff uiOnOff;
-#pragma warning restore 649
+	[SerializeField]
+	private SpriteOnOff uiOnOff;
 
 	private PackageProductData productData;
 

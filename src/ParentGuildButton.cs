@@ -5,9 +5,8 @@ using UnityEngine;
 /// </summary>
 public class ParentGuildButton : MonoBehaviour
 {
-#pragma warning disable 649
-	[SerializeField] private PortraitIconAsGuildFlagSmall uiGuildFlag;
-#pragma warning restore 649
+	[SerializeField]
+	private PortraitIconAsGuildFlagSmall uiGuildFlag;
 
 	public void UpdateGuildMark(string[] markData)
 	{

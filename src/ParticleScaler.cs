@@ -7,7 +7,8 @@ using UnityEngine;
 /// </summary>
 public class ParticleScaler : MonoBehaviour
 {
-	[SerializeField] private float _particleScale = 1f;
+	[SerializeField]
+	private float _particleScale = 1f;
 
 	// The scale the particle sizes are at now (1 = as in the prefab).
 	private float appliedScale = 1f;

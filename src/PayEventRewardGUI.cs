@@ -8,15 +8,15 @@ using UnityEngine;
 /// </summary>
 public class PayEventRewardGUI : WindowGUI
 {
-#pragma warning disable 649
-	[SerializeField] private UILabel uiTitleLabel;
-	[SerializeField] private RewardIcon[] uiRewardIcons;
-	[SerializeField] private GameObject uiCloseButton;
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel uiTitleLabel;
+	[SerializeField]
+	private RewardIcon[] uiRewardIcons;
+	[SerializeField]
+	private GameObject uiCloseButton;
 
 	protected override void Awake()
 	{
-		base.Awake();
 		UIEventListener.Get(uiCloseButton).onClick += OnCloseButton;
 	}
 

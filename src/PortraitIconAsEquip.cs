@@ -8,10 +8,10 @@ public class PortraitIconAsEquip : PortraitIconBase
 {
 	private const int SetIconIndex = 6;
 
-#pragma warning disable 649
-	[SerializeField] private GameObject uiEnchant;
-	[SerializeField] private GameObject uiAssemblyLock;
-#pragma warning restore 649
+	[SerializeField]
+	private GameObject uiEnchant;
+	[SerializeField]
+	private GameObject uiAssemblyLock;
 
 	private void OnEnable()
 	{

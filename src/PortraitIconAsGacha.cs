@@ -5,9 +5,8 @@ using UnityEngine;
 /// </summary>
 public class PortraitIconAsGacha : PortraitIconBase
 {
-#pragma warning disable 649
-	[SerializeField] private UILabel uiCountLabel;
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel uiCountLabel;
 
 	public override void UpdateDisplay(ShopData shopData, bool isCountActive = true)
 	{

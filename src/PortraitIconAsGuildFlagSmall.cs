@@ -12,11 +12,12 @@ public class PortraitIconAsGuildFlagSmall : PortraitIconBase
 	private const string MarkSpriteFormat = "Guild_Mark_{0:00}";
 	private const string TrimSpriteFormat = "Guild_Trim_{0:00}";
 
-#pragma warning disable 649
-	[SerializeField] private UISprite uiMarkSprite;
-	[SerializeField] private UISprite uiTrimSprite;
-	[SerializeField] private Color[] palette;
-#pragma warning restore 649
+	[SerializeField]
+	private UISprite uiMarkSprite;
+	[SerializeField]
+	private UISprite uiTrimSprite;
+	[SerializeField]
+	private Color[] palette;
 
 	private readonly string[] markData = { MarkSpriteName(0), "0", TrimSpriteName(0), "0" };
 

@@ -5,10 +5,10 @@ using UnityEngine;
 /// </summary>
 public class PortraitIconAsItem : PortraitIconBase
 {
-#pragma warning disable 649
-	[SerializeField] private UILabel uiCountLabel;
-	[SerializeField] private GameObject uiBackground;
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel uiCountLabel;
+	[SerializeField]
+	private GameObject uiBackground;
 
 	public void UpdateDisplayAtCount(int count)
 	{

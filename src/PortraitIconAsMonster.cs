@@ -5,10 +5,10 @@ using UnityEngine;
 /// </summary>
 public class PortraitIconAsMonster : PortraitIconBase
 {
-#pragma warning disable 649
-	[SerializeField] private UILabel uiCountLabel;
-	[SerializeField] private GameObject uiLevelGroup;
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel uiCountLabel;
+	[SerializeField]
+	private GameObject uiLevelGroup;
 
 	public void UpdateDisplayAtCount(int count)
 	{

@@ -7,18 +7,26 @@ using UnityEngine;
 /// </summary>
 public class PortraitIconAsPlayer : PortraitIconBase
 {
-#pragma warning disable 649
-	[SerializeField] private GameObject uiNameGroup;
-	[SerializeField] private UILabel uiNameLabel;
-	[SerializeField] private GameObject uiNoRatioMark;
-	[SerializeField] private GameObject uiIllustBG;
-	[SerializeField] private GameObject uiGeneGroup;
-	[SerializeField] private UILabel uiGeneCountLabel;
-	[SerializeField] private GameObject uiGeneSelectMark;
-	[SerializeField] private GameObject uiBuffEventIcon;
-	[SerializeField] private GameObject uiDimensionStat;
-	[SerializeField] private GameObject uiRetentionMark;
-#pragma warning restore 649
+	[SerializeField]
+	private GameObject uiNameGroup;
+	[SerializeField]
+	private UILabel uiNameLabel;
+	[SerializeField]
+	private GameObject uiNoRatioMark;
+	[SerializeField]
+	private GameObject uiIllustBG;
+	[SerializeField]
+	private GameObject uiGeneGroup;
+	[SerializeField]
+	private UILabel uiGeneCountLabel;
+	[SerializeField]
+	private GameObject uiGeneSelectMark;
+	[SerializeField]
+	private GameObject uiBuffEventIcon;
+	[SerializeField]
+	private GameObject uiDimensionStat;
+	[SerializeField]
+	private GameObject uiRetentionMark;
 
 	private bool isGeneSelected;
 

@@ -6,10 +6,10 @@ using UnityEngine;
 /// </summary>
 public class PortraitIconAsPlayerInven : PortraitIconBase
 {
-#pragma warning disable 649
-	[SerializeField] private UILabel uiLevelLabel;
-	[SerializeField] private GameObject uiSelectMark;
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel uiLevelLabel;
+	[SerializeField]
+	private GameObject uiSelectMark;
 
 	private void OnEnable()
 	{

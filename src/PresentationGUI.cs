@@ -9,12 +9,14 @@ using UnityEngine;
 /// </summary>
 public class PresentationGUI : WindowGUI
 {
-#pragma warning disable 649
-	[SerializeField] private UISprite uiImage;
-	[SerializeField] private UILabel uiTitleLabel;
-	[SerializeField] private UILabel uiContentLabel;
-	[SerializeField] private GameObject uiTouchArea;
-#pragma warning restore 649
+	[SerializeField]
+	private UISprite uiImage;
+	[SerializeField]
+	private UILabel uiTitleLabel;
+	[SerializeField]
+	private UILabel uiContentLabel;
+	[SerializeField]
+	private GameObject uiTouchArea;
 
 	private string titleText = string.Empty;
 	private string contentText = string.Empty;
@@ -26,7 +28,6 @@ public class PresentationGUI : WindowGUI
 
 	protected override void Awake()
 	{
-		base.Awake();
 		UIEventListener.Get(uiTouchArea).onClick += OnTouch;
 	}
 

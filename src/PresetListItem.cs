@@ -9,11 +9,12 @@ public class PresetListItem : MonoBehaviour
 	public delegate void OnSelectPresetSlotHandler(int index);
 	public event OnSelectPresetSlotHandler OnSelectPresetSlotEvent;
 
-#pragma warning disable 649
-	[SerializeField] private UILabel presetTeamNameLabel;
-	[SerializeField] private UILabel presetTeamCPLabel;
-	[SerializeField] private SpriteOnOff selectedButton;
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel presetTeamNameLabel;
+	[SerializeField]
+	private UILabel presetTeamCPLabel;
+	[SerializeField]
+	private SpriteOnOff selectedButton;
 
 	private int slotIndex = -1;
 

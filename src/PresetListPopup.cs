@@ -12,13 +12,16 @@ public class PresetListPopup : WindowGUI
 	public delegate void OnLoadPresetHandler();
 	public event OnLoadPresetHandler OnLoadPresetEvent;
 
-#pragma warning disable 649
-	[SerializeField] private UILabel titleLabel;
-	[SerializeField] private SpriteOnOff changeNameButton;
-	[SerializeField] private Transform uiSlotRoot;
-	[SerializeField] private UIButton cancelButton;
-	[SerializeField] private SpriteOnOff okButton;
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel titleLabel;
+	[SerializeField]
+	private SpriteOnOff changeNameButton;
+	[SerializeField]
+	private Transform uiSlotRoot;
+	[SerializeField]
+	private UIButton cancelButton;
+	[SerializeField]
+	private SpriteOnOff okButton;
 
 	private readonly List<PresetListItem> slotItems = new List<PresetListItem>();
 

@@ -6,21 +6,24 @@ using UnityEngine;
 /// </summary>
 public class PresetNamePopup : WindowGUI
 {
-#pragma warning disable 649
-	[SerializeField] private UILabel uiTitleLabel;
-	[SerializeField] private UILabel uiDescLabel;
-	[SerializeField] private UILabel uiNameTitleLabel;
-	[SerializeField] private UIInput uiNameInput;
-	[SerializeField] private GameObject uiOkButton;
-	[SerializeField] private GameObject uiCancelButton;
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel uiTitleLabel;
+	[SerializeField]
+	private UILabel uiDescLabel;
+	[SerializeField]
+	private UILabel uiNameTitleLabel;
+	[SerializeField]
+	private UIInput uiNameInput;
+	[SerializeField]
+	private GameObject uiOkButton;
+	[SerializeField]
+	private GameObject uiCancelButton;
 
 	private int presetIndex = -1;
 	private bool isWorldBoss;
 
 	protected override void Awake()
 	{
-		base.Awake();
 		uiTitleLabel.text = StringTableManager.GetString(UIText.PresetNamePopupTitle);
 		uiDescLabel.text = StringTableManager.GetString(UIText.PresetNamePopupDesc);
 		uiNameTitleLabel.text = StringTableManager.GetString(UIText.PresetNamePopupName);

@@ -7,15 +7,24 @@ using UnityEngine;
 /// </summary>
 public class RepeatPlayRewardGUI : WindowGUI
 {
-	[SerializeField] UILabel uiTitleLabel;
-	[SerializeField] UILabel uiMessageLabel;
-	[SerializeField] UILabel uiClearCountLabel;
-	[SerializeField] UILabel uiStaminaLabel;
-	[SerializeField] UILabel uiGoldLabel;
-	[SerializeField] UILabel uiLordExpLabel;
-	[SerializeField] UILabel uiCoocooBoxLabel;
-	[SerializeField] UIButton uiStopButton;
-	[SerializeField] UIButton uiCloseButton;
+	[SerializeField]
+	UILabel uiTitleLabel;
+	[SerializeField]
+	UILabel uiMessageLabel;
+	[SerializeField]
+	UILabel uiClearCountLabel;
+	[SerializeField]
+	UILabel uiStaminaLabel;
+	[SerializeField]
+	UILabel uiGoldLabel;
+	[SerializeField]
+	UILabel uiLordExpLabel;
+	[SerializeField]
+	UILabel uiCoocooBoxLabel;
+	[SerializeField]
+	UIButton uiStopButton;
+	[SerializeField]
+	UIButton uiCloseButton;
 
 	protected override void Awake()
 	{

@@ -7,18 +7,30 @@ using UnityEngine;
 /// </summary>
 public class RepeatPlayStartInfoPopup : WindowGUI
 {
-	[SerializeField] UILabel uiTitleLabel;
-	[SerializeField] UILabel uiExplainLabel;
-	[SerializeField] UILabel uiStaminaExplainLabel;
-	[SerializeField] UILabel uiCountTitleLabel;
-	[SerializeField] UILabel uiCountLabel;
-	[SerializeField] UILabel uiStaminaLabel;
-	[SerializeField] UILabel uiMercenaryLabel;
-	[SerializeField] UIButton uiMinusButton;
-	[SerializeField] UIButton uiPlusButton;
-	[SerializeField] SpriteOnOff uiAutoSelectMercenaryButton;
-	[SerializeField] UIButton uiStartButton;
-	[SerializeField] UIButton uiCloseButton;
+	[SerializeField]
+	UILabel uiTitleLabel;
+	[SerializeField]
+	UILabel uiExplainLabel;
+	[SerializeField]
+	UILabel uiStaminaExplainLabel;
+	[SerializeField]
+	UILabel uiCountTitleLabel;
+	[SerializeField]
+	UILabel uiCountLabel;
+	[SerializeField]
+	UILabel uiStaminaLabel;
+	[SerializeField]
+	UILabel uiMercenaryLabel;
+	[SerializeField]
+	UIButton uiMinusButton;
+	[SerializeField]
+	UIButton uiPlusButton;
+	[SerializeField]
+	SpriteOnOff uiAutoSelectMercenaryButton;
+	[SerializeField]
+	UIButton uiStartButton;
+	[SerializeField]
+	UIButton uiCloseButton;
 
 	int repeatCount = 1;
 

@@ -6,12 +6,14 @@ using UnityEngine;
 /// </summary>
 public class RewardDetailPopup : WindowGUI
 {
-#pragma warning disable 649
-	[SerializeField] private RewardIcon uiIcon;
-	[SerializeField] private UILabel uiNameLabel;
-	[SerializeField] private UILabel uiDescLabel;
-	[SerializeField] private UIButton uiCloseButton;
-#pragma warning restore 649
+	[SerializeField]
+	private RewardIcon uiIcon;
+	[SerializeField]
+	private UILabel uiNameLabel;
+	[SerializeField]
+	private UILabel uiDescLabel;
+	[SerializeField]
+	private UIButton uiCloseButton;
 
 	protected override void Awake()
 	{

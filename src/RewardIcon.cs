@@ -11,13 +11,16 @@ public class RewardIcon : MonoBehaviour
 
 	public event OnSelectedHandler OnSelectedEvent;
 
-#pragma warning disable 649
-	[SerializeField] private Transform uiIconParent;
-	[SerializeField] private UILabel uiNameLabel;
-	[SerializeField] private UISprite uiSkillIcon;
-	[SerializeField] private UILabel uiSkillLevelLabel;
-	[SerializeField] private GameObject _backgroundImage;
-#pragma warning restore 649
+	[SerializeField]
+	private Transform uiIconParent;
+	[SerializeField]
+	private UILabel uiNameLabel;
+	[SerializeField]
+	private UISprite uiSkillIcon;
+	[SerializeField]
+	private UILabel uiSkillLevelLabel;
+	[SerializeField]
+	private GameObject _backgroundImage;
 
 	/// Opens the reward's detail popup on a tap.
 	public bool isEnableDetailPopup;

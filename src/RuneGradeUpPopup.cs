@@ -8,21 +8,28 @@ using UnityEngine;
 /// </summary>
 public class RuneGradeUpPopup : WindowGUI
 {
-	[SerializeField] private UILabel uiRuneNameLabel;
-	[SerializeField] private UILabel uiEnchantLabel;
-	[SerializeField] private UILabel uiExpectedGoldLabel;
-	[SerializeField] private UIButton uiTargetUpButton;
-	[SerializeField] private UIButton uiTargetDownButton;
-	[SerializeField] private UIButton uiGradeUpButton;
-	[SerializeField] private UIButton uiDecideGradeUpButton;
-	[SerializeField] private UIButton uiCloseButton;
+	[SerializeField]
+	private UILabel uiRuneNameLabel;
+	[SerializeField]
+	private UILabel uiEnchantLabel;
+	[SerializeField]
+	private UILabel uiExpectedGoldLabel;
+	[SerializeField]
+	private UIButton uiTargetUpButton;
+	[SerializeField]
+	private UIButton uiTargetDownButton;
+	[SerializeField]
+	private UIButton uiGradeUpButton;
+	[SerializeField]
+	private UIButton uiDecideGradeUpButton;
+	[SerializeField]
+	private UIButton uiCloseButton;
 
 	private InventoryRuneData invenRuneData;
 	private int targetEnchantCount;
 
 	protected override void Awake()
 	{
-		base.Awake();
 		UIEventListener.Get(uiTargetUpButton.gameObject).onClick += OnTargetUpButton;
 		UIEventListener.Get(uiTargetDownButton.gameObject).onClick += OnTargetDownButton;
 		UIEventListener.Get(uiGradeUpButton.gameObject).onClick += OnGradeUpButton;
@@ -32,13 +39,11 @@ public class RuneGradeUpPopup : WindowGUI
 
 	protected override void OnEnable()
 	{
-		base.OnEnable();
 		EventGenerator.instance.OnRuneInventory += OnRuneInventory;
 	}
 
 	protected override void OnDisable()
 	{
-		base.OnDisable();
 		if (EventGenerator.instance != null)
 			EventGenerator.instance.OnRuneInventory -= OnRuneInventory;
 	}

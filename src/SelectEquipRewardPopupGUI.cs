@@ -6,17 +6,17 @@ using UnityEngine;
 /// </summary>
 public class SelectEquipRewardPopupGUI : WindowGUI
 {
-#pragma warning disable 649
-	[SerializeField] private UILabel uiSetNameLabel;
-	[SerializeField] private UITable uiIconTable;
-	[SerializeField] private GameObject uiOkButton;
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel uiSetNameLabel;
+	[SerializeField]
+	private UITable uiIconTable;
+	[SerializeField]
+	private GameObject uiOkButton;
 
 	private readonly List<EquipIconSetElement> icons = new List<EquipIconSetElement>();
 
 	protected override void Awake()
 	{
-		base.Awake();
 		UIEventListener.Get(uiOkButton).onClick += OnOkButton;
 	}
 

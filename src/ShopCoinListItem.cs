@@ -6,13 +6,16 @@ using UnityEngine;
 /// </summary>
 public class ShopCoinListItem : MonoBehaviour
 {
-#pragma warning disable 649
-	[SerializeField] private UISprite uiIcon;
-	[SerializeField] private UILabel uiNameLabel;
-	[SerializeField] private UILabel uiCountLabel;
-	[SerializeField] private UILabel uiPriceLabel;
-	[SerializeField] private GameObject uiBuyButton;
-#pragma warning restore 649
+	[SerializeField]
+	private UISprite uiIcon;
+	[SerializeField]
+	private UILabel uiNameLabel;
+	[SerializeField]
+	private UILabel uiCountLabel;
+	[SerializeField]
+	private UILabel uiPriceLabel;
+	[SerializeField]
+	private GameObject uiBuyButton;
 
 	private ShopContentsData shopContentsData;
 

@@ -10,13 +10,14 @@ using UnityEngine;
 /// </summary>
 public class SpawnSelectItemGUI : WindowGUI
 {
-#pragma warning disable 649
 	/// One parent per member, in spawning order.
-	[SerializeField] private Transform[] uiMemberIconParents;
+	[SerializeField]
+	private Transform[] uiMemberIconParents;
 	/// One mark per member, shown once the member is spawned.
-	[SerializeField] private GameObject[] uiSpawnedMarks;
-	[SerializeField] private UIButton uiAutoButton;
-#pragma warning restore 649
+	[SerializeField]
+	private GameObject[] uiSpawnedMarks;
+	[SerializeField]
+	private UIButton uiAutoButton;
 
 	private List<InventoryCreatureData> members = new List<InventoryCreatureData>();
 	private InventoryCreatureData mercenary;
@@ -44,7 +45,6 @@ public class SpawnSelectItemGUI : WindowGUI
 
 	protected override void Awake()
 	{
-		base.Awake();
 		UIEventListener.Get(uiAutoButton.gameObject).onClick += OnAutoButton;
 	}
 

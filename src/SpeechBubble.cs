@@ -6,7 +6,8 @@ using UnityEngine;
 /// </summary>
 public class SpeechBubble : MonoBehaviour
 {
-	[SerializeField] private UILabel uiSpeechLabel;
+	[SerializeField]
+	private UILabel uiSpeechLabel;
 
 	/// <summary>
 	/// A hidden bubble over the character's head. With isFollow it moves with the character;

@@ -11,9 +11,12 @@ public class SpriteButton : MonoBehaviour
 		On = 1,
 	}
 
-	[SerializeField] private UISprite uiSprite;
-	[SerializeField] private string spriteNameOn;
-	[SerializeField] private string spriteNameOff;
+	[SerializeField]
+	private UISprite uiSprite;
+	[SerializeField]
+	private string spriteNameOn;
+	[SerializeField]
+	private string spriteNameOff;
 
 	private ButtonState _state;
 

@@ -10,12 +10,13 @@ public class StatRiseDirect : MonoBehaviour
 {
 	private const float ShowSeconds = 2f;
 
-#pragma warning disable 649
 	/// One line per stat, in HeroStatType order.
-	[SerializeField] private UILabel[] uiStatLabels;
-	[SerializeField] private Color riseColor = new Color(0f, 1f, 0f);
-	[SerializeField] private Color fallColor = new Color(1f, 0f, 0f);
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel[] uiStatLabels;
+	[SerializeField]
+	private Color riseColor = new Color(0f, 1f, 0f);
+	[SerializeField]
+	private Color fallColor = new Color(1f, 0f, 0f);
 
 	private readonly Dictionary<HeroStatType, int> beforeStats = new Dictionary<HeroStatType, int>();
 	private readonly Dictionary<HeroStatType, int> afterStats = new Dictionary<HeroStatType, int>();

@@ -6,12 +6,18 @@ using UnityEngine;
 /// </summary>
 public class SweepPlayRewardGUI : WindowGUI
 {
-	[SerializeField] UILabel uiTitleLabel;
-	[SerializeField] UILabel uiCountLabel;
-	[SerializeField] UILabel uiGoldLabel;
-	[SerializeField] UILabel uiLordExpLabel;
-	[SerializeField] UILabel uiCoocooBoxLabel;
-	[SerializeField] UIButton uiCloseButton;
+	[SerializeField]
+	UILabel uiTitleLabel;
+	[SerializeField]
+	UILabel uiCountLabel;
+	[SerializeField]
+	UILabel uiGoldLabel;
+	[SerializeField]
+	UILabel uiLordExpLabel;
+	[SerializeField]
+	UILabel uiCoocooBoxLabel;
+	[SerializeField]
+	UIButton uiCloseButton;
 
 	protected override void Awake()
 	{

@@ -7,16 +7,26 @@ using UnityEngine;
 /// </summary>
 public class SweepPlayStartGUI : WindowGUI
 {
-	[SerializeField] UILabel uiTitleLabel;
-	[SerializeField] UILabel uiExplainLabel;
-	[SerializeField] UILabel uiDungeonNameLabel;
-	[SerializeField] UILabel uiCountTitleLabel;
-	[SerializeField] UILabel uiCountLabel;
-	[SerializeField] UILabel uiStaminaLabel;
-	[SerializeField] UIButton uiMinusButton;
-	[SerializeField] UIButton uiPlusButton;
-	[SerializeField] UIButton uiSweepButton;
-	[SerializeField] UIButton uiCloseButton;
+	[SerializeField]
+	UILabel uiTitleLabel;
+	[SerializeField]
+	UILabel uiExplainLabel;
+	[SerializeField]
+	UILabel uiDungeonNameLabel;
+	[SerializeField]
+	UILabel uiCountTitleLabel;
+	[SerializeField]
+	UILabel uiCountLabel;
+	[SerializeField]
+	UILabel uiStaminaLabel;
+	[SerializeField]
+	UIButton uiMinusButton;
+	[SerializeField]
+	UIButton uiPlusButton;
+	[SerializeField]
+	UIButton uiSweepButton;
+	[SerializeField]
+	UIButton uiCloseButton;
 
 	int sweepCount = 1;
 

@@ -7,9 +7,8 @@ using UnityEngine;
 /// </summary>
 public class TutorialKeepProcessButton : MonoBehaviour
 {
-#pragma warning disable 649
-	[SerializeField] private UILabel uiLabel;
-#pragma warning restore 649
+	[SerializeField]
+	private UILabel uiLabel;
 
 	private bool isShowCompleteMessage;
 	private int entranceDungeonId = -1;

@@ -5,7 +5,8 @@ using UnityEngine;
 /// </summary>
 public class TweenSliderWithPercentLabel : UITweener
 {
-	[SerializeField] private UILabel uiPercent;
+	[SerializeField]
+	private UILabel uiPercent;
 
 	public float from;
 	public float to;

@@ -10,18 +10,26 @@ using UnityEngine;
 /// </summary>
 public class WorldBossLobbyGUI : WindowGUI
 {
-#pragma warning disable 649
-	[SerializeField] private Collider[] uiLobbyButtons;
-	[SerializeField] private WorldBossLobbyPortGUI uiPortPage;
-	[SerializeField] private WorldBossLobbyResultGUI uiResultPage;
-	[SerializeField] private WorldBossLobbyRescueGUI uiRescuePage;
-	[SerializeField] private UIButton uiBattleButton;
-	[SerializeField] private UIButton uiRequestRescueButton;
-	[SerializeField] private UIButton uiCancelRescueButton;
-	[SerializeField] private UIButton uiReviveRepairButton;
-	[SerializeField] private UIButton uiVoyageFullButton;
-	[SerializeField] private UIButton uiBackButton;
-#pragma warning restore 649
+	[SerializeField]
+	private Collider[] uiLobbyButtons;
+	[SerializeField]
+	private WorldBossLobbyPortGUI uiPortPage;
+	[SerializeField]
+	private WorldBossLobbyResultGUI uiResultPage;
+	[SerializeField]
+	private WorldBossLobbyRescueGUI uiRescuePage;
+	[SerializeField]
+	private UIButton uiBattleButton;
+	[SerializeField]
+	private UIButton uiRequestRescueButton;
+	[SerializeField]
+	private UIButton uiCancelRescueButton;
+	[SerializeField]
+	private UIButton uiReviveRepairButton;
+	[SerializeField]
+	private UIButton uiVoyageFullButton;
+	[SerializeField]
+	private UIButton uiBackButton;
 
 	protected override void Awake()
 	{
