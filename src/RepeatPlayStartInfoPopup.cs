@@ -5,7 +5,7 @@ using UnityEngine;
 /// how many runs, from one up to what the lord's stamina pays for, the stamina they cost, and whether
 /// each run hires a helper on its own; Start begins the repeat.
 /// </summary>
-public class RepeatPlayStartInfoPopup : WindowGUI
+public class RepeatPlayStartInfoPopup : DungeonRunCountGUI
 {
 	[SerializeField]
 	UILabel uiTitleLabel;
@@ -16,15 +16,7 @@ public class RepeatPlayStartInfoPopup : WindowGUI
 	[SerializeField]
 	UILabel uiCountTitleLabel;
 	[SerializeField]
-	UILabel uiCountLabel;
-	[SerializeField]
-	UILabel uiStaminaLabel;
-	[SerializeField]
 	UILabel uiMercenaryLabel;
-	[SerializeField]
-	UIButton uiMinusButton;
-	[SerializeField]
-	UIButton uiPlusButton;
 	[SerializeField]
 	SpriteOnOff uiAutoSelectMercenaryButton;
 	[SerializeField]
@@ -32,10 +24,9 @@ public class RepeatPlayStartInfoPopup : WindowGUI
 	[SerializeField]
 	UIButton uiCloseButton;
 
-	int repeatCount = 1;
-
 	protected override void Awake()
 	{
+		base.Awake();
 		uiTitleLabel.text = StringTableManager.GetString(UIText.RepeatPlayGUITitle);
 		uiExplainLabel.text = StringTableManager.GetString(UIText.RepeatPlayExplain);
 		uiStaminaExplainLabel.text = StringTableManager.GetString(UIText.RepeatPlayStamina);
@@ -43,8 +34,6 @@ public class RepeatPlayStartInfoPopup : WindowGUI
 		uiMercenaryLabel.text = StringTableManager.GetString(UIText.RepeatPlayExplainMercenary);
 		uiAutoSelectMercenaryButton.SetLabel(StringTableManager.GetString(UIText.RepeatPlayAutoSelectMercenary));
 
-		UIEventListener.Get(uiMinusButton.gameObject).onClick += OnClickMinusButton;
-		UIEventListener.Get(uiPlusButton.gameObject).onClick += OnClickPlusButton;
 		UIEventListener.Get(uiAutoSelectMercenaryButton.gameObject).onClick += OnClickAutoSelectMercenaryButton;
 		UIEventListener.Get(uiStartButton.gameObject).onClick += OnClickStartButton;
 		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnClickCloseButton;
@@ -58,16 +47,8 @@ public class RepeatPlayStartInfoPopup : WindowGUI
 
 	public override bool OpenWindow()
 	{
-		repeatCount = 1;
-		UpdateCount();
 		UpdateAutoSelectMercenary();
 		return base.OpenWindow();
-	}
-
-	private void UpdateCount()
-	{
-		uiCountLabel.text = repeatCount.ToString();
-		uiStaminaLabel.text = (GameRule.GetDungeonCost(DungeonManager.instance.curDungeon) * repeatCount).ToString();
 	}
 
 	private void UpdateAutoSelectMercenary()
@@ -83,18 +64,6 @@ public class RepeatPlayStartInfoPopup : WindowGUI
 		}
 	}
 
-	private void OnClickMinusButton(GameObject go)
-	{
-		repeatCount = SweepPlayManager.instance.StepRunCount(DungeonManager.instance.curDungeon, repeatCount, -1);
-		UpdateCount();
-	}
-
-	private void OnClickPlusButton(GameObject go)
-	{
-		repeatCount = SweepPlayManager.instance.StepRunCount(DungeonManager.instance.curDungeon, repeatCount, 1);
-		UpdateCount();
-	}
-
 	private void OnClickAutoSelectMercenaryButton(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
@@ -105,7 +74,7 @@ public class RepeatPlayStartInfoPopup : WindowGUI
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		CloseWindow();
-		RepeatPlayManager.instance.StartRepeat(repeatCount);
+		RepeatPlayManager.instance.StartRepeat(runCount);
 	}
 
 	private void OnClickCloseButton(GameObject go)
