@@ -15,8 +15,6 @@ public class EquipmentGradeUpPopup : EquipmentActionWindow
 	[SerializeField]
 	private SpriteOnOff uiAutoGradeUpButton;
 
-	private long instanceID = -1;
-
 	protected override void Awake()
 	{
 		base.Awake();
@@ -24,15 +22,8 @@ public class EquipmentGradeUpPopup : EquipmentActionWindow
 		UIEventListener.Get(uiAutoGradeUpButton.gameObject).onClick += OnAutoGradeUpPressed;
 	}
 
-	public void UpdateDisplay(long instanceID)
-	{
-		this.instanceID = instanceID;
-		OpenWindow();
-		UpdateEquip();
-	}
-
 	/// The buttons are off once the piece is at its highest count.
-	private void UpdateEquip()
+	protected override void UpdateEquip()
 	{
 		InventoryEquipmentData equipment = InventoryEquipmentManager.instance.GetItem(instanceID);
 		if (equipment == null)

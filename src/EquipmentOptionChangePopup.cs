@@ -17,7 +17,6 @@ public class EquipmentOptionChangePopup : EquipmentActionWindow
 	[SerializeField]
 	private UIButton uiChangeButton;
 
-	private long instanceID = -1;
 	/// A valid value at a locked position (SendOptionChangeEquipment sends those positions).
 	private int[] optionLocks = new int[4];
 
@@ -32,12 +31,11 @@ public class EquipmentOptionChangePopup : EquipmentActionWindow
 		UIEventListener.Get(uiChangeButton.gameObject).onClick += OnChangePressed;
 	}
 
-	public void UpdateDisplay(long instanceID)
+	/// A piece opened on has none of its options locked.
+	protected override void UpdateEquip()
 	{
-		this.instanceID = instanceID;
 		for (int i = 0; i < optionLocks.Length; ++i)
 			optionLocks[i] = Global.InvalidValue;
-		OpenWindow();
 		UpdateOptions();
 	}
 

@@ -17,22 +17,13 @@ public class EquipmentSmeltPopup : EquipmentActionWindow
 	[SerializeField]
 	private UIButton uiSmeltButton;
 
-	private long instanceID = -1;
-
 	protected override void Awake()
 	{
 		base.Awake();
 		UIEventListener.Get(uiSmeltButton.gameObject).onClick += OnSmeltPressed;
 	}
 
-	public void UpdateDisplay(long instanceID)
-	{
-		this.instanceID = instanceID;
-		OpenWindow();
-		UpdateEquip();
-	}
-
-	private void UpdateEquip()
+	protected override void UpdateEquip()
 	{
 		InventoryEquipmentData equipment = InventoryEquipmentManager.instance.GetItem(instanceID);
 		uiEquipName.text = EquipmentStringManager.EquipmentNameWithGradeState(equipment);
