@@ -118,10 +118,7 @@ public class EquipmentMenuGUI : WindowGUI
 			return;
 		if (equipmentDetailPopup == null)
 		{
-			WidgetGUIPrefabs prefabs = GUIManager.instance.GetWindow(WindowType.WidgetGUIPrefabs) as WidgetGUIPrefabs;
-			EquipmentDetailPopup prefab = prefabs.equipmentDetailPopupInEquipMenu;
-			equipmentDetailPopup = Instantiate(prefab) as EquipmentDetailPopup;
-			UtilFunc.SetTransform(equipmentDetailPopup.gameObject, transform, prefab.transform);
+			equipmentDetailPopup = MakeDetailPopup(prefabs => prefabs.equipmentDetailPopupInEquipMenu);
 			equipmentDetailPopup.OnEquipSetUnSetEvent += OnEquipSetUnSet;
 			equipmentDetailPopup.OnEquipChangeEvent += OnEquipChange;
 			equipmentDetailPopup.OnGradeUPButtonEvent += OnEquipGradeUp;
@@ -129,6 +126,16 @@ public class EquipmentMenuGUI : WindowGUI
 			equipmentDetailPopup.OnSmeltButtonEvent += OnEquipSmelt;
 		}
 		ShowEquipmentDetail(icon.curItem as InventoryEquipmentData);
+	}
+
+	/// A copy, under the menu, of the detail popup of the widget prefabs that prefabOf picks.
+	private T MakeDetailPopup<T>(System.Func<WidgetGUIPrefabs, T> prefabOf) where T : EquipmentDetailPopup
+	{
+		WidgetGUIPrefabs prefabs = GUIManager.instance.GetWindow(WindowType.WidgetGUIPrefabs) as WidgetGUIPrefabs;
+		T prefab = prefabOf(prefabs);
+		T popup = Instantiate(prefab) as T;
+		UtilFunc.SetTransform(popup.gameObject, transform, prefab.transform);
+		return popup;
 	}
 
 	/// <summary>
@@ -197,10 +204,7 @@ public class EquipmentMenuGUI : WindowGUI
 	{
 		if (runeDetailPopup == null)
 		{
-			WidgetGUIPrefabs prefabs = GUIManager.instance.GetWindow(WindowType.WidgetGUIPrefabs) as WidgetGUIPrefabs;
-			RuneDetailPopup prefab = prefabs.RuneDetailPopupInEquipMenu;
-			runeDetailPopup = Instantiate(prefab) as RuneDetailPopup;
-			UtilFunc.SetTransform(runeDetailPopup.gameObject, transform, prefab.transform);
+			runeDetailPopup = MakeDetailPopup(prefabs => prefabs.RuneDetailPopupInEquipMenu);
 			runeDetailPopup.OnRuneSetUnSetEvent += OnRuneSetUnSet;
 			runeDetailPopup.OnRuneChangeEvent += OnRuneChange;
 			runeDetailPopup.OnGradeUPButtonEvent += OnRuneGradeUp;
