@@ -1,47 +1,22 @@
-using UnityEngine;
-
 /// <summary>
-/// The board of one hero: its posts on the window's tab page, read, liked, reported and
-/// deleted through the hero board requests, and the comment sent as a new post.
+/// The board of one hero: its posts read, liked, reported, written and deleted through the hero
+/// board requests.
 /// </summary>
-public class HeroBoardGUI : BoardBaseGUI
+public class HeroBoardGUI : SingleBoardGUI
 {
-	public override BoardContentBaseManager boardContentManager
-	{
-		get { return DungeonBoardManager.instance; }
-	}
-
 	protected override WindowType windowType
 	{
 		get { return WindowType.HeroBoard; }
 	}
 
-	protected override void LocalizeDisplayText()
+	protected override UIText inputDefaultText
 	{
-		base.LocalizeDisplayText();
-		uiCommentInput.mDefaultText = StringTableManager.GetString(UIText.HeroBoardInputDefaultText);
+		get { return UIText.HeroBoardInputDefaultText; }
 	}
 
-	/// <summary>
-	/// Shows the tab page once its opener has given it the board (BoardTabPage.SetTabPageData).
-	/// </summary>
-	protected override void InitUI()
+	protected override void SendRegisterBoardContent(string boardCode, string content)
 	{
-		base.InitUI();
-		if (string.IsNullOrEmpty(uiTabPages[0].boardCode))
-			return;
-
-		uiTabButton[0].gameObject.SetActive(true);
-		SelectTab(0);
-	}
-
-	protected override void OnCommentSendButtonPressed(GameObject go)
-	{
-		if (_selectedTabIndex < 0 || _selectedTabIndex >= uiTabPages.Length || uiCommentSendButton.state != ButtonState.On)
-			return;
-
-		base.OnCommentSendButtonPressed(go);
-		NetworkManager.instance.SendRegisterHeroBoardContent(uiTabPages[_selectedTabIndex].boardCode, uiCommentInput.value);
+		NetworkManager.instance.SendRegisterHeroBoardContent(boardCode, content);
 	}
 
 	public override void SendReadBoardContents(string boardCode, long nextBoardContentId)
