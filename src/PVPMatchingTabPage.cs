@@ -4,41 +4,29 @@ using UnityEngine;
 /// The matching tab of the PVP window: the rivals the last matching gave (PVPManager.myMatchingPVPTeams), one row
 /// each with its start button. The window refreshes the page when the matching's answer comes.
 /// </summary>
-public class PVPMatchingTabPage : PVPSubTabPage
+public class PVPMatchingTabPage : PVPListTabPage
 {
-	[SerializeField]
-	private UIScrollView2 uiMatchingScroll;
 	[SerializeField]
 	private UILabel uiMatchingEmpty;
 
-	private bool _isScrollInit = false;
-
-	public override void InitUI()
+	protected override MonoBehaviour GetListItemPrefab(WidgetGUIPrefabs prefabs)
 	{
-		WidgetGUIPrefabs prefabs = GUIManager.instance.GetWindow(WindowType.WidgetGUIPrefabs) as WidgetGUIPrefabs;
-		uiMatchingScroll.Init(0, OnScrollViewChanged, prefabs.pvpMatchingListItem.gameObject);
-		_isScrollInit = true;
-		base.InitUI();
+		return prefabs.pvpMatchingListItem;
 	}
 
-	protected override void OnEnable()
+	protected override int listCount
 	{
-		RefreshUI();
+		get { return PVPManager.instance.myMatchingPVPTeams.Count; }
 	}
 
 	public override void RefreshUI()
 	{
-		if (!_isScrollInit)
-			return;
-
-		int count = PVPManager.instance.myMatchingPVPTeams.Count;
-		uiMatchingEmpty.gameObject.SetActive(count == 0);
-		uiMatchingScroll.UpdateTotalCount(count);
-		if (!uiMatchingScroll.ResetPosition())
-			uiMatchingScroll.UpdateItemCallback();
+		if (_isScrollInit)
+			uiMatchingEmpty.gameObject.SetActive(listCount == 0);
+		base.RefreshUI();
 	}
 
-	private void OnScrollViewChanged(UIListItem item, int index)
+	protected override void OnScrollViewChanged(UIListItem item, int index)
 	{
 		item.Target.GetComponent<PVPMatchingListItem>().SetItemData(index);
 	}

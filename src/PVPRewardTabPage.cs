@@ -4,37 +4,19 @@ using UnityEngine;
 /// The reward tab of the PVP window: the PvP rewards of the reward table (PvpRewardManager), one
 /// PVPRewardListItem each.
 /// </summary>
-public class PVPRewardTabPage : PVPSubTabPage
+public class PVPRewardTabPage : PVPListTabPage
 {
-	[SerializeField]
-	private UIScrollView2 uiRewardScroll;
-
-	private bool _isScrollInit = false;
-
-	public override void InitUI()
+	protected override MonoBehaviour GetListItemPrefab(WidgetGUIPrefabs prefabs)
 	{
-		WidgetGUIPrefabs prefabs = GUIManager.instance.GetWindow(WindowType.WidgetGUIPrefabs) as WidgetGUIPrefabs;
-		uiRewardScroll.Init(0, OnScrollViewChanged, prefabs.pvpRewardListItem.gameObject);
-		_isScrollInit = true;
-		base.InitUI();
+		return prefabs.pvpRewardListItem;
 	}
 
-	protected override void OnEnable()
+	protected override int listCount
 	{
-		RefreshUI();
+		get { return PvpRewardManager.instance.data.Length; }
 	}
 
-	public override void RefreshUI()
-	{
-		if (!_isScrollInit)
-			return;
-
-		uiRewardScroll.UpdateTotalCount(PvpRewardManager.instance.data.Length);
-		if (!uiRewardScroll.ResetPosition())
-			uiRewardScroll.UpdateItemCallback();
-	}
-
-	private void OnScrollViewChanged(UIListItem item, int index)
+	protected override void OnScrollViewChanged(UIListItem item, int index)
 	{
 		item.Target.GetComponent<PVPRewardListItem>().SetItemData(PvpRewardManager.GetDataAtIndex(index));
 	}
