@@ -71,16 +71,6 @@ public class BetterList<T> : IEnumerable<T>
 		buffer = null;
 	}
 
-	public T[] ToArray()
-	{
-		T[] result = new T[size];
-		if (size > 0)
-		{
-			System.Array.Copy(buffer, result, size);
-		}
-		return result;
-	}
-
 	public IEnumerator<T> GetEnumerator()
 	{
 		for (int i = 0; i < size; ++i)

@@ -134,16 +134,6 @@ public class EventDelegate
 		list.Add(ev);
 	}
 
-	public static void Set(List<EventDelegate> list, Callback callback)
-	{
-		if (list == null)
-		{
-			return;
-		}
-		list.Clear();
-		list.Add(new EventDelegate(callback));
-	}
-
 	public static bool Remove(List<EventDelegate> list, Callback callback)
 	{
 		if (list == null)

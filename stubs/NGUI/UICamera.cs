@@ -13,10 +13,9 @@ public class UICamera : MonoBehaviour
 		BasedOnDelta,
 	}
 
-	/// <summary>The state of one touch: what it pressed, what it drags, whether its release clicks.</summary>
+	/// <summary>The state of one touch: what it drags, whether its release clicks.</summary>
 	public class MouseOrTouch
 	{
-		public GameObject pressed;
 		public GameObject dragged;
 		public ClickNotification clickNotification = ClickNotification.Always;
 	}
@@ -94,7 +93,6 @@ public class UICamera : MonoBehaviour
 		}
 		currentTouchID = 0;
 		currentTouch = new MouseOrTouch();
-		currentTouch.pressed = go;
 		lastHit = new RaycastHit();
 		lastHit.point = go.transform.position;
 		Notify(go, "OnPress", true);
@@ -130,7 +128,6 @@ public class UICamera : MonoBehaviour
 
 	private static void EndTouch()
 	{
-		currentTouch.pressed = null;
 		currentTouchID = -1;
 	}
 

@@ -205,11 +205,6 @@ namespace UnityEngine
                 Collect(child.gameObject, type, true, includeInactive, found);
         }
 
-        public void SendMessage(string methodName)
-        {
-            SendMessage(methodName, null, SendMessageOptions.RequireReceiver);
-        }
-
         public void SendMessage(string methodName, object value)
         {
             SendMessage(methodName, value, SendMessageOptions.RequireReceiver);

@@ -24,11 +24,6 @@ namespace UnityEngine
             set { objectName = value; }
         }
 
-        public int GetInstanceID()
-        {
-            return instanceId;
-        }
-
         public override string ToString()
         {
             return (name ?? "") + " (" + GetType().FullName + ")";
@@ -95,11 +90,6 @@ namespace UnityEngine
             GameObject go = Engine.GameObjectOf(target);
             if (go != null)
                 go.transform.root.gameObject.keepOnLoad = true;
-        }
-
-        public static Object Instantiate(Object original)
-        {
-            return Cloner.Clone(original);
         }
 
         // A clone placed at position with rotation (in world space).

@@ -5,16 +5,9 @@ namespace UnityEngine
 {
 	public class Renderer : Component
 	{
-		[SerializeField] private bool m_Enabled = true;
 		[SerializeField] private Material[] m_Materials = new Material[0];
 		private bool ownCopies;
 		private MaterialPropertyBlock propertyBlock;
-
-		public bool enabled
-		{
-			get { return m_Enabled; }
-			set { m_Enabled = value; }
-		}
 
 		public Material sharedMaterial
 		{
