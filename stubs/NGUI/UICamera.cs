@@ -1,6 +1,6 @@
 // Stand-in for NGUI's UICamera: the component that turns touches into messages on the widget under
-// them. There is no screen here: the host names the touched object and calls Click (or Drag), which
-// send the same messages NGUI sends on a touch release over that object (written from the game's calls).
+// them. There is no screen here: the host names the touched object and calls Click, which
+// sends the same messages NGUI sends on a touch release over that object (written from the game's calls).
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -96,33 +96,6 @@ public class UICamera : MonoBehaviour
 		lastHit = new RaycastHit();
 		lastHit.point = go.transform.position;
 		Notify(go, "OnPress", true);
-		return true;
-	}
-
-	/// <summary>A drag from the object onto the surface (null for empty space): press, OnDragStart,
-	/// OnDrag by the delta, OnDrop on the surface, OnDragEnd and release, sent to what the touch drags
-	/// (the object, or the copy a drag-drop item makes). Returns false when the touch can't start.</summary>
-	public static bool Drag(GameObject go, GameObject surface, Vector2 delta)
-	{
-		if (!Press(go))
-		{
-			return false;
-		}
-		currentTouch.dragged = go;
-		currentTouch.clickNotification = ClickNotification.None;
-		Notify(go, "OnDragStart", null);
-		Notify(currentTouch.dragged, "OnDrag", delta);
-		hoveredObject = surface;
-		GameObject dragged = currentTouch.dragged;
-		if (surface != null)
-		{
-			Notify(surface, "OnDrop", dragged);
-		}
-		Notify(dragged, "OnDragEnd", null);
-		hoveredObject = null;
-		Notify(go, "OnPress", false);
-		currentTouch.dragged = null;
-		EndTouch();
 		return true;
 	}
 
