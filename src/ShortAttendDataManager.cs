@@ -4,7 +4,7 @@ using UnityEngine;
 /// <summary>
 /// The short-term attendance rewards: one row per day of each attendance popup. The rows come from
 /// the datatable bundle and are replaced by the server's list when it sends a newer version, which
-/// SaveData keeps on the device.
+/// SaveData keeps on the device and LoadData reads back with the popups.
 /// </summary>
 public class ShortAttendDataManager : ScriptableObject
 {
@@ -99,6 +99,42 @@ public class ShortAttendDataManager : ScriptableObject
 
 		_data = rows.ToArray();
 		return true;
+	}
+
+	/// <summary>
+	/// Returns the stored version, or -1 when nothing is stored; the stored rows replace the
+	/// table's. Fields are read in SaveData's order and types.
+	/// </summary>
+	public static int LoadData()
+	{
+		if (!ES2.Exists(es2Identifier))
+		{
+			return -1;
+		}
+
+		using (ES2Reader reader = ES2Reader.Create(es2Identifier))
+		{
+			int version = reader.Read<int>();
+			int dataCount = reader.Read<int>();
+			ShortAttendData[] rows = new ShortAttendData[dataCount];
+			for (int i = 0; i < dataCount; ++i)
+			{
+				rows[i] = new ShortAttendData();
+				rows[i].popupCode = reader.Read<int>();
+				rows[i].dayNo = reader.Read<byte>();
+				rows[i].name = reader.Read<int>();
+				rows[i].desc = reader.Read<string>();
+				rows[i].resourceType = reader.Read<byte>();
+				rows[i].resourceValue01 = reader.Read<int>();
+				rows[i].resourceValue02 = reader.Read<int>();
+				rows[i].resourceValue03 = reader.Read<int>();
+				rows[i].resourceValue04 = reader.Read<int>();
+				rows[i].resourceValue05 = reader.Read<int>();
+				rows[i].display = reader.Read<string>();
+			}
+			instance._data = rows;
+			return version;
+		}
 	}
 
 	/// <summary>

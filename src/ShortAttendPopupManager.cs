@@ -93,12 +93,12 @@ public class ShortAttendPopupManager : ScriptableObject
 
 	/// <summary>
 	/// Returns the stored version (the server sends a newer list only when its version differs), or
-	/// -1 when nothing is stored; the stored rows replace the table's. Fields are read in SaveData's
-	/// order and types.
+	/// -1 when nothing is stored; the stored rows, with the rewards stored beside them, replace the
+	/// tables'. Fields are read in SaveData's order and types.
 	/// </summary>
 	public static int LoadData()
 	{
-		if (!ES2.Exists(es2Identifier))
+		if (!ES2.Exists(es2Identifier) || ShortAttendDataManager.LoadData() < 0)
 		{
 			return -1;
 		}

@@ -152,9 +152,12 @@ public class LoginChatReplayTests : LobbySession
 
 	// Short-term attendance calendars the lord's dates give at login: a new user's (popup 3, as it
 	// registered since the start), a dormant one's (its last play before the popup's lastlogin) and
-	// everyone's. The lobby shows each popup in turn, each closed by its button.
-	[Fact]
-	public void LoginGivesTheAttendanceCalendarsTheLordsDatesGiveAndTheLobbyShowsThem()
+	// everyone's. The lobby shows each popup in turn, each closed by its button. The tables come from the
+	// server when the device holds another version of them, else from the device, as an earlier start saved them.
+	[Theory]
+	[InlineData(false)]
+	[InlineData(true)]
+	public void LoginGivesTheAttendanceCalendarsTheLordsDatesGiveAndTheLobbyShowsThem(bool storedOnDevice)
 	{
 		HandLobbyTables();
 		Table("ShortAttendPopupManager", "");
@@ -170,6 +173,18 @@ public class LoginChatReplayTests : LobbySession
 				fields["system_attendance_short_reward"].AsArray().Add(new System.Text.Json.Nodes.JsonObject { ["popup_code"] = popup[0], ["day_no"] = day, ["name"] = "0", ["resource_type"] = 2, ["resource_value01"] = "64" });
 		}
 		lord.LastPlayDate = today.AddDays(-40);
+		GameServer.ServerTable table = server.Packets.Tables["GET_ATTENDANCE_SHORT_LIST"];
+		table.Idx = ShortAttendPopupManager.LoadData() + 2;
+		if (storedOnDevice)
+		{
+			ShortAttendPopupManager.instance.SetShortTermAttendanceData(UtilFunc.JsonDeserialize<System.Collections.Generic.List<ShortTermAttendancePopupInfo>>(fields["system_attendance_short_popup"].ToJsonString()));
+			ShortAttendPopupManager.SaveData(table.Idx);
+			ShortAttendDataManager.instance.SetShortTermAttendanceData(UtilFunc.JsonDeserialize<System.Collections.Generic.List<ShortTermAttendanceDataInfo>>(fields["system_attendance_short_reward"].ToJsonString()));
+			ShortAttendDataManager.SaveData(table.Idx);
+		}
+		// The tables as shipped, with no rows.
+		ShortAttendPopupManager.instance.SetShortTermAttendanceData(new System.Collections.Generic.List<ShortTermAttendancePopupInfo>());
+		ShortAttendDataManager.instance.SetShortTermAttendanceData(new System.Collections.Generic.List<ShortTermAttendanceDataInfo>());
 
 		// The lord logs in again (the login chain's answer, handed to the lord as OnLogin hands it).
 		System.Text.Json.Nodes.JsonNode login = LogIn("site-lord", "client-login-code");
