@@ -11,12 +11,7 @@ public class HeroEquipListTests : LobbySession
 {
 	protected override void ClearManagers()
 	{
-		InventoryCreatureManager.instance.Clear();
-		InventoryEquipmentManager.instance.Clear();
-		InventoryItemManager.instance.Clear();
-		InventoryRuneManager.instance.Clear();
-		InventorySoulGearManager.instance.Clear();
-		AttackTeamManager.instance.Clear();
+		ClearInventories();
 	}
 
 	// The saved sort and filter, put back after the test (they are kept with the options).

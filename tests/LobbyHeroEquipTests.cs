@@ -11,12 +11,7 @@ public class LobbyHeroEquipTests : LobbySession
 {
 	protected override void ClearManagers()
 	{
-		InventoryCreatureManager.instance.Clear();
-		InventoryEquipmentManager.instance.Clear();
-		InventoryItemManager.instance.Clear();
-		InventoryRuneManager.instance.Clear();
-		InventorySoulGearManager.instance.Clear();
-		AttackTeamManager.instance.Clear();
+		ClearInventories();
 		PresetTeamManager.instance.presetInfoList.Clear();
 		PresetTeamManager.instance.presetNameList.Clear();
 	}

@@ -75,6 +75,17 @@ public abstract class LobbySession : IDisposable
 	{
 	}
 
+	// The lord's heroes, equipment, items, runes, soul gear and attack teams on the client, emptied.
+	protected static void ClearInventories()
+	{
+		InventoryCreatureManager.instance.Clear();
+		InventoryEquipmentManager.instance.Clear();
+		InventoryItemManager.instance.Clear();
+		InventoryRuneManager.instance.Clear();
+		InventorySoulGearManager.instance.Clear();
+		AttackTeamManager.instance.Clear();
+	}
+
 	// The tables a test handed with Table, dropped when it ends.
 	static readonly System.Collections.Generic.List<Type> handedTables = new System.Collections.Generic.List<Type>();
 
