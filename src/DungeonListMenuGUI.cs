@@ -5,7 +5,8 @@ using UnityEngine;
 /// Dungeon group list: on open it shows the current region (DungeonManager.curRegionId) with one button per dungeon of
 /// the region (a mode region's dungeons: defense, nightmare, infinity, ticket, event tower, guild raid...); a dungeon button
 /// opens its detail, in the detail window of its region's kind. The guild raid region's list asks for the raid's main info
-/// (its week shown when the answer comes) and offers the members' raid ranking. Its back button returns to the window reserved by the
+/// (its week shown when the answer comes) and offers the members' raid ranking and the lord's raid mercenaries; the infinity
+/// region's list offers the infinity ranking. Its back button returns to the window reserved by the
 /// caller (the world map when none was); the island entry buttons are the tutorial's targets.
 /// </summary>
 public class DungeonListMenuGUI : WindowGUI
@@ -35,6 +36,12 @@ public class DungeonListMenuGUI : WindowGUI
 	[SerializeField]
 	private UIButton uiGuildRaidRankingButton;
 
+	[SerializeField]
+	private UIButton uiGuildRaidMercenaryButton;
+
+	[SerializeField]
+	private UIButton uiInfinityRankingButton;
+
 	[HideInInspector]
 	public WindowType reservedReturnMenu = WindowType.None;
 
@@ -44,6 +51,8 @@ public class DungeonListMenuGUI : WindowGUI
 		for (int i = 0; i < uiDungeonButtons.Length; ++i)
 			UIEventListener.Get(uiDungeonButtons[i].gameObject).onClick += OnDungeonButton;
 		UIEventListener.Get(uiGuildRaidRankingButton.gameObject).onClick += OnGuildRaidRankingButton;
+		UIEventListener.Get(uiGuildRaidMercenaryButton.gameObject).onClick += go => OnPopupButtonPressed(WindowType.GuildRaidMercenaryPopupGUI);
+		UIEventListener.Get(uiInfinityRankingButton.gameObject).onClick += go => OnPopupButtonPressed(WindowType.DungeonInfinityRankingPopup);
 	}
 
 	protected override void OnEnable()
@@ -65,6 +74,8 @@ public class DungeonListMenuGUI : WindowGUI
 
 		bool isGuildRaid = region != null && region.regionType == (int)RegionType.GuildRaid;
 		uiGuildRaidRankingButton.gameObject.SetActive(isGuildRaid);
+		uiGuildRaidMercenaryButton.gameObject.SetActive(isGuildRaid);
+		uiInfinityRankingButton.gameObject.SetActive(region != null && region.regionType == (int)RegionType.InfinityDungeon);
 		uiGuildRaidWeekLabel.text = string.Empty;
 		if (isGuildRaid)
 		{
@@ -85,6 +96,15 @@ public class DungeonListMenuGUI : WindowGUI
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		GUIManager.instance.OpenWindow(WindowType.GuildRaidRankingPopupGUI);
+	}
+
+	/// <summary>
+	/// The raid mercenaries and the infinity ranking open over the list.
+	/// </summary>
+	private void OnPopupButtonPressed(WindowType popup)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		GUIManager.instance.OpenWindow(popup);
 	}
 
 	private void OnDungeonButton(GameObject go)

@@ -5,8 +5,9 @@ using UnityEngine;
 /// shop, ship parts) while the ship sails, the rescue page (with the rowing game while the lord
 /// waits for rescue) while it is lost, and the result once the cycle closed. Its buttons: the
 /// battle (the cycle's raid dungeon's detail), the rescue's requests (ask for rescue, take it back,
-/// revive the ship with jewels, sail on once rescued) and back to the main lobby. While the rowing
-/// mini game runs its buttons take no touches.
+/// revive the ship with jewels, sail on once rescued), the leader board, the lost ship's contribution
+/// choice, the rescue's result while the lord rows for it, and back to the main lobby. While the
+/// rowing mini game runs its buttons take no touches.
 /// </summary>
 public class WorldBossLobbyGUI : WindowGUI
 {
@@ -30,6 +31,12 @@ public class WorldBossLobbyGUI : WindowGUI
 	private UIButton uiVoyageFullButton;
 	[SerializeField]
 	private UIButton uiBackButton;
+	[SerializeField]
+	private UIButton uiLeaderBoardButton;
+	[SerializeField]
+	private UIButton uiContributeButton;
+	[SerializeField]
+	private UIButton uiRescueResultButton;
 
 	protected override void Awake()
 	{
@@ -39,6 +46,9 @@ public class WorldBossLobbyGUI : WindowGUI
 		UIEventListener.Get(uiReviveRepairButton.gameObject).onClick += OnReviveRepairButton;
 		UIEventListener.Get(uiVoyageFullButton.gameObject).onClick += OnVoyageFullButton;
 		UIEventListener.Get(uiBackButton.gameObject).onClick += OnBackButton;
+		UIEventListener.Get(uiLeaderBoardButton.gameObject).onClick += go => OnPopupButtonPressed(WindowType.WorldBossLeaderBoardGUI);
+		UIEventListener.Get(uiContributeButton.gameObject).onClick += go => OnPopupButtonPressed(WindowType.ContributeActivitySelectPopup);
+		UIEventListener.Get(uiRescueResultButton.gameObject).onClick += go => OnPopupButtonPressed(WindowType.RescueActivityResultPopup);
 	}
 
 	protected override void OnEnable()
@@ -96,6 +106,7 @@ public class WorldBossLobbyGUI : WindowGUI
 		case WorldBossEvent.WorldBossCancelRequestRescue:
 		case WorldBossEvent.WorldBossReviveRepair:
 		case WorldBossEvent.WorldBossRequestVoyageFull:
+		case WorldBossEvent.WorldBossGetWorldBossRescueResult:
 			NetworkManager.instance.SendGetWorldBossInfo();
 			break;
 		}
@@ -138,6 +149,15 @@ public class WorldBossLobbyGUI : WindowGUI
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		NetworkManager.instance.SendWorldBossRequestVoyageFull(WorldBossRaidManager.instance.worldBossRaidInfo.cycleNo);
+	}
+
+	/// <summary>
+	/// The leader board, the contribution's choice and the rescue's result open over the lobby.
+	/// </summary>
+	private void OnPopupButtonPressed(WindowType popup)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		GUIManager.instance.OpenWindow(popup);
 	}
 
 	private void OnBackButton(GameObject go)

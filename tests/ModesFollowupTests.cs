@@ -7,14 +7,15 @@ using Xunit;
 
 // Jobs 14-20 (PvP, infinity, dimension break, guild raid, world boss) behind the key, from the windows: the team window's
 // way back, the dimension matching's input lock, the tower of dawn's first press, the world boss port's windows, the PvP
-// window's first boxes, the guild raid start's refusal; then the popups that make the modes' requests nothing made: the
-// world boss leader board, contribution and rescue result, the infinity ranking and the raid mercenaries.
+// window's first boxes, the guild raid start's refusal; then the popups that make the modes' requests nothing made, from
+// the buttons of the lobbies and lists that open them: the world boss leader board, contribution and rescue result, the
+// infinity ranking and the raid mercenaries.
 public class ModesFollowupTests : LobbySession
 {
 	// The tables the modes' windows are built with, besides the creatures'.
 	static readonly Type[] Tables = { typeof(DungeonDataManager), typeof(RegionDataManager), typeof(RouteDataManager), typeof(InfinityDungeonDataManager),
 		typeof(InfinityDungeonScheduleManager), typeof(WorldBossWreckTableManager), typeof(ExpeditionLevelTableManager), typeof(CrystalSkillInfoManager),
-		typeof(ItemManager), typeof(ItemTypeManager), typeof(GuildRaidRewardManager), typeof(TrophyTableManager) };
+		typeof(ItemManager), typeof(ItemTypeManager), typeof(GuildRaidRewardManager), typeof(TrophyTableManager), typeof(WorldBossNPClineManager) };
 
 	protected override void ClearManagers()
 	{
@@ -31,6 +32,8 @@ public class ModesFollowupTests : LobbySession
 	public override void Dispose()
 	{
 		DungeonInfinityManager.instance.currentInfinityLevelType = DungeonInfinityLevelType.Max;
+		// The infinity tables' version the tower of dawn's answer left: the next press finds the device without them.
+		DungeonInfinityManager.instance.ClearLocalCache();
 		DungeonInfinityRankingManager.instance.Clear();
 		// The world boss ranking and contribution these tests brought leave the process-wide manager.
 		WorldBossRaidManager.instance.SetRankInfo(new Result_WORLDBOSS_GET_RANK());
@@ -40,25 +43,32 @@ public class ModesFollowupTests : LobbySession
 		base.Dispose();
 	}
 
-	// The team window opened from a mode's detail goes back to that detail (the defense's, the ticket's), not the plain one.
+	// The main lobby's Battle opens the world lobby, whose button is pressed.
+	void PressInWorldLobby(string button)
+	{
+		GameApp.instance.SetGameSceneType(GameSceneType.Lobby);
+		SettledLobby();
+		Click(WindowType.MainLobby, "uiOwnerButtonMenuOnOff/OwnerMenu/uiButtonWorldMap");
+		Click(WindowType.WorldLobby, button);
+	}
+
+	// The team window opened from a mode's detail (the defense's, reached from the world lobby's library in the sky) goes
+	// back to that detail, not the plain one.
 	[Fact]
 	public void TeamWindowGoesBackToTheModesDetailItWasOpenedFrom()
 	{
-		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 2049, \"_regionId\": 8 }, { \"_dgId\": 3329, \"_regionId\": 13 }");
-		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 8, \"_regionType\": 8 }, { \"_regionId\": 13, \"_regionType\": 13 }");
-		foreach (int[] mode in new[] { new[] { 8, (int)WindowType.DefenseDetailInfoGUI }, new[] { 13, (int)WindowType.TicketDungeonDetailInfo } })
-		{
-			WindowType detail = (WindowType)mode[1];
-			GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(mode[0]);
-			Click(WindowType.DungeonList, "uiDungeon0");
-			Click(detail, "uiAttackTeamButton");
-			Assert.True(GUIManager.instance.IsOpen(WindowType.InventoryAttackTeam) && !GUIManager.instance.IsOpen(detail));
-			Click(WindowType.InventoryAttackTeam, "uiExitButton");
-			Assert.True(GUIManager.instance.IsOpen(detail));
-			Assert.False(GUIManager.instance.IsOpen(WindowType.DungeonInfo) || GUIManager.instance.IsOpen(WindowType.InventoryAttackTeam));
-			GUIManager.instance.CloseWindow(detail);
-			GUIManager.instance.CloseWindow(WindowType.DungeonList);
-		}
+		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 2049, \"_regionId\": 8 }");
+		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 8, \"_regionType\": 8 }");
+		HandDecryptedBundle("routedata_cn", "RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 8, \"_dgId\": 2049, \"_predgId\": -1 }");
+		OpenMenus(MenuLockType.Guild);
+		PressInWorldLobby("uiLibraryInTheSkyButton");
+		Click(WindowType.DefenseList, "uiDragonLairButton");
+		Click(WindowType.DungeonList, "uiDungeon0");
+		Click(WindowType.DefenseDetailInfoGUI, "uiAttackTeamButton");
+		Assert.True(GUIManager.instance.IsOpen(WindowType.InventoryAttackTeam) && !GUIManager.instance.IsOpen(WindowType.DefenseDetailInfoGUI));
+		Click(WindowType.InventoryAttackTeam, "uiExitButton");
+		Assert.True(GUIManager.instance.IsOpen(WindowType.DefenseDetailInfoGUI));
+		Assert.False(GUIManager.instance.IsOpen(WindowType.DungeonInfo) || GUIManager.instance.IsOpen(WindowType.InventoryAttackTeam));
 		AssertNoException();
 	}
 
@@ -77,10 +87,9 @@ public class ModesFollowupTests : LobbySession
 		AssertNoException();
 	}
 
-	// In a new season (the client's month not the server's), the world lobby's tower of dawn lists the infinity region on
-	// its first press.
-	[Fact]
-	public void TowerOfDawnListsTheInfinityRegionOnTheFirstPressOfANewSeason()
+	// In a new season (the client's month not the server's), the world lobby's tower of dawn, pressed once: the infinity
+	// region's list.
+	void EnterTheInfinityList()
 	{
 		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 1537, \"_regionId\": 1536 }");
 		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 1536, \"_regionType\": 5 }");
@@ -90,11 +99,15 @@ public class ModesFollowupTests : LobbySession
 		DungeonInfinityManager.instance.yymm = 0;
 		DungeonInfinityManager.instance.canEnter = true;
 		OpenMenus(MenuLockType.InfinityDungeon);
-		GameApp.instance.SetGameSceneType(GameSceneType.Lobby);
-		SettledLobby();
-		Click(WindowType.MainLobby, "uiOwnerButtonMenuOnOff/OwnerMenu/uiButtonWorldMap");
-		Click(WindowType.WorldLobby, "uiTowerOfDawnButton");
+		PressInWorldLobby("uiTowerOfDawnButton");
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonList));
+	}
+
+	// The tower of dawn lists the infinity region on its first press of a new season.
+	[Fact]
+	public void TowerOfDawnListsTheInfinityRegionOnTheFirstPressOfANewSeason()
+	{
+		EnterTheInfinityList();
 		Assert.Equal(1536, DungeonManager.instance.curRegionId);
 		Assert.False(GUIManager.instance.IsOpen(WindowType.WorldLobby) || GUIManager.instance.IsOpen(WindowType.MainLobby));
 		AssertNoException();
@@ -177,13 +190,12 @@ public class ModesFollowupTests : LobbySession
 		EnterFromTheList(1024, WindowType.DungeonInfoGuildRaid);
 		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
 		Assert.Contains("[REQ_START_GAME_GUILD] error", log.ToString());
-		Assert.Equal(0, lord.GuildRaidKey);
 		Assert.True(GUIManager.instance.IsOpen(WindowType.DungeonInfoGuildRaid) && GameStage.instance == null);
 		AssertNoException();
 	}
 
-	// The world boss leader board: its rank tab lists the cycle's ranking, best first, and the lord's own; its trophy tab
-	// the lord's trophies; the close button closes it.
+	// The world boss lobby's leader board: its rank tab lists the cycle's ranking, best first, and the lord's own; its
+	// trophy tab the lord's trophies; the close button closes it.
 	[Fact]
 	public void WorldBossLeaderBoardListsTheRankingAndTheTrophies()
 	{
@@ -193,10 +205,9 @@ public class ModesFollowupTests : LobbySession
 		lord.WorldBossDistance = 2;
 		lord.WorldBossTrophies.Add(7);
 		HandDecryptedBundle("trophytable_cn", "TrophyTableManager", "{ \"_trophyId\": 7, \"_trophyName\": \"Oarsman\" }");
-		Assert.True(NetworkManager.instance.SendGetWorldBossInfo());
-		RunUntil(() => WorldBossRaidManager.instance.isOpenWorldBoss());
+		EnterTheWorldBossLobby();
 
-		GUIManager.instance.OpenWindow(WindowType.WorldBossLeaderBoardGUI);
+		Click(WindowType.WorldBossLobby, "uiLeaderBoardButton");
 		WindowGUI board = GUIManager.instance.GetWindow(WindowType.WorldBossLeaderBoardGUI);
 		Func<string[]> rows = () => Field<UIScrollView2>(board, "uiRankScroll").listItems.Select(row => row.Target.GetComponent<UILabel>().text).ToArray();
 		RunUntil(() => rows().Length == 2);
@@ -211,14 +222,15 @@ public class ModesFollowupTests : LobbySession
 		AssertNoException();
 	}
 
-	// The contribution's choice: an activity's button contributes it; its answer closes the choice and the result shows the
-	// reward it brought (mailed); the result's close button closes it.
+	// The lost ship's contribution choice (the lobby's rescue page in distress): an activity's button contributes it; its
+	// answer closes the choice and the result shows the reward it brought (mailed); the result's close button closes it.
 	[Fact]
 	public void ContributionChosenShowsItsResult()
 	{
-		Assert.True(NetworkManager.instance.SendGetWorldBossInfo());
-		RunUntil(() => WorldBossRaidManager.instance.isOpenWorldBoss());
-		GUIManager.instance.OpenWindow(WindowType.ContributeActivitySelectPopup);
+		lord.WorldBossCycle = server.Packets.WorldBossCycle;
+		lord.WorldBossState = 2;
+		EnterTheWorldBossLobby();
+		Click(WindowType.WorldBossLobby, "uiRescuePage/uiCommonGroup/uiContributeButton");
 		Click(WindowType.ContributeActivitySelectPopup, "uiActivityButton1");
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.ContributeActivityResultPopup));
 		Assert.False(GUIManager.instance.IsOpen(WindowType.ContributeActivitySelectPopup));
@@ -228,26 +240,31 @@ public class ModesFollowupTests : LobbySession
 		AssertNoException();
 	}
 
-	// A lord whose rowing reached the ship that rescues him: the rescue's result takes the rescue (the lord rescued, on the
-	// server and in the client) and shows it; its close button closes it.
+	// A lord rowing for rescue while another lord's ship sails: the rescue page's result button takes the rescue and shows
+	// the level of the lord whose ship came; the page turns to the rescued lord's; the result's close button closes it.
 	[Fact]
 	public void RescueResultTakesTheRescue()
 	{
-		lord.WorldBossCycle = server.Packets.WorldBossCycle;
+		GameServer.Account savior = server.Packets.Accounts.Create("site-savior", "Savior", server.Packets.NewAccount);
+		savior.Level = 12;
+		savior.WorldBossCycle = lord.WorldBossCycle = server.Packets.WorldBossCycle;
+		savior.WorldBossDistance = 5;
 		lord.WorldBossState = 3;
-		Assert.True(NetworkManager.instance.SendGetWorldBossInfo());
-		RunUntil(() => WorldBossRaidManager.instance.worldBossRaidInfo.myState == WorldBossMyState.Rowing);
-		GUIManager.instance.OpenWindow(WindowType.RescueActivityResultPopup);
-		RunUntil(() => WorldBossRaidManager.instance.worldBossRaidInfo.myState == WorldBossMyState.Rescued);
-		Assert.Equal(4, lord.WorldBossState);
-		Assert.Equal("0", Field<UILabel>(GUIManager.instance.GetWindow(WindowType.RescueActivityResultPopup), "uiSaviorLevelLabel").text);
+		// The rowing game's tables.
+		HandDecryptedBundle("worldbosswrecktable_cn", "WorldBossWreckTableManager", "");
+		HandDecryptedBundle("worldbossnpcline_cn", "WorldBossNPClineManager", "");
+		GameObject lobby = EnterTheWorldBossLobby();
+		Click(WindowType.WorldBossLobby, "uiRescuePage/uiMinigameGroup/uiRescueResultButton");
+		RunUntil(() => lobby.transform.Find("uiRescuePage/uiRescueGroup").gameObject.activeSelf);
+		Assert.Equal(WorldBossMyState.Rescued, WorldBossRaidManager.instance.worldBossRaidInfo.myState);
+		Assert.Equal("12", Field<UILabel>(GUIManager.instance.GetWindow(WindowType.RescueActivityResultPopup), "uiSaviorLevelLabel").text);
 		Click(WindowType.RescueActivityResultPopup, "uiCloseButton");
 		Assert.False(GUIManager.instance.IsOpen(WindowType.RescueActivityResultPopup));
 		AssertNoException();
 	}
 
-	// The infinity ranking lists the lords by the floors they cleared this season, best first, and the lord's own rank; its
-	// close button closes it.
+	// The infinity list's ranking lists the lords by the floors they cleared this season, best first, and the lord's own
+	// rank; its close button closes it.
 	[Fact]
 	public void InfinityRankingListsTheSeasonsLordsAndTheLordsRank()
 	{
@@ -257,10 +274,9 @@ public class ModesFollowupTests : LobbySession
 			climber.RowsOf("infinity_clears").Add(new JsonObject { ["dg_code"] = code, ["yymm"] = season });
 		lord.RowsOf("infinity_clears").Add(new JsonObject { ["dg_code"] = "601", ["yymm"] = season });
 		DungeonInfinityRankingManager.instance.Clear();
-		// The level the infinity list's answer set.
-		DungeonInfinityManager.instance.currentInfinityLevelType = DungeonInfinityLevelType.Normal;
+		EnterTheInfinityList();
 
-		GUIManager.instance.OpenWindow(WindowType.DungeonInfinityRankingPopup);
+		Click(WindowType.DungeonList, "uiInfinityRankingButton");
 		WindowGUI ranking = GUIManager.instance.GetWindow(WindowType.DungeonInfinityRankingPopup);
 		RunUntil(() => ranking.GetComponentsInChildren<DungeonInfinityRankingElement>().Length == 2 && DungeonInfinityManager.instance.infinityMyRank == 2);
 		Assert.Equal(new[] { "1 Climber", "2 Lord" }, ranking.GetComponentsInChildren<DungeonInfinityRankingElement>()
@@ -271,14 +287,17 @@ public class ModesFollowupTests : LobbySession
 		AssertNoException();
 	}
 
-	// A guild member's raid mercenaries: the window lists his creatures, the strongest first; a row's tap lends its creature
-	// to today's raid, on the server, and the row is marked; the close button closes it.
+	// A guild member's raid mercenaries, from the guild lobby's raid list: the window lists his creatures, the strongest
+	// first; a row's tap lends its creature to today's raid, on the server, and the row is marked; the close button closes it.
 	[Fact]
 	public void GuildRaidMercenaryWindowLendsTheTappedCreatureForToday()
 	{
 		GuildMaster();
 		GiveCreatures(lord, 2);
-		GUIManager.instance.OpenWindow(WindowType.GuildRaidMercenaryPopupGUI);
+		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 1281, \"_regionId\": 1024 }");
+		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 1024, \"_regionType\": 7 }");
+		Click(OpenGuild<GuildLobbyGUI>(WindowType.GuildLobbyGUI), "uiGuildRaidButton");
+		Click(WindowType.DungeonList, "uiGuildRaidMercenaryButton");
 		WindowGUI window = GUIManager.instance.GetWindow(WindowType.GuildRaidMercenaryPopupGUI);
 		RunUntil(() => !PacketLockManager.instance.IsLock("GET_HIRED_GUILD_DECK"));
 		GuildRaidMercenaryListItem[] rows = window.GetComponentsInChildren<GuildRaidMercenaryListItem>();

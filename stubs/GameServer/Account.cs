@@ -246,10 +246,11 @@ namespace GameServer
 		/// World boss, the voyage of WorldBossCycle: the lord's state (the client's WorldBossMyState,
 		/// Voyage at first), the ship's damage (its hp is the full hp less it), the raid score, the
 		/// battles won and the last one played, the battle started (its key, 0 when none), the timed
-		/// repair's start (default when none), the events met (ids, by event number less one) and
-		/// those done, the contributions of WorldBossContributedDay; the points of ended cycles not yet
-		/// rewarded; and, kept across cycles, the ship's part levels, its crystal skill levels by
-		/// position, the trophies won and the world boss presets' names.
+		/// repair's start (default when none), the lord whose ship rescued him (0 when none), the
+		/// events met (ids, by event number less one) and those done, the contributions of
+		/// WorldBossContributedDay; the points of ended cycles not yet rewarded; and, kept across
+		/// cycles, the ship's part levels, its crystal skill levels by position, the trophies won and
+		/// the world boss presets' names.
 		/// </summary>
 		public int WorldBossState = 1;
 		public int WorldBossDamage;
@@ -258,6 +259,7 @@ namespace GameServer
 		public DateTime WorldBossPlayed;
 		public int WorldBossKey;
 		public DateTime WorldBossRepairStart;
+		public long WorldBossSavior;
 		public List<int> WorldBossEvents = new List<int>();
 		public HashSet<int> WorldBossEventsDone = new HashSet<int>();
 		public int WorldBossContributions;

@@ -101,6 +101,7 @@ namespace GameServer
 			account.WorldBossDamage = 0;
 			account.WorldBossKey = 0;
 			account.WorldBossRepairStart = default(DateTime);
+			account.WorldBossSavior = 0;
 			account.WorldBossEvents.Clear();
 			account.WorldBossEventsDone.Clear();
 		}
@@ -310,7 +311,8 @@ namespace GameServer
 
 		/// <summary>
 		/// A step of a lost ship's rescue: asking for it (the lord rows while waiting), cancelling
-		/// it, being rescued, sailing on rescued with a whole ship.
+		/// it, being rescued (by the ship of the running cycle's farthest lord still sailing, whose
+		/// lord is kept as the savior; none sailing, no ship comes), sailing on rescued with a whole ship.
 		/// </summary>
 		JsonObject WorldBossNextState(Request request, int state, int from)
 		{
@@ -320,6 +322,13 @@ namespace GameServer
 			JsonObject error = WorldBossStateError(account, from);
 			if (error != null)
 				return error;
+			if (state == WorldBossRescued)
+			{
+				Account savior = WorldBossRanked().Find(a => a != account && a.WorldBossState == WorldBossVoyage);
+				if (savior == null)
+					return Error(ERROR_WORLDBOSS_DEFAULT_MESSAGE);
+				account.WorldBossSavior = savior.LordIdx;
+			}
 			account.WorldBossState = state;
 			if (state == WorldBossVoyage)
 				account.WorldBossDamage = 0;
