@@ -31,7 +31,9 @@ public class ActionButton : SpriteOnOff
 
 	private bool _isLock;
 
+	/// <summary>
 	/// A locked button has no skill in its slot; it stays None.
+	/// </summary>
 	public bool isLock
 	{
 		get { return _isLock; }
@@ -134,7 +136,9 @@ public class ActionButton : SpriteOnOff
 		SetMarkActive(uiManaLackMark, !isEnough);
 	}
 
+	/// <summary>
 	/// Castable, but no target in reach: a press walks toward one first.
+	/// </summary>
 	public void SetAutoMoveState(bool isAutoMove)
 	{
 		SetMarkActive(uiAutoMoveMark, isAutoMove);

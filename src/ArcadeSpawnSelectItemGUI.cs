@@ -9,10 +9,14 @@ using UnityEngine;
 /// </summary>
 public class ArcadeSpawnSelectItemGUI : WindowGUI
 {
+	/// <summary>
 	/// Two parents per pair, in member order (pair n: 2n and 2n+1).
+	/// </summary>
 	[SerializeField]
 	private Transform[] uiMemberIconParents;
+	/// <summary>
 	/// One mark per pair, shown once the pair is spawned.
+	/// </summary>
 	[SerializeField]
 	private GameObject[] uiSpawnedMarks;
 	[SerializeField]
@@ -21,9 +25,13 @@ public class ArcadeSpawnSelectItemGUI : WindowGUI
 	private PortraitIconAsPlayer[] memberIcons = new PortraitIconAsPlayer[0];
 	private bool[] isPairSpawned = new bool[ArcadeDungeonManager.ArcadeTeam.PairCount];
 
+	/// <summary>
 	/// Auto placement is spawning the pairs left.
+	/// </summary>
 	public bool IsAutoPlaceSpawning { get; private set; }
+	/// <summary>
 	/// Set by the spawning action while a spawn settles; auto placement waits.
+	/// </summary>
 	public bool IsAutoSpawnPause { get; set; }
 
 	public int maxSpawnCount

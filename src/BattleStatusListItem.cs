@@ -11,7 +11,9 @@ public class BattleStatusListItem : MonoBehaviour
 	private UILabel uiContentLabel;
 	[SerializeField]
 	private UILabel uiInfoLabel;
+	/// <summary>
 	/// Info label colour per BattleStatusLabelType.
+	/// </summary>
 	[SerializeField]
 	private Color[] labelColors;
 

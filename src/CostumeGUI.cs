@@ -84,13 +84,17 @@ public class CostumeGUI : WindowGUI
 		UpdateWearState();
 	}
 
+	/// <summary>
 	/// The costume shown as the lord holds it (null: not held).
+	/// </summary>
 	private InventoryCostumeData shownOwnedCostume
 	{
 		get { return shownCostume == null ? null : InventoryCostumeManager.instance.GetItemWithTableID(shownCostume.costumeNumber); }
 	}
 
+	/// <summary>
 	/// Who wears the creature's costumes: the lord for a lord's look, else the lord's hero of the creature (-1: none).
+	/// </summary>
 	private long wearerInstanceID
 	{
 		get
@@ -102,7 +106,9 @@ public class CostumeGUI : WindowGUI
 		}
 	}
 
+	/// <summary>
 	/// A held costume is marked worn when its wearer has it on, else offered to wear.
+	/// </summary>
 	private void UpdateWearState()
 	{
 		InventoryCostumeData owned = shownOwnedCostume;

@@ -11,7 +11,9 @@ public class CrystalSkillGUI : WindowGUI
 	[SerializeField]
 	private GameObject uiReserveMark;
 
+	/// <summary>
 	/// The reserved skill has been cast: its reservation mark goes.
+	/// </summary>
 	public void CancelReservedCrystalSkill()
 	{
 		uiReserveMark.SetActive(false);

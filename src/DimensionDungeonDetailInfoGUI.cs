@@ -32,7 +32,9 @@ public class DimensionDungeonDetailInfoGUI : WindowGUI
 	[SerializeField]
 	private UIButton uiBackButton;
 
+	/// <summary>
 	/// The restart was asked; its success matches the run's first stage.
+	/// </summary>
 	private bool isRestarting;
 
 	protected override void Awake()

@@ -43,7 +43,9 @@ public class DungeonDetailInfoGUI : WindowGUI
 	[SerializeField]
 	private UILabel uiLordSkillLabel;
 
+	/// <summary>
 	/// The list of lord skills, shown by the lord skill button.
+	/// </summary>
 	[SerializeField]
 	private GameObject uiLordSkillList;
 
@@ -53,7 +55,9 @@ public class DungeonDetailInfoGUI : WindowGUI
 	[SerializeField]
 	private UILabel uiSweepLabel;
 
+	/// <summary>
 	/// The runs of the dungeon the lord's stamina pays for.
+	/// </summary>
 	[SerializeField]
 	private UILabel uiSweepCountLabel;
 
@@ -63,11 +67,15 @@ public class DungeonDetailInfoGUI : WindowGUI
 	[SerializeField]
 	private UILabel uiRecommendHeroTitleLabel;
 
+	/// <summary>
 	/// The names of the recommended heroes, filled by the server's answer.
+	/// </summary>
 	[SerializeField]
 	private UILabel uiRecommendHeroLabel;
 
+	/// <summary>
 	/// The lord skill picked in the list, taken by the select button.
+	/// </summary>
 	private int pickedLordSkillID = -1;
 
 	protected override void Awake()

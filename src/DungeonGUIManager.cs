@@ -10,19 +10,27 @@ using UnityEngine;
 /// </summary>
 public class DungeonGUIManager : MonoBehaviour
 {
+	/// <summary>
 	/// The first region of the second continent (the world map S2); 274 is the bridge to it.
+	/// </summary>
 	private const int FirstRegionOfS2 = 275;
 	private const int BridgeRegion = 274;
 
+	/// <summary>
 	/// The lord's marker on the world map, walked from region to region (local to this object).
+	/// </summary>
 	[SerializeField]
 	private TweenPosition uiLordCharacter;
 
+	/// <summary>
 	/// The clear direction on screen while it waits for the player's touch; the back key waits too.
+	/// </summary>
 	public GameObject waitForTouchGameObject { get; private set; }
 
+	/// <summary>
 	/// Whether the region of the stage being played was clear when it started; a region cleared
 	/// by the stage gets its clear direction on the world map.
+	/// </summary>
 	private bool wasRegionClearAtStart;
 
 	private DungeonClearDirection clearDirection = DungeonClearDirection.None;

@@ -22,13 +22,17 @@ public class DungeonListMenuGUI : WindowGUI
 	[SerializeField]
 	private UILabel uiRegionNameLabel;
 
+	/// <summary>
 	/// The region's dungeon buttons in table order.
+	/// </summary>
 	[SerializeField]
 	private SpriteOnOff[] uiDungeonButtons;
 
 	private readonly List<DungeonData> dungeons = new List<DungeonData>();
 
+	/// <summary>
 	/// The guild raid region's week (the raid list's answer) and its ranking button.
+	/// </summary>
 	[SerializeField]
 	private UILabel uiGuildRaidWeekLabel;
 

@@ -36,7 +36,9 @@ public abstract class EquipmentActionWindow : WindowGUI
 		UpdateEquip();
 	}
 
+	/// <summary>
 	/// Shows the piece the window was opened on; the windows opened on none show nothing here.
+	/// </summary>
 	protected virtual void UpdateEquip()
 	{
 	}

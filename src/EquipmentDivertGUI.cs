@@ -46,7 +46,9 @@ public class EquipmentDivertGUI : EquipmentActionWindow
 		return isOpened;
 	}
 
+	/// <summary>
 	/// The piece given (null: none); the list is made again and the target chosen anew.
+	/// </summary>
 	private void SetBaseEquipment(InventoryEquipmentData equipment)
 	{
 		baseEquipment = equipment;
@@ -61,7 +63,9 @@ public class EquipmentDivertGUI : EquipmentActionWindow
 		SetBaseEquipment(icon.curItem as InventoryEquipmentData);
 	}
 
+	/// <summary>
 	/// The next piece the given one can become, after the one shown.
+	/// </summary>
 	private void OnRightSelect(GameObject go)
 	{
 		if (baseEquipment == null)
@@ -117,7 +121,9 @@ public class EquipmentDivertGUI : EquipmentActionWindow
 			NetworkManager.instance.SendEquipmentDivert(baseEquipment.instanceId, destEquipment.equipId, cost == null ? "-1" : cost.divertCostItem.ToString("X"));
 	}
 
+	/// <summary>
 	/// The diverted piece stays given, as what it became.
+	/// </summary>
 	protected override void OnEquipInventory(EquipInventoryEventType invenEvent, long equipInstanceID, bool isSuccess, long creatureInstanceID)
 	{
 		if (invenEvent == EquipInventoryEventType.Divert)

@@ -22,7 +22,9 @@ public class EquipmentGradeUpPopup : EquipmentActionWindow
 		UIEventListener.Get(uiAutoGradeUpButton.gameObject).onClick += OnAutoGradeUpPressed;
 	}
 
+	/// <summary>
 	/// The buttons are off once the piece is at its highest count.
+	/// </summary>
 	protected override void UpdateEquip()
 	{
 		InventoryEquipmentData equipment = InventoryEquipmentManager.instance.GetItem(instanceID);

@@ -19,7 +19,9 @@ public class EquipmentMenuGUI : WindowGUI
 	private InventoryRuneGUI _rightRuneInventory;
 	[SerializeField]
 	private UILabel uiShowGradeLabel;
+	/// <summary>
 	/// The menu's buttons and the tutorial phases that point at them, pair by pair.
+	/// </summary>
 	[SerializeField]
 	private TutorialUIBtnPhase[] buttonPhases;
 	[SerializeField]
@@ -39,7 +41,9 @@ public class EquipmentMenuGUI : WindowGUI
 	private byte currentShowGrade;
 	private bool isSellMode;
 
+	/// <summary>
 	/// The detail popups of the first commit's widgets, made on first use.
+	/// </summary>
 	private EquipmentDetailPopup equipmentDetailPopup;
 	private RuneDetailPopup runeDetailPopup;
 
@@ -55,7 +59,9 @@ public class EquipmentMenuGUI : WindowGUI
 		UIEventListener.Get(uiTranscendButton.gameObject).onClick += go => OpenActionWindow(WindowType.EquipmentTranscend);
 	}
 
+	/// <summary>
 	/// While shown, an open detail popup follows the moves and enchants of its piece.
+	/// </summary>
 	protected override void OnEnable()
 	{
 		EventGenerator.instance.OnMultipleEquipInventory += OnMultipleEquipInventory;
@@ -105,7 +111,9 @@ public class EquipmentMenuGUI : WindowGUI
 		_leftHeroInventory.OpenInventory();
 	}
 
+	/// <summary>
 	/// The hero picked on the left (null: none).
+	/// </summary>
 	private InventoryCreatureData selectedHero
 	{
 		get { return _leftHeroInventory.selectedItem as InventoryCreatureData; }
@@ -128,7 +136,9 @@ public class EquipmentMenuGUI : WindowGUI
 		ShowEquipmentDetail(icon.curItem as InventoryEquipmentData);
 	}
 
+	/// <summary>
 	/// A copy, under the menu, of the detail popup of the widget prefabs that prefabOf picks.
+	/// </summary>
 	private T MakeDetailPopup<T>(System.Func<WidgetGUIPrefabs, T> prefabOf) where T : EquipmentDetailPopup
 	{
 		WidgetGUIPrefabs prefabs = GUIManager.instance.GetWindow(WindowType.WidgetGUIPrefabs) as WidgetGUIPrefabs;
@@ -151,7 +161,9 @@ public class EquipmentMenuGUI : WindowGUI
 			equipmentDetailPopup.ChangeSetToChange();
 	}
 
+	/// <summary>
 	/// The hero's piece of the slot the given piece goes in, or null.
+	/// </summary>
 	private static InventoryEquipmentData GetWornInSlot(InventoryCreatureData hero, InventoryEquipmentData equipment)
 	{
 		foreach (InventoryEquipmentData worn in InventoryEquipmentManager.instance.usedItems)
@@ -171,7 +183,9 @@ public class EquipmentMenuGUI : WindowGUI
 		NetworkManager.instance.SendSetEquipmentList(hero.instanceId, new List<long> { equipment.instanceId }, false);
 	}
 
+	/// <summary>
 	/// The picked hero's piece of the slot comes off as this one goes on.
+	/// </summary>
 	private void OnEquipChange(long instanceID)
 	{
 		InventoryCreatureData hero = selectedHero;
@@ -179,21 +193,27 @@ public class EquipmentMenuGUI : WindowGUI
 			NetworkManager.instance.SendSetEquipment(hero.instanceId, instanceID, false);
 	}
 
+	/// <summary>
 	/// The piece is graded up in the grade-up popup.
+	/// </summary>
 	private void OnEquipGradeUp(long instanceID)
 	{
 		EquipmentGradeUpPopup popup = GUIManager.instance.GetWindow(WindowType.EquipmentGradeUp) as EquipmentGradeUpPopup;
 		popup.UpdateDisplay(instanceID);
 	}
 
+	/// <summary>
 	/// The piece's options are changed in the option change popup.
+	/// </summary>
 	private void OnEquipOptionChange(long instanceID)
 	{
 		EquipmentOptionChangePopup popup = GUIManager.instance.GetWindow(WindowType.EquipmentOptionChange) as EquipmentOptionChangePopup;
 		popup.UpdateDisplay(instanceID);
 	}
 
+	/// <summary>
 	/// The piece at its highest count is smelted in the smelt popup.
+	/// </summary>
 	private void OnEquipSmelt(long instanceID)
 	{
 		EquipmentSmeltPopup popup = GUIManager.instance.GetWindow(WindowType.EquipmentSmelt) as EquipmentSmeltPopup;
@@ -219,7 +239,9 @@ public class EquipmentMenuGUI : WindowGUI
 		runeDetailPopup.UpdateDisplay(rune, isHeros ? EquipmentDetailPopupType.EquipmentSet_Hero : EquipmentDetailPopupType.EquipmentSet_Inventory);
 	}
 
+	/// <summary>
 	/// The rune goes on the picked hero (in place of its rune of the slot), if the hero can wear runes.
+	/// </summary>
 	private void OnRuneSetUnSet(InventoryRuneData rune, bool takeOn)
 	{
 		if (takeOn)
@@ -239,7 +261,9 @@ public class EquipmentMenuGUI : WindowGUI
 		NetworkManager.instance.SendSetRune(hero.instanceId, instanceID);
 	}
 
+	/// <summary>
 	/// The rune's grade up window (WindowType.RuneGradeUp) opens on it.
+	/// </summary>
 	private void OnRuneGradeUp(long instanceID)
 	{
 		GUIManager.instance.OpenWindow(WindowType.RuneGradeUp);
@@ -279,14 +303,18 @@ public class EquipmentMenuGUI : WindowGUI
 			ShowRuneDetail(runeDetailPopup.invenRuneData);
 	}
 
+	/// <summary>
 	/// The hero picked on the left is the one equipped, which sell mode does not do.
+	/// </summary>
 	private void OnSelectHero(PortraitIconBase icon)
 	{
 		if (isSellMode)
 			AlarmManager.instance.AlarmClientMessage(ClientMessage.EquipNotFuncWhenSellMode);
 	}
 
+	/// <summary>
 	/// Sell mode on or off: the list is made again with no piece picked.
+	/// </summary>
 	private void OnSellModeButton(GameObject go)
 	{
 		isSellMode = !isSellMode;
@@ -294,7 +322,9 @@ public class EquipmentMenuGUI : WindowGUI
 		_rightInventory.SetSellMode(isSellMode);
 	}
 
+	/// <summary>
 	/// The picked pieces are sold; with none picked the player is told to pick.
+	/// </summary>
 	private void OnSellButton(GameObject go)
 	{
 		List<long> picks = _rightInventory.selectedInstanceIds;
@@ -306,28 +336,36 @@ public class EquipmentMenuGUI : WindowGUI
 		NetworkManager.instance.SendShopSell(SellItemType.equip, picks);
 	}
 
+	/// <summary>
 	/// The sold pieces have left the inventory: the list is made again without them.
+	/// </summary>
 	private void OnSellShopItem()
 	{
 		_rightInventory.OpenInventory();
 		AlarmManager.instance.AlarmClientMessage(StringTableManager.GetString(ShopPopupMessage.CompleteSellItem));
 	}
 
+	/// <summary>
 	/// The disassembly, divert and transcend buttons open their windows.
+	/// </summary>
 	private void OpenActionWindow(WindowType windowType)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		GUIManager.instance.OpenWindow(windowType);
 	}
 
+	/// <summary>
 	/// The equipment list shows the grade of the piece the manager picked.
+	/// </summary>
 	public void SetUpdateCurrentShowGrade(byte grade)
 	{
 		currentShowGrade = grade;
 		uiShowGradeLabel.text = currentShowGrade.ToString();
 	}
 
+	/// <summary>
 	/// A tutorial added equipment: the list is made again to hold it.
+	/// </summary>
 	public void UpdateInventoryOnTutorial()
 	{
 		_rightInventory.OpenInventory();

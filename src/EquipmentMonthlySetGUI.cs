@@ -6,7 +6,9 @@ using UnityEngine;
 /// </summary>
 public class EquipmentMonthlySetGUI : WindowGUI
 {
+	/// <summary>
 	/// The set's pieces in icon order, left to right.
+	/// </summary>
 	private static readonly EquipCategory[] setCategories = { EquipCategory.Weapon, EquipCategory.Shield, EquipCategory.Accessory };
 
 	[SerializeField]

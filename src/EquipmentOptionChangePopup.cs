@@ -17,7 +17,9 @@ public class EquipmentOptionChangePopup : EquipmentActionWindow
 	[SerializeField]
 	private UIButton uiChangeButton;
 
+	/// <summary>
 	/// A valid value at a locked position (SendOptionChangeEquipment sends those positions).
+	/// </summary>
 	private int[] optionLocks = new int[4];
 
 	protected override void Awake()
@@ -31,7 +33,9 @@ public class EquipmentOptionChangePopup : EquipmentActionWindow
 		UIEventListener.Get(uiChangeButton.gameObject).onClick += OnChangePressed;
 	}
 
+	/// <summary>
 	/// A piece opened on has none of its options locked.
+	/// </summary>
 	protected override void UpdateEquip()
 	{
 		for (int i = 0; i < optionLocks.Length; ++i)
@@ -79,7 +83,9 @@ public class EquipmentOptionChangePopup : EquipmentActionWindow
 			NetworkManager.instance.SendOptionChangeEquipment(instanceID, optionLocks);
 	}
 
+	/// <summary>
 	/// The new options are shown as the change's effect plays.
+	/// </summary>
 	protected override void OnEquipInventory(EquipInventoryEventType invenEvent, long equipInstanceID, bool isSuccess, long creatureInstanceID)
 	{
 		if (invenEvent != EquipInventoryEventType.OptionChange || equipInstanceID != instanceID)

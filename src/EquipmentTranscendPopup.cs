@@ -39,7 +39,9 @@ public class EquipmentTranscendPopup : EquipmentActionWindow
 		return isOpened;
 	}
 
+	/// <summary>
 	/// The list is made again with the pieces chosen.
+	/// </summary>
 	private void SetEquipments(InventoryEquipmentData baseEquip, InventoryEquipmentData materialEquip)
 	{
 		baseEquipment = baseEquip;
@@ -119,7 +121,9 @@ public class EquipmentTranscendPopup : EquipmentActionWindow
 			NetworkManager.instance.SendTranscendEquipmentByItem(baseEquipment.instanceId, ItemManager.instance.GetTranscendItemID(baseEquipment.data.equipGrade));
 	}
 
+	/// <summary>
 	/// The transcended piece stays chosen; a material piece is used up.
+	/// </summary>
 	protected override void OnEquipInventory(EquipInventoryEventType invenEvent, long equipInstanceID, bool isSuccess, long creatureInstanceID)
 	{
 		if (invenEvent == EquipInventoryEventType.CompleteTranscend)

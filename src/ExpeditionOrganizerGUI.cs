@@ -24,7 +24,9 @@ public class ExpeditionOrganizerGUI : WindowGUI
 	[SerializeField]
 	private UIButton uiCloseButton;
 
+	/// <summary>
 	/// The mercenary's name.
+	/// </summary>
 	[SerializeField]
 	private UILabel uiMercenaryLabel;
 

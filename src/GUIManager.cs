@@ -17,13 +17,17 @@ public class GUIManager : MonoBehaviour
 		get { return _instance; }
 	}
 
+	/// <summary>
 	/// The camera that draws the UI; its first child is the anchor the windows hang under.
+	/// </summary>
 	public static UICamera uiCamera
 	{
 		get { return _instance._uiCamera; }
 	}
 
+	/// <summary>
 	/// The anchor the windows hang under, kept for objects made outside a window.
+	/// </summary>
 	public static Transform anchorTransform;
 
 	public static GameObject anchorGameObject
@@ -44,41 +48,59 @@ public class GUIManager : MonoBehaviour
 	public TouchEffectManager touchEffectManager;
 	public readonly MenuNotifyManager menuNotifyManager = new MenuNotifyManager();
 
+	/// <summary>
 	/// The windows that sit in the scene rather than in views of their own (WidgetGUIPrefabs);
 	/// they are registered by their type on Awake.
+	/// </summary>
 	[SerializeField]
 	private WidgetGUIPrefabs widgetGUIPrefabs;
 
+	/// <summary>
 	/// The scale lobby models are shown at.
+	/// </summary>
 	[SerializeField]
 	private Vector3 lobbyModelScale = Vector3.one;
 
+	/// <summary>
 	/// The height of the UI root, in UI units.
+	/// </summary>
 	[SerializeField]
 	private float uiRootHeight = 720f;
 
+	/// <summary>
 	/// The size of the tutorial's screen, in UI units.
+	/// </summary>
 	public float uiTutoWidth = 1280f;
 	public float uiTutoHeight = 720f;
 
 	private static readonly WindowType[] gameEventWindows = { WindowType.Dialog, WindowType.DungeonResult, WindowType.GameOver, WindowType.PauseInGameGUI };
 
+	/// <summary>
 	/// One instance of each window type made so far.
+	/// </summary>
 	private readonly Dictionary<WindowType, WindowGUI> registeredWindows = new Dictionary<WindowType, WindowGUI>();
+	/// <summary>
 	/// The windows SetActiveForDirect(false) switched off, to switch back on after the direction.
+	/// </summary>
 	private readonly List<WindowGUI> windowsOffForDirect = new List<WindowGUI>();
 
+	/// <summary>
 	/// Lobby models of the played team by creature instance id.
+	/// </summary>
 	public readonly Dictionary<long, GameObject> memberModels = new Dictionary<long, GameObject>();
 
 	public bool isLoading;
 	public bool isContentAlram;
 	public bool isNeedBackHeroDetail;
+	/// <summary>
 	/// A package shop popup the lobby shows when it opens next (-1 for none).
+	/// </summary>
 	public int packagePopupID = -1;
 
 	public VisitMode visitMode = VisitMode.None;
+	/// <summary>
 	/// The visit mode to enter once the lobby of the visited lord has been received.
+	/// </summary>
 	public VisitMode visitReserveMode = VisitMode.None;
 	public long visitingLordID = -1;
 
@@ -92,7 +114,9 @@ public class GUIManager : MonoBehaviour
 		get { return uiRoot == null ? null : uiRoot.gameObject; }
 	}
 
+	/// <summary>
 	/// The UI screen size in UI units: the root's fixed height and the width of the screen's ratio.
+	/// </summary>
 	public float uiHeight
 	{
 		get { return uiRootHeight; }

@@ -10,11 +10,17 @@ public class GachaDirectGUI : WindowGUI
 {
 	public delegate void OnGuiGachaHandler();
 
+	/// <summary>
 	/// The direction is over (exit pressed).
+	/// </summary>
 	public event OnGuiGachaHandler OnGuiCompleteGachaEvent;
+	/// <summary>
 	/// The same purchase is asked for again.
+	/// </summary>
 	public event OnGuiGachaHandler OnGuiRePurchasedEvent;
+	/// <summary>
 	/// The marbles may take touches now.
+	/// </summary>
 	public event OnGuiGachaHandler OnOnColliderEvent;
 
 	[SerializeField]
@@ -27,7 +33,9 @@ public class GachaDirectGUI : WindowGUI
 	private UIButton uiRePurchaseButton;
 	[SerializeField]
 	private EquipmentInfoPopupGUI _uiDeatilPopup;
+	/// <summary>
 	/// Names of the creature's children: its ten-draw object and its mouth effect.
+	/// </summary>
 	[SerializeField]
 	private string aniTenObjName = "AniTen";
 	[SerializeField]
@@ -36,7 +44,9 @@ public class GachaDirectGUI : WindowGUI
 	private readonly List<GachaIcon> marbles = new List<GachaIcon>();
 	private List<GachaResultItem> resultItems = new List<GachaResultItem>();
 
+	/// <summary>
 	/// The window that started the gacha, to go back to.
+	/// </summary>
 	public WindowType callerWindowType { get; private set; }
 
 	public EquipmentInfoPopupGUI uiDeatilPopup

@@ -10,7 +10,9 @@ public class GameGUI : WindowGUI
 {
 	public delegate bool OnTutorialDetailInfoHandler(Character targetCharacter);
 
+	/// <summary>
 	/// Set by a tutorial step: the detail popup only opens for a character the handler accepts.
+	/// </summary>
 	public event OnTutorialDetailInfoHandler OnTutorialDetailInfoEvent;
 
 	private const float MessageSeconds = 2f;
@@ -62,13 +64,19 @@ public class GameGUI : WindowGUI
 	[SerializeField]
 	private Color[] hudTextColors;
 
+	/// <summary>
 	/// A popup over the battle (skill info, mini shop, pause...) blocks camera input while set.
+	/// </summary>
 	public bool isShowPopup;
+	/// <summary>
 	/// The buff detail button of the battle menu is held.
+	/// </summary>
 	public bool isBuffIconDetail;
 
 	private ActionPhase uiPhase = ActionPhase.None;
+	/// <summary>
 	/// Widgets shown for a while, by the time they hide.
+	/// </summary>
 	private readonly Dictionary<GameObject, float> timedWidgets = new Dictionary<GameObject, float>();
 	private readonly List<GameObject> expiredWidgets = new List<GameObject>();
 

@@ -13,7 +13,9 @@ public abstract class GuildMarkEditBase : MonoBehaviour
 
 	protected abstract EditGuildMarkType markType { get; }
 
+	/// <summary>
 	/// The flag value of the choice at the index.
+	/// </summary>
 	protected abstract string ItemValue(int index);
 
 	public void OpenWindow()

@@ -37,7 +37,9 @@ public class GuildNoMemberGUI : WindowGUI
 	[SerializeField]
 	private UIButton uiFirstItemJoinButton;
 
+	/// <summary>
 	/// The mark of the guild being founded, as the mark editor gave it.
+	/// </summary>
 	[SerializeField]
 	private PortraitIconAsGuildFlagSmall uiFlagIcon;
 

@@ -8,7 +8,9 @@ using UnityEngine;
 /// </summary>
 public class GuildRaidRankingPopupGUI : WindowGUI
 {
+	/// <summary>
 	/// The members' rows in rank order.
+	/// </summary>
 	[SerializeField]
 	private UIScrollView2 uiMemberScroll;
 

@@ -28,7 +28,9 @@ public class HeroInfoDetailInfoGUISeason2 : WindowGUI
 
 	private InventoryCreatureData creature;
 
+	/// <summary>
 	/// The potential page of the hero shown.
+	/// </summary>
 	public HeroInfoPotentialUPGUI uiMenuPotentailUP
 	{
 		get { return _uiMenuPotentailUP; }
@@ -43,7 +45,9 @@ public class HeroInfoDetailInfoGUISeason2 : WindowGUI
 		UIEventListener.Get(uiLimitBreakButton.gameObject).onClick += OnLimitBreakButton;
 	}
 
+	/// <summary>
 	/// The owned hero shown (null: a hero of the tables, whose buttons do nothing).
+	/// </summary>
 	public void SetCreature(InventoryCreatureData data)
 	{
 		creature = data;
@@ -60,7 +64,9 @@ public class HeroInfoDetailInfoGUISeason2 : WindowGUI
 		window.OpenCompose(creature);
 	}
 
+	/// <summary>
 	/// The skill level-up window of the hero, where the skill is chosen.
+	/// </summary>
 	private void OnSkillUpButton(GameObject go)
 	{
 		if (creature == null)
@@ -86,7 +92,9 @@ public class HeroInfoDetailInfoGUISeason2 : WindowGUI
 		NetworkManager.instance.SendRebirthCreature(creature.instanceId);
 	}
 
+	/// <summary>
 	/// The hero's highest level raised, once the rules allow it; otherwise the player is told why.
+	/// </summary>
 	private void OnLimitBreakButton(GameObject go)
 	{
 		if (creature == null)

@@ -14,7 +14,9 @@ public class HeroInfoLevelUpGUISeason2 : InventoryBaseGUI
 	[SerializeField]
 	private UIButton uiComposeButton;
 
+	/// <summary>
 	/// The hero the materials go into.
+	/// </summary>
 	private InventoryCreatureData creature;
 
 	protected override void Awake()
@@ -33,8 +35,10 @@ public class HeroInfoLevelUpGUISeason2 : InventoryBaseGUI
 		OpenInventory();
 	}
 
+	/// <summary>
 	/// The materials: every other hero of the lord but the members of a team or an expedition
 	/// and the heroes wearing equipment.
+	/// </summary>
 	protected override IEnumerable<InventoryDataBase> GetItems()
 	{
 		foreach (InventoryCreatureData item in InventoryCreatureManager.instance.creatureItems)
@@ -47,7 +51,9 @@ public class HeroInfoLevelUpGUISeason2 : InventoryBaseGUI
 		}
 	}
 
+	/// <summary>
 	/// The picked materials go into the hero; nothing picked sends nothing.
+	/// </summary>
 	private void OnComposeButton(GameObject go)
 	{
 		if (creature == null || selectedPortraits.Count == 0)
@@ -62,7 +68,9 @@ public class HeroInfoLevelUpGUISeason2 : InventoryBaseGUI
 		NetworkManager.instance.SendSumExpCreature(creature.instanceId, materials);
 	}
 
+	/// <summary>
 	/// Confirm and close both shut the page (the base's confirm goes to the exit).
+	/// </summary>
 	protected override void OnExitButton(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);

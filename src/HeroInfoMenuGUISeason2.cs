@@ -19,7 +19,9 @@ public class HeroInfoMenuGUISeason2 : WindowGUI
 	private UIButton uiExitButton;
 	[SerializeField]
 	private UIButton uiSoulGearButton;
+	/// <summary>
 	/// The menu's buttons and the tutorial phases that point at them, pair by pair.
+	/// </summary>
 	[SerializeField]
 	private TutorialUIBtnPhase[] buttonPhases;
 	[SerializeField]
@@ -27,7 +29,9 @@ public class HeroInfoMenuGUISeason2 : WindowGUI
 
 	private HeroInfoMenuTrasnferType backMenu = HeroInfoMenuTrasnferType.HeroInfoMenuToLobby;
 
+	/// <summary>
 	/// The owned hero shown (null for a hero of the tables).
+	/// </summary>
 	private InventoryCreatureData creature;
 
 	public HeroInfoDetailInfoGUISeason2 uiMenuDetailInfo
@@ -41,7 +45,9 @@ public class HeroInfoMenuGUISeason2 : WindowGUI
 		UIEventListener.Get(uiSoulGearButton.gameObject).onClick += OnSoulGearButton;
 	}
 
+	/// <summary>
 	/// The soul gear window of the owned hero shown.
+	/// </summary>
 	private void OnSoulGearButton(GameObject go)
 	{
 		if (creature == null)

@@ -24,21 +24,29 @@ public class HeroInfoPotentialUPGUI : WindowGUI
 	[SerializeField]
 	private UIButton uiPotentialRollbackButton;
 
+	/// <summary>
 	/// One mark per potential slot of the hero, in slot order.
+	/// </summary>
 	[SerializeField]
 	private SpriteOnOff[] uiPotentialSlots;
 
+	/// <summary>
 	/// The ten rolls of an up-ten waiting to be chosen, one label each.
+	/// </summary>
 	[SerializeField]
 	private UILabel[] uiPotential10Results;
 
+	/// <summary>
 	/// The roll of the ten tapped (-1: none); rolls10Waiting while a ten-roll waits.
+	/// </summary>
 	private int selectedRollIndex = -1;
 	private bool rolls10Waiting;
 
 	private InventoryCreatureData creature;
 
+	/// <summary>
 	/// The selected slot's instance id (-1: none).
+	/// </summary>
 	private long selectedPotentialID = -1;
 
 	protected override void Awake()
@@ -97,7 +105,9 @@ public class HeroInfoPotentialUPGUI : WindowGUI
 		OnPotentialSelect(creature.potentials[index].instanceID);
 	}
 
+	/// <summary>
 	/// The selected slot of the hero, or null when none is.
+	/// </summary>
 	private PotentialData GetSelectedPotential()
 	{
 		if (creature == null || selectedPotentialID < 0)
@@ -136,7 +146,9 @@ public class HeroInfoPotentialUPGUI : WindowGUI
 		NetworkManager.instance.SendSelectPotentialGradeUPCreature(creature.instanceId, potential.instanceID);
 	}
 
+	/// <summary>
 	/// The selected open slot's roll dropped: it keeps its code.
+	/// </summary>
 	private void OnPotentialRollbackButton(GameObject go)
 	{
 		PotentialData potential = GetOpenSelectedPotential();
@@ -144,7 +156,9 @@ public class HeroInfoPotentialUPGUI : WindowGUI
 			NetworkManager.instance.Send_RollbackGradeUpCreature(creature.instanceId, potential.instanceID);
 	}
 
+	/// <summary>
 	/// The selected open slot rolled ten times.
+	/// </summary>
 	private void OnPotentialUp10Button(GameObject go)
 	{
 		PotentialData potential = GetOpenSelectedPotential();
@@ -161,7 +175,9 @@ public class HeroInfoPotentialUPGUI : WindowGUI
 		selectedRollIndex = index;
 	}
 
+	/// <summary>
 	/// The ten rolls ready: listed, none tapped yet.
+	/// </summary>
 	private void OnPotentialPopupEvent(PotentialPopupEventType type)
 	{
 		if (type != PotentialPopupEventType.ResultGrade10Ready)
@@ -178,7 +194,9 @@ public class HeroInfoPotentialUPGUI : WindowGUI
 		}
 	}
 
+	/// <summary>
 	/// A roll chosen: the ten rolls are put away.
+	/// </summary>
 	private void OnInventoryCreature(CreatureInventoryEventType invenEvent, long creatureInstanceID, bool isSuccess)
 	{
 		if (invenEvent != CreatureInventoryEventType.PotentialUpgradeSelect || !rolls10Waiting)
@@ -188,7 +206,9 @@ public class HeroInfoPotentialUPGUI : WindowGUI
 			result.gameObject.SetActive(false);
 	}
 
+	/// <summary>
 	/// The selected slot when it is open (with the OK sound); otherwise null (with the cancel sound).
+	/// </summary>
 	private PotentialData GetOpenSelectedPotential()
 	{
 		PotentialData potential = GetSelectedPotential();

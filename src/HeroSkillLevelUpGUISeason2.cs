@@ -8,7 +8,9 @@ using UnityEngine;
 /// </summary>
 public class HeroSkillLevelUpGUISeason2 : WindowGUI
 {
+	/// <summary>
 	/// One slot and level label per skill of the hero, in skill order.
+	/// </summary>
 	[SerializeField]
 	private SpriteOnOff[] uiSkillSlots;
 
@@ -44,7 +46,9 @@ public class HeroSkillLevelUpGUISeason2 : WindowGUI
 			EventGenerator.instance.OnInventoryCreature -= OnInventoryCreature;
 	}
 
+	/// <summary>
 	/// Opens the window for the hero, its first skill picked.
+	/// </summary>
 	public void OpenSkillLevelUp(InventoryCreatureData target)
 	{
 		creature = target;
@@ -59,7 +63,9 @@ public class HeroSkillLevelUpGUISeason2 : WindowGUI
 			UpdateSkills();
 	}
 
+	/// <summary>
 	/// A slot shown per skill the hero has, its level beside it, the picked one on.
+	/// </summary>
 	private void UpdateSkills()
 	{
 		for (int i = 0; i < uiSkillSlots.Length; ++i)
@@ -83,7 +89,9 @@ public class HeroSkillLevelUpGUISeason2 : WindowGUI
 		UpdateSkills();
 	}
 
+	/// <summary>
 	/// The picked skill a level up, for the hero's genes.
+	/// </summary>
 	private void OnLevelUpButton(GameObject go)
 	{
 		if (creature == null || Global.IsInvalidValue(creature.skillId(selectedSlot)))

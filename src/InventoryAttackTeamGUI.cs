@@ -33,7 +33,9 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 		UIEventListener.Get(uiTeamNameButton.gameObject).onClick += OnTeamNameButton;
 	}
 
+	/// <summary>
 	/// The playing team renamed as typed (an empty name is not sent).
+	/// </summary>
 	private void OnTeamNameButton(GameObject go)
 	{
 		string name = uiTeamNameInput.value.Trim();
@@ -66,7 +68,9 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 		GUIManager.instance.OpenWindow(WindowType.PresetListPopup);
 	}
 
+	/// <summary>
 	/// The picks in tap order, as many places as given (empty places -1).
+	/// </summary>
 	private long[] GetPicks(int count)
 	{
 		long[] picks = new long[count];
@@ -75,7 +79,9 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 		return picks;
 	}
 
+	/// <summary>
 	/// The loaded preset is the playing team now: shown picked.
+	/// </summary>
 	private void OnLoadPreset()
 	{
 		OpenInventory();

@@ -35,7 +35,9 @@ public class InventoryBaseGUI : WindowGUI
 
 	protected readonly List<PortraitIconBase> selectedPortraits = new List<PortraitIconBase>();
 
+	/// <summary>
 	/// A portrait was tapped (after the pick changed), for the window hosting this list.
+	/// </summary>
 	public event PortraitIconBase.OnSelectPortraitHandler OnSelectItemEvent;
 
 	protected override void Awake()
@@ -76,7 +78,9 @@ public class InventoryBaseGUI : WindowGUI
 		RefreshList();
 	}
 
+	/// <summary>
 	/// The filter popup changed the filter: the list is made again under it.
+	/// </summary>
 	void OnInvenvoryGUISort(InventoryGUISortEventType eventType)
 	{
 		RefreshList();
@@ -106,14 +110,18 @@ public class InventoryBaseGUI : WindowGUI
 		set { GameConfig.instance.creatureSortType = (InventoryCreatureSortType)value; }
 	}
 
+	/// <summary>
 	/// The key picked in the sort popup is saved and the list sorted by it.
+	/// </summary>
 	void OnSelectSortPopup(int index)
 	{
 		savedSortKey = sortKeys[index];
 		RefreshList();
 	}
 
+	/// <summary>
 	/// Highest first or lowest first, saved.
+	/// </summary>
 	void OnSortOrderButton(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
@@ -229,7 +237,9 @@ public class InventoryBaseGUI : WindowGUI
 			OnSelectItemEvent(icon);
 	}
 
+	/// <summary>
 	/// The picked entry of a one-pick list (null: none).
+	/// </summary>
 	public InventoryDataBase selectedItem
 	{
 		get { return selectedPortraits.Count > 0 ? selectedPortraits[0].curItem : null; }

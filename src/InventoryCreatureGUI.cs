@@ -17,7 +17,9 @@ public class InventoryCreatureGUI : InventoryBaseGUI
 		UIEventListener.Get(uiFilterButton.gameObject).onClick += OnFilterButton;
 	}
 
+	/// <summary>
 	/// The filter popup of the hero inventory; its close tells the list when the filter changed.
+	/// </summary>
 	private void OnFilterButton(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
@@ -27,7 +29,9 @@ public class InventoryCreatureGUI : InventoryBaseGUI
 		popup.OpenWindow();
 	}
 
+	/// <summary>
 	/// The heroes the filter shows, by the saved sort (monsters as the base lists them).
+	/// </summary>
 	protected override IEnumerable<InventoryDataBase> GetItems()
 	{
 		if (inventoryKind == InventoryKind.Monster)

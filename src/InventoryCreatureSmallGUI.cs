@@ -12,7 +12,9 @@ public class InventoryCreatureSmallGUI : InventoryBaseGUI
 {
 	private SmallInventoryType inventoryType;
 
+	/// <summary>
 	/// The lords whose creatures are listed for a mercenary pick, in the portraits' order.
+	/// </summary>
 	private readonly List<FriendInfo> mercenaries = new List<FriendInfo>();
 
 	public void SetInventoryType(SmallInventoryType type)

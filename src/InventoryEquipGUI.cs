@@ -33,7 +33,9 @@ public class InventoryEquipGUI : InventoryBaseGUI
 		RefreshList();
 	}
 
+	/// <summary>
 	/// In sell mode only the pieces that can be sold: neither worn nor locked.
+	/// </summary>
 	protected override IEnumerable<InventoryDataBase> GetItems()
 	{
 		List<InventoryEquipmentData> pieces = new List<InventoryEquipmentData>(InventoryEquipmentManager.instance.equipmentItems);
@@ -82,7 +84,9 @@ public class InventoryEquipGUI : InventoryBaseGUI
 		OpenInventory();
 	}
 
+	/// <summary>
 	/// The instance ids of the picked pieces.
+	/// </summary>
 	public List<long> selectedInstanceIds
 	{
 		get

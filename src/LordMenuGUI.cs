@@ -25,16 +25,22 @@ public class LordMenuGUI : WindowGUI
 
 	private readonly List<LordMasteryIcon> masteryIcons = new List<LordMasteryIcon>();
 
+	/// <summary>
 	/// The icon tapped last (null: none).
+	/// </summary>
 	private LordMasteryIcon selectedIcon;
 
+	/// <summary>
 	/// The battle mastery tab button.
+	/// </summary>
 	public GameObject uiBattleMasteryGo { get { return _uiBattleMasteryGo; } }
 	public GameObject learnButtonGo { get { return _learnButtonGo; } }
 	public GameObject decideButtonGo { get { return _decideButtonGo; } }
 	public GameObject homeButtonGo { get { return _homeButtonGo; } }
 
+	/// <summary>
 	/// The first icon of the battle mastery page; null while the page has none.
+	/// </summary>
 	public GameObject firstBattleMasteryIconGo
 	{
 		get { return uiBattleMasteryGrid.childCount > 0 ? uiBattleMasteryGrid.GetChild(0).gameObject : null; }
@@ -49,7 +55,9 @@ public class LordMenuGUI : WindowGUI
 		UIEventListener.Get(uiResetButtonGo).onClick += OnResetButton;
 	}
 
+	/// <summary>
 	/// While shown, the icons follow the reservations, the learned levels and the resets.
+	/// </summary>
 	protected override void OnEnable()
 	{
 		EventGenerator.instance.OnUpdateMasteryController += OnUpdateMasteryController;
@@ -101,7 +109,9 @@ public class LordMenuGUI : WindowGUI
 		selectedIcon.OnIconSelect(true);
 	}
 
+	/// <summary>
 	/// A level of the tapped mastery is reserved, or the player is told why it can't be.
+	/// </summary>
 	private void OnLearnButton(GameObject go)
 	{
 		if (selectedIcon == null || !LordMasteryUpgradeController.instance.IsLearnableMaster(selectedIcon.data, true))

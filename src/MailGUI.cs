@@ -23,7 +23,9 @@ public class MailGUI : WindowGUI
 
 	private readonly Dictionary<GameObject, long> mailRows = new Dictionary<GameObject, long>();
 
+	/// <summary>
 	/// The mail the last page asked was older than (0: the newest page).
+	/// </summary>
 	private long pageMailID;
 
 	protected override void Awake()

@@ -9,7 +9,9 @@ public class MessageBoxData
 {
 	public delegate void DelegateResultHanlder(MessageBoxResult result);
 
+	/// <summary>
 	/// Called with the result when the box closes; callers assign or add to it.
+	/// </summary>
 	public DelegateResultHanlder OnResultHandler;
 
 	public string titleMessage;
@@ -19,21 +21,31 @@ public class MessageBoxData
 
 	public string OKButtonText;
 	public string cancelButtonText;
+	/// <summary>
 	/// A check box shows only when this is set.
+	/// </summary>
 	public string checkBoxText;
+	/// <summary>
 	/// Off shows the OK button disabled; presses on it are ignored.
+	/// </summary>
 	public ButtonState OKButtonState = ButtonState.On;
 
 	public MessageBoxShowType messageBoxButtonType = MessageBoxShowType.OK;
 	public MessageBoxIconType messageBoxIconType = MessageBoxIconType.None;
 	public long creatureInstanceID = -1;
 
+	/// <summary>
 	/// Seconds until the box presses its own button; 0 keeps it open.
+	/// </summary>
 	public float autoCloseTime;
+	/// <summary>
 	/// Whether a touch on the background counts as the back button.
+	/// </summary>
 	public bool allowBackgroundTouch;
 
+	/// <summary>
 	/// The caller's own values, handed back in MessageBoxResult.expandParams in the order added.
+	/// </summary>
 	public List<object> expandParams = new List<object>();
 
 	public void AddExpandParam(object param)

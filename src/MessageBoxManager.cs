@@ -32,7 +32,9 @@ public class MessageBoxManager : MonoBehaviour
 		}
 	}
 
+	/// <summary>
 	/// Default captions, read from the define table that is there before the patch.
+	/// </summary>
 	public static string OKString { get { return StringTableDefineManager.GetString(ClientMessageDefine.Ok); } }
 	public static string cancelString { get { return StringTableDefineManager.GetString(ClientMessageDefine.Cancel); } }
 	public static string noticeString { get { return StringTableDefineManager.GetString(ClientMessageDefine.CommonNotice); } }

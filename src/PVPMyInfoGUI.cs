@@ -74,7 +74,9 @@ public class PVPMyInfoGUI : WindowGUI
 		uiTeamPowerLabel.text = PVPManager.instance.myPVPTeam.GetTeamCombatPower().ToString();
 	}
 
+	/// <summary>
 	/// The reward button shows while a reward can be asked for.
+	/// </summary>
 	public void SetEnableGetRewardButton(bool isEnable)
 	{
 		uiGetRewardButton.gameObject.SetActive(isEnable && PVPManager.instance.isCanReqMyPVPReward);

@@ -9,7 +9,9 @@ public class PackageSubListItem : MonoBehaviour
 {
 	public delegate void SubPackageClickHandler(List<PackageProductData> productDataList);
 
+	/// <summary>
 	/// Set by the package row: called with this row's product when tapped.
+	/// </summary>
 	public SubPackageClickHandler subPackageClickDelegate;
 
 	[SerializeField]

@@ -5,7 +5,9 @@ using UnityEngine;
 /// </summary>
 public class PortraitIconAsConstume : PortraitIconBase
 {
+	/// <summary>
 	/// A tap selects the costume, as the equipment and rune icons hook theirs.
+	/// </summary>
 	private void OnEnable()
 	{
 		UIEventListener.Get(gameObject).onClick += OnSelectIcon;

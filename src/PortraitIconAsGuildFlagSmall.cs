@@ -74,7 +74,9 @@ public class PortraitIconAsGuildFlagSmall : PortraitIconBase
 		return palette[index];
 	}
 
+	/// <summary>
 	/// A copy of the flag's four strings.
+	/// </summary>
 	public string[] GetMarkInfo()
 	{
 		return (string[])markData.Clone();

@@ -16,7 +16,9 @@ public class PortraitIconAsMonster : PortraitIconBase
 		uiCountLabel.gameObject.SetActive(count > 0);
 	}
 
+	/// <summary>
 	/// Shows or hides the level over the icon.
+	/// </summary>
 	public void HideLevelOnOff(bool isShow)
 	{
 		uiLevelGroup.SetActive(isShow);

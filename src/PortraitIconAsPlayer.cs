@@ -97,7 +97,9 @@ public class PortraitIconAsPlayer : PortraitIconBase
 		SetActive(uiDimensionStat, isShow);
 	}
 
+	/// <summary>
 	/// Marks a hero the player owns already.
+	/// </summary>
 	public void UpdateRetention(bool isOwned)
 	{
 		SetActive(uiRetentionMark, isOwned);

@@ -27,13 +27,19 @@ public class PresetListPopup : WindowGUI
 
 	private PresetListPopupType currentPopupType = PresetListPopupType.None;
 
+	/// <summary>
 	/// The members a save keeps (Save mode).
+	/// </summary>
 	private long[] newPresetMembers;
 
+	/// <summary>
 	/// The attack team a load fills (Load mode).
+	/// </summary>
 	private int teamIndex = -1;
 
+	/// <summary>
 	/// -1: nothing selected.
+	/// </summary>
 	private int selectedIndex = -1;
 
 	protected override void Awake()
@@ -93,7 +99,9 @@ public class PresetListPopup : WindowGUI
 		okButton.state = state;
 	}
 
+	/// <summary>
 	/// Whether the preset (or, below 0, the members to save) holds a hero.
+	/// </summary>
 	private bool HasAnyMember(int presetIndex)
 	{
 		for (int i = 0; i < PresetTeamManager.instance.maxTeamMemberCount; i++)
@@ -146,7 +154,9 @@ public class PresetListPopup : WindowGUI
 		GUIManager.instance.OpenWindow(WindowType.PresetNamePopup);
 	}
 
+	/// <summary>
 	/// Tapping the selected slot again clears the selection.
+	/// </summary>
 	private void OnSelectPresetSlotListItem(int index)
 	{
 		selectedIndex = selectedIndex != index ? index : -1;

@@ -22,19 +22,25 @@ public class RewardIcon : MonoBehaviour
 	[SerializeField]
 	private GameObject _backgroundImage;
 
+	/// <summary>
 	/// Opens the reward's detail popup on a tap.
+	/// </summary>
 	public bool isEnableDetailPopup;
 
 	private RewardType rewardType = RewardType.None;
 	private int dataID = -1;
 	private long instanceID = -1;
 
+	/// <summary>
 	/// The portrait icon shown now; its kind follows the last ShowIconAs call.
+	/// </summary>
 	public PortraitIconBase uiRewardIcon { get; private set; }
 
 	public string curRewardName { get; private set; }
 
+	/// <summary>
 	/// The mark over an icon whose reward has been taken.
+	/// </summary>
 	public GameObject backgroundImage
 	{
 		get { return _backgroundImage; }

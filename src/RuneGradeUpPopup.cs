@@ -55,7 +55,9 @@ public class RuneGradeUpPopup : WindowGUI
 		UpdateRuneInfo();
 	}
 
+	/// <summary>
 	/// The top enchant: the rune's own (isGradeUP's cap when the answer gave none).
+	/// </summary>
 	private int MaxEnchantCount
 	{
 		get { return invenRuneData.maxEnchantCount > 0 ? invenRuneData.maxEnchantCount : 15; }
@@ -86,7 +88,9 @@ public class RuneGradeUpPopup : WindowGUI
 		UpdateRuneInfo();
 	}
 
+	/// <summary>
 	/// A rune at its top enchant is told so and nothing is sent.
+	/// </summary>
 	private bool CanGradeUp()
 	{
 		if (invenRuneData.isGradeUP() && invenRuneData.enchantCount < MaxEnchantCount)
@@ -112,7 +116,9 @@ public class RuneGradeUpPopup : WindowGUI
 		NetworkManager.instance.SendDecideGradeUpRune(invenRuneData.instanceId, targetEnchantCount);
 	}
 
+	/// <summary>
 	/// The answer enchanted the rune shown: its enchant and the next target are shown anew.
+	/// </summary>
 	private void OnRuneInventory(RuneInventoryEventType invenEvent, long instanceID, bool isSuccess, long creatureInstanceID)
 	{
 		if (invenEvent != RuneInventoryEventType.Upgrade || invenRuneData == null || instanceID != invenRuneData.instanceId)

@@ -18,7 +18,9 @@ public class SoulGearDetailPopup : WindowGUI
 	[SerializeField]
 	private UILabel uiEnchantLabel;
 
+	/// <summary>
 	/// The owned piece shown (null: a table entry).
+	/// </summary>
 	private InventorySoulGearData soulGear;
 
 	protected override void Awake()

@@ -44,7 +44,9 @@ public class SoulGearGUI : WindowGUI
 			EventGenerator.instance.OnInventoryCreature -= OnInventoryCreature;
 	}
 
+	/// <summary>
 	/// Opens the window on the hero's soul gear.
+	/// </summary>
 	public void OpenSoulGear(InventoryCreatureData target)
 	{
 		creature = target;
@@ -64,14 +66,18 @@ public class SoulGearGUI : WindowGUI
 		}
 	}
 
+	/// <summary>
 	/// The row of the table's gear, beside the gear the hero wears of its part.
+	/// </summary>
 	private void UpdateRow(SoulGearListItem row, SoulGearTable table)
 	{
 		InventorySoulGearData worn = creature.GetActiveSoulGear((SoulGearParts)table.partsType);
 		row.SetSoulGear(worn != null ? worn.data : null, table, creature);
 	}
 
+	/// <summary>
 	/// A gear made, put on or taken off: the rows show it.
+	/// </summary>
 	private void OnInventoryCreature(CreatureInventoryEventType invenEvent, long creatureInstanceID, bool isSuccess)
 	{
 		if (invenEvent != CreatureInventoryEventType.UpdateSoulGearEquip || creature == null)

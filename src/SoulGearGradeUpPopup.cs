@@ -17,7 +17,9 @@ public class SoulGearGradeUpPopup : WindowGUI
 	[SerializeField]
 	private UILabel uiEnchantLabel;
 
+	/// <summary>
 	/// The summon item a grade up takes (SoulGearListItem's and the tutorial's).
+	/// </summary>
 	private const int GradeUpItem = 1507329;
 
 	private InventorySoulGearData soulGear;
@@ -45,7 +47,9 @@ public class SoulGearGradeUpPopup : WindowGUI
 		uiEnchantLabel.text = string.Format("+{0}", soulGear.enchantCount);
 	}
 
+	/// <summary>
 	/// The piece a grade up for its item; without the item the player is told.
+	/// </summary>
 	private void OnForceButton(GameObject go)
 	{
 		InventoryItemData item = InventoryItemManager.instance.GetItem(GradeUpItem);
@@ -65,7 +69,9 @@ public class SoulGearGradeUpPopup : WindowGUI
 		CloseWindow();
 	}
 
+	/// <summary>
 	/// The grade up's answer: the rows redraw the piece on a success.
+	/// </summary>
 	private void OnInventoryCreature(CreatureInventoryEventType invenEvent, long creatureInstanceID, bool isSuccess)
 	{
 		if (invenEvent != CreatureInventoryEventType.UpdateSoulGearEquip || soulGear == null)

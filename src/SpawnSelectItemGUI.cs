@@ -10,10 +10,14 @@ using UnityEngine;
 /// </summary>
 public class SpawnSelectItemGUI : WindowGUI
 {
+	/// <summary>
 	/// One parent per member, in spawning order.
+	/// </summary>
 	[SerializeField]
 	private Transform[] uiMemberIconParents;
+	/// <summary>
 	/// One mark per member, shown once the member is spawned.
+	/// </summary>
 	[SerializeField]
 	private GameObject[] uiSpawnedMarks;
 	[SerializeField]
@@ -21,9 +25,13 @@ public class SpawnSelectItemGUI : WindowGUI
 
 	private List<InventoryCreatureData> members = new List<InventoryCreatureData>();
 	private InventoryCreatureData mercenary;
+	/// <summary>
 	/// Members spawned so far; the member at this index is up.
+	/// </summary>
 	private int spawnedCount;
+	/// <summary>
 	/// The member that is up, built off the map for the tile checks.
+	/// </summary>
 	private Character currentMember;
 
 	/// <summary>
@@ -33,9 +41,13 @@ public class SpawnSelectItemGUI : WindowGUI
 	/// </summary>
 	public int tutorialStep;
 
+	/// <summary>
 	/// Auto placement is spawning the members left.
+	/// </summary>
 	public bool IsAutoPlaceSpawning { get; private set; }
+	/// <summary>
 	/// Set by the spawning action while a spawn settles; auto placement waits.
+	/// </summary>
 	public bool IsAutoSpawnPause { get; set; }
 
 	public int maxSpawnCount

@@ -10,7 +10,9 @@ public class StatRiseDirect : MonoBehaviour
 {
 	private const float ShowSeconds = 2f;
 
+	/// <summary>
 	/// One line per stat, in HeroStatType order.
+	/// </summary>
 	[SerializeField]
 	private UILabel[] uiStatLabels;
 	[SerializeField]

@@ -9,7 +9,9 @@ using UnityEngine;
 /// </summary>
 public class TutorialGUIManager : MonoBehaviour
 {
+	/// <summary>
 	/// Children of the layer (no views of their own).
+	/// </summary>
 	public Transform arrowTileGui;
 	public Transform touchFinger;
 	public Transform destinationMark;
@@ -54,13 +56,17 @@ public class TutorialGUIManager : MonoBehaviour
 		get { return GetGUIObject(TutorialGUIRes.AutoGridBox); }
 	}
 
+	/// <summary>
 	/// The view the direction mark actions copy for each mark.
+	/// </summary>
 	public GameObject pfResDirectDestMarkObj
 	{
 		get { return ResourceManager.LoadGUIPrefab(TutorialGUIRes.DirectDestMark); }
 	}
 
+	/// <summary>
 	/// The tutorial's skip button, made under the layer on first use.
+	/// </summary>
 	public TutorialSkipButton tutorialUISkipButton
 	{
 		get
@@ -73,7 +79,9 @@ public class TutorialGUIManager : MonoBehaviour
 		}
 	}
 
+	/// <summary>
 	/// The button that keeps a tutorial step going, made under the layer on first use.
+	/// </summary>
 	public TutorialKeepProcessButton tutorialProcessEventButton
 	{
 		get

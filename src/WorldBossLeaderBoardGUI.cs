@@ -16,7 +16,9 @@ public class WorldBossLeaderBoardGUI : WorldBossPopupWindow
 	[SerializeField]
 	private UIScrollView2 uiRankScroll;
 
+	/// <summary>
 	/// The row each ranked lord is shown in.
+	/// </summary>
 	[SerializeField]
 	private UILabel uiRankRow;
 

@@ -10,7 +10,9 @@ public class WorldBossLobbyCrystalGUI : WorldBossPopupWindow
 	[SerializeField]
 	private UIScrollView2 uiSkillScroll;
 
+	/// <summary>
 	/// The row each skill is shown in.
+	/// </summary>
 	[SerializeField]
 	private UIButton uiSkillRow;
 

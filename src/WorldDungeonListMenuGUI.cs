@@ -19,7 +19,9 @@ public class WorldDungeonListMenuGUI : WindowGUI
 	[SerializeField]
 	private UILabel uiRegionNameLabel;
 
+	/// <summary>
 	/// The region's dungeon buttons in table order (the first and third among them).
+	/// </summary>
 	[SerializeField]
 	private SpriteOnOff[] uiDungeonButtons;
 
