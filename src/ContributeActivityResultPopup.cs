@@ -14,7 +14,7 @@ public class ContributeActivityResultPopup : WindowGUI
 
 	protected override void Awake()
 	{
-		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButton;
+		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButtonPressed;
 	}
 
 	public override bool OpenWindow()
@@ -23,7 +23,7 @@ public class ContributeActivityResultPopup : WindowGUI
 		return base.OpenWindow();
 	}
 
-	private void OnCloseButton(GameObject go)
+	private void OnCloseButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		CloseWindow();

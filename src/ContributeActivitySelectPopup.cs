@@ -26,11 +26,11 @@ public class ContributeActivitySelectPopup : WorldBossPopupWindow
 		for (int i = 0; i < activities.Length; i++)
 		{
 			int index = i;
-			UIEventListener.Get(activities[i].gameObject).onClick += go => OnActivityButton(index);
+			UIEventListener.Get(activities[i].gameObject).onClick += go => OnActivityButtonPressed(index);
 		}
 	}
 
-	private void OnActivityButton(int index)
+	private void OnActivityButtonPressed(int index)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		NetworkManager.instance.SendGetContributeActivityResult(WorldBossRaidManager.instance.worldBossRaidInfo.cycleNo, index);

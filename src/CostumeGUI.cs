@@ -35,7 +35,7 @@ public class CostumeGUI : WindowGUI
 	protected override void Awake()
 	{
 		UIEventListener.Get(uiCloseButton).onClick += OnCloseButton;
-		UIEventListener.Get(uiWearButton.gameObject).onClick += OnWearButton;
+		UIEventListener.Get(uiWearButton.gameObject).onClick += OnWearButtonPressed;
 	}
 
 	protected override void OnEnable()
@@ -117,7 +117,7 @@ public class CostumeGUI : WindowGUI
 		uiWearButton.gameObject.SetActive(owned != null && wearerInstanceID >= 0 && !isWorn);
 	}
 
-	private void OnWearButton(GameObject go)
+	private void OnWearButtonPressed(GameObject go)
 	{
 		InventoryCostumeData owned = shownOwnedCostume;
 		if (owned == null || wearerInstanceID < 0)

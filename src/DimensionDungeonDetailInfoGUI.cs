@@ -41,8 +41,8 @@ public class DimensionDungeonDetailInfoGUI : WindowGUI
 	{
 		UIEventListener.Get(uiTeamButton.gameObject).onClick += OnTeamButton;
 		UIEventListener.Get(uiEnterButton.gameObject).onClick += OnEnterButton;
-		UIEventListener.Get(uiRematchButton.gameObject).onClick += OnRematchButton;
-		UIEventListener.Get(uiRestartButton.gameObject).onClick += OnRestartButton;
+		UIEventListener.Get(uiRematchButton.gameObject).onClick += OnRematchButtonPressed;
+		UIEventListener.Get(uiRestartButton.gameObject).onClick += OnRestartButtonPressed;
 		UIEventListener.Get(uiBackButton.gameObject).onClick += OnBackButton;
 	}
 
@@ -100,14 +100,14 @@ public class DimensionDungeonDetailInfoGUI : WindowGUI
 		NetworkManager.instance.SendReqDimensionGameStart(stage.matchedLordId, stage.stage, stage.dungeonId);
 	}
 
-	private void OnRematchButton(GameObject go)
+	private void OnRematchButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		DimensionStageInfo.Data stage = DimensionBreakManager.instance.dimensionStageInfo.internalData;
 		NetworkManager.instance.SendReqDimensionStageRematching(stage.stage, stage.dungeonId, DimensionBreakManager.instance.myDimensionTeam.GetTeamCP());
 	}
 
-	private void OnRestartButton(GameObject go)
+	private void OnRestartButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		isRestarting = NetworkManager.instance.SendReqDimensionBreakRestart();

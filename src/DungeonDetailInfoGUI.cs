@@ -87,8 +87,8 @@ public class DungeonDetailInfoGUI : WindowGUI
 		UIEventListener.Get(uiLordSkillListButton.gameObject).onClick += OnLordSkillListButton;
 		UIEventListener.Get(uiLordSkillSelectButton.gameObject).onClick += OnLordSkillSelectButton;
 		UIEventListener.Get(uiBackButton.gameObject).onClick += OnBackButton;
-		UIEventListener.Get(uiSweepButton.gameObject).onClick += OnSweepButton;
-		UIEventListener.Get(uiRepeatButton.gameObject).onClick += OnRepeatButton;
+		UIEventListener.Get(uiSweepButton.gameObject).onClick += OnSweepButtonPressed;
+		UIEventListener.Get(uiRepeatButton.gameObject).onClick += OnRepeatButtonPressed;
 		uiSweepLabel.text = StringTableManager.GetString(UIText.DungeonDetailSweepButton);
 		uiRecommendHeroTitleLabel.text = StringTableManager.GetString(UIText.DungeonDetailRecommendHero);
 		EventGenerator.instance.OnUpdateRecommedHero += OnUpdateRecommendHero;
@@ -140,13 +140,13 @@ public class DungeonDetailInfoGUI : WindowGUI
 		uiRecommendHeroLabel.text = string.Join(", ", names.ToArray());
 	}
 
-	private void OnSweepButton(GameObject go)
+	private void OnSweepButtonPressed(GameObject go)
 	{
 		DungeonData dungeon = DungeonManager.instance.curDungeon;
 		OpenRunsWindow(GameRule.IsCanDungeonSweep(dungeon), ClientMessage.SweepPlayEnableAfterClearDungeon, WindowType.SweepPlayStartGUI);
 	}
 
-	private void OnRepeatButton(GameObject go)
+	private void OnRepeatButtonPressed(GameObject go)
 	{
 		DungeonData dungeon = DungeonManager.instance.curDungeon;
 		OpenRunsWindow(GameRule.IsCanDungeonRepeat(dungeon) && DungeonManager.instance.isClearDungeon(dungeon.dgId, false),

@@ -19,7 +19,7 @@ public class DungeonInfinityRankingPopupUI : WindowGUI
 
 	protected override void Awake()
 	{
-		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButton;
+		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButtonPressed;
 	}
 
 	protected override void OnEnable()
@@ -59,7 +59,7 @@ public class DungeonInfinityRankingPopupUI : WindowGUI
 			DungeonInfinityRankingManager.instance.GetUserRankInfoAt(DungeonInfinityManager.instance.currentInfinityLevelType, index));
 	}
 
-	private void OnCloseButton(GameObject go)
+	private void OnCloseButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		CloseWindow();

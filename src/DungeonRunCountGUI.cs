@@ -8,20 +8,20 @@ using UnityEngine;
 public class DungeonRunCountGUI : WindowGUI
 {
 	[SerializeField]
-	UILabel uiCountLabel;
+	private UILabel uiCountLabel;
 	[SerializeField]
-	UILabel uiStaminaLabel;
+	private UILabel uiStaminaLabel;
 	[SerializeField]
-	UIButton uiMinusButton;
+	private UIButton uiMinusButton;
 	[SerializeField]
-	UIButton uiPlusButton;
+	private UIButton uiPlusButton;
 
 	protected int runCount = 1;
 
 	protected override void Awake()
 	{
-		UIEventListener.Get(uiMinusButton.gameObject).onClick += OnClickMinusButton;
-		UIEventListener.Get(uiPlusButton.gameObject).onClick += OnClickPlusButton;
+		UIEventListener.Get(uiMinusButton.gameObject).onClick += OnMinusButtonPressed;
+		UIEventListener.Get(uiPlusButton.gameObject).onClick += OnPlusButtonPressed;
 	}
 
 	public override bool OpenWindow()
@@ -37,13 +37,13 @@ public class DungeonRunCountGUI : WindowGUI
 		uiStaminaLabel.text = (GameRule.GetDungeonCost(DungeonManager.instance.curDungeon) * runCount).ToString();
 	}
 
-	private void OnClickMinusButton(GameObject go)
+	private void OnMinusButtonPressed(GameObject go)
 	{
 		runCount = SweepPlayManager.instance.StepRunCount(DungeonManager.instance.curDungeon, runCount, -1);
 		UpdateCount();
 	}
 
-	private void OnClickPlusButton(GameObject go)
+	private void OnPlusButtonPressed(GameObject go)
 	{
 		runCount = SweepPlayManager.instance.StepRunCount(DungeonManager.instance.curDungeon, runCount, 1);
 		UpdateCount();

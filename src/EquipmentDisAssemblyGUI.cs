@@ -17,7 +17,7 @@ public class EquipmentDisAssemblyGUI : EquipmentActionWindow
 	protected override void Awake()
 	{
 		base.Awake();
-		UIEventListener.Get(uiDisAssemblyButton.gameObject).onClick += OnDisAssemblyPressed;
+		UIEventListener.Get(uiDisAssemblyButton.gameObject).onClick += OnDisAssemblyButtonPressed;
 	}
 
 	public override bool OpenWindow()
@@ -27,7 +27,7 @@ public class EquipmentDisAssemblyGUI : EquipmentActionWindow
 		return isOpened;
 	}
 
-	private void OnDisAssemblyPressed(GameObject go)
+	private void OnDisAssemblyButtonPressed(GameObject go)
 	{
 		if (uiInventory.selectedInstanceIds.Count == 0)
 		{

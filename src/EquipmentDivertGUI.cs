@@ -36,7 +36,7 @@ public class EquipmentDivertGUI : EquipmentActionWindow
 		base.Awake();
 		uiInventory.OnSelectItemEvent += OnSelectEquipment;
 		UIEventListener.Get(_rightSelectTrans.gameObject).onClick += OnRightSelect;
-		UIEventListener.Get(uiDivertOkButton.gameObject).onClick += OnDivertOkButton;
+		UIEventListener.Get(uiDivertOkButton.gameObject).onClick += OnDivertOkButtonPressed;
 	}
 
 	public override bool OpenWindow()
@@ -85,7 +85,7 @@ public class EquipmentDivertGUI : EquipmentActionWindow
 		}
 	}
 
-	private void OnDivertOkButton(GameObject go)
+	private void OnDivertOkButtonPressed(GameObject go)
 	{
 		if (baseEquipment == null || destEquipment == null)
 		{

@@ -18,8 +18,8 @@ public class EquipmentGradeUpPopup : EquipmentActionWindow
 	protected override void Awake()
 	{
 		base.Awake();
-		UIEventListener.Get(uiGradeUpButton.gameObject).onClick += OnGradeUpPressed;
-		UIEventListener.Get(uiAutoGradeUpButton.gameObject).onClick += OnAutoGradeUpPressed;
+		UIEventListener.Get(uiGradeUpButton.gameObject).onClick += OnGradeUpButtonPressed;
+		UIEventListener.Get(uiAutoGradeUpButton.gameObject).onClick += OnAutoGradeUpButtonPressed;
 	}
 
 	/// <summary>
@@ -35,7 +35,7 @@ public class EquipmentGradeUpPopup : EquipmentActionWindow
 		uiAutoGradeUpButton.state = uiGradeUpButton.state;
 	}
 
-	private void OnGradeUpPressed(GameObject go)
+	private void OnGradeUpButtonPressed(GameObject go)
 	{
 		if (uiGradeUpButton.state == ButtonState.Off)
 			return;
@@ -43,7 +43,7 @@ public class EquipmentGradeUpPopup : EquipmentActionWindow
 		NetworkManager.instance.SendGradeUpEquipment(instanceID, false);
 	}
 
-	private void OnAutoGradeUpPressed(GameObject go)
+	private void OnAutoGradeUpButtonPressed(GameObject go)
 	{
 		if (uiAutoGradeUpButton.state == ButtonState.Off)
 			return;

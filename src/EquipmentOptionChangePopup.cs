@@ -28,9 +28,9 @@ public class EquipmentOptionChangePopup : EquipmentActionWindow
 		for (int i = 0; i < uiOptionLocks.Length; ++i)
 		{
 			int index = i;
-			UIEventListener.Get(uiOptionLocks[i].gameObject).onClick += go => OnLockPressed(index);
+			UIEventListener.Get(uiOptionLocks[i].gameObject).onClick += go => OnLockButtonPressed(index);
 		}
-		UIEventListener.Get(uiChangeButton.gameObject).onClick += OnChangePressed;
+		UIEventListener.Get(uiChangeButton.gameObject).onClick += OnChangeButtonPressed;
 	}
 
 	/// <summary>
@@ -54,7 +54,7 @@ public class EquipmentOptionChangePopup : EquipmentActionWindow
 		}
 	}
 
-	private void OnLockPressed(int index)
+	private void OnLockButtonPressed(int index)
 	{
 		InventoryEquipmentData equipment = InventoryEquipmentManager.instance.GetItem(instanceID);
 		if (!Global.IsValidValue(equipment.potentials[index].instanceID))
@@ -64,7 +64,7 @@ public class EquipmentOptionChangePopup : EquipmentActionWindow
 		UpdateOptions();
 	}
 
-	private void OnChangePressed(GameObject go)
+	private void OnChangeButtonPressed(GameObject go)
 	{
 		InventoryEquipmentData equipment = InventoryEquipmentManager.instance.GetItem(instanceID);
 		Item stone = ItemManager.GetOptionChagenStoneItem(equipment.data.equipGrade);

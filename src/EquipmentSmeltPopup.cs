@@ -20,7 +20,7 @@ public class EquipmentSmeltPopup : EquipmentActionWindow
 	protected override void Awake()
 	{
 		base.Awake();
-		UIEventListener.Get(uiSmeltButton.gameObject).onClick += OnSmeltPressed;
+		UIEventListener.Get(uiSmeltButton.gameObject).onClick += OnSmeltButtonPressed;
 	}
 
 	protected override void UpdateEquip()
@@ -39,7 +39,7 @@ public class EquipmentSmeltPopup : EquipmentActionWindow
 		}
 	}
 
-	private void OnSmeltPressed(GameObject go)
+	private void OnSmeltButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		ItemTransfromResultContainer.instance.equipmentSmeltResult.SetPostBaseEquipment(InventoryEquipmentManager.instance.GetItem(instanceID));

@@ -28,8 +28,8 @@ public class EquipmentTranscendPopup : EquipmentActionWindow
 	{
 		base.Awake();
 		uiInventory.OnSelectItemEvent += OnSelectEquipment;
-		UIEventListener.Get(uiTranscendByEquipButton.gameObject).onClick += OnTranscendByEquipPressed;
-		UIEventListener.Get(uiTranscendByItemButton.gameObject).onClick += OnTranscendByItemPressed;
+		UIEventListener.Get(uiTranscendByEquipButton.gameObject).onClick += OnTranscendByEquipButtonPressed;
+		UIEventListener.Get(uiTranscendByItemButton.gameObject).onClick += OnTranscendByItemButtonPressed;
 	}
 
 	public override bool OpenWindow()
@@ -80,7 +80,7 @@ public class EquipmentTranscendPopup : EquipmentActionWindow
 		return checkPopup;
 	}
 
-	private void OnTranscendByEquipPressed(GameObject go)
+	private void OnTranscendByEquipButtonPressed(GameObject go)
 	{
 		if (!CanTranscendBase() || materialEquipment == null)
 			return;
@@ -105,7 +105,7 @@ public class EquipmentTranscendPopup : EquipmentActionWindow
 			NetworkManager.instance.SendTranscendEquipmentByEquipment(baseEquipment.instanceId, materialEquipment.instanceId);
 	}
 
-	private void OnTranscendByItemPressed(GameObject go)
+	private void OnTranscendByItemButtonPressed(GameObject go)
 	{
 		if (!CanTranscendBase())
 			return;

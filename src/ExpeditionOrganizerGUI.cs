@@ -41,8 +41,8 @@ public class ExpeditionOrganizerGUI : WindowGUI
 	protected override void Awake()
 	{
 		UIEventListener.Get(uiStartButton.gameObject).onClick += OnStartButton;
-		UIEventListener.Get(uiSelectHeroButton.gameObject).onClick += OnSelectHeroButton;
-		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButton;
+		UIEventListener.Get(uiSelectHeroButton.gameObject).onClick += OnSelectHeroButtonPressed;
+		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButtonPressed;
 	}
 
 	protected override void OnEnable()
@@ -118,7 +118,7 @@ public class ExpeditionOrganizerGUI : WindowGUI
 	/// <summary>
 	/// The hero pick: the small creature list of the expedition (the tutorial's next step is its hero).
 	/// </summary>
-	private void OnSelectHeroButton(GameObject go)
+	private void OnSelectHeroButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.InventoryCreatureSmall);
@@ -126,7 +126,7 @@ public class ExpeditionOrganizerGUI : WindowGUI
 		GUIManager.instance.OpenWindow(WindowType.InventoryCreatureSmall);
 	}
 
-	private void OnCloseButton(GameObject go)
+	private void OnCloseButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
 		CloseWindow();

@@ -18,7 +18,7 @@ public class FlyingShipPartsGradeUPGUI : WorldBossPopupWindow
 	protected override void Awake()
 	{
 		base.Awake();
-		UIEventListener.Get(uiLevelUpButton.gameObject).onClick += OnLevelUpButton;
+		UIEventListener.Get(uiLevelUpButton.gameObject).onClick += OnLevelUpButtonPressed;
 	}
 
 	public override bool OpenWindow()
@@ -34,17 +34,17 @@ public class FlyingShipPartsGradeUPGUI : WorldBossPopupWindow
 		FlyingShipExpPartsIcon icon = item.Target.GetComponent<FlyingShipExpPartsIcon>();
 		icon.UpdateByIndex(index);
 		icon.OnIconSelect(icon.iconIdx == selectedPart);
-		icon.OnButtonPressedEvent -= OnPartPressed;
-		icon.OnButtonPressedEvent += OnPartPressed;
+		icon.OnButtonPressedEvent -= OnPartButtonPressed;
+		icon.OnButtonPressedEvent += OnPartButtonPressed;
 	}
 
-	private void OnPartPressed(int partIdx)
+	private void OnPartButtonPressed(int partIdx)
 	{
 		selectedPart = partIdx;
 		uiPartsScroll.UpdateItemCallback();
 	}
 
-	private void OnLevelUpButton(GameObject go)
+	private void OnLevelUpButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		NetworkManager.instance.SendFlyingShipPartLevelUp(selectedPart);

@@ -7,17 +7,17 @@ using UnityEngine;
 public class GuideQuestInfoGUI : WindowGUI
 {
 	[SerializeField]
-	UILabel uiTitle;
+	private UILabel uiTitle;
 	[SerializeField]
-	UILabel uiNameText;
+	private UILabel uiNameText;
 	[SerializeField]
-	UILabel uiName;
+	private UILabel uiName;
 	[SerializeField]
-	UILabel uiDescText;
+	private UILabel uiDescText;
 	[SerializeField]
-	UILabel uiDesc;
+	private UILabel uiDesc;
 	[SerializeField]
-	UIButton uiCloseButton;
+	private UIButton uiCloseButton;
 
 	protected override void Awake()
 	{

@@ -63,7 +63,7 @@ public class GuildNoMemberGUI : WindowGUI
 		UIEventListener.Get(uiSearchButton.gameObject).onClick += OnSearch;
 		UIEventListener.Get(uiCreateButton.gameObject).onClick += OnCreate;
 		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnClose;
-		UIEventListener.Get(uiFirstItemJoinButton.gameObject).onClick += OnFirstItemJoin;
+		UIEventListener.Get(uiFirstItemJoinButton.gameObject).onClick += OnFirstItemJoinButtonPressed;
 		UpdateFirstItemJoinButton();
 	}
 
@@ -152,7 +152,7 @@ public class GuildNoMemberGUI : WindowGUI
 	/// <summary>
 	/// The tutorial's join button: asks to join the first guild listed.
 	/// </summary>
-	private void OnFirstItemJoin(GameObject go)
+	private void OnFirstItemJoinButtonPressed(GameObject go)
 	{
 		if (guildList.Count == 0)
 			return;

@@ -13,10 +13,10 @@ public class GuildRaidDungeonDetailInfoGUI : DungeonDetailInfoGUI
 	protected override void Awake()
 	{
 		base.Awake();
-		UIEventListener.Get(uiPracticeButton.gameObject).onClick += OnPracticeButton;
+		UIEventListener.Get(uiPracticeButton.gameObject).onClick += OnPracticeButtonPressed;
 	}
 
-	private void OnPracticeButton(GameObject go)
+	private void OnPracticeButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		NetworkManager.instance.SendStartGuildRaidPractice(DungeonManager.instance.curDungeonId.ToString("X"), -1, -1, AttackTeamManager.instance.GetTeamCombatPower());

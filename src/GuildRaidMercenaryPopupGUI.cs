@@ -20,7 +20,7 @@ public class GuildRaidMercenaryPopupGUI : WindowGUI
 
 	protected override void Awake()
 	{
-		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButton;
+		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButtonPressed;
 	}
 
 	protected override void OnEnable()
@@ -70,7 +70,7 @@ public class GuildRaidMercenaryPopupGUI : WindowGUI
 		uiCreatureScroll.UpdateItemCallback();
 	}
 
-	private void OnCloseButton(GameObject go)
+	private void OnCloseButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		CloseWindow();

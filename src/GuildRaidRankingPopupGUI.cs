@@ -28,8 +28,8 @@ public class GuildRaidRankingPopupGUI : WindowGUI
 	protected override void Awake()
 	{
 		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButton;
-		UIEventListener.Get(uiMemberTabButton.gameObject).onClick += OnMemberTabButton;
-		UIEventListener.Get(uiGuildTabButton.gameObject).onClick += OnGuildTabButton;
+		UIEventListener.Get(uiMemberTabButton.gameObject).onClick += OnMemberTabButtonPressed;
+		UIEventListener.Get(uiGuildTabButton.gameObject).onClick += OnGuildTabButtonPressed;
 	}
 
 	protected override void OnEnable()
@@ -72,14 +72,14 @@ public class GuildRaidRankingPopupGUI : WindowGUI
 			item.Target.GetComponent<GuildRaidRankingListElement>().SetData(GuildRaidManager.instance.guildRankList[index]);
 	}
 
-	private void OnMemberTabButton(GameObject go)
+	private void OnMemberTabButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		isGuildTab = false;
 		ShowMembers();
 	}
 
-	private void OnGuildTabButton(GameObject go)
+	private void OnGuildTabButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		isGuildTab = true;

@@ -42,13 +42,13 @@ public class HeroInfoMenuGUISeason2 : WindowGUI
 	protected override void Awake()
 	{
 		UIEventListener.Get(uiExitButton.gameObject).onClick += OnExitButton;
-		UIEventListener.Get(uiSoulGearButton.gameObject).onClick += OnSoulGearButton;
+		UIEventListener.Get(uiSoulGearButton.gameObject).onClick += OnSoulGearButtonPressed;
 	}
 
 	/// <summary>
 	/// The soul gear window of the owned hero shown.
 	/// </summary>
-	private void OnSoulGearButton(GameObject go)
+	private void OnSoulGearButtonPressed(GameObject go)
 	{
 		if (creature == null)
 			return;

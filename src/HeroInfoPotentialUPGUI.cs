@@ -56,8 +56,8 @@ public class HeroInfoPotentialUPGUI : WindowGUI
 		UIEventListener.Get(uiPotentialUpButton.gameObject).onClick += OnPotentialUpButton;
 		foreach (SpriteOnOff slot in uiPotentialSlots)
 			UIEventListener.Get(slot.gameObject).onClick += OnPotentialSlot;
-		UIEventListener.Get(uiPotentialUp10Button.gameObject).onClick += OnPotentialUp10Button;
-		UIEventListener.Get(uiPotentialRollbackButton.gameObject).onClick += OnPotentialRollbackButton;
+		UIEventListener.Get(uiPotentialUp10Button.gameObject).onClick += OnPotentialUp10ButtonPressed;
+		UIEventListener.Get(uiPotentialRollbackButton.gameObject).onClick += OnPotentialRollbackButtonPressed;
 		foreach (UILabel result in uiPotential10Results)
 			UIEventListener.Get(result.gameObject).onClick += OnPotential10Result;
 	}
@@ -149,7 +149,7 @@ public class HeroInfoPotentialUPGUI : WindowGUI
 	/// <summary>
 	/// The selected open slot's roll dropped: it keeps its code.
 	/// </summary>
-	private void OnPotentialRollbackButton(GameObject go)
+	private void OnPotentialRollbackButtonPressed(GameObject go)
 	{
 		PotentialData potential = GetOpenSelectedPotential();
 		if (potential != null)
@@ -159,7 +159,7 @@ public class HeroInfoPotentialUPGUI : WindowGUI
 	/// <summary>
 	/// The selected open slot rolled ten times.
 	/// </summary>
-	private void OnPotentialUp10Button(GameObject go)
+	private void OnPotentialUp10ButtonPressed(GameObject go)
 	{
 		PotentialData potential = GetOpenSelectedPotential();
 		if (potential != null)

@@ -29,8 +29,8 @@ public class HeroSkillLevelUpGUISeason2 : WindowGUI
 
 	protected override void Awake()
 	{
-		UIEventListener.Get(uiLevelUpButton.gameObject).onClick += OnLevelUpButton;
-		UIEventListener.Get(uiExitButton.gameObject).onClick += OnExitButton;
+		UIEventListener.Get(uiLevelUpButton.gameObject).onClick += OnLevelUpButtonPressed;
+		UIEventListener.Get(uiExitButton.gameObject).onClick += OnExitButtonPressed;
 		foreach (SpriteOnOff slot in uiSkillSlots)
 			UIEventListener.Get(slot.gameObject).onClick += OnSkillSlot;
 	}
@@ -92,7 +92,7 @@ public class HeroSkillLevelUpGUISeason2 : WindowGUI
 	/// <summary>
 	/// The picked skill a level up, for the hero's genes.
 	/// </summary>
-	private void OnLevelUpButton(GameObject go)
+	private void OnLevelUpButtonPressed(GameObject go)
 	{
 		if (creature == null || Global.IsInvalidValue(creature.skillId(selectedSlot)))
 		{
@@ -103,7 +103,7 @@ public class HeroSkillLevelUpGUISeason2 : WindowGUI
 		NetworkManager.instance.SendSkillLevelupCreature(creature.dataId, creature.skillId(selectedSlot));
 	}
 
-	private void OnExitButton(GameObject go)
+	private void OnExitButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		CloseWindow();

@@ -30,13 +30,13 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 		base.Awake();
 		UIEventListener.Get(uiPresetSaveButton.gameObject).onClick += go => OpenPresetList(PresetListPopupType.Save);
 		UIEventListener.Get(uiPresetLoadButton.gameObject).onClick += go => OpenPresetList(PresetListPopupType.Load);
-		UIEventListener.Get(uiTeamNameButton.gameObject).onClick += OnTeamNameButton;
+		UIEventListener.Get(uiTeamNameButton.gameObject).onClick += OnTeamNameButtonPressed;
 	}
 
 	/// <summary>
 	/// The playing team renamed as typed (an empty name is not sent).
 	/// </summary>
-	private void OnTeamNameButton(GameObject go)
+	private void OnTeamNameButtonPressed(GameObject go)
 	{
 		string name = uiTeamNameInput.value.Trim();
 		if (inventoryKind != InventoryKind.AttackTeam || string.IsNullOrEmpty(name))

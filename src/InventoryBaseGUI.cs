@@ -47,7 +47,7 @@ public class InventoryBaseGUI : WindowGUI
 		if (uiConfirmButton != null)
 			UIEventListener.Get(uiConfirmButton.gameObject).onClick += OnConfirmButton;
 		if (uiSortOrderButton != null)
-			UIEventListener.Get(uiSortOrderButton.gameObject).onClick += OnSortOrderButton;
+			UIEventListener.Get(uiSortOrderButton.gameObject).onClick += OnSortOrderButtonPressed;
 		if (uiSortPopup != null)
 		{
 			int[] keys = sortKeys;
@@ -122,7 +122,7 @@ public class InventoryBaseGUI : WindowGUI
 	/// <summary>
 	/// Highest first or lowest first, saved.
 	/// </summary>
-	void OnSortOrderButton(GameObject go)
+	void OnSortOrderButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		GameConfig.instance.SetInverseOrder(GameConfig.instance.inverseOrder == 1 ? 2 : 1);

@@ -14,13 +14,13 @@ public class InventoryCreatureGUI : InventoryBaseGUI
 	protected override void Awake()
 	{
 		base.Awake();
-		UIEventListener.Get(uiFilterButton.gameObject).onClick += OnFilterButton;
+		UIEventListener.Get(uiFilterButton.gameObject).onClick += OnFilterButtonPressed;
 	}
 
 	/// <summary>
 	/// The filter popup of the hero inventory; its close tells the list when the filter changed.
 	/// </summary>
-	private void OnFilterButton(GameObject go)
+	private void OnFilterButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.SortOptionSettingPopup);

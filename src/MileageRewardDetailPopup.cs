@@ -22,7 +22,7 @@ public class MileageRewardDetailPopup : WindowGUI
 	protected override void Awake()
 	{
 		uiRewardItem.gameObject.SetActive(false);
-		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButton;
+		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButtonPressed;
 	}
 
 	protected override void OnEnable()
@@ -82,7 +82,7 @@ public class MileageRewardDetailPopup : WindowGUI
 		NetworkManager.instance.SendGetMileageReward(reward.rewardId);
 	}
 
-	private void OnCloseButton(GameObject go)
+	private void OnCloseButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
 		CloseWindow();

@@ -8,29 +8,29 @@ using UnityEngine;
 public class RepeatPlayRewardGUI : WindowGUI
 {
 	[SerializeField]
-	UILabel uiTitleLabel;
+	private UILabel uiTitleLabel;
 	[SerializeField]
-	UILabel uiMessageLabel;
+	private UILabel uiMessageLabel;
 	[SerializeField]
-	UILabel uiClearCountLabel;
+	private UILabel uiClearCountLabel;
 	[SerializeField]
-	UILabel uiStaminaLabel;
+	private UILabel uiStaminaLabel;
 	[SerializeField]
-	UILabel uiGoldLabel;
+	private UILabel uiGoldLabel;
 	[SerializeField]
-	UILabel uiLordExpLabel;
+	private UILabel uiLordExpLabel;
 	[SerializeField]
-	UILabel uiCoocooBoxLabel;
+	private UILabel uiCoocooBoxLabel;
 	[SerializeField]
-	UIButton uiStopButton;
+	private UIButton uiStopButton;
 	[SerializeField]
-	UIButton uiCloseButton;
+	private UIButton uiCloseButton;
 
 	protected override void Awake()
 	{
 		uiTitleLabel.text = StringTableManager.GetString(UIText.RepeatPlayRewardTitle);
-		UIEventListener.Get(uiStopButton.gameObject).onClick += OnClickStopButton;
-		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnClickCloseButton;
+		UIEventListener.Get(uiStopButton.gameObject).onClick += OnStopButtonPressed;
+		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButtonPressed;
 		EventGenerator.instance.OnRepeatPlay += OnRepeatPlay;
 	}
 
@@ -65,13 +65,13 @@ public class RepeatPlayRewardGUI : WindowGUI
 		}
 	}
 
-	private void OnClickStopButton(GameObject go)
+	private void OnStopButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		RepeatPlayManager.instance.StopRepeat(RepeatPlayStopReason.UserRequest);
 	}
 
-	private void OnClickCloseButton(GameObject go)
+	private void OnCloseButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		CloseWindow();

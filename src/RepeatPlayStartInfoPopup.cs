@@ -8,21 +8,21 @@ using UnityEngine;
 public class RepeatPlayStartInfoPopup : DungeonRunCountGUI
 {
 	[SerializeField]
-	UILabel uiTitleLabel;
+	private UILabel uiTitleLabel;
 	[SerializeField]
-	UILabel uiExplainLabel;
+	private UILabel uiExplainLabel;
 	[SerializeField]
-	UILabel uiStaminaExplainLabel;
+	private UILabel uiStaminaExplainLabel;
 	[SerializeField]
-	UILabel uiCountTitleLabel;
+	private UILabel uiCountTitleLabel;
 	[SerializeField]
-	UILabel uiMercenaryLabel;
+	private UILabel uiMercenaryLabel;
 	[SerializeField]
-	SpriteOnOff uiAutoSelectMercenaryButton;
+	private SpriteOnOff uiAutoSelectMercenaryButton;
 	[SerializeField]
-	UIButton uiStartButton;
+	private UIButton uiStartButton;
 	[SerializeField]
-	UIButton uiCloseButton;
+	private UIButton uiCloseButton;
 
 	protected override void Awake()
 	{
@@ -34,9 +34,9 @@ public class RepeatPlayStartInfoPopup : DungeonRunCountGUI
 		uiMercenaryLabel.text = StringTableManager.GetString(UIText.RepeatPlayExplainMercenary);
 		uiAutoSelectMercenaryButton.SetLabel(StringTableManager.GetString(UIText.RepeatPlayAutoSelectMercenary));
 
-		UIEventListener.Get(uiAutoSelectMercenaryButton.gameObject).onClick += OnClickAutoSelectMercenaryButton;
-		UIEventListener.Get(uiStartButton.gameObject).onClick += OnClickStartButton;
-		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnClickCloseButton;
+		UIEventListener.Get(uiAutoSelectMercenaryButton.gameObject).onClick += OnAutoSelectMercenaryButtonPressed;
+		UIEventListener.Get(uiStartButton.gameObject).onClick += OnStartButtonPressed;
+		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButtonPressed;
 		EventGenerator.instance.OnRepeatPlay += OnRepeatPlay;
 	}
 
@@ -64,20 +64,20 @@ public class RepeatPlayStartInfoPopup : DungeonRunCountGUI
 		}
 	}
 
-	private void OnClickAutoSelectMercenaryButton(GameObject go)
+	private void OnAutoSelectMercenaryButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		GameConfig.instance.autoSelectMercenary = !GameConfig.instance.autoSelectMercenary;
 	}
 
-	private void OnClickStartButton(GameObject go)
+	private void OnStartButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		CloseWindow();
 		RepeatPlayManager.instance.StartRepeat(runCount);
 	}
 
-	private void OnClickCloseButton(GameObject go)
+	private void OnCloseButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
 		CloseWindow();

@@ -30,11 +30,11 @@ public class RuneGradeUpPopup : WindowGUI
 
 	protected override void Awake()
 	{
-		UIEventListener.Get(uiTargetUpButton.gameObject).onClick += OnTargetUpButton;
-		UIEventListener.Get(uiTargetDownButton.gameObject).onClick += OnTargetDownButton;
-		UIEventListener.Get(uiGradeUpButton.gameObject).onClick += OnGradeUpButton;
-		UIEventListener.Get(uiDecideGradeUpButton.gameObject).onClick += OnDecideGradeUpButton;
-		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButton;
+		UIEventListener.Get(uiTargetUpButton.gameObject).onClick += OnTargetUpButtonPressed;
+		UIEventListener.Get(uiTargetDownButton.gameObject).onClick += OnTargetDownButtonPressed;
+		UIEventListener.Get(uiGradeUpButton.gameObject).onClick += OnGradeUpButtonPressed;
+		UIEventListener.Get(uiDecideGradeUpButton.gameObject).onClick += OnDecideGradeUpButtonPressed;
+		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButtonPressed;
 	}
 
 	protected override void OnEnable()
@@ -76,13 +76,13 @@ public class RuneGradeUpPopup : WindowGUI
 		uiExpectedGoldLabel.text = expected == null ? string.Empty : expected.expectedGold.ToString();
 	}
 
-	private void OnTargetUpButton(GameObject go)
+	private void OnTargetUpButtonPressed(GameObject go)
 	{
 		targetEnchantCount = Mathf.Min(targetEnchantCount + 1, MaxEnchantCount);
 		UpdateRuneInfo();
 	}
 
-	private void OnTargetDownButton(GameObject go)
+	private void OnTargetDownButtonPressed(GameObject go)
 	{
 		targetEnchantCount = Mathf.Max(targetEnchantCount - 1, Mathf.Min(invenRuneData.enchantCount + 1, MaxEnchantCount));
 		UpdateRuneInfo();
@@ -100,7 +100,7 @@ public class RuneGradeUpPopup : WindowGUI
 		return false;
 	}
 
-	private void OnGradeUpButton(GameObject go)
+	private void OnGradeUpButtonPressed(GameObject go)
 	{
 		if (!CanGradeUp())
 			return;
@@ -108,7 +108,7 @@ public class RuneGradeUpPopup : WindowGUI
 		NetworkManager.instance.SendGradeUpRune(invenRuneData.instanceId, false);
 	}
 
-	private void OnDecideGradeUpButton(GameObject go)
+	private void OnDecideGradeUpButtonPressed(GameObject go)
 	{
 		if (!CanGradeUp())
 			return;
@@ -126,7 +126,7 @@ public class RuneGradeUpPopup : WindowGUI
 		UpdateDisplay(InventoryRuneManager.instance.GetItem(instanceID));
 	}
 
-	private void OnCloseButton(GameObject go)
+	private void OnCloseButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
 		CloseWindow();

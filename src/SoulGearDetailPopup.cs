@@ -25,10 +25,10 @@ public class SoulGearDetailPopup : WindowGUI
 
 	protected override void Awake()
 	{
-		UIEventListener.Get(uiForcePageButton.gameObject).onClick += OnForcePageButton;
+		UIEventListener.Get(uiForcePageButton.gameObject).onClick += OnForcePageButtonPressed;
 	}
 
-	private void OnForcePageButton(GameObject go)
+	private void OnForcePageButtonPressed(GameObject go)
 	{
 		if (soulGear == null)
 			return;

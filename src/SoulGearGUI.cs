@@ -30,7 +30,7 @@ public class SoulGearGUI : WindowGUI
 
 	protected override void Awake()
 	{
-		UIEventListener.Get(uiExitButton.gameObject).onClick += OnExitButton;
+		UIEventListener.Get(uiExitButton.gameObject).onClick += OnExitButtonPressed;
 	}
 
 	protected override void OnEnable()
@@ -86,7 +86,7 @@ public class SoulGearGUI : WindowGUI
 			UpdateRow(row, row.GetSoulGearTable());
 	}
 
-	private void OnExitButton(GameObject go)
+	private void OnExitButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		CloseWindow();

@@ -26,8 +26,8 @@ public class SoulGearGradeUpPopup : WindowGUI
 
 	protected override void Awake()
 	{
-		UIEventListener.Get(uiForceButton.gameObject).onClick += OnForceButton;
-		UIEventListener.Get(uiCommitButton.gameObject).onClick += OnCommitButton;
+		UIEventListener.Get(uiForceButton.gameObject).onClick += OnForceButtonPressed;
+		UIEventListener.Get(uiCommitButton.gameObject).onClick += OnCommitButtonPressed;
 	}
 
 	protected override void OnEnable()
@@ -50,7 +50,7 @@ public class SoulGearGradeUpPopup : WindowGUI
 	/// <summary>
 	/// The piece a grade up for its item; without the item the player is told.
 	/// </summary>
-	private void OnForceButton(GameObject go)
+	private void OnForceButtonPressed(GameObject go)
 	{
 		InventoryItemData item = InventoryItemManager.instance.GetItem(GradeUpItem);
 		if (soulGear == null || item == null)
@@ -63,7 +63,7 @@ public class SoulGearGradeUpPopup : WindowGUI
 		NetworkManager.instance.SendSoulGearEnchant(soulGear.instanceId, item.instanceId);
 	}
 
-	private void OnCommitButton(GameObject go)
+	private void OnCommitButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		CloseWindow();

@@ -7,22 +7,22 @@ using UnityEngine;
 public class SweepPlayRewardGUI : WindowGUI
 {
 	[SerializeField]
-	UILabel uiTitleLabel;
+	private UILabel uiTitleLabel;
 	[SerializeField]
-	UILabel uiCountLabel;
+	private UILabel uiCountLabel;
 	[SerializeField]
-	UILabel uiGoldLabel;
+	private UILabel uiGoldLabel;
 	[SerializeField]
-	UILabel uiLordExpLabel;
+	private UILabel uiLordExpLabel;
 	[SerializeField]
-	UILabel uiCoocooBoxLabel;
+	private UILabel uiCoocooBoxLabel;
 	[SerializeField]
-	UIButton uiCloseButton;
+	private UIButton uiCloseButton;
 
 	protected override void Awake()
 	{
 		uiTitleLabel.text = StringTableManager.GetString(UIText.SweepTitle);
-		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnClickCloseButton;
+		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButtonPressed;
 	}
 
 	public override bool OpenWindow()
@@ -35,7 +35,7 @@ public class SweepPlayRewardGUI : WindowGUI
 		return base.OpenWindow();
 	}
 
-	private void OnClickCloseButton(GameObject go)
+	private void OnCloseButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		CloseWindow();

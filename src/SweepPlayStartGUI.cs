@@ -8,17 +8,17 @@ using UnityEngine;
 public class SweepPlayStartGUI : DungeonRunCountGUI
 {
 	[SerializeField]
-	UILabel uiTitleLabel;
+	private UILabel uiTitleLabel;
 	[SerializeField]
-	UILabel uiExplainLabel;
+	private UILabel uiExplainLabel;
 	[SerializeField]
-	UILabel uiDungeonNameLabel;
+	private UILabel uiDungeonNameLabel;
 	[SerializeField]
-	UILabel uiCountTitleLabel;
+	private UILabel uiCountTitleLabel;
 	[SerializeField]
-	UIButton uiSweepButton;
+	private UIButton uiSweepButton;
 	[SerializeField]
-	UIButton uiCloseButton;
+	private UIButton uiCloseButton;
 
 	protected override void Awake()
 	{
@@ -27,8 +27,8 @@ public class SweepPlayStartGUI : DungeonRunCountGUI
 		uiExplainLabel.text = StringTableManager.GetString(UIText.SweepExplain);
 		uiCountTitleLabel.text = StringTableManager.GetString(UIText.SweepCountTitle);
 
-		UIEventListener.Get(uiSweepButton.gameObject).onClick += OnClickSweepButton;
-		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnClickCloseButton;
+		UIEventListener.Get(uiSweepButton.gameObject).onClick += OnSweepButtonPressed;
+		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButtonPressed;
 	}
 
 	public override bool OpenWindow()
@@ -37,7 +37,7 @@ public class SweepPlayStartGUI : DungeonRunCountGUI
 		return base.OpenWindow();
 	}
 
-	private void OnClickSweepButton(GameObject go)
+	private void OnSweepButtonPressed(GameObject go)
 	{
 		if (!SweepPlayManager.instance.StartSweep(DungeonManager.instance.curDungeon, runCount))
 		{
@@ -49,7 +49,7 @@ public class SweepPlayStartGUI : DungeonRunCountGUI
 		CloseWindow();
 	}
 
-	private void OnClickCloseButton(GameObject go)
+	private void OnCloseButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
 		CloseWindow();

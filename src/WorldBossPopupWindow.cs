@@ -11,7 +11,7 @@ public abstract class WorldBossPopupWindow : WindowGUI
 
 	protected override void Awake()
 	{
-		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButton;
+		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButtonPressed;
 	}
 
 	protected override void OnEnable()
@@ -26,7 +26,7 @@ public abstract class WorldBossPopupWindow : WindowGUI
 
 	protected abstract void OnUpdateWorldBoss(WorldBossEvent worldBossEvent);
 
-	private void OnCloseButton(GameObject go)
+	private void OnCloseButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		CloseWindow();
