@@ -43,7 +43,9 @@ public class DungeonDetailInfoGUI : WindowGUI
 	[SerializeField]
 	private UILabel uiLordSkillLabel;
 
+	/// <summary>
 	/// The list of lord skills, shown by the lord skill button.
+	/// </summary>
 	[SerializeField]
 	private GameObject uiLordSkillList;
 
@@ -53,7 +55,9 @@ public class DungeonDetailInfoGUI : WindowGUI
 	[SerializeField]
 	private UILabel uiSweepLabel;
 
+	/// <summary>
 	/// The runs of the dungeon the lord's stamina pays for.
+	/// </summary>
 	[SerializeField]
 	private UILabel uiSweepCountLabel;
 
@@ -63,11 +67,15 @@ public class DungeonDetailInfoGUI : WindowGUI
 	[SerializeField]
 	private UILabel uiRecommendHeroTitleLabel;
 
+	/// <summary>
 	/// The names of the recommended heroes, filled by the server's answer.
+	/// </summary>
 	[SerializeField]
 	private UILabel uiRecommendHeroLabel;
 
+	/// <summary>
 	/// The lord skill picked in the list, taken by the select button.
+	/// </summary>
 	private int pickedLordSkillID = -1;
 
 	protected override void Awake()
@@ -79,8 +87,8 @@ public class DungeonDetailInfoGUI : WindowGUI
 		UIEventListener.Get(uiLordSkillListButton.gameObject).onClick += OnLordSkillListButton;
 		UIEventListener.Get(uiLordSkillSelectButton.gameObject).onClick += OnLordSkillSelectButton;
 		UIEventListener.Get(uiBackButton.gameObject).onClick += OnBackButton;
-		UIEventListener.Get(uiSweepButton.gameObject).onClick += OnSweepButton;
-		UIEventListener.Get(uiRepeatButton.gameObject).onClick += OnRepeatButton;
+		UIEventListener.Get(uiSweepButton.gameObject).onClick += OnSweepButtonPressed;
+		UIEventListener.Get(uiRepeatButton.gameObject).onClick += OnRepeatButtonPressed;
 		uiSweepLabel.text = StringTableManager.GetString(UIText.DungeonDetailSweepButton);
 		uiRecommendHeroTitleLabel.text = StringTableManager.GetString(UIText.DungeonDetailRecommendHero);
 		EventGenerator.instance.OnUpdateRecommedHero += OnUpdateRecommendHero;
@@ -132,13 +140,13 @@ public class DungeonDetailInfoGUI : WindowGUI
 		uiRecommendHeroLabel.text = string.Join(", ", names.ToArray());
 	}
 
-	private void OnSweepButton(GameObject go)
+	private void OnSweepButtonPressed(GameObject go)
 	{
 		DungeonData dungeon = DungeonManager.instance.curDungeon;
 		OpenRunsWindow(GameRule.IsCanDungeonSweep(dungeon), ClientMessage.SweepPlayEnableAfterClearDungeon, WindowType.SweepPlayStartGUI);
 	}
 
-	private void OnRepeatButton(GameObject go)
+	private void OnRepeatButtonPressed(GameObject go)
 	{
 		DungeonData dungeon = DungeonManager.instance.curDungeon;
 		OpenRunsWindow(GameRule.IsCanDungeonRepeat(dungeon) && DungeonManager.instance.isClearDungeon(dungeon.dgId, false),

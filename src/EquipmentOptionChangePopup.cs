@@ -17,7 +17,9 @@ public class EquipmentOptionChangePopup : EquipmentActionWindow
 	[SerializeField]
 	private UIButton uiChangeButton;
 
+	/// <summary>
 	/// A valid value at a locked position (SendOptionChangeEquipment sends those positions).
+	/// </summary>
 	private int[] optionLocks = new int[4];
 
 	protected override void Awake()
@@ -26,12 +28,14 @@ public class EquipmentOptionChangePopup : EquipmentActionWindow
 		for (int i = 0; i < uiOptionLocks.Length; ++i)
 		{
 			int index = i;
-			UIEventListener.Get(uiOptionLocks[i].gameObject).onClick += go => OnLockPressed(index);
+			UIEventListener.Get(uiOptionLocks[i].gameObject).onClick += go => OnLockButtonPressed(index);
 		}
-		UIEventListener.Get(uiChangeButton.gameObject).onClick += OnChangePressed;
+		UIEventListener.Get(uiChangeButton.gameObject).onClick += OnChangeButtonPressed;
 	}
 
+	/// <summary>
 	/// A piece opened on has none of its options locked.
+	/// </summary>
 	protected override void UpdateEquip()
 	{
 		for (int i = 0; i < optionLocks.Length; ++i)
@@ -50,7 +54,7 @@ public class EquipmentOptionChangePopup : EquipmentActionWindow
 		}
 	}
 
-	private void OnLockPressed(int index)
+	private void OnLockButtonPressed(int index)
 	{
 		InventoryEquipmentData equipment = InventoryEquipmentManager.instance.GetItem(instanceID);
 		if (!Global.IsValidValue(equipment.potentials[index].instanceID))
@@ -60,7 +64,7 @@ public class EquipmentOptionChangePopup : EquipmentActionWindow
 		UpdateOptions();
 	}
 
-	private void OnChangePressed(GameObject go)
+	private void OnChangeButtonPressed(GameObject go)
 	{
 		InventoryEquipmentData equipment = InventoryEquipmentManager.instance.GetItem(instanceID);
 		Item stone = ItemManager.GetOptionChagenStoneItem(equipment.data.equipGrade);
@@ -79,7 +83,9 @@ public class EquipmentOptionChangePopup : EquipmentActionWindow
 			NetworkManager.instance.SendOptionChangeEquipment(instanceID, optionLocks);
 	}
 
+	/// <summary>
 	/// The new options are shown as the change's effect plays.
+	/// </summary>
 	protected override void OnEquipInventory(EquipInventoryEventType invenEvent, long equipInstanceID, bool isSuccess, long creatureInstanceID)
 	{
 		if (invenEvent != EquipInventoryEventType.OptionChange || equipInstanceID != instanceID)

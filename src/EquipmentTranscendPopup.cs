@@ -28,8 +28,8 @@ public class EquipmentTranscendPopup : EquipmentActionWindow
 	{
 		base.Awake();
 		uiInventory.OnSelectItemEvent += OnSelectEquipment;
-		UIEventListener.Get(uiTranscendByEquipButton.gameObject).onClick += OnTranscendByEquipPressed;
-		UIEventListener.Get(uiTranscendByItemButton.gameObject).onClick += OnTranscendByItemPressed;
+		UIEventListener.Get(uiTranscendByEquipButton.gameObject).onClick += OnTranscendByEquipButtonPressed;
+		UIEventListener.Get(uiTranscendByItemButton.gameObject).onClick += OnTranscendByItemButtonPressed;
 	}
 
 	public override bool OpenWindow()
@@ -39,7 +39,9 @@ public class EquipmentTranscendPopup : EquipmentActionWindow
 		return isOpened;
 	}
 
+	/// <summary>
 	/// The list is made again with the pieces chosen.
+	/// </summary>
 	private void SetEquipments(InventoryEquipmentData baseEquip, InventoryEquipmentData materialEquip)
 	{
 		baseEquipment = baseEquip;
@@ -78,7 +80,7 @@ public class EquipmentTranscendPopup : EquipmentActionWindow
 		return checkPopup;
 	}
 
-	private void OnTranscendByEquipPressed(GameObject go)
+	private void OnTranscendByEquipButtonPressed(GameObject go)
 	{
 		if (!CanTranscendBase() || materialEquipment == null)
 			return;
@@ -103,7 +105,7 @@ public class EquipmentTranscendPopup : EquipmentActionWindow
 			NetworkManager.instance.SendTranscendEquipmentByEquipment(baseEquipment.instanceId, materialEquipment.instanceId);
 	}
 
-	private void OnTranscendByItemPressed(GameObject go)
+	private void OnTranscendByItemButtonPressed(GameObject go)
 	{
 		if (!CanTranscendBase())
 			return;
@@ -119,7 +121,9 @@ public class EquipmentTranscendPopup : EquipmentActionWindow
 			NetworkManager.instance.SendTranscendEquipmentByItem(baseEquipment.instanceId, ItemManager.instance.GetTranscendItemID(baseEquipment.data.equipGrade));
 	}
 
+	/// <summary>
 	/// The transcended piece stays chosen; a material piece is used up.
+	/// </summary>
 	protected override void OnEquipInventory(EquipInventoryEventType invenEvent, long equipInstanceID, bool isSuccess, long creatureInstanceID)
 	{
 		if (invenEvent == EquipInventoryEventType.CompleteTranscend)

@@ -19,7 +19,9 @@ public class HeroInfoMenuGUISeason2 : WindowGUI
 	private UIButton uiExitButton;
 	[SerializeField]
 	private UIButton uiSoulGearButton;
+	/// <summary>
 	/// The menu's buttons and the tutorial phases that point at them, pair by pair.
+	/// </summary>
 	[SerializeField]
 	private TutorialUIBtnPhase[] buttonPhases;
 	[SerializeField]
@@ -27,7 +29,9 @@ public class HeroInfoMenuGUISeason2 : WindowGUI
 
 	private HeroInfoMenuTrasnferType backMenu = HeroInfoMenuTrasnferType.HeroInfoMenuToLobby;
 
+	/// <summary>
 	/// The owned hero shown (null for a hero of the tables).
+	/// </summary>
 	private InventoryCreatureData creature;
 
 	public HeroInfoDetailInfoGUISeason2 uiMenuDetailInfo
@@ -38,11 +42,13 @@ public class HeroInfoMenuGUISeason2 : WindowGUI
 	protected override void Awake()
 	{
 		UIEventListener.Get(uiExitButton.gameObject).onClick += OnExitButton;
-		UIEventListener.Get(uiSoulGearButton.gameObject).onClick += OnSoulGearButton;
+		UIEventListener.Get(uiSoulGearButton.gameObject).onClick += OnSoulGearButtonPressed;
 	}
 
+	/// <summary>
 	/// The soul gear window of the owned hero shown.
-	private void OnSoulGearButton(GameObject go)
+	/// </summary>
+	private void OnSoulGearButtonPressed(GameObject go)
 	{
 		if (creature == null)
 			return;

@@ -30,11 +30,13 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 		base.Awake();
 		UIEventListener.Get(uiPresetSaveButton.gameObject).onClick += go => OpenPresetList(PresetListPopupType.Save);
 		UIEventListener.Get(uiPresetLoadButton.gameObject).onClick += go => OpenPresetList(PresetListPopupType.Load);
-		UIEventListener.Get(uiTeamNameButton.gameObject).onClick += OnTeamNameButton;
+		UIEventListener.Get(uiTeamNameButton.gameObject).onClick += OnTeamNameButtonPressed;
 	}
 
+	/// <summary>
 	/// The playing team renamed as typed (an empty name is not sent).
-	private void OnTeamNameButton(GameObject go)
+	/// </summary>
+	private void OnTeamNameButtonPressed(GameObject go)
 	{
 		string name = uiTeamNameInput.value.Trim();
 		if (inventoryKind != InventoryKind.AttackTeam || string.IsNullOrEmpty(name))
@@ -66,7 +68,9 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 		GUIManager.instance.OpenWindow(WindowType.PresetListPopup);
 	}
 
+	/// <summary>
 	/// The picks in tap order, as many places as given (empty places -1).
+	/// </summary>
 	private long[] GetPicks(int count)
 	{
 		long[] picks = new long[count];
@@ -75,7 +79,9 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 		return picks;
 	}
 
+	/// <summary>
 	/// The loaded preset is the playing team now: shown picked.
+	/// </summary>
 	private void OnLoadPreset()
 	{
 		OpenInventory();

@@ -14,11 +14,13 @@ public class InventoryCreatureGUI : InventoryBaseGUI
 	protected override void Awake()
 	{
 		base.Awake();
-		UIEventListener.Get(uiFilterButton.gameObject).onClick += OnFilterButton;
+		UIEventListener.Get(uiFilterButton.gameObject).onClick += OnFilterButtonPressed;
 	}
 
+	/// <summary>
 	/// The filter popup of the hero inventory; its close tells the list when the filter changed.
-	private void OnFilterButton(GameObject go)
+	/// </summary>
+	private void OnFilterButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.SortOptionSettingPopup);
@@ -27,7 +29,9 @@ public class InventoryCreatureGUI : InventoryBaseGUI
 		popup.OpenWindow();
 	}
 
+	/// <summary>
 	/// The heroes the filter shows, by the saved sort (monsters as the base lists them).
+	/// </summary>
 	protected override IEnumerable<InventoryDataBase> GetItems()
 	{
 		if (inventoryKind == InventoryKind.Monster)

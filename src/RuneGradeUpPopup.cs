@@ -30,11 +30,11 @@ public class RuneGradeUpPopup : WindowGUI
 
 	protected override void Awake()
 	{
-		UIEventListener.Get(uiTargetUpButton.gameObject).onClick += OnTargetUpButton;
-		UIEventListener.Get(uiTargetDownButton.gameObject).onClick += OnTargetDownButton;
-		UIEventListener.Get(uiGradeUpButton.gameObject).onClick += OnGradeUpButton;
-		UIEventListener.Get(uiDecideGradeUpButton.gameObject).onClick += OnDecideGradeUpButton;
-		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButton;
+		UIEventListener.Get(uiTargetUpButton.gameObject).onClick += OnTargetUpButtonPressed;
+		UIEventListener.Get(uiTargetDownButton.gameObject).onClick += OnTargetDownButtonPressed;
+		UIEventListener.Get(uiGradeUpButton.gameObject).onClick += OnGradeUpButtonPressed;
+		UIEventListener.Get(uiDecideGradeUpButton.gameObject).onClick += OnDecideGradeUpButtonPressed;
+		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButtonPressed;
 	}
 
 	protected override void OnEnable()
@@ -55,7 +55,9 @@ public class RuneGradeUpPopup : WindowGUI
 		UpdateRuneInfo();
 	}
 
+	/// <summary>
 	/// The top enchant: the rune's own (isGradeUP's cap when the answer gave none).
+	/// </summary>
 	private int MaxEnchantCount
 	{
 		get { return invenRuneData.maxEnchantCount > 0 ? invenRuneData.maxEnchantCount : 15; }
@@ -74,19 +76,21 @@ public class RuneGradeUpPopup : WindowGUI
 		uiExpectedGoldLabel.text = expected == null ? string.Empty : expected.expectedGold.ToString();
 	}
 
-	private void OnTargetUpButton(GameObject go)
+	private void OnTargetUpButtonPressed(GameObject go)
 	{
 		targetEnchantCount = Mathf.Min(targetEnchantCount + 1, MaxEnchantCount);
 		UpdateRuneInfo();
 	}
 
-	private void OnTargetDownButton(GameObject go)
+	private void OnTargetDownButtonPressed(GameObject go)
 	{
 		targetEnchantCount = Mathf.Max(targetEnchantCount - 1, Mathf.Min(invenRuneData.enchantCount + 1, MaxEnchantCount));
 		UpdateRuneInfo();
 	}
 
+	/// <summary>
 	/// A rune at its top enchant is told so and nothing is sent.
+	/// </summary>
 	private bool CanGradeUp()
 	{
 		if (invenRuneData.isGradeUP() && invenRuneData.enchantCount < MaxEnchantCount)
@@ -96,7 +100,7 @@ public class RuneGradeUpPopup : WindowGUI
 		return false;
 	}
 
-	private void OnGradeUpButton(GameObject go)
+	private void OnGradeUpButtonPressed(GameObject go)
 	{
 		if (!CanGradeUp())
 			return;
@@ -104,7 +108,7 @@ public class RuneGradeUpPopup : WindowGUI
 		NetworkManager.instance.SendGradeUpRune(invenRuneData.instanceId, false);
 	}
 
-	private void OnDecideGradeUpButton(GameObject go)
+	private void OnDecideGradeUpButtonPressed(GameObject go)
 	{
 		if (!CanGradeUp())
 			return;
@@ -112,7 +116,9 @@ public class RuneGradeUpPopup : WindowGUI
 		NetworkManager.instance.SendDecideGradeUpRune(invenRuneData.instanceId, targetEnchantCount);
 	}
 
+	/// <summary>
 	/// The answer enchanted the rune shown: its enchant and the next target are shown anew.
+	/// </summary>
 	private void OnRuneInventory(RuneInventoryEventType invenEvent, long instanceID, bool isSuccess, long creatureInstanceID)
 	{
 		if (invenEvent != RuneInventoryEventType.Upgrade || invenRuneData == null || instanceID != invenRuneData.instanceId)
@@ -120,7 +126,7 @@ public class RuneGradeUpPopup : WindowGUI
 		UpdateDisplay(InventoryRuneManager.instance.GetItem(instanceID));
 	}
 
-	private void OnCloseButton(GameObject go)
+	private void OnCloseButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
 		CloseWindow();

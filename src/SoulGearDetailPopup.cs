@@ -18,15 +18,17 @@ public class SoulGearDetailPopup : WindowGUI
 	[SerializeField]
 	private UILabel uiEnchantLabel;
 
+	/// <summary>
 	/// The owned piece shown (null: a table entry).
+	/// </summary>
 	private InventorySoulGearData soulGear;
 
 	protected override void Awake()
 	{
-		UIEventListener.Get(uiForcePageButton.gameObject).onClick += OnForcePageButton;
+		UIEventListener.Get(uiForcePageButton.gameObject).onClick += OnForcePageButtonPressed;
 	}
 
-	private void OnForcePageButton(GameObject go)
+	private void OnForcePageButtonPressed(GameObject go)
 	{
 		if (soulGear == null)
 			return;

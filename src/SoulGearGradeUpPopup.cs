@@ -17,15 +17,17 @@ public class SoulGearGradeUpPopup : WindowGUI
 	[SerializeField]
 	private UILabel uiEnchantLabel;
 
+	/// <summary>
 	/// The summon item a grade up takes (SoulGearListItem's and the tutorial's).
+	/// </summary>
 	private const int GradeUpItem = 1507329;
 
 	private InventorySoulGearData soulGear;
 
 	protected override void Awake()
 	{
-		UIEventListener.Get(uiForceButton.gameObject).onClick += OnForceButton;
-		UIEventListener.Get(uiCommitButton.gameObject).onClick += OnCommitButton;
+		UIEventListener.Get(uiForceButton.gameObject).onClick += OnForceButtonPressed;
+		UIEventListener.Get(uiCommitButton.gameObject).onClick += OnCommitButtonPressed;
 	}
 
 	protected override void OnEnable()
@@ -45,8 +47,10 @@ public class SoulGearGradeUpPopup : WindowGUI
 		uiEnchantLabel.text = string.Format("+{0}", soulGear.enchantCount);
 	}
 
+	/// <summary>
 	/// The piece a grade up for its item; without the item the player is told.
-	private void OnForceButton(GameObject go)
+	/// </summary>
+	private void OnForceButtonPressed(GameObject go)
 	{
 		InventoryItemData item = InventoryItemManager.instance.GetItem(GradeUpItem);
 		if (soulGear == null || item == null)
@@ -59,13 +63,15 @@ public class SoulGearGradeUpPopup : WindowGUI
 		NetworkManager.instance.SendSoulGearEnchant(soulGear.instanceId, item.instanceId);
 	}
 
-	private void OnCommitButton(GameObject go)
+	private void OnCommitButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		CloseWindow();
 	}
 
+	/// <summary>
 	/// The grade up's answer: the rows redraw the piece on a success.
+	/// </summary>
 	private void OnInventoryCreature(CreatureInventoryEventType invenEvent, long creatureInstanceID, bool isSuccess)
 	{
 		if (invenEvent != CreatureInventoryEventType.UpdateSoulGearEquip || soulGear == null)
