@@ -14,7 +14,7 @@ namespace GameServer
 		/// up to EnchantMax and the counts transcending opened; a piece at its highest count
 		/// transcends (opens one count more) for TranscendGold, up to TranscendMax. Smelting a piece
 		/// at its highest count takes SmeltCount of the metal MetalCode and SmeltGold and makes it the
-		/// equipment its code names in SmeltCodes (filled by a test or the host, as SellPrices);
+		/// equipment its code names in SmeltCodes (filled by a test, as SellPrices; a host run leaves it empty);
 		/// disassembly gives DisassembleGold, one metal and one convert stone (ConvertCode) a piece.
 		/// MetalMixCount metals make one of the next (code + 1). An option change costs one
 		/// OptionChangeItem and draws from OptionCodes.
