@@ -5,7 +5,7 @@ using UnityEngine;
 /// The costume room: the creature's model in the costume shown, with the creature's and the
 /// costume's names, and the costumes on offer for that creature; picking one shows the model in it.
 /// A costume shown that the lord holds is put on the creature (the lord, or its hero) by the wear
-/// button, and marked worn once the server has put it on.
+/// button, and marked worn once the server has put it on. The close button goes back to the lobby.
 /// </summary>
 public class CostumeGUI : WindowGUI
 {
@@ -169,6 +169,7 @@ public class CostumeGUI : WindowGUI
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
 		CloseWindow();
+		GUIManager.instance.OpenWindow(WindowType.MainLobby);
 	}
 
 	public override bool CloseWindow()

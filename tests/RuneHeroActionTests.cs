@@ -158,6 +158,11 @@ public class RuneHeroActionTests : LobbySession
 		Assert.False(Field<UIButton>(room, "uiWearButton").gameObject.activeSelf);
 		Assert.Equal(lord.LordIdx, (long)lord.RowsOf("costumes")[0]["crs_idx"]);
 		Assert.Equal(1234, LordUserManager.instance.lordData.costumeData.costumeNumber);
+
+		// The close goes back to the lobby the room was opened from.
+		Click(room, "uiCloseButton");
+		Assert.False(room.isOpened);
+		Assert.True(GUIManager.instance.IsOpen(WindowType.MainLobby));
 		AssertNoException();
 	}
 
