@@ -1,9 +1,11 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
 /// Expedition organizer for a free slot: on open it asks for the player's mercenary, lists the
 /// regions of the expedition table, and the start button sends the mercenary to the region chosen.
 /// The hero button opens the small creature list, where the hero picked is made the mercenary; the
+/// mercenary button opens the friends' lent heroes, whose picks go with the start; the
 /// close button goes back to the expedition window. Hero pick, mercenary and start buttons are the
 /// tutorial's targets.
 /// </summary>
@@ -30,6 +32,7 @@ public class ExpeditionOrganizerGUI : WindowGUI
 
 	private byte slotIndex;
 	private int selectedRegionId = -1;
+	private readonly List<FriendInfo> friendMercenaries = new List<FriendInfo>();
 
 	protected override WindowType windowType
 	{
@@ -40,6 +43,7 @@ public class ExpeditionOrganizerGUI : WindowGUI
 	{
 		UIEventListener.Get(uiStartButton.gameObject).onClick += OnStartButton;
 		UIEventListener.Get(uiSelectHeroButton.gameObject).onClick += OnSelectHeroButton;
+		UIEventListener.Get(uiMercenaryButton.gameObject).onClick += OnMercenaryButtonPressed;
 		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButton;
 	}
 
@@ -61,6 +65,7 @@ public class ExpeditionOrganizerGUI : WindowGUI
 	{
 		slotIndex = slot;
 		selectedRegionId = -1;
+		friendMercenaries.Clear();
 		OpenWindow();
 		NetworkManager.instance.SendGetHiredSoldier();
 
@@ -96,7 +101,17 @@ public class ExpeditionOrganizerGUI : WindowGUI
 		}
 
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
-		NetworkManager.instance.SendStartExpedition(slotIndex, selectedRegionId, ExpeditionManager.instance.mercenaryID, new long[0], new string[0]);
+		NetworkManager.instance.SendStartExpedition(slotIndex, selectedRegionId, ExpeditionManager.instance.mercenaryID,
+			friendMercenaries.ConvertAll(friend => friend.userId).ToArray(), friendMercenaries.ConvertAll(friend => friend.firstCreatureData.dataId.ToString("X")).ToArray());
+	}
+
+	/// <summary>
+	/// The friends' lent heroes picked in the small creature list, which go with the start.
+	/// </summary>
+	public void SetFriendMercenaries(List<FriendInfo> friends)
+	{
+		friendMercenaries.Clear();
+		friendMercenaries.AddRange(friends);
 	}
 
 	/// <summary>
@@ -118,9 +133,22 @@ public class ExpeditionOrganizerGUI : WindowGUI
 	/// </summary>
 	private void OnSelectHeroButton(GameObject go)
 	{
+		OpenCreatureList(SmallInventoryType.ExpeditionCreature);
+	}
+
+	/// <summary>
+	/// The friends' mercenaries: the small creature list of the friends' lent heroes.
+	/// </summary>
+	private void OnMercenaryButtonPressed(GameObject go)
+	{
+		OpenCreatureList(SmallInventoryType.FriendExpeditionMercenary);
+	}
+
+	private void OpenCreatureList(SmallInventoryType type)
+	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.InventoryCreatureSmall);
-		(GUIManager.instance.GetWindow(WindowType.InventoryCreatureSmall) as InventoryCreatureSmallGUI).SetInventoryType(SmallInventoryType.ExpeditionCreature);
+		(GUIManager.instance.GetWindow(WindowType.InventoryCreatureSmall) as InventoryCreatureSmallGUI).SetInventoryType(type);
 		GUIManager.instance.OpenWindow(WindowType.InventoryCreatureSmall);
 	}
 

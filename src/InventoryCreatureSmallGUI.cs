@@ -6,7 +6,8 @@ using UnityEngine;
 /// pick is for and is kept until the next call. An expedition's hero picked is made the lord's
 /// mercenary (SendSetHiredSoldier) on confirm. For a dungeon's mercenary it lists the lent
 /// creatures of the friends and the recommended lords, and its confirm sends the second start of the
-/// dungeon's mode with the picked lord (or none).
+/// dungeon's mode with the picked lord (or none). For an expedition's friends' mercenaries it lists
+/// the friends' lent creatures, two of which may be picked (an expedition takes two), handed to the organizer on confirm.
 /// </summary>
 public class InventoryCreatureSmallGUI : InventoryBaseGUI
 {
@@ -18,7 +19,7 @@ public class InventoryCreatureSmallGUI : InventoryBaseGUI
 	public void SetInventoryType(SmallInventoryType type)
 	{
 		inventoryType = type;
-		maxSelectCount = 1;
+		maxSelectCount = type == SmallInventoryType.FriendExpeditionMercenary ? 2 : 1;
 	}
 
 	public override bool OpenWindow()
@@ -30,12 +31,12 @@ public class InventoryCreatureSmallGUI : InventoryBaseGUI
 
 	protected override IEnumerable<InventoryDataBase> GetItems()
 	{
-		if (inventoryType != SmallInventoryType.DungeonMercenary)
+		if (inventoryType != SmallInventoryType.DungeonMercenary && inventoryType != SmallInventoryType.FriendExpeditionMercenary)
 			return base.GetItems();
 
 		mercenaries.Clear();
 		List<InventoryDataBase> items = new List<InventoryDataBase>();
-		foreach (FriendType friendType in new FriendType[] { FriendType.Game, FriendType.DungeonRecommendMercenary })
+		foreach (FriendType friendType in inventoryType == SmallInventoryType.DungeonMercenary ? new FriendType[] { FriendType.Game, FriendType.DungeonRecommendMercenary } : new FriendType[] { FriendType.Game })
 		{
 			foreach (FriendInfo friend in FriendManager.instance.GetFriendList(friendType))
 			{
@@ -60,6 +61,13 @@ public class InventoryCreatureSmallGUI : InventoryBaseGUI
 			SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 			if (selectedItem != null)
 				NetworkManager.instance.SendSetHiredSoldier(selectedItem.instanceId);
+			CloseWindow();
+			return;
+		}
+		if (inventoryType == SmallInventoryType.FriendExpeditionMercenary)
+		{
+			SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+			GUIManager.instance.GetWindow<ExpeditionOrganizerGUI>(WindowType.ExpedetionOrganizer).SetFriendMercenaries(selectedPortraits.ConvertAll(portrait => mercenaries[portrait.portraitIndex]));
 			CloseWindow();
 			return;
 		}

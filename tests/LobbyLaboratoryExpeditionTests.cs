@@ -28,6 +28,7 @@ public class LobbyLaboratoryExpeditionTests : LobbySession
 		ExpeditionManager.instance.expeditionContainer.Clear();
 		ExpeditionManager.instance.mercenaryID = 0;
 		InventoryCreatureManager.instance.Clear();
+		FriendManager.instance.Clear();
 		foreach (Type table in new[] { typeof(ExpeditionRewardManager), typeof(RegionDataManager), typeof(ExpeditionLevelTableManager), typeof(DungeonDataManager), typeof(RouteDataManager) })
 			SetStatic(table, "_instance", null);
 	}
@@ -215,6 +216,38 @@ public class LobbyLaboratoryExpeditionTests : LobbySession
 		Click(organizer, "uiCloseButton");
 		Assert.False(organizer.isOpened);
 		Assert.True(expedition.isOpened);
+		AssertNoException();
+	}
+
+	// The organizer's mercenary button lists the friends' lent heroes (Ann's, as the login's friend list takes it); the
+	// one picked goes out with the expedition to region 2A.
+	[Fact]
+	public void ExpeditionGoesOutWithTheFriendsMercenaryPickedInTheOrganizer()
+	{
+		HandCoast();
+		HandCreatureTables("CreatureHideTableManager");
+		lord.FriendshipPoint = 20;
+		GameServer.Account ann = server.Packets.Accounts.Create("site-ann", "Ann", server.Packets.NewAccount);
+		long lent = GiveCreatures(ann, 1)[0];
+		lord.Friends.Add(ann.LordIdx);
+		ann.Friends.Add(lord.LordIdx);
+		Assert.True(NetworkManager.instance.SendGetFriendList());
+		RunUntil(() => FriendManager.instance.GetFriendList(FriendType.Game).Count == 1);
+		WindowGUI expedition = OpenExpedition();
+		Click(expedition, "uiSetPartyButton");
+		WindowGUI organizer = GUIManager.instance.GetWindow(WindowType.ExpedetionOrganizer);
+		RunUntil(() => !PacketLockManager.instance.IsLock("GET_HIRED_SOLDIER_DECK"));
+
+		Click(organizer, "uiMercenaryButton");
+		InventoryCreatureSmallGUI heroes = GUIManager.instance.GetWindow<InventoryCreatureSmallGUI>(WindowType.InventoryCreatureSmall);
+		Assert.True(UICamera.Click(heroes.GetPortraitAtId(lent).gameObject));
+		Click(heroes, "uiConfirmButton");
+		Assert.False(heroes.isOpened);
+		Assert.True(UICamera.Click(organizer.GetComponentInChildren<ExpeditionOrganizerListItem>().gameObject));
+		Click(organizer, "uiStartButton");
+		RunUntil(() => ExpeditionManager.instance.expeditionContainer.Count == 1);
+		Assert.Equal(ann.LordIdx, (long)lord.RowsOf("expeditions")[0]["friend_idx_1"]);
+		Assert.Equal("1", (string)lord.RowsOf("expeditions")[0]["crs_code_1"]);
 		AssertNoException();
 	}
 
