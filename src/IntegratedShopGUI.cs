@@ -52,9 +52,13 @@ public class IntegratedShopGUI : NormalShopGUI
 		return new List<ShopData>(ShopDataManager.instance.data);
 	}
 
+	/// <summary>
+	/// The mileage over the top tier's cost (the mileage alone with no tiers).
+	/// </summary>
 	private void UpdateMileage()
 	{
-		uiMileageLabel.text = MileageRewardManager.instance.currentMileage + "/" + MileageRewardManager.instance.GetMaxMileage(0);
+		int tiers = MileageRewardManager.instance.data.Length;
+		uiMileageLabel.text = MileageRewardManager.instance.currentMileage + (tiers > 0 ? "/" + MileageRewardManager.instance.GetMaxMileage(tiers - 1) : string.Empty);
 	}
 
 	private void OnMileageChanged(ShopEvent shopEvent, int shopID, int itemID)

@@ -4,7 +4,8 @@ using System.Collections.Generic;
 /// <summary>
 /// The shop mileage's rewards (MileageRewardManager's tiers, cheapest first): each tier a row with
 /// its reward (value01) and the mileage it costs, which takes it when the mileage reaches that cost. The rows
-/// follow the mileage after each reward taken; the close button closes the popup.
+/// follow the mileage after each reward taken; the close button closes the popup and sends its Destory
+/// event, so the next Create makes the only copy.
 /// </summary>
 public class MileageRewardDetailPopup : WindowGUI
 {
@@ -86,5 +87,6 @@ public class MileageRewardDetailPopup : WindowGUI
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
 		CloseWindow();
+		EventGenerator.instance.UpdateGUI(GUIEventType.Destory, WindowType.MileageRewardDetailPopup);
 	}
 }

@@ -118,12 +118,14 @@ public class LobbyShopTests : LobbySession
 	[Fact]
 	public void ShopButtonOpensTheShopWhereJewelsBuyAProductAndItsMileageBuysAReward()
 	{
-		// The mileage item, in the item tables, and a mileage reward; the product gives 10 points, the reward costs 8.
+		// The mileage item, in the item tables, and mileage rewards; the product gives 10 points, the first reward costs 8, the top one 30.
 		HandDecryptedBundle("item_cn", "ItemManager", "{ \"_itemid\": 2424833, \"_name\": \"Mileage\" }");
 		HandDecryptedBundle("itemtype_cn", "ItemTypeManager", "{ \"_itemid\": 2424833 }");
-		HandDecryptedBundle("mileagereward_cn", "MileageRewardManager", "{ \"rewardId\": 1, \"neededPoint\": 8 }");
+		HandDecryptedBundle("mileagereward_cn", "MileageRewardManager", "{ \"rewardId\": 2, \"neededPoint\": 30 }, { \"rewardId\": 1, \"neededPoint\": 8 }");
 		((JsonArray)server.Packets.Tables["GET_SHOP_LIST"].Fields["shop_mileage"]).Add(JsonNode.Parse("{ \"shop_code\": \"1A01\", \"reward_point\": 10 }"));
 		((JsonArray)server.Packets.Tables["GET_SHOP_LIST"].Fields["shop_reward_mileage"]).Add(JsonNode.Parse("{ \"reward_id\": 1, \"needed_point\": 8, \"res_type\": 5, \"value_01\": \"3\" }"));
+		// The game is in the lobby's scene, where each press's Create event makes the popup anew.
+		GameApp.instance.SetGameSceneType(GameSceneType.Lobby);
 		WindowGUI shop = OpenShopFromLobby("uiButtonShop", WindowType.IntegratedShop, Product("1A01", 1, 2, "0", 5000, "\"gamecash_price\": 40"));
 		GameObject mileage = shop.transform.Find("uiMileageButton").gameObject;
 		int gold = LordUserManager.instance.lordUser.gold, jewels = lord.Jewelry;
@@ -142,14 +144,17 @@ public class LobbyShopTests : LobbySession
 		BuyFromList(WindowType.IntegratedShop);
 		RunUntil(() => LordUserManager.instance.lordUser.gold == gold + 5000);
 		Assert.Equal(jewels - 40, lord.Jewelry);
-		Assert.Equal("10/8", shop.transform.Find("uiMileageLabel").GetComponent<UILabel>().text);
+		Assert.Equal("10/30", shop.transform.Find("uiMileageLabel").GetComponent<UILabel>().text);
 
+		// The closed popup is gone: the second press makes the only copy.
 		Assert.True(UICamera.Click(mileage));
 		Engine.Frame();
+		Assert.True(rewards == null);
+		rewards = GUIManager.instance.GetWindow(WindowType.MileageRewardDetailPopup);
 		Assert.True(UICamera.Click(tier()));
 		RunUntil(() => MileageRewardManager.instance.currentMileage == 2);
 		Assert.Equal("3", lord.Mails[0].Value1);
-		Assert.Equal("2/8", shop.transform.Find("uiMileageLabel").GetComponent<UILabel>().text);
+		Assert.Equal("2/30", shop.transform.Find("uiMileageLabel").GetComponent<UILabel>().text);
 	}
 
 	[Fact]
