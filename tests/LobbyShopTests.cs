@@ -250,7 +250,7 @@ public class LobbyShopTests : LobbySession
 
 	// The event coin shop, as the lobby's coin event banner opens it: a product bought with the event's
 	// coins (items), then all the purchases left of each (8001's one of two, 8002's one); then the shop
-	// itself refuses another.
+	// itself refuses another, also after a daily update on the server's same day; the next day buy all buys them again.
 	[Fact]
 	public void EventCoinShopBuysAProductAndAllOfThemForItsCoins()
 	{
@@ -283,6 +283,24 @@ public class LobbyShopTests : LobbySession
 		Assert.True(UICamera.Click(shop.GetComponentInChildren<ShopCoinListItem>().transform.Find("uiBuyButton").gameObject));
 		CloseMessage();
 		Assert.Equal(gold + 300, lord.Gold);
+
+		// The lobby's daily update (its scheduler's, at the client's midnight; the dungeons' daily records read the region
+		// tables): on the server's same day its counts stay.
+		foreach (string table in new[] { "RegionDataManager", "RouteDataManager", "DungeonDataManager" })
+			Table(table, "");
+		int updates = 0;
+		EventGenerator.instance.OnUpdateDailyData += () => updates++;
+		GameApp.instance.SetGameSceneType(GameSceneType.Lobby);
+		GameScheduler.instance.leftTimeToUpdateDailyData = 0;
+		RunUntil(() => updates == 1);
+		Assert.Equal(2, LimitCountManager.instance.GetLimitCount(LimitCountType.ShopPurchaseCount, 0x8001));
+		lord.ZoneOffset += 24 * 60;
+		lord.Items.Find(i => i.Idx == 901).Count = 9;
+		GameScheduler.instance.leftTimeToUpdateDailyData = 0;
+		RunUntil(() => updates == 2);
+		Assert.True(UICamera.Click(shop.transform.Find("uiBuyAllButton").gameObject));
+		RunUntil(() => lord.Gold == gold + 600);
+		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
 		Assert.DoesNotContain("[Exception]", log.ToString());
 	}
 }

@@ -67,7 +67,7 @@ namespace GameServer
 			Add("UPDATE_ACHIEVE_DAILY_LIST", r => new JsonObject { ["achieve_point"] = r.Account.AchievePoint, ["achieve_list"] = r.Account.RowsOf("daily_achieves").DeepClone() });
 			Add("GET_ACHIEVE_PERMANENT_LIST", GetAchievePermanentList);
 			Add("REQ_ONLINE_EVENT_DATA", OnlineEventData);
-			Add("UPDATE_DAILY_DATA", r => new JsonObject { ["left_seconds"] = (int)(LocalNow(r.Account).Date.AddDays(1) - LocalNow(r.Account)).TotalSeconds });
+			Add("UPDATE_DAILY_DATA", r => new JsonObject { ["left_seconds"] = (int)(LocalNow(r.Account).Date.AddDays(1) - LocalNow(r.Account)).TotalSeconds, ["daily_counts"] = DailyCounts(r.Account) });
 		}
 
 		static JsonArray Longs(IEnumerable<long> values)

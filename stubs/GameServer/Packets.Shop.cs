@@ -334,10 +334,9 @@ namespace GameServer
 			{
 				if (Field(products[i], "limit_type") != 0)
 				{
-					// The purchases of a limited product so far, as the client's LimitCountInfo counts them.
-					int bought = ContentsBought(account, codes[i]) + (int)counts[i];
-					account.RowsOf("contents_bought").Add(new JsonObject { ["code"] = codes[i], ["count"] = (int)counts[i] });
-					JsonObject limit = new JsonObject { ["limit_type"] = Field(products[i], "limit_type"), ["daily_count"] = bought, ["buy_count"] = Field(products[i], "limit_max"), ["daily_code"] = codes[i], ["daily_type"] = ShopPurchaseCount };
+					// A daily limit's purchase (limit_type 1) counts on its day only.
+					account.RowsOf("contents_bought").Add(new JsonObject { ["code"] = codes[i], ["count"] = (int)counts[i], ["day"] = Field(products[i], "limit_type") == 1 ? LocalNow(account).Date : (DateTime?)null });
+					JsonObject limit = ContentsLimit(account, products[i], codes[i]);
 					ListOf(answer, "daily_limit_count_list").Add(limit);
 					answer["daily_limit_count"] = limit.DeepClone();
 				}
@@ -356,9 +355,32 @@ namespace GameServer
 			return answer;
 		}
 
+		/// <summary>
+		/// The purchases of a limited product so far (a daily one's, today's).
+		/// </summary>
 		static int ContentsBought(Account account, string code)
 		{
-			return account.RowsOf("contents_bought").Where(row => string.Equals((string)row["code"], code, StringComparison.OrdinalIgnoreCase)).Sum(row => (int)row["count"]);
+			return account.RowsOf("contents_bought").Where(row => string.Equals((string)row["code"], code, StringComparison.OrdinalIgnoreCase)
+				&& (row["day"] == null || (DateTime)row["day"] == LocalNow(account).Date)).Sum(row => (int)row["count"]);
+		}
+
+		/// <summary>
+		/// The purchases of a limited contents shop product so far, as the client's LimitCountInfo counts them.
+		/// </summary>
+		static JsonObject ContentsLimit(Account account, JsonObject product, string code)
+		{
+			return new JsonObject { ["limit_type"] = Field(product, "limit_type"), ["daily_count"] = ContentsBought(account, code), ["buy_count"] = Field(product, "limit_max"), ["daily_code"] = code, ["daily_type"] = ShopPurchaseCount };
+		}
+
+		/// <summary>
+		/// The day's counts of the daily limited products bought today (UPDATE_DAILY_DATA's daily_counts).
+		/// </summary>
+		JsonArray DailyCounts(Account account)
+		{
+			JsonArray table = (JsonArray)Tables["GET_SHOP_LIST"].Fields["shop_contents_list"];
+			IEnumerable<string> codes = account.RowsOf("contents_bought").Where(row => row["day"] != null && (DateTime)row["day"] == LocalNow(account).Date)
+				.Select(row => (string)row["code"]).Distinct(StringComparer.OrdinalIgnoreCase);
+			return List(codes, code => (JsonNode)ContentsLimit(account, (JsonObject)FindRow(table, row => string.Equals((string)row["shop_code"], code, StringComparison.OrdinalIgnoreCase)), code));
 		}
 
 		/// <summary>
