@@ -1,7 +1,7 @@
 using UnityEngine;
 
 /// <summary>
-/// The guide quest popup: the open step of the guide quest, and once it is cleared the button that
+/// The guide quest popup: the open step of the guide quest (its title), and once it is cleared the button that
 /// claims its reward (the step's REWARD_COMPLETE state sent to the server); the answer opens the
 /// next step, which the popup then shows.
 /// </summary>
@@ -41,7 +41,7 @@ public class GuideQuestGUI : WindowGUI
 	private void UpdateDisplay()
 	{
 		GuideQuestManager.QuestSub questSub = GuideQuestManager.instance.CurrentQuestSub;
-		uiQuestLabel.text = questSub != null ? questSub.questSubId.ToString() : string.Empty;
+		uiQuestLabel.text = questSub != null ? StringTableManager.GetStringAtValue(questSub.questSubTable.questTitle) : string.Empty;
 		uiRewardButton.gameObject.SetActive(questSub != null && questSub.state == GuideQuestSubState.CLEAR_AND_NEED_REWARD);
 	}
 

@@ -198,7 +198,8 @@ public class LobbyLordEventTests : LobbySession
 		// The shop the guide button's reward icon reads (no row).
 		HandDecryptedBundle("shopdata_cn", "ShopDataManager", "");
 		HandDecryptedBundle("lobbyquestsub_cn", "LobbyQuestSubManager",
-			"{ \"_questSubId\": 11, \"_questId\": 1, \"_clearType\": 0 }, { \"_questSubId\": 12, \"_questId\": 1, \"_clearType\": 0 }");
+			"{ \"_questSubId\": 11, \"_questId\": 1, \"_questTitle\": 7011, \"_clearType\": 0 }, { \"_questSubId\": 12, \"_questId\": 1, \"_questTitle\": 7012, \"_clearType\": 0 }");
+		HandStrings("{ \"_id\": 7011, \"_text\": \"Change a potential\" }, { \"_id\": 7012, \"_text\": \"Change another\" }");
 		GuideQuestManager.instance.SetQuestList(new List<LobbyQuestInfo>());
 		List<int> cleared = new List<int>();
 		EventGenerator.instance.OnGuideQuestSubClearEvent += cleared.Add;
@@ -212,7 +213,7 @@ public class LobbyLordEventTests : LobbySession
 		Assert.Equal((int)GuideQuestSubState.CLEAR_AND_NEED_REWARD, step.State);
 
 		// The lobby's guide button: its first tap shows the guide's info, the next opens the popup, whose reward
-		// button claims the step's gold, and the next step shows.
+		// button claims the step's gold, and the next step shows; each by its title.
 		GuideQuestManager.instance.SetOpenGuideQuestWindowOnce(false);
 		GameObject guide = SettledLobby().transform.Find("uiButtonGuideQuest").gameObject;
 		Assert.True(UICamera.Click(guide));
@@ -221,12 +222,14 @@ public class LobbyLordEventTests : LobbySession
 		Assert.True(UICamera.Click(guide));
 		GuideQuestGUI popup = GUIManager.instance.GetWindow<GuideQuestGUI>(WindowType.GuideQuestPopupGUI);
 		Assert.True(popup.isOpened);
+		Assert.Equal("Change a potential", Field<UILabel>(popup, "uiQuestLabel").text);
 		int gold = LordUserManager.instance.lordUser.gold;
 		Assert.True(UICamera.Click(popup.transform.Find("uiRewardButton").gameObject));
 		RunUntil(() => GuideQuestManager.instance.CurrentQuestSub.questSubId == 12);
 		Assert.Equal(gold + server.Packets.LobbyQuestGold, LordUserManager.instance.lordUser.gold);
 		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
 		Assert.False(popup.transform.Find("uiRewardButton").gameObject.activeSelf);
+		Assert.Equal("Change another", Field<UILabel>(popup, "uiQuestLabel").text);
 
 		// The next step, cleared, was claimed on another device: the server refuses the claim again.
 		GuideQuestManager.instance.CheckQuestClear(GuideQuestSubClearType.ChangePotential);
