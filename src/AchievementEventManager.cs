@@ -100,6 +100,14 @@ public class AchievementEventManager
 		UpdateAttendanceMissionState();
 	}
 
+	/// <summary>Drops the lord's missions and rewards (at logout); the schedule held stays.</summary>
+	public void Clear()
+	{
+		_achievements.Clear();
+		_rewards.Clear();
+		_isExistUnidentifiedAchievement = false;
+	}
+
 	private void UpdateAttendanceMissionState()
 	{
 		if (OnUpdateAttendanceMissionState != null)

@@ -392,6 +392,14 @@ public class DungeonManager
 		_dungeonClearFails.Clear();
 	}
 
+	/// <summary>Drops the lord's clear records (at logout): the next lord's list is taken as a first one.</summary>
+	public void Clear()
+	{
+		_dungeonClears.Clear();
+		_dungeonClearFails.Clear();
+		_regionClears = null;
+	}
+
 	/// <summary>The share of the region's route dungeons whose main mission is cleared.</summary>
 	public void UpdateRegionClearData(int regionId)
 	{

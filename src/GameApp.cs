@@ -168,9 +168,10 @@ public class GameApp : MonoBehaviour
 
 	/// <summary>
 	/// Ends the session on the client: a running stage is removed, the chat socket closed, the
-	/// lord's data (goods, heroes, inventories, friends, genes, masteries, tutorial clears) and the
-	/// session's credentials dropped, a server node chosen for after the logout is taken, the
-	/// session's windows close and the title opens for the next login.
+	/// lord's data (goods, heroes, inventories, friends, genes, masteries, tutorial clears, dungeon
+	/// clears, mails, attendance missions, PvP, expeditions) and the session's credentials dropped,
+	/// a server node chosen for after the logout is taken, the session's windows close and the
+	/// title opens for the next login.
 	/// </summary>
 	public void ProcessLogOut()
 	{
@@ -193,6 +194,11 @@ public class GameApp : MonoBehaviour
 		GeneDataManager.instance.Clear();
 		LordMasteryUpgradeController.instance.Clear();
 		TutorialManager.instance.UITutorialClearInfomation();
+		DungeonManager.instance.Clear();
+		MailManager.instance.Clear();
+		AchievementEventManager.instance.Clear();
+		PVPManager.instance.Shutdown();
+		ExpeditionManager.instance.expeditionContainer.Clear();
 
 		if (GameConfig.instance.reservedServerNode != VALRITOServerNode.None)
 			GameConfig.instance.SetServerNodeWithReserved();

@@ -57,6 +57,13 @@ public class MailManager
 		}
 	}
 
+	/// <summary>Drops the lord's mails and their counts (at logout).</summary>
+	public void Clear()
+	{
+		_mailBoxes.Clear();
+		_mailCounts.Clear();
+	}
+
 	/// <summary>Whether any kind of mail has one waiting.</summary>
 	public bool HasNewMail()
 	{

@@ -70,21 +70,38 @@ public class LogoutLordTests : LobbySession
 		return shown;
 	}
 
-	// The lord logs out through the option window: the chat socket closes and his goods, heroes and
-	// tutorial clears go. Another lord logs in and holds only his own, his chat line shows once;
-	// he logs out and in again and gets his tutorial clears again without an error.
+	// The shown rows of the mail window, opened by the lobby's mail menu once its list has come.
+	int MailRowsShown()
+	{
+		Assert.True(GameRule.MoveToMenuFromMainLobby(MoveToMenuType.MailShop, null));
+		MailGUI window = GUIManager.instance.GetWindow<MailGUI>(WindowType.Mail);
+		RunUntil(() => !PacketLockManager.instance.IsLock("GET_MAIL_LIST"));
+		int shown = window.transform.Find("uiMailListRoot").Cast<Transform>().Count(row => row.gameObject.activeSelf);
+		window.CloseWindow();
+		return shown;
+	}
+
+	// The lord logs out through the option window: the chat socket closes and his goods, heroes,
+	// tutorial and dungeon clears and mails go. Another lord logs in and holds only his own, his chat
+	// line shows once; he logs out and in again and gets his tutorial clears again without an error.
 	[Fact]
 	public void LogoutThroughTheOptionWindowAndLoginAgainHoldOnlyThatLordsData()
 	{
 		HandLoginTables();
 		lord.Gold = 4321;
+		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = "B00", ClearCount = 1 });
+		server.Packets.GiveMail(lord.LordIdx, new GameServer.Mail { Kind = (int)MailKind.Mail, ItemType = (int)ServerResourceType.Gold, Value1 = "1" });
 		GameServer.Account other = server.Packets.Accounts.Create("site-other", "Other", server.Packets.NewAccount);
 		other.Gold = 777;
 		other.Level = 20;
 		other.MasteryResetCount = 2;
 		other.ClearTutorials.Add(((int)TutorialNumbering.UseLordSkill).ToString());
+		for (int i = 0; i < 2; i++)
+			server.Packets.GiveMail(other.LordIdx, new GameServer.Mail { Kind = (int)MailKind.Mail, ItemType = (int)ServerResourceType.Gold, Value1 = "1" });
 		LogInAndEnterTheLobby(lord, "1");
 		Assert.Equal(4321, LordUserManager.instance.lordUser.gold);
+		Assert.True(DungeonManager.instance.isClearDungeon(0xB00));
+		Assert.Equal(1, MailRowsShown());
 		WaitForChat();
 
 		LogOutThroughTheOptionWindow();
@@ -101,6 +118,8 @@ public class LogoutLordTests : LobbySession
 		Assert.Equal(2, LordUserManager.instance.lordData.masteryResetCount);
 		Assert.Equal(2, Assert.Single(InventoryCreatureManager.instance.items).dataId);
 		Assert.True(TutorialManager.instance.IsGetTutorialClear(TutorialNumbering.UseLordSkill));
+		Assert.Equal(0, DungeonManager.instance.GetDungeonClearCount());
+		Assert.Equal(2, MailRowsShown());
 		WaitForChat();
 		Assert.Single(SendChatLine("Hello once").Split('\n'), l => l.Contains("Hello once"));
 
@@ -230,11 +249,13 @@ public class LogoutLordTests : LobbySession
 	}
 
 	// The sign-in service's logout may come during a battle: the stage ends with the session and the
-	// title opens, with nothing left of the battle to fail on.
+	// title opens, with nothing left of the battle to fail on (the PvP record it drops reads the
+	// mastery table).
 	[Fact]
 	public void LogoutFromABattleEndsItsStage()
 	{
 		HandNightmareDungeon();
+		Table("MasteryDataManager", "");
 		lord.NightmareStamina = 2;
 		lord.MaxNightmareStamina = 5;
 		LordUserManager.instance.UpdateServerData(UtilFunc.JsonDeserialize<LordInfo>(Answer(lord, "GET_MY_INFO", "")["my_info"].ToJsonString()));

@@ -160,10 +160,11 @@ public class OptionLobbyTests : LobbySession
 	}
 
 	// The misc tab's logout, once cancelled in its question and then confirmed: the session ends and
-	// only the title is open, no lobby window left.
+	// only the title is open, no lobby window left (the PvP record it drops reads the mastery table).
 	[Fact]
 	public void LogoutFromTheMiscTabLeavesOnlyTheTitleOpen()
 	{
+		Table("MasteryDataManager", "");
 		Transform option = OpenOption();
 		MessageBoxGUI message = MessageBoxManager.instance.messageBox;
 		Assert.True(UICamera.Click(option.Find("TabMisc").gameObject));
