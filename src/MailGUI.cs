@@ -47,6 +47,8 @@ public class MailGUI : WindowGUI
 	{
 		if (!base.OpenWindow())
 			return false;
+		// Each opening lists the server's mails anew, from the newest page on.
+		MailManager.instance.GetCurrentMailBox().mailContainer.Clear();
 		UpdateMailList();
 		NetworkManager.instance.SendGetMailInfo();
 		pageMailID = 0;

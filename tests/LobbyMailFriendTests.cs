@@ -76,18 +76,32 @@ public class LobbyMailFriendTests : LobbySession
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 
-	// 23 mails: the mail window lists the newest page and then the older ones, all 23.
+	// 23 mails: the mail window lists the newest page and then the older ones, all 23. Reopened after
+	// one was taken on another device and six came, it lists the server's 28, from the newest page on.
 	[Fact]
 	public void MailWindowListsTheMailsBeyondAPage()
 	{
-		for (int i = 0; i < 23; i++)
-			server.Packets.GiveMail(lord.LordIdx, new GameServer.Mail { Kind = (int)MailKind.Mail, ItemType = (int)ServerResourceType.Gold, Value1 = "10" });
+		Action<int> give = count =>
+		{
+			for (int i = 0; i < count; i++)
+				server.Packets.GiveMail(lord.LordIdx, new GameServer.Mail { Kind = (int)MailKind.Mail, ItemType = (int)ServerResourceType.Gold, Value1 = "10" });
+		};
+		give(23);
 		MailGUI window = OpenMail();
 		RunUntil(() => MailRows(window).Count == 23);
 		for (int i = 0; i < 5; i++)
 			Engine.Frame();
 		Assert.Equal(23, MailRows(window).Count);
 		Assert.Equal(23, MailManager.instance.GetCurrentMailBox().mailContainer.Select(mail => mail.mailID).Distinct().Count());
+
+		Click(window, "uiCloseButton");
+		lord.Mails.RemoveAt(10);
+		give(6);
+		Assert.True(GameRule.MoveToMenuFromMainLobby(MoveToMenuType.MailShop, null));
+		RunUntil(() => MailRows(window).Count == 28);
+		for (int i = 0; i < 5; i++)
+			Engine.Frame();
+		Assert.Equal(lord.Mails.Select(mail => mail.Idx).OrderBy(idx => idx), MailManager.instance.GetCurrentMailBox().mailContainer.Select(mail => mail.mailID).OrderBy(idx => idx));
 		AssertNoException();
 	}
 
