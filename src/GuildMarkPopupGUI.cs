@@ -89,6 +89,7 @@ public class GuildMarkPopupGUI : WindowGUI
 		}
 
 		EventGenerator.instance.OnChangeGuildMark += OnChangeGameMark;
+		EventGenerator.instance.OnCompleteChangeMark += OnUpdateGuildMark;
 		EventGenerator.instance.OnSelectMarkItem += OnSelectMarkItem;
 
 		// The complete button starts Off and turns On only after OnChangeGameMark sees a change.
@@ -137,6 +138,7 @@ public class GuildMarkPopupGUI : WindowGUI
 		}
 
 		EventGenerator.instance.OnChangeGuildMark -= OnChangeGameMark;
+		EventGenerator.instance.OnCompleteChangeMark -= OnUpdateGuildMark;
 		EventGenerator.instance.OnSelectMarkItem -= OnSelectMarkItem;
 		
 		restoreSelectedButton = null;
@@ -338,6 +340,15 @@ public class GuildMarkPopupGUI : WindowGUI
 			else
 				uiEditCompleteButton.state = ButtonState.Off;
 		}
+	}
+
+	/// <summary>
+	/// The server took the change: the shown mark is compared with the guild's new one, as at
+	/// opening, so a press with nothing changed since sends nothing.
+	/// </summary>
+	void OnUpdateGuildMark( string[] data)
+	{
+		uiEditCompleteButton.state = uiFlagIcon.IsCompare( data ) ? ButtonState.Off : ButtonState.On;
 	}
 
 	void OnCompleteEditMark(GameObject go)

@@ -338,12 +338,16 @@ public class GuildTests : LobbySession
 		pick("Item2");
 		Assert.Equal("0", price());
 		Click(confirm, "uiOKButton");
-		RunUntil(() => guild.Logo == 2 * 256);
-		// The editor stays open; opened again, it shows the next change's price.
-		Assert.True(GUIManager.instance.IsOpen(WindowType.GuildMarkPopupGUI));
-		Click(GUIManager.instance.GetWindow(WindowType.GuildMarkPopupGUI), "uiCloseButton");
-		Assert.Equal(150, lord.Jewelry);
 		RunUntil(() => Field<PortraitIconAsGuildFlagSmall>(lobby, "portraitIcon").spriteMarkName == "Guild_Mark_02");
+		Assert.Equal(2 * 256, guild.Logo);
+		// The editor stays open; pressed again with nothing changed since, it asks nothing; opened
+		// again, it shows the next change's price.
+		WindowGUI editor = GUIManager.instance.GetWindow(WindowType.GuildMarkPopupGUI);
+		Assert.True(editor.isOpened);
+		Click(editor, "uiEditCompleteButton");
+		Assert.False(confirm.isOpened);
+		Click(editor, "uiCloseButton");
+		Assert.Equal(150, lord.Jewelry);
 
 		pick("Item3");
 		Assert.Equal("100", price());
