@@ -106,6 +106,7 @@ public class GuiTests
 		new[] { "dungeonpassivetable_cn", "DungeonPassiveTableManager", "" },
 		new[] { "guidetitle_cn", "GuideTitleManager", "" },
 		new[] { "guildmarkcustom_cn", "GuildMarkCustomManager", "{ \"_customCost\": 100 }" },
+		new[] { "guildskillinfo_cn", "GuildSkillInfoManager", "" },
 		// A tier of four cost rewards; the online rewards of the view's six slots, each a mail reward of gold.
 		new[] { "guildattendancedata_cn", "GuildAttendanceDataManager", "{ \"_guildAttendanceNo\": 5, \"_attendanceEnergy\": -1, \"_attendanceCapsule\": -1, \"_attendanceItem\": -1, \"_attendanceEquip\": -1, \"_attendanceMonster\": -1, \"_attendanceGene\": -1 }" },
 		new[] { "onlinereward_cn", "OnlineRewardManager", "{ \"_id\": 1, \"_time\": 10, \"_display\": \"\" }, { \"_id\": 2, \"_time\": 20, \"_display\": \"\" }, { \"_id\": 3, \"_time\": 30, \"_display\": \"\" }, { \"_id\": 4, \"_time\": 40, \"_display\": \"\" }, { \"_id\": 5, \"_time\": 50, \"_display\": \"\" }, { \"_id\": 6, \"_time\": 60, \"_display\": \"\" }" },

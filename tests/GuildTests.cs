@@ -363,6 +363,24 @@ public class GuildTests : LobbySession
 		AssertNoException();
 	}
 
+	// A member's guild lobby skill button shows the guild skills of the skill table, each one's name
+	// and description; its close button closes it.
+	[Fact]
+	public void SkillButtonShowsTheGuildSkills()
+	{
+		Table("GuildSkillInfoManager", "{ \"_guildSkillId\": 1, \"_skillName\": \"Rally\", \"_skillDesc\": \"Attack up\" }, { \"_guildSkillId\": 2, \"_skillName\": \"Guard\", \"_skillDesc\": \"Defense up\" }");
+		GuildMaster();
+		GuildLobbyGUI lobby = OpenGuild<GuildLobbyGUI>(WindowType.GuildLobbyGUI);
+
+		Click(lobby, "uiGuildSkillButton");
+		WindowGUI popup = GUIManager.instance.GetWindow(WindowType.GuildSkillInfoPopup);
+		Assert.True(popup.isOpened);
+		Assert.Equal("Rally\nAttack up\nGuard\nDefense up", Field<UILabel>(popup, "uiSkillList").text);
+		Click(popup, "uiCloseButton");
+		Assert.False(popup.isOpened);
+		AssertNoException();
+	}
+
 	// A member opens the lobby's attendance reward list: it shows the tiers with yesterday's attendance
 	// count, as the server's answer gives it, and closes.
 	[Fact]
