@@ -338,12 +338,16 @@ public class GuildTests : LobbySession
 		pick("Item2");
 		Assert.Equal("0", price());
 		Click(confirm, "uiOKButton");
-		RunUntil(() => guild.Logo == 2 * 256);
-		// The editor stays open; opened again, it shows the next change's price.
-		Assert.True(GUIManager.instance.IsOpen(WindowType.GuildMarkPopupGUI));
-		Click(GUIManager.instance.GetWindow(WindowType.GuildMarkPopupGUI), "uiCloseButton");
-		Assert.Equal(150, lord.Jewelry);
 		RunUntil(() => Field<PortraitIconAsGuildFlagSmall>(lobby, "portraitIcon").spriteMarkName == "Guild_Mark_02");
+		Assert.Equal(2 * 256, guild.Logo);
+		// The editor stays open; pressed again with nothing changed since, it asks nothing; opened
+		// again, it shows the next change's price.
+		WindowGUI editor = GUIManager.instance.GetWindow(WindowType.GuildMarkPopupGUI);
+		Assert.True(editor.isOpened);
+		Click(editor, "uiEditCompleteButton");
+		Assert.False(confirm.isOpened);
+		Click(editor, "uiCloseButton");
+		Assert.Equal(150, lord.Jewelry);
 
 		pick("Item3");
 		Assert.Equal("100", price());
@@ -356,6 +360,24 @@ public class GuildTests : LobbySession
 		Box().CloseWindow();
 		Assert.False(confirm.isOpened);
 		Assert.Equal(3 * 256, guild.Logo);
+		AssertNoException();
+	}
+
+	// A member's guild lobby skill button shows the guild skills of the skill table, each one's name
+	// and description; its close button closes it.
+	[Fact]
+	public void SkillButtonShowsTheGuildSkills()
+	{
+		Table("GuildSkillInfoManager", "{ \"_guildSkillId\": 1, \"_skillName\": \"Rally\", \"_skillDesc\": \"Attack up\" }, { \"_guildSkillId\": 2, \"_skillName\": \"Guard\", \"_skillDesc\": \"Defense up\" }");
+		GuildMaster();
+		GuildLobbyGUI lobby = OpenGuild<GuildLobbyGUI>(WindowType.GuildLobbyGUI);
+
+		Click(lobby, "uiGuildSkillButton");
+		WindowGUI popup = GUIManager.instance.GetWindow(WindowType.GuildSkillInfoPopup);
+		Assert.True(popup.isOpened);
+		Assert.Equal("Rally\nAttack up\nGuard\nDefense up", Field<UILabel>(popup, "uiSkillList").text);
+		Click(popup, "uiCloseButton");
+		Assert.False(popup.isOpened);
 		AssertNoException();
 	}
 
