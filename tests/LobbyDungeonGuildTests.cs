@@ -93,8 +93,7 @@ public class LobbyDungeonGuildTests : LobbySession
 		// its dungeon's detail and Enter (paid with a raid key), and reaches its stage; left with 80 points, the score goes out, and the result window's exit is the list again.
 		HandStage(0x501, 1024, 7);
 		BattleTests.HandTable("guildraidreward_cn", "GuildRaidRewardManager", "");
-		GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(1024);
-		WindowGUI list = GUIManager.instance.GetWindow(WindowType.DungeonList);
+		WindowGUI list = OpenGuildRaidList();
 		RunUntil(() => list.transform.Find("uiGuildRaidWeekLabel").GetComponent<UILabel>().text != string.Empty);
 		Assert.True(UICamera.Click(list.transform.Find("uiDungeon0").gameObject));
 		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(WindowType.DungeonInfoGuildRaid).transform.Find("uiEnterButton").gameObject));
@@ -108,7 +107,6 @@ public class LobbyDungeonGuildTests : LobbySession
 		Answer(master, "REQ_RESULT_GAME_GUILD", "\"dungeon_key\":" + key + ",\"clear_stage\":{\"dg_code\":\"501\",\"score\":120}");
 
 		// The list's ranking button opens the members' ranking, shown in rank order.
-		GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(1024);
 		Assert.True(UICamera.Click(list.transform.Find("uiGuildRaidRankingButton").gameObject));
 		RunUntil(() => GuildRaidRankManager.instance.myGuildAttendence == 2);
 		WindowGUI ranking = GUIManager.instance.GetWindow(WindowType.GuildRaidRankingPopupGUI);

@@ -12,6 +12,8 @@ public class LobbyDungeonModesTests : LobbySession
 		SetStatic(typeof(RegionDataManager), "_instance", null);
 		SetStatic(typeof(RouteDataManager), "_instance", null);
 		SetStatic(typeof(TicketDataManager), "_instance", null);
+		SetStatic(typeof(InfinityDungeonDataManager), "_instance", null);
+		SetStatic(typeof(InfinityDungeonScheduleManager), "_instance", null);
 	}
 
 	public override void Dispose()
@@ -20,6 +22,8 @@ public class LobbyDungeonModesTests : LobbySession
 		// The mails the ticket test's list brought leave the client's box with it.
 		foreach (MailInfo mail in MailManager.instance.GetMailBox(MailKind.Mail).mailContainer.ToArray())
 			MailManager.instance.GetMailBox(MailKind.Mail).RemoveMail(mail.mailID);
+		// The infinity list the tower of dawn brought leaves the device with it.
+		DungeonInfinityManager.instance.ClearLocalCache();
 		base.Dispose();
 	}
 
@@ -96,15 +100,25 @@ public class LobbyDungeonModesTests : LobbySession
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 
-	// Infinity dungeon 0x601 of region 0x600: its Enter is the infinity manager's start, which goes through the helper pick.
+	// Infinity dungeon 0x601 of region 0x600, whose list the world lobby's tower of dawn opens (the main lobby's Battle
+	// opens the world lobby): its Enter is the infinity manager's start, which goes through the helper pick.
 	[Fact]
 	public void InfinityEnteredFromItsListGoesThroughTheHelperPickToItsStage()
 	{
 		HandStage(0x601, 0x600, 5);
+		HandDecryptedBundle("infinitydungeondata_cn", "InfinityDungeonDataManager", "");
+		HandDecryptedBundle("infinitydungeonschedule_cn", "InfinityDungeonScheduleManager", "");
 		server.Packets.DungeonStamina["601"] = 5;
 		// The season the infinity list's answer gives: the month running.
 		DungeonInfinityManager.instance.yymm = DateTime.UtcNow.Year % 100 * 100 + DateTime.UtcNow.Month;
-		EnterFromTheList(0x600, WindowType.DungeonInfo);
+		OpenMenus(MenuLockType.InfinityDungeon);
+		GameApp.instance.SetGameSceneType(GameSceneType.Lobby);
+		SettledLobby();
+		Click(WindowType.MainLobby, "uiOwnerButtonMenuOnOff/OwnerMenu/uiButtonWorldMap");
+		Click(WindowType.WorldLobby, "uiTowerOfDawnButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonList));
+		Click(WindowType.DungeonList, "uiDungeon0");
+		Click(WindowType.DungeonInfo, "uiEnterButton");
 		ConfirmTheHelperPick();
 		RunUntilStage(GameStageType.InfinityDungeon);
 		Assert.Equal("INFINITY_START_GAME", lord.Game.Mode);

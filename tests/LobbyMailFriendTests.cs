@@ -91,12 +91,15 @@ public class LobbyMailFriendTests : LobbySession
 		AssertNoException();
 	}
 
-	// The friend window as the lobby's friend menu opens it (the game is in the lobby's scene).
+	// The friend window, as the lobby's friend menu opens it (its dungeon cleared, the game in the lobby's scene).
 	FriendGUI OpenFriends()
 	{
 		GameApp.instance.SetGameSceneType(GameSceneType.Lobby);
-		FriendGUI window = GUIManager.instance.OpenAndReturnWindow(WindowType.FriendInfo) as FriendGUI;
-		window.SetBackMenu(FriendMenuTransferType.FriendMenuToLobby);
+		OpenMenus(MenuLockType.Friend);
+		SettledLobby();
+		Assert.True(GameRule.MoveToMenuFromMainLobby(MoveToMenuType.FriendMenu, null));
+		FriendGUI window = GUIManager.instance.GetWindow(WindowType.FriendInfo) as FriendGUI;
+		Assert.True(window.isOpened);
 		return window;
 	}
 

@@ -168,12 +168,23 @@ public abstract class LobbySession : IDisposable
 		MessageBoxManager.instance.messageBox.CloseWindow();
 	}
 
-	// The PvP lobby, opened as the main lobby's PvP button opens it, and one of its buttons pressed.
-	protected static void PressInPvpLobby(string button)
+	// The PvP lobby, opened by the main lobby's PvP button (the game in the lobby's scene), and one of its buttons pressed.
+	protected void PressInPvpLobby(string button)
 	{
-		GUIManager.instance.OpenWindow(WindowType.PVPLobby);
+		GameApp.instance.SetGameSceneType(GameSceneType.Lobby);
+		Click(SettledLobby(), "uiButtonPVP");
 		PVPLobbyGUI pvpLobby = GUIManager.instance.GetWindow(WindowType.PVPLobby) as PVPLobbyGUI;
+		Assert.True(pvpLobby.isOpened);
 		Assert.True(UICamera.Click(Field<Component>(pvpLobby, button).gameObject));
+	}
+
+	// The guild raid region's list, as the guild lobby's raid button opens it (the lord a member of a guild).
+	protected DungeonListMenuGUI OpenGuildRaidList()
+	{
+		Click(OpenGuild<GuildLobbyGUI>(WindowType.GuildLobbyGUI), "uiGuildRaidButton");
+		DungeonListMenuGUI list = GUIManager.instance.GetWindow(WindowType.DungeonList) as DungeonListMenuGUI;
+		Assert.True(list.isOpened);
+		return list;
 	}
 
 	// The lord has cleared the dungeons that open these menus (as the login's clear list gives them).
@@ -374,7 +385,10 @@ public abstract class LobbySession : IDisposable
 		stageHanded = log.ToString().Length;
 	}
 
-	// Opens the region's dungeon list, its first dungeon's detail window (of the region's kind) and presses its Enter.
+	// Opens the region's dungeon list, its first dungeon's detail window (of the region's kind) and presses its Enter. The
+	// list is opened as DungeonGUIManager opens a region's: no window of the game opens the event tower's, the ticket's or
+	// the nightmare's list (the world lobby's buttons open the daily, lost island, defense and infinity lists, the world
+	// map's the world regions', the guild lobby's the guild raid's: OpenGuildRaidList).
 	protected static void EnterFromTheList(int region, WindowType detail)
 	{
 		GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(region);

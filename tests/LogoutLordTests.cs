@@ -23,10 +23,10 @@ public class LogoutLordTests : LobbySession
 
 	// The lord logs in (the handshake's answer taken as OnLogin takes it) and the login chain, from
 	// its GET_MY_INFO, fills the lord and opens the lobby.
-	void LogInAndEnterTheLobby(GameServer.Account account, string code)
+	void LogInAndEnterTheLobby(GameServer.Account account)
 	{
 		LogIn(account.SiteUserId, "login-" + account.LordIdx);
-		AddHero(account, code);
+		AddHero(account, "1");
 		// The channel the chat's join answer sets (the last lord's until it comes).
 		GameConfig.instance.chattingChannel = -1;
 		Assert.True(NetworkManager.instance.SendGetMyInfo());
@@ -53,11 +53,12 @@ public class LogoutLordTests : LobbySession
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.Title) && !PacketLockManager.instance.IsLock("LOGOUT"));
 	}
 
-	// A line sent from the chat popup comes back to its tab.
+	// A line sent from the chat popup, which the battle menu's chat button opens, comes back to its tab.
 	string SendChatLine(string line)
 	{
-		GUIManager.instance.OpenWindow(WindowType.Chatting);
+		Assert.True(UICamera.Click(GUIManager.instance.GetWindow<MenuButtonGUI>(WindowType.MenuButtonGUI).uiChatButton.gameObject));
 		ChattingPopupGUI chat = GUIManager.instance.GetWindow<ChattingPopupGUI>(WindowType.Chatting);
+		Assert.True(chat.isOpened);
 		chat.transform.Find("uiInputText").GetComponent<UIInput>().value = line;
 		Assert.True(UICamera.Click(chat.transform.Find("uiSendButton").gameObject));
 		UILabel text = chat.transform.Find("uiChatText").GetComponent<UILabel>();
@@ -71,11 +72,13 @@ public class LogoutLordTests : LobbySession
 	}
 
 	// The lord logs out through the option window: the chat socket closes and his goods, heroes and
-	// tutorial clears go. Another lord logs in and holds only his own, his chat line shows once;
-	// he logs out and in again and gets his tutorial clears again without an error.
+	// tutorial clears go. Another lord logs in and holds only his own; he logs out and in again and
+	// gets his tutorial clears again without an error, and in a battle his chat line shows once.
 	[Fact]
 	public void LogoutThroughTheOptionWindowAndLoginAgainHoldOnlyThatLordsData()
 	{
+		// The nightmare dungeon's tables before the login's (a bundle handed twice keeps its first).
+		HandNightmareDungeon();
 		HandLoginTables();
 		lord.Gold = 4321;
 		GameServer.Account other = server.Packets.Accounts.Create("site-other", "Other", server.Packets.NewAccount);
@@ -83,7 +86,12 @@ public class LogoutLordTests : LobbySession
 		other.Level = 20;
 		other.MasteryResetCount = 2;
 		other.ClearTutorials.Add(((int)TutorialNumbering.UseLordSkill).ToString());
-		LogInAndEnterTheLobby(lord, "1");
+		// He may enter the nightmare dungeon (its main mission cleared, its stamina) and use the battle's menus.
+		other.NightmareStamina = 2;
+		other.MaxNightmareStamina = 5;
+		foreach (string dungeon in new[] { "B00", GameRule.GetDungeonIDAsOpenMenu(MenuLockType.GameMenus).ToString("X") })
+			other.ClearStages.Add(new GameServer.ClearStage { DungeonCode = dungeon, ClearCount = 1 });
+		LogInAndEnterTheLobby(lord);
 		Assert.Equal(4321, LordUserManager.instance.lordUser.gold);
 		WaitForChat();
 
@@ -94,18 +102,16 @@ public class LogoutLordTests : LobbySession
 		Assert.Equal(0, InventoryCreatureManager.instance.count);
 		Assert.Equal(0, LordUserManager.instance.lordUser.gold);
 
-		LogInAndEnterTheLobby(other, "2");
+		LogInAndEnterTheLobby(other);
 		Assert.Equal(777, LordUserManager.instance.lordUser.gold);
 		Assert.Equal(other.LordIdx, LordUserManager.instance.lordData.lordID);
 		// The next mastery reset is priced by the server's count.
 		Assert.Equal(2, LordUserManager.instance.lordData.masteryResetCount);
-		Assert.Equal(2, Assert.Single(InventoryCreatureManager.instance.items).dataId);
+		Assert.Equal(other.Creatures[0].Idx, Assert.Single(InventoryCreatureManager.instance.items).instanceId);
 		Assert.True(TutorialManager.instance.IsGetTutorialClear(TutorialNumbering.UseLordSkill));
-		WaitForChat();
-		Assert.Single(SendChatLine("Hello once").Split('\n'), l => l.Contains("Hello once"));
 
 		LogOutThroughTheOptionWindow();
-		LogInAndEnterTheLobby(other, "2");
+		LogInAndEnterTheLobby(other);
 		Assert.Single(InventoryCreatureManager.instance.items);
 		Assert.True(TutorialManager.instance.IsGetTutorialClear(TutorialNumbering.UseLordSkill));
 		// The lobby's boxes, each closed (the next shows): none tells of a tutorial cleared twice.
@@ -115,6 +121,10 @@ public class LogoutLordTests : LobbySession
 			Assert.DoesNotContain("Error Same Tutorial", message.transform.Find("uiDesc").GetComponent<UILabel>().text);
 			message.CloseWindow();
 		}
+		WaitForChat();
+		EnterFromTheList(11, WindowType.DungeonInfo);
+		RunUntil(() => GameStage.instance != null && GameStage.currentMap != null && !GUIManager.instance.isLoading && GUIManager.instance.IsOpen(WindowType.MenuButtonGUI));
+		Assert.Single(SendChatLine("Hello once").Split('\n'), l => l.Contains("Hello once"));
 	}
 
 	// The string table's rows (the session's, handed with none, is replaced).

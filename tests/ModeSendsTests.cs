@@ -78,26 +78,34 @@ public class ModeSendsTests : PvpSession
 	}
 
 	// The guild raid detail's practice starts the raid's dungeon as a practice (its own key) and the battle loads; its
-	// end sends the practice's result, which adds nothing to the member's raid score.
+	// end sends the practice's result, which adds nothing to the member's raid score: back at the raid's list, its
+	// ranking shows the master's game only.
 	[Fact]
 	public void GuildRaidDetailsPracticeIsPlayedAndScoresNothing()
 	{
-		GuildMaster();
+		GameServer.Account master = GuildMaster();
+		int key = (int)Answer(master, "REQ_START_GAME_GUILD", "\"dg_code\":\"501\"")["dungeon_key"];
+		Answer(master, "REQ_RESULT_GAME_GUILD", "\"dungeon_key\":" + key + ",\"clear_stage\":{\"dg_code\":\"501\",\"score\":120}");
 		GiveCreatures(lord, 4);
 		HandStage(0x501, 1024, 7);
 		BattleTests.HandTable("guildraidreward_cn", "GuildRaidRewardManager", "");
-		GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(1024);
+		DungeonListMenuGUI list = OpenGuildRaidList();
 		Click(WindowType.DungeonList, "uiDungeon0");
 		Click(WindowType.DungeonInfoGuildRaid, "uiPracticeButton");
 		RunUntilStage(GameStageType.GuildRaidDungeon);
 		Assert.True(GuildRaidManager.instance.isPracticeMode);
 		Assert.Equal(lord.GuildRaidPracticeKey, LordUserManager.instance.lordUser.dungeonKey);
-		Assert.Equal(0, lord.GuildRaidKey);
 
 		BattleManager.instance.raidScoreManager.currentPoint = 80;
 		GameStage.instance.MenuExit();
-		RunUntil(() => lord.GuildRaidPracticeKey == 0 && GUIManager.instance.IsOpen(WindowType.DungeonResult));
-		Assert.Equal(0, lord.GuildRaidScore);
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Click(WindowType.DungeonResult, "uiExitButton");
+		RunUntil(() => list.isOpened && GameStage.instance == null);
+		Click(list, "uiGuildRaidRankingButton");
+		RunUntil(() => !PacketLockManager.instance.IsLock("GET_MY_RANK_LIST_GUILD"));
+		Engine.Frame();
+		Assert.Equal(new[] { "KnightsMaster 120" }, GUIManager.instance.GetWindow(WindowType.GuildRaidRankingPopupGUI).GetComponentsInChildren<GuildRaidRankingListElement>()
+			.Select(row => Field<UILabel>(row, "uiNickName").text + " " + Field<UILabel>(row, "uiScore").text));
 		AssertNoException();
 	}
 }
