@@ -51,26 +51,28 @@ public class WorldBossTests : LobbySession
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 
-	// The battle button opens the cycle's raid dungeon (a1), whose Enter starts the raid; the ship leaves the battle, given up,
-	// with 60 hp, and the lobby's info and the client's ship show it so; the result window's exit is the world boss lobby again.
+	// The battle button opens the cycle's raid dungeon (a1), whose Enter starts the raid; the ship meanwhile took 40 damage
+	// in the lord's raid on another device, which this lobby has not asked for. Given up at once (no blow lands on the ship:
+	// this map has no crystal), the result goes out, the server keeps the damage, and the client's ship holds the 60 hp of
+	// the result's answer; the result window's exit is the world boss lobby again.
 	[Fact]
-	public void WorldBossRaidReachedFromTheLobbysBattleButtonBringsTheShipBackDamaged()
+	public void WorldBossRaidReachedFromTheLobbysBattleButtonBringsBackTheServersShip()
 	{
 		GameObject lobby = EnterTheWorldBossLobby();
+		Assert.Equal(100, WorldBossRaidManager.instance.worldBossShipInfo.currentShipHp);
+		lord.WorldBossDamage = 40;
 		// The raid's battle tables.
 		HandStage(161, 12, 12);
 		Click(lobby, "uiPortPage/uiBattleButton");
 		Assert.True(GUIManager.instance.IsOpen(WindowType.WorldBossDungeonDetailInfo));
 		Click(GUIManager.instance.GetWindow(WindowType.WorldBossDungeonDetailInfo).gameObject, "uiEnterButton");
 		RunUntilStage(GameStageType.WorldBoss);
-		// The boss's blows in the battle leave the ship 60 hp.
-		WorldBossRaidManager.instance.currentShipHp = 60;
 		GameStage.instance.MenuExit();
-		RunUntil(() => lord.WorldBossDamage == 40 && GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Assert.Equal(40, lord.WorldBossDamage);
 		// The result window's exit goes back to the world boss lobby.
 		Click(GUIManager.instance.GetWindow(WindowType.DungeonResult).gameObject, "uiExitButton");
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.WorldBossLobby) && GameStage.instance == null);
-		// The client's ship holds the hp the server took.
 		Assert.Equal(60, WorldBossRaidManager.instance.worldBossShipInfo.currentShipHp);
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
