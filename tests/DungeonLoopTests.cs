@@ -82,12 +82,8 @@ public class DungeonLoopTests : LobbySession
 		// Another lord, who lends his creature to the lords he is recommended to.
 		GameServer.Account helper = server.Packets.Accounts.Create("site-helper", "Helper", server.Packets.NewAccount);
 		helper.Creatures.Add(new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" });
-		// Region 256's two dungeons in a route, with their missions, and the route and dungeon of the bridge region 274, which the
-		// world choice reads (a bundle handed twice keeps its first).
-		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 1, \"_regionId\": 256, \"_miNo\": 1, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\", \"_bgTheme\": \"\", \"_dungeonWeather\": \"\" }, "
-			+ "{ \"_dgId\": 2, \"_regionId\": 256, \"_miNo\": 1, \"_costStamina\": 5, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\", \"_bgTheme\": \"\", \"_dungeonWeather\": \"\" }, { \"_dgId\": 5, \"_regionId\": 274, \"_miNo\": 1 }");
-		HandDecryptedBundle("routedata_cn", "RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 274, \"_dgId\": 5, \"_predgId\": 4 }, "
-			+ "{ \"_routeId\": 2, \"_regionId\": 256, \"_dgId\": 1, \"_predgId\": -1, \"_nextdgId\": 2 }, { \"_routeId\": 3, \"_regionId\": 256, \"_dgId\": 2, \"_predgId\": 1 }, { \"_routeId\": 0, \"_regionId\": 1792, \"_dgId\": 3, \"_predgId\": 2, \"_nextdgId\": 4 }");
+		// Region 256's two dungeons in a route, with their missions.
+		HandRegion256();
 		HandDecryptedBundle("missiondata_cn", "MissionDataManager", "{ \"_missionId\": 1, \"_missionType\": \"kill\", \"_missionTarget\": \"-1\", \"_turnlimit\": 10 }, { \"_missionId\": 2, \"_missionType\": \"kill\", \"_missionTarget\": \"-1\", \"_turnlimit\": 1 }");
 		BattleTests.HandBattle(BattleTests.Rows, 1, 100, 15, 5, 256);
 		JsonNode owned = Answer(lord, "GET_MY_CREATURE_INFO", "")["creatures"][0];

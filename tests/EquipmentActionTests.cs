@@ -35,13 +35,7 @@ public class EquipmentActionTests : LobbySession
 		lord.Equipments.AddRange(pieces);
 		Assert.True(NetworkManager.instance.SendGetMyEquipmentInfo(new List<long>()));
 		RunUntil(() => InventoryEquipmentManager.instance.HasItem(pieces[pieces.Length - 1].Idx));
-		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = GameRule.GetDungeonIDAsOpenMenu(MenuLockType.EquipSet).ToString("x"), ClearCount = 1 });
-		Assert.True(NetworkManager.instance.SendGetClearStage());
-		RunUntil(() => GameRule.CanOpenMenuByDungeonClear(MenuLockType.EquipSet));
-		Click(SettledLobby(), "uiButtonEquipMenu");
-		EquipmentMenuGUI menu = GUIManager.instance.GetWindow(WindowType.EquipmentMenu) as EquipmentMenuGUI;
-		Assert.True(menu.isOpened);
-		return menu;
+		return OpenEquipmentMenu();
 	}
 
 	// The piece's detail popup, as a tap in the menu's list opens it.

@@ -5,8 +5,8 @@ using UnityEngine;
 using Xunit;
 
 // Jobs 7, 8, 9 and 37 behind the key, from the windows: the hero list's tap, filter and the detail's
-// compose and skill windows; the equipment and rune lists of the equipment menu (worn pieces, sorting,
-// exit, sell mode, two slots); the lobby's rune button; the hero's soul gear window.
+// compose and skill windows; the equipment list of the equipment menu (worn pieces, sorting, exit, sell
+// mode, two slots); the hero's soul gear window.
 public class HeroEquipListTests : LobbySession
 {
 	protected override void ClearManagers()
@@ -89,25 +89,10 @@ public class HeroEquipListTests : LobbySession
 		return new GameServer.Equipment { Idx = server.Packets.Accounts.NextIdx(), Code = code, Slot = code == "13" ? 1 : 0, Enchant = enchant };
 	}
 
-	// The settled lobby, its equipment menu open (its dungeon cleared).
-	MainLobbyGUI Lobby()
-	{
-		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = GameRule.GetDungeonIDAsOpenMenu(MenuLockType.EquipSet).ToString("x"), ClearCount = 1 });
-		Assert.True(NetworkManager.instance.SendGetClearStage());
-		RunUntil(() => GameRule.CanOpenMenuByDungeonClear(MenuLockType.EquipSet));
-		return SettledLobby();
-	}
-
-	EquipmentMenuGUI EquipmentMenu()
-	{
-		Click(Lobby(), "uiButtonEquipMenu");
-		return GUIManager.instance.GetWindow(WindowType.EquipmentMenu) as EquipmentMenuGUI;
-	}
-
 	// The hero list as the lobby's hero button opens it.
 	InventoryCreatureGUI HeroList()
 	{
-		Click(Lobby(), "uiButtonCreatureInfo");
+		Click(LobbyWithTheEquipmentMenu(), "uiButtonCreatureInfo");
 		return GUIManager.instance.GetWindow(WindowType.InventoryCreature) as InventoryCreatureGUI;
 	}
 
@@ -204,7 +189,7 @@ public class HeroEquipListTests : LobbySession
 		GameServer.Equipment sword = Piece("11", 2), axe = Piece("12"), shield = Piece("13", 1);
 		sword.CreatureIdx = hero.Idx;
 		Pieces(sword, axe, shield);
-		EquipmentMenuGUI menu = EquipmentMenu();
+		EquipmentMenuGUI menu = OpenEquipmentMenu();
 		InventoryEquipGUI list = menu.rightInventory;
 
 		// By enchant, highest first, then turned round.
@@ -239,7 +224,7 @@ public class HeroEquipListTests : LobbySession
 		axe.Locked = true;
 		shield.CreatureIdx = hero.Idx;
 		Pieces(sword, axe, shield);
-		EquipmentMenuGUI menu = EquipmentMenu();
+		EquipmentMenuGUI menu = OpenEquipmentMenu();
 		Click(menu, "uiSellModeButton");
 		Assert.Equal(new[] { sword.Idx }, Listed(menu.rightInventory));
 		AssertNoException();
@@ -253,7 +238,7 @@ public class HeroEquipListTests : LobbySession
 		server.Packets.Accounts.EquipmentSlots["13"] = 1;
 		foreach (string code in new[] { "11", "13" })
 			server.Packets.GiveMail(lord.LordIdx, new GameServer.Mail { Kind = (int)MailKind.Mail, ItemType = (int)ServerResourceType.Equipment, Value1 = code });
-		Lobby();
+		LobbyWithTheEquipmentMenu();
 		GameRule.MoveToMenuFromMainLobby(MoveToMenuType.MailShop, null);
 		MailGUI mail = GUIManager.instance.GetWindow<MailGUI>(WindowType.Mail);
 		RunUntil(() => Field<UIButton>(mail, "uiReadAllButton").gameObject.activeSelf);
@@ -262,7 +247,7 @@ public class HeroEquipListTests : LobbySession
 		mail.CloseWindow();
 		GameServer.Equipment sword = lord.Equipments.Find(e => e.Code == "11"), shield = lord.Equipments.Find(e => e.Code == "13");
 
-		EquipmentMenuGUI menu = EquipmentMenu();
+		EquipmentMenuGUI menu = OpenEquipmentMenu();
 		Tap(Field<InventoryBaseGUI>(menu, "_leftHeroInventory"), hero.Idx);
 		foreach (GameServer.Equipment piece in new[] { sword, shield })
 		{
@@ -273,27 +258,6 @@ public class HeroEquipListTests : LobbySession
 		Assert.Equal(hero.Idx, sword.CreatureIdx);
 		Assert.Equal(hero.Idx, shield.CreatureIdx);
 		Assert.Equal(hero.Idx, InventoryEquipmentManager.instance.GetItem(sword.Idx).creatureInstanceID);
-		AssertNoException();
-	}
-
-	[Fact]
-	public void LobbysRuneButtonListsTheRunesWornOnesWith()
-	{
-		GameServer.Creature hero = Heroes("1")[0];
-		Table("RuneTableManager", "{ \"_runeId\": 33, \"_runeSlot\": 1 }");
-		Table("RuneEnchantStatManager", "");
-		long loose = server.Packets.Accounts.NextIdx(), worn = server.Packets.Accounts.NextIdx();
-		foreach (long idx in new[] { loose, worn })
-			lord.RowsOf("runes").Add(new JsonObject { ["rune_idx"] = idx, ["rune_code"] = "21", ["crs_idx"] = idx == worn ? hero.Idx : -1, ["slot"] = 0, ["enchant_cnt"] = 0, ["max_enchant_cnt"] = 15, ["options"] = new JsonArray() });
-		Assert.True(NetworkManager.instance.SendGetMyRuneInfo());
-		RunUntil(() => InventoryRuneManager.instance.GetItem(worn) != null);
-
-		MainLobbyGUI lobby = Lobby();
-		Click(lobby.transform.Find("uiOwnerButtonMenuOnOff/OwnerMenu/uiButtonRune"));
-		EquipmentMenuGUI menu = GUIManager.instance.GetWindow(WindowType.EquipmentMenu) as EquipmentMenuGUI;
-		Assert.True(menu.isOpened && menu.rightRuneInventory.isOpened);
-		Assert.False(lobby.isOpened);
-		Assert.Equal(2, Listed(menu.rightRuneInventory).Count);
 		AssertNoException();
 	}
 

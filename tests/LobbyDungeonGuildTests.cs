@@ -2,8 +2,8 @@ using System;
 using System.Linq;
 using Xunit;
 
-// Jobs 11 (dungeons), 16 (infinity dungeon) and 19 (guild raid) behind the key (job 18, the guild, is GuildTests), each
-// through the client's own managers, Send methods and windows against the server stand-in.
+// Jobs 16 (infinity dungeon) and 19 (guild raid) behind the key (job 18, the guild, is GuildTests; job 11's sweep is
+// SweepRepeatTests'), each through the client's own managers, Send methods and windows against the server stand-in.
 public class LobbyDungeonGuildTests : LobbySession
 {
 	protected override void ClearManagers()
@@ -22,32 +22,6 @@ public class LobbyDungeonGuildTests : LobbySession
 		SetStatic(typeof(RouteDataManager), "_instance", null);
 		SetStatic(typeof(GuildRaidRewardManager), "_instance", null);
 		base.Dispose();
-	}
-
-	[Fact]
-	public void ClearedDungeonSweptThreeTimesSpendsItsStaminaAndCountsTheClears()
-	{
-		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 257, \"_regionId\": 1, \"_costStamina\": 6 }");
-		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 1, \"_regionType\": 0 }");
-		server.Packets.DungeonStamina["101"] = 6;
-		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = "101", ClearCount = 1 });
-
-		// The dungeon list learns the lord's clears; the dungeon's info is opened and offers the sweep.
-		Assert.True(NetworkManager.instance.SendGetClearStage());
-		RunUntil(() => DungeonManager.instance.isClearDungeon(257));
-		DungeonManager.instance.SetCurrentDungeon(257);
-		Assert.True(GameRule.IsCanDungeonSweep(DungeonManager.instance.curDungeon));
-
-		int gold = lord.Gold;
-		LordUserManager.instance.lordUser.SetStamina(lord.Stamina, 100);
-		Assert.True(NetworkManager.instance.SendSweep(DungeonManager.instance.curDungeon, 0, new long[] { -1, -1, -1, -1, -1 }, 3));
-		RunUntil(() => !PacketLockManager.instance.IsLock("DUNGEON_SWEEP"));
-		Assert.Equal(50 - 3 * 6, lord.Stamina);
-		Assert.Equal(lord.Stamina, LordUserManager.instance.lordUser.stamina);
-		Assert.Equal(4, lord.ClearStages[0].ClearCount);
-		Assert.Equal(gold + 3 * server.Packets.DungeonReward.Gold, LordUserManager.instance.lordUser.gold);
-		Assert.False(SweepPlayManager.instance.isSweeping);
-		Assert.DoesNotContain("DUNGEON_SWEEP", log.ToString());
 	}
 
 	[Fact]

@@ -205,18 +205,6 @@ public class LobbyHeroEquipTests : LobbySession
 		AssertNoException();
 	}
 
-	// The equipment menu as the lobby's equipment button opens it, once its dungeon is cleared.
-	EquipmentMenuGUI EquipmentMenu()
-	{
-		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = GameRule.GetDungeonIDAsOpenMenu(MenuLockType.EquipSet).ToString("x"), ClearCount = 1 });
-		Assert.True(NetworkManager.instance.SendGetClearStage());
-		RunUntil(() => GameRule.CanOpenMenuByDungeonClear(MenuLockType.EquipSet));
-		Click(SettledLobby(), "uiButtonEquipMenu");
-		EquipmentMenuGUI menu = GUIManager.instance.GetWindow(WindowType.EquipmentMenu) as EquipmentMenuGUI;
-		Assert.True(menu.isOpened);
-		return menu;
-	}
-
 	[Fact]
 	public void EquipmentPickedInTheEquipmentMenuIsWornChangedTakenOffAndEnchanted()
 	{
@@ -231,7 +219,7 @@ public class LobbyHeroEquipTests : LobbySession
 		lord.Equipments.AddRange(new[] { sword, axe, shield });
 		Assert.True(NetworkManager.instance.SendGetMyEquipmentInfo(new List<long>()));
 		RunUntil(() => InventoryEquipmentManager.instance.HasItem(shield.Idx));
-		EquipmentMenuGUI menu = EquipmentMenu();
+		EquipmentMenuGUI menu = OpenEquipmentMenu();
 		InventoryEquipGUI list = menu.rightInventory;
 		Transform icons = Field<Transform>(list, "uiIconRoot");
 		Assert.Equal(3, icons.childCount);
@@ -293,7 +281,7 @@ public class LobbyHeroEquipTests : LobbySession
 		lord.Equipments.AddRange(new[] { sword, axe });
 		Assert.True(NetworkManager.instance.SendGetMyEquipmentInfo(new List<long>()));
 		RunUntil(() => InventoryEquipmentManager.instance.HasItem(axe.Idx));
-		EquipmentMenuGUI menu = EquipmentMenu();
+		EquipmentMenuGUI menu = OpenEquipmentMenu();
 		InventoryEquipGUI list = menu.rightInventory;
 		int gold = LordUserManager.instance.lordUser.gold;
 
@@ -330,16 +318,21 @@ public class LobbyHeroEquipTests : LobbySession
 		Table("RuneTableManager", "{ \"_runeId\": 33, \"_runeSlot\": 1 }");
 		foreach (string table in new[] { "RuneEnchantStatManager", "EquipSetBonusTableManager", "CombatPowerTableManager", "RuneDecidedEnchantManager" })
 			Table(table, "");
-		long runeIdx = server.Packets.Accounts.NextIdx();
-		lord.RowsOf("runes").Add(new JsonObject { ["rune_idx"] = runeIdx, ["rune_code"] = "21", ["crs_idx"] = -1, ["slot"] = 0, ["enchant_cnt"] = 0, ["max_enchant_cnt"] = 15, ["options"] = new JsonArray() });
+		// A loose rune, and one the first hero wears.
+		long runeIdx = server.Packets.Accounts.NextIdx(), worn = server.Packets.Accounts.NextIdx();
+		foreach (long idx in new[] { runeIdx, worn })
+			lord.RowsOf("runes").Add(new JsonObject { ["rune_idx"] = idx, ["rune_code"] = "21", ["crs_idx"] = idx == worn ? heroes[0].Idx : -1, ["slot"] = 0, ["enchant_cnt"] = 0, ["max_enchant_cnt"] = 15, ["options"] = new JsonArray() });
 		Assert.True(NetworkManager.instance.SendGetMyRuneInfo());
-		RunUntil(() => InventoryRuneManager.instance.GetItem(runeIdx) != null);
+		RunUntil(() => InventoryRuneManager.instance.GetItem(worn) != null);
 
-		Assert.True(UICamera.Click(SettledLobby().transform.Find("uiOwnerButtonMenuOnOff/OwnerMenu/uiButtonRune").gameObject));
+		// The lobby's rune button lists both, the worn one too, in the equipment menu, which the lobby gives way to.
+		MainLobbyGUI lobby = SettledLobby();
+		Assert.True(UICamera.Click(lobby.transform.Find("uiOwnerButtonMenuOnOff/OwnerMenu/uiButtonRune").gameObject));
 		EquipmentMenuGUI menu = GUIManager.instance.GetWindow(WindowType.EquipmentMenu) as EquipmentMenuGUI;
 		InventoryRuneGUI list = menu.rightRuneInventory;
 		Assert.True(list.isOpened);
-		Assert.False(menu.rightInventory.isOpened);
+		Assert.False(menu.rightInventory.isOpened || lobby.isOpened);
+		Assert.True(list.GetPortraitAtId(runeIdx) != null && list.GetPortraitAtId(worn) != null);
 		InventoryBaseGUI heroList = Field<InventoryBaseGUI>(menu, "_leftHeroInventory");
 
 		// A hero not awakened can't wear it: told, and nothing sent.

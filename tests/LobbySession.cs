@@ -187,6 +187,35 @@ public abstract class LobbySession : IDisposable
 		return list;
 	}
 
+	// The settled lobby, the dungeon that opens its equipment menu cleared (as the server's clear list gives it).
+	protected MainLobbyGUI LobbyWithTheEquipmentMenu()
+	{
+		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = GameRule.GetDungeonIDAsOpenMenu(MenuLockType.EquipSet).ToString("x"), ClearCount = 1 });
+		Assert.True(NetworkManager.instance.SendGetClearStage());
+		RunUntil(() => GameRule.CanOpenMenuByDungeonClear(MenuLockType.EquipSet));
+		return SettledLobby();
+	}
+
+	// The equipment menu, as the lobby's equipment button opens it.
+	protected EquipmentMenuGUI OpenEquipmentMenu()
+	{
+		Click(LobbyWithTheEquipmentMenu(), "uiButtonEquipMenu");
+		EquipmentMenuGUI menu = GUIManager.instance.GetWindow(WindowType.EquipmentMenu) as EquipmentMenuGUI;
+		Assert.True(menu.isOpened);
+		return menu;
+	}
+
+	// Region 256's dungeons 1 and 2 in a route, 5 stamina a run, on the battles' map; with the route and dungeon of the
+	// bridge region 274, which the world choice reads, and the route of the first coocoo dungeon (a bundle handed twice
+	// keeps its first).
+	protected static void HandRegion256()
+	{
+		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 1, \"_regionId\": 256, \"_miNo\": 1, \"_costStamina\": 5, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }, "
+			+ "{ \"_dgId\": 2, \"_regionId\": 256, \"_miNo\": 1, \"_costStamina\": 5, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }, { \"_dgId\": 5, \"_regionId\": 274, \"_miNo\": 1 }");
+		HandDecryptedBundle("routedata_cn", "RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 256, \"_dgId\": 1, \"_predgId\": -1, \"_nextdgId\": 2 }, { \"_routeId\": 2, \"_regionId\": 256, \"_dgId\": 2, \"_predgId\": 1 }, "
+			+ "{ \"_routeId\": 3, \"_regionId\": 274, \"_dgId\": 5, \"_predgId\": 4 }, { \"_routeId\": 0, \"_regionId\": 1792, \"_dgId\": 3, \"_predgId\": 2, \"_nextdgId\": 4 }");
+	}
+
 	// The lord has cleared the dungeons that open these menus (as the login's clear list gives them).
 	protected static void OpenMenus(params MenuLockType[] menus)
 	{
