@@ -168,12 +168,52 @@ public abstract class LobbySession : IDisposable
 		MessageBoxManager.instance.messageBox.CloseWindow();
 	}
 
-	// The PvP lobby, opened as the main lobby's PvP button opens it, and one of its buttons pressed.
-	protected static void PressInPvpLobby(string button)
+	// The PvP lobby, opened by the main lobby's PvP button (the game in the lobby's scene), and one of its buttons pressed.
+	protected void PressInPvpLobby(string button)
 	{
-		GUIManager.instance.OpenWindow(WindowType.PVPLobby);
+		GameApp.instance.SetGameSceneType(GameSceneType.Lobby);
+		Click(SettledLobby(), "uiButtonPVP");
 		PVPLobbyGUI pvpLobby = GUIManager.instance.GetWindow(WindowType.PVPLobby) as PVPLobbyGUI;
+		Assert.True(pvpLobby.isOpened);
 		Assert.True(UICamera.Click(Field<Component>(pvpLobby, button).gameObject));
+	}
+
+	// The guild raid region's list, as the guild lobby's raid button opens it (the lord a member of a guild).
+	protected DungeonListMenuGUI OpenGuildRaidList()
+	{
+		Click(OpenGuild<GuildLobbyGUI>(WindowType.GuildLobbyGUI), "uiGuildRaidButton");
+		DungeonListMenuGUI list = GUIManager.instance.GetWindow(WindowType.DungeonList) as DungeonListMenuGUI;
+		Assert.True(list.isOpened);
+		return list;
+	}
+
+	// The settled lobby, the dungeon that opens its equipment menu cleared (as the server's clear list gives it).
+	protected MainLobbyGUI LobbyWithTheEquipmentMenu()
+	{
+		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = GameRule.GetDungeonIDAsOpenMenu(MenuLockType.EquipSet).ToString("x"), ClearCount = 1 });
+		Assert.True(NetworkManager.instance.SendGetClearStage());
+		RunUntil(() => GameRule.CanOpenMenuByDungeonClear(MenuLockType.EquipSet));
+		return SettledLobby();
+	}
+
+	// The equipment menu, as the lobby's equipment button opens it.
+	protected EquipmentMenuGUI OpenEquipmentMenu()
+	{
+		Click(LobbyWithTheEquipmentMenu(), "uiButtonEquipMenu");
+		EquipmentMenuGUI menu = GUIManager.instance.GetWindow(WindowType.EquipmentMenu) as EquipmentMenuGUI;
+		Assert.True(menu.isOpened);
+		return menu;
+	}
+
+	// Region 256's dungeons 1 and 2 in a route, 5 stamina a run, on the battles' map; with the route and dungeon of the
+	// bridge region 274, which the world choice reads, and the route of the first coocoo dungeon (a bundle handed twice
+	// keeps its first).
+	protected static void HandRegion256()
+	{
+		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 1, \"_regionId\": 256, \"_miNo\": 1, \"_costStamina\": 5, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }, "
+			+ "{ \"_dgId\": 2, \"_regionId\": 256, \"_miNo\": 1, \"_costStamina\": 5, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }, { \"_dgId\": 5, \"_regionId\": 274, \"_miNo\": 1 }");
+		HandDecryptedBundle("routedata_cn", "RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 256, \"_dgId\": 1, \"_predgId\": -1, \"_nextdgId\": 2 }, { \"_routeId\": 2, \"_regionId\": 256, \"_dgId\": 2, \"_predgId\": 1 }, "
+			+ "{ \"_routeId\": 3, \"_regionId\": 274, \"_dgId\": 5, \"_predgId\": 4 }, { \"_routeId\": 0, \"_regionId\": 1792, \"_dgId\": 3, \"_predgId\": 2, \"_nextdgId\": 4 }");
 	}
 
 	// The lord has cleared the dungeons that open these menus (as the login's clear list gives them).
@@ -386,7 +426,10 @@ public abstract class LobbySession : IDisposable
 		stageHanded = log.ToString().Length;
 	}
 
-	// Opens the region's dungeon list, its first dungeon's detail window (of the region's kind) and presses its Enter.
+	// Opens the region's dungeon list, its first dungeon's detail window (of the region's kind) and presses its Enter. The
+	// list is opened as DungeonGUIManager opens a region's: no window of the game opens the event tower's, the ticket's or
+	// the nightmare's list (the world lobby's buttons open the daily, lost island, defense and infinity lists, the world
+	// map's the world regions', the guild lobby's the guild raid's: OpenGuildRaidList).
 	protected static void EnterFromTheList(int region, WindowType detail)
 	{
 		GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(region);
