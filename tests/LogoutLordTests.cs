@@ -93,7 +93,7 @@ public class LogoutLordTests : LobbySession
 		HandNightmareDungeon();
 		HandLoginTables();
 		lord.Gold = 4321;
-		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = "B01", ClearCount = 1 });
+		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = "C00", ClearCount = 1 });
 		server.Packets.GiveMail(lord.LordIdx, new GameServer.Mail { Kind = (int)MailKind.Mail, ItemType = (int)ServerResourceType.Gold, Value1 = "1" });
 		GameServer.Account other = server.Packets.Accounts.Create("site-other", "Other", server.Packets.NewAccount);
 		other.Gold = 777;
@@ -109,7 +109,7 @@ public class LogoutLordTests : LobbySession
 			other.ClearStages.Add(new GameServer.ClearStage { DungeonCode = dungeon, ClearCount = 1 });
 		LogInAndEnterTheLobby(lord);
 		Assert.Equal(4321, LordUserManager.instance.lordUser.gold);
-		Assert.True(DungeonManager.instance.isClearDungeon(0xB01));
+		Assert.True(DungeonManager.instance.isClearDungeon(0xC00));
 		Assert.Equal(1, MailRowsShown());
 		WaitForChat();
 
@@ -127,7 +127,7 @@ public class LogoutLordTests : LobbySession
 		Assert.Equal(2, LordUserManager.instance.lordData.masteryResetCount);
 		Assert.Equal(other.Creatures[0].Idx, Assert.Single(InventoryCreatureManager.instance.items).instanceId);
 		Assert.True(TutorialManager.instance.IsGetTutorialClear(TutorialNumbering.UseLordSkill));
-		Assert.False(DungeonManager.instance.isClearDungeon(0xB01));
+		Assert.False(DungeonManager.instance.isClearDungeon(0xC00));
 		Assert.Equal(2, MailRowsShown());
 
 		LogOutThroughTheOptionWindow();
@@ -215,7 +215,7 @@ public class LogoutLordTests : LobbySession
 	// region's list and detail window, and its stage loads.
 	void EnterTheNightmareDungeon()
 	{
-		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = "B01", ClearCount = 1 });
+		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = "B00", ClearCount = 1 });
 		Assert.True(NetworkManager.instance.SendGetClearStage());
 		RunUntil(() => DungeonManager.instance.isClearDungeon(0xB00));
 		EnterFromTheList(11, WindowType.DungeonInfo);
