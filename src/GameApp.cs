@@ -169,9 +169,9 @@ public class GameApp : MonoBehaviour
 	/// <summary>
 	/// Ends the session on the client: a running stage is removed, the chat socket closed, the
 	/// lord's data (goods, heroes, inventories, friends, genes, masteries, tutorial clears, dungeon
-	/// clears, mails, attendance missions, PvP, expeditions) and the session's credentials dropped,
-	/// a server node chosen for after the logout is taken, the session's windows close and the
-	/// title opens for the next login.
+	/// clears, mails, attendance missions, PvP, expeditions, counted limits, first purchases, read
+	/// sub stories) and the session's credentials dropped, a server node chosen for after the logout
+	/// is taken, the session's windows close and the title opens for the next login.
 	/// </summary>
 	public void ProcessLogOut()
 	{
@@ -199,6 +199,9 @@ public class GameApp : MonoBehaviour
 		AchievementEventManager.instance.Clear();
 		PVPManager.instance.Shutdown();
 		ExpeditionManager.instance.expeditionContainer.Clear();
+		LimitCountManager.instance.Clear();
+		ShopManager.instance.ClearFirstPurchases();
+		SubScenarioClearManager.instance.Clear();
 
 		if (GameConfig.instance.reservedServerNode != VALRITOServerNode.None)
 			GameConfig.instance.SetServerNodeWithReserved();

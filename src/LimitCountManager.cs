@@ -51,6 +51,14 @@ public class LimitCountManager
 		return limitCountInfo == null ? 0 : limitCountInfo.usedCount;
 	}
 
+	/// <summary>
+	/// Drops every counter (the lord's, at logout).
+	/// </summary>
+	public void Clear()
+	{
+		_limitCounts.Clear();
+	}
+
 	/// <summary>Drops the counters of a period that has just run out.</summary>
 	public void ResetDaliyData(LimitCountPeriodType periodType)
 	{

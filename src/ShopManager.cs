@@ -156,6 +156,14 @@ public class ShopManager
 	}
 
 	/// <summary>
+	/// Drops the products bought before (the lord's, at logout).
+	/// </summary>
+	public void ClearFirstPurchases()
+	{
+		_firstPurchases.Clear();
+	}
+
+	/// <summary>
 	/// A free draw is waiting: a draw product with no price whose purchases of the period are not
 	/// used up.
 	/// </summary>

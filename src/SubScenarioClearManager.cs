@@ -29,6 +29,14 @@ public class SubScenarioClearManager
 		_readStories[info.ss_code] = info.is_reward;
 	}
 
+	/// <summary>
+	/// Drops the read sub stories (the lord's, at logout).
+	/// </summary>
+	public void Clear()
+	{
+		_readStories.Clear();
+	}
+
 	public void SetRead(int subScenarioId)
 	{
 		if (_readStories.ContainsKey(subScenarioId) == false)

@@ -83,9 +83,9 @@ public class LogoutLordTests : LobbySession
 	}
 
 	// The lord logs out through the option window: the chat socket closes and his goods, heroes,
-	// tutorial and dungeon clears and mails go. Another lord logs in and holds only his own; he logs
-	// out and in again and gets his tutorial clears again without an error, and in a battle his chat
-	// line shows once.
+	// tutorial and dungeon clears, read sub stories and mails go. Another lord logs in and holds only
+	// his own; he logs out and in again and gets his tutorial clears again without an error, and in a
+	// battle his chat line shows once.
 	[Fact]
 	public void LogoutThroughTheOptionWindowAndLoginAgainHoldOnlyThatLordsData()
 	{
@@ -95,6 +95,7 @@ public class LogoutLordTests : LobbySession
 		lord.Gold = 4321;
 		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = "C00", ClearCount = 1 });
 		server.Packets.GiveMail(lord.LordIdx, new GameServer.Mail { Kind = (int)MailKind.Mail, ItemType = (int)ServerResourceType.Gold, Value1 = "1" });
+		lord.RowsOf("read_sub_stories").Add(new System.Text.Json.Nodes.JsonObject { ["ss_code"] = 7, ["is_reward"] = true });
 		GameServer.Account other = server.Packets.Accounts.Create("site-other", "Other", server.Packets.NewAccount);
 		other.Gold = 777;
 		other.Level = 20;
@@ -110,6 +111,7 @@ public class LogoutLordTests : LobbySession
 		LogInAndEnterTheLobby(lord);
 		Assert.Equal(4321, LordUserManager.instance.lordUser.gold);
 		Assert.True(DungeonManager.instance.isClearDungeon(0xC00));
+		RunUntil(() => SubScenarioClearManager.instance.IsSubScenarioGetReward(7));
 		Assert.Equal(1, MailRowsShown());
 		WaitForChat();
 
@@ -128,6 +130,7 @@ public class LogoutLordTests : LobbySession
 		Assert.Equal(other.Creatures[0].Idx, Assert.Single(InventoryCreatureManager.instance.items).instanceId);
 		Assert.True(TutorialManager.instance.IsGetTutorialClear(TutorialNumbering.UseLordSkill));
 		Assert.False(DungeonManager.instance.isClearDungeon(0xC00));
+		Assert.False(SubScenarioClearManager.instance.IsSubScenarioClear(7));
 		Assert.Equal(2, MailRowsShown());
 
 		LogOutThroughTheOptionWindow();
