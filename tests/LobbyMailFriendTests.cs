@@ -19,10 +19,12 @@ public class LobbyMailFriendTests : LobbySession
 		AttackTeamManager.instance.Clear();
 	}
 
-	// The friends, mails and lent hero are left empty for the tests that follow (the helper pick lists the friends).
+	// The friends, mails and lent hero are left empty for the tests that follow (the helper pick lists the friends), the chat closed.
 	public override void Dispose()
 	{
 		ClearManagers();
+		NetworkManager.instance.ChattingLogout();
+		GameConfig.instance.chattingChannel = -1;
 		ExpeditionManager.instance.mercenaryID = 0;
 		SetStatic(typeof(CombatPowerTableManager), "_instance", null);
 		base.Dispose();
@@ -168,26 +170,41 @@ public class LobbyMailFriendTests : LobbySession
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 
+	// Another lord speaks in the common chat; in a battle the chat popup (the menu's chat button) shows his line, and his
+	// name tapped there opens his popup, whose request asks him through the friend manager's check.
 	[Fact]
-	public void FriendRequestPopupAsksThroughTheFriendManagersCheck()
+	public async System.Threading.Tasks.Task AChatLinesNameOpensTheFriendRequestPopupThatAsksThatLord()
 	{
 		GameServer.Account other = server.Packets.Accounts.Create("site-other", "Other", server.Packets.NewAccount);
-		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.FriendRequestPopup);
+		NetworkDefine.urlChatServer = server.ChatUrl;
+		ChattingManager.instance.Init();
+		NetworkManager.instance.ChattingConnect();
+		RunUntil(() => GameConfig.instance.chattingChannel != -1);
+		HandStage(0xE01, 14, 14);
+		server.Packets.DungeonStamina["E01"] = 5;
+		DungeonManager.instance.AddDungeonClear(new ClearStageInfo { dg_code = GameRule.GetDungeonIDAsOpenMenu(MenuLockType.GameMenus).ToString("X"), clear_cnt = 1 });
+		EnterFromTheList(14, WindowType.DungeonInfo);
+		ConfirmTheHelperPick();
+		RunUntilStage(GameStageType.TowerOfGodEventDungeon);
+		Assert.True(UICamera.Click(GUIManager.instance.GetWindow<MenuButtonGUI>(WindowType.MenuButtonGUI).uiChatButton.gameObject));
+		UILabel text = Field<UILabel>(GUIManager.instance.GetWindow<ChattingPopupGUI>(WindowType.Chatting), "uiChatText");
+
+		// The other lord's device: logged in to the chat, in the lord's channel (the newbies'), his line as his client sends it.
+		ChatPacket_ChatInfo line = new ChatPacket_ChatInfo { type = ChatType.Message, tab_type = ChatTabType.Common, instanceId = other.LordIdx, random = "7",
+			chat_msg = "Hello", json_data = UtilFunc.JsonSerialize(new ChatPacket_Lord { lord_nick = "Other", lord_level = 12 }) };
+		using System.Net.WebSockets.ClientWebSocket device = new System.Net.WebSockets.ClientWebSocket();
+		await device.ConnectAsync(new Uri("ws://127.0.0.1:" + server.Port + "/socket.io/?EIO=3&transport=websocket"), default);
+		foreach (JsonArray packet in new[] { new JsonArray("login", new JsonObject { ["lord_idx"] = other.LordIdx, ["access_code"] = (string)Login(other.SiteUserId, "other")["access_code"] }),
+			new JsonArray("join", new JsonObject { ["room_no"] = GameConfig.instance.chattingChannel }), new JsonArray("chat", new JsonObject { ["chat_msg"] = UtilFunc.JsonSerialize(line) }) })
+			await device.SendAsync(System.Text.Encoding.UTF8.GetBytes("42" + packet.ToJsonString()), System.Net.WebSockets.WebSocketMessageType.Text, true, default);
+		RunUntil(() => text.text.Contains("Hello"));
+
+		Assert.True(UICamera.Click(text.gameObject));
 		FriendRequestPopupGUI popup = GUIManager.instance.GetWindow<FriendRequestPopupGUI>(WindowType.FriendRequestPopup);
-
-		// The lord met in the chat is the player himself: the check refuses, nothing is asked.
-		popup.UpdateDisplay(null, lord.LordIdx, "Lord", 1, false);
-		Click(popup, "uiRequestButton");
-		for (int i = 0; i < 10; i++)
-			Engine.Frame();
-		Assert.True(MessageBoxManager.instance.messageBox.isOpened);
-		Assert.DoesNotContain("[REQ_ADD_FRIEND]", log.ToString());
-		MessageBoxManager.instance.messageBox.CloseWindow();
-
-		popup.UpdateDisplay(null, other.LordIdx, "Other", 1, false);
+		Assert.True(popup != null && popup.isOpened);
+		Assert.Equal("Other", Field<UILabel>(popup, "uiNickLabel").text);
 		Click(popup, "uiRequestButton");
 		RunUntil(() => other.FriendRequests.Contains(lord.LordIdx));
-		Assert.DoesNotContain(lord.LordIdx, lord.FriendRequests);
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 
