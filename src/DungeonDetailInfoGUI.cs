@@ -84,11 +84,13 @@ public class DungeonDetailInfoGUI : WindowGUI
 		uiSweepLabel.text = StringTableManager.GetString(UIText.DungeonDetailSweepButton);
 		uiRecommendHeroTitleLabel.text = StringTableManager.GetString(UIText.DungeonDetailRecommendHero);
 		EventGenerator.instance.OnUpdateRecommedHero += OnUpdateRecommendHero;
+		EventGenerator.instance.OnLordInfo += OnUpdateLordInfo;
 	}
 
 	protected override void OnDestroy()
 	{
 		EventGenerator.instance.OnUpdateRecommedHero -= OnUpdateRecommendHero;
+		EventGenerator.instance.OnLordInfo -= OnUpdateLordInfo;
 	}
 
 	public override bool OpenWindow()
@@ -116,8 +118,18 @@ public class DungeonDetailInfoGUI : WindowGUI
 		{
 			return;
 		}
-		uiSweepCountLabel.text = SweepPlayManager.instance.GetMaxSweepCount(dungeon).ToString();
+		OnUpdateLordInfo(LordFlag.Stamina, LordFlagParameter.None);
 		NetworkManager.instance.SendRecommendHero(dungeon.dgId);
+	}
+
+	/// <summary>
+	/// The lord's stamina changed (a sweep, a run, a recharge): the runs it pays for follow.
+	/// </summary>
+	private void OnUpdateLordInfo(LordFlag flag, LordFlagParameter parameter)
+	{
+		DungeonData dungeon = DungeonManager.instance.curDungeon;
+		if (dungeon != null)
+			uiSweepCountLabel.text = SweepPlayManager.instance.GetMaxSweepCount(dungeon).ToString();
 	}
 
 	private void OnUpdateRecommendHero(List<int> heroList)
@@ -234,7 +246,7 @@ public class DungeonDetailInfoGUI : WindowGUI
 			if (ticketMail == null)
 			{
 				SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
-				AlarmManager.instance.AlarmClientMessage(ErrorCodes.ERROR_NOT_FOUND_RIDDLE_FROM_MAI);
+				AlarmManager.instance.AlarmClientMessage(ErrorCodes.ERROR_NOT_ENOUGH_ITEM_COUNT);
 				return true;
 			}
 			DungeonTicketManager.instance.ticketMailIdx = ticketMail.mailID;

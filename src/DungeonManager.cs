@@ -281,13 +281,16 @@ public class DungeonManager
 		{
 			if (_regionClears == null)
 			{
-				_regionClears = new Dictionary<int, RegionClear>();
+				// Kept once built whole: a build before the tables are in (a midnight reset at the title)
+				// throws and is tried again at the next use.
+				Dictionary<int, RegionClear> regionClears = new Dictionary<int, RegionClear>();
 				foreach (RegionData region in RegionDataManager.instance.data)
 				{
 					RegionClear regionClear = new RegionClear(region, RouteDataManager.GetRoutesInRegion(region.regionId, true, true).Count);
 					regionClear.dungeonList = GetDungeonsInRegion(region.regionId);
-					_regionClears[region.regionId] = regionClear;
+					regionClears[region.regionId] = regionClear;
 				}
+				_regionClears = regionClears;
 			}
 			return _regionClears;
 		}

@@ -670,7 +670,9 @@ public partial class NetworkManager : MonoBehaviour
         LordUser lordUser = LordUserManager.instance.lordUser;
         lordUser.SetStamina(lordUser.stamina - GameRule.GetDungeonCost(DataFunc.ConvertHexU32(p.dg_code)) * p.sweep_count, lordUser.maxStamina);
         EventGenerator.instance.UpdateLordInfo(LordFlag.Stamina);
-        // The result handler ends the sweep (SweepPlayManager.OnSweepComplete) and shows its rewards.
+        // The result handler ends the sweep (SweepPlayManager.OnSweepComplete) and shows its rewards,
+        // summed from none: only what this sweep paid.
+        LordUserManager.instance.dungeonServerReward.ClearReward();
         ExceuteDungeonReward(null, r, true, false);
     }
 

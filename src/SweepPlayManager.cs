@@ -30,12 +30,15 @@ public class SweepPlayManager
 	}
 
 	/// <summary>
-	/// The most runs of the dungeon the lord's stamina pays for at once.
+	/// The most runs of the dungeon the lord's stamina (a nightmare dungeon's: the nightmare stamina)
+	/// pays for at once.
 	/// </summary>
 	public int GetMaxSweepCount(DungeonData dungeon)
 	{
 		int cost = GameRule.GetDungeonCost(dungeon);
-		return cost > 0 ? LordUserManager.instance.lordUser.stamina / cost : 0;
+		LordUser lordUser = LordUserManager.instance.lordUser;
+		int stamina = GameRule.instance.IsNightmareDungeon(dungeon.regionId) ? lordUser.nightmareStamina : lordUser.stamina;
+		return cost > 0 ? stamina / cost : 0;
 	}
 
 	/// <summary>

@@ -143,8 +143,36 @@ public class LobbyDungeonModesTests : LobbySession
 		Assert.Equal(stamina, LordUserManager.instance.lordUser.stamina);
 	}
 
+	// The title's first midnight reset runs before the tables are in (and fails on their absence); with the tables in,
+	// nightmare dungeon 0xB01 (2 nightmare stamina a game) of a nightmare region with 3 entries a day: its detail counts the
+	// one run the lord's 3 nightmare stamina pays for (not his stamina's 25), and its Enter passes the region's entries.
+	[Fact]
+	public void NightmareDetailAfterTheTitlesResetCountsTheNightmareStaminaAndEntersByTheRegionsRecord()
+	{
+		GameScheduler.instance.SetLeftTimeToUTCMidnight(DateTime.UtcNow.Date.AddDays(1).AddTicks(-1));
+		RunUntil(() => log.ToString().Contains("[Exception]"));
+		Assert.Contains("DungeonManager.ResetDaliyData", log.ToString());
+		BattleTests.HandTable("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": " + 0xB01 + ", \"_regionId\": 11, \"_miNo\": 1, \"_costStamina\": 2 }");
+		BattleTests.HandTable("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 11, \"_regionType\": 11, \"_useNo\": 3 }");
+		BattleTests.HandTable("routedata_cn", "RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 11, \"_dgId\": " + 0xB01 + ", \"_predgId\": -1 }");
+		server.Packets.DungeonStamina["B01"] = 2;
+		lord.NightmareStamina = 3;
+		lord.MaxNightmareStamina = 5;
+		LordUserManager.instance.UpdateServerData(UtilFunc.JsonDeserialize<LordInfo>(Answer(lord, "GET_MY_INFO", "")["my_info"].ToJsonString()));
+		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = "B00", ClearCount = 1 });
+		Assert.True(NetworkManager.instance.SendGetClearStage());
+		RunUntil(() => DungeonManager.instance.isClearDungeon(0xB00));
+
+		GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(11);
+		Click(WindowType.DungeonList, "uiDungeon0");
+		Assert.Equal("1", GUIManager.instance.GetWindow(WindowType.DungeonInfo).transform.Find("uiSweepCountLabel").GetComponent<UILabel>().text);
+		Click(WindowType.DungeonInfo, "uiEnterButton");
+		RunUntil(() => lord.Game != null && lord.Game.Started);
+		Assert.Equal("NIGHTMARE_START_GAME", lord.Game.Mode);
+	}
+
 	// Ticket dungeon 0xD01 of the ticket region (13), whose ticket (TicketDataManager) is ticket 5: without its ticket mail
-	// the detail's Enter tells so and sends nothing; with it, the ticket's own first start names the mail, the helper
+	// the detail's Enter tells that the item is short (not that the network is down) and sends nothing; with it, the ticket's own first start names the mail, the helper
 	// pick's confirm sends the ticket's second start, which spends the mail; the stage loads and its battle's win goes out,
 	// applied once the game over screen waits for it (it came before), and the result window's exit goes back to the list.
 	[Fact]
@@ -153,8 +181,10 @@ public class LobbyDungeonModesTests : LobbySession
 		HandStage(0xD01, 13, 13);
 		HandDecryptedBundle("ticketdata_cn", "TicketDataManager", "{ \"_id\": 5, \"_dgId\": " + 0xD01 + " }");
 		server.Packets.DungeonStamina["D01"] = 5;
+		HandStrings("{ \"_id\": 29280, \"_text\": \"Not enough items\" }");
 		EnterFromTheList(13, WindowType.TicketDungeonDetailInfo);
 		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		Assert.Equal("Not enough items", MessageBoxManager.instance.messageBox.transform.Find("uiDesc").GetComponent<UILabel>().text);
 		Assert.Null(lord.Game);
 		MessageBoxManager.instance.messageBox.CloseWindow();
 

@@ -280,6 +280,18 @@ public abstract class LobbySession : IDisposable
 		typeof(DungeonManager).GetField("_regionClears", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(DungeonManager.instance, null);
 	}
 
+	// The string table's rows (the session's, handed with none, is replaced).
+	protected static void HandStrings(string rows)
+	{
+		string path = ResourceManager.GetAssetBundlePath("/Resources/datatable_cn", "stringtable_cn", false);
+		System.Reflection.BindingFlags field = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
+		int index = ((System.Collections.Generic.List<string>)typeof(AssetBundleManager).GetField("bundleNames", field).GetValue(AssetBundleManager.instance)).IndexOf(path);
+		((System.Collections.Generic.List<AssetBundle>)typeof(AssetBundleManager).GetField("bundles", field).GetValue(AssetBundleManager.instance))[index] = AssetBundle.CreateFromMemoryImmediate(System.Text.Encoding.UTF8.GetBytes(
+			"{ \"stringtable_cn\": { \"type\": \"StringTableManager\", \"fields\": { \"_data\": [ " + rows + " ] } } }"));
+		ResourceManager.ClearLoadedAssetBundles();
+		SetStatic(typeof(StringTableManager), "_instance", null);
+	}
+
 	// Every data table the login chain reads, as its decrypted bundle with no rows (the tables a
 	// manager names "<name>_cn" after its class); the managers load them again.
 	protected static void HandEmptyTables(bool hand)

@@ -117,18 +117,6 @@ public class LogoutLordTests : LobbySession
 		}
 	}
 
-	// The string table's rows (the session's, handed with none, is replaced).
-	static void HandStrings(string rows)
-	{
-		string path = ResourceManager.GetAssetBundlePath("/Resources/datatable_cn", "stringtable_cn", false);
-		System.Reflection.BindingFlags field = System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance;
-		int index = ((System.Collections.Generic.List<string>)typeof(AssetBundleManager).GetField("bundleNames", field).GetValue(AssetBundleManager.instance)).IndexOf(path);
-		((System.Collections.Generic.List<AssetBundle>)typeof(AssetBundleManager).GetField("bundles", field).GetValue(AssetBundleManager.instance))[index] = AssetBundle.CreateFromMemoryImmediate(System.Text.Encoding.UTF8.GetBytes(
-			"{ \"stringtable_cn\": { \"type\": \"StringTableManager\", \"fields\": { \"_data\": [ " + rows + " ] } } }"));
-		ResourceManager.ClearLoadedAssetBundles();
-		SetStatic(typeof(StringTableManager), "_instance", null);
-	}
-
 	// The misc tab's credits button rolls the credits, which end by themselves or by a tap.
 	[Fact]
 	public void CreditsOfTheOptionWindowRollAndClose()

@@ -126,6 +126,32 @@ public class SweepRepeatTests : LobbySession
 		Assert.DoesNotContain("[Exception]", log.ToString());
 	}
 
+	// A sweep after another: the detail's runs follow the stamina the first spent (8 of 40 at 5 a run, then 5 of 25), and
+	// the second's reward window shows what it paid (one run's gold and exp), not the sum of both.
+	[Fact]
+	public void SweepAfterAnotherShowsItsOwnRewardsAndTheDetailTheRunsLeft()
+	{
+		HandClearedDungeon(40);
+		OpenDungeonFromTheLobby(0);
+		Assert.Equal("8", Label(WindowType.DungeonInfo, "uiSweepCountLabel"));
+		Click(WindowType.DungeonInfo, "uiSweepButton");
+		Click(WindowType.SweepPlayStartGUI, "uiPlusButton");
+		Click(WindowType.SweepPlayStartGUI, "uiPlusButton");
+		Click(WindowType.SweepPlayStartGUI, "uiSweepButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.SweepPlayRewardGUI));
+		Click(WindowType.SweepPlayRewardGUI, "uiCloseButton");
+		Assert.Equal("5", Label(WindowType.DungeonInfo, "uiSweepCountLabel"));
+
+		Click(WindowType.DungeonInfo, "uiSweepButton");
+		Click(WindowType.SweepPlayStartGUI, "uiSweepButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.SweepPlayRewardGUI));
+		Assert.Equal("1", Label(WindowType.SweepPlayRewardGUI, "uiCountLabel"));
+		Assert.Equal(server.Packets.DungeonReward.Gold.ToString(), Label(WindowType.SweepPlayRewardGUI, "uiGoldLabel"));
+		Assert.Equal(server.Packets.DungeonReward.LordExp.ToString(), Label(WindowType.SweepPlayRewardGUI, "uiLordExpLabel"));
+		Assert.Equal("4", Label(WindowType.DungeonInfo, "uiSweepCountLabel"));
+		Assert.DoesNotContain("[Exception]", log.ToString());
+	}
+
 	// Three runs asked: the first is won (its result counts down on the repeat window to the next run), the second lost
 	// (the monster out of reach in the one turn), which stops the repeat: the reward window shows the one run cleared.
 	[Fact]
@@ -167,12 +193,13 @@ public class SweepRepeatTests : LobbySession
 		Assert.DoesNotContain("[Exception]", log.ToString());
 	}
 
-	// Two runs asked, both won: during the second the repeat window's button shows the totals so far and offers the stop;
-	// the second's result ends the repeat, its totals in the reward window.
+	// Two runs asked, both won: during the second the repeat window's button shows the runs left and the totals so far and
+	// offers the stop; the second's result ends the repeat, its totals in the reward window.
 	[Fact]
 	public void RepeatPlayEndsWithItsLastRunAndItsTotals()
 	{
 		HandClearedDungeon(50);
+		HandStrings("{ \"_id\": 77906, \"_text\": \"{0} runs left\" }");
 		OpenDungeonFromTheLobby(0);
 		Click(WindowType.DungeonInfo, "uiRepeatButton");
 		Click(WindowType.RepeatPlayStart, "uiPlusButton");
@@ -181,6 +208,7 @@ public class SweepRepeatTests : LobbySession
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
 
 		PlayRun(GameStage.instance, 0);
+		Assert.Equal("1 runs left", Label(WindowType.RepeatPlayGUI, "controlButton/Label"));
 		Click(WindowType.RepeatPlayGUI, "controlButton");
 		Assert.Equal("1", Label(WindowType.RepeatPlayRewardGUI, "uiClearCountLabel"));
 		Assert.True(GUIManager.instance.GetWindow(WindowType.RepeatPlayRewardGUI).transform.Find("uiStopButton").gameObject.activeSelf);
