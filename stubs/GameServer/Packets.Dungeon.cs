@@ -96,6 +96,7 @@ namespace GameServer
 			ClearStage stage = account.ClearStages.Find(s => string.Equals(s.DungeonCode, code, StringComparison.OrdinalIgnoreCase) && s.ClearCount > 0);
 			if (stage == null || !DungeonStamina.TryGetValue(code, out cost))
 				return Error(ERROR_NOT_FOUND_DUNGEON);
+			cost = GameCost(account, NormalMode, code);
 			if (count <= 0)
 				return Error(ErrorCode.INVALID_PACKET);
 			JsonObject error = TeamError(account, request.Longs("attack_team"));

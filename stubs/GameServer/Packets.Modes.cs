@@ -123,13 +123,27 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// A game's stamina; a nightmare dungeon the lord has cleared costs none, as the client prices it.
+		/// A game's stamina; a nightmare dungeon the lord has cleared costs none, as the client prices it,
+		/// and the running event of the dungeon (GET_EVENT_TABLE's event_tables) takes its cost_stamina_rate off.
 		/// </summary>
 		int GameCost(Account account, string mode, string code)
 		{
 			if (mode == NightmareMode && account.ClearStages.Exists(s => string.Equals(s.DungeonCode, code, StringComparison.OrdinalIgnoreCase)))
 				return 0;
-			return DungeonStamina[code];
+			JsonNode running = FindRow((JsonArray)Tables["GET_EVENT_TABLE"].Fields["event_tables"], row => string.Equals((string)row["dungeon_code"], code, StringComparison.OrdinalIgnoreCase) && IsRunning(row));
+			return running == null ? DungeonStamina[code] : (int)(DungeonStamina[code] * (1f - (float)running["cost_stamina_rate"]));
+		}
+
+		/// <summary>
+		/// An event of the event table runs now (UTC), as the client counts it: not off, on today's
+		/// weekday, today within its days and now within its hours.
+		/// </summary>
+		static bool IsRunning(JsonNode row)
+		{
+			DateTime now = DateTime.UtcNow;
+			return (int)row["control_type"] >= 0 && (bool?)row[now.DayOfWeek.ToString().ToLowerInvariant()] == true
+				&& DateTime.Parse((string)row["start_date"]).Date <= now.Date && DateTime.Parse((string)row["end_date"]).Date >= now.Date
+				&& DateTime.Parse((string)row["start_time"]).TimeOfDay <= now.TimeOfDay && DateTime.Parse((string)row["end_time"]).TimeOfDay >= now.TimeOfDay;
 		}
 
 		/// <summary>
