@@ -130,20 +130,22 @@ namespace GameServer
 		{
 			if (mode == NightmareMode && account.ClearStages.Exists(s => string.Equals(s.DungeonCode, code, StringComparison.OrdinalIgnoreCase)))
 				return 0;
-			JsonNode running = FindRow((JsonArray)Tables["GET_EVENT_TABLE"].Fields["event_tables"], row => string.Equals((string)row["dungeon_code"], code, StringComparison.OrdinalIgnoreCase) && IsRunning(row));
+			JsonNode running = DungeonEvent(code);
 			return running == null ? DungeonStamina[code] : (int)(DungeonStamina[code] * (1f - (float)running["cost_stamina_rate"]));
 		}
 
 		/// <summary>
-		/// An event of the event table runs now (UTC), as the client counts it: not off, on today's
-		/// weekday, today within its days and now within its hours.
+		/// The dungeon's event in the event table served (GET_EVENT_TABLE's event_tables) that runs now
+		/// (UTC), as the client counts it: not off, on today's weekday, today within its days and now
+		/// within its hours; null when none.
 		/// </summary>
-		static bool IsRunning(JsonNode row)
+		JsonNode DungeonEvent(string code)
 		{
 			DateTime now = DateTime.UtcNow;
-			return (int)row["control_type"] >= 0 && (bool?)row[now.DayOfWeek.ToString().ToLowerInvariant()] == true
+			return FindRow((JsonArray)Tables["GET_EVENT_TABLE"].Fields["event_tables"], row => string.Equals((string)row["dungeon_code"], code, StringComparison.OrdinalIgnoreCase)
+				&& (int)row["control_type"] >= 0 && (bool?)row[now.DayOfWeek.ToString().ToLowerInvariant()] == true
 				&& DateTime.Parse((string)row["start_date"]).Date <= now.Date && DateTime.Parse((string)row["end_date"]).Date >= now.Date
-				&& DateTime.Parse((string)row["start_time"]).TimeOfDay <= now.TimeOfDay && DateTime.Parse((string)row["end_time"]).TimeOfDay >= now.TimeOfDay;
+				&& DateTime.Parse((string)row["start_time"]).TimeOfDay <= now.TimeOfDay && DateTime.Parse((string)row["end_time"]).TimeOfDay >= now.TimeOfDay);
 		}
 
 		/// <summary>
@@ -167,7 +169,8 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The second start of the started game: its team is checked, its stamina and ticket spent. A
+		/// The second start of the started game: its team is checked, its stamina and ticket spent (its
+		/// answer names the dungeon's running event, which the client keeps or drops by it). A
 		/// game the normal start gave becomes the mode's once the checks pass (the client's start
 		/// answer sends the second start of the dungeon's mode); a ticket dungeon's needs the ticket
 		/// mail its start named (mail_idx).
@@ -197,7 +200,8 @@ namespace GameServer
 				account.Stamina -= cost;
 			game.Mode = mode;
 			game.Started = true;
-			JsonObject answer = new JsonObject { ["left_stamina"] = account.Stamina, ["lord_info"] = LordInfo(account) };
+			JsonNode running = DungeonEvent(game.DungeonCode);
+			JsonObject answer = new JsonObject { ["left_stamina"] = account.Stamina, ["lord_info"] = LordInfo(account), ["event_table"] = running == null ? null : running.DeepClone() };
 			AddHired(request, answer);
 			return answer;
 		}
