@@ -5,6 +5,7 @@ using UnityEngine;
 /// first clear's reward). Exit goes back to the dungeon list (the arena, nightmare or world boss lobby for their games), Restart starts the dungeon again,
 /// Next dungeon opens the next dungeon's detail and Home the main lobby; the stage is left through
 /// the loading screen. These buttons are the tutorial's targets.
+/// Grow strong leaves the same way for the grow-strong tips.
 /// </summary>
 public class DungeonResultGUI : WindowGUI
 {
@@ -19,6 +20,9 @@ public class DungeonResultGUI : WindowGUI
 
 	[SerializeField]
 	private UIButton uiHomeButton;
+
+	[SerializeField]
+	private UIButton uiGrowStrongButton;
 
 	[SerializeField]
 	private UILabel uiResultLabel;
@@ -44,6 +48,7 @@ public class DungeonResultGUI : WindowGUI
 		UIEventListener.Get(uiRestartButton.gameObject).onClick += OnRestartButton;
 		UIEventListener.Get(uiNextDungeonButton.gameObject).onClick += OnNextDungeonButton;
 		UIEventListener.Get(uiHomeButton.gameObject).onClick += OnHomeButton;
+		UIEventListener.Get(uiGrowStrongButton.gameObject).onClick += OnGrowStrongButtonPressed;
 	}
 
 	public override bool OpenWindow()
@@ -110,6 +115,11 @@ public class DungeonResultGUI : WindowGUI
 	private void OnHomeButton(GameObject go)
 	{
 		GoLobby(DungeonResultNextType.Home);
+	}
+
+	private void OnGrowStrongButtonPressed(GameObject go)
+	{
+		GoLobby(DungeonResultNextType.GrowStrongWayMenu);
 	}
 
 	/// <summary>

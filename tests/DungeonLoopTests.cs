@@ -24,7 +24,7 @@ public class DungeonLoopTests : LobbySession
 		ClearManagers();
 	}
 
-	static void HandLobbyTables()
+	internal static void HandLobbyTables()
 	{
 		foreach (string table in new[] { "Comment", "SetItemTable", "EquipTable", "MonsterFirstTurn", "SideMenuControl", "OnlineReward", "ShopSuggestionTable", "PackagePopUpTable", "PackageEventControl", "CostumeData" })
 		{

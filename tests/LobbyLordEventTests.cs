@@ -252,15 +252,29 @@ public class LobbyLordEventTests : LobbySession
 		Assert.False(TutorialManager.instance.SendRequestTutorialProgress(1048608));
 	}
 
+	// A dungeon played to its result: the result window's grow strong leaves the stage for the grow-strong tips, which list
+	// their titles; a title opens its details, and the tips' close opens the main lobby.
 	[Fact]
-	public void GrowStrongTipsListTheirTitlesAndATitleOpensItsDetails()
+	public void ResultsGrowStrongOpensTheTipsWhoseTitleOpensItsDetailsAndWhoseCloseGoesHome()
 	{
 		HandDecryptedBundle("guidetitle_cn", "GuideTitleManager", "{ \"_titleId\": 1, \"_titlestring\": 16 }, { \"_titleId\": 2, \"_titlestring\": 17 }");
 		HandDecryptedBundle("guidedetail_cn", "GuideDetailManager", "{ \"_titleId\": 2, \"_straplineOrder\": 1 }, { \"_titleId\": 2, \"_straplineOrder\": 2 }, { \"_titleId\": 1 }");
-		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.GrowStrongPopupGUI);
+		HandStage(0xE01, 14, 14);
+		// The guide's and the lobby's tables loaded as the login loads them (the way home unloads the bundles).
+		_ = GuideTitleManager.instance;
+		_ = GuideDetailManager.instance;
+		DungeonLoopTests.HandLobbyTables();
+		server.Packets.DungeonStamina["E01"] = 5;
+		OpenMenus(MenuLockType.GameMenus);
+		EnterFromTheList(14, WindowType.DungeonInfo);
+		ConfirmTheHelperPick();
+		RunUntilStage(GameStageType.TowerOfGodEventDungeon);
+		GameStage.instance.missionMgr.CheckCompletedMission(MAINSUBTYPE.MAINTYPE, MISSIONTYPE.NONE, true, string.Empty);
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Click(GUIManager.instance.GetWindow(WindowType.DungeonResult), "uiGrowStrongButton");
+		RunUntil(() => GameStage.instance == null && GUIManager.instance.IsOpen(WindowType.GrowStrongPopupGUI));
 		GrowStrongHelpTipGUI tips = GUIManager.instance.GetWindow<GrowStrongHelpTipGUI>(WindowType.GrowStrongPopupGUI);
 
-		tips.OpenWindow();
 		List<GameObject> titles = (List<GameObject>)typeof(GrowStrongHelpTipGUI).GetField("listItemGos", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tips);
 		Assert.Equal(2, titles.Count);
 		Assert.True(UICamera.Click(titles[1]));
@@ -276,6 +290,11 @@ public class LobbyLordEventTests : LobbySession
 		Assert.True(UICamera.Click(elements[1].gameObject));
 		Assert.True(elements[1].transform.Find("selectMarkGo").gameObject.activeSelf);
 		Assert.False(elements[0].transform.Find("selectMarkGo").gameObject.activeSelf);
+
+		// The close on the tips' top bar.
+		Click(WindowType.LordInfo, "uiCloseButton");
+		Assert.True(GUIManager.instance.IsOpen(WindowType.MainLobby));
+		Assert.False(GUIManager.instance.IsOpen(WindowType.GrowStrongPopupGUI));
 		Assert.DoesNotContain("[Exception]", log.ToString());
 	}
 
