@@ -120,12 +120,13 @@ public class DungeonGUIManager : MonoBehaviour
 
 	/// <summary>
 	/// Opens the dungeon list of a region: the world's regions have the world list, the others
-	/// (daily, lost island, rift, guild raid...) the content list.
+	/// (daily, lost island, rift, guild raid...) the content list, or the mode's own list window
+	/// the caller names (the nightmare lobby).
 	/// </summary>
-	public void OnEnterDungeonList(int regionID)
+	public void OnEnterDungeonList(int regionID, WindowType contentList = WindowType.DungeonList)
 	{
 		SetCurrentRegion(regionID);
-		OpenDungeonWindow(IsWorldRegion(regionID) ? WindowType.WorldDungeonList : WindowType.DungeonList);
+		OpenDungeonWindow(IsWorldRegion(regionID) ? WindowType.WorldDungeonList : contentList);
 	}
 
 	/// <summary>

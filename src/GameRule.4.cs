@@ -717,6 +717,21 @@ public partial class GameRule : MonoBehaviour {
                     GUIManager.instance.OpenWindow(WindowType.WorldLobby);
                 }
                 break;
+            case MoveToMenuType.EventTowerDungeonLobby:
+                {
+                    // The list of the event tower's first region the lord may enter; none, and the tower is refused.
+                    List<RegionData> towers = DungeonManager.instance.GetRegionAsRegionGroup(RegionType.TOGEventDungeon, true);
+                    if (towers.Count == 0)
+                    {
+                        AlarmManager.instance.AlarmClientMessage(ClientMessage.NonePossibleDungeonInEventTower);
+                        return false;
+                    }
+
+                    mainGUI.CloseWindow();
+                    SoundManager.PlaySFX(UISoundType.Button_MainMenu, go);
+                    GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(towers[0].regionId);
+                }
+                break;
 
             case MoveToMenuType.GuildRaidLobby:
                 {

@@ -2,10 +2,10 @@ using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
-/// World lobby, the main lobby's Battle: the world conquest opens the world choice, the lost island
-/// and the Neptis (daily) dungeons the lists of their regions, the tower of dawn the infinity dungeon and the
-/// library in the sky the defense list; the lord info bar's close and home go back to the main
-/// lobby. The content buttons are the tutorial's targets.
+/// World lobby, the main lobby's Battle: the world conquest opens the world choice, the lost island,
+/// the Neptis (daily) and the ticket dungeons the lists of their regions, the nightmare its lobby, the tower
+/// of dawn the infinity dungeon and the library in the sky the defense list; the lord info bar's close and
+/// home go back to the main lobby. The content buttons are the tutorial's targets.
 /// </summary>
 public class WorldLobbyGUI : WindowGUI
 {
@@ -24,6 +24,12 @@ public class WorldLobbyGUI : WindowGUI
 	[SerializeField]
 	private UIButton uiLibraryInTheSkyButton;
 
+	[SerializeField]
+	private UIButton uiNightmareButton;
+
+	[SerializeField]
+	private UIButton uiTicketDungeonButton;
+
 	protected override void Awake()
 	{
 		UIEventListener.Get(uiWorldConquerButton.gameObject).onClick += OnWorldConquerButtonPressed;
@@ -31,6 +37,8 @@ public class WorldLobbyGUI : WindowGUI
 		UIEventListener.Get(uiNeptisEventDungeonButton.gameObject).onClick += OnNeptisEventDungeonButtonPressed;
 		UIEventListener.Get(uiTowerOfDawnButton.gameObject).onClick += OnTowerOfDawnButtonPressed;
 		UIEventListener.Get(uiLibraryInTheSkyButton.gameObject).onClick += OnLibraryInTheSkyButtonPressed;
+		UIEventListener.Get(uiNightmareButton.gameObject).onClick += OnNightmareButtonPressed;
+		UIEventListener.Get(uiTicketDungeonButton.gameObject).onClick += OnTicketDungeonButtonPressed;
 	}
 
 	public override bool OpenWindow()
@@ -75,11 +83,30 @@ public class WorldLobbyGUI : WindowGUI
 		EnterRegionGroup(RegionType.DailyDungeon);
 	}
 
+	private void OnTicketDungeonButtonPressed(GameObject go)
+	{
+		EnterRegionGroup(RegionType.TicketDungeon);
+	}
+
 	/// <summary>
-	/// The list of the group's first region open, if it can be entered (GameRule.CanRegionEnter tells why not);
-	/// its back button comes back here.
+	/// The nightmare lobby, of the first nightmare region, once the nightmare menu is open (its dungeon cleared).
 	/// </summary>
-	private void EnterRegionGroup(RegionType regionType)
+	private void OnNightmareButtonPressed(GameObject go)
+	{
+		if (!GameRule.CanOpenMenuByDungeonClear(MenuLockType.NightmareDungeon))
+		{
+			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
+			AlarmManager.instance.AlarmClientMessage(StringTableManager.GetString(MenuLockType.NightmareDungeon));
+			return;
+		}
+		EnterRegionGroup(RegionType.NightmareDungeon, WindowType.NightmareLobby);
+	}
+
+	/// <summary>
+	/// The list (the content list, or the mode's own) of the group's first region open, if it can be entered
+	/// (GameRule.CanRegionEnter tells why not); its back button comes back here.
+	/// </summary>
+	private void EnterRegionGroup(RegionType regionType, WindowType list = WindowType.DungeonList)
 	{
 		List<RegionData> regions = DungeonManager.instance.GetRegionAsRegionGroup(regionType, true);
 		if (regions.Count == 0 || !GameRule.CanRegionEnter(regions[0].regionId, true))
@@ -89,8 +116,8 @@ public class WorldLobbyGUI : WindowGUI
 		}
 		SoundManager.PlaySFX(UISoundType.Button_GoDungeon, gameObject);
 		CloseWindow();
-		GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(regions[0].regionId);
-		DungeonListMenuGUI dungeonList = GUIManager.instance.GetWindow(WindowType.DungeonList) as DungeonListMenuGUI;
+		GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(regions[0].regionId, list);
+		DungeonListMenuGUI dungeonList = GUIManager.instance.GetWindow(list) as DungeonListMenuGUI;
 		dungeonList.reservedReturnMenu = WindowType.WorldLobby;
 	}
 

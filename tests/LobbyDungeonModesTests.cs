@@ -100,6 +100,38 @@ public class LobbyDungeonModesTests : LobbySession
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 
+	// The lobby's move to the event tower while no tower region can be entered (the dungeon before its first not cleared):
+	// the tower's notice is shown, and the lobby stays.
+	[Fact]
+	public void EventTowerMoveRefusedWhileNoTowerDungeonCanBeEntered()
+	{
+		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": " + 0xE01 + ", \"_regionId\": 14 }");
+		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 14, \"_regionType\": 14 }");
+		HandDecryptedBundle("routedata_cn", "RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 14, \"_dgId\": " + 0xE01 + ", \"_predgId\": " + 0xE00 + " }");
+		SettledLobby();
+		Assert.False(GameRule.MoveToMenuFromMainLobby(MoveToMenuType.EventTowerDungeonLobby, null));
+		Assert.True(MessageBoxManager.instance.messageBox.isOpened);
+		Assert.True(GUIManager.instance.IsOpen(WindowType.MainLobby));
+		Assert.False(GUIManager.instance.IsOpen(WindowType.DungeonList));
+	}
+
+	// The world lobby's nightmare button of a lord who has not cleared the dungeon that opens the nightmare menu: the lock
+	// is told, and the nightmare lobby does not open.
+	[Fact]
+	public void NightmareButtonRefusedWhileTheNightmareMenuIsLocked()
+	{
+		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": " + 0xB01 + ", \"_regionId\": 11 }");
+		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 11, \"_regionType\": 11 }");
+		HandDecryptedBundle("routedata_cn", "RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 11, \"_dgId\": " + 0xB01 + ", \"_predgId\": -1 }");
+		DungeonManager.instance.Clear();
+		SettledLobby();
+		Click(WindowType.MainLobby, "uiOwnerButtonMenuOnOff/OwnerMenu/uiButtonWorldMap");
+		Click(WindowType.WorldLobby, "uiNightmareButton");
+		Assert.True(MessageBoxManager.instance.messageBox.isOpened);
+		Assert.True(GUIManager.instance.IsOpen(WindowType.WorldLobby));
+		Assert.False(GUIManager.instance.IsOpen(WindowType.NightmareLobby));
+	}
+
 	// Infinity dungeon 0x601 of region 0x600, whose list the world lobby's tower of dawn opens (the main lobby's Battle
 	// opens the world lobby): its Enter is the infinity manager's start, which goes through the helper pick.
 	[Fact]

@@ -426,14 +426,26 @@ public abstract class LobbySession : IDisposable
 		stageHanded = log.ToString().Length;
 	}
 
-	// Opens the region's dungeon list, its first dungeon's detail window (of the region's kind) and presses its Enter. The
-	// list is opened as DungeonGUIManager opens a region's: no window of the game opens the event tower's, the ticket's or
-	// the nightmare's list (the world lobby's buttons open the daily, lost island, defense and infinity lists, the world
-	// map's the world regions', the guild lobby's the guild raid's: OpenGuildRaidList).
-	protected static void EnterFromTheList(int region, WindowType detail)
+	// Opens the region's dungeon list by the opener the player presses, its first dungeon's detail window (of the region's
+	// kind) and presses its Enter: the guild raid's (1024) by the guild lobby's raid button (OpenGuildRaidList), the event
+	// tower's (14) by the lobby's move to it (a side menu's or a banner's), the nightmare's lobby (11, its menu open) and the
+	// ticket's (13) by the world lobby's buttons, which the main lobby's Battle opens.
+	protected void EnterFromTheList(int region, WindowType detail)
 	{
-		GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(region);
-		Click(WindowType.DungeonList, "uiDungeon0");
+		if (region != 1024 && !GUIManager.instance.IsOpen(WindowType.MainLobby))
+			SettledLobby();
+		if (region == 11)
+			OpenMenus(MenuLockType.NightmareDungeon);
+		if (region == 1024)
+			OpenGuildRaidList();
+		else if (region == 14)
+			Assert.True(GameRule.MoveToMenuFromMainLobby(MoveToMenuType.EventTowerDungeonLobby, null));
+		else
+		{
+			Click(WindowType.MainLobby, "uiOwnerButtonMenuOnOff/OwnerMenu/uiButtonWorldMap");
+			Click(WindowType.WorldLobby, region == 11 ? "uiNightmareButton" : "uiTicketDungeonButton");
+		}
+		Click(region == 11 ? WindowType.NightmareLobby : WindowType.DungeonList, "uiDungeon0");
 		Assert.True(GUIManager.instance.IsOpen(detail));
 		Click(detail, "uiEnterButton");
 	}
