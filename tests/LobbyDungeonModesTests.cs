@@ -77,11 +77,7 @@ public class LobbyDungeonModesTests : LobbySession
 	[Fact]
 	public void EventTowerEnteredFromItsListReachesItsStageAndItsExitSendsTheResult()
 	{
-		HandStage(0xE01, 14, 14);
-		server.Packets.DungeonStamina["E01"] = 5;
-		EnterFromTheList(14, WindowType.DungeonInfo);
-		ConfirmTheHelperPick();
-		RunUntilStage(GameStageType.TowerOfGodEventDungeon);
+		EnterTheEventTower();
 		Assert.Equal("TOG_START_GAME", lord.Game.Mode);
 		Assert.Equal(lord.Game.Key, LordUserManager.instance.lordUser.dungeonKey);
 		WinAndExitTo(WindowType.DungeonList);

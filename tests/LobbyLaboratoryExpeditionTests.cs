@@ -199,9 +199,7 @@ public class LobbyLaboratoryExpeditionTests : LobbySession
 		HandCreatureTables("CreatureHideTableManager");
 		long hero = GiveCreatures(lord, 2).Last();
 		WindowGUI expedition = OpenExpedition();
-		Click(expedition, "uiSetPartyButton");
-		WindowGUI organizer = GUIManager.instance.GetWindow(WindowType.ExpedetionOrganizer);
-		RunUntil(() => !PacketLockManager.instance.IsLock("GET_HIRED_SOLDIER_DECK"));
+		WindowGUI organizer = OpenOrganizer(expedition);
 
 		Click(organizer, "uiSelectHeroButton");
 		InventoryCreatureSmallGUI heroes = GUIManager.instance.GetWindow<InventoryCreatureSmallGUI>(WindowType.InventoryCreatureSmall);
@@ -234,9 +232,7 @@ public class LobbyLaboratoryExpeditionTests : LobbySession
 		Assert.True(NetworkManager.instance.SendGetFriendList());
 		RunUntil(() => FriendManager.instance.GetFriendList(FriendType.Game).Count == 1);
 		WindowGUI expedition = OpenExpedition();
-		Click(expedition, "uiSetPartyButton");
-		WindowGUI organizer = GUIManager.instance.GetWindow(WindowType.ExpedetionOrganizer);
-		RunUntil(() => !PacketLockManager.instance.IsLock("GET_HIRED_SOLDIER_DECK"));
+		WindowGUI organizer = OpenOrganizer(expedition);
 
 		Click(organizer, "uiMercenaryButton");
 		InventoryCreatureSmallGUI heroes = GUIManager.instance.GetWindow<InventoryCreatureSmallGUI>(WindowType.InventoryCreatureSmall);
@@ -251,14 +247,20 @@ public class LobbyLaboratoryExpeditionTests : LobbySession
 		AssertNoException();
 	}
 
-	// The expedition window's party button: the organizer asks for the mercenary; its start button with no
-	// region chosen sends nothing; region 2A chosen from its list, start.
-	WindowGUI OrganizeCoast(WindowGUI expedition)
+	// The expedition window's party button opens the organizer, which asks for the mercenary.
+	WindowGUI OpenOrganizer(WindowGUI expedition)
 	{
 		Assert.True(UICamera.Click(Find(expedition, "uiSetPartyButton")));
 		WindowGUI organizer = GUIManager.instance.GetWindow(WindowType.ExpedetionOrganizer);
 		Assert.True(organizer.isOpened);
 		RunUntil(() => !PacketLockManager.instance.IsLock("GET_HIRED_SOLDIER_DECK"));
+		return organizer;
+	}
+
+	// The organizer: its start button with no region chosen sends nothing; region 2A chosen from its list, start.
+	WindowGUI OrganizeCoast(WindowGUI expedition)
+	{
+		WindowGUI organizer = OpenOrganizer(expedition);
 		Assert.True(UICamera.Click(Find(organizer, "uiStartButton")));
 		Assert.False(PacketLockManager.instance.IsLock("START_EXPEDITION"));
 		Assert.True(UICamera.Click(organizer.GetComponentInChildren<ExpeditionOrganizerListItem>().gameObject));

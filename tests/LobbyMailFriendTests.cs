@@ -180,12 +180,8 @@ public class LobbyMailFriendTests : LobbySession
 		ChattingManager.instance.Init();
 		NetworkManager.instance.ChattingConnect();
 		RunUntil(() => GameConfig.instance.chattingChannel != -1);
-		HandStage(0xE01, 14, 14);
-		server.Packets.DungeonStamina["E01"] = 5;
 		DungeonManager.instance.AddDungeonClear(new ClearStageInfo { dg_code = GameRule.GetDungeonIDAsOpenMenu(MenuLockType.GameMenus).ToString("X"), clear_cnt = 1 });
-		EnterFromTheList(14, WindowType.DungeonInfo);
-		ConfirmTheHelperPick();
-		RunUntilStage(GameStageType.TowerOfGodEventDungeon);
+		EnterTheEventTower();
 		Assert.True(UICamera.Click(GUIManager.instance.GetWindow<MenuButtonGUI>(WindowType.MenuButtonGUI).uiChatButton.gameObject));
 		UILabel text = Field<UILabel>(GUIManager.instance.GetWindow<ChattingPopupGUI>(WindowType.Chatting), "uiChatText");
 

@@ -450,6 +450,16 @@ public abstract class LobbySession : IDisposable
 		Click(detail, "uiEnterButton");
 	}
 
+	// The event tower's dungeon 0xE01 entered from its list, the helper picked, its stage loaded.
+	protected void EnterTheEventTower()
+	{
+		HandStage(0xE01, 14, 14);
+		server.Packets.DungeonStamina["E01"] = 5;
+		EnterFromTheList(14, WindowType.DungeonInfo);
+		ConfirmTheHelperPick();
+		RunUntilStage(GameStageType.TowerOfGodEventDungeon);
+	}
+
 	// The first start's answer opens the helper pick, whose confirm sends the mode's second start.
 	protected void ConfirmTheHelperPick()
 	{
