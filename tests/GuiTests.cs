@@ -121,6 +121,8 @@ public class GuiTests
 			BattleTests.HandTable(table[0], table[1], table[2]);
 		FieldInfo regionClears = typeof(DungeonManager).GetField("_regionClears", BindingFlags.NonPublic | BindingFlags.Instance);
 		regionClears.SetValue(DungeonManager.instance, null);
+		// The battle status counts the infinity floors cleared: none (an infinity test may have cleared its level).
+		DungeonInfinityManager.instance.ClearInfinityClearRecord();
 		DungeonManager.instance.SetCurrentDungeon(1);
 		GameScheduler.instance.SetLeftTimeToUTCMidnight(DateTime.UtcNow);
 		// The lord's guild, which the guild lobby shows; the battle windows open on a stage with its
