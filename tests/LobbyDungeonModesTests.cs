@@ -43,12 +43,14 @@ public class LobbyDungeonModesTests : LobbySession
 	[Fact]
 	public void DefenseDungeonEnteredFromItsListHoldsItsWavesAndItsResultRecordsTheClearAndGivesGold()
 	{
-		// Defense dungeon 0x801 of a defense region (type 8), 5 stamina a game: the defense list's dragon lair button opens
+		// Defense dungeon 0x801 of a defense region (type 8), 5 stamina a game: the world lobby's library in the sky opens the
+		// defense list (its menu open), whose dragon lair button opens
 		// the region's list, its dungeon the defense detail, whose Enter is the defense manager's start. The battle's win (the
 		// waves held) is applied once the game over screen waits for it, and the result window's exit goes back to the list.
 		HandStage(2049, 8, 8);
 		server.Packets.DungeonStamina["801"] = 5;
-		GUIManager.instance.OpenWindow(WindowType.DefenseList);
+		OpenMenus(MenuLockType.Guild);
+		PressInWorldLobby("uiLibraryInTheSkyButton");
 		Click(WindowType.DefenseList, "uiDragonLairButton");
 		Click(WindowType.DungeonList, "uiDungeon0");
 		Click(WindowType.DefenseDetailInfoGUI, "uiEnterButton");
@@ -205,8 +207,7 @@ public class LobbyDungeonModesTests : LobbySession
 		Assert.True(NetworkManager.instance.SendGetClearStage());
 		RunUntil(() => DungeonManager.instance.isClearDungeon(0xB00));
 
-		GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(11);
-		Click(WindowType.DungeonList, "uiDungeon0");
+		OpenTheDetailFromTheList(11, WindowType.DungeonInfo);
 		Assert.Equal("1", GUIManager.instance.GetWindow(WindowType.DungeonInfo).transform.Find("uiSweepCountLabel").GetComponent<UILabel>().text);
 		Click(WindowType.DungeonInfo, "uiEnterButton");
 		RunUntil(() => lord.Game != null && lord.Game.Started);

@@ -426,11 +426,11 @@ public abstract class LobbySession : IDisposable
 		stageHanded = log.ToString().Length;
 	}
 
-	// Opens the region's dungeon list by the opener the player presses, its first dungeon's detail window (of the region's
-	// kind) and presses its Enter: the guild raid's (1024) by the guild lobby's raid button (OpenGuildRaidList), the event
-	// tower's (14) by the lobby's move to it (a side menu's or a banner's), the nightmare's lobby (11, its menu open) and the
-	// ticket's (13) by the world lobby's buttons, which the main lobby's Battle opens.
-	protected void EnterFromTheList(int region, WindowType detail)
+	// Opens the region's dungeon list by the opener the player presses and its first dungeon's detail window (of the
+	// region's kind): the guild raid's (1024) by the guild lobby's raid button (OpenGuildRaidList), the event tower's (14)
+	// by the lobby's move to it (a side menu's or a banner's), the nightmare's lobby (11, its menu open) and the ticket's
+	// (13) by the world lobby's buttons, which the main lobby's Battle opens.
+	protected void OpenTheDetailFromTheList(int region, WindowType detail)
 	{
 		if (region != 1024 && !GUIManager.instance.IsOpen(WindowType.MainLobby))
 			SettledLobby();
@@ -447,7 +447,22 @@ public abstract class LobbySession : IDisposable
 		}
 		Click(region == 11 ? WindowType.NightmareLobby : WindowType.DungeonList, "uiDungeon0");
 		Assert.True(GUIManager.instance.IsOpen(detail));
+	}
+
+	// The detail opened from its region's list, and its Enter pressed.
+	protected void EnterFromTheList(int region, WindowType detail)
+	{
+		OpenTheDetailFromTheList(region, detail);
 		Click(detail, "uiEnterButton");
+	}
+
+	// The main lobby's Battle opens the world lobby, whose button is pressed.
+	protected void PressInWorldLobby(string button)
+	{
+		GameApp.instance.SetGameSceneType(GameSceneType.Lobby);
+		SettledLobby();
+		Click(WindowType.MainLobby, "uiOwnerButtonMenuOnOff/OwnerMenu/uiButtonWorldMap");
+		Click(WindowType.WorldLobby, button);
 	}
 
 	// The event tower's dungeon 0xE01 entered from its list, the helper picked, its stage loaded.

@@ -43,15 +43,6 @@ public class ModesFollowupTests : LobbySession
 		base.Dispose();
 	}
 
-	// The main lobby's Battle opens the world lobby, whose button is pressed.
-	void PressInWorldLobby(string button)
-	{
-		GameApp.instance.SetGameSceneType(GameSceneType.Lobby);
-		SettledLobby();
-		Click(WindowType.MainLobby, "uiOwnerButtonMenuOnOff/OwnerMenu/uiButtonWorldMap");
-		Click(WindowType.WorldLobby, button);
-	}
-
 	// The team window opened from a mode's detail (the defense's, reached from the world lobby's library in the sky) goes
 	// back to that detail, not the plain one.
 	[Fact]
