@@ -4,7 +4,8 @@ using UnityEngine;
 /// The infinity dungeon's ranking of the level running: on open it asks the ranking's first page and the lord's own rank
 /// (SendInfinityDungeonRankingRequest, SendInfinityDungeonMyRankingRequest); the rows (DungeonInfinityRankingElement) are
 /// listed from DungeonInfinityRankingManager when the ranking's answer comes, the lord's rank when its answer comes. The
-/// close button closes it.
+/// close button closes it. Once a row's visit is set, the lobby opens as the ranked lord's in place of the ranking and its
+/// region's list, to which the visit's leave comes back.
 /// </summary>
 public class DungeonInfinityRankingPopupUI : WindowGUI
 {
@@ -25,11 +26,13 @@ public class DungeonInfinityRankingPopupUI : WindowGUI
 	protected override void OnEnable()
 	{
 		EventGenerator.instance.OnInfinityDungeonEvent += OnInfinityDungeonEvent;
+		EventGenerator.instance.OnFriend += OnFriendEvent;
 	}
 
 	protected override void OnDisable()
 	{
 		EventGenerator.instance.OnInfinityDungeonEvent -= OnInfinityDungeonEvent;
+		EventGenerator.instance.OnFriend -= OnFriendEvent;
 	}
 
 	public override bool OpenWindow()
@@ -50,6 +53,16 @@ public class DungeonInfinityRankingPopupUI : WindowGUI
 		else if (dungeonEvent == InfinityDungeonEvent.ReceiveMyRank)
 		{
 			uiMyRankLabel.text = DungeonInfinityManager.instance.infinityMyRank.ToString();
+		}
+	}
+
+	private void OnFriendEvent(FriendEventType friendEventType, long instanceID)
+	{
+		if (friendEventType == FriendEventType.VisitFriend)
+		{
+			CloseWindow();
+			GUIManager.instance.CloseWindow(WindowType.DungeonList);
+			GUIManager.instance.OpenWindow(WindowType.MainLobby);
 		}
 	}
 

@@ -2105,9 +2105,18 @@ public class MainLobbyGUI : WindowGUI
         {
             CloseWindow();
 
+            VisitMode mode = GUIManager.instance.visitMode;
             GUIManager.instance.SetVisitMode(VisitMode.None);
-            // The player's own lobby comes back.
-            OpenWindow();
+            // The player's own lobby comes back; from an infinity ranking's visit, the ranking over its region's list.
+            if (mode == VisitMode.InfinityRanking)
+            {
+                GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(DungeonInfinityRankingManager.instance.currentRegionID);
+                GUIManager.instance.OpenWindow(WindowType.DungeonInfinityRankingPopup);
+            }
+            else
+            {
+                OpenWindow();
+            }
         }
     }
 

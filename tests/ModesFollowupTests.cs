@@ -255,7 +255,8 @@ public class ModesFollowupTests : LobbySession
 	}
 
 	// The infinity list's ranking lists the lords by the floors they cleared this season, best first, and the lord's own
-	// rank; its close button closes it.
+	// rank; a ranked lord's row visits him, and the visit's leave comes back to the ranking over the list; its close button
+	// closes it.
 	[Fact]
 	public void InfinityRankingListsTheSeasonsLordsAndTheLordsRank()
 	{
@@ -273,6 +274,17 @@ public class ModesFollowupTests : LobbySession
 		Assert.Equal(new[] { "1 Climber", "2 Lord" }, ranking.GetComponentsInChildren<DungeonInfinityRankingElement>()
 			.Select(row => Field<UILabel>(row, "uiRankLabel").text + " " + Field<UILabel>(row, "uiNickNameLabel").text));
 		Assert.Equal("2", Field<UILabel>(ranking, "uiMyRankLabel").text);
+
+		Assert.True(UICamera.Click(ranking.GetComponentsInChildren<DungeonInfinityRankingElement>()[0].gameObject));
+		MainLobbyGUI lobby = GUIManager.instance.GetWindow<MainLobbyGUI>(WindowType.MainLobby);
+		RunUntil(() => lobby.isOpened);
+		Assert.False(ranking.isOpened || GUIManager.instance.IsOpen(WindowType.DungeonList));
+		Assert.Equal(VisitMode.InfinityRanking, GUIManager.instance.visitMode);
+		Assert.Equal("Climber", Field<UILabel>(lobby, "uiFriendNickName").text);
+		lobby.uiMyButtonMode.state = ButtonState.On;
+		Click(lobby, "uiOwnerButtonMenuOnOff/FriendMenu/uiButtonFriendLeave");
+		Assert.True(ranking.isOpened && GUIManager.instance.IsOpen(WindowType.DungeonList) && !lobby.isOpened);
+		Assert.Equal(VisitMode.None, GUIManager.instance.visitMode);
 		Click(WindowType.DungeonInfinityRankingPopup, "uiCloseButton");
 		Assert.False(ranking.isOpened);
 		AssertNoException();
