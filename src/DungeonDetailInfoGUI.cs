@@ -6,7 +6,8 @@ using UnityEngine;
 /// button opens the team for this dungeon, Enter starts the dungeon on the server (the answer opens
 /// the helper pick), the mission button shows its missions and the lord skill buttons pick the lord
 /// skill taken into battle. These buttons are the tutorial's targets. A cleared dungeon can be swept
-/// and played repeatedly from here; the heroes the server recommends for the dungeon are listed.
+/// and played repeatedly from here; the heroes the server recommends for the dungeon are listed. The
+/// board button opens the dungeon's board.
 /// </summary>
 public class DungeonDetailInfoGUI : WindowGUI
 {
@@ -65,6 +66,9 @@ public class DungeonDetailInfoGUI : WindowGUI
 	private UIButton uiRepeatButton;
 
 	[SerializeField]
+	private UIButton uiBoardButton;
+
+	[SerializeField]
 	private UILabel uiRecommendHeroTitleLabel;
 
 	/// <summary>
@@ -89,6 +93,7 @@ public class DungeonDetailInfoGUI : WindowGUI
 		UIEventListener.Get(uiBackButton.gameObject).onClick += OnBackButton;
 		UIEventListener.Get(uiSweepButton.gameObject).onClick += OnSweepButtonPressed;
 		UIEventListener.Get(uiRepeatButton.gameObject).onClick += OnRepeatButtonPressed;
+		UIEventListener.Get(uiBoardButton.gameObject).onClick += OnBoardButtonPressed;
 		uiSweepLabel.text = StringTableManager.GetString(UIText.DungeonDetailSweepButton);
 		uiRecommendHeroTitleLabel.text = StringTableManager.GetString(UIText.DungeonDetailRecommendHero);
 		EventGenerator.instance.OnUpdateRecommedHero += OnUpdateRecommendHero;
@@ -163,6 +168,19 @@ public class DungeonDetailInfoGUI : WindowGUI
 		DungeonData dungeon = DungeonManager.instance.curDungeon;
 		OpenRunsWindow(GameRule.IsCanDungeonRepeat(dungeon) && DungeonManager.instance.isClearDungeon(dungeon.dgId, false),
 			ClientMessage.RepeatPlayEnableAfterClearDungeon, WindowType.RepeatPlayStart);
+	}
+
+	/// <summary>
+	/// The board of the dungeon shown, named by the dungeon's code: its posts read, liked, reported,
+	/// written and deleted.
+	/// </summary>
+	private void OnBoardButtonPressed(GameObject go)
+	{
+		DungeonData dungeon = DungeonManager.instance.curDungeon;
+		if (dungeon == null)
+			return;
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		GUIManager.instance.GetWindow<DungeonBoardGUI>(WindowType.DungeonBoard).OpenBoard(dungeon.dgId.ToString("X"));
 	}
 
 	/// <summary>

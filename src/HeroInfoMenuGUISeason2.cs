@@ -3,7 +3,7 @@ using UnityEngine;
 /// <summary>
 /// The hero menu: the chosen hero (owned, or from the tables when not owned) with its portrait,
 /// name and level, and its detail page; the soul gear button opens the hero's soul gear window, the
-/// exit button leads back where the menu was entered from.
+/// board button the hero's board, the exit button leads back where the menu was entered from.
 /// </summary>
 public class HeroInfoMenuGUISeason2 : WindowGUI
 {
@@ -19,6 +19,8 @@ public class HeroInfoMenuGUISeason2 : WindowGUI
 	private UIButton uiExitButton;
 	[SerializeField]
 	private UIButton uiSoulGearButton;
+	[SerializeField]
+	private UIButton uiBoardButton;
 	/// <summary>
 	/// The menu's buttons and the tutorial phases that point at them, pair by pair.
 	/// </summary>
@@ -34,6 +36,11 @@ public class HeroInfoMenuGUISeason2 : WindowGUI
 	/// </summary>
 	private InventoryCreatureData creature;
 
+	/// <summary>
+	/// The code of the hero shown (owned or of the tables), which names its board.
+	/// </summary>
+	private int creatureDataID;
+
 	public HeroInfoDetailInfoGUISeason2 uiMenuDetailInfo
 	{
 		get { return _uiMenuDetailInfo; }
@@ -43,6 +50,17 @@ public class HeroInfoMenuGUISeason2 : WindowGUI
 	{
 		UIEventListener.Get(uiExitButton.gameObject).onClick += OnExitButton;
 		UIEventListener.Get(uiSoulGearButton.gameObject).onClick += OnSoulGearButtonPressed;
+		UIEventListener.Get(uiBoardButton.gameObject).onClick += OnBoardButtonPressed;
+	}
+
+	/// <summary>
+	/// The board of the hero shown, named by the hero's code: its posts read, liked, reported, written
+	/// and deleted.
+	/// </summary>
+	private void OnBoardButtonPressed(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		GUIManager.instance.GetWindow<HeroBoardGUI>(WindowType.HeroBoard).OpenBoard(creatureDataID.ToString("X"));
 	}
 
 	/// <summary>
@@ -100,6 +118,7 @@ public class HeroInfoMenuGUISeason2 : WindowGUI
 		if (data != null)
 			uiPortrait.UpdateDisplayAtNameGroup(data);
 		this.creature = creature;
+		creatureDataID = creature.dataId;
 		uiNameLabel.text = creature.name;
 		uiLevelLabel.text = creature.level.ToString();
 		_uiMenuDetailInfo.SetCreature(creature);
@@ -119,6 +138,7 @@ public class HeroInfoMenuGUISeason2 : WindowGUI
 		}
 
 		creature = null;
+		creatureDataID = data.creatureId;
 		_uiMenuDetailInfo.SetCreature(null);
 		uiPortrait.UpdateDisplayAtNameGroup(data);
 		uiNameLabel.text = data.name;

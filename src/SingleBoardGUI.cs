@@ -21,6 +21,16 @@ public abstract class SingleBoardGUI : BoardBaseGUI
 	}
 
 	/// <summary>
+	/// Opens the board of the code given (a dungeon's, a hero's, as its window's board button names it)
+	/// on the first tab page.
+	/// </summary>
+	public void OpenBoard(string boardCode)
+	{
+		uiTabPages[0].SetTabPageData(this, boardCode);
+		OpenWindow();
+	}
+
+	/// <summary>
 	/// Shows the tab page once its opener has given it the board (BoardTabPage.SetTabPageData).
 	/// </summary>
 	protected override void InitUI()

@@ -85,15 +85,6 @@ public class LobbyHeroEquipTests : LobbySession
 		return heroes.ToArray();
 	}
 
-	// The hero's window as a tap in the lobby's hero list opens it, on its detail page.
-	HeroInfoMenuGUISeason2 HeroWindow(long idx)
-	{
-		Click(SettledLobby(), "uiButtonCreatureInfo");
-		Tap((GUIManager.instance.GetWindow(WindowType.InventoryCreature) as InventoryBaseGUI).GetPortraitAtId(idx));
-		Engine.Frame();
-		return GUIManager.instance.GetWindow(WindowType.HeroInfo) as HeroInfoMenuGUISeason2;
-	}
-
 	static void Tap(PortraitIconBase icon)
 	{
 		Assert.True(UICamera.Click(icon.gameObject));

@@ -304,21 +304,22 @@ public class LobbyLordEventTests : LobbySession
 		return window.GetComponentsInChildren<BoardListItem>().First(item => item.transform.Find("uiComment").GetComponent<UILabel>().text == text);
 	}
 
-	// The dungeon board, its tab page given the board as an opener would (nothing in the game opens it): another lord's
-	// post is read, liked (a second like is refused and said so), reported; the lord writes a post and
-	// deletes it. The hero board reads its own.
+	// The dungeon board, as the board button of the ticket dungeon's detail opens it: another lord's post is read, liked
+	// (a second like is refused and said so), reported; the lord writes a post and deletes it. The hero board, as the
+	// hero window's board button opens it, reads its own.
 	[Fact]
 	public void BoardWindowReadsLikesReportsWritesAndDeletesPosts()
 	{
-		const string board = "100020";
+		const string board = "D01";
+		HandStage(0xD01, 13, 13);
 		GameServer.Account other = server.Packets.Accounts.Create("site-other", "Other", server.Packets.NewAccount);
 		Answer(other, "REGISTER_DUNGEON_BOARD", "\"dg_code\":\"" + board + "\",\"content\":\"Bring healers\"");
-		Answer(other, "REGISTER_DUNGEON_BOARD", "\"dg_code\":\"5001\",\"content\":\"Heal first\"");
+		Answer(other, "REGISTER_DUNGEON_BOARD", "\"dg_code\":\"1\",\"content\":\"Heal first\"");
 		GameServer.BoardPost theirs = server.Packets.Boards[board][0];
 		DungeonBoardManager posts = DungeonBoardManager.instance;
+		OpenFromTheList(13, WindowType.TicketDungeonDetailInfo);
+		Click(GUIManager.instance.GetWindow(WindowType.TicketDungeonDetailInfo), "uiBoardButton");
 		DungeonBoardGUI window = GUIManager.instance.GetWindow<DungeonBoardGUI>(WindowType.DungeonBoard);
-		window.transform.Find("uiTabPage0").GetComponent<BoardTabPage>().SetTabPageData(window, board);
-		window.OpenWindow();
 		RunUntil(() => posts.GetCount(board) == 1);
 		Engine.Frame();
 
@@ -348,10 +349,11 @@ public class LobbyLordEventTests : LobbySession
 		RunUntil(() => posts.GetCount(board) == 1);
 		Assert.Equal(1, server.Packets.Boards[board][1].State);
 
+		HandCreatureTables("CreatureHideTableManager");
+		AddHero(lord, "1");
+		Click(HeroWindow(lord.Creatures.First(hero => hero.Code == "1").Idx), "uiBoardButton");
 		HeroBoardGUI heroes = GUIManager.instance.GetWindow<HeroBoardGUI>(WindowType.HeroBoard);
-		heroes.transform.Find("uiTabPage0").GetComponent<BoardTabPage>().SetTabPageData(heroes, "5001");
-		heroes.OpenWindow();
-		RunUntil(() => posts.GetCount("5001") == 1);
+		RunUntil(() => posts.GetCount("1") == 1);
 		Engine.Frame();
 		Assert.NotNull(Post(heroes, "Heal first"));
 		Assert.DoesNotContain("[Exception]", log.ToString());

@@ -426,11 +426,11 @@ public abstract class LobbySession : IDisposable
 		stageHanded = log.ToString().Length;
 	}
 
-	// Opens the region's dungeon list by the opener the player presses, its first dungeon's detail window (of the region's
-	// kind) and presses its Enter: the guild raid's (1024) by the guild lobby's raid button (OpenGuildRaidList), the event
-	// tower's (14) by the lobby's move to it (a side menu's or a banner's), the nightmare's lobby (11, its menu open) and the
-	// ticket's (13) by the world lobby's buttons, which the main lobby's Battle opens.
-	protected void EnterFromTheList(int region, WindowType detail)
+	// Opens the region's dungeon list by the opener the player presses and its first dungeon's detail window (of the region's
+	// kind): the guild raid's (1024) by the guild lobby's raid button (OpenGuildRaidList), the event tower's (14) by the
+	// lobby's move to it (a side menu's or a banner's), the nightmare's lobby (11, its menu open) and the ticket's (13) by the
+	// world lobby's buttons, which the main lobby's Battle opens.
+	protected void OpenFromTheList(int region, WindowType detail)
 	{
 		if (region != 1024 && !GUIManager.instance.IsOpen(WindowType.MainLobby))
 			SettledLobby();
@@ -447,7 +447,22 @@ public abstract class LobbySession : IDisposable
 		}
 		Click(region == 11 ? WindowType.NightmareLobby : WindowType.DungeonList, "uiDungeon0");
 		Assert.True(GUIManager.instance.IsOpen(detail));
+	}
+
+	// The region's first dungeon's detail, opened from its list (OpenFromTheList), and its Enter pressed.
+	protected void EnterFromTheList(int region, WindowType detail)
+	{
+		OpenFromTheList(region, detail);
 		Click(detail, "uiEnterButton");
+	}
+
+	// The hero's window as a tap in the lobby's hero list opens it, on its detail page.
+	protected HeroInfoMenuGUISeason2 HeroWindow(long idx)
+	{
+		Click(SettledLobby(), "uiButtonCreatureInfo");
+		Assert.True(UICamera.Click((GUIManager.instance.GetWindow(WindowType.InventoryCreature) as InventoryBaseGUI).GetPortraitAtId(idx).gameObject));
+		Engine.Frame();
+		return GUIManager.instance.GetWindow(WindowType.HeroInfo) as HeroInfoMenuGUISeason2;
 	}
 
 	// The event tower's dungeon 0xE01 entered from its list, the helper picked, its stage loaded.

@@ -137,14 +137,14 @@ public class MailGuildShopTests : LobbySession
 	[Fact]
 	public void BoardReadsItsNextPageAndListsEachPostOnceAfterADelete()
 	{
-		const string board = "100020";
+		const string board = "D01";
+		HandStage(0xD01, 13, 13);
 		GameServer.Account other = server.Packets.Accounts.Create("site-other", "Other", server.Packets.NewAccount);
 		for (int i = 0; i < 21; i++)
 			Answer(other, "REGISTER_DUNGEON_BOARD", "\"dg_code\":\"" + board + "\",\"content\":\"Post " + i + "\"");
-		// Nothing in the game opens the board: its tab is given the board as an opener would.
+		OpenFromTheList(13, WindowType.TicketDungeonDetailInfo);
+		Click(GUIManager.instance.GetWindow(WindowType.TicketDungeonDetailInfo), "uiBoardButton");
 		DungeonBoardGUI window = GUIManager.instance.GetWindow<DungeonBoardGUI>(WindowType.DungeonBoard);
-		window.transform.Find("uiTabPage0").GetComponent<BoardTabPage>().SetTabPageData(window, board);
-		window.OpenWindow();
 		bool readMore;
 		RunUntil(() => BoardRows(window, out readMore).Count == 20);
 		Engine.Frame();
