@@ -123,6 +123,9 @@ public class GuiTests
 		regionClears.SetValue(DungeonManager.instance, null);
 		// The battle status counts the infinity floors cleared: none (an infinity test may have cleared its level).
 		DungeonInfinityManager.instance.ClearInfinityClearRecord();
+		// The dimension detail asks for its potions once their clock runs out: none runs (a dimension test may have left one,
+		// which the frames of the tests run since may have run out).
+		DimensionBreakManager.instance.myDimensionStaminaInfo.SetData(0, 0);
 		DungeonManager.instance.SetCurrentDungeon(1);
 		GameScheduler.instance.SetLeftTimeToUTCMidnight(DateTime.UtcNow);
 		// The lord's guild, which the guild lobby shows; the battle windows open on a stage with its
