@@ -465,6 +465,15 @@ public abstract class LobbySession : IDisposable
 		Click(WindowType.WorldLobby, button);
 	}
 
+	// The hero's window as a tap in the lobby's hero list opens it, on its detail page.
+	protected HeroInfoMenuGUISeason2 HeroWindow(long idx)
+	{
+		Click(SettledLobby(), "uiButtonCreatureInfo");
+		Assert.True(UICamera.Click((GUIManager.instance.GetWindow(WindowType.InventoryCreature) as InventoryBaseGUI).GetPortraitAtId(idx).gameObject));
+		Engine.Frame();
+		return GUIManager.instance.GetWindow(WindowType.HeroInfo) as HeroInfoMenuGUISeason2;
+	}
+
 	// The event tower's dungeon 0xE01 entered from its list, the helper picked, its stage loaded.
 	protected void EnterTheEventTower()
 	{
