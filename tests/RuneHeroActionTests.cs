@@ -183,10 +183,7 @@ public class RuneHeroActionTests : LobbySession
 		lord.Creatures.Add(hero);
 		foreach (JsonNode info in Answer(lord, "GET_MY_CREATURE_INFO", "")["creatures"].AsArray())
 			InventoryCreatureManager.instance.AddOwnedCreature(new InventoryCreatureData(UtilFunc.JsonDeserialize<CreatureInfo>(info.ToJsonString()), LordType.PlayerLocal));
-		Click(SettledLobby(), "uiButtonCreatureInfo");
-		Assert.True(UICamera.Click((GUIManager.instance.GetWindow(WindowType.InventoryCreature) as InventoryBaseGUI).GetPortraitAtId(hero.Idx).gameObject));
-		Engine.Frame();
-		return GUIManager.instance.GetWindow(WindowType.HeroInfo) as HeroInfoMenuGUISeason2;
+		return HeroWindow(hero.Idx);
 	}
 
 	[Fact]
