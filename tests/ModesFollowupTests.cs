@@ -232,12 +232,11 @@ public class ModesFollowupTests : LobbySession
 	}
 
 	// A lord rowing for rescue while another lord's ship sails: the rescue page's result button takes the rescue and shows
-	// the level of the lord whose ship came; the page turns to the rescued lord's; the result's close button closes it.
+	// the expedition level of the ship that came; the page turns to the rescued lord's; the result's close button closes it.
 	[Fact]
 	public void RescueResultTakesTheRescue()
 	{
 		GameServer.Account savior = server.Packets.Accounts.Create("site-savior", "Savior", server.Packets.NewAccount);
-		savior.Level = 12;
 		savior.WorldBossCycle = lord.WorldBossCycle = server.Packets.WorldBossCycle;
 		savior.WorldBossDistance = 5;
 		lord.WorldBossState = 3;
@@ -248,7 +247,7 @@ public class ModesFollowupTests : LobbySession
 		Click(WindowType.WorldBossLobby, "uiRescuePage/uiMinigameGroup/uiRescueResultButton");
 		RunUntil(() => lobby.transform.Find("uiRescuePage/uiRescueGroup").gameObject.activeSelf);
 		Assert.Equal(WorldBossMyState.Rescued, WorldBossRaidManager.instance.worldBossRaidInfo.myState);
-		Assert.Equal("12", Field<UILabel>(GUIManager.instance.GetWindow(WindowType.RescueActivityResultPopup), "uiSaviorLevelLabel").text);
+		Assert.Equal("1", Field<UILabel>(GUIManager.instance.GetWindow(WindowType.RescueActivityResultPopup), "uiSaviorLevelLabel").text);
 		Click(WindowType.RescueActivityResultPopup, "uiCloseButton");
 		Assert.False(GUIManager.instance.IsOpen(WindowType.RescueActivityResultPopup));
 		AssertNoException();

@@ -298,6 +298,10 @@ namespace GameServer
 		/// </summary>
 		public long HiredSoldier = -1;
 		/// <summary>
+		/// The level of the lord's expedition ship (the first: the client's tables of this version have no other).
+		/// </summary>
+		public int ExpeditionLevel = 1;
+		/// <summary>
 		/// Guild raid mercenaries: the info SET_HIRED_GUILD sent, and the creature lent on each day
 		/// of the week from Sunday (-1 none).
 		/// </summary>

@@ -60,7 +60,7 @@ namespace GameServer
 				["ending_state"] = state == WorldBossClosing ? WorldBoss.Ending : WorldBossEndingNone,
 				["my_state"] = account.WorldBossState,
 				["voyage_count"] = account.WorldBossVoyages,
-				["savior_ex_level"] = account.WorldBossSavior == 0 ? 0 : Accounts.ByIdx(account.WorldBossSavior).Level,
+				["savior_ex_level"] = account.WorldBossSavior == 0 ? 0 : Accounts.ByIdx(account.WorldBossSavior).ExpeditionLevel,
 				["total_score"] = WorldBossTotal(account),
 				["rowing_distance"] = WorldBossDistance(account),
 				["rowing_update_date"] = account.WorldBossRowed,
