@@ -122,9 +122,7 @@ public class LobbyDungeonModesTests : LobbySession
 		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 11, \"_regionType\": 11 }");
 		HandDecryptedBundle("routedata_cn", "RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 11, \"_dgId\": " + 0xB01 + ", \"_predgId\": -1 }");
 		DungeonManager.instance.Clear();
-		SettledLobby();
-		Click(WindowType.MainLobby, "uiOwnerButtonMenuOnOff/OwnerMenu/uiButtonWorldMap");
-		Click(WindowType.WorldLobby, "uiNightmareButton");
+		PressInWorldLobby("uiNightmareButton");
 		Assert.True(MessageBoxManager.instance.messageBox.isOpened);
 		Assert.True(GUIManager.instance.IsOpen(WindowType.WorldLobby));
 		Assert.False(GUIManager.instance.IsOpen(WindowType.NightmareLobby));
@@ -142,10 +140,7 @@ public class LobbyDungeonModesTests : LobbySession
 		// The season the infinity list's answer gives: the month running.
 		DungeonInfinityManager.instance.yymm = DateTime.UtcNow.Year % 100 * 100 + DateTime.UtcNow.Month;
 		OpenMenus(MenuLockType.InfinityDungeon);
-		GameApp.instance.SetGameSceneType(GameSceneType.Lobby);
-		SettledLobby();
-		Click(WindowType.MainLobby, "uiOwnerButtonMenuOnOff/OwnerMenu/uiButtonWorldMap");
-		Click(WindowType.WorldLobby, "uiTowerOfDawnButton");
+		PressInWorldLobby("uiTowerOfDawnButton");
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonList));
 		Click(WindowType.DungeonList, "uiDungeon0");
 		Click(WindowType.DungeonInfo, "uiEnterButton");

@@ -259,16 +259,12 @@ public class LobbyLordEventTests : LobbySession
 	{
 		HandDecryptedBundle("guidetitle_cn", "GuideTitleManager", "{ \"_titleId\": 1, \"_titlestring\": 16 }, { \"_titleId\": 2, \"_titlestring\": 17 }");
 		HandDecryptedBundle("guidedetail_cn", "GuideDetailManager", "{ \"_titleId\": 2, \"_straplineOrder\": 1 }, { \"_titleId\": 2, \"_straplineOrder\": 2 }, { \"_titleId\": 1 }");
-		HandStage(0xE01, 14, 14);
 		// The guide's and the lobby's tables loaded as the login loads them (the way home unloads the bundles).
 		_ = GuideTitleManager.instance;
 		_ = GuideDetailManager.instance;
 		DungeonLoopTests.HandLobbyTables();
-		server.Packets.DungeonStamina["E01"] = 5;
 		OpenMenus(MenuLockType.GameMenus);
-		EnterFromTheList(14, WindowType.DungeonInfo);
-		ConfirmTheHelperPick();
-		RunUntilStage(GameStageType.TowerOfGodEventDungeon);
+		EnterTheEventTower();
 		GameStage.instance.missionMgr.CheckCompletedMission(MAINSUBTYPE.MAINTYPE, MISSIONTYPE.NONE, true, string.Empty);
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
 		Click(GUIManager.instance.GetWindow(WindowType.DungeonResult), "uiGrowStrongButton");

@@ -38,17 +38,6 @@ public class LobbyMailFriendTests : LobbySession
 		return GUIManager.instance.GetWindow<MailGUI>(WindowType.Mail);
 	}
 
-	static List<GameObject> MailRows(MailGUI window)
-	{
-		List<GameObject> rows = new List<GameObject>();
-		foreach (Transform row in window.transform.Find("uiMailListRoot"))
-		{
-			if (row.gameObject.activeSelf)
-				rows.Add(row.gameObject);
-		}
-		return rows;
-	}
-
 	[Fact]
 	public void MailWindowClaimsAMailByItsRowAndTheRestByReadAll()
 	{

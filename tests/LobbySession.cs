@@ -456,6 +456,18 @@ public abstract class LobbySession : IDisposable
 		Click(detail, "uiEnterButton");
 	}
 
+	// The mail window's rows shown.
+	protected static System.Collections.Generic.List<GameObject> MailRows(MailGUI window)
+	{
+		System.Collections.Generic.List<GameObject> rows = new System.Collections.Generic.List<GameObject>();
+		foreach (Transform row in window.transform.Find("uiMailListRoot"))
+		{
+			if (row.gameObject.activeSelf)
+				rows.Add(row.gameObject);
+		}
+		return rows;
+	}
+
 	// The main lobby's Battle opens the world lobby, whose button is pressed.
 	protected void PressInWorldLobby(string button)
 	{

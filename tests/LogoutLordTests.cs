@@ -77,7 +77,7 @@ public class LogoutLordTests : LobbySession
 		Assert.True(GameRule.MoveToMenuFromMainLobby(MoveToMenuType.MailShop, null));
 		MailGUI window = GUIManager.instance.GetWindow<MailGUI>(WindowType.Mail);
 		RunUntil(() => !PacketLockManager.instance.IsLock("GET_MAIL_LIST"));
-		int shown = window.transform.Find("uiMailListRoot").Cast<Transform>().Count(row => row.gameObject.activeSelf);
+		int shown = MailRows(window).Count;
 		window.CloseWindow();
 		return shown;
 	}

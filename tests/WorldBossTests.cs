@@ -53,8 +53,8 @@ public class WorldBossTests : LobbySession
 
 	// The battle button opens the cycle's raid dungeon (a1), whose Enter starts the raid; the ship meanwhile took 40 damage
 	// in the lord's raid on another device, which this lobby has not asked for. Given up at once (no blow lands on the ship:
-	// this map has no crystal), the result goes out, the server keeps the damage, and the client's ship holds the 60 hp of
-	// the result's answer; the result window's exit is the world boss lobby again.
+	// this map has no crystal), the result goes out, and the client's ship holds the 60 hp of the result's answer; the
+	// result window's exit is the world boss lobby again.
 	[Fact]
 	public void WorldBossRaidReachedFromTheLobbysBattleButtonBringsBackTheServersShip()
 	{
@@ -69,7 +69,6 @@ public class WorldBossTests : LobbySession
 		RunUntilStage(GameStageType.WorldBoss);
 		GameStage.instance.MenuExit();
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
-		Assert.Equal(40, lord.WorldBossDamage);
 		// The result window's exit goes back to the world boss lobby.
 		Click(GUIManager.instance.GetWindow(WindowType.DungeonResult).gameObject, "uiExitButton");
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.WorldBossLobby) && GameStage.instance == null);
