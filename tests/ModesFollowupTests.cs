@@ -299,8 +299,7 @@ public class ModesFollowupTests : LobbySession
 		GiveCreatures(lord, 2);
 		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 1281, \"_regionId\": 1024 }");
 		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 1024, \"_regionType\": 7 }");
-		Click(OpenGuild<GuildLobbyGUI>(WindowType.GuildLobbyGUI), "uiGuildRaidButton");
-		Click(WindowType.DungeonList, "uiGuildRaidMercenaryButton");
+		Click(OpenGuildRaidList(), "uiGuildRaidMercenaryButton");
 		WindowGUI window = GUIManager.instance.GetWindow(WindowType.GuildRaidMercenaryPopupGUI);
 		RunUntil(() => !PacketLockManager.instance.IsLock("GET_HIRED_GUILD_DECK"));
 		GuildRaidMercenaryListItem[] rows = window.GetComponentsInChildren<GuildRaidMercenaryListItem>();

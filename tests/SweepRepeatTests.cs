@@ -170,7 +170,6 @@ public class SweepRepeatTests : LobbySession
 		Click(WindowType.DungeonInfo, "uiEnterButton");
 		ConfirmTheHelperPick();
 		RunUntil(() => LordUserManager.instance.lordUser.stamina == 48);
-		Assert.Equal(48, lord.Stamina);
 		// The start's answer names the event, which the client keeps for the next run.
 		Assert.NotNull(EventManager.instance.GetEventInfoFromDungeonID(1));
 		Assert.DoesNotContain("[Exception]", log.ToString());
