@@ -19,21 +19,20 @@ public class ContributeActivitySelectPopup : WorldBossPopupWindow
 	[SerializeField]
 	private UIButton uiActivityButton3;
 
+	private UIButton[] activities;
+
 	protected override void Awake()
 	{
 		base.Awake();
-		UIButton[] activities = { uiActivityButton0, uiActivityButton1, uiActivityButton2, uiActivityButton3 };
+		activities = new UIButton[] { uiActivityButton0, uiActivityButton1, uiActivityButton2, uiActivityButton3 };
 		for (int i = 0; i < activities.Length; i++)
-		{
-			int index = i;
-			UIEventListener.Get(activities[i].gameObject).onClick += go => OnActivityButtonPressed(index);
-		}
+			UIEventListener.Get(activities[i].gameObject).onClick += OnActivityButtonPressed;
 	}
 
-	private void OnActivityButtonPressed(int index)
+	private void OnActivityButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
-		NetworkManager.instance.SendGetContributeActivityResult(WorldBossRaidManager.instance.worldBossRaidInfo.cycleNo, index);
+		NetworkManager.instance.SendGetContributeActivityResult(WorldBossRaidManager.instance.worldBossRaidInfo.cycleNo, System.Array.FindIndex(activities, button => button.gameObject == go));
 	}
 
 	protected override void OnUpdateWorldBoss(WorldBossEvent worldBossEvent)

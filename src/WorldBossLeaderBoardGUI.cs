@@ -32,8 +32,13 @@ public class WorldBossLeaderBoardGUI : WorldBossPopupWindow
 	{
 		base.Awake();
 		uiRankRow.gameObject.SetActive(false);
-		UIEventListener.Get(uiRankTabButton.gameObject).onClick += go => ShowTab(WorldBossLeaderBoardTab.RANK);
-		UIEventListener.Get(uiTrophyTabButton.gameObject).onClick += go => ShowTab(WorldBossLeaderBoardTab.TROPHY);
+		UIEventListener.Get(uiRankTabButton.gameObject).onClick += OnTabButtonPressed;
+		UIEventListener.Get(uiTrophyTabButton.gameObject).onClick += OnTabButtonPressed;
+	}
+
+	private void OnTabButtonPressed(GameObject go)
+	{
+		ShowTab(go == uiRankTabButton.gameObject ? WorldBossLeaderBoardTab.RANK : WorldBossLeaderBoardTab.TROPHY);
 	}
 
 	public override bool OpenWindow()

@@ -33,13 +33,13 @@ public class WorldBossLobbyCrystalGUI : WorldBossPopupWindow
 	{
 		item.Target.SetActive(true);
 		item.Target.name = "uiSkill" + index;
-		UIEventListener.Get(item.Target).onClick = go => OnSkillRow(index);
+		UIEventListener.Get(item.Target).onClick = OnSkillRowPressed;
 	}
 
-	private void OnSkillRow(int skillPos)
+	private void OnSkillRowPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
-		NetworkManager.instance.SendShipSkillLv(WorldBossRaidManager.instance.worldBossRaidInfo.cycleNo, skillPos);
+		NetworkManager.instance.SendShipSkillLv(WorldBossRaidManager.instance.worldBossRaidInfo.cycleNo, uiSkillScroll.listItems.Find(item => item.Target == go).Index);
 	}
 
 	protected override void OnUpdateWorldBoss(WorldBossEvent worldBossEvent)

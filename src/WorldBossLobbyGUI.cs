@@ -40,15 +40,15 @@ public class WorldBossLobbyGUI : WindowGUI
 
 	protected override void Awake()
 	{
-		UIEventListener.Get(uiBattleButton.gameObject).onClick += OnBattleButton;
-		UIEventListener.Get(uiRequestRescueButton.gameObject).onClick += OnRequestRescueButton;
-		UIEventListener.Get(uiCancelRescueButton.gameObject).onClick += OnCancelRescueButton;
-		UIEventListener.Get(uiReviveRepairButton.gameObject).onClick += OnReviveRepairButton;
-		UIEventListener.Get(uiVoyageFullButton.gameObject).onClick += OnVoyageFullButton;
-		UIEventListener.Get(uiBackButton.gameObject).onClick += OnBackButton;
-		UIEventListener.Get(uiLeaderBoardButton.gameObject).onClick += go => OnPopupButtonPressed(WindowType.WorldBossLeaderBoardGUI);
-		UIEventListener.Get(uiContributeButton.gameObject).onClick += go => OnPopupButtonPressed(WindowType.ContributeActivitySelectPopup);
-		UIEventListener.Get(uiRescueResultButton.gameObject).onClick += go => OnPopupButtonPressed(WindowType.RescueActivityResultPopup);
+		UIEventListener.Get(uiBattleButton.gameObject).onClick += OnBattleButtonPressed;
+		UIEventListener.Get(uiRequestRescueButton.gameObject).onClick += OnRequestRescueButtonPressed;
+		UIEventListener.Get(uiCancelRescueButton.gameObject).onClick += OnCancelRescueButtonPressed;
+		UIEventListener.Get(uiReviveRepairButton.gameObject).onClick += OnReviveRepairButtonPressed;
+		UIEventListener.Get(uiVoyageFullButton.gameObject).onClick += OnVoyageFullButtonPressed;
+		UIEventListener.Get(uiBackButton.gameObject).onClick += OnBackButtonPressed;
+		UIEventListener.Get(uiLeaderBoardButton.gameObject).onClick += OnPopupButtonPressed;
+		UIEventListener.Get(uiContributeButton.gameObject).onClick += OnPopupButtonPressed;
+		UIEventListener.Get(uiRescueResultButton.gameObject).onClick += OnPopupButtonPressed;
 	}
 
 	protected override void OnEnable()
@@ -115,7 +115,7 @@ public class WorldBossLobbyGUI : WindowGUI
 	/// <summary>
 	/// The cycle's raid: its dungeon's detail, whose Enter starts the battle.
 	/// </summary>
-	private void OnBattleButton(GameObject go)
+	private void OnBattleButtonPressed(GameObject go)
 	{
 		WorldBossRaidInfo raidInfo = WorldBossRaidManager.instance.worldBossRaidInfo;
 		if (raidInfo.cycleState != WorldBossCycleState.Battle || DungeonDataManager.GetData(raidInfo.cycleDungeonId) == null)
@@ -127,25 +127,25 @@ public class WorldBossLobbyGUI : WindowGUI
 		GUIManager.instance.dungeonGUIManager.OnEnterDungeonDetail(raidInfo.cycleDungeonId);
 	}
 
-	private void OnRequestRescueButton(GameObject go)
+	private void OnRequestRescueButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		NetworkManager.instance.SendWorldBossRequestRescue(WorldBossRaidManager.instance.worldBossRaidInfo.cycleNo);
 	}
 
-	private void OnCancelRescueButton(GameObject go)
+	private void OnCancelRescueButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		NetworkManager.instance.SendWorldBossCancelRescue(WorldBossRaidManager.instance.worldBossRaidInfo.cycleNo);
 	}
 
-	private void OnReviveRepairButton(GameObject go)
+	private void OnReviveRepairButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		NetworkManager.instance.SendWorldBossReviveRepair(WorldBossRaidManager.instance.worldBossRaidInfo.cycleNo);
 	}
 
-	private void OnVoyageFullButton(GameObject go)
+	private void OnVoyageFullButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		NetworkManager.instance.SendWorldBossRequestVoyageFull(WorldBossRaidManager.instance.worldBossRaidInfo.cycleNo);
@@ -154,13 +154,18 @@ public class WorldBossLobbyGUI : WindowGUI
 	/// <summary>
 	/// The leader board, the contribution's choice and the rescue's result open over the lobby.
 	/// </summary>
-	private void OnPopupButtonPressed(WindowType popup)
+	private void OnPopupButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		WindowType popup = WindowType.RescueActivityResultPopup;
+		if (go == uiLeaderBoardButton.gameObject)
+			popup = WindowType.WorldBossLeaderBoardGUI;
+		else if (go == uiContributeButton.gameObject)
+			popup = WindowType.ContributeActivitySelectPopup;
 		GUIManager.instance.OpenWindow(popup);
 	}
 
-	private void OnBackButton(GameObject go)
+	private void OnBackButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		CloseWindow();
