@@ -39,11 +39,11 @@ public class DimensionDungeonDetailInfoGUI : WindowGUI
 
 	protected override void Awake()
 	{
-		UIEventListener.Get(uiTeamButton.gameObject).onClick += OnTeamButton;
-		UIEventListener.Get(uiEnterButton.gameObject).onClick += OnEnterButton;
+		UIEventListener.Get(uiTeamButton.gameObject).onClick += OnTeamButtonPressed;
+		UIEventListener.Get(uiEnterButton.gameObject).onClick += OnEnterButtonPressed;
 		UIEventListener.Get(uiRematchButton.gameObject).onClick += OnRematchButtonPressed;
 		UIEventListener.Get(uiRestartButton.gameObject).onClick += OnRestartButtonPressed;
-		UIEventListener.Get(uiBackButton.gameObject).onClick += OnBackButton;
+		UIEventListener.Get(uiBackButton.gameObject).onClick += OnBackButtonPressed;
 	}
 
 	protected override void OnEnable()
@@ -82,7 +82,7 @@ public class DimensionDungeonDetailInfoGUI : WindowGUI
 		}
 	}
 
-	private void OnTeamButton(GameObject go)
+	private void OnTeamButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		CloseWindow();
@@ -93,7 +93,7 @@ public class DimensionDungeonDetailInfoGUI : WindowGUI
 		window.OpenInventory();
 	}
 
-	private void OnEnterButton(GameObject go)
+	private void OnEnterButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		DimensionStageInfo.Data stage = DimensionBreakManager.instance.dimensionStageInfo.internalData;
@@ -155,7 +155,7 @@ public class DimensionDungeonDetailInfoGUI : WindowGUI
 		DimensionBreakManager.instance.OnStartGameCompleted();
 	}
 
-	private void OnBackButton(GameObject go)
+	private void OnBackButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		CloseWindow();

@@ -84,13 +84,13 @@ public class DungeonDetailInfoGUI : WindowGUI
 
 	protected override void Awake()
 	{
-		UIEventListener.Get(uiAttackTeamButton.gameObject).onClick += OnAttackTeamButton;
-		UIEventListener.Get(uiEnterButton.gameObject).onClick += OnEnterButton;
-		UIEventListener.Get(uiMissionButton.gameObject).onClick += OnMissionButton;
-		UIEventListener.Get(uiLordSkillButton.gameObject).onClick += OnLordSkillButton;
-		UIEventListener.Get(uiLordSkillListButton.gameObject).onClick += OnLordSkillListButton;
-		UIEventListener.Get(uiLordSkillSelectButton.gameObject).onClick += OnLordSkillSelectButton;
-		UIEventListener.Get(uiBackButton.gameObject).onClick += OnBackButton;
+		UIEventListener.Get(uiAttackTeamButton.gameObject).onClick += OnAttackTeamButtonPressed;
+		UIEventListener.Get(uiEnterButton.gameObject).onClick += OnEnterButtonPressed;
+		UIEventListener.Get(uiMissionButton.gameObject).onClick += OnMissionButtonPressed;
+		UIEventListener.Get(uiLordSkillButton.gameObject).onClick += OnLordSkillButtonPressed;
+		UIEventListener.Get(uiLordSkillListButton.gameObject).onClick += OnLordSkillListButtonPressed;
+		UIEventListener.Get(uiLordSkillSelectButton.gameObject).onClick += OnLordSkillSelectButtonPressed;
+		UIEventListener.Get(uiBackButton.gameObject).onClick += OnBackButtonPressed;
 		UIEventListener.Get(uiSweepButton.gameObject).onClick += OnSweepButtonPressed;
 		UIEventListener.Get(uiRepeatButton.gameObject).onClick += OnRepeatButtonPressed;
 		UIEventListener.Get(uiBoardButton.gameObject).onClick += OnBoardButtonPressed;
@@ -210,7 +210,7 @@ public class DungeonDetailInfoGUI : WindowGUI
 		uiLordSkillLabel.text = Global.IsValidValue(skillID) ? skillID.ToString() : string.Empty;
 	}
 
-	private void OnAttackTeamButton(GameObject go)
+	private void OnAttackTeamButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		CloseWindow();
@@ -224,7 +224,7 @@ public class DungeonDetailInfoGUI : WindowGUI
 	/// <summary>
 	/// With the stamina the dungeon costs, its start goes to the server; without, the recharge is offered.
 	/// </summary>
-	private void OnEnterButton(GameObject go)
+	private void OnEnterButtonPressed(GameObject go)
 	{
 		DungeonData dungeon = DungeonManager.instance.curDungeon;
 		if (dungeon == null || !DungeonManager.instance.CheckAndChargeStamina(dungeon, true))
@@ -308,13 +308,13 @@ public class DungeonDetailInfoGUI : WindowGUI
 		return null;
 	}
 
-	private void OnMissionButton(GameObject go)
+	private void OnMissionButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		GUIManager.instance.OpenWindow(WindowType.DungeonMissionInfoPopup);
 	}
 
-	private void OnLordSkillButton(GameObject go)
+	private void OnLordSkillButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		uiLordSkillList.SetActive(!uiLordSkillList.activeSelf);
@@ -323,14 +323,14 @@ public class DungeonDetailInfoGUI : WindowGUI
 	/// <summary>
 	/// Picks the first lord skill the lord can take into battle.
 	/// </summary>
-	private void OnLordSkillListButton(GameObject go)
+	private void OnLordSkillListButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		List<ActiveSkillValue> skills = LordActiveSkillManager.instance.enableBattleSkiils;
 		pickedLordSkillID = skills.Count > 0 ? skills[0].lordskillId : -1;
 	}
 
-	private void OnLordSkillSelectButton(GameObject go)
+	private void OnLordSkillSelectButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		if (Global.IsValidValue(pickedLordSkillID))
@@ -339,7 +339,7 @@ public class DungeonDetailInfoGUI : WindowGUI
 		UpdateLordSkillLabel();
 	}
 
-	private void OnBackButton(GameObject go)
+	private void OnBackButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		CloseWindow();

@@ -51,12 +51,12 @@ public class DungeonListMenuGUI : WindowGUI
 
 	protected override void Awake()
 	{
-		UIEventListener.Get(uiBackButton.gameObject).onClick += OnBackButton;
+		UIEventListener.Get(uiBackButton.gameObject).onClick += OnBackButtonPressed;
 		for (int i = 0; i < uiDungeonButtons.Length; ++i)
-			UIEventListener.Get(uiDungeonButtons[i].gameObject).onClick += OnDungeonButton;
-		UIEventListener.Get(uiGuildRaidRankingButton.gameObject).onClick += OnGuildRaidRankingButton;
-		UIEventListener.Get(uiGuildRaidMercenaryButton.gameObject).onClick += go => OnPopupButtonPressed(WindowType.GuildRaidMercenaryPopupGUI);
-		UIEventListener.Get(uiInfinityRankingButton.gameObject).onClick += go => OnPopupButtonPressed(WindowType.DungeonInfinityRankingPopup);
+			UIEventListener.Get(uiDungeonButtons[i].gameObject).onClick += OnDungeonButtonPressed;
+		UIEventListener.Get(uiGuildRaidRankingButton.gameObject).onClick += OnGuildRaidRankingButtonPressed;
+		UIEventListener.Get(uiGuildRaidMercenaryButton.gameObject).onClick += OnPopupButtonPressed;
+		UIEventListener.Get(uiInfinityRankingButton.gameObject).onClick += OnPopupButtonPressed;
 	}
 
 	protected override void OnEnable()
@@ -96,7 +96,7 @@ public class DungeonListMenuGUI : WindowGUI
 		}
 	}
 
-	private void OnGuildRaidRankingButton(GameObject go)
+	private void OnGuildRaidRankingButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		GUIManager.instance.OpenWindow(WindowType.GuildRaidRankingPopupGUI);
@@ -105,13 +105,13 @@ public class DungeonListMenuGUI : WindowGUI
 	/// <summary>
 	/// The raid mercenaries and the infinity ranking open over the list.
 	/// </summary>
-	private void OnPopupButtonPressed(WindowType popup)
+	private void OnPopupButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
-		GUIManager.instance.OpenWindow(popup);
+		GUIManager.instance.OpenWindow(go == uiInfinityRankingButton.gameObject ? WindowType.DungeonInfinityRankingPopup : WindowType.GuildRaidMercenaryPopupGUI);
 	}
 
-	private void OnDungeonButton(GameObject go)
+	private void OnDungeonButtonPressed(GameObject go)
 	{
 		WorldDungeonListMenuGUI.EnterDungeonOfButton(go, uiDungeonButtons, dungeons);
 	}
@@ -119,7 +119,7 @@ public class DungeonListMenuGUI : WindowGUI
 	/// <summary>
 	/// Closes the list and opens the reserved window once; the reservation is then cleared.
 	/// </summary>
-	private void OnBackButton(GameObject go)
+	private void OnBackButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		CloseWindow();

@@ -44,10 +44,10 @@ public class DungeonResultGUI : WindowGUI
 
 	protected override void Awake()
 	{
-		UIEventListener.Get(uiExitButton.gameObject).onClick += OnExitButton;
-		UIEventListener.Get(uiRestartButton.gameObject).onClick += OnRestartButton;
-		UIEventListener.Get(uiNextDungeonButton.gameObject).onClick += OnNextDungeonButton;
-		UIEventListener.Get(uiHomeButton.gameObject).onClick += OnHomeButton;
+		UIEventListener.Get(uiExitButton.gameObject).onClick += OnExitButtonPressed;
+		UIEventListener.Get(uiRestartButton.gameObject).onClick += OnRestartButtonPressed;
+		UIEventListener.Get(uiNextDungeonButton.gameObject).onClick += OnNextDungeonButtonPressed;
+		UIEventListener.Get(uiHomeButton.gameObject).onClick += OnHomeButtonPressed;
 		UIEventListener.Get(uiGrowStrongButton.gameObject).onClick += OnGrowStrongButtonPressed;
 	}
 
@@ -88,7 +88,7 @@ public class DungeonResultGUI : WindowGUI
 	/// <summary>
 	/// Back to where the mode's game was started: the arena, the nightmare or the world boss lobby, else the dungeon list.
 	/// </summary>
-	private void OnExitButton(GameObject go)
+	private void OnExitButtonPressed(GameObject go)
 	{
 		switch (GameStage.instance.stageType)
 		{
@@ -107,12 +107,12 @@ public class DungeonResultGUI : WindowGUI
 		}
 	}
 
-	private void OnNextDungeonButton(GameObject go)
+	private void OnNextDungeonButtonPressed(GameObject go)
 	{
 		GoLobby(DungeonResultNextType.NormalToDungeonDetailNext);
 	}
 
-	private void OnHomeButton(GameObject go)
+	private void OnHomeButtonPressed(GameObject go)
 	{
 		GoLobby(DungeonResultNextType.Home);
 	}
@@ -126,7 +126,7 @@ public class DungeonResultGUI : WindowGUI
 	/// Starts the same dungeon again with the stamina it costs; the start's answer (the helper pick,
 	/// then the second start) loads its stage in place of this one.
 	/// </summary>
-	private void OnRestartButton(GameObject go)
+	private void OnRestartButtonPressed(GameObject go)
 	{
 		DungeonData dungeon = DungeonManager.instance.curDungeon;
 		if (!DungeonManager.instance.CheckAndChargeStamina(dungeon, true))

@@ -56,11 +56,12 @@ public class GuildRaidMercenaryPopupGUI : WindowGUI
 	{
 		InventoryCreatureData creature = creatures[index];
 		item.Target.GetComponent<GuildRaidMercenaryListItem>().SetData(creature, GuildRaidManager.instance.GetDayMercenary(DateTime.UtcNow.DayOfWeek) == creature.instanceId);
-		UIEventListener.Get(item.Target).onClick = go => OnCreatureRow(creature);
+		UIEventListener.Get(item.Target).onClick = OnCreatureRowPressed;
 	}
 
-	private void OnCreatureRow(InventoryCreatureData creature)
+	private void OnCreatureRowPressed(GameObject go)
 	{
+		InventoryCreatureData creature = creatures[uiCreatureScroll.listItems.Find(item => item.Target == go).Index];
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		NetworkManager.instance.SendSetGuildRaidMercenaryAtDay(creature.instanceId, DateTime.UtcNow.DayOfWeek);
 	}
