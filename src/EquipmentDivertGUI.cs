@@ -35,7 +35,7 @@ public class EquipmentDivertGUI : EquipmentActionWindow
 	{
 		base.Awake();
 		uiInventory.OnSelectItemEvent += OnSelectEquipment;
-		UIEventListener.Get(_rightSelectTrans.gameObject).onClick += OnRightSelect;
+		UIEventListener.Get(_rightSelectTrans.gameObject).onClick += OnRightSelectPressed;
 		UIEventListener.Get(uiDivertOkButton.gameObject).onClick += OnDivertOkButtonPressed;
 	}
 
@@ -66,7 +66,7 @@ public class EquipmentDivertGUI : EquipmentActionWindow
 	/// <summary>
 	/// The next piece the given one can become, after the one shown.
 	/// </summary>
-	private void OnRightSelect(GameObject go)
+	private void OnRightSelectPressed(GameObject go)
 	{
 		if (baseEquipment == null)
 			return;

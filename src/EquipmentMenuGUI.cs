@@ -52,11 +52,11 @@ public class EquipmentMenuGUI : WindowGUI
 		_rightInventory.OnSelectItemEvent += OnSelectEquipment;
 		_rightRuneInventory.OnSelectItemEvent += OnSelectRune;
 		_leftHeroInventory.OnSelectItemEvent += OnSelectHero;
-		UIEventListener.Get(uiSellModeButton.gameObject).onClick += OnSellModeButton;
-		UIEventListener.Get(uiSellButton.gameObject).onClick += OnSellButton;
-		UIEventListener.Get(uiDisAssemblyButton.gameObject).onClick += go => OpenActionWindow(WindowType.EquipmentDisAssembly);
-		UIEventListener.Get(uiDivertButton.gameObject).onClick += go => OpenActionWindow(WindowType.EquipmentDivert);
-		UIEventListener.Get(uiTranscendButton.gameObject).onClick += go => OpenActionWindow(WindowType.EquipmentTranscend);
+		UIEventListener.Get(uiSellModeButton.gameObject).onClick += OnSellModeButtonPressed;
+		UIEventListener.Get(uiSellButton.gameObject).onClick += OnSellButtonPressed;
+		UIEventListener.Get(uiDisAssemblyButton.gameObject).onClick += OnActionButtonPressed;
+		UIEventListener.Get(uiDivertButton.gameObject).onClick += OnActionButtonPressed;
+		UIEventListener.Get(uiTranscendButton.gameObject).onClick += OnActionButtonPressed;
 	}
 
 	/// <summary>
@@ -315,7 +315,7 @@ public class EquipmentMenuGUI : WindowGUI
 	/// <summary>
 	/// Sell mode on or off: the list is made again with no piece picked.
 	/// </summary>
-	private void OnSellModeButton(GameObject go)
+	private void OnSellModeButtonPressed(GameObject go)
 	{
 		isSellMode = !isSellMode;
 		uiSellButton.gameObject.SetActive(isSellMode);
@@ -325,7 +325,7 @@ public class EquipmentMenuGUI : WindowGUI
 	/// <summary>
 	/// The picked pieces are sold; with none picked the player is told to pick.
 	/// </summary>
-	private void OnSellButton(GameObject go)
+	private void OnSellButtonPressed(GameObject go)
 	{
 		List<long> picks = _rightInventory.selectedInstanceIds;
 		if (picks.Count == 0)
@@ -348,9 +348,14 @@ public class EquipmentMenuGUI : WindowGUI
 	/// <summary>
 	/// The disassembly, divert and transcend buttons open their windows.
 	/// </summary>
-	private void OpenActionWindow(WindowType windowType)
+	private void OnActionButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
+		WindowType windowType = WindowType.EquipmentTranscend;
+		if (go == uiDisAssemblyButton.gameObject)
+			windowType = WindowType.EquipmentDisAssembly;
+		else if (go == uiDivertButton.gameObject)
+			windowType = WindowType.EquipmentDivert;
 		GUIManager.instance.OpenWindow(windowType);
 	}
 

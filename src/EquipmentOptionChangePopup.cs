@@ -26,10 +26,7 @@ public class EquipmentOptionChangePopup : EquipmentActionWindow
 	{
 		base.Awake();
 		for (int i = 0; i < uiOptionLocks.Length; ++i)
-		{
-			int index = i;
-			UIEventListener.Get(uiOptionLocks[i].gameObject).onClick += go => OnLockButtonPressed(index);
-		}
+			UIEventListener.Get(uiOptionLocks[i].gameObject).onClick += OnLockButtonPressed;
 		UIEventListener.Get(uiChangeButton.gameObject).onClick += OnChangeButtonPressed;
 	}
 
@@ -54,8 +51,9 @@ public class EquipmentOptionChangePopup : EquipmentActionWindow
 		}
 	}
 
-	private void OnLockButtonPressed(int index)
+	private void OnLockButtonPressed(GameObject go)
 	{
+		int index = System.Array.FindIndex(uiOptionLocks, optionLock => optionLock.gameObject == go);
 		InventoryEquipmentData equipment = InventoryEquipmentManager.instance.GetItem(instanceID);
 		if (!Global.IsValidValue(equipment.potentials[index].instanceID))
 			return;

@@ -71,7 +71,7 @@ public class HeroInfoLevelUpGUISeason2 : InventoryBaseGUI
 	/// <summary>
 	/// Confirm and close both shut the page (the base's confirm goes to the exit).
 	/// </summary>
-	protected override void OnExitButton(GameObject go)
+	protected override void OnExitButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		CloseWindow();

@@ -28,8 +28,8 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 	protected override void Awake()
 	{
 		base.Awake();
-		UIEventListener.Get(uiPresetSaveButton.gameObject).onClick += go => OpenPresetList(PresetListPopupType.Save);
-		UIEventListener.Get(uiPresetLoadButton.gameObject).onClick += go => OpenPresetList(PresetListPopupType.Load);
+		UIEventListener.Get(uiPresetSaveButton.gameObject).onClick += OnPresetButtonPressed;
+		UIEventListener.Get(uiPresetLoadButton.gameObject).onClick += OnPresetButtonPressed;
 		UIEventListener.Get(uiTeamNameButton.gameObject).onClick += OnTeamNameButtonPressed;
 	}
 
@@ -55,14 +55,14 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 		uiTeamNameLabel.text = name == null || name == "-1" ? string.Empty : name;
 	}
 
-	private void OpenPresetList(PresetListPopupType type)
+	private void OnPresetButtonPressed(GameObject go)
 	{
 		if (inventoryKind != InventoryKind.AttackTeam)
 			return;
 		SoundManager.PlayTouchSound(UITouchSoundType.Popup);
 		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.PresetListPopup);
 		PresetListPopup popup = GUIManager.instance.GetWindow(WindowType.PresetListPopup) as PresetListPopup;
-		popup.SetData(type, AttackTeamManager.instance.playedTeamIndex, GetPicks(AttackTeamManager.instance.maxTeamMemberCount));
+		popup.SetData(go == uiPresetSaveButton.gameObject ? PresetListPopupType.Save : PresetListPopupType.Load, AttackTeamManager.instance.playedTeamIndex, GetPicks(AttackTeamManager.instance.maxTeamMemberCount));
 		popup.OnLoadPresetEvent -= OnLoadPreset;
 		popup.OnLoadPresetEvent += OnLoadPreset;
 		GUIManager.instance.OpenWindow(WindowType.PresetListPopup);
@@ -130,7 +130,7 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 	/// what is wrong), then the window goes back; other teams go back as before. The PvP teams are
 	/// registered with the server by their managers; the dimension team goes with its stage's start.
 	/// </summary>
-	protected override void OnConfirmButton(GameObject go)
+	protected override void OnConfirmButtonPressed(GameObject go)
 	{
 		if (inventoryKind != InventoryKind.AttackTeam)
 		{
@@ -166,7 +166,7 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 					otherTeam.SetMemebersAsync(members);
 				}
 			}
-			base.OnConfirmButton(go);
+			base.OnConfirmButtonPressed(go);
 			return;
 		}
 
@@ -180,12 +180,12 @@ public class InventoryAttackTeamGUI : InventoryBaseGUI
 	private void OnAttackTeamSave(AttackTeamSaveKind kind)
 	{
 		if (kind == AttackTeamSaveKind.MemeberSave && isOpened)
-			OnExitButton(null);
+			OnExitButtonPressed(null);
 		else if (kind == AttackTeamSaveKind.ChangeTeamName)
 			ShowTeamName();
 	}
 
-	protected override void OnExitButton(GameObject go)
+	protected override void OnExitButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		CloseWindow();

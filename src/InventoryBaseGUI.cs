@@ -43,9 +43,9 @@ public class InventoryBaseGUI : WindowGUI
 	protected override void Awake()
 	{
 		if (uiExitButton != null)
-			UIEventListener.Get(uiExitButton.gameObject).onClick += OnExitButton;
+			UIEventListener.Get(uiExitButton.gameObject).onClick += OnExitButtonPressed;
 		if (uiConfirmButton != null)
-			UIEventListener.Get(uiConfirmButton.gameObject).onClick += OnConfirmButton;
+			UIEventListener.Get(uiConfirmButton.gameObject).onClick += OnConfirmButtonPressed;
 		if (uiSortOrderButton != null)
 			UIEventListener.Get(uiSortOrderButton.gameObject).onClick += OnSortOrderButtonPressed;
 		if (uiSortPopup != null)
@@ -245,16 +245,16 @@ public class InventoryBaseGUI : WindowGUI
 		get { return selectedPortraits.Count > 0 ? selectedPortraits[0].curItem : null; }
 	}
 
-	protected virtual void OnConfirmButton(GameObject go)
+	protected virtual void OnConfirmButtonPressed(GameObject go)
 	{
-		OnExitButton(go);
+		OnExitButtonPressed(go);
 	}
 
 	/// <summary>
 	/// Closes the inventory (a list of the equipment menu, the menu with it) and opens the window
 	/// it goes back to; the base goes to the lobby.
 	/// </summary>
-	protected virtual void OnExitButton(GameObject go)
+	protected virtual void OnExitButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		CloseWindow();

@@ -55,7 +55,7 @@ public class InventoryCreatureSmallGUI : InventoryBaseGUI
 	/// A mercenary pick goes on to the dungeon: the second start is sent with the picked lord, -1
 	/// for none; its answer closes this window and loads the stage.
 	/// </summary>
-	protected override void OnConfirmButton(GameObject go)
+	protected override void OnConfirmButtonPressed(GameObject go)
 	{
 		// An expedition's hero pick is made the lord's mercenary (the tutorial's HiredSoldierButton).
 		if (inventoryType == SmallInventoryType.ExpeditionCreature)
@@ -75,7 +75,7 @@ public class InventoryCreatureSmallGUI : InventoryBaseGUI
 		}
 		if (inventoryType != SmallInventoryType.DungeonMercenary)
 		{
-			base.OnConfirmButton(go);
+			base.OnConfirmButtonPressed(go);
 			return;
 		}
 

@@ -13,9 +13,9 @@ public class InventoryUnifiedGUI : InventoryBaseGUI
 		backMenu = menuType;
 	}
 
-	protected override void OnExitButton(GameObject go)
+	protected override void OnExitButtonPressed(GameObject go)
 	{
 		if (backMenu == MonsterInventoryTransferMenuType.MonsterInventoryToLobby)
-			base.OnExitButton(go);
+			base.OnExitButtonPressed(go);
 	}
 }
