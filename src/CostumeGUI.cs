@@ -34,7 +34,7 @@ public class CostumeGUI : WindowGUI
 
 	protected override void Awake()
 	{
-		UIEventListener.Get(uiCloseButton).onClick += OnCloseButton;
+		UIEventListener.Get(uiCloseButton).onClick += OnCloseButtonPressed;
 		UIEventListener.Get(uiWearButton.gameObject).onClick += OnWearButtonPressed;
 	}
 
@@ -171,7 +171,7 @@ public class CostumeGUI : WindowGUI
 		ShowCostume(costumes[item.portraitIndex]);
 	}
 
-	private void OnCloseButton(GameObject go)
+	private void OnCloseButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
 		CloseWindow();

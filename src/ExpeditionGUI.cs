@@ -42,12 +42,12 @@ public class ExpeditionGUI : WindowGUI
 
 	protected override void Awake()
 	{
-		UIEventListener.Get(uiBackButton.gameObject).onClick += OnBackButton;
-		UIEventListener.Get(uiLevelTabButton.gameObject).onClick += delegate { OnClickTab(ExpeditionTabType.ExpeditionLevel); };
-		UIEventListener.Get(uiExpeditionTabButton.gameObject).onClick += delegate { OnClickTab(ExpeditionTabType.ExpeditionList); };
-		UIEventListener.Get(uiSetPartyButton.gameObject).onClick += OnSetPartyButton;
-		UIEventListener.Get(uiInstantClearButton.gameObject).onClick += OnInstantClearButton;
-		UIEventListener.Get(uiRegionRewardButton.gameObject).onClick += OnRegionRewardButton;
+		UIEventListener.Get(uiBackButton.gameObject).onClick += OnBackButtonPressed;
+		UIEventListener.Get(uiLevelTabButton.gameObject).onClick += OnTabButtonPressed;
+		UIEventListener.Get(uiExpeditionTabButton.gameObject).onClick += OnTabButtonPressed;
+		UIEventListener.Get(uiSetPartyButton.gameObject).onClick += OnSetPartyButtonPressed;
+		UIEventListener.Get(uiInstantClearButton.gameObject).onClick += OnInstantClearButtonPressed;
+		UIEventListener.Get(uiRegionRewardButton.gameObject).onClick += OnRegionRewardButtonPressed;
 	}
 
 	protected override void OnEnable()
@@ -104,7 +104,7 @@ public class ExpeditionGUI : WindowGUI
 	/// <summary>
 	/// Organizes an expedition in the first free slot.
 	/// </summary>
-	private void OnSetPartyButton(GameObject go)
+	private void OnSetPartyButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		byte slot = 0;
@@ -117,7 +117,7 @@ public class ExpeditionGUI : WindowGUI
 	/// <summary>
 	/// Brings the first expedition still out back at once, for jewels.
 	/// </summary>
-	private void OnInstantClearButton(GameObject go)
+	private void OnInstantClearButtonPressed(GameObject go)
 	{
 		ExpeditionInfo working = ExpeditionManager.instance.expeditionContainer.Find(e => e.status != ExpeditionStatus.Finish);
 		if (working == null)
@@ -130,7 +130,7 @@ public class ExpeditionGUI : WindowGUI
 		NetworkManager.instance.SendRewardExpedition(working.expeditionID, true);
 	}
 
-	private void OnRegionRewardButton(GameObject go)
+	private void OnRegionRewardButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		GUIManager.instance.OpenWindow(WindowType.ExpedetionRegionReward);
@@ -139,6 +139,11 @@ public class ExpeditionGUI : WindowGUI
 	public void SetBackMenu(ExpeditionMenuTransferType menuType)
 	{
 		backMenu = menuType;
+	}
+
+	private void OnTabButtonPressed(GameObject go)
+	{
+		OnClickTab(go == uiLevelTabButton.gameObject ? ExpeditionTabType.ExpeditionLevel : ExpeditionTabType.ExpeditionList);
 	}
 
 	/// <summary>
@@ -151,7 +156,7 @@ public class ExpeditionGUI : WindowGUI
 			uiTabPages[i].SetActive(i == (int)currentTab);
 	}
 
-	private void OnBackButton(GameObject go)
+	private void OnBackButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		CloseWindow();

@@ -43,7 +43,7 @@ public class ExpeditionOrganizerGUI : WindowGUI
 
 	protected override void Awake()
 	{
-		UIEventListener.Get(uiStartButton.gameObject).onClick += OnStartButton;
+		UIEventListener.Get(uiStartButton.gameObject).onClick += OnStartButtonPressed;
 		UIEventListener.Get(uiSelectHeroButton.gameObject).onClick += OnSelectHeroButtonPressed;
 		UIEventListener.Get(uiMercenaryButton.gameObject).onClick += OnMercenaryButtonPressed;
 		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButtonPressed;
@@ -94,7 +94,7 @@ public class ExpeditionOrganizerGUI : WindowGUI
 		uiRegionScroll.UpdateItemCallback();
 	}
 
-	private void OnStartButton(GameObject go)
+	private void OnStartButtonPressed(GameObject go)
 	{
 		if (selectedRegionId < 0)
 		{

@@ -58,11 +58,11 @@ public class GuildNoMemberGUI : WindowGUI
 		WidgetGUIPrefabs widgets = GUIManager.instance.GetWindow(WindowType.WidgetGUIPrefabs) as WidgetGUIPrefabs;
 		uiGuildScroll.Init(0, UpdateItemsAsDraggable, widgets.guildNoMemberListItem.gameObject, -1);
 
-		UIEventListener.Get(uiFirstTabButton.gameObject).onClick += OnRecommendTab;
-		UIEventListener.Get(uiInviteTabButton.gameObject).onClick += OnInviteTab;
-		UIEventListener.Get(uiSearchButton.gameObject).onClick += OnSearch;
-		UIEventListener.Get(uiCreateButton.gameObject).onClick += OnCreate;
-		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnClose;
+		UIEventListener.Get(uiFirstTabButton.gameObject).onClick += OnRecommendTabButtonPressed;
+		UIEventListener.Get(uiInviteTabButton.gameObject).onClick += OnInviteTabButtonPressed;
+		UIEventListener.Get(uiSearchButton.gameObject).onClick += OnSearchButtonPressed;
+		UIEventListener.Get(uiCreateButton.gameObject).onClick += OnCreateButtonPressed;
+		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButtonPressed;
 		UIEventListener.Get(uiFirstItemJoinButton.gameObject).onClick += OnFirstItemJoinButtonPressed;
 		UpdateFirstItemJoinButton();
 	}
@@ -98,24 +98,24 @@ public class GuildNoMemberGUI : WindowGUI
 			NetworkManager.instance.SendGetRecommendGuildListAfterLeaveGuild();
 		}
 		else
-			OnRecommendTab(uiFirstTabButton.gameObject);
+			OnRecommendTabButtonPressed(uiFirstTabButton.gameObject);
 		return isOpened;
 	}
 
-	private void OnRecommendTab(GameObject go)
+	private void OnRecommendTabButtonPressed(GameObject go)
 	{
 		tabType = GuildNoMemberTabType.Recommend;
 		NetworkManager.instance.SendNoMemberGetRecommnedGuildList();
 	}
 
-	private void OnInviteTab(GameObject go)
+	private void OnInviteTabButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		tabType = GuildNoMemberTabType.Invitation;
 		NetworkManager.instance.SendInviteGuildList();
 	}
 
-	private void OnSearch(GameObject go)
+	private void OnSearchButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		tabType = GuildNoMemberTabType.Recommend;
@@ -125,7 +125,7 @@ public class GuildNoMemberGUI : WindowGUI
 	/// <summary>
 	/// Founding a guild of the typed name opens the mark editor on a new mark.
 	/// </summary>
-	private void OnCreate(GameObject go)
+	private void OnCreateButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		isFounding = true;
@@ -160,7 +160,7 @@ public class GuildNoMemberGUI : WindowGUI
 		RequestJoin(guildList[0]);
 	}
 
-	private void OnClose(GameObject go)
+	private void OnCloseButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
 		CloseWindow();

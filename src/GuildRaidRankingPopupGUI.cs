@@ -27,7 +27,7 @@ public class GuildRaidRankingPopupGUI : WindowGUI
 
 	protected override void Awake()
 	{
-		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButton;
+		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButtonPressed;
 		UIEventListener.Get(uiMemberTabButton.gameObject).onClick += OnMemberTabButtonPressed;
 		UIEventListener.Get(uiGuildTabButton.gameObject).onClick += OnGuildTabButtonPressed;
 	}
@@ -101,7 +101,7 @@ public class GuildRaidRankingPopupGUI : WindowGUI
 			item.Target.GetComponent<GuildRaidRankingListElement>().SetData(member);
 	}
 
-	private void OnCloseButton(GameObject go)
+	private void OnCloseButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		CloseWindow();

@@ -48,7 +48,7 @@ public class HeroInfoMenuGUISeason2 : WindowGUI
 
 	protected override void Awake()
 	{
-		UIEventListener.Get(uiExitButton.gameObject).onClick += OnExitButton;
+		UIEventListener.Get(uiExitButton.gameObject).onClick += OnExitButtonPressed;
 		UIEventListener.Get(uiSoulGearButton.gameObject).onClick += OnSoulGearButtonPressed;
 		UIEventListener.Get(uiBoardButton.gameObject).onClick += OnBoardButtonPressed;
 	}
@@ -146,7 +146,7 @@ public class HeroInfoMenuGUISeason2 : WindowGUI
 		OpenMenu(type);
 	}
 
-	private void OnExitButton(GameObject go)
+	private void OnExitButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		CloseWindow();

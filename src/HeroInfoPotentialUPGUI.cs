@@ -51,15 +51,15 @@ public class HeroInfoPotentialUPGUI : WindowGUI
 
 	protected override void Awake()
 	{
-		UIEventListener.Get(uiPotentialUpOnceButton.gameObject).onClick += OnPotentialUpOnceButton;
-		UIEventListener.Get(uiPotentialSelectButton.gameObject).onClick += OnPotentialSelectButton;
-		UIEventListener.Get(uiPotentialUpButton.gameObject).onClick += OnPotentialUpButton;
+		UIEventListener.Get(uiPotentialUpOnceButton.gameObject).onClick += OnPotentialUpOnceButtonPressed;
+		UIEventListener.Get(uiPotentialSelectButton.gameObject).onClick += OnPotentialSelectButtonPressed;
+		UIEventListener.Get(uiPotentialUpButton.gameObject).onClick += OnPotentialUpButtonPressed;
 		foreach (SpriteOnOff slot in uiPotentialSlots)
-			UIEventListener.Get(slot.gameObject).onClick += OnPotentialSlot;
+			UIEventListener.Get(slot.gameObject).onClick += OnPotentialSlotPressed;
 		UIEventListener.Get(uiPotentialUp10Button.gameObject).onClick += OnPotentialUp10ButtonPressed;
 		UIEventListener.Get(uiPotentialRollbackButton.gameObject).onClick += OnPotentialRollbackButtonPressed;
 		foreach (UILabel result in uiPotential10Results)
-			UIEventListener.Get(result.gameObject).onClick += OnPotential10Result;
+			UIEventListener.Get(result.gameObject).onClick += OnPotential10ResultPressed;
 	}
 
 	protected override void OnEnable()
@@ -96,7 +96,7 @@ public class HeroInfoPotentialUPGUI : WindowGUI
 		}
 	}
 
-	private void OnPotentialSlot(GameObject go)
+	private void OnPotentialSlotPressed(GameObject go)
 	{
 		int index = System.Array.FindIndex(uiPotentialSlots, slot => slot.gameObject == go);
 		if (creature == null || index < 0 || index >= creature.potentials.Length)
@@ -115,7 +115,7 @@ public class HeroInfoPotentialUPGUI : WindowGUI
 		return System.Array.Find(creature.potentials, potential => potential.instanceID == selectedPotentialID);
 	}
 
-	private void OnPotentialUpOnceButton(GameObject go)
+	private void OnPotentialUpOnceButtonPressed(GameObject go)
 	{
 		PotentialData potential = GetSelectedPotential();
 		if (potential == null)
@@ -130,7 +130,7 @@ public class HeroInfoPotentialUPGUI : WindowGUI
 			NetworkManager.instance.SendPotentialRenovate(creature.instanceId, potential.instanceID);
 	}
 
-	private void OnPotentialSelectButton(GameObject go)
+	private void OnPotentialSelectButtonPressed(GameObject go)
 	{
 		if (rolls10Waiting)
 		{
@@ -166,7 +166,7 @@ public class HeroInfoPotentialUPGUI : WindowGUI
 			NetworkManager.instance.SendPotential10Renovate(creature.instanceId, potential.instanceID);
 	}
 
-	private void OnPotential10Result(GameObject go)
+	private void OnPotential10ResultPressed(GameObject go)
 	{
 		int index = System.Array.FindIndex(uiPotential10Results, result => result.gameObject == go);
 		if (!rolls10Waiting || index < 0)
@@ -217,7 +217,7 @@ public class HeroInfoPotentialUPGUI : WindowGUI
 		return isOpen ? potential : null;
 	}
 
-	private void OnPotentialUpButton(GameObject go)
+	private void OnPotentialUpButtonPressed(GameObject go)
 	{
 		PotentialData potential = GetOpenSelectedPotential();
 		if (potential != null)

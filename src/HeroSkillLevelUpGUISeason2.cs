@@ -32,7 +32,7 @@ public class HeroSkillLevelUpGUISeason2 : WindowGUI
 		UIEventListener.Get(uiLevelUpButton.gameObject).onClick += OnLevelUpButtonPressed;
 		UIEventListener.Get(uiExitButton.gameObject).onClick += OnExitButtonPressed;
 		foreach (SpriteOnOff slot in uiSkillSlots)
-			UIEventListener.Get(slot.gameObject).onClick += OnSkillSlot;
+			UIEventListener.Get(slot.gameObject).onClick += OnSkillSlotPressed;
 	}
 
 	protected override void OnEnable()
@@ -79,7 +79,7 @@ public class HeroSkillLevelUpGUISeason2 : WindowGUI
 		}
 	}
 
-	private void OnSkillSlot(GameObject go)
+	private void OnSkillSlotPressed(GameObject go)
 	{
 		int index = System.Array.FindIndex(uiSkillSlots, slot => slot.gameObject == go);
 		if (creature == null || index < 0)

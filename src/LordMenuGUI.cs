@@ -49,10 +49,10 @@ public class LordMenuGUI : WindowGUI
 	protected override void Awake()
 	{
 		UIEventListener.Get(_uiBattleMasteryGo).onClick += OnBattleMasteryButtonsPressed;
-		UIEventListener.Get(_homeButtonGo).onClick += OnHomeButton;
-		UIEventListener.Get(_learnButtonGo).onClick += OnLearnButton;
-		UIEventListener.Get(_decideButtonGo).onClick += OnDecideButton;
-		UIEventListener.Get(uiResetButtonGo).onClick += OnResetButton;
+		UIEventListener.Get(_homeButtonGo).onClick += OnHomeButtonPressed;
+		UIEventListener.Get(_learnButtonGo).onClick += OnLearnButtonPressed;
+		UIEventListener.Get(_decideButtonGo).onClick += OnDecideButtonPressed;
+		UIEventListener.Get(uiResetButtonGo).onClick += OnResetButtonPressed;
 	}
 
 	/// <summary>
@@ -112,7 +112,7 @@ public class LordMenuGUI : WindowGUI
 	/// <summary>
 	/// A level of the tapped mastery is reserved, or the player is told why it can't be.
 	/// </summary>
-	private void OnLearnButton(GameObject go)
+	private void OnLearnButtonPressed(GameObject go)
 	{
 		if (selectedIcon == null || !LordMasteryUpgradeController.instance.IsLearnableMaster(selectedIcon.data, true))
 		{
@@ -123,13 +123,13 @@ public class LordMenuGUI : WindowGUI
 		LordMasteryUpgradeController.instance.ReserveUpMasteryPoint(selectedIcon.data);
 	}
 
-	private void OnDecideButton(GameObject go)
+	private void OnDecideButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		LordMasteryUpgradeController.instance.RequestUpgrade();
 	}
 
-	private void OnResetButton(GameObject go)
+	private void OnResetButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		LordMasteryUpgradeController.instance.RequestInitMastery();
@@ -141,7 +141,7 @@ public class LordMenuGUI : WindowGUI
 			icon.UpdateMastery(icon.data);
 	}
 
-	private void OnHomeButton(GameObject go)
+	private void OnHomeButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		CloseWindow();

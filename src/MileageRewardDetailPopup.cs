@@ -63,7 +63,7 @@ public class MileageRewardDetailPopup : WindowGUI
 			GameObject row = NGUITools.AddChild(uiRewardListRoot, uiRewardItem.gameObject);
 			row.SetActive(true);
 			row.GetComponent<UILabel>().text = string.Format("{0} {1}", reward.value01, reward.neededPoint);
-			UIEventListener.Get(row).onClick += OnRewardRow;
+			UIEventListener.Get(row).onClick += OnRewardRowPressed;
 			rewardRows.Add(row, reward);
 		}
 	}
@@ -71,7 +71,7 @@ public class MileageRewardDetailPopup : WindowGUI
 	/// <summary>
 	/// Takes the tier's reward once the mileage reaches its cost.
 	/// </summary>
-	private void OnRewardRow(GameObject go)
+	private void OnRewardRowPressed(GameObject go)
 	{
 		MileageReward reward = rewardRows[go];
 		if (MileageRewardManager.instance.currentMileage < reward.neededPoint)
