@@ -93,7 +93,10 @@ internal class ES2File
 		{
 			Directory.CreateDirectory(folder);
 		}
-		using (BinaryWriter writer = new BinaryWriter(File.Create(path)))
+		// Every value is written before the file is replaced: a value that cannot be saved leaves
+		// the file as it was.
+		MemoryStream data = new MemoryStream();
+		using (BinaryWriter writer = new BinaryWriter(data))
 		{
 			writer.Write(entries.Count);
 			foreach (Entry entry in entries)
@@ -106,6 +109,7 @@ internal class ES2File
 				WriteValue(writer, entry.value);
 			}
 		}
+		File.WriteAllBytes(path, data.ToArray());
 	}
 
 	public static T Convert<T>(object value)
@@ -117,7 +121,8 @@ internal class ES2File
 		return (T)System.Convert.ChangeType(value, typeof(T));
 	}
 
-	// Each value is stored as its TypeCode and then the value itself.
+	// Each value is stored as its TypeCode and then the value itself; an int[] (the one array the
+	// callers save) as Object, its length and its items.
 	static void WriteValue(BinaryWriter writer, object value)
 	{
 		TypeCode code = value == null ? TypeCode.Empty : Type.GetTypeCode(value.GetType());
@@ -132,6 +137,17 @@ internal class ES2File
 			case TypeCode.Single: writer.Write((float)value); break;
 			case TypeCode.Boolean: writer.Write((bool)value); break;
 			case TypeCode.Byte: writer.Write((byte)value); break;
+			case TypeCode.Object:
+				if (!(value is int[]))
+				{
+					goto default;
+				}
+				writer.Write(((int[])value).Length);
+				foreach (int item in (int[])value)
+				{
+					writer.Write(item);
+				}
+				break;
 			default:
 				throw new NotSupportedException("ES2 cannot save a value of type " + value.GetType());
 		}
@@ -148,6 +164,13 @@ internal class ES2File
 			case TypeCode.Single: return reader.ReadSingle();
 			case TypeCode.Boolean: return reader.ReadBoolean();
 			case TypeCode.Byte: return reader.ReadByte();
+			case TypeCode.Object:
+				int[] items = new int[reader.ReadInt32()];
+				for (int i = 0; i < items.Length; ++i)
+				{
+					items[i] = reader.ReadInt32();
+				}
+				return items;
 			default: return null;
 		}
 	}
