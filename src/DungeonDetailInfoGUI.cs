@@ -120,7 +120,8 @@ public class DungeonDetailInfoGUI : WindowGUI
 
 	/// <summary>
 	/// Sweep and repeat play once their menus are open, the sweep with the runs the stamina pays for;
-	/// the server is asked for the heroes it recommends.
+	/// the server is asked for the heroes it recommends and, for a ticket dungeon, for the lord's
+	/// newest mails, where the Enter looks for the ticket.
 	/// </summary>
 	private void UpdateSweepAndRepeat(DungeonData dungeon)
 	{
@@ -133,6 +134,8 @@ public class DungeonDetailInfoGUI : WindowGUI
 		}
 		OnUpdateLordInfo(LordFlag.Stamina, LordFlagParameter.None);
 		NetworkManager.instance.SendRecommendHero(dungeon.dgId);
+		if (GameRule.instance.IsTicketDungeon(dungeon.regionId))
+			NetworkManager.instance.SendGetMailList(MailKind.Mail, 0, 20);
 	}
 
 	/// <summary>
