@@ -730,6 +730,8 @@ public partial class GameRule : MonoBehaviour {
                     mainGUI.CloseWindow();
                     SoundManager.PlaySFX(UISoundType.Button_MainMenu, go);
                     GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(towers[0].regionId);
+                    // Its back button comes back to the lobby.
+                    (GUIManager.instance.GetWindow(WindowType.DungeonList) as DungeonListMenuGUI).reservedReturnMenu = WindowType.MainLobby;
                 }
                 break;
 

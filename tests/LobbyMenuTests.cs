@@ -54,4 +54,19 @@ public class LobbyMenuTests : LobbySession
 			GUIManager.instance.CloseWindow(button.Value ?? WindowType.MainLobby);
 		}
 	}
+
+	// The lobby's move to the event tower (a side menu's or a banner's) opens the tower's list, whose Back comes back to the lobby.
+	[Fact]
+	public void EventTowerListBackGoesBackToTheLobby()
+	{
+		Table("DungeonDataManager", "{ \"_dgId\": " + 0xE01 + ", \"_regionId\": 14 }");
+		Table("RegionDataManager", "{ \"_regionId\": 14, \"_regionType\": 14 }");
+		Table("RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 14, \"_dgId\": " + 0xE01 + ", \"_predgId\": -1 }");
+		SettledLobby();
+		Assert.True(GameRule.MoveToMenuFromMainLobby(MoveToMenuType.EventTowerDungeonLobby, null));
+		Click(GUIManager.instance.GetWindow(WindowType.DungeonList), "uiBackButton");
+		Assert.True(GUIManager.instance.IsOpen(WindowType.MainLobby));
+		Assert.False(GUIManager.instance.IsOpen(WindowType.DungeonWorldMap));
+		AssertNoException();
+	}
 }
