@@ -10,6 +10,9 @@ public class SoulGearDetailPopup : WindowGUI
 	private UIButton uiForcePageButton;
 
 	[SerializeField]
+	private UIButton uiCloseButton;
+
+	[SerializeField]
 	private PortraitIconAsSoulGear uiSoulGearIcon;
 
 	[SerializeField]
@@ -26,6 +29,33 @@ public class SoulGearDetailPopup : WindowGUI
 	protected override void Awake()
 	{
 		UIEventListener.Get(uiForcePageButton.gameObject).onClick += OnForcePageButtonPressed;
+		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCloseButtonPressed;
+	}
+
+	protected override void OnEnable()
+	{
+		EventGenerator.instance.OnSoulGear += OnSoulGear;
+	}
+
+	protected override void OnDisable()
+	{
+		if (EventGenerator.instance != null)
+			EventGenerator.instance.OnSoulGear -= OnSoulGear;
+	}
+
+	private void OnCloseButtonPressed(GameObject go)
+	{
+		SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
+		CloseWindow();
+	}
+
+	/// <summary>
+	/// The shown piece graded up: shown again as it now is.
+	/// </summary>
+	private void OnSoulGear(SoulGearEvent soulGearEvent, int tableID, long InstanceID)
+	{
+		if (soulGearEvent == SoulGearEvent.SuccessGradeUp && soulGear != null && soulGear.instanceId == InstanceID)
+			SetSoulGear(InventorySoulGearManager.instance.GetItem(InstanceID));
 	}
 
 	private void OnForcePageButtonPressed(GameObject go)
