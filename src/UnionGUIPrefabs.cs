@@ -105,6 +105,7 @@ public class UnionGUIPrefabs : GUIPrefabs	// 연합
                 case WindowType.VideoPlayerGUI: registeredWindows[windowType] = GUIManager.instance.CreateGUI<VideoPlayerGUI>(windowType, t); break;
                 case WindowType.PresentationGUI: registeredWindows[windowType] = GUIManager.instance.CreateGUI<PresentationGUI>(windowType, t); break;
                 case WindowType.TutorialStrategyInfoGUI: registeredWindows[windowType] = GUIManager.instance.CreateGUI<TutorialStrategyInfoGUI>(windowType, t); break;
+                case WindowType.GrowStrongDetailPopupGUI: registeredWindows[windowType] = GUIManager.instance.CreateGUI<GrowStrongDetailHelpTipGUI>(windowType, t); break;
                 // The case name and the class it creates need not match, as here and in the
                 // equipment, guild raid and guide quest cases, so look up a pop-up by its class.
                 case WindowType.WorldBossRaidRewardGUI: registeredWindows[windowType] = GUIManager.instance.CreateGUI<DungeonResultWorldBossGUI>(windowType, t); break;
