@@ -54,4 +54,46 @@ public class LobbyMenuTests : LobbySession
 			GUIManager.instance.CloseWindow(button.Value ?? WindowType.MainLobby);
 		}
 	}
+
+	// The lobby's move to the event tower (a side menu's or a banner's) opens the tower's list, whose Back comes back to the lobby.
+	[Fact]
+	public void EventTowerListBackGoesBackToTheLobby()
+	{
+		Table("DungeonDataManager", "{ \"_dgId\": " + 0xE01 + ", \"_regionId\": 14 }");
+		Table("RegionDataManager", "{ \"_regionId\": 14, \"_regionType\": 14 }");
+		Table("RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 14, \"_dgId\": " + 0xE01 + ", \"_predgId\": -1 }");
+		SettledLobby();
+		Assert.True(GameRule.MoveToMenuFromMainLobby(MoveToMenuType.EventTowerDungeonLobby, null));
+		Click(GUIManager.instance.GetWindow(WindowType.DungeonList), "uiBackButton");
+		Assert.True(GUIManager.instance.IsOpen(WindowType.MainLobby));
+		Assert.False(GUIManager.instance.IsOpen(WindowType.DungeonWorldMap));
+		AssertNoException();
+	}
+
+	// The grow-strong tips, as a dungeon result's grow strong opens them, with a title's detail open: the close on the tips'
+	// top bar takes the detail with the tips, and the lobby shows alone.
+	[Fact]
+	public void GrowStrongTipsCloseTakesTheirOpenDetailWithThem()
+	{
+		Table("GuideTitleManager", "{ \"_titleId\": 1, \"_titlestring\": 16 }");
+		Table("GuideDetailManager", "{ \"_titleId\": 1 }");
+		// Loaded as the login loads them (the way home unloads the bundles).
+		_ = GuideTitleManager.instance;
+		_ = GuideDetailManager.instance;
+		DungeonLoopTests.HandLobbyTables();
+		OpenMenus(MenuLockType.GameMenus);
+		EnterTheEventTower();
+		GameStage.instance.missionMgr.CheckCompletedMission(MAINSUBTYPE.MAINTYPE, MISSIONTYPE.NONE, true, string.Empty);
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Click(GUIManager.instance.GetWindow(WindowType.DungeonResult), "uiGrowStrongButton");
+		RunUntil(() => GameStage.instance == null && GUIManager.instance.IsOpen(WindowType.GrowStrongPopupGUI));
+		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(WindowType.GrowStrongPopupGUI).GetComponentsInChildren<GrowStrongHelpTipElement>()[0].gameObject));
+		Assert.True(GUIManager.instance.IsOpen(WindowType.GrowStrongDetailPopupGUI));
+
+		Click(WindowType.LordInfo, "uiCloseButton");
+		Engine.Frame();
+		Assert.True(GUIManager.instance.IsOpen(WindowType.MainLobby));
+		Assert.False(GUIManager.instance.IsOpen(WindowType.GrowStrongDetailPopupGUI));
+		Assert.DoesNotContain("[Exception]", log.ToString());
+	}
 }
