@@ -253,9 +253,9 @@ public class LobbyLordEventTests : LobbySession
 	}
 
 	// A dungeon played to its result: the result window's grow strong leaves the stage for the grow-strong tips, which list
-	// their titles; a title opens its details, and the tips' close opens the main lobby.
+	// their titles; a title opens its details, and the tips' close takes the details with them and opens the main lobby.
 	[Fact]
-	public void ResultsGrowStrongOpensTheTipsWhoseTitleOpensItsDetailsAndWhoseCloseGoesHome()
+	public void ResultsGrowStrongOpensTheTipsWhoseTitleOpensItsDetailsAndWhoseCloseTakesThemHome()
 	{
 		HandDecryptedBundle("guidetitle_cn", "GuideTitleManager", "{ \"_titleId\": 1, \"_titlestring\": 16 }, { \"_titleId\": 2, \"_titlestring\": 17 }");
 		HandDecryptedBundle("guidedetail_cn", "GuideDetailManager", "{ \"_titleId\": 2, \"_straplineOrder\": 1 }, { \"_titleId\": 2, \"_straplineOrder\": 2 }, { \"_titleId\": 1 }");
@@ -289,8 +289,10 @@ public class LobbyLordEventTests : LobbySession
 
 		// The close on the tips' top bar.
 		Click(WindowType.LordInfo, "uiCloseButton");
+		Engine.Frame();
 		Assert.True(GUIManager.instance.IsOpen(WindowType.MainLobby));
 		Assert.False(GUIManager.instance.IsOpen(WindowType.GrowStrongPopupGUI));
+		Assert.False(GUIManager.instance.IsOpen(WindowType.GrowStrongDetailPopupGUI));
 		Assert.DoesNotContain("[Exception]", log.ToString());
 	}
 

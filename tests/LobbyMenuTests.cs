@@ -69,31 +69,4 @@ public class LobbyMenuTests : LobbySession
 		Assert.False(GUIManager.instance.IsOpen(WindowType.DungeonWorldMap));
 		AssertNoException();
 	}
-
-	// The grow-strong tips, as a dungeon result's grow strong opens them, with a title's detail open: the close on the tips'
-	// top bar takes the detail with the tips, and the lobby shows alone.
-	[Fact]
-	public void GrowStrongTipsCloseTakesTheirOpenDetailWithThem()
-	{
-		Table("GuideTitleManager", "{ \"_titleId\": 1, \"_titlestring\": 16 }");
-		Table("GuideDetailManager", "{ \"_titleId\": 1 }");
-		// Loaded as the login loads them (the way home unloads the bundles).
-		_ = GuideTitleManager.instance;
-		_ = GuideDetailManager.instance;
-		DungeonLoopTests.HandLobbyTables();
-		OpenMenus(MenuLockType.GameMenus);
-		EnterTheEventTower();
-		GameStage.instance.missionMgr.CheckCompletedMission(MAINSUBTYPE.MAINTYPE, MISSIONTYPE.NONE, true, string.Empty);
-		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
-		Click(GUIManager.instance.GetWindow(WindowType.DungeonResult), "uiGrowStrongButton");
-		RunUntil(() => GameStage.instance == null && GUIManager.instance.IsOpen(WindowType.GrowStrongPopupGUI));
-		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(WindowType.GrowStrongPopupGUI).GetComponentsInChildren<GrowStrongHelpTipElement>()[0].gameObject));
-		Assert.True(GUIManager.instance.IsOpen(WindowType.GrowStrongDetailPopupGUI));
-
-		Click(WindowType.LordInfo, "uiCloseButton");
-		Engine.Frame();
-		Assert.True(GUIManager.instance.IsOpen(WindowType.MainLobby));
-		Assert.False(GUIManager.instance.IsOpen(WindowType.GrowStrongDetailPopupGUI));
-		Assert.DoesNotContain("[Exception]", log.ToString());
-	}
 }
