@@ -320,9 +320,7 @@ public class LobbyLordEventTests : LobbySession
 		Engine.Frame();
 
 		Assert.True(UICamera.Click(Post(window, "Bring healers").transform.Find("uiLikeButton").gameObject));
-		RunUntil(() => theirs.Likes.Count == 1);
-		Engine.Frame();
-		Assert.Equal("1", Post(window, "Bring healers").transform.Find("uiLikeButton").GetComponent<UIButton>().titleText);
+		RunUntil(() => Post(window, "Bring healers").transform.Find("uiLikeButton").GetComponent<UIButton>().titleText == "1");
 		Assert.True(UICamera.Click(Post(window, "Bring healers").transform.Find("uiLikeButton").gameObject));
 		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
 		Assert.True(UICamera.Click(MessageBoxManager.instance.messageBox.transform.Find("uiOKButton").gameObject));

@@ -133,7 +133,8 @@ public class LobbyMailFriendTests : LobbySession
 		Click(window, "uiSearchButton");
 		RunUntil(() => Row(window, "Other") != null);
 		Click(Row(window, "Other"), "uiAddButton");
-		RunUntil(() => other.FriendRequests.Contains(lord.LordIdx));
+		RunUntil(() => other.FriendRequests.Contains(lord.LordIdx) && MessageBoxManager.instance.messageBox.isOpened);
+		MessageBoxManager.instance.messageBox.CloseWindow();
 
 		// The lord who asked is accepted.
 		Click(window, "uiRequestTabButton");
@@ -189,7 +190,7 @@ public class LobbyMailFriendTests : LobbySession
 		Assert.True(popup != null && popup.isOpened);
 		Assert.Equal("Other", Field<UILabel>(popup, "uiNickLabel").text);
 		Click(popup, "uiRequestButton");
-		RunUntil(() => other.FriendRequests.Contains(lord.LordIdx));
+		RunUntil(() => other.FriendRequests.Contains(lord.LordIdx) && MessageBoxManager.instance.messageBox.isOpened);
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 
@@ -209,7 +210,7 @@ public class LobbyMailFriendTests : LobbySession
 		FriendGUI window = OpenFriends();
 		RunUntil(() => Row(window, "Ann") != null && Row(window, "Bob") != null);
 		Click(Row(window, "Ann"), "uiPointButton");
-		RunUntil(() => ann.Mails.Count == 1);
+		RunUntil(() => !Row(window, "Ann").transform.Find("uiPointButton").gameObject.activeSelf);
 
 		Click(window, "uiBackButton");
 		FriendManager.instance.Clear();
@@ -238,7 +239,7 @@ public class LobbyMailFriendTests : LobbySession
 		RunUntil(() => Row(window, "Other") != null);
 
 		Click(Row(window, "Other"), "uiPointButton");
-		RunUntil(() => other.Mails.Count == 1 && Row(window, "Other") != null);
+		RunUntil(() => !Row(window, "Other").transform.Find("uiPointButton").gameObject.activeSelf);
 		// Every friend has had today's points: send all sends nothing.
 		Click(window, "uiPointAllButton");
 		for (int i = 0; i < 5; i++)

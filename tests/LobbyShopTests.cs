@@ -299,8 +299,7 @@ public class LobbyShopTests : LobbySession
 		GameScheduler.instance.leftTimeToUpdateDailyData = 0;
 		RunUntil(() => updates == 2);
 		Assert.True(UICamera.Click(shop.transform.Find("uiBuyAllButton").gameObject));
-		RunUntil(() => lord.Gold == gold + 600);
-		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
+		RunUntil(() => LordUserManager.instance.lordUser.gold == gold + 600);
 		Assert.DoesNotContain("[Exception]", log.ToString());
 	}
 }

@@ -120,7 +120,7 @@ public class MailGuildShopTests : LobbySession
 		Assert.Single(Items<GuildMemberListItem>(manager));
 		wardens.MaxCount = 2;
 		Click(Items<GuildMemberListItem>(manager)[0], "uiAcceptButton");
-		RunUntil(() => wardens.Members.Contains(ann.LordIdx));
+		RunUntil(() => wardens.Members.Contains(ann.LordIdx) && Items<GuildMemberListItem>(manager).Length == 0);
 		AssertNoException();
 	}
 
