@@ -241,7 +241,7 @@ public class DungeonLoopTests : LobbySession
 		GameServer.Creature creature = new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" };
 		lord.Creatures.Add(creature);
 		lord.AttackTeams = new long[] { creature.Idx, -1, -1, -1, -1 };
-		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 1, \"_regionId\": 256, \"_miNo\": 1, \"_costStamina\": 5, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }");
+		HandRegion256();
 		BattleTests.HandBattle(BattleTests.Rows, 1, 100, 40, 5, 256);
 		BattleTests.HandTable("shopdata_cn", "ShopDataManager", "");
 		server.Packets.DungeonStamina["1"] = 5;
@@ -252,10 +252,10 @@ public class DungeonLoopTests : LobbySession
 		int jewels = lord.Jewelry;
 		log.GetStringBuilder().Clear();
 
-		// The dungeon's info under the world map's top bar.
-		LordInfoGUI bar = GUIManager.instance.OpenAndReturnWindow(WindowType.LordInfo) as LordInfoGUI;
-		bar.InitAsMenu(MenuType.WorldMap);
-		GUIManager.instance.dungeonGUIManager.OnEnterDungeonDetail(1);
+		// The dungeon's info, as the main lobby's Battle and the world map open it, under the world map's top bar.
+		HandLobbyTables();
+		OpenDungeonFromTheLobby(0);
+		LordInfoGUI bar = GUIManager.instance.GetWindow(WindowType.LordInfo) as LordInfoGUI;
 		Click(WindowType.DungeonInfo, "uiEnterButton");
 		Assert.False(GUIManager.instance.IsOpen(WindowType.MessageBoxGUIIcon));
 		Assert.Null(lord.Game);

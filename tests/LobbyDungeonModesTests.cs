@@ -24,6 +24,10 @@ public class LobbyDungeonModesTests : LobbySession
 			MailManager.instance.GetMailBox(MailKind.Mail).RemoveMail(mail.mailID);
 		// The infinity list the tower of dawn brought leaves the device with it.
 		DungeonInfinityManager.instance.ClearLocalCache();
+		// The login chain's chat, hero and tables (the nightmare detail's test) leave with it.
+		NetworkManager.instance.ChattingLogout();
+		InventoryCreatureManager.instance.Clear();
+		HandEmptyTables(false);
 		base.Dispose();
 	}
 
@@ -197,10 +201,14 @@ public class LobbyDungeonModesTests : LobbySession
 		server.Packets.DungeonStamina["B01"] = 2;
 		lord.NightmareStamina = 3;
 		lord.MaxNightmareStamina = 5;
-		LordUserManager.instance.UpdateServerData(UtilFunc.JsonDeserialize<LordInfo>(Answer(lord, "GET_MY_INFO", "")["my_info"].ToJsonString()));
 		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = "B00", ClearCount = 1 });
-		Assert.True(NetworkManager.instance.SendGetClearStage());
-		RunUntil(() => DungeonManager.instance.isClearDungeon(0xB00));
+		// The login's last request (GET_MY_INFO) brings the lord's record, its batch his clears, and the lobby opens.
+		HandLoginTables();
+		AddHero(lord, "1");
+		GameApp.instance.InitializeGame();
+		GUIManager.instance.OpenWindow(WindowType.Title);
+		Assert.True(NetworkManager.instance.SendGetMyInfo());
+		RunUntil(() => GameApp.instance.gameSceneType == GameSceneType.Lobby && DungeonManager.instance.isClearDungeon(0xB00));
 
 		OpenTheDetailFromTheList(11, WindowType.DungeonInfo);
 		Assert.Equal("1", GUIManager.instance.GetWindow(WindowType.DungeonInfo).transform.Find("uiSweepCountLabel").GetComponent<UILabel>().text);

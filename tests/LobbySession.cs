@@ -216,6 +216,19 @@ public abstract class LobbySession : IDisposable
 			+ "{ \"_routeId\": 3, \"_regionId\": 274, \"_dgId\": 5, \"_predgId\": 4 }, { \"_routeId\": 0, \"_regionId\": 1792, \"_dgId\": 3, \"_predgId\": 2, \"_nextdgId\": 4 }");
 	}
 
+	// The main lobby, as the login's end opens it: its Battle, the world conquest, the first continent's world map, region 256
+	// (HandRegion256) and its dungeon's detail (0: the first).
+	protected static void OpenDungeonFromTheLobby(int dungeon)
+	{
+		GameApp.instance.EnterLobby();
+		Click(WindowType.MainLobby, "uiOwnerButtonMenuOnOff/OwnerMenu/uiButtonWorldMap");
+		Click(WindowType.WorldLobby, "uiWorldConquerButton");
+		Click(WindowType.WorldChoiceLobby, "uiS1WorldmapButton");
+		Click(WindowType.DungeonWorldMap, "uiScrollView/Region256");
+		Click(WindowType.WorldDungeonList, "uiDungeon" + dungeon);
+		Assert.True(GUIManager.instance.IsOpen(WindowType.DungeonInfo));
+	}
+
 	// The lord has cleared the dungeons that open these menus (as the login's clear list gives them).
 	protected static void OpenMenus(params MenuLockType[] menus)
 	{

@@ -280,7 +280,6 @@ public class ModesFollowupTests : LobbySession
 		Assert.False(ranking.isOpened || GUIManager.instance.IsOpen(WindowType.DungeonList));
 		Assert.Equal(VisitMode.InfinityRanking, GUIManager.instance.visitMode);
 		Assert.Equal("Climber", Field<UILabel>(lobby, "uiFriendNickName").text);
-		lobby.uiMyButtonMode.state = ButtonState.On;
 		Click(lobby, "uiOwnerButtonMenuOnOff/FriendMenu/uiButtonFriendLeave");
 		Assert.True(ranking.isOpened && GUIManager.instance.IsOpen(WindowType.DungeonList) && !lobby.isOpened);
 		Assert.Equal(VisitMode.None, GUIManager.instance.visitMode);

@@ -60,19 +60,6 @@ public class SweepRepeatTests : LobbySession
 		log.GetStringBuilder().Clear();
 	}
 
-	// The main lobby's Battle, the world conquest, the first continent's world map, region 256 and its dungeon's detail
-	// (0: the first).
-	static void OpenDungeonFromTheLobby(int dungeon)
-	{
-		GameApp.instance.EnterLobby();
-		Click(WindowType.MainLobby, "uiOwnerButtonMenuOnOff/OwnerMenu/uiButtonWorldMap");
-		Click(WindowType.WorldLobby, "uiWorldConquerButton");
-		Click(WindowType.WorldChoiceLobby, "uiS1WorldmapButton");
-		Click(WindowType.DungeonWorldMap, "uiScrollView/Region256");
-		Click(WindowType.WorldDungeonList, "uiDungeon" + dungeon);
-		Assert.True(GUIManager.instance.IsOpen(WindowType.DungeonInfo));
-	}
-
 	// A run's stage in place of the one before, as its loading screen loads it: the start script's monster (on the top
 	// row, or out of reach in the one turn on the bottom one) and member come, and the battle starts.
 	void PlayRun(GameStage before, int monsterRow)
