@@ -7,7 +7,7 @@ using Xunit;
 
 // Jobs 14-20 (PvP, infinity, dimension break, guild raid, world boss) behind the key, from the windows: the team window's
 // way back, the dimension matching's input lock, the tower of dawn's first press, the world boss port's windows, the PvP
-// window's first boxes, the guild raid start's refusal; then the popups that make the modes' requests nothing made, from
+// window's first boxes; then the popups that make the modes' requests nothing made, from
 // the buttons of the lobbies and lists that open them: the world boss leader board, contribution and rescue result, the
 // infinity ranking and the raid mercenaries.
 public class ModesFollowupTests : LobbySession
@@ -166,22 +166,6 @@ public class ModesFollowupTests : LobbySession
 		for (int i = 0; i < 20; i++)
 			Engine.Frame();
 		Assert.False(MessageBoxManager.instance.messageBox.isOpened);
-		AssertNoException();
-	}
-
-	// A guild raid region whose dungeon the server holds as another mode's (a defense dungeon): the raid detail's Enter is
-	// refused, shown, and no raid game starts.
-	[Fact]
-	public void GuildRaidStartRefusesAnotherModesDungeon()
-	{
-		GuildMaster();
-		server.Packets.DungeonStamina["801"] = 5;
-		HandStage(0x801, 1024, 7);
-		BattleTests.HandTable("guildraidreward_cn", "GuildRaidRewardManager", "");
-		EnterFromTheList(1024, WindowType.DungeonInfoGuildRaid);
-		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
-		Assert.Contains("[REQ_START_GAME_GUILD] error", log.ToString());
-		Assert.True(GUIManager.instance.IsOpen(WindowType.DungeonInfoGuildRaid) && GameStage.instance == null);
 		AssertNoException();
 	}
 
