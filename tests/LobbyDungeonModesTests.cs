@@ -53,10 +53,7 @@ public class LobbyDungeonModesTests : LobbySession
 		// waves held) is applied once the game over screen waits for it, and the result window's exit goes back to the list.
 		HandStage(2049, 8, 8);
 		server.Packets.DungeonStamina["801"] = 5;
-		OpenMenus(MenuLockType.Guild);
-		PressInWorldLobby("uiLibraryInTheSkyButton");
-		Click(WindowType.DefenseList, "uiDragonLairButton");
-		Click(WindowType.DungeonList, "uiDungeon0");
+		OpenTheDefenseDetail();
 		Click(WindowType.DefenseDetailInfoGUI, "uiEnterButton");
 		ConfirmTheHelperPick();
 		RunUntilStage(GameStageType.Defense);

@@ -462,6 +462,16 @@ public abstract class LobbySession : IDisposable
 		Assert.True(GUIManager.instance.IsOpen(detail));
 	}
 
+	// The defense's detail: the world lobby's library in the sky (its menu open) opens the defense list, whose dragon lair
+	// button opens its region's list, whose first dungeon opens the detail.
+	protected void OpenTheDefenseDetail()
+	{
+		OpenMenus(MenuLockType.Guild);
+		PressInWorldLobby("uiLibraryInTheSkyButton");
+		Click(WindowType.DefenseList, "uiDragonLairButton");
+		Click(WindowType.DungeonList, "uiDungeon0");
+	}
+
 	// The detail opened from its region's list, and its Enter pressed.
 	protected void EnterFromTheList(int region, WindowType detail)
 	{

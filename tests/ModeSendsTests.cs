@@ -1,4 +1,3 @@
-using System.Linq;
 using UnityEngine;
 using Xunit;
 
@@ -78,14 +77,12 @@ public class ModeSendsTests : PvpSession
 	}
 
 	// The guild raid detail's practice starts the raid's dungeon as a practice (its own key) and the battle loads; its
-	// end sends the practice's result, which adds nothing to the member's raid score: back at the raid's list, its
-	// ranking shows the master's game only.
+	// end sends the practice's result, which the server takes and which adds nothing to the member's raid score (the
+	// raid's ranking is LobbyDungeonGuildTests'); the result window's exit is the raid's list again.
 	[Fact]
 	public void GuildRaidDetailsPracticeIsPlayedAndScoresNothing()
 	{
-		GameServer.Account master = GuildMaster();
-		int key = (int)Answer(master, "REQ_START_GAME_GUILD", "\"dg_code\":\"501\"")["dungeon_key"];
-		Answer(master, "REQ_RESULT_GAME_GUILD", "\"dungeon_key\":" + key + ",\"clear_stage\":{\"dg_code\":\"501\",\"score\":120}");
+		GuildMaster();
 		GiveCreatures(lord, 4);
 		HandStage(0x501, 1024, 7);
 		BattleTests.HandTable("guildraidreward_cn", "GuildRaidRewardManager", "");
@@ -99,13 +96,10 @@ public class ModeSendsTests : PvpSession
 		BattleManager.instance.raidScoreManager.currentPoint = 80;
 		GameStage.instance.MenuExit();
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Assert.Equal(0, lord.GuildRaidPracticeKey);
+		Assert.Equal(0, lord.GuildRaidScore);
 		Click(WindowType.DungeonResult, "uiExitButton");
 		RunUntil(() => list.isOpened && GameStage.instance == null);
-		Click(list, "uiGuildRaidRankingButton");
-		RunUntil(() => !PacketLockManager.instance.IsLock("GET_MY_RANK_LIST_GUILD"));
-		Engine.Frame();
-		Assert.Equal(new[] { "KnightsMaster 120" }, GUIManager.instance.GetWindow(WindowType.GuildRaidRankingPopupGUI).GetComponentsInChildren<GuildRaidRankingListElement>()
-			.Select(row => Field<UILabel>(row, "uiNickName").text + " " + Field<UILabel>(row, "uiScore").text));
 		AssertNoException();
 	}
 }

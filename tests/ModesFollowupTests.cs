@@ -51,10 +51,7 @@ public class ModesFollowupTests : LobbySession
 		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 2049, \"_regionId\": 8 }");
 		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 8, \"_regionType\": 8 }");
 		HandDecryptedBundle("routedata_cn", "RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 8, \"_dgId\": 2049, \"_predgId\": -1 }");
-		OpenMenus(MenuLockType.Guild);
-		PressInWorldLobby("uiLibraryInTheSkyButton");
-		Click(WindowType.DefenseList, "uiDragonLairButton");
-		Click(WindowType.DungeonList, "uiDungeon0");
+		OpenTheDefenseDetail();
 		Click(WindowType.DefenseDetailInfoGUI, "uiAttackTeamButton");
 		Assert.True(GUIManager.instance.IsOpen(WindowType.InventoryAttackTeam) && !GUIManager.instance.IsOpen(WindowType.DefenseDetailInfoGUI));
 		Click(WindowType.InventoryAttackTeam, "uiExitButton");

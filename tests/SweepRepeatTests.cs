@@ -77,7 +77,7 @@ public class SweepRepeatTests : LobbySession
 	[Fact]
 	public void ClearedDungeonIsSweptFromItsDetailWithTheRunsItsStaminaPays()
 	{
-		HandClearedDungeon(12);
+		HandClearedDungeon(17);
 		CreatureDataManager.GetData(1).name = "Aria";
 		server.Packets.DungeonRecommended["1"] = new List<string> { "1" };
 		int gold = LordUserManager.instance.lordUser.gold;
@@ -86,11 +86,10 @@ public class SweepRepeatTests : LobbySession
 		// The heroes the server recommends for the dungeon.
 		RunUntil(() => Label(WindowType.DungeonInfo, "uiRecommendHeroLabel") == "Aria");
 
-		// The sweep: two runs are what 12 stamina pays for at 5 a run; a third is refused.
-		Assert.Equal("2", Label(WindowType.DungeonInfo, "uiSweepCountLabel"));
+		// The sweep: three runs are what 17 stamina pays for at 5 a run; two are swept.
+		Assert.Equal("3", Label(WindowType.DungeonInfo, "uiSweepCountLabel"));
 		Click(WindowType.DungeonInfo, "uiSweepButton");
 		Assert.True(GUIManager.instance.IsOpen(WindowType.SweepPlayStartGUI));
-		Click(WindowType.SweepPlayStartGUI, "uiPlusButton");
 		Click(WindowType.SweepPlayStartGUI, "uiPlusButton");
 		Assert.Equal("2", Label(WindowType.SweepPlayStartGUI, "uiCountLabel"));
 		Assert.Equal("10", Label(WindowType.SweepPlayStartGUI, "uiStaminaLabel"));
@@ -99,7 +98,7 @@ public class SweepRepeatTests : LobbySession
 
 		// The two runs' stamina spent and their gold and exp given, as the server counts them.
 		Assert.False(GUIManager.instance.IsOpen(WindowType.SweepPlayStartGUI));
-		Assert.Equal(2, LordUserManager.instance.lordUser.stamina);
+		Assert.Equal(7, LordUserManager.instance.lordUser.stamina);
 		Assert.Equal(lord.Stamina, LordUserManager.instance.lordUser.stamina);
 		Assert.Equal(gold + 2 * server.Packets.DungeonReward.Gold, LordUserManager.instance.lordUser.gold);
 		Assert.Equal("2", Label(WindowType.SweepPlayRewardGUI, "uiCountLabel"));
@@ -108,32 +107,19 @@ public class SweepRepeatTests : LobbySession
 		Assert.Equal(3, lord.ClearStages.Find(s => s.DungeonCode == "1").ClearCount);
 		Click(WindowType.SweepPlayRewardGUI, "uiCloseButton");
 		Assert.True(GUIManager.instance.IsOpen(WindowType.DungeonInfo));
-		Assert.DoesNotContain("[Exception]", log.ToString());
-	}
 
-	// A sweep after another: the detail's runs follow the stamina the first spent (8 of 40 at 5 a run, then 5 of 25), and
-	// the second's reward window shows what it paid (one run's gold and exp), not the sum of both.
-	[Fact]
-	public void SweepAfterAnotherShowsItsOwnRewardsAndTheDetailTheRunsLeft()
-	{
-		HandClearedDungeon(40);
-		OpenDungeonFromTheLobby(0);
-		Assert.Equal("8", Label(WindowType.DungeonInfo, "uiSweepCountLabel"));
+		// A sweep after it: the detail's runs follow the stamina spent (one of 7), a second run is refused, and its reward
+		// window shows what it paid (one run's gold and exp), not the sum of both.
+		Assert.Equal("1", Label(WindowType.DungeonInfo, "uiSweepCountLabel"));
 		Click(WindowType.DungeonInfo, "uiSweepButton");
 		Click(WindowType.SweepPlayStartGUI, "uiPlusButton");
-		Click(WindowType.SweepPlayStartGUI, "uiPlusButton");
-		Click(WindowType.SweepPlayStartGUI, "uiSweepButton");
-		RunUntil(() => GUIManager.instance.IsOpen(WindowType.SweepPlayRewardGUI));
-		Click(WindowType.SweepPlayRewardGUI, "uiCloseButton");
-		Assert.Equal("5", Label(WindowType.DungeonInfo, "uiSweepCountLabel"));
-
-		Click(WindowType.DungeonInfo, "uiSweepButton");
+		Assert.Equal("1", Label(WindowType.SweepPlayStartGUI, "uiCountLabel"));
 		Click(WindowType.SweepPlayStartGUI, "uiSweepButton");
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.SweepPlayRewardGUI));
 		Assert.Equal("1", Label(WindowType.SweepPlayRewardGUI, "uiCountLabel"));
 		Assert.Equal(server.Packets.DungeonReward.Gold.ToString(), Label(WindowType.SweepPlayRewardGUI, "uiGoldLabel"));
 		Assert.Equal(server.Packets.DungeonReward.LordExp.ToString(), Label(WindowType.SweepPlayRewardGUI, "uiLordExpLabel"));
-		Assert.Equal("4", Label(WindowType.DungeonInfo, "uiSweepCountLabel"));
+		Assert.Equal("0", Label(WindowType.DungeonInfo, "uiSweepCountLabel"));
 		Assert.DoesNotContain("[Exception]", log.ToString());
 	}
 
