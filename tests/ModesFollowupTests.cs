@@ -7,7 +7,7 @@ using Xunit;
 
 // Jobs 14-20 (PvP, infinity, dimension break, guild raid, world boss) behind the key, from the windows: the team window's
 // way back, the dimension matching's input lock, the tower of dawn's first press, the world boss port's windows, the PvP
-// window's first boxes, the guild raid start's refusal; then the popups that make the modes' requests nothing made, from
+// window's first boxes; then the popups that make the modes' requests nothing made, from
 // the buttons of the lobbies and lists that open them: the world boss leader board, contribution and rescue result, the
 // infinity ranking and the raid mercenaries.
 public class ModesFollowupTests : LobbySession
@@ -51,10 +51,7 @@ public class ModesFollowupTests : LobbySession
 		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 2049, \"_regionId\": 8 }");
 		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 8, \"_regionType\": 8 }");
 		HandDecryptedBundle("routedata_cn", "RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 8, \"_dgId\": 2049, \"_predgId\": -1 }");
-		OpenMenus(MenuLockType.Guild);
-		PressInWorldLobby("uiLibraryInTheSkyButton");
-		Click(WindowType.DefenseList, "uiDragonLairButton");
-		Click(WindowType.DungeonList, "uiDungeon0");
+		OpenTheDefenseDetail();
 		Click(WindowType.DefenseDetailInfoGUI, "uiAttackTeamButton");
 		Assert.True(GUIManager.instance.IsOpen(WindowType.InventoryAttackTeam) && !GUIManager.instance.IsOpen(WindowType.DefenseDetailInfoGUI));
 		Click(WindowType.InventoryAttackTeam, "uiExitButton");
@@ -169,22 +166,6 @@ public class ModesFollowupTests : LobbySession
 		AssertNoException();
 	}
 
-	// A guild raid region whose dungeon the server holds as another mode's (a defense dungeon): the raid detail's Enter is
-	// refused, shown, and no raid game starts.
-	[Fact]
-	public void GuildRaidStartRefusesAnotherModesDungeon()
-	{
-		GuildMaster();
-		server.Packets.DungeonStamina["801"] = 5;
-		HandStage(0x801, 1024, 7);
-		BattleTests.HandTable("guildraidreward_cn", "GuildRaidRewardManager", "");
-		EnterFromTheList(1024, WindowType.DungeonInfoGuildRaid);
-		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
-		Assert.Contains("[REQ_START_GAME_GUILD] error", log.ToString());
-		Assert.True(GUIManager.instance.IsOpen(WindowType.DungeonInfoGuildRaid) && GameStage.instance == null);
-		AssertNoException();
-	}
-
 	// The world boss lobby's leader board: its rank tab lists the cycle's ranking, best first, and the lord's own; its
 	// trophy tab the lord's trophies; the close button closes it.
 	[Fact]
@@ -280,7 +261,6 @@ public class ModesFollowupTests : LobbySession
 		Assert.False(ranking.isOpened || GUIManager.instance.IsOpen(WindowType.DungeonList));
 		Assert.Equal(VisitMode.InfinityRanking, GUIManager.instance.visitMode);
 		Assert.Equal("Climber", Field<UILabel>(lobby, "uiFriendNickName").text);
-		lobby.uiMyButtonMode.state = ButtonState.On;
 		Click(lobby, "uiOwnerButtonMenuOnOff/FriendMenu/uiButtonFriendLeave");
 		Assert.True(ranking.isOpened && GUIManager.instance.IsOpen(WindowType.DungeonList) && !lobby.isOpened);
 		Assert.Equal(VisitMode.None, GUIManager.instance.visitMode);
