@@ -1878,8 +1878,9 @@ public partial class NetworkManager : MonoBehaviour
 			ShopManager.instance.UpdateShopTables(r);
 		}
 		ShopManager.instance.shopTimeIdx = r.shop_time_idx;
-		ShopManager.instance.OpenShopOfType();
+		// The opener closes the lobby first, which takes its popups (a package shop) with it.
 		EventGenerator.instance.UpdateShopOpenComplete();
+		ShopManager.instance.OpenShopOfType();
 		networkContentHelper.ProcessLogin();
 	}
 
