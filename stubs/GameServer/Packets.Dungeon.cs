@@ -16,6 +16,11 @@ namespace GameServer
 		/// </summary>
 		public readonly Dictionary<string, int> DungeonStamina = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
 
+		/// <summary>
+		/// The region of a dungeon (hex codes), as the server's dungeon table holds it; none until a test sets it.
+		/// </summary>
+		public readonly Dictionary<string, string> DungeonRegions = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
+
 		const int ERROR_ALREADY_RECV_SUB_STORY_REWARD = -61, ERROR_DID_NOT_READ_SUB_STORY = -62;
 
 		/// <summary>

@@ -123,26 +123,38 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// A game's stamina; a nightmare dungeon the lord has cleared costs none, as the client prices it,
-		/// and the running event of the dungeon (GET_EVENT_TABLE's event_tables) takes its cost_stamina_rate off.
+		/// A game's stamina, as the client prices it: a nightmare dungeon the lord has cleared costs none;
+		/// the running events of the dungeon, then of its region (GET_EVENT_TABLE's event_tables), each
+		/// take their cost_stamina_rate off (truncated), and no cost is below 0.
 		/// </summary>
 		int GameCost(Account account, string mode, string code)
 		{
 			if (mode == NightmareMode && account.ClearStages.Exists(s => string.Equals(s.DungeonCode, code, StringComparison.OrdinalIgnoreCase)))
 				return 0;
-			JsonNode running = DungeonEvent(code);
-			return running == null ? DungeonStamina[code] : (int)(DungeonStamina[code] * (1f - (float)running["cost_stamina_rate"]));
+			int cost = DungeonStamina[code];
+			foreach (JsonNode running in DungeonEvents(code).Where(e => e != null))
+				cost = (int)(cost * (1f - (float)running["cost_stamina_rate"]));
+			return Math.Max(0, cost);
 		}
 
 		/// <summary>
-		/// The dungeon's event in the event table served (GET_EVENT_TABLE's event_tables) that runs now
-		/// (UTC), as the client counts it: not off, on today's weekday, today within its days and now
-		/// within its hours; null when none.
+		/// The events of the dungeon and of its region (DungeonRegions) in the event table served that run now.
 		/// </summary>
-		JsonNode DungeonEvent(string code)
+		JsonNode[] DungeonEvents(string code)
+		{
+			string region;
+			return new[] { RunningEvent("dungeon_code", code), DungeonRegions.TryGetValue(code, out region) ? RunningEvent("region_code", region) : null };
+		}
+
+		/// <summary>
+		/// The event of this dungeon or region code (field) in the event table served (GET_EVENT_TABLE's
+		/// event_tables) that runs now (UTC), as the client counts it: not off, on today's weekday, today
+		/// within its days and now within its hours; null when none.
+		/// </summary>
+		JsonNode RunningEvent(string field, string code)
 		{
 			DateTime now = DateTime.UtcNow;
-			return FindRow((JsonArray)Tables["GET_EVENT_TABLE"].Fields["event_tables"], row => string.Equals((string)row["dungeon_code"], code, StringComparison.OrdinalIgnoreCase)
+			return FindRow((JsonArray)Tables["GET_EVENT_TABLE"].Fields["event_tables"], row => string.Equals((string)row[field], code, StringComparison.OrdinalIgnoreCase)
 				&& (int)row["control_type"] >= 0 && (bool?)row[now.DayOfWeek.ToString().ToLowerInvariant()] == true
 				&& DateTime.Parse((string)row["start_date"]).Date <= now.Date && DateTime.Parse((string)row["end_date"]).Date >= now.Date
 				&& DateTime.Parse((string)row["start_time"]).TimeOfDay <= now.TimeOfDay && DateTime.Parse((string)row["end_time"]).TimeOfDay >= now.TimeOfDay);
@@ -170,7 +182,7 @@ namespace GameServer
 
 		/// <summary>
 		/// The second start of the started game: its team is checked, its stamina and ticket spent (its
-		/// answer names the dungeon's running event, which the client keeps or drops by it). A
+		/// answer names the running event of the dungeon, else of its region, which the client keeps or drops by it). A
 		/// game the normal start gave becomes the mode's once the checks pass (the client's start
 		/// answer sends the second start of the dungeon's mode); a ticket dungeon's needs the ticket
 		/// mail its start named (mail_idx).
@@ -200,7 +212,7 @@ namespace GameServer
 				account.Stamina -= cost;
 			game.Mode = mode;
 			game.Started = true;
-			JsonNode running = DungeonEvent(game.DungeonCode);
+			JsonNode running = DungeonEvents(game.DungeonCode).FirstOrDefault(e => e != null);
 			JsonObject answer = new JsonObject { ["left_stamina"] = account.Stamina, ["lord_info"] = LordInfo(account), ["event_table"] = running == null ? null : running.DeepClone() };
 			AddHired(request, answer);
 			return answer;
