@@ -53,7 +53,12 @@ public class LobbyShopTests : LobbySession
 	public override void Dispose()
 	{
 		ClearManagers();
+		// What a login again leaves: its chat, its hero, and the tables it loaded (their bundles go with the engine).
+		NetworkManager.instance.ChattingLogout();
+		GameConfig.instance.chattingChannel = -1;
+		InventoryCreatureManager.instance.Clear();
 		base.Dispose();
+		HandEmptyTables(false);
 	}
 
 	// The lobby's other tables its opening reads, empty.
@@ -248,11 +253,9 @@ public class LobbyShopTests : LobbySession
 		Assert.False(server.Packets.Orders[0].Given);
 	}
 
-	// The event coin shop, as the lobby's coin event banner opens it: a product bought with the event's
-	// coins (items), then all the purchases left of each (8001's one of two, 8002's one); then the shop
-	// itself refuses another, also after a daily update on the server's same day; the next day buy all buys them again.
-	[Fact]
-	public void EventCoinShopBuysAProductAndAllOfThemForItsCoins()
+	// The event coin shop's products of one a day (8001's two, 8002's one) for three of the event's coins (items) each, and
+	// the lord's nine coins.
+	void StockEventCoinShop()
 	{
 		HandDecryptedBundle("item_cn", "ItemManager", "{ \"_itemid\": 39845889 }");
 		HandDecryptedBundle("itemtype_cn", "ItemTypeManager", "{ \"_itemid\": 39845889 }");
@@ -263,14 +266,29 @@ public class LobbyShopTests : LobbySession
 		lord.Items.Add(new GameServer.Item { Idx = 901, Code = "2600001", Count = 9 });
 		Assert.True(NetworkManager.instance.SendGetMyItemInfo());
 		RunUntil(() => InventoryItemManager.instance.GetItemCount(0x2600001) == 9);
+	}
+
+	// The event coin shop as the lobby's coin event banner opens it.
+	WindowGUI OpenEventCoinShop()
+	{
 		foreach (string table in ShopTables)
 			HandDecryptedBundle(table.Split(' ')[0], table.Split(' ')[1], "");
 		ShopSuggestionTableManager.instance.ShopType = ShopType.EventShop;
 		ContentsShopManager.instance.SetOpenUITab(ShopContentMenuType.CoinEvent, -1, -1);
 		Assert.True(NetworkManager.instance.SendShopDataList());
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.EventCoinShop));
-		WindowGUI shop = GUIManager.instance.GetWindow(WindowType.EventCoinShop);
 		Assert.True(GUIManager.instance.IsOpen(WindowType.ShopTopMenu));
+		return GUIManager.instance.GetWindow(WindowType.EventCoinShop);
+	}
+
+	// The event coin shop, as the lobby's coin event banner opens it: a product bought with the event's
+	// coins (items), then all the purchases left of each (8001's one of two, 8002's one); then the shop
+	// itself refuses another, also after a daily update on the server's same day; the next day buy all buys them again.
+	[Fact]
+	public void EventCoinShopBuysAProductAndAllOfThemForItsCoins()
+	{
+		StockEventCoinShop();
+		WindowGUI shop = OpenEventCoinShop();
 		int gold = lord.Gold;
 
 		Assert.True(UICamera.Click(shop.GetComponentInChildren<ShopCoinListItem>().transform.Find("uiBuyButton").gameObject));
@@ -302,5 +320,27 @@ public class LobbyShopTests : LobbySession
 		RunUntil(() => lord.Gold == gold + 600);
 		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
 		Assert.DoesNotContain("[Exception]", log.ToString());
+	}
+	// All of the event coin shop's products of the day bought; the lord logs out (the sign-in service's logout) and in
+	// again with coins to pay: the shop he opens again refuses another itself, by the counts his login brings.
+	[Fact]
+	public void EventCoinShopRefusesAProductBoughtUpBeforeLoggingInAgain()
+	{
+		StockEventCoinShop();
+		Assert.True(UICamera.Click(OpenEventCoinShop().transform.Find("uiBuyAllButton").gameObject));
+		RunUntil(() => InventoryItemManager.instance.GetItemCount(0x2600001) == 0);
+		lord.Items.Find(i => i.Idx == 901).Count = 9;
+		HandLoginTables();
+
+		NetworkManager.instance.OnTSILogOut(string.Empty);
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.Title) && !PacketLockManager.instance.IsLock("LOGOUT"));
+		LogIn(lord.SiteUserId, "login-again");
+		AddHero(lord, "1");
+		Assert.True(NetworkManager.instance.SendGetMyInfo());
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.MainLobby) && InventoryItemManager.instance.GetItemCount(0x2600001) == 9);
+		Assert.True(UICamera.Click(OpenEventCoinShop().GetComponentInChildren<ShopCoinListItem>().transform.Find("uiBuyButton").gameObject));
+		CloseMessage();
+		Assert.Equal(2, LimitCountManager.instance.GetLimitCount(LimitCountType.ShopPurchaseCount, 0x8001));
+		Assert.DoesNotContain("[SHOP_BUY_CONTENTS] error", log.ToString());
 	}
 }

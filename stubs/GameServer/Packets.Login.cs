@@ -1,6 +1,7 @@
 // Plain stand-in of the game's server: the start and login chain (sign-in certification, server list, login handshake, account, nick name and its binding to the sign-in account, terms, my info, time zone, logout, withdrawal and its cancel) and the client's logs and pings.
 using System;
 using System.Collections.Generic;
+using System.Linq;
 using System.Text.Json.Nodes;
 
 namespace GameServer
@@ -306,6 +307,9 @@ namespace GameServer
 				["hired_soldier_idx"] = account.HiredSoldier,
 				["total_tier_info"] = TierInfo(account),
 				["alchemy"] = new JsonArray(),
+				["daily_count"] = DailyCounts(account, true),
+				["shop_buy_count_list"] = List(account.RowsOf("contents_bought").Select(row => (string)row["code"]).Concat(Orders.Where(o => o.LordIdx == account.LordIdx && o.Given).Select(o => o.ShopCode))
+					.Distinct(StringComparer.OrdinalIgnoreCase), code => (JsonNode)new JsonObject { ["shop_code"] = Convert.ToInt32(code, 16) }),
 				["left_seconds"] = (int)(local.Date.AddDays(1) - local).TotalSeconds,
 				["local_time"] = DateTime.SpecifyKind(local, DateTimeKind.Unspecified),
 			};

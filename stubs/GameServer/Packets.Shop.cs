@@ -373,12 +373,13 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The day's counts of the daily limited products bought today (UPDATE_DAILY_DATA's daily_counts).
+		/// The day's counts of the daily limited products bought today (UPDATE_DAILY_DATA's daily_counts),
+		/// and with all, the counts of the other limited products bought (GET_MY_INFO's daily_count).
 		/// </summary>
-		JsonArray DailyCounts(Account account)
+		JsonArray DailyCounts(Account account, bool all = false)
 		{
 			JsonArray table = (JsonArray)Tables["GET_SHOP_LIST"].Fields["shop_contents_list"];
-			IEnumerable<string> codes = account.RowsOf("contents_bought").Where(row => row["day"] != null && (DateTime)row["day"] == LocalNow(account).Date)
+			IEnumerable<string> codes = account.RowsOf("contents_bought").Where(row => row["day"] == null ? all : (DateTime)row["day"] == LocalNow(account).Date)
 				.Select(row => (string)row["code"]).Distinct(StringComparer.OrdinalIgnoreCase);
 			return List(codes, code => (JsonNode)ContentsLimit(account, (JsonObject)FindRow(table, row => string.Equals((string)row["shop_code"], code, StringComparison.OrdinalIgnoreCase)), code));
 		}
