@@ -44,18 +44,6 @@ public class MailGuildShopTests : LobbySession
 			HandDecryptedBundle(table.Split(' ')[0], table.Split(' ')[1], "");
 	}
 
-	// The shop of this type, as a banner asks it (its type set, the shop list asked): its answer
-	// opens the shop.
-	WindowGUI OpenShopOfType(ShopType type, WindowType window)
-	{
-		NetworkDefine.urlShopServer = server.Url;
-		ShopManager.instance.shopTimeIdx = 0;
-		ShopSuggestionTableManager.instance.ShopType = type;
-		Assert.True(NetworkManager.instance.SendShopDataList());
-		RunUntil(() => GUIManager.instance.IsOpen(window));
-		return GUIManager.instance.GetWindow(window);
-	}
-
 	static string Text(Component item, string path)
 	{
 		return item.transform.Find(path).GetComponent<UILabel>().text;
@@ -178,8 +166,9 @@ public class MailGuildShopTests : LobbySession
 		return (JsonArray)server.Packets.Tables["GET_SHOP_LIST"].Fields[name];
 	}
 
-	// A package banner's popup: the package shop opens with its package rows, and its top bar's close
-	// goes back to the integrated shop.
+	// The lobby's banner of a package popup paid remotely (its rule of the shop's screen, its group with a product left to
+	// buy): its press asks the shop list, whose answer opens the package shop with its package rows; its top bar's close goes
+	// back to the integrated shop.
 	[Fact]
 	public void PackageShopOpensWithItsRowsAndCloses()
 	{
@@ -187,9 +176,16 @@ public class MailGuildShopTests : LobbySession
 		ShopTable(server, "shop_package_popup").Add(JsonNode.Parse("{ \"popup_id\": 55, \"package_group_id\": 1, \"popup_title\": " + texts
 			+ ", \"button_title\": " + texts + ", \"popup_desc\": [[\"\",\"\",\"\"],[\"\",\"\",\"\"],[\"\",\"\",\"\"],[\"\",\"\",\"\"],[\"\",\"\",\"\"],[\"\",\"\",\"\"],[\"\",\"\",\"\"],[\"a\",\"b\",\"c\"]]"
 			+ ", \"package_order\": \"1\" }"));
+		HandDecryptedBundle("shopsuggestiontable_cn", "ShopSuggestionTableManager", "{ \"suggestionId\": 1, \"type\": 3, \"startDate\": \"2000-01-01\", \"endDate\": \"2100-01-01\", \"suggestionItemId\": 55, \"place\": -1 }");
+		HandDecryptedBundle("packagepopuptable_cn", "PackagePopUpTableManager", "{ \"_popupId\": 55, \"_packagegroupId\": 1, \"_popupType\": 1 }");
+		HandDecryptedBundle("packageeventcontrol_cn", "PackageEventControlManager", "{ \"_targetpopupId\": 55, \"_conditionArea\": 5 }");
+		HandDecryptedBundle("shopdata_cn", "ShopDataManager", "{ \"_shopId\": 1, \"_packageGroupid\": 1 }");
 		HandShopTables();
-		PackagePopUpTableManager.instance.PackagePopUpTableID = 55;
-		WindowGUI shop = OpenShopOfType(ShopType.PackageShop, WindowType.PackageShop);
+		OpenMenus(MenuLockType.Shop);
+		NetworkDefine.urlShopServer = server.Url;
+		Assert.True(UICamera.Click(SettledLobby().GetComponentInChildren<LobbyBannerElements>().gameObject));
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.PackageShop));
+		WindowGUI shop = GUIManager.instance.GetWindow(WindowType.PackageShop);
 		Assert.Equal(3, shop.transform.Find("Scroll/uiPackageTable").GetComponentsInChildren<PackageListItem>().Length);
 		LordInfoGUI top = GUIManager.instance.GetWindow(WindowType.LordInfo) as LordInfoGUI;
 		Assert.True(top.isOpened);
