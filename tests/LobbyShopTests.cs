@@ -43,6 +43,8 @@ public class LobbyShopTests : LobbySession
 			SetStatic(typeof(ShopManager).Assembly.GetType(table.Split(' ')[1]), "_instance", null);
 		((System.Collections.IDictionary)typeof(DungeonManager).GetField("_dungeonClears", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(DungeonManager.instance)).Clear();
 		ContentsShopManager.instance.SetOpenUITab(ShopContentMenuType.None, -1, -1);
+		EventManager.instance.EventCoinClear();
+		EventManager.instance.eventCoinEventTableIdx = -1;
 		foreach (Type table in new[] { typeof(EquipTableManager), typeof(ItemManager), typeof(ItemTypeManager), typeof(ETCFXManager) })
 			SetStatic(table, "_instance", null);
 		InventoryEquipmentManager.instance.Clear();
@@ -253,30 +255,38 @@ public class LobbyShopTests : LobbySession
 		Assert.False(server.Packets.Orders[0].Given);
 	}
 
-	// The event coin shop's products of one a day (8001's two, 8002's one) for three of the event's coins (items) each, and
-	// the lord's nine coins.
+	// The event coin shop's products of one a day (8001's two, 8002's one) for three of the event's coins (items) each, the
+	// running coin event and the lobby's banner of its shop (a suggestion of 8001), and the lord's nine coins: the client
+	// takes them as the login asks them.
 	void StockEventCoinShop()
 	{
 		HandDecryptedBundle("item_cn", "ItemManager", "{ \"_itemid\": 39845889 }");
 		HandDecryptedBundle("itemtype_cn", "ItemTypeManager", "{ \"_itemid\": 39845889 }");
+		foreach (string table in ShopTables.Concat(LobbyTables))
+			HandDecryptedBundle(table.Split(' ')[0], table.Split(' ')[1], "");
 		foreach (string code in new[] { "8001\", \"limit_max\": 2", "8002\", \"limit_max\": 1" })
 			((JsonArray)server.Packets.Tables["GET_SHOP_LIST"].Fields["shop_contents_list"]).Add(JsonNode.Parse("{ \"shop_code\": \"" + code + ", \"limit_type\": 1, \"shop_content\": 2"
 				+ ", \"item_category\": 2, \"item_code\": \"0\", \"item_count\": 100, \"price_code\": \"2600001\", \"price_count\": 3"
 				+ ", \"shop_name\": [\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"Gold\"], \"shop_desc\": [\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\"] }"));
+		string texts = "[\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\"]";
+		((JsonArray)server.Packets.Tables["GET_EVENT_COIN_EVENT_TABLE"].Fields["system_event_coin_event"]).Add(JsonNode.Parse("{ \"event_code\": 1, \"start_date\": \"2000-01-01T00:00:00\""
+			+ ", \"end_date\": \"2100-01-01T00:00:00\", \"event_title\": " + texts + ", \"coin_name\": " + texts + ", \"event_use_type\": 1 }"));
+		((JsonArray)server.Packets.Tables["GET_SHOP_LIST"].Fields["shop_suggestion"]).Add(JsonNode.Parse("{ \"sg_id\": 1, \"type\": 3, \"start_date\": \"2000-01-01\""
+			+ ", \"end_date\": \"2100-01-01\", \"item_type\": 1, \"shop_code\": \"8001\", \"title\": " + texts + ", \"desc\": " + texts + " }"));
 		lord.Items.Add(new GameServer.Item { Idx = 901, Code = "2600001", Count = 9 });
-		Assert.True(NetworkManager.instance.SendGetMyItemInfo());
-		RunUntil(() => InventoryItemManager.instance.GetItemCount(0x2600001) == 9);
+		Assert.True(NetworkManager.instance.SendGetMyItemInfo() && NetworkManager.instance.SendGetEventCoinEvent() && NetworkManager.instance.SendShopDataList());
+		RunUntil(() => InventoryItemManager.instance.GetItemCount(0x2600001) == 9 && EventManager.instance.IsValidCoinUseEvent(CoinEventUseType.CoinEventUseShop)
+			&& ShopSuggestionTableManager.instance.data.Length == 1);
 	}
 
-	// The event coin shop as the lobby's coin event banner opens it.
+	// The event coin shop as the lobby's coin event banner opens it (the shop menu open): the shop opens and its opener
+	// closes the lobby.
 	WindowGUI OpenEventCoinShop()
 	{
-		foreach (string table in ShopTables)
-			HandDecryptedBundle(table.Split(' ')[0], table.Split(' ')[1], "");
-		ShopSuggestionTableManager.instance.ShopType = ShopType.EventShop;
-		ContentsShopManager.instance.SetOpenUITab(ShopContentMenuType.CoinEvent, -1, -1);
-		Assert.True(NetworkManager.instance.SendShopDataList());
-		RunUntil(() => GUIManager.instance.IsOpen(WindowType.EventCoinShop));
+		OpenMenus(MenuLockType.Shop);
+		GUIManager.instance.OpenWindow(WindowType.MainLobby);
+		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(WindowType.MainLobby).GetComponentInChildren<LobbyBannerElements>().gameObject));
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.EventCoinShop) && !GUIManager.instance.IsOpen(WindowType.MainLobby));
 		Assert.True(GUIManager.instance.IsOpen(WindowType.ShopTopMenu));
 		return GUIManager.instance.GetWindow(WindowType.EventCoinShop);
 	}
@@ -320,6 +330,7 @@ public class LobbyShopTests : LobbySession
 		RunUntil(() => LordUserManager.instance.lordUser.gold == gold + 600);
 		Assert.DoesNotContain("[Exception]", log.ToString());
 	}
+
 	// All of the event coin shop's products of the day bought; the lord logs out (the sign-in service's logout) and in
 	// again with coins to pay: the shop he opens again refuses another itself, by the counts his login brings.
 	[Fact]
