@@ -201,6 +201,7 @@ public class GameApp : MonoBehaviour
 		ExpeditionManager.instance.expeditionContainer.Clear();
 		LimitCountManager.instance.Clear();
 		ShopManager.instance.ClearFirstPurchases();
+		ShopSuggestionTableManager.instance.ShopType = ShopType.None;
 		SubScenarioClearManager.instance.Clear();
 
 		if (GameConfig.instance.reservedServerNode != VALRITOServerNode.None)

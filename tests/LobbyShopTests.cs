@@ -332,7 +332,7 @@ public class LobbyShopTests : LobbySession
 	}
 
 	// All of the event coin shop's products of the day bought; the lord logs out (the sign-in service's logout) and in
-	// again with coins to pay: the shop he opens again refuses another itself, by the counts his login brings.
+	// again with coins to pay: his login opens no shop itself, and the shop he opens again refuses another itself, by the counts his login brings.
 	[Fact]
 	public void EventCoinShopRefusesAProductBoughtUpBeforeLoggingInAgain()
 	{
@@ -348,6 +348,7 @@ public class LobbyShopTests : LobbySession
 		AddHero(lord, "1");
 		Assert.True(NetworkManager.instance.SendGetMyInfo());
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.MainLobby) && InventoryItemManager.instance.GetItemCount(0x2600001) == 9);
+		Assert.False(GUIManager.instance.IsOpen(WindowType.EventCoinShop));
 		Assert.True(UICamera.Click(OpenEventCoinShop().GetComponentInChildren<ShopCoinListItem>().transform.Find("uiBuyButton").gameObject));
 		CloseMessage();
 		Assert.Equal(2, LimitCountManager.instance.GetLimitCount(LimitCountType.ShopPurchaseCount, 0x8001));
