@@ -332,7 +332,8 @@ public class LobbyShopTests : LobbySession
 	}
 
 	// All of the event coin shop's products of the day bought; the lord logs out (the sign-in service's logout) and in
-	// again with coins to pay: his login opens no shop itself, and the shop he opens again refuses another itself, by the counts his login brings.
+	// again with coins to pay: his login opens no shop itself, and the shop he opens again refuses another itself, by the
+	// counts his login brings.
 	[Fact]
 	public void EventCoinShopRefusesAProductBoughtUpBeforeLoggingInAgain()
 	{
