@@ -115,13 +115,15 @@ public class DungeonDetailInfoGUI : WindowGUI
 		uiLordSkillList.SetActive(false);
 		UpdateLordSkillLabel();
 		UpdateSweepAndRepeat(dungeon);
+		// A ticket dungeon's Enter looks for the ticket among the lord's newest mails.
+		if (dungeon != null && GameRule.instance.IsTicketDungeon(dungeon.regionId))
+			NetworkManager.instance.SendGetMailList(MailKind.Mail, 0, 20);
 		return base.OpenWindow();
 	}
 
 	/// <summary>
 	/// Sweep and repeat play once their menus are open, the sweep with the runs the stamina pays for;
-	/// the server is asked for the heroes it recommends and, for a ticket dungeon, for the lord's
-	/// newest mails, where the Enter looks for the ticket.
+	/// the server is asked for the heroes it recommends.
 	/// </summary>
 	private void UpdateSweepAndRepeat(DungeonData dungeon)
 	{
@@ -134,8 +136,6 @@ public class DungeonDetailInfoGUI : WindowGUI
 		}
 		OnUpdateLordInfo(LordFlag.Stamina, LordFlagParameter.None);
 		NetworkManager.instance.SendRecommendHero(dungeon.dgId);
-		if (GameRule.instance.IsTicketDungeon(dungeon.regionId))
-			NetworkManager.instance.SendGetMailList(MailKind.Mail, 0, 20);
 	}
 
 	/// <summary>

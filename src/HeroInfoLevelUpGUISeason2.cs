@@ -22,7 +22,7 @@ public class HeroInfoLevelUpGUISeason2 : InventoryBaseGUI
 	protected override void Awake()
 	{
 		base.Awake();
-		UIEventListener.Get(uiComposeButton.gameObject).onClick += OnComposeButton;
+		UIEventListener.Get(uiComposeButton.gameObject).onClick += OnComposeButtonPressed;
 	}
 
 	/// <summary>
@@ -54,7 +54,7 @@ public class HeroInfoLevelUpGUISeason2 : InventoryBaseGUI
 	/// <summary>
 	/// The picked materials go into the hero; nothing picked sends nothing.
 	/// </summary>
-	private void OnComposeButton(GameObject go)
+	private void OnComposeButtonPressed(GameObject go)
 	{
 		if (creature == null || selectedPortraits.Count == 0)
 		{
