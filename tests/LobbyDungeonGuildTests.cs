@@ -21,6 +21,8 @@ public class LobbyDungeonGuildTests : LobbySession
 		SetStatic(typeof(InfinityDungeonScheduleManager), "_instance", null);
 		SetStatic(typeof(RouteDataManager), "_instance", null);
 		SetStatic(typeof(GuildRaidRewardManager), "_instance", null);
+		// The infinity list the answer kept leaves the device with it (a login chain after would load it).
+		DungeonInfinityManager.instance.ClearLocalCache();
 		base.Dispose();
 	}
 
