@@ -303,12 +303,18 @@ public class HeroEquipListTests : LobbySession
 		// Graded up from the row's detail, its force page, for the second item.
 		server.Packets.EnchantChance = 100;
 		Click(row, "detailButton");
-		Click(GUIManager.instance.GetWindow(WindowType.SoulGearDetail), "uiForcePageButton");
+		SoulGearDetailPopup detail = GUIManager.instance.GetWindow(WindowType.SoulGearDetail) as SoulGearDetailPopup;
+		Click(detail, "uiForcePageButton");
 		SoulGearGradeUpPopup gradeUp = GUIManager.instance.GetWindow(WindowType.SoulGearGradeUp) as SoulGearGradeUpPopup;
 		Click(gradeUp, "uiForceButton");
 		RunUntil(() => InventorySoulGearManager.instance.GetItem(65).enchantCount == 1);
 		Assert.Equal(1, (int)gear["enchant_cnt"]);
 		Assert.Equal("+1", Field<UILabel>(gradeUp, "uiEnchantLabel").text);
+		// The detail, still open, shows the new enchant; its close leaves the soul gear window.
+		Assert.Equal("+1", Field<UILabel>(detail, "uiEnchantLabel").text);
+		Click(detail, "uiCloseButton");
+		Assert.False(detail.isOpened);
+		Assert.True(window.isOpened);
 		AssertNoException();
 	}
 }
