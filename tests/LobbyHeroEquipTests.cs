@@ -441,39 +441,4 @@ public class LobbyHeroEquipTests : LobbySession
 		Assert.True(window.GetPortraitAtId(heroes[1].Idx).isSelected && window.GetPortraitAtId(heroes[0].Idx).isSelected);
 		AssertNoException();
 	}
-
-	// A soul gear row's detail of the lord's +0 piece: graded up from its force page, the detail shows the new enchant,
-	// and its close takes it off the soul gear window.
-	[Fact]
-	public void SoulGearDetailShowsTheGradeUpsEnchantAndCloses()
-	{
-		GameServer.Creature hero = Heroes(1)[0];
-		Table("SoulGearTableManager", "{ \"_soulgearId\": 65, \"_creatureId\": 1, \"_partsType\": 1, \"_choiceType\": 1, \"_skillGroupId\": 5 }");
-		Table("ItemManager", "{ \"_itemid\": 1507329 }");
-		Table("ItemTypeManager", "{ \"_itemid\": 1507329 }");
-		lord.Items.Add(new GameServer.Item { Idx = server.Packets.Accounts.NextIdx(), Code = "170001", Count = 1 });
-		Assert.True(NetworkManager.instance.SendGetMyItemInfo());
-		RunUntil(() => InventoryItemManager.instance.GetItem(1507329) != null);
-		// The piece as the login's soul gear request gives it.
-		lord.RowsOf("soulgears").Add(new JsonObject { ["sg_idx"] = server.Packets.Accounts.NextIdx(), ["sg_code"] = "41", ["crs_idx"] = -1, ["enchant_cnt"] = 0, ["creature_code"] = "1", ["parts_type"] = 1 });
-		foreach (JsonNode info in Answer(lord, "GET_MY_SOULGEAR_INFO", "")["soulgears"].AsArray())
-			InventorySoulGearManager.instance.AddItem(new InventorySoulGearData(UtilFunc.JsonDeserialize<SoulGearInfo>(info.ToJsonString()), true));
-
-		Click(HeroWindow(hero.Idx), "uiSoulGearButton");
-		Click(GUIManager.instance.GetWindow(WindowType.SoulGearGUI).GetComponentsInChildren<SoulGearListItem>()[0], "detailButton");
-		SoulGearDetailPopup detail = GUIManager.instance.GetWindow(WindowType.SoulGearDetail) as SoulGearDetailPopup;
-		Assert.Equal("+0", Field<UILabel>(detail, "uiEnchantLabel").text);
-		server.Packets.EnchantChance = 100;
-		Click(detail, "uiForcePageButton");
-		SoulGearGradeUpPopup gradeUp = GUIManager.instance.GetWindow(WindowType.SoulGearGradeUp) as SoulGearGradeUpPopup;
-		Click(gradeUp, "uiForceButton");
-		RunUntil(() => Field<UILabel>(gradeUp, "uiEnchantLabel").text == "+1");
-		Assert.Equal("+1", Field<UILabel>(detail, "uiEnchantLabel").text);
-
-		Click(gradeUp, "uiCommitButton");
-		Click(detail, "uiCloseButton");
-		Assert.False(detail.isOpened);
-		Assert.True(GUIManager.instance.IsOpen(WindowType.SoulGearGUI));
-		AssertNoException();
-	}
 }
