@@ -6,7 +6,7 @@ using System.Reflection;
 using UnityEngine;
 using Xunit;
 
-// Lobby jobs 29 (lord mastery), 30 (online reward, monthly delivery, bingo draw, a region event's stamina price), 31 (guide quest, tutorial step, grow-strong
+// Lobby jobs 29 (lord mastery), 30 (online reward, monthly delivery, bingo draw), 31 (guide quest, tutorial step, grow-strong
 // tips) and 32 (dungeon board) behind the key, each through the client's own managers,
 // windows and Send methods against the server stand-in.
 public class LobbyLordEventTests : LobbySession
@@ -35,7 +35,6 @@ public class LobbyLordEventTests : LobbySession
 		foreach (Type table in new[] { typeof(ItemManager), typeof(ItemTypeManager), typeof(CreatureDataManager), typeof(ShopSuggestionTableManager), typeof(PackagePopUpTableManager), typeof(RegionDataManager) })
 			SetStatic(table, "_instance", null);
 		InventoryItemManager.instance.Clear();
-		EventManager.instance.ClearOnTimeEvent();
 	}
 
 	// The mailbox and the tables handed in are left empty for the tests that follow (once the
@@ -354,23 +353,5 @@ public class LobbyLordEventTests : LobbySession
 		Engine.Frame();
 		Assert.NotNull(Post(heroes, "Heal first"));
 		Assert.DoesNotContain("[Exception]", log.ToString());
-	}
-
-	// A running event of the event tower's region (14, not of its dungeon) at half its stamina, in the server's event table
-	// as the scheduler's request brings it: the tower's start takes 2 (of 5), as the client prices it, and keeps the event.
-	[Fact]
-	public void EventTowerOfARegionEventStartsAtTheEventsStamina()
-	{
-		server.Packets.DungeonRegions["E01"] = "E";
-		((System.Text.Json.Nodes.JsonArray)server.Packets.Tables["GET_EVENT_TABLE"].Fields["event_tables"]).Add(System.Text.Json.Nodes.JsonNode.Parse("{ \"idx\": 1, \"region_code\": \"E\", "
-			+ "\"dungeon_code\": \"0\", \"control_type\": 0, \"start_date\": \"2000-01-01T00:00:00\", \"end_date\": \"2100-01-01T00:00:00\", \"start_time\": \"2000-01-01T00:00:00\", "
-			+ "\"end_time\": \"2000-01-01T23:59:59\", \"sunday\": true, \"monday\": true, \"tuesday\": true, \"wednesday\": true, \"thursday\": true, \"friday\": true, \"saturday\": true, \"cost_stamina_rate\": 0.5 }"));
-		Assert.True(NetworkManager.instance.SendGetOnTimeEventTable());
-		RunUntil(() => EventManager.instance.GetEventInfoFromRegionID(14) != null);
-		int stamina = LordUserManager.instance.lordUser.stamina;
-
-		EnterTheEventTower();
-		Assert.Equal(stamina - 2, LordUserManager.instance.lordUser.stamina);
-		Assert.NotNull(EventManager.instance.GetEventInfoFromRegionID(14));
 	}
 }

@@ -5,8 +5,8 @@ using Xunit;
 
 // Job 11's sweep and repeat play as a player runs them: a cleared dungeon's detail, opened from the main lobby's Battle
 // button, sweeps it (its rewards shown) and plays it repeatedly until a stop reason (the totals in the reward window);
-// a dungeon not cleared is refused both. The detail lists the heroes the server recommends for it and prices a run by a
-// running event, as the server does.
+// a dungeon not cleared is refused both. The detail lists the heroes the server recommends for it and prices a run by the
+// running events of the dungeon and of its region, as the server does.
 public class SweepRepeatTests : LobbySession
 {
 	InventoryCreatureData memberItem;
@@ -123,26 +123,29 @@ public class SweepRepeatTests : LobbySession
 		Assert.DoesNotContain("[Exception]", log.ToString());
 	}
 
-	// A running event of the dungeon at half its stamina comes in the server's event table while the player is in the
-	// lobby's dungeons (as the scheduler's request brings it): the detail, opened again from the region's list, prices a
-	// run at 2 (of 5), and the start the server takes is 2.
+	// Running events of the dungeon and of its region (256, the server's dungeon table names it), each at half the stamina,
+	// come in the server's event table while the player is in the lobby's dungeons (as the scheduler's request brings
+	// them): the detail, opened again from the region's list, prices a run at 1 (5, halved to 2, halved to 1), and the
+	// start the server takes is 1.
 	[Fact]
 	public void DungeonOfARunningEventStartsAtTheEventsStamina()
 	{
 		HandClearedDungeon(50);
 		OpenDungeonFromTheLobby(0);
-		((JsonArray)server.Packets.Tables["GET_EVENT_TABLE"].Fields["event_tables"]).Add(JsonNode.Parse("{ \"idx\": 1, \"region_code\": \"0\", \"dungeon_code\": \"1\", "
-			+ "\"control_type\": 0, \"start_date\": \"2000-01-01T00:00:00\", \"end_date\": \"2100-01-01T00:00:00\", \"start_time\": \"2000-01-01T00:00:00\", \"end_time\": \"2000-01-01T23:59:59\", "
-			+ "\"sunday\": true, \"monday\": true, \"tuesday\": true, \"wednesday\": true, \"thursday\": true, \"friday\": true, \"saturday\": true, \"cost_stamina_rate\": 0.5 }"));
+		server.Packets.DungeonRegions["1"] = "100";
+		foreach (string codes in new[] { "\"idx\": 1, \"region_code\": \"0\", \"dungeon_code\": \"1\"", "\"idx\": 2, \"region_code\": \"100\", \"dungeon_code\": \"0\"" })
+			((JsonArray)server.Packets.Tables["GET_EVENT_TABLE"].Fields["event_tables"]).Add(JsonNode.Parse("{ " + codes + ", "
+				+ "\"control_type\": 0, \"start_date\": \"2000-01-01T00:00:00\", \"end_date\": \"2100-01-01T00:00:00\", \"start_time\": \"2000-01-01T00:00:00\", \"end_time\": \"2000-01-01T23:59:59\", "
+				+ "\"sunday\": true, \"monday\": true, \"tuesday\": true, \"wednesday\": true, \"thursday\": true, \"friday\": true, \"saturday\": true, \"cost_stamina_rate\": 0.5 }"));
 		Assert.True(NetworkManager.instance.SendGetOnTimeEventTable());
-		RunUntil(() => EventManager.instance.GetEventInfoFromDungeonID(1) != null);
+		RunUntil(() => EventManager.instance.GetEventInfoFromDungeonID(1) != null && EventManager.instance.GetEventInfoFromRegionID(256) != null);
 
 		Click(WindowType.DungeonInfo, "uiBackButton");
 		Click(WindowType.WorldDungeonList, "uiDungeon0");
-		Assert.Equal("2", Label(WindowType.DungeonInfo, "uiStaminaLabel"));
+		Assert.Equal("1", Label(WindowType.DungeonInfo, "uiStaminaLabel"));
 		Click(WindowType.DungeonInfo, "uiEnterButton");
 		ConfirmTheHelperPick();
-		RunUntil(() => LordUserManager.instance.lordUser.stamina == 48);
+		RunUntil(() => LordUserManager.instance.lordUser.stamina == 49);
 		// The start's answer names the event, which the client keeps for the next run.
 		Assert.NotNull(EventManager.instance.GetEventInfoFromDungeonID(1));
 		Assert.DoesNotContain("[Exception]", log.ToString());
