@@ -77,12 +77,12 @@ public class ModeSendsTests : PvpSession
 	}
 
 	// The guild raid detail's practice starts the raid's dungeon as a practice (its own key) and the battle loads; its
-	// end sends the practice's result, which the server takes and which adds nothing to the member's raid score (the
-	// raid's ranking is LobbyDungeonGuildTests'); the result window's exit is the raid's list again.
+	// end sends the practice's result, which the server takes; the result window's exit is the raid's list again, whose
+	// ranking, after the master's raid game, shows the master's score and none of the lord's.
 	[Fact]
 	public void GuildRaidDetailsPracticeIsPlayedAndScoresNothing()
 	{
-		GuildMaster();
+		GameServer.Account master = GuildMaster();
 		GiveCreatures(lord, 4);
 		HandStage(0x501, 1024, 7);
 		BattleTests.HandTable("guildraidreward_cn", "GuildRaidRewardManager", "");
@@ -96,10 +96,14 @@ public class ModeSendsTests : PvpSession
 		BattleManager.instance.raidScoreManager.currentPoint = 80;
 		GameStage.instance.MenuExit();
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
-		Assert.Equal(0, lord.GuildRaidPracticeKey);
-		Assert.Equal(0, lord.GuildRaidScore);
 		Click(WindowType.DungeonResult, "uiExitButton");
 		RunUntil(() => list.isOpened && GameStage.instance == null);
+
+		int key = (int)Answer(master, "REQ_START_GAME_GUILD", "\"dg_code\":\"501\"")["dungeon_key"];
+		Answer(master, "REQ_RESULT_GAME_GUILD", "\"dungeon_key\":" + key + ",\"clear_stage\":{\"dg_code\":\"501\",\"score\":120}");
+		Click(list, "uiGuildRaidRankingButton");
+		RunUntil(() => GuildRaidRankManager.instance.myGuildAttendence == 1);
+		Assert.Equal("KnightsMaster", Assert.Single(GUIManager.instance.GetWindow(WindowType.GuildRaidRankingPopupGUI).GetComponentsInChildren<GuildRaidRankingListElement>()).transform.Find("uiNickName").GetComponent<UILabel>().text);
 		AssertNoException();
 	}
 }
