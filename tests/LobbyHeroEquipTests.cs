@@ -187,8 +187,9 @@ public class LobbyHeroEquipTests : LobbySession
 		RunUntil(() => !Global.IsInvalidValue(creature.potentials[0].dataID));
 		Assert.Equal((int)hero.Potentials[0]["pt_code"], creature.potentials[0].dataID);
 
+		CreatureUpgradeResult roll = ItemTransfromResultContainer.instance.creatureUpgradeResult;
 		Click(page, "uiPotentialUpOnceButton");
-		RunUntil(() => lord.RerolledPotentials.Count == 1);
+		RunUntil(() => roll.baseCreature == creature && roll.afterPotentials.Count == 1);
 		int rolled = (int)lord.RerolledPotentials[(long)hero.Potentials[0]["idx"]]["pt_code"];
 		Click(page, "uiPotentialSelectButton");
 		RunUntil(() => lord.RerolledPotentials.Count == 0 && creature.potentials[0].dataID == rolled);

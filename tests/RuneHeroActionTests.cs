@@ -217,7 +217,7 @@ public class RuneHeroActionTests : LobbySession
 
 		// A single roll rolled back: the slot keeps its code.
 		Click(page, "uiPotentialUpOnceButton");
-		RunUntil(() => lord.RerolledPotentials.Count == 1);
+		RunUntil(() => ItemTransfromResultContainer.instance.creatureUpgradeResult.afterPotentials.Count == 1);
 		Click(page, "uiPotentialRollbackButton");
 		RunUntil(() => lord.RerolledPotentials.Count == 0);
 		Assert.Equal(third, (int)hero.Potentials[0]["pt_code"]);
