@@ -28,6 +28,10 @@ public class LobbyDungeonModesTests : LobbySession
 		NetworkManager.instance.ChattingLogout();
 		InventoryCreatureManager.instance.Clear();
 		HandEmptyTables(false);
+		// The clears and the dungeon the nightmare win opened leave the client and the device with it.
+		DungeonManager.instance.Clear();
+		ES2.Delete(UtilFunc.VALRITOSaveFilePath(VALRITOSaveDataType.VALRITOUserData, "newOpenDungeon"));
+		typeof(DungeonManager).GetField("_newOpenDungeons", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).SetValue(DungeonManager.instance, null);
 		base.Dispose();
 	}
 
@@ -151,16 +155,19 @@ public class LobbyDungeonModesTests : LobbySession
 		Assert.Equal(lord.Game.Key, LordUserManager.instance.lordUser.dungeonKey);
 	}
 
-	// Nightmare dungeon 0xB01 of a nightmare region (type 11) with 3 entries a day: its Enter is the nightmare manager's
-	// start, which passes the region's clear count and the mission before it and sends both starts itself; the game costs
-	// 2 nightmare stamina (the client's table and the server's), which the client's rule lets in on the lord's 3 and the
-	// server spends (not the stamina); its battle's win is accepted and applied as the nightmare game's, the result brings
-	// the server's values back, and the result window's exit goes back to the nightmare lobby.
+	// Nightmare dungeon 0xB01 of a nightmare region (type 11) with 3 entries a day, whose route leads to 0xB02: its Enter is
+	// the nightmare manager's start, which passes the region's clear count and the mission before it and sends both starts
+	// itself; the game costs 2 nightmare stamina (the client's table and the server's), which the client's rule lets in on
+	// the lord's 3 and the server spends (not the stamina); its battle's win is accepted and applied as the nightmare game's,
+	// the result brings the server's values back, the first win opens the next dungeon, which the client keeps as newly
+	// opened on the device, and the result window's exit goes back to the nightmare lobby.
 	[Fact]
 	public void NightmareEnteredFromItsListReachesItsStageAndItsResultIsAccepted()
 	{
-		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": " + 0xB01 + ", \"_regionId\": 11, \"_miNo\": 1, \"_costStamina\": 2, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }");
+		string dungeon = ", \"_regionId\": 11, \"_miNo\": 1, \"_costStamina\": 2, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }";
+		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": " + 0xB01 + dungeon + ", { \"_dgId\": " + 0xB02 + dungeon);
 		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 11, \"_regionType\": 11, \"_useNo\": 3 }");
+		HandDecryptedBundle("routedata_cn", "RouteDataManager", "{ \"_regionId\": 1792, \"_dgId\": 3, \"_predgId\": 2 }, { \"_routeId\": 1, \"_regionId\": 11, \"_dgId\": " + 0xB01 + ", \"_predgId\": -1, \"_nextdgId\": " + 0xB02 + " }");
 		HandStage(0xB01, 11, 11);
 		server.Packets.DungeonStamina["B01"] = 2;
 		lord.NightmareStamina = 3;
@@ -181,6 +188,7 @@ public class LobbyDungeonModesTests : LobbySession
 		WinAndExitTo(WindowType.NightmareLobby);
 		Assert.Equal(1, LordUserManager.instance.lordUser.nightmareStamina);
 		Assert.Equal(stamina, LordUserManager.instance.lordUser.stamina);
+		Assert.True(DungeonManager.instance.IsNewOpenDungeon(0xB02));
 	}
 
 	// The title's first midnight reset runs before the tables are in (and fails on their absence); with the tables in,
