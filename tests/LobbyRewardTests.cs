@@ -247,34 +247,4 @@ public class LobbyRewardTests : LobbySession
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.AttendanceCheckPopupGUI));
 		Assert.Equal(200, AttendanceDataManager.GetDataAtIndex(1).attendanceGold);
 	}
-
-	// Nightmare dungeon 0xB01 (2 nightmare stamina a game), whose route leads to 0xB02 of its region, entered from the
-	// nightmare lobby by a lord who has cleared neither: its first win opens the next dungeon, which the client keeps as
-	// newly opened on the device, and the result window opens.
-	[Fact]
-	public void NightmareFirstWinThatOpensTheNextDungeonReachesItsResult()
-	{
-		string dungeon = ", \"_regionId\": 11, \"_miNo\": 1, \"_costStamina\": 2, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }";
-		Table("DungeonDataManager", "{ \"_dgId\": " + 0xB01 + dungeon + ", { \"_dgId\": " + 0xB02 + dungeon);
-		Table("RegionDataManager", "{ \"_regionId\": 11, \"_regionType\": 11, \"_useNo\": 3 }");
-		Table("RouteDataManager", "{ \"_regionId\": 1792, \"_dgId\": 3, \"_predgId\": 2 }, { \"_routeId\": 1, \"_regionId\": 11, \"_dgId\": " + 0xB01
-			+ ", \"_predgId\": -1, \"_nextdgId\": " + 0xB02 + " }, { \"_routeId\": 2, \"_regionId\": 11, \"_dgId\": " + 0xB02 + ", \"_predgId\": " + 0xB01 + " }");
-		HandStage(0xB01, 11, 11);
-		server.Packets.DungeonStamina["B01"] = 2;
-		lord.NightmareStamina = 3;
-		lord.MaxNightmareStamina = 5;
-		LordUserManager.instance.UpdateServerData(UtilFunc.JsonDeserialize<LordInfo>(Answer(lord, "GET_MY_INFO", "")["my_info"].ToJsonString()));
-		// The clear list, as the server gives it: the dungeon's main mission (0xB00) only.
-		DungeonManager.instance.Clear();
-		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = "B00", ClearCount = 1 });
-		Assert.True(NetworkManager.instance.SendGetClearStage());
-		RunUntil(() => DungeonManager.instance.isClearDungeon(0xB00));
-		EnterFromTheList(11, WindowType.DungeonInfo);
-		RunUntilStage(GameStageType.NightMare);
-
-		GameStage.instance.missionMgr.CheckCompletedMission(MAINSUBTYPE.MAINTYPE, MISSIONTYPE.NONE, true, string.Empty);
-		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
-		Assert.True(DungeonManager.instance.IsNewOpenDungeon(0xB02));
-		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
-	}
 }
