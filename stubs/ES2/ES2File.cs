@@ -93,10 +93,7 @@ internal class ES2File
 		{
 			Directory.CreateDirectory(folder);
 		}
-		// Every value is written before the file is replaced: a value that cannot be saved leaves
-		// the file as it was.
-		MemoryStream data = new MemoryStream();
-		using (BinaryWriter writer = new BinaryWriter(data))
+		using (BinaryWriter writer = new BinaryWriter(File.Create(path)))
 		{
 			writer.Write(entries.Count);
 			foreach (Entry entry in entries)
@@ -109,7 +106,6 @@ internal class ES2File
 				WriteValue(writer, entry.value);
 			}
 		}
-		File.WriteAllBytes(path, data.ToArray());
 	}
 
 	public static T Convert<T>(object value)
@@ -138,10 +134,6 @@ internal class ES2File
 			case TypeCode.Boolean: writer.Write((bool)value); break;
 			case TypeCode.Byte: writer.Write((byte)value); break;
 			case TypeCode.Object:
-				if (!(value is int[]))
-				{
-					goto default;
-				}
 				writer.Write(((int[])value).Length);
 				foreach (int item in (int[])value)
 				{
