@@ -255,6 +255,32 @@ public class LobbyShopTests : LobbySession
 		Assert.False(server.Packets.Orders[0].Given);
 	}
 
+	// The lobby's gift button: the server's gift suggestion (type 1) of a package popup, as the login's shop list brings it,
+	// shows the button with its title on the lobby's opening, and its press opens the package shop of that popup.
+	[Fact]
+	public void GiftButtonShowsTheServersGiftAndOpensItsPackageShop()
+	{
+		foreach (string table in ShopTables.Concat(LobbyTables))
+			HandDecryptedBundle(table.Split(' ')[0], table.Split(' ')[1], "");
+		string texts = "[\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"Gift\"]";
+		((JsonArray)server.Packets.Tables["GET_SHOP_LIST"].Fields["shop_package_popup"]).Add(JsonNode.Parse("{ \"popup_id\": 55, \"package_group_id\": 1"
+			+ ", \"popup_title\": " + texts + ", \"button_title\": " + texts + ", \"popup_desc\": [[\"\",\"\",\"\"],[\"\",\"\",\"\"],[\"\",\"\",\"\"],[\"\",\"\",\"\"],[\"\",\"\",\"\"],[\"\",\"\",\"\"],[\"\",\"\",\"\"],[\"a\",\"b\",\"c\"]], \"package_order\": \"1\" }"));
+		((JsonArray)server.Packets.Tables["GET_SHOP_LIST"].Fields["shop_suggestion"]).Add(JsonNode.Parse("{ \"sg_id\": 2, \"type\": 1, \"start_date\": \"2000-01-01\""
+			+ ", \"end_date\": \"2100-01-01\", \"item_type\": 0, \"shop_code\": \"55\", \"title\": " + texts + ", \"desc\": " + texts + " }"));
+		Assert.True(NetworkManager.instance.SendShopDataList());
+		RunUntil(() => ShopSuggestionTableManager.instance.data.Length == 1);
+		OpenMenus(MenuLockType.Shop);
+
+		GUIManager.instance.OpenWindow(WindowType.MainLobby);
+		Transform gift = GUIManager.instance.GetWindow(WindowType.MainLobby).transform.Find("uiGiftButton");
+		Assert.True(gift.gameObject.activeInHierarchy);
+		Assert.Equal("Gift", gift.Find("uiTitleLabel").GetComponent<UILabel>().text);
+		Assert.True(UICamera.Click(gift.gameObject));
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.PackageShop));
+		Assert.Equal(55, PackagePopUpTableManager.instance.PackagePopUpTableID);
+		Assert.DoesNotContain("[Exception]", log.ToString());
+	}
+
 	// The event coin shop's products of one a day (8001's two, 8002's one) for three of the event's coins (items) each, the
 	// running coin event and the lobby's banner of its shop (a suggestion of 8001), and the lord's nine coins: the client
 	// takes them as the login asks them.
