@@ -86,7 +86,9 @@ public class PackageShopGUI : WindowGUI
         GUIManager.instance.CloseWindow(WindowType.MessageBoxGUICount);
         GUIManager.instance.CloseWindow(WindowType.MessageBoxGUIComplete);
         bool isClosed = base.CloseWindow();
-        PackageShopManager.instance.OnPackageShopClosed();
+        // A shop that was not open (the lobby's close before a banner's shop opens) keeps the popup to open.
+        if (isClosed)
+            PackageShopManager.instance.OnPackageShopClosed();
         return isClosed;
     }
 

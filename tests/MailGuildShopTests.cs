@@ -167,15 +167,20 @@ public class MailGuildShopTests : LobbySession
 	}
 
 	// The lobby's banner of a package popup paid remotely (its rule of the shop's screen, its group with a product left to
-	// buy): its press asks the shop list, whose answer opens the package shop with its package rows; its top bar's close goes
-	// back to the integrated shop.
+	// buy): its press asks the shop list, whose answer opens the package shop; its top bar's Home goes back to the lobby, whose
+	// same banner opens the shop again, with its package rows; its top bar's close goes back to the integrated shop.
 	[Fact]
 	public void PackageShopOpensWithItsRowsAndCloses()
 	{
 		string texts = "[\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"Packs\"]";
 		ShopTable(server, "shop_package_popup").Add(JsonNode.Parse("{ \"popup_id\": 55, \"package_group_id\": 1, \"popup_title\": " + texts
 			+ ", \"button_title\": " + texts + ", \"popup_desc\": [[\"\",\"\",\"\"],[\"\",\"\",\"\"],[\"\",\"\",\"\"],[\"\",\"\",\"\"],[\"\",\"\",\"\"],[\"\",\"\",\"\"],[\"\",\"\",\"\"],[\"a\",\"b\",\"c\"]]"
-			+ ", \"package_order\": \"1\" }"));
+			+ ", \"package_order\": \"1\", \"popup_type\": 1 }"));
+		// The answer's tables replace the client's: the server holds the banner, rule and product again for the second press.
+		ShopTable(server, "shop_suggestion").Add(JsonNode.Parse("{ \"sg_id\": 1, \"type\": 3, \"start_date\": \"2000-01-01\", \"end_date\": \"2100-01-01\", \"shop_code\": \"55\""
+			+ ", \"title\": " + texts + ", \"desc\": " + texts + " }"));
+		ShopTable(server, "shop_package_control").Add(JsonNode.Parse("{ \"target_popup_id\": 55, \"condition_area\": 5 }"));
+		ShopTable(server, "shop_list").Add(JsonNode.Parse("{ \"shop_code\": \"1\", \"package_group\": 1, \"shop_name\": " + texts + ", \"shop_desc\": " + texts + " }"));
 		HandDecryptedBundle("shopsuggestiontable_cn", "ShopSuggestionTableManager", "{ \"suggestionId\": 1, \"type\": 3, \"startDate\": \"2000-01-01\", \"endDate\": \"2100-01-01\", \"suggestionItemId\": 55, \"place\": -1 }");
 		HandDecryptedBundle("packagepopuptable_cn", "PackagePopUpTableManager", "{ \"_popupId\": 55, \"_packagegroupId\": 1, \"_popupType\": 1 }");
 		HandDecryptedBundle("packageeventcontrol_cn", "PackageEventControlManager", "{ \"_targetpopupId\": 55, \"_conditionArea\": 5 }");
@@ -183,11 +188,16 @@ public class MailGuildShopTests : LobbySession
 		HandShopTables();
 		OpenMenus(MenuLockType.Shop);
 		NetworkDefine.urlShopServer = server.Url;
-		Assert.True(UICamera.Click(SettledLobby().GetComponentInChildren<LobbyBannerElements>().gameObject));
+		MainLobbyGUI lobby = SettledLobby();
+		Assert.True(UICamera.Click(lobby.GetComponentInChildren<LobbyBannerElements>().gameObject));
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.PackageShop));
+		LordInfoGUI top = GUIManager.instance.GetWindow(WindowType.LordInfo) as LordInfoGUI;
+		Click(top, "uiHomeButton");
+		Assert.True(lobby.isOpened);
+		Assert.True(UICamera.Click(lobby.GetComponentInChildren<LobbyBannerElements>().gameObject));
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.PackageShop) && !lobby.isOpened);
 		WindowGUI shop = GUIManager.instance.GetWindow(WindowType.PackageShop);
 		Assert.Equal(3, shop.transform.Find("Scroll/uiPackageTable").GetComponentsInChildren<PackageListItem>().Length);
-		LordInfoGUI top = GUIManager.instance.GetWindow(WindowType.LordInfo) as LordInfoGUI;
 		Assert.True(top.isOpened);
 		Click(top, "uiCloseButton");
 		Assert.False(shop.isOpened);
