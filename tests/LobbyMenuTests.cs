@@ -69,4 +69,27 @@ public class LobbyMenuTests : LobbySession
 		Assert.False(GUIManager.instance.IsOpen(WindowType.DungeonWorldMap));
 		AssertNoException();
 	}
+
+	// The tower's list left by a game (its result's Home), not by its Back: the dragon lair's list, opened later from the
+	// world lobby's library in the sky, goes back to the world map, not to the lobby the tower's list came from.
+	[Fact]
+	public void ListOpenedAfterTheTowersGameGoesBackToTheWorldMap()
+	{
+		Table("DungeonDataManager", "{ \"_dgId\": " + 0xE01 + ", \"_regionId\": 14, \"_miNo\": 1, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }, { \"_dgId\": 2049, \"_regionId\": 8 }");
+		Table("RegionDataManager", "{ \"_regionId\": 14, \"_regionType\": 14 }, { \"_regionId\": 8, \"_regionType\": 8 }");
+		Table("RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 14, \"_dgId\": " + 0xE01 + ", \"_predgId\": -1 }, { \"_routeId\": 2, \"_regionId\": 8, \"_dgId\": 2049, \"_predgId\": -1 }, "
+			+ "{ \"_regionId\": 1792, \"_dgId\": 3, \"_predgId\": 2 }");
+		EnterTheEventTower();
+		GameStage.instance.missionMgr.CheckCompletedMission(MAINSUBTYPE.MAINTYPE, MISSIONTYPE.NONE, true, string.Empty);
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Click(WindowType.DungeonResult, "uiHomeButton");
+		RunUntil(() => GameStage.instance == null && GUIManager.instance.IsOpen(WindowType.MainLobby));
+		OpenMenus(MenuLockType.Guild);
+		PressInWorldLobby("uiLibraryInTheSkyButton");
+		Click(WindowType.DefenseList, "uiDragonLairButton");
+		Click(GUIManager.instance.GetWindow(WindowType.DungeonList), "uiBackButton");
+		Assert.False(GUIManager.instance.IsOpen(WindowType.MainLobby));
+		Assert.True(GUIManager.instance.IsOpen(WindowType.DungeonWorldMap));
+		AssertNoException();
+	}
 }
