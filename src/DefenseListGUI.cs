@@ -26,8 +26,6 @@ public class DefenseListGUI : WindowGUI
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		CloseWindow();
 		GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(regions[0].regionId);
-		// Its back button goes to the world map, whatever an earlier opening of the list reserved.
-		(GUIManager.instance.GetWindow(WindowType.DungeonList) as DungeonListMenuGUI).reservedReturnMenu = WindowType.None;
 	}
 
 	/// <summary>

@@ -126,7 +126,12 @@ public class DungeonGUIManager : MonoBehaviour
 	public void OnEnterDungeonList(int regionID, WindowType contentList = WindowType.DungeonList)
 	{
 		SetCurrentRegion(regionID);
-		OpenDungeonWindow(IsWorldRegion(regionID) ? WindowType.WorldDungeonList : contentList);
+		WindowType windowType = IsWorldRegion(regionID) ? WindowType.WorldDungeonList : contentList;
+		OpenDungeonWindow(windowType);
+		// Each opening goes back where it came from: an opener with a way back of its own reserves it after this.
+		DungeonListMenuGUI list = GUIManager.instance.GetWindow(windowType) as DungeonListMenuGUI;
+		if (list != null)
+			list.reservedReturnMenu = WindowType.None;
 	}
 
 	/// <summary>
@@ -217,7 +222,9 @@ public class DungeonGUIManager : MonoBehaviour
 		case DungeonResultNextType.NormalToLostIsland:
 		case DungeonResultNextType.InfinityDungeon:
 			OpenWayToRegion(regionID, false);
-			OnEnterDungeonList(regionID);
+			// The list the game started from, with the way back its opening reserved.
+			SetCurrentRegion(regionID);
+			OpenDungeonWindow(IsWorldRegion(regionID) ? WindowType.WorldDungeonList : WindowType.DungeonList);
 			break;
 		case DungeonResultNextType.NormalToDungeonWorldMap:
 			OnEnterWorldMapOf(regionID);
