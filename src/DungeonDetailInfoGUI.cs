@@ -1,4 +1,5 @@
 using System.Collections.Generic;
+using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -11,6 +12,8 @@ using UnityEngine;
 /// </summary>
 public class DungeonDetailInfoGUI : WindowGUI
 {
+	private const int MailListCount = 20;
+
 	[SerializeField]
 	private UIButton uiAttackTeamButton;
 
@@ -82,6 +85,11 @@ public class DungeonDetailInfoGUI : WindowGUI
 	/// </summary>
 	private int pickedLordSkillID = -1;
 
+	/// <summary>
+	/// The mail the last page of the lord's mails asked was older than (0: the newest page).
+	/// </summary>
+	private long pageMailID;
+
 	protected override void Awake()
 	{
 		UIEventListener.Get(uiAttackTeamButton.gameObject).onClick += OnAttackTeamButtonPressed;
@@ -106,6 +114,16 @@ public class DungeonDetailInfoGUI : WindowGUI
 		EventGenerator.instance.OnLordInfo -= OnUpdateLordInfo;
 	}
 
+	protected override void OnEnable()
+	{
+		EventGenerator.instance.OnMailEvent += OnMailEvent;
+	}
+
+	protected override void OnDisable()
+	{
+		EventGenerator.instance.OnMailEvent -= OnMailEvent;
+	}
+
 	public override bool OpenWindow()
 	{
 		DungeonData dungeon = DungeonManager.instance.curDungeon;
@@ -115,10 +133,29 @@ public class DungeonDetailInfoGUI : WindowGUI
 		uiLordSkillList.SetActive(false);
 		UpdateLordSkillLabel();
 		UpdateSweepAndRepeat(dungeon);
-		// A ticket dungeon's Enter looks for the ticket among the lord's newest mails.
+		// A ticket dungeon's Enter looks for the ticket among the lord's mails, listed anew from the newest page on.
 		if (dungeon != null && GameRule.instance.IsTicketDungeon(dungeon.regionId))
-			NetworkManager.instance.SendGetMailList(MailKind.Mail, 0, 20);
+		{
+			MailManager.instance.GetMailBox(MailKind.Mail).mailContainer.Clear();
+			pageMailID = 0;
+			NetworkManager.instance.SendGetMailList(MailKind.Mail, pageMailID, MailListCount);
+		}
 		return base.OpenWindow();
+	}
+
+	/// <summary>
+	/// Once the box holds a full page of mails older than the last page asked, the mails older than
+	/// that page's oldest are asked, as the mail window does.
+	/// </summary>
+	private void OnMailEvent(MailEventType eventType, long param)
+	{
+		if (eventType != MailEventType.UpdateMailList || (MailKind)param != MailKind.Mail)
+			return;
+		List<MailInfo> page = MailManager.instance.GetMailBox(MailKind.Mail).mailContainer.FindAll(mail => pageMailID == 0 || mail.mailID < pageMailID);
+		if (page.Count < MailListCount)
+			return;
+		pageMailID = page.Min(mail => mail.mailID);
+		NetworkManager.instance.SendGetMailList(MailKind.Mail, pageMailID, MailListCount);
 	}
 
 	/// <summary>

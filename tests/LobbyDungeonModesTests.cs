@@ -19,7 +19,7 @@ public class LobbyDungeonModesTests : LobbySession
 	public override void Dispose()
 	{
 		ClearManagers();
-		// The mails the ticket test's list brought leave the client's box with it.
+		// The mails the ticket tests' detail brought leave the client's box with it.
 		foreach (MailInfo mail in MailManager.instance.GetMailBox(MailKind.Mail).mailContainer.ToArray())
 			MailManager.instance.GetMailBox(MailKind.Mail).RemoveMail(mail.mailID);
 		// The infinity list the tower of dawn brought leaves the device with it.
@@ -44,9 +44,19 @@ public class LobbyDungeonModesTests : LobbySession
 		Assert.True(lord.Game == null && LordUserManager.instance.lordUser.dungeonKey == 0);
 		Click(WindowType.DungeonResult, "uiExitButton");
 		RunUntil(() => GUIManager.instance.IsOpen(back) && GameStage.instance == null);
-		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+		AssertNoException();
 	}
 
+	// The login's last request (GET_MY_INFO) brings the lord's record, its batch his clears, and the lobby opens.
+	void LogInToTheLobby()
+	{
+		HandLoginTables();
+		AddHero(lord, "1");
+		GameApp.instance.InitializeGame();
+		GUIManager.instance.OpenWindow(WindowType.Title);
+		Assert.True(NetworkManager.instance.SendGetMyInfo());
+		RunUntil(() => GameApp.instance.gameSceneType == GameSceneType.Lobby);
+	}
 
 	[Fact]
 	public void DefenseDungeonEnteredFromItsListHoldsItsWavesAndItsResultRecordsTheClearAndGivesGold()
@@ -207,13 +217,8 @@ public class LobbyDungeonModesTests : LobbySession
 		lord.NightmareStamina = 3;
 		lord.MaxNightmareStamina = 5;
 		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = "B00", ClearCount = 1 });
-		// The login's last request (GET_MY_INFO) brings the lord's record, its batch his clears, and the lobby opens.
-		HandLoginTables();
-		AddHero(lord, "1");
-		GameApp.instance.InitializeGame();
-		GUIManager.instance.OpenWindow(WindowType.Title);
-		Assert.True(NetworkManager.instance.SendGetMyInfo());
-		RunUntil(() => GameApp.instance.gameSceneType == GameSceneType.Lobby && DungeonManager.instance.isClearDungeon(0xB00));
+		LogInToTheLobby();
+		RunUntil(() => DungeonManager.instance.isClearDungeon(0xB00));
 
 		OpenTheDetailFromTheList(11, WindowType.DungeonInfo);
 		Assert.Equal("1", GUIManager.instance.GetWindow(WindowType.DungeonInfo).transform.Find("uiSweepCountLabel").GetComponent<UILabel>().text);
@@ -222,37 +227,59 @@ public class LobbyDungeonModesTests : LobbySession
 		Assert.Equal("NIGHTMARE_START_GAME", lord.Game.Mode);
 	}
 
-	// Ticket dungeon 0xD01 of the ticket region (13), whose ticket (TicketDataManager) is ticket 5: without its ticket mail
-	// the detail's Enter tells that the item is short (not that the network is down) and sends nothing; with it, the ticket's own first start names the mail, the helper
-	// pick's confirm sends the ticket's second start, which spends the mail; the stage loads and its battle's win goes out,
-	// applied once the game over screen waits for it (it came before), and the result window's exit goes back to the list.
-	[Fact]
-	public void TicketDungeonEnteredWithItsTicketMailReachesItsStage()
+	// Ticket dungeon 0xD01 of the ticket region (13), 5 stamina a game, whose ticket (TicketDataManager) is ticket 5: the
+	// lord holds its ticket mail, the oldest of his mails.
+	void HandTicketDungeon()
 	{
 		HandStage(0xD01, 13, 13);
 		HandDecryptedBundle("ticketdata_cn", "TicketDataManager", "{ \"_id\": 5, \"_dgId\": " + 0xD01 + " }");
 		server.Packets.DungeonStamina["D01"] = 5;
-		HandStrings("{ \"_id\": 29280, \"_text\": \"Not enough items\" }");
-		EnterFromTheList(13, WindowType.TicketDungeonDetailInfo);
-		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
-		Assert.Equal("Not enough items", MessageBoxManager.instance.messageBox.transform.Find("uiDesc").GetComponent<UILabel>().text);
-		Assert.Null(lord.Game);
-		MessageBoxManager.instance.messageBox.CloseWindow();
+		lord.Mails.Add(new GameServer.Mail { Idx = server.Packets.Accounts.NextIdx(), ItemType = (int)ServerResourceType.TicketDungeonTicket, TypeValue = "5" });
+	}
 
-		lord.Mails.Add(new GameServer.Mail { Idx = server.Packets.Accounts.NextIdx(), ItemType = 55, TypeValue = "5" });
-		// The player looks in the mailbox by the lobby's mail menu, which lists the ticket, and comes back to the list.
-		GUIManager.instance.CloseWindow(WindowType.TicketDungeonDetailInfo);
+	// The lord holding the ticket logs in and goes by the world lobby's ticket button to the dungeon's detail, his mail window
+	// never opened: the detail finds the ticket among his mails, its Enter names the mail in the ticket's own first start,
+	// the helper pick's confirm sends the ticket's second start, which spends the mail; the stage loads, its win goes out and
+	// the result window's exit goes back to the list. Opened again, the detail holds no ticket: its Enter tells that the item
+	// is short (not that the network is down) and sends nothing.
+	[Fact]
+	public void TicketHeldAtLoginEntersTheTicketDungeonOnce()
+	{
+		HandTicketDungeon();
+		HandStrings("{ \"_id\": 29280, \"_text\": \"Not enough items\" }");
+		LogInToTheLobby();
+		// (The login chain logs what it reads behind the key: the exceptions are looked for once the lobby settled.)
 		SettledLobby();
-		Assert.True(GameRule.MoveToMenuFromMainLobby(MoveToMenuType.MailShop, null));
-		// (A box an earlier test filled may hold another mail of that index until the answer comes.)
-		RunUntil(() => MailManager.instance.GetMailBox(MailKind.Mail).GetMail(lord.Mails[0].Idx) is MailInfo mail && mail.serverResourceType == ServerResourceType.TicketDungeonTicket);
-		GUIManager.instance.CloseWindow(WindowType.Mail);
-		EnterFromTheList(13, WindowType.TicketDungeonDetailInfo);
+		OpenTheDetailFromTheList(13, WindowType.TicketDungeonDetailInfo);
+		RunUntil(() => MailManager.instance.GetMailBox(MailKind.Mail).GetMail(lord.Mails[0].Idx) != null);
+		Click(WindowType.TicketDungeonDetailInfo, "uiEnterButton");
 		ConfirmTheHelperPick();
-		RunUntilStage(GameStageType.TicketDungeon);
+		RunUntil(() => GameStage.instance != null && GameStage.currentMap != null && !GUIManager.instance.isLoading);
+		Assert.Equal(GameStageType.TicketDungeon, GameStage.instance.stageType);
 		Assert.Equal("RIDDLE_START", lord.Game.Mode);
 		Assert.Empty(lord.Mails);
 		WinAndExitTo(WindowType.DungeonList);
+
+		Click(WindowType.DungeonList, "uiDungeon0");
+		RunUntil(() => !PacketLockManager.instance.IsLock("GET_MAIL_LIST"));
+		Click(WindowType.TicketDungeonDetailInfo, "uiEnterButton");
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		Assert.Equal("Not enough items", MessageBoxManager.instance.messageBox.transform.Find("uiDesc").GetComponent<UILabel>().text);
+		Assert.Null(lord.Game);
+	}
+
+	// A ticket under more than a page (20) of newer mails is found by the detail's next page: its Enter starts the game.
+	[Fact]
+	public void TicketUnderMoreThanAPageOfMailsEntersTheTicketDungeon()
+	{
+		HandTicketDungeon();
+		for (int i = 0; i < 20; i++)
+			server.Packets.GiveMail(lord.LordIdx, new GameServer.Mail { ItemType = (int)ServerResourceType.Gold, Value1 = "1" });
+		OpenTheDetailFromTheList(13, WindowType.TicketDungeonDetailInfo);
+		RunUntil(() => MailManager.instance.GetMailBox(MailKind.Mail).GetMail(lord.Mails[0].Idx) != null);
+		Click(WindowType.TicketDungeonDetailInfo, "uiEnterButton");
+		ConfirmTheHelperPick();
+		RunUntilStage(GameStageType.TicketDungeon);
 	}
 
 	[Fact]

@@ -14,7 +14,7 @@ public class LogoutLordTests : LobbySession
 		GameConfig.instance.chattingChannel = -1;
 		InventoryCreatureManager.instance.Clear();
 		TutorialManager.instance.UITutorialClearInfomation();
-		// The mails a test's detail brought leave the client's box with it.
+		// The mails a test's lists brought leave the client's box with it.
 		MailManager.instance.Clear();
 		base.Dispose();
 		// The tables handed are forgotten (their bundles went with the engine), and with them the guide's step.
@@ -150,28 +150,6 @@ public class LogoutLordTests : LobbySession
 		EnterFromTheList(11, WindowType.DungeonInfo);
 		RunUntil(() => GameStage.instance != null && GameStage.currentMap != null && !GUIManager.instance.isLoading && GUIManager.instance.IsOpen(WindowType.MenuButtonGUI));
 		Assert.Single(SendChatLine("Hello once").Split('\n'), l => l.Contains("Hello once"));
-	}
-
-	// A lord who holds the ticket mail of ticket dungeon 0xD01 (ticket 5 of TicketDataManager) logs in and goes from the
-	// lobby to the dungeon, his mail window never opened: its detail knows the ticket he holds, and its Enter goes through
-	// the helper pick to the dungeon's stage.
-	[Fact]
-	public void TicketHeldAtLoginEntersTheTicketDungeon()
-	{
-		HandStage(0xD01, 13, 13);
-		HandDecryptedBundle("ticketdata_cn", "TicketDataManager", "{ \"_id\": 5, \"_dgId\": " + 0xD01 + " }");
-		HandLoginTables();
-		server.Packets.DungeonStamina["D01"] = 5;
-		lord.Mails.Add(new GameServer.Mail { Idx = server.Packets.Accounts.NextIdx(), ItemType = (int)ServerResourceType.TicketDungeonTicket, TypeValue = "5" });
-		LogInAndEnterTheLobby(lord);
-
-		OpenTheDetailFromTheList(13, WindowType.TicketDungeonDetailInfo);
-		RunUntil(() => MailManager.instance.GetMailBox(MailKind.Mail).GetMail(lord.Mails[0].Idx) != null);
-		Click(WindowType.TicketDungeonDetailInfo, "uiEnterButton");
-		ConfirmTheHelperPick();
-		// (The login chain logs what it reads behind the key, so the stage's load is waited for by itself.)
-		RunUntil(() => GameStage.instance != null && GameStage.currentMap != null && !GUIManager.instance.isLoading);
-		Assert.Equal(GameStageType.TicketDungeon, GameStage.instance.stageType);
 	}
 
 	// The misc tab's credits button rolls the credits, which end by themselves or by a tap.
