@@ -726,10 +726,25 @@ public class GuildLobbyGUI : WindowGUI
     {
         SoundManager.PlayTouchSound(UITouchSoundType.Popup);
 
+        // The shop opens in the lobby's place (OnShopOpenComplete); removing first keeps one subscription.
+        EventGenerator.instance.OnShopOpenComplete -= OnShopOpenComplete;
+        EventGenerator.instance.OnShopOpenComplete += OnShopOpenComplete;
         ShopSuggestionTableManager.instance.ShopType = ShopType.NormalShop;
         // Fixed shop list table id for the guild shop.
         ShopManager.instance.ShopListTableID = 1303; //길드샵 고정.
         NetworkManager.instance.SendShopDataList();
+    }
+
+    /// <summary>
+    /// One-shot: records the lobby in the shop's top bar as the window its close returns to, then
+    /// closes the lobby.
+    /// </summary>
+    void OnShopOpenComplete()
+    {
+        EventGenerator.instance.OnShopOpenComplete -= OnShopOpenComplete;
+        ShopTopInfoGUI window = GUIManager.instance.GetWindow(WindowType.ShopTopMenu) as ShopTopInfoGUI;
+        window.previousOpenWindowType = WindowType.GuildLobbyGUI;
+        CloseWindow();
     }
     void OnGuildRaidButtonEvent(GameObject go)
     {

@@ -136,7 +136,10 @@ public class NormalShopGUI : WindowGUI
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
 		CloseWindow();
-		GUIManager.instance.CloseWindow(WindowType.ShopTopMenu);
-		GUIManager.instance.OpenWindow(WindowType.MainLobby);
+		// Back to the window the opener recorded in the top bar (the guild lobby), else the main lobby.
+		ShopTopInfoGUI shopTopMenu = GUIManager.instance.GetWindow(WindowType.ShopTopMenu) as ShopTopInfoGUI;
+		if (shopTopMenu.previousOpenWindowType == WindowType.UNKNOWN)
+			shopTopMenu.previousOpenWindowType = WindowType.MainLobby;
+		shopTopMenu.OnClickClose();
 	}
 }

@@ -381,6 +381,26 @@ public class GuildTests : LobbySession
 		AssertNoException();
 	}
 
+	// A member's guild lobby shop button opens the guild shop in the lobby's place; the shop's close
+	// brings the guild lobby back, not the main lobby beside it.
+	[Fact]
+	public void GuildShopClosesBackToTheGuildLobby()
+	{
+		foreach (string table in new[] { "ShopData", "ShopContentsData", "PackageData", "PackageEventControl", "PackagePopUpTable", "ShopSuggestionTable", "ShopListTable" })
+			Table(table + "Manager", "");
+		NetworkDefine.urlShopServer = server.Url;
+		GuildMaster();
+		GuildLobbyGUI lobby = OpenGuild<GuildLobbyGUI>(WindowType.GuildLobbyGUI);
+
+		Click(lobby, "uiGuildShopButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.NormalShop));
+		Assert.False(lobby.isOpened);
+		Click(GUIManager.instance.GetWindow(WindowType.NormalShop), "uiCloseButton");
+		Assert.True(lobby.isOpened);
+		Assert.False(GUIManager.instance.IsOpen(WindowType.MainLobby));
+		AssertNoException();
+	}
+
 	// A member opens the lobby's attendance reward list: it shows the tiers with yesterday's attendance
 	// count, as the server's answer gives it, and closes.
 	[Fact]
