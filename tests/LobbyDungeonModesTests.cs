@@ -47,17 +47,6 @@ public class LobbyDungeonModesTests : LobbySession
 		AssertNoException();
 	}
 
-	// The login's last request (GET_MY_INFO) brings the lord's record, its batch his clears, and the lobby opens.
-	void LogInToTheLobby()
-	{
-		HandLoginTables();
-		AddHero(lord, "1");
-		GameApp.instance.InitializeGame();
-		GUIManager.instance.OpenWindow(WindowType.Title);
-		Assert.True(NetworkManager.instance.SendGetMyInfo());
-		RunUntil(() => GameApp.instance.gameSceneType == GameSceneType.Lobby);
-	}
-
 	[Fact]
 	public void DefenseDungeonEnteredFromItsListHoldsItsWavesAndItsResultRecordsTheClearAndGivesGold()
 	{

@@ -361,6 +361,17 @@ public abstract class LobbySession : IDisposable
 		}
 	}
 
+	// The login's last request (GET_MY_INFO) brings the lord's record, its batch his clears, and the lobby opens.
+	protected void LogInToTheLobby()
+	{
+		HandLoginTables();
+		AddHero(lord, "1");
+		GameApp.instance.InitializeGame();
+		GUIManager.instance.OpenWindow(WindowType.Title);
+		Assert.True(NetworkManager.instance.SendGetMyInfo());
+		RunUntil(() => GameApp.instance.gameSceneType == GameSceneType.Lobby);
+	}
+
 	// The tables the login chain, the lobby and the option window read (the chain's with no rows).
 	protected void HandLoginTables()
 	{

@@ -78,13 +78,7 @@ public class LoginChatReplayTests : LobbySession
 	public void LoginChainFillsTheLordAndOpensTheLobby()
 	{
 		lord.Gold = 4321;
-		HandLoginTables();
-		AddHero(lord, "1");
-		GameApp.instance.InitializeGame();
-		GUIManager.instance.OpenWindow(WindowType.Title);
-
-		Assert.True(NetworkManager.instance.SendGetMyInfo());
-		RunUntil(() => GameApp.instance.gameSceneType == GameSceneType.Lobby);
+		LogInToTheLobby();
 
 		Assert.Equal(4321, LordUserManager.instance.lordUser.gold);
 		Assert.True(GUIManager.instance.GetWindow(WindowType.MainLobby).isOpened);
