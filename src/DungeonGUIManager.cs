@@ -95,16 +95,21 @@ public class DungeonGUIManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Opens what a world region's list stands on as the player comes to it: the region's world map with its top bar; and
-	/// withList, the region's list, for a dungeon's detail to open over.
+	/// Opens what a region's list stands on as the player comes back to it: a world region's world map with its top bar; and
+	/// withList, the list the game was started from (the world list, the nightmare lobby or the content list) with the way
+	/// back its opening reserved, for a dungeon's detail to open over.
 	/// </summary>
 	private void OpenWayToRegion(int regionID, bool withList)
 	{
-		if (!IsWorldRegion(regionID))
+		if (IsWorldRegion(regionID))
+			OnEnterWorldMapOf(regionID);
+		if (!withList)
 			return;
-		OnEnterWorldMapOf(regionID);
-		if (withList)
-			OnEnterDungeonList(regionID);
+		SetCurrentRegion(regionID);
+		if (IsWorldRegion(regionID))
+			OpenDungeonWindow(WindowType.WorldDungeonList);
+		else
+			OpenDungeonWindow(RegionDataManager.GetData(regionID).regionType == (int)RegionType.NightmareDungeon ? WindowType.NightmareLobby : WindowType.DungeonList);
 	}
 
 	private void CloseWorldMaps()
@@ -221,10 +226,7 @@ public class DungeonGUIManager : MonoBehaviour
 		case DungeonResultNextType.DimensionToDungeonList:
 		case DungeonResultNextType.NormalToLostIsland:
 		case DungeonResultNextType.InfinityDungeon:
-			OpenWayToRegion(regionID, false);
-			// The list the game started from, with the way back its opening reserved.
-			SetCurrentRegion(regionID);
-			OpenDungeonWindow(IsWorldRegion(regionID) ? WindowType.WorldDungeonList : WindowType.DungeonList);
+			OpenWayToRegion(regionID, true);
 			break;
 		case DungeonResultNextType.NormalToDungeonWorldMap:
 			OnEnterWorldMapOf(regionID);

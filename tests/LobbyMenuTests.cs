@@ -92,4 +92,25 @@ public class LobbyMenuTests : LobbySession
 		Assert.True(GUIManager.instance.IsOpen(WindowType.DungeonWorldMap));
 		AssertNoException();
 	}
+
+	// The tower's result's next dungeon: its detail opens over the tower's list, whose Back still goes to the lobby.
+	[Fact]
+	public void TowersNextDungeonOpensOverItsListThatGoesBackToTheLobby()
+	{
+		Table("DungeonDataManager", "{ \"_dgId\": " + 0xE01 + ", \"_regionId\": 14, \"_miNo\": 1, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }, { \"_dgId\": " + 0xE02 + ", \"_regionId\": 14 }");
+		Table("RegionDataManager", "{ \"_regionId\": 14, \"_regionType\": 14 }");
+		Table("RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 14, \"_dgId\": " + 0xE01 + ", \"_predgId\": -1, \"_nextdgId\": " + 0xE02 + " }, { \"_routeId\": 2, \"_regionId\": 14, \"_dgId\": " + 0xE02 + ", \"_predgId\": " + 0xE01 + " }, "
+			+ "{ \"_regionId\": 1792, \"_dgId\": 3, \"_predgId\": 2 }");
+		EnterTheEventTower();
+		GameStage.instance.missionMgr.CheckCompletedMission(MAINSUBTYPE.MAINTYPE, MISSIONTYPE.NONE, true, string.Empty);
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Click(WindowType.DungeonResult, "uiNextDungeonButton");
+		RunUntil(() => GameStage.instance == null && GUIManager.instance.IsOpen(WindowType.DungeonInfo));
+		Assert.Equal(0xE02, DungeonManager.instance.curDungeonId);
+		Assert.True(GUIManager.instance.IsOpen(WindowType.DungeonList));
+		Click(WindowType.DungeonInfo, "uiBackButton");
+		Click(GUIManager.instance.GetWindow(WindowType.DungeonList), "uiBackButton");
+		Assert.True(GUIManager.instance.IsOpen(WindowType.MainLobby));
+		AssertNoException();
+	}
 }
