@@ -278,6 +278,9 @@ public abstract class LobbySession : IDisposable
 		ResourceManager.ClearLoadedAssetBundles();
 		// The regions' clear records are built anew from the region handed.
 		typeof(DungeonManager).GetField("_regionClears", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(DungeonManager.instance, null);
+		// A shop opener's one-shot handler waits for a shop list answer that a popup opened without the list never brings: it
+		// goes with the engine's windows, not to a later test's shop.
+		typeof(EventGenerator).GetField("OnShopOpenComplete", BindingFlags.NonPublic | BindingFlags.Instance).SetValue(EventGenerator.instance, null);
 		Engine.Reset();
 		Engine.LogOutput = Console.Out;
 	}
