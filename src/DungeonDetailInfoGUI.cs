@@ -1,5 +1,4 @@
 using System.Collections.Generic;
-using System.Linq;
 using UnityEngine;
 
 /// <summary>
@@ -12,8 +11,6 @@ using UnityEngine;
 /// </summary>
 public class DungeonDetailInfoGUI : WindowGUI
 {
-	private const int MailListCount = 20;
-
 	[SerializeField]
 	private UIButton uiAttackTeamButton;
 
@@ -85,11 +82,6 @@ public class DungeonDetailInfoGUI : WindowGUI
 	/// </summary>
 	private int pickedLordSkillID = -1;
 
-	/// <summary>
-	/// The mail the last page of the lord's mails asked was older than (0: the newest page).
-	/// </summary>
-	private long pageMailID;
-
 	protected override void Awake()
 	{
 		UIEventListener.Get(uiAttackTeamButton.gameObject).onClick += OnAttackTeamButtonPressed;
@@ -135,27 +127,17 @@ public class DungeonDetailInfoGUI : WindowGUI
 		UpdateSweepAndRepeat(dungeon);
 		// A ticket dungeon's Enter looks for the ticket among the lord's mails, listed anew from the newest page on.
 		if (dungeon != null && GameRule.instance.IsTicketDungeon(dungeon.regionId))
-		{
-			MailManager.instance.GetMailBox(MailKind.Mail).mailContainer.Clear();
-			pageMailID = 0;
-			NetworkManager.instance.SendGetMailList(MailKind.Mail, pageMailID, MailListCount);
-		}
+			MailManager.instance.GetMailBox(MailKind.Mail).RequestList(MailKind.Mail);
 		return base.OpenWindow();
 	}
 
 	/// <summary>
-	/// Once the box holds a full page of mails older than the last page asked, the mails older than
-	/// that page's oldest are asked, as the mail window does.
+	/// Each page of the lord's mails is followed by the next, as the mail window's.
 	/// </summary>
 	private void OnMailEvent(MailEventType eventType, long param)
 	{
-		if (eventType != MailEventType.UpdateMailList || (MailKind)param != MailKind.Mail)
-			return;
-		List<MailInfo> page = MailManager.instance.GetMailBox(MailKind.Mail).mailContainer.FindAll(mail => pageMailID == 0 || mail.mailID < pageMailID);
-		if (page.Count < MailListCount)
-			return;
-		pageMailID = page.Min(mail => mail.mailID);
-		NetworkManager.instance.SendGetMailList(MailKind.Mail, pageMailID, MailListCount);
+		if (eventType == MailEventType.UpdateMailList && (MailKind)param == MailKind.Mail)
+			MailManager.instance.GetMailBox(MailKind.Mail).RequestNextPage(MailKind.Mail);
 	}
 
 	/// <summary>

@@ -1,17 +1,13 @@
 using UnityEngine;
 using System.Collections.Generic;
-using System.Linq;
 
 /// <summary>
 /// The mailbox of the kind MailManager reserved (set before the window opens): on open its count
-/// and list are asked, a page of MailListCount at a time, each full page followed by the page of
-/// mails older than its oldest; each mail is a row that claims it when tapped, and read all claims
+/// and list are asked, page by page (MailBox.RequestList); each mail is a row that claims it when tapped, and read all claims
 /// the whole box. The rows follow the mailbox on each mail event.
 /// </summary>
 public class MailGUI : WindowGUI
 {
-	private const int MailListCount = 20;
-
 	[SerializeField]
 	private UIButton uiCloseButton;
 	[SerializeField]
@@ -22,11 +18,6 @@ public class MailGUI : WindowGUI
 	private UILabel uiMailItem;		// the row copied for each mail: sender and reward
 
 	private readonly Dictionary<GameObject, long> mailRows = new Dictionary<GameObject, long>();
-
-	/// <summary>
-	/// The mail the last page asked was older than (0: the newest page).
-	/// </summary>
-	private long pageMailID;
 
 	protected override void Awake()
 	{
@@ -50,11 +41,9 @@ public class MailGUI : WindowGUI
 		if (!base.OpenWindow())
 			return false;
 		// Each opening lists the server's mails anew, from the newest page on.
-		MailManager.instance.GetCurrentMailBox().mailContainer.Clear();
+		MailManager.instance.GetCurrentMailBox().RequestList(MailManager.instance.reserveOpenMailKind);
 		UpdateMailList();
 		NetworkManager.instance.SendGetMailInfo();
-		pageMailID = 0;
-		NetworkManager.instance.SendGetMailList(MailManager.instance.reserveOpenMailKind, pageMailID, MailListCount);
 		return true;
 	}
 
@@ -64,20 +53,7 @@ public class MailGUI : WindowGUI
 			return;
 		UpdateMailList();
 		if (eventType == MailEventType.UpdateMailList)
-			RequestNextPage();
-	}
-
-	/// <summary>
-	/// Once the box holds a full page older than the last page asked, the mails older than that
-	/// page's oldest are asked.
-	/// </summary>
-	private void RequestNextPage()
-	{
-		List<MailInfo> page = MailManager.instance.GetCurrentMailBox().mailContainer.FindAll(mail => pageMailID == 0 || mail.mailID < pageMailID);
-		if (page.Count < MailListCount)
-			return;
-		pageMailID = page.Min(mail => mail.mailID);
-		NetworkManager.instance.SendGetMailList(MailManager.instance.reserveOpenMailKind, pageMailID, MailListCount);
+			MailManager.instance.GetCurrentMailBox().RequestNextPage(MailManager.instance.reserveOpenMailKind);
 	}
 
 	private void UpdateMailList()

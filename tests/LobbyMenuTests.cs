@@ -70,18 +70,27 @@ public class LobbyMenuTests : LobbySession
 		AssertNoException();
 	}
 
+	// The tower's first dungeon, a stage to play, and the route row the win's reward reads (the tables each test hands).
+	const string TowerDungeon = "{ \"_dgId\": 3585, \"_regionId\": 14, \"_miNo\": 1, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }";
+	const string RewardRoute = "{ \"_regionId\": 1792, \"_dgId\": 3, \"_predgId\": 2 }";
+
+	// The tower's game entered from the lobby's move to its list and won: its result waits.
+	void WinTheTowersGame()
+	{
+		EnterTheEventTower();
+		GameStage.instance.missionMgr.CheckCompletedMission(MAINSUBTYPE.MAINTYPE, MISSIONTYPE.NONE, true, string.Empty);
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+	}
+
 	// The tower's list left by a game (its result's Home), not by its Back: the dragon lair's list, opened later from the
 	// world lobby's library in the sky, goes back to the world map, not to the lobby the tower's list came from.
 	[Fact]
 	public void ListOpenedAfterTheTowersGameGoesBackToTheWorldMap()
 	{
-		Table("DungeonDataManager", "{ \"_dgId\": " + 0xE01 + ", \"_regionId\": 14, \"_miNo\": 1, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }, { \"_dgId\": 2049, \"_regionId\": 8 }");
+		Table("DungeonDataManager", TowerDungeon + ", { \"_dgId\": 2049, \"_regionId\": 8 }");
 		Table("RegionDataManager", "{ \"_regionId\": 14, \"_regionType\": 14 }, { \"_regionId\": 8, \"_regionType\": 8 }");
-		Table("RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 14, \"_dgId\": " + 0xE01 + ", \"_predgId\": -1 }, { \"_routeId\": 2, \"_regionId\": 8, \"_dgId\": 2049, \"_predgId\": -1 }, "
-			+ "{ \"_regionId\": 1792, \"_dgId\": 3, \"_predgId\": 2 }");
-		EnterTheEventTower();
-		GameStage.instance.missionMgr.CheckCompletedMission(MAINSUBTYPE.MAINTYPE, MISSIONTYPE.NONE, true, string.Empty);
-		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Table("RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 14, \"_dgId\": " + 0xE01 + ", \"_predgId\": -1 }, { \"_routeId\": 2, \"_regionId\": 8, \"_dgId\": 2049, \"_predgId\": -1 }, " + RewardRoute);
+		WinTheTowersGame();
 		Click(WindowType.DungeonResult, "uiHomeButton");
 		RunUntil(() => GameStage.instance == null && GUIManager.instance.IsOpen(WindowType.MainLobby));
 		OpenMenus(MenuLockType.Guild);
@@ -97,13 +106,10 @@ public class LobbyMenuTests : LobbySession
 	[Fact]
 	public void TowersNextDungeonOpensOverItsListThatGoesBackToTheLobby()
 	{
-		Table("DungeonDataManager", "{ \"_dgId\": " + 0xE01 + ", \"_regionId\": 14, \"_miNo\": 1, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }, { \"_dgId\": " + 0xE02 + ", \"_regionId\": 14 }");
+		Table("DungeonDataManager", TowerDungeon + ", { \"_dgId\": " + 0xE02 + ", \"_regionId\": 14 }");
 		Table("RegionDataManager", "{ \"_regionId\": 14, \"_regionType\": 14 }");
-		Table("RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 14, \"_dgId\": " + 0xE01 + ", \"_predgId\": -1, \"_nextdgId\": " + 0xE02 + " }, { \"_routeId\": 2, \"_regionId\": 14, \"_dgId\": " + 0xE02 + ", \"_predgId\": " + 0xE01 + " }, "
-			+ "{ \"_regionId\": 1792, \"_dgId\": 3, \"_predgId\": 2 }");
-		EnterTheEventTower();
-		GameStage.instance.missionMgr.CheckCompletedMission(MAINSUBTYPE.MAINTYPE, MISSIONTYPE.NONE, true, string.Empty);
-		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Table("RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 14, \"_dgId\": " + 0xE01 + ", \"_predgId\": -1, \"_nextdgId\": " + 0xE02 + " }, { \"_routeId\": 2, \"_regionId\": 14, \"_dgId\": " + 0xE02 + ", \"_predgId\": " + 0xE01 + " }, " + RewardRoute);
+		WinTheTowersGame();
 		Click(WindowType.DungeonResult, "uiNextDungeonButton");
 		RunUntil(() => GameStage.instance == null && GUIManager.instance.IsOpen(WindowType.DungeonInfo));
 		Assert.Equal(0xE02, DungeonManager.instance.curDungeonId);
