@@ -160,9 +160,10 @@ public class LoginChatReplayTests : LobbySession
 				["start_date"] = today.AddDays(-1).ToString("yyyy-MM-dd"), ["end_date"] = today.AddDays(10).ToString("yyyy-MM-dd"),
 				["lastlogin"] = popup[0] == 5 ? today.AddDays(-30).ToString("yyyy-MM-dd") : "", ["popup_title"] = "0", ["popup_desc"] = "0", ["popup_warning"] = "0" });
 			for (int day = 1; day <= popup[1]; day++)
-				fields["system_attendance_short_reward"].AsArray().Add(new System.Text.Json.Nodes.JsonObject { ["popup_code"] = popup[0], ["day_no"] = day, ["name"] = "0", ["resource_type"] = 2, ["resource_value01"] = "64" });
+				fields["system_attendance_short_reward"].AsArray().Add(new System.Text.Json.Nodes.JsonObject { ["popup_code"] = popup[0], ["day_no"] = day, ["name"] = "0", ["resource_type"] = 2, ["resource_value01"] = (100 * day).ToString("X") });
 		}
 		lord.LastPlayDate = today.AddDays(-40);
+		int gold = lord.Gold;
 		GameServer.ServerTable table = server.Packets.Tables["GET_ATTENDANCE_SHORT_LIST"];
 		table.Idx = ShortAttendPopupManager.LoadData() + 2;
 		if (storedOnDevice)
@@ -195,6 +196,11 @@ public class LoginChatReplayTests : LobbySession
 			Assert.True(UICamera.Click(Field<UIButton>(GUIManager.instance.GetWindow(popup), "uiCloseButton").gameObject));
 			Assert.False(GUIManager.instance.IsOpen(popup), popup + " stays open");
 		}
+		// Each popup's checked first day gave its gold (100, read in hex as the client reads it): the login's
+		// last request (GET_MY_INFO) brings it.
+		HandLoginTables();
+		Assert.True(NetworkManager.instance.SendGetMyInfo());
+		RunUntil(() => LordUserManager.instance.lordUser.gold == gold + 300);
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 }

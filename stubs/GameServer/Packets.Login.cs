@@ -154,7 +154,9 @@ namespace GameServer
 		/// before it (dormant), or, of popup_code 3 (new user), who registered since its start_date. A
 		/// begun calendar checks a day at the first login of each (local) day until due_days are
 		/// checked, and is listed until its end_date: now_count is the day checked by this login (0
-		/// when none), check_list the days checked, is_update whether this login checked one.
+		/// when none), check_list the days checked, is_update whether this login checked one. A checked
+		/// day's reward of the short reward table is given as a mail of it gives it (resource_value01
+		/// in hex, as the client reads it: the amount, or the equipment's or item's code).
 		/// </summary>
 		JsonArray ShortAttendance(Account account)
 		{
@@ -182,6 +184,15 @@ namespace GameServer
 				{
 					account.ShortAttendCounts[code]++;
 					account.ShortAttendDays[code] = today;
+					JsonNode reward = FindRow((JsonArray)Tables["GET_ATTENDANCE_SHORT_LIST"].Fields["system_attendance_short_reward"],
+						r => (int)r["popup_code"] == code && (int)r["day_no"] == account.ShortAttendCounts[code]);
+					if (reward != null)
+					{
+						int type = (int)reward["resource_type"];
+						string value = (string)reward["resource_value01"];
+						GiveReward(account, type, type == EquipmentReward || type == ItemReward ? value : Convert.ToInt32(value, 16).ToString(),
+							Field((JsonObject)reward, "resource_value02").ToString(), new JsonObject());
+					}
 				}
 				JsonArray days = new JsonArray();
 				for (int day = 1; day <= account.ShortAttendCounts[code]; day++)
