@@ -298,6 +298,68 @@ public class LobbyHeroEquipTests : LobbySession
 		AssertNoException();
 	}
 
+	// A bound piece's take-off from its popup costs the shop table's take-off price of its count (900, then 1800):
+	// the price box asks it and the lord's gold drops by it; the count comes in the piece's info (as the login lists it).
+	// The server finding the gold short refuses it, and the piece stays worn.
+	[Fact]
+	public void BoundPieceTakenOffInItsPopupIsPaidAtThePriceOfItsTakeOffs()
+	{
+		GameServer.Creature hero = Heroes(1)[0];
+		Table("EquipTableManager", "{ \"_equipId\": 17, \"_equipCategory\": 1, \"_equipGrade\": 1, \"_belong\": 1 }");
+		foreach (string table in new[] { "EnchantDataManager", "TranscendEnchantManager", "SpecialOptionTableManager", "EquipSetBonusTableManager", "CombatPowerTableManager", "ShopDataManager" })
+			Table(table, "");
+		List<ShopInfo> prices = new List<ShopInfo>();
+		foreach (int count in new[] { 0, 1 })
+		{
+			string row = "{ \"shop_code\": \"E" + count + "\", \"count\": " + count + ", \"item_category\": 14, \"gold_price\": " + (900 + 900 * count)
+				+ ", \"tab\": 21, \"shop_name\": [\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\"], \"shop_desc\": [\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\"] }";
+			((JsonArray)server.Packets.Tables["GET_SHOP_LIST"].Fields["shop_list"]).Add(JsonNode.Parse(row));
+			prices.Add(UtilFunc.JsonDeserialize<ShopInfo>(row));
+		}
+		ShopDataManager.instance.SetShopData(prices);
+		GameServer.Equipment sword = new GameServer.Equipment { Idx = server.Packets.Accounts.NextIdx(), Code = "11" };
+		lord.Equipments.Add(sword);
+		Assert.True(NetworkManager.instance.SendGetMyEquipmentInfo(new List<long>()));
+		RunUntil(() => InventoryEquipmentManager.instance.HasItem(sword.Idx));
+		EquipmentMenuGUI menu = OpenEquipmentMenu();
+		InventoryEquipGUI list = menu.rightInventory;
+		Tap(Field<InventoryBaseGUI>(menu, "_leftHeroInventory").GetPortraitAtId(hero.Idx));
+		int gold = LordUserManager.instance.lordUser.gold;
+		// The piece put on the hero from its popup, and its take-off pressed and confirmed in the price box, which asks this price.
+		Action<int> takeOff = price =>
+		{
+			Tap(list.GetPortraitAtId(sword.Idx));
+			EquipmentDetailPopup popup = Field<EquipmentDetailPopup>(menu, "equipmentDetailPopup");
+			Click(popup, "uiEquipSetButton");
+			RunUntil(() => InventoryEquipmentManager.instance.GetItem(sword.Idx).creatureInstanceID == hero.Idx);
+			Tap(list.GetPortraitAtId(sword.Idx));
+			Click(popup, "uiEquipUnSetButton");
+			Assert.Equal(price.ToString(), Field<UILabel>(GUIManager.instance.GetWindow(WindowType.MessageBoxGUIIcon), "uiPriceLabel").text);
+			Click(WindowType.MessageBoxGUIIcon, "uiOKButton");
+		};
+
+		foreach (int price in new[] { 900, 1800 })
+		{
+			takeOff(price);
+			RunUntil(() => InventoryEquipmentManager.instance.GetItem(sword.Idx).creatureInstanceID == -1);
+			Assert.Equal(gold -= price, LordUserManager.instance.lordUser.gold);
+			Assert.Equal(lord.Gold, gold);
+			// The piece's info as the login lists it.
+			InventoryEquipmentManager.instance.Clear();
+			Assert.True(NetworkManager.instance.SendGetMyEquipmentInfo(new List<long>()));
+			RunUntil(() => InventoryEquipmentManager.instance.HasItem(sword.Idx));
+			Assert.Equal(price / 900, InventoryEquipmentManager.instance.GetItem(sword.Idx).unSetCount);
+		}
+
+		// The server finding the gold short of the next (the highest) price refuses it: the piece stays worn.
+		lord.Gold = 1000;
+		Assert.False(MessageBoxManager.instance.messageBox.isOpened);
+		takeOff(1800);
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		Assert.Equal(hero.Idx, InventoryEquipmentManager.instance.GetItem(sword.Idx).creatureInstanceID);
+		AssertNoException();
+	}
+
 	[Fact]
 	public void RuneListedByTheLobbyGoesOnAnAwakenedHeroPickedInTheMenuAndIsEnchanted()
 	{

@@ -49,6 +49,10 @@ namespace GameServer
 		/// The counts opened past EnchantMax by transcending.
 		/// </summary>
 		public int Transcend;
+		/// <summary>
+		/// The paid take-offs of a bound piece (the client's belong_count), which price the next.
+		/// </summary>
+		public int BelongCount;
 		public List<string> Options = new List<string>();
 	}
 

@@ -1,4 +1,4 @@
-// Plain stand-in of the game's server: equipment worn by the heroes (put on, taken off, swapped),
+// Plain stand-in of the game's server: equipment worn by the heroes (put on, taken off (a bound piece for its take-off price), swapped),
 // its grade ups, transcending, options, smelting, disassembly, diverting and the equipment book.
 using System;
 using System.Collections.Generic;
@@ -43,6 +43,10 @@ namespace GameServer
 		/// its code).
 		/// </summary>
 		const int EquipmentSlotCount = 15;
+		/// <summary>
+		/// The shop table's tab (the client's ShopDataTabMenu) of the take-off prices of bound pieces.
+		/// </summary>
+		const int EquipUnSetTab = 21;
 
 		static int SlotOf(Equipment equipment)
 		{
@@ -76,7 +80,9 @@ namespace GameServer
 
 		/// <summary>
 		/// The piece (equip_idx) goes onto the hero crs_idx, from whoever wore it, and the hero's piece
-		/// in its slot comes off; crs_idx -1 takes it off.
+		/// in its slot comes off; crs_idx -1 takes it off. A paid take-off of a bound piece (use_jewelry)
+		/// costs the take-off price row shop_code (the shop table's EquipUnSetTab) as SHOP_BUY charges a
+		/// product, and counts on the piece (its belong_count).
 		/// </summary>
 		JsonObject SetEquipment(Request request)
 		{
@@ -87,6 +93,23 @@ namespace GameServer
 			long creatureIdx = request.Long("crs_idx");
 			if (creatureIdx >= 0 && account.Creatures.Find(c => c.Idx == creatureIdx) == null)
 				return Error(ErrorCode.NOT_FOUND_CREATURE_IDX);
+			if (request.Bool("use_jewelry"))
+			{
+				JsonObject price = ShopProduct(request.Str("shop_code"));
+				if (price == null || Field(price, "tab") != EquipUnSetTab || Field(price, "item_category") != ShopEquipment || creatureIdx >= 0 || equipment.CreatureIdx < 0)
+					return Error(SHOP_NOT_FOUND_CODE);
+				int jewels = Field(price, "gamecash_price"), gold = Field(price, "gold_price"), points = Field(price, "friend_price");
+				if (account.Jewelry < jewels)
+					return Error(SHOP_NOT_ENOUGH_JEWELRY);
+				if (account.Gold < gold)
+					return Error(ErrorCode.NOT_ENOUGH_GOLD);
+				if (account.FriendshipPoint < points)
+					return Error(SHOP_NOT_ENOUGH_FP);
+				account.Jewelry -= jewels;
+				account.Gold -= gold;
+				account.FriendshipPoint -= points;
+				++equipment.BelongCount;
+			}
 
 			List<Equipment> pieces = account.Equipments.FindAll(e => creatureIdx >= 0 && e != equipment && e.CreatureIdx == creatureIdx && SlotOf(e) == SlotOf(equipment));
 			pieces.Add(equipment);

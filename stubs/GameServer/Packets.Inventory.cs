@@ -82,6 +82,7 @@ namespace GameServer
 				["is_lock"] = equipment.Locked ? 1 : 0,
 				["enchant_cnt"] = equipment.Enchant,
 				["max_enchant_cnt"] = EnchantMax + equipment.Transcend,
+				["belong_count"] = equipment.BelongCount,
 				["options"] = List(equipment.Options, o => JsonValue.Create(o)),
 			};
 		}
