@@ -1352,6 +1352,9 @@ public partial class NetworkManager : MonoBehaviour
             return;
         }
 
+        // A paid take-off of a bound piece counts on it: the next one asks the next price.
+        if (p.use_jewelry)
+            InventoryEquipmentManager.instance.GetItem(p.equip_idx).unSetCount++;
         ApplyEquipments(r);
     }
 

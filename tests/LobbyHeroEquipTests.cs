@@ -299,7 +299,7 @@ public class LobbyHeroEquipTests : LobbySession
 	}
 
 	// A bound piece's take-off from its popup costs the shop table's take-off price of its count (900, then 1800):
-	// the price box asks it and the lord's gold drops by it; the count comes in the piece's info (as the login lists it).
+	// the price box asks it and the lord's gold drops by it; the count also comes in the piece's info (as the login lists it).
 	// The server finding the gold short refuses it, and the piece stays worn.
 	[Fact]
 	public void BoundPieceTakenOffInItsPopupIsPaidAtThePriceOfItsTakeOffs()
@@ -344,12 +344,12 @@ public class LobbyHeroEquipTests : LobbySession
 			RunUntil(() => InventoryEquipmentManager.instance.GetItem(sword.Idx).creatureInstanceID == -1);
 			Assert.Equal(gold -= price, LordUserManager.instance.lordUser.gold);
 			Assert.Equal(lord.Gold, gold);
-			// The piece's info as the login lists it.
-			InventoryEquipmentManager.instance.Clear();
-			Assert.True(NetworkManager.instance.SendGetMyEquipmentInfo(new List<long>()));
-			RunUntil(() => InventoryEquipmentManager.instance.HasItem(sword.Idx));
-			Assert.Equal(price / 900, InventoryEquipmentManager.instance.GetItem(sword.Idx).unSetCount);
 		}
+		// The piece's info as the login lists it.
+		InventoryEquipmentManager.instance.Clear();
+		Assert.True(NetworkManager.instance.SendGetMyEquipmentInfo(new List<long>()));
+		RunUntil(() => InventoryEquipmentManager.instance.HasItem(sword.Idx));
+		Assert.Equal(2, InventoryEquipmentManager.instance.GetItem(sword.Idx).unSetCount);
 
 		// The server finding the gold short of the next (the highest) price refuses it: the piece stays worn.
 		lord.Gold = 1000;

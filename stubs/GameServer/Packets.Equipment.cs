@@ -1,5 +1,5 @@
-// Plain stand-in of the game's server: equipment worn by the heroes (put on, taken off (a bound piece for its take-off price), swapped),
-// its grade ups, transcending, options, smelting, disassembly, diverting and the equipment book.
+// Plain stand-in of the game's server: equipment worn by the heroes (put on, taken off (a bound
+// piece for its take-off price), swapped), its grade ups, transcending, options, smelting, disassembly, diverting and the equipment book.
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
@@ -98,16 +98,9 @@ namespace GameServer
 				JsonObject price = ShopProduct(request.Str("shop_code"));
 				if (price == null || Field(price, "tab") != EquipUnSetTab || Field(price, "item_category") != ShopEquipment || creatureIdx >= 0 || equipment.CreatureIdx < 0)
 					return Error(SHOP_NOT_FOUND_CODE);
-				int jewels = Field(price, "gamecash_price"), gold = Field(price, "gold_price"), points = Field(price, "friend_price");
-				if (account.Jewelry < jewels)
-					return Error(SHOP_NOT_ENOUGH_JEWELRY);
-				if (account.Gold < gold)
-					return Error(ErrorCode.NOT_ENOUGH_GOLD);
-				if (account.FriendshipPoint < points)
-					return Error(SHOP_NOT_ENOUGH_FP);
-				account.Jewelry -= jewels;
-				account.Gold -= gold;
-				account.FriendshipPoint -= points;
+				JsonObject refusal = Charge(account, price, 1);
+				if (refusal != null)
+					return refusal;
 				++equipment.BelongCount;
 			}
 

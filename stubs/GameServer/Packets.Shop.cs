@@ -116,6 +116,25 @@ namespace GameServer
 			if (Field(product, "category") != StaminaQuickRecovery && Array.IndexOf(new[] { ShopGold, ShopJewels, ShopItem, ShopEquipment, ShopDraw }, Field(product, "item_category")) < 0)
 				return Error(SHOP_NOT_FOUND_CODE);
 			int buyCount = Math.Max(1, (int)request.Long("buy_count"));
+			JsonObject refusal = Charge(account, product, buyCount);
+			if (refusal != null)
+				return refusal;
+
+			JsonObject answer = new JsonObject { ["shop_code"] = request.Str("shop_code") };
+			GiveProduct(account, product, buyCount, table, answer);
+			JsonNode mileage = FindRow((JsonArray)Tables["GET_SHOP_LIST"].Fields["shop_mileage"], row => string.Equals((string)row["shop_code"], request.Str("shop_code"), StringComparison.OrdinalIgnoreCase));
+			if (mileage != null)
+				GiveReward(account, ItemReward, MileageItem, (Field((JsonObject)mileage, "reward_point") * buyCount).ToString(), answer);
+			answer["lord_info"] = LordInfo(account);
+			return answer;
+		}
+
+		/// <summary>
+		/// Takes buyCount times the product's price in jewels, gold and friendship points; the error
+		/// (nothing taken) when the lord can't pay it.
+		/// </summary>
+		JsonObject Charge(Account account, JsonObject product, int buyCount)
+		{
 			int jewels = Field(product, "gamecash_price") * buyCount, gold = Field(product, "gold_price") * buyCount, points = Field(product, "friend_price") * buyCount;
 			if (account.Jewelry < jewels)
 				return Error(SHOP_NOT_ENOUGH_JEWELRY);
@@ -126,14 +145,7 @@ namespace GameServer
 			account.Jewelry -= jewels;
 			account.Gold -= gold;
 			account.FriendshipPoint -= points;
-
-			JsonObject answer = new JsonObject { ["shop_code"] = request.Str("shop_code") };
-			GiveProduct(account, product, buyCount, table, answer);
-			JsonNode mileage = FindRow((JsonArray)Tables["GET_SHOP_LIST"].Fields["shop_mileage"], row => string.Equals((string)row["shop_code"], request.Str("shop_code"), StringComparison.OrdinalIgnoreCase));
-			if (mileage != null)
-				GiveReward(account, ItemReward, MileageItem, (Field((JsonObject)mileage, "reward_point") * buyCount).ToString(), answer);
-			answer["lord_info"] = LordInfo(account);
-			return answer;
+			return null;
 		}
 
 		/// <summary>
