@@ -48,11 +48,13 @@ public class DungeonGUIManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The bridge between the continents is a region of its own, entered through its list.
+	/// The bridge between the continents is a region of its own, entered through its list, which stands on no world map: its
+	/// back button goes back to the window it was opened from.
 	/// </summary>
-	public void OnEnterWorldMapBridge()
+	public void OnEnterWorldMapBridge(WindowType returnMenu)
 	{
 		OnEnterDungeonList(BridgeRegion);
+		(GUIManager.instance.GetWindow(WindowType.WorldDungeonList) as WorldDungeonListMenuGUI).reservedReturnMenu = returnMenu;
 	}
 
 	public void ReturnWorldLobby()
@@ -95,13 +97,15 @@ public class DungeonGUIManager : MonoBehaviour
 	}
 
 	/// <summary>
-	/// Opens what a region's list stands on as the player comes back to it: a world region's world map with its top bar; and
-	/// withList, the list the game was started from (the world list, the nightmare lobby or the content list) with the way
-	/// back its opening reserved, for a dungeon's detail to open over.
+	/// Opens what a region's list stands on as the player comes back to it: a world region's world map with its top bar (none
+	/// under a world list with a way back of its own, the bridge's); and withList, the list the game was started from (the
+	/// world list, the nightmare lobby or the content list) with the way back its opening reserved, for a dungeon's detail to
+	/// open over.
 	/// </summary>
 	private void OpenWayToRegion(int regionID, bool withList)
 	{
-		if (IsWorldRegion(regionID))
+		WorldDungeonListMenuGUI worldList = GUIManager.instance.GetWindow(WindowType.WorldDungeonList) as WorldDungeonListMenuGUI;
+		if (IsWorldRegion(regionID) && !(withList && worldList.reservedReturnMenu != WindowType.None))
 			OnEnterWorldMapOf(regionID);
 		if (!withList)
 			return;
@@ -134,9 +138,11 @@ public class DungeonGUIManager : MonoBehaviour
 		WindowType windowType = IsWorldRegion(regionID) ? WindowType.WorldDungeonList : contentList;
 		OpenDungeonWindow(windowType);
 		// Each opening goes back where it came from: an opener with a way back of its own reserves it after this.
-		DungeonListMenuGUI list = GUIManager.instance.GetWindow(windowType) as DungeonListMenuGUI;
-		if (list != null)
-			list.reservedReturnMenu = WindowType.None;
+		WindowGUI list = GUIManager.instance.GetWindow(windowType);
+		if (list is DungeonListMenuGUI)
+			((DungeonListMenuGUI)list).reservedReturnMenu = WindowType.None;
+		else if (list is WorldDungeonListMenuGUI)
+			((WorldDungeonListMenuGUI)list).reservedReturnMenu = WindowType.None;
 	}
 
 	/// <summary>

@@ -683,7 +683,7 @@ public partial class GameRule : MonoBehaviour {
             case MoveToMenuType.DungeonWorldMapBridge:
                 {
                     mainGUI.CloseWindow();
-                    GUIManager.instance.dungeonGUIManager.OnEnterWorldMapBridge();
+                    GUIManager.instance.dungeonGUIManager.OnEnterWorldMapBridge(WindowType.MainLobby);
                 }
                 break;
             case MoveToMenuType.DungeonWorldMapSeason2:
@@ -767,6 +767,8 @@ public partial class GameRule : MonoBehaviour {
 
                     SoundManager.PlaySFX(UISoundType.Button_MainMenu, go);
                     GUIManager.instance.OpenWindow(WindowType.DefenseList);
+                    // Its back button comes back to the lobby (the world lobby reserves itself after this).
+                    (GUIManager.instance.GetWindow(WindowType.DefenseList) as DefenseListGUI).reservedReturnMenu = WindowType.MainLobby;
                 }
                 break;
                 

@@ -148,7 +148,7 @@ public class WorldChoiceLobbyGUI : WindowGUI {
 		}
 		SoundManager.PlayTouchSound (UITouchSoundType.ButtonOK);
 		this.CloseWindow ();
-		GUIManager.instance.dungeonGUIManager.OnEnterWorldMapBridge ();
+		GUIManager.instance.dungeonGUIManager.OnEnterWorldMapBridge (WindowType.WorldChoiceLobby);
 	}
 
     /// <summary>

@@ -27,6 +27,13 @@ public class WorldDungeonListMenuGUI : WindowGUI
 
 	private readonly System.Collections.Generic.List<DungeonData> dungeons = new System.Collections.Generic.List<DungeonData>();
 
+	/// <summary>
+	/// The window the back button opens, reserved by an opener that leaves no world map under the list (the bridge's); None
+	/// while the list stands on its world map.
+	/// </summary>
+	[HideInInspector]
+	public WindowType reservedReturnMenu = WindowType.None;
+
 	protected override void Awake()
 	{
 		UIEventListener.Get(uiBackButton.gameObject).onClick += OnCloseButton;
@@ -90,6 +97,8 @@ public class WorldDungeonListMenuGUI : WindowGUI
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		CloseWindow();
+		if (reservedReturnMenu != WindowType.None)
+			GUIManager.instance.OpenWindow(reservedReturnMenu);
 	}
 
 	/// <summary>

@@ -131,12 +131,14 @@ public class WorldLobbyGUI : WindowGUI
 	}
 
 	/// <summary>
-	/// The lobby's move to the defense lobby (refused while locked).
+	/// The lobby's move to the defense lobby (refused while locked), whose back button comes back here.
 	/// </summary>
 	private void OnLibraryInTheSkyButtonPressed(GameObject go)
 	{
-		if (GameRule.MoveToMenuFromMainLobby(MoveToMenuType.DefenseLobby, go))
-			CloseWindow();
+		if (!GameRule.MoveToMenuFromMainLobby(MoveToMenuType.DefenseLobby, go))
+			return;
+		CloseWindow();
+		(GUIManager.instance.GetWindow(WindowType.DefenseList) as DefenseListGUI).reservedReturnMenu = WindowType.WorldLobby;
 	}
 
 	/// <summary>

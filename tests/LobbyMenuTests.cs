@@ -82,23 +82,59 @@ public class LobbyMenuTests : LobbySession
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
 	}
 
-	// The tower's list left by a game (its result's Home), not by its Back: the dragon lair's list, opened later from the
-	// world lobby's library in the sky, goes back to the world map, not to the lobby the tower's list came from.
+	// The defense list, opened by the lobby's side menu row and by the world lobby's library in the sky, goes back to its
+	// opener; its dragon lair's list goes back to it.
 	[Fact]
-	public void ListOpenedAfterTheTowersGameGoesBackToTheWorldMap()
+	public void DefenseListAndItsDragonLairsListGoBackToTheirOpeners()
 	{
-		Table("DungeonDataManager", TowerDungeon + ", { \"_dgId\": 2049, \"_regionId\": 8 }");
-		Table("RegionDataManager", "{ \"_regionId\": 14, \"_regionType\": 14 }, { \"_regionId\": 8, \"_regionType\": 8 }");
-		Table("RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 14, \"_dgId\": " + 0xE01 + ", \"_predgId\": -1 }, { \"_routeId\": 2, \"_regionId\": 8, \"_dgId\": 2049, \"_predgId\": -1 }, " + RewardRoute);
-		WinTheTowersGame();
-		Click(WindowType.DungeonResult, "uiHomeButton");
-		RunUntil(() => GameStage.instance == null && GUIManager.instance.IsOpen(WindowType.MainLobby));
+		Table("DungeonDataManager", "{ \"_dgId\": 2049, \"_regionId\": 8 }");
+		Table("RegionDataManager", "{ \"_regionId\": 8, \"_regionType\": 8 }");
+		Table("RouteDataManager", "{ \"_routeId\": 2, \"_regionId\": 8, \"_dgId\": 2049, \"_predgId\": -1 }");
 		OpenMenus(MenuLockType.Guild);
+		SettledLobby();
+		Assert.True(GameRule.MoveToMenuFromMainLobby(MoveToMenuType.DefenseLobby, null));
+		Click(GUIManager.instance.GetWindow(WindowType.DefenseList), "uiBackButton");
+		Assert.True(GUIManager.instance.IsOpen(WindowType.MainLobby));
 		PressInWorldLobby("uiLibraryInTheSkyButton");
 		Click(WindowType.DefenseList, "uiDragonLairButton");
 		Click(GUIManager.instance.GetWindow(WindowType.DungeonList), "uiBackButton");
-		Assert.False(GUIManager.instance.IsOpen(WindowType.MainLobby));
-		Assert.True(GUIManager.instance.IsOpen(WindowType.DungeonWorldMap));
+		Assert.True(GUIManager.instance.IsOpen(WindowType.DefenseList));
+		Assert.False(GUIManager.instance.IsOpen(WindowType.DungeonWorldMap));
+		Click(GUIManager.instance.GetWindow(WindowType.DefenseList), "uiBackButton");
+		Assert.True(GUIManager.instance.IsOpen(WindowType.WorldLobby));
+		Assert.False(GUIManager.instance.IsOpen(WindowType.DefenseList) || GUIManager.instance.IsOpen(WindowType.MainLobby));
+		AssertNoException();
+	}
+
+	// The bridge's list (region 274, its gateway dungeon 4 cleared; the world choice reads the next continent's route too)
+	// stands on no world map: opened by the world choice's bridge button it goes back there; opened by the lobby's side menu
+	// row, its dungeon won and the result's Exit pressed, it opens alone again and goes back to the lobby.
+	[Fact]
+	public void BridgesListGoesBackToItsOpenerAlsoAfterAGame()
+	{
+		Table("DungeonDataManager", "{ \"_dgId\": 5, \"_regionId\": 274, \"_miNo\": 1, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }, { \"_dgId\": 6, \"_regionId\": 275 }");
+		Table("RouteDataManager", "{ \"_routeId\": 3, \"_regionId\": 274, \"_dgId\": 5, \"_predgId\": 4 }, { \"_routeId\": 4, \"_regionId\": 275, \"_dgId\": 6, \"_predgId\": 5 }, " + RewardRoute);
+		HandStage(5, 274, 0);
+		server.Packets.DungeonStamina["5"] = 5;
+		DungeonManager.instance.AddDungeonClear(new ClearStageInfo { dg_code = "4", clear_cnt = 1 });
+		PressInWorldLobby("uiWorldConquerButton");
+		Click(WindowType.WorldChoiceLobby, "uiBridgeButton");
+		Click(GUIManager.instance.GetWindow(WindowType.WorldDungeonList), "uiBackButton");
+		Assert.True(GUIManager.instance.IsOpen(WindowType.WorldChoiceLobby));
+		Click(GUIManager.instance.GetWindow(WindowType.LordInfo), "uiHomeButton");
+
+		Assert.True(GameRule.MoveToMenuFromMainLobby(MoveToMenuType.DungeonWorldMapBridge, null));
+		Click(WindowType.WorldDungeonList, "uiDungeon0");
+		Click(WindowType.DungeonInfo, "uiEnterButton");
+		ConfirmTheHelperPick();
+		RunUntilStage(GameStageType.Normal);
+		GameStage.instance.missionMgr.CheckCompletedMission(MAINSUBTYPE.MAINTYPE, MISSIONTYPE.NONE, true, string.Empty);
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Click(WindowType.DungeonResult, "uiExitButton");
+		RunUntil(() => GameStage.instance == null && GUIManager.instance.IsOpen(WindowType.WorldDungeonList));
+		Assert.False(GUIManager.instance.IsOpen(WindowType.DungeonWorldMap));
+		Click(GUIManager.instance.GetWindow(WindowType.WorldDungeonList), "uiBackButton");
+		Assert.True(GUIManager.instance.IsOpen(WindowType.MainLobby));
 		AssertNoException();
 	}
 
