@@ -243,12 +243,17 @@ public class DungeonDetailInfoGUI : WindowGUI
 		window.OpenInventory();
 	}
 
-	/// <summary>
-	/// With the stamina the dungeon costs, its start goes to the server; without, the recharge is offered.
-	/// </summary>
 	private void OnEnterButtonPressed(GameObject go)
 	{
-		DungeonData dungeon = DungeonManager.instance.curDungeon;
+		StartDungeon(DungeonManager.instance.curDungeon);
+	}
+
+	/// <summary>
+	/// The start of the detail's Enter and of the result's Restart: with the stamina the dungeon costs,
+	/// its start (its mode's own) goes to the server; without, the recharge is offered.
+	/// </summary>
+	public static void StartDungeon(DungeonData dungeon)
+	{
 		if (dungeon == null || !DungeonManager.instance.CheckAndChargeStamina(dungeon, true))
 		{
 			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
@@ -267,7 +272,7 @@ public class DungeonDetailInfoGUI : WindowGUI
 	/// A dungeon of a mode region starts with its mode's own start (its answer goes on as the
 	/// normal start's does); false for the other regions.
 	/// </summary>
-	private bool StartModeGame(DungeonData dungeon)
+	private static bool StartModeGame(DungeonData dungeon)
 	{
 		RegionData region = RegionDataManager.GetData(dungeon.regionId);
 		if (region == null)

@@ -123,19 +123,12 @@ public class DungeonResultGUI : WindowGUI
 	}
 
 	/// <summary>
-	/// Starts the same dungeon again with the stamina it costs; the start's answer (the helper pick,
-	/// then the second start) loads its stage in place of this one.
+	/// Starts the same dungeon again as the detail's Enter does (a mode's dungeon with its mode's start); the
+	/// start's answer (the helper pick, then the second start) loads its stage in place of this one.
 	/// </summary>
 	private void OnRestartButtonPressed(GameObject go)
 	{
-		DungeonData dungeon = DungeonManager.instance.curDungeon;
-		if (!DungeonManager.instance.CheckAndChargeStamina(dungeon, true))
-		{
-			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
-			return;
-		}
-		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
-		NetworkManager.instance.SendStartGame(dungeon.dgId, true);
+		DungeonDetailInfoGUI.StartDungeon(DungeonManager.instance.curDungeon);
 	}
 
 	/// <summary>

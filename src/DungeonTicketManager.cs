@@ -25,6 +25,8 @@ public class DungeonTicketManager
 			RepeatPlayManager.instance.StopRepeat(RepeatPlayStopReason.DungeonFail);
 		}
 
+		// The ticket mail the game's second start spent leaves the client's box: a restart finds a held one.
+		MailManager.instance.GetMailBox(MailKind.Mail).RemoveMail(ticketMailIdx);
 		DungeonClientReward dungeonClientReward = LordUserManager.instance.dungeonClientReward;
 		NetworkManager.instance.SendTicketDungeonGameResult(LordUserManager.instance.lordUser.dungeonKey, isWin,
 			LordUserManager.instance.lordData.lordGauge, DungeonManager.instance.curDungeonId,

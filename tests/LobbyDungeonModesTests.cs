@@ -35,15 +35,36 @@ public class LobbyDungeonModesTests : LobbySession
 		base.Dispose();
 	}
 
-	// The battle won by its end: its result goes out and is applied, the result window opens, and its exit opens the window
-	// the mode's games are entered from.
-	void WinAndExitTo(WindowType back)
+	// The battle won by its end: its result goes out and is applied, and the result window opens.
+	void Win()
 	{
 		GameStage.instance.missionMgr.CheckCompletedMission(MAINSUBTYPE.MAINTYPE, MISSIONTYPE.NONE, true, string.Empty);
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
 		Assert.True(lord.Game == null && LordUserManager.instance.lordUser.dungeonKey == 0);
+	}
+
+	// The battle won, and the result window's exit opens the window the mode's games are entered from.
+	void WinAndExitTo(WindowType back)
+	{
+		Win();
 		Click(WindowType.DungeonResult, "uiExitButton");
 		RunUntil(() => GUIManager.instance.IsOpen(back) && GameStage.instance == null);
+		AssertNoException();
+	}
+
+	// The battle won, and the result window's Restart starts the dungeon again as its detail's Enter does: through the
+	// helper pick (the nightmare's start sends its second start itself) to its stage anew, in place of the won one.
+	void WinAndRestart(GameStageType stageType)
+	{
+		Win();
+		GameStage won = GameStage.instance;
+		Click(WindowType.DungeonResult, "uiRestartButton");
+		if (stageType != GameStageType.NightMare)
+			ConfirmTheHelperPick();
+		RunUntil(() => GameStage.instance != won && GameStage.currentMap != null && !GUIManager.instance.isLoading);
+		Assert.Equal(stageType, GameStage.instance.stageType);
+		Assert.False(GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Assert.Equal(lord.Game.Key, LordUserManager.instance.lordUser.dungeonKey);
 		AssertNoException();
 	}
 
@@ -53,7 +74,8 @@ public class LobbyDungeonModesTests : LobbySession
 		// Defense dungeon 0x801 of a defense region (type 8), 5 stamina a game: the world lobby's library in the sky opens the
 		// defense list (its menu open), whose dragon lair button opens
 		// the region's list, its dungeon the defense detail, whose Enter is the defense manager's start. The battle's win (the
-		// waves held) is applied once the game over screen waits for it, and the result window's exit goes back to the list.
+		// waves held) is applied once the game over screen waits for it; the result window's Restart starts a defense game
+		// anew (none of the last game's waves held), and its result window's exit goes back to the list.
 		HandStage(2049, 8, 8);
 		server.Packets.DungeonStamina["801"] = 5;
 		OpenTheDefenseDetail();
@@ -71,9 +93,13 @@ public class LobbyDungeonModesTests : LobbySession
 		int gold = LordUserManager.instance.lordUser.gold;
 		// The third wave held, as the mission counts it when the wave's last monster falls.
 		DungeonDefenseManager.instance.lastClearedWaveCount = 3;
-		WinAndExitTo(WindowType.DungeonList);
+		WinAndRestart(GameStageType.Defense);
 		Assert.Equal(1, lord.ClearStages.Find(s => s.DungeonCode == "801").ClearCount);
 		Assert.Equal(3, DungeonManager.instance.GetDungeonClear(2049).dungeonScore);
+		Assert.Equal(gold + server.Packets.DungeonReward.Gold, LordUserManager.instance.lordUser.gold);
+		// The Restart's game is a defense game anew: won with no wave held, it gives no gold.
+		Assert.Equal("REQ_START_GAME_DEFENCE", lord.Game.Mode);
+		WinAndExitTo(WindowType.DungeonList);
 		Assert.Equal(gold + server.Packets.DungeonReward.Gold, LordUserManager.instance.lordUser.gold);
 		Assert.DoesNotContain("OnDefenseGameResult", log.ToString());
 	}
@@ -154,16 +180,17 @@ public class LobbyDungeonModesTests : LobbySession
 		Assert.Equal(lord.Game.Key, LordUserManager.instance.lordUser.dungeonKey);
 	}
 
-	// Nightmare dungeon 0xB01 of a nightmare region (type 11) with 3 entries a day, whose route leads to 0xB02: its Enter is
-	// the nightmare manager's start, which passes the region's clear count and the mission before it and sends both starts
-	// itself; the game costs 2 nightmare stamina (the client's table and the server's), which the client's rule lets in on
-	// the lord's 3 and the server spends (not the stamina); its battle's win is accepted and applied as the nightmare game's,
-	// the result brings the server's values back, the first win opens the next dungeon, which the client keeps as newly
-	// opened on the device, and the result window's exit goes back to the nightmare lobby.
+	// Nightmare dungeon 0xB01 (no entry limit of its own) of a nightmare region (type 11) with 3 entries a day, whose route
+	// leads to 0xB02: its Enter is the nightmare manager's start, which passes the region's clear count and the mission
+	// before it and sends both starts itself; the game costs 2 nightmare stamina (the client's table and the server's), which
+	// the client's rule lets in on the lord's 3 and the server spends (not the stamina); its battle's win is accepted and
+	// applied as the nightmare game's, the result brings the server's values back, the first win opens the next dungeon,
+	// which the client keeps as newly opened on the device; the result window's Restart is the nightmare's start again, and
+	// the next result window's exit goes back to the nightmare lobby.
 	[Fact]
 	public void NightmareEnteredFromItsListReachesItsStageAndItsResultIsAccepted()
 	{
-		string dungeon = ", \"_regionId\": 11, \"_miNo\": 1, \"_costStamina\": 2, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }";
+		string dungeon = ", \"_regionId\": 11, \"_miNo\": 1, \"_costStamina\": 2, \"_joinLimit\": 255, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }";
 		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": " + 0xB01 + dungeon + ", { \"_dgId\": " + 0xB02 + dungeon);
 		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 11, \"_regionType\": 11, \"_useNo\": 3 }");
 		HandDecryptedBundle("routedata_cn", "RouteDataManager", "{ \"_regionId\": 1792, \"_dgId\": 3, \"_predgId\": 2 }, { \"_routeId\": 1, \"_regionId\": 11, \"_dgId\": " + 0xB01 + ", \"_predgId\": -1, \"_nextdgId\": " + 0xB02 + " }");
@@ -184,6 +211,10 @@ public class LobbyDungeonModesTests : LobbySession
 		Assert.Equal(lord.Game.Key, LordUserManager.instance.lordUser.dungeonKey);
 		Assert.Equal(1, lord.NightmareStamina);
 		Assert.Equal(stamina, lord.Stamina);
+		// The result's Restart is the nightmare's start again (the dungeon cleared costs nothing), with no helper pick.
+		WinAndRestart(GameStageType.NightMare);
+		Assert.Equal("NIGHTMARE_START_GAME", lord.Game.Mode);
+		Assert.False(GUIManager.instance.IsOpen(WindowType.InventoryCreatureSmall));
 		WinAndExitTo(WindowType.NightmareLobby);
 		Assert.Equal(1, LordUserManager.instance.lordUser.nightmareStamina);
 		Assert.Equal(stamina, LordUserManager.instance.lordUser.stamina);
@@ -217,24 +248,26 @@ public class LobbyDungeonModesTests : LobbySession
 	}
 
 	// Ticket dungeon 0xD01 of the ticket region (13), 5 stamina a game, whose ticket (TicketDataManager) is ticket 5: the
-	// lord holds its ticket mail, the oldest of his mails.
-	void HandTicketDungeon()
+	// lord holds its ticket mails (one by default), the oldest of his mails.
+	void HandTicketDungeon(int tickets = 1)
 	{
 		HandStage(0xD01, 13, 13);
 		HandDecryptedBundle("ticketdata_cn", "TicketDataManager", "{ \"_id\": 5, \"_dgId\": " + 0xD01 + " }");
 		server.Packets.DungeonStamina["D01"] = 5;
-		lord.Mails.Add(new GameServer.Mail { Idx = server.Packets.Accounts.NextIdx(), ItemType = (int)ServerResourceType.TicketDungeonTicket, TypeValue = "5" });
+		for (int i = 0; i < tickets; i++)
+			lord.Mails.Add(new GameServer.Mail { Idx = server.Packets.Accounts.NextIdx(), ItemType = (int)ServerResourceType.TicketDungeonTicket, TypeValue = "5" });
 	}
 
-	// The lord holding the ticket logs in and goes by the world lobby's ticket button to the dungeon's detail, his mail window
-	// never opened: the detail finds the ticket among his mails, its Enter names the mail in the ticket's own first start,
-	// the helper pick's confirm sends the ticket's second start, which spends the mail; the stage loads, its win goes out and
-	// the result window's exit goes back to the list. Opened again, the detail holds no ticket: its Enter tells that the item
-	// is short (not that the network is down) and sends nothing.
+	// The lord holding two tickets logs in and goes by the world lobby's ticket button to the dungeon's detail, his mail
+	// window never opened: the detail finds a ticket among his mails, its Enter names the mail in the ticket's own first
+	// start, the helper pick's confirm sends the ticket's second start, which spends the mail; the stage loads and its win
+	// goes out. The result window's Restart starts the game again on the other ticket held, which its second start spends;
+	// that game's result window's exit goes back to the list, whose Back goes back to the world lobby. Opened again, the
+	// detail holds no ticket: its Enter tells that the item is short (not that the network is down) and sends nothing.
 	[Fact]
-	public void TicketHeldAtLoginEntersTheTicketDungeonOnce()
+	public void TicketsHeldAtLoginEachEnterTheTicketDungeonOnce()
 	{
-		HandTicketDungeon();
+		HandTicketDungeon(2);
 		HandStrings("{ \"_id\": 29280, \"_text\": \"Not enough items\" }");
 		LogInToTheLobby();
 		// (The login chain logs what it reads behind the key: the exceptions are looked for once the lobby settled.)
@@ -246,9 +279,15 @@ public class LobbyDungeonModesTests : LobbySession
 		RunUntil(() => GameStage.instance != null && GameStage.currentMap != null && !GUIManager.instance.isLoading);
 		Assert.Equal(GameStageType.TicketDungeon, GameStage.instance.stageType);
 		Assert.Equal("RIDDLE_START", lord.Game.Mode);
+		Assert.Single(lord.Mails);
+		WinAndRestart(GameStageType.TicketDungeon);
+		Assert.Equal("RIDDLE_START", lord.Game.Mode);
 		Assert.Empty(lord.Mails);
 		WinAndExitTo(WindowType.DungeonList);
+		Click(WindowType.DungeonList, "uiBackButton");
+		Assert.True(GUIManager.instance.IsOpen(WindowType.WorldLobby));
 
+		Click(WindowType.WorldLobby, "uiTicketDungeonButton");
 		Click(WindowType.DungeonList, "uiDungeon0");
 		RunUntil(() => !PacketLockManager.instance.IsLock("GET_MAIL_LIST"));
 		Click(WindowType.TicketDungeonDetailInfo, "uiEnterButton");
