@@ -108,12 +108,15 @@ public class LobbyMenuTests : LobbySession
 
 	// The bridge's list (region 274, its gateway dungeon 4 cleared; the world choice reads the next continent's route too)
 	// stands on no world map: opened by the world choice's bridge button it goes back there; opened by the lobby's side menu
-	// row, its dungeon won and the result's Exit pressed, it opens alone again and goes back to the lobby.
+	// row, its dungeon won and the result's Exit pressed, it opens alone again and goes back to the lobby; a region's list
+	// opened from the world map after it goes back to the map.
 	[Fact]
 	public void BridgesListGoesBackToItsOpenerAlsoAfterAGame()
 	{
-		Table("DungeonDataManager", "{ \"_dgId\": 5, \"_regionId\": 274, \"_miNo\": 1, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }, { \"_dgId\": 6, \"_regionId\": 275 }");
-		Table("RouteDataManager", "{ \"_routeId\": 3, \"_regionId\": 274, \"_dgId\": 5, \"_predgId\": 4 }, { \"_routeId\": 4, \"_regionId\": 275, \"_dgId\": 6, \"_predgId\": 5 }, " + RewardRoute);
+		Table("DungeonDataManager", "{ \"_dgId\": 5, \"_regionId\": 274, \"_miNo\": 1, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }, { \"_dgId\": 6, \"_regionId\": 275 }, { \"_dgId\": 1, \"_regionId\": 256 }");
+		Table("RouteDataManager", "{ \"_routeId\": 3, \"_regionId\": 274, \"_dgId\": 5, \"_predgId\": 4 }, { \"_routeId\": 4, \"_regionId\": 275, \"_dgId\": 6, \"_predgId\": 5 }, "
+			+ "{ \"_routeId\": 1, \"_regionId\": 256, \"_dgId\": 1, \"_predgId\": -1 }, " + RewardRoute);
+		Table("RegionDataManager", "{ \"_regionId\": 274 }, { \"_regionId\": 256 }");
 		HandStage(5, 274, 0);
 		server.Packets.DungeonStamina["5"] = 5;
 		DungeonManager.instance.AddDungeonClear(new ClearStageInfo { dg_code = "4", clear_cnt = 1 });
@@ -135,6 +138,11 @@ public class LobbyMenuTests : LobbySession
 		Assert.False(GUIManager.instance.IsOpen(WindowType.DungeonWorldMap));
 		Click(GUIManager.instance.GetWindow(WindowType.WorldDungeonList), "uiBackButton");
 		Assert.True(GUIManager.instance.IsOpen(WindowType.MainLobby));
+		// A region's list opened later from its world map goes back to the map.
+		OpenDungeonFromTheLobby(0);
+		Click(GUIManager.instance.GetWindow(WindowType.WorldDungeonList), "uiBackButton");
+		Assert.True(GUIManager.instance.IsOpen(WindowType.DungeonWorldMap));
+		Assert.False(GUIManager.instance.IsOpen(WindowType.MainLobby));
 		AssertNoException();
 	}
 
