@@ -49,7 +49,7 @@ public class IntegratedShopGUI : NormalShopGUI
 
 	protected override List<ShopData> GetShopDataList()
 	{
-		return new List<ShopData>(ShopDataManager.instance.data);
+		return new List<ShopData>(System.Array.FindAll(ShopDataManager.instance.data, data => data.tap != (byte)ShopDataTabMenu.EquipUnSet));
 	}
 
 	/// <summary>

@@ -5,10 +5,10 @@ using System.Text.Json.Nodes;
 using UnityEngine;
 using Xunit;
 
-// Issue 33 behind the key, through the windows' own buttons against the server stand-in: guild refusals
-// that keep the row, the board's pages, and the package shop opened from its opener (the mail and friend
-// tests are LobbyMailFriendTests', the event coin shop's LobbyShopTests', the expedition organizer's
-// LobbyLaboratoryExpeditionTests').
+// Issues 33 and 50 behind the key, through the windows' own buttons against the server stand-in: guild refusals
+// that keep the row, the board's pages, the package shop opened from its opener, the integrated shop's rows and the
+// summon shop's buy-again (the mail and friend tests are LobbyMailFriendTests', the event coin shop's LobbyShopTests',
+// the expedition organizer's LobbyLaboratoryExpeditionTests').
 public class MailGuildShopTests : LobbySession
 {
 	protected override void ClearManagers()
@@ -18,6 +18,8 @@ public class MailGuildShopTests : LobbySession
 		GuildSystemManager.instance.SetInvitedGuildList(null);
 		GuildSystemManager.instance.SetRequestMemberList(null);
 		DungeonBoardManager.instance.Clear();
+		ShopManager.instance.shopTimeIdx = 0;
+		ClearInventories();
 	}
 
 	// The shop tables the shop list answer fills (the client's own are the decrypted bundles).
@@ -202,6 +204,67 @@ public class MailGuildShopTests : LobbySession
 		Click(top, "uiCloseButton");
 		Assert.False(shop.isOpened);
 		Assert.True(GUIManager.instance.IsOpen(WindowType.IntegratedShop));
+		AssertNoException();
+	}
+
+	// A shop table row of this code, tab (ShopDataTabMenu) and name, with these fields.
+	static JsonNode Row(string code, int tab, string name, string fields)
+	{
+		return JsonNode.Parse("{ \"shop_code\": \"" + code + "\", \"tab\": " + tab + ", " + fields + ", \"shop_name\": [\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"" + name
+			+ "\"], \"shop_desc\": [\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\"] }");
+	}
+
+	// The shop the lobby's button opens, the shop table holding these rows.
+	WindowGUI OpenShop(string button, WindowType shop, params JsonNode[] rows)
+	{
+		foreach (JsonNode row in rows)
+			ShopTable(server, "shop_list").Add(row);
+		HandShopTables();
+		OpenMenus(MenuLockType.Shop);
+		NetworkDefine.urlShopServer = server.Url;
+		HandCreatureTables("CreatureHideTableManager");
+		AddHero(lord, "1");
+		Click(SettledLobby(), button);
+		RunUntil(() => GUIManager.instance.IsOpen(shop));
+		return GUIManager.instance.GetWindow(shop);
+	}
+
+	// The lobby's shop button opens the integrated shop with the shop's products, not the take-off prices (the EquipUnSet tab).
+	[Fact]
+	public void IntegratedShopListsNoTakeOffPrice()
+	{
+		WindowGUI shop = OpenShop("uiButtonShop", WindowType.IntegratedShop, Row("1A01", 1, "Gold", "\"gamecash_price\": 40"),
+			Row("2101", (int)ShopDataTabMenu.EquipUnSet, "Unbind fee", "\"gold_price\": 900"));
+		Assert.Equal(new[] { "Gold" }, Items<NormalShopListItem>(shop).Select(item => Field<UILabel>(item, "uiNameLabel").text));
+		AssertNoException();
+	}
+
+	// The summon shop's draw bought with the lord's last jewels: the direction's buy-again shows the shortage box and sends nothing.
+	[Fact]
+	public void BuyAgainWithTooFewJewelsShowsTheShortageBox()
+	{
+		server.Packets.DrawTables[9] = new List<string> { "5101" };
+		Table("EquipTableManager", "{ \"_equipId\": 20737 }");
+		foreach (string table in new[] { "EnchantDataManager", "TranscendEnchantManager", "SpecialOptionTableManager" })
+			Table(table, "");
+		Table("ETCFXManager", string.Join(",", Enumerable.Repeat("{}", (int)EffectId.GachaEquip)) + ", { \"_prefab\": \"GachaFx\" }");
+		BattleTests.HandPrefab(EffectManager.EffectPath, "GachaFx", "{ \"type\": \"NewGachaDirector\" }");
+		HandStrings("{ \"_id\": " + (0x34000 + (int)ShopPopupMessage.DoYouBuyCash) + ", \"_text\": \"Buy jewels?\" }");
+		LordUserManager.instance.lordUser.cash = lord.Jewelry = 30;
+		WindowGUI shop = OpenShop("uiButtonGacha", WindowType.GachaShop, Row("1B01", (int)ShopDataTabMenu.Equip, "Draw", "\"item_category\": 19, \"count\": 1, \"gamecash_price\": 30, \"equip_table\": 9"));
+		Click(Items<NormalShopListItem>(shop)[0], "uiBuyButton");
+		Click(WindowType.MessageBoxGUIIcon, "uiOKButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.Gacha) && Field<UIButton>(GUIManager.instance.GetWindow(WindowType.Gacha), "uiRePurchaseButton").gameObject.activeSelf);
+		Click(GUIManager.instance.GetWindow(WindowType.Gacha), "uiRePurchaseButton");
+		Assert.Equal("Buy jewels?", Field<UILabel>(MessageBoxManager.instance.messageBox, "uiDesc").text);
+		for (int i = 0; i < 20; i++, System.Threading.Thread.Sleep(5))
+			Engine.Frame();
+		Assert.DoesNotContain("[SHOP_BUY]", log.ToString());
+		Assert.Equal(1, InventoryEquipmentManager.instance.count);
+		// The box's Cancel, and the direction's exit brings the shop back.
+		Click(MessageBoxManager.instance.messageBox, "uiCancelButton");
+		Click(GUIManager.instance.GetWindow(WindowType.Gacha), "uiExitButton");
+		Assert.True(shop.gameObject.activeInHierarchy);
 		AssertNoException();
 	}
 }
