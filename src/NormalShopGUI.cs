@@ -136,7 +136,8 @@ public class NormalShopGUI : WindowGUI
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
 		CloseWindow();
-		// Back to the window the opener recorded in the top bar (the guild lobby), else the main lobby.
+		// Back through the top bar: to the shop this one was opened over, else to the window recorded
+		// when the shop opened (ShopManager.OpenShopOfType, the guild lobby), else the main lobby.
 		ShopTopInfoGUI shopTopMenu = GUIManager.instance.GetWindow(WindowType.ShopTopMenu) as ShopTopInfoGUI;
 		if (shopTopMenu.previousOpenWindowType == WindowType.UNKNOWN)
 			shopTopMenu.previousOpenWindowType = WindowType.MainLobby;

@@ -74,9 +74,21 @@ public class ShopManager
 	}
 
 	/// <summary>
+	/// The windows a shop opens over, the one its close goes back to first: a shop (a product the
+	/// lord couldn't pay), the menus with a shortage box or a shop button (the hero detail before
+	/// its soul gear window), then the main lobby.
+	/// </summary>
+	private static readonly WindowType[] windowsUnderShop = { WindowType.NormalShop, WindowType.GachaShop, WindowType.IntegratedShop,
+		WindowType.WorldBossLobby, WindowType.LordMenu, WindowType.EquipmentMenu, WindowType.HeroInfo, WindowType.SoulGearGUI, WindowType.MainLobby };
+
+	/// <summary>
 	/// The shop list answer opens the shop its request was sent for (ShopSuggestionTableManager's
 	/// ShopType) with the shop's top bar: a package popup, the event coin, normal, integrated or
-	/// gacha shop. No shop type (the login's request): nothing opens.
+	/// gacha shop. No shop type (the login's request): nothing opens. The shop opens in the place of
+	/// the window the player is in (the first of windowsUnderShop open; those open close), which the
+	/// top bar keeps for the shop's close: as the shop to go back to under the bar when the bar is
+	/// over a shop already, else as the window to go back to (the openers that close their window
+	/// before record it themselves).
 	/// </summary>
 	public void OpenShopOfType()
 	{
@@ -94,8 +106,24 @@ public class ShopManager
 		default: return;
 		}
 
-		GUIManager.instance.OpenWindow(WindowType.ShopTopMenu);
-		GUIManager.instance.OpenWindow(windowType);
+		GUIManager guiManager = GUIManager.instance;
+		ShopTopInfoGUI shopTopMenu = guiManager.GetWindow(WindowType.ShopTopMenu) as ShopTopInfoGUI;
+		WindowType beforeWindow = WindowType.UNKNOWN;
+		foreach (WindowType window in windowsUnderShop)
+		{
+			if (window == windowType || !guiManager.IsOpen(window))
+				continue;
+			guiManager.CloseWindow(window);
+			if (beforeWindow == WindowType.UNKNOWN)
+				beforeWindow = window;
+		}
+		if (beforeWindow != WindowType.UNKNOWN && shopTopMenu.isOpened)
+			shopTopMenu.previousShopType = beforeWindow;
+		else if (beforeWindow != WindowType.UNKNOWN)
+			shopTopMenu.previousOpenWindowType = beforeWindow;
+
+		shopTopMenu.OpenWindow();
+		guiManager.OpenWindow(windowType);
 	}
 
 	/// <summary>

@@ -9,6 +9,9 @@ public class ShopTopInfoGUI : WindowGUI
 	/// <summary>Window to go back to when the menu closes; UNKNOWN when none was recorded.</summary>
 	public WindowType previousOpenWindowType = WindowType.UNKNOWN;
 
+	/// <summary>The shop the bar's shop was opened over, gone back to first with the bar kept; UNKNOWN for none.</summary>
+	public WindowType previousShopType = WindowType.UNKNOWN;
+
 	/// <summary>Depth of the lord info panel before this bar raised it, put back on close.</summary>
 	protected int savePanelDepth;
 
@@ -23,8 +26,24 @@ public class ShopTopInfoGUI : WindowGUI
 
 	public virtual void OnClickClose()
 	{
+		if (previousShopType != WindowType.UNKNOWN)
+		{
+			GUIManager.instance.OpenWindow(previousShopType);
+			previousShopType = WindowType.UNKNOWN;
+			return;
+		}
 		CloseWindow();
 		BackBeforeWindow();
+	}
+
+	/// <summary>
+	/// A bar closed otherwise than over a shop opened over another (a scene's move, the event coin
+	/// shop) forgets that shop.
+	/// </summary>
+	public override bool CloseWindow()
+	{
+		previousShopType = WindowType.UNKNOWN;
+		return base.CloseWindow();
 	}
 
 	public virtual void OnClickHome()

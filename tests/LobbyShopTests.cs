@@ -50,6 +50,8 @@ public class LobbyShopTests : LobbySession
 		InventoryEquipmentManager.instance.Clear();
 		InventoryItemManager.instance.Clear();
 		LimitCountManager.instance.ResetDaliyData(LimitCountPeriodType.Daily);
+		LordMasteryUpgradeController.instance.Clear();
+		LordUserManager.instance.lordData.lordMasteryPower.Clear();
 	}
 
 	public override void Dispose()
@@ -380,5 +382,82 @@ public class LobbyShopTests : LobbySession
 		CloseMessage();
 		Assert.Equal(2, LimitCountManager.instance.GetLimitCount(LimitCountType.ShopPurchaseCount, 0x8001));
 		Assert.DoesNotContain("[SHOP_BUY_CONTENTS] error", log.ToString());
+	}
+
+	// The shop tables as the shop list's answer leaves them (none), the game in the lobby's scene.
+	void HandShopTables()
+	{
+		foreach (string table in ShopTables)
+			HandDecryptedBundle(table.Split(' ')[0], table.Split(' ')[1], "");
+		GameApp.instance.SetGameSceneType(GameSceneType.Lobby);
+	}
+
+	// The shortage box's OK: the shop opens with its top bar in the place of the window the player is in; the shop's close
+	// brings that window back, with no main lobby beside it.
+	void OkToTheShopAndClose(WindowType shop, WindowGUI window)
+	{
+		CloseMessage();
+		RunUntil(() => GUIManager.instance.IsOpen(shop) && GUIManager.instance.IsOpen(WindowType.ShopTopMenu));
+		Assert.False(window.isOpened);
+		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(shop).transform.Find("uiCloseButton").gameObject));
+		Assert.True(window.isOpened);
+		Assert.False(GUIManager.instance.IsOpen(shop) || GUIManager.instance.IsOpen(WindowType.MainLobby));
+		AssertNoException();
+	}
+
+	// The lord menu's mastery reset dearer than the lord's gold, a level of RiseAttack taken: the integrated shop of the
+	// shortage box closes back to the lord menu alone.
+	[Fact]
+	public void MasteryResetShortOfGoldGoesToTheShopAndBackToTheLordMenu()
+	{
+		HandShopTables();
+		Table("MasteryDataManager", "{ \"_lmasteryId\": 17, \"_category\": 1, \"_rowNo\": 1, \"_columnNo\": 1, \"_masteryidRequire\": -1, \"_lordpointUse\": 2, \"_maxNo\": 2 }");
+		lord.BattlePoint = 2;
+		lord.Gold = 1000;
+		LordUserManager.instance.UpdateServerData(UtilFunc.JsonDeserialize<LordInfo>(Answer(lord, "GET_MY_INFO", "")["my_info"].ToJsonString()));
+		LordUserManager.instance.lordData.lordMasteryPower.Create();
+		LordMasteryUpgradeController.instance.Create();
+		OpenMenus(MenuLockType.LordMenu);
+		SettledLobby();
+		Assert.True(GameRule.MoveToMenuFromMainLobby(MoveToMenuType.LordMenu, null));
+		LordMenuGUI menu = GUIManager.instance.GetWindow(WindowType.LordMenu) as LordMenuGUI;
+		Assert.True(UICamera.Click(menu.uiBattleMasteryGo));
+		Assert.True(UICamera.Click(menu.firstBattleMasteryIconGo));
+		Assert.True(UICamera.Click(menu.learnButtonGo));
+		Assert.True(UICamera.Click(Field<GameObject>(menu, "uiResetButtonGo")));
+		OkToTheShopAndClose(WindowType.IntegratedShop, menu);
+		Assert.False(GUIManager.instance.IsOpen(WindowType.ShopTopMenu));
+	}
+
+	// The soul gear window of the hero's detail, its gear's summon with no summon item held: the go-now of the box opens
+	// the seal shop, which closes back to the hero's detail alone.
+	[Fact]
+	public void SoulGearsGoNowGoesToTheShopAndBackToTheHerosDetail()
+	{
+		HandShopTables();
+		Table("SoulGearTableManager", "{ \"_soulgearId\": 65, \"_creatureId\": 1, \"_partsType\": 1, \"_choiceType\": 1, \"_skillGroupId\": 5 }");
+		Table("ItemManager", "{ \"_itemid\": 1507329 }");
+		HandCreatureTables("CreatureHideTableManager");
+		HeroInfoMenuGUISeason2 detail = HeroWindow(GiveCreatures(lord, 1)[0]);
+		Click(detail, "uiSoulGearButton");
+		WindowGUI soulGear = GUIManager.instance.GetWindow(WindowType.SoulGearGUI);
+		Assert.True(UICamera.Click(Field<TypesOnOff>(soulGear.GetComponentInChildren<SoulGearListItem>(), "buttons")[0]));
+		OkToTheShopAndClose(WindowType.NormalShop, detail);
+		Assert.False(soulGear.isOpened || GUIManager.instance.IsOpen(WindowType.ShopTopMenu));
+	}
+
+	// A product of the summon shop dearer than the lord's gold: the integrated shop of the shortage box closes back to the
+	// summon shop with its top bar, whose close goes back to the lobby as before.
+	[Fact]
+	public void ShopOfAShopsShortageBoxClosesBackToThatShop()
+	{
+		GameApp.instance.SetGameSceneType(GameSceneType.Lobby);
+		WindowGUI summon = OpenShopFromLobby("uiButtonGacha", WindowType.GachaShop, Product("1B01", 3, 19, "0", 1, "\"gold_price\": 999999"));
+		Assert.True(UICamera.Click(summon.GetComponentInChildren<NormalShopListItem>().transform.Find("uiBuyButton").gameObject));
+		OkToTheShopAndClose(WindowType.IntegratedShop, summon);
+		Assert.True(GUIManager.instance.IsOpen(WindowType.ShopTopMenu));
+		Assert.True(UICamera.Click(summon.transform.Find("uiCloseButton").gameObject));
+		Assert.True(GUIManager.instance.IsOpen(WindowType.MainLobby));
+		Assert.False(summon.isOpened || GUIManager.instance.IsOpen(WindowType.ShopTopMenu));
 	}
 }
