@@ -91,6 +91,7 @@ public class GUIManager : MonoBehaviour
 
 	public bool isLoading;
 	public bool isContentAlram;
+	public bool isNeedBackHeroDetail;
 	/// <summary>
 	/// A package shop popup the lobby shows when it opens next (-1 for none).
 	/// </summary>

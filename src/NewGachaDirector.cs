@@ -76,8 +76,15 @@ public class NewGachaDirector : MonoBehaviour
 		GachaManager.instance.EndDirection();
 	}
 
+	/// <summary>
+	/// The buy-again checks the price first, as GachaDirector's does: short of it, the box offers the shop, which ends the
+	/// direction before it opens.
+	/// </summary>
 	private void OnRepurchased()
 	{
+		ShopData shopData = GachaManager.instance.currentShopData;
+		if (shopData != null && !ShopManager.instance.IsEnablePurchasePrice(shopData, OnCompleteGacha))
+			return;
 		if (_repurchasedHandler != null)
 		{
 			_repurchasedHandler();

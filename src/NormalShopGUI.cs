@@ -116,7 +116,7 @@ public class NormalShopGUI : WindowGUI
 	private void OnRepurchase()
 	{
 		ShopData shopData = GachaManager.instance.currentShopData;
-		if (shopData != null && ShopManager.instance.IsEnablePurchasePrice(shopData))
+		if (shopData != null)
 			NetworkManager.instance.SendShopBuy(shopData.shopId.ToString("X"), 1);
 	}
 

@@ -75,8 +75,7 @@ public class ShopManager
 
 	/// <summary>
 	/// The windows a shop opens over, the one its close goes back to first: a shop (a product the
-	/// lord couldn't pay), the menus with a shortage box or a shop button (the hero detail before
-	/// its soul gear window), then the main lobby.
+	/// lord couldn't pay), the menus with a shortage box or a shop button, then the main lobby.
 	/// </summary>
 	private static readonly WindowType[] windowsUnderShop = { WindowType.NormalShop, WindowType.GachaShop, WindowType.IntegratedShop,
 		WindowType.WorldBossLobby, WindowType.LordMenu, WindowType.EquipmentMenu, WindowType.HeroInfo, WindowType.SoulGearGUI, WindowType.MainLobby };
@@ -86,9 +85,9 @@ public class ShopManager
 	/// ShopType) with the shop's top bar: a package popup, the event coin, normal, integrated or
 	/// gacha shop. No shop type (the login's request): nothing opens. The shop opens in the place of
 	/// the window the player is in (the first of windowsUnderShop open; those open close), which the
-	/// top bar keeps for the shop's close: as the shop to go back to under the bar when the bar is
-	/// over a shop already, else as the window to go back to (the openers that close their window
-	/// before record it themselves).
+	/// top bar keeps for the shop's close (the hero detail when isNeedBackHeroDetail): as the shop to
+	/// go back to under the bar when the bar is over a shop already, else as the window to go back
+	/// to (the openers that close their window before record it themselves).
 	/// </summary>
 	public void OpenShopOfType()
 	{
@@ -116,6 +115,12 @@ public class ShopManager
 			guiManager.CloseWindow(window);
 			if (beforeWindow == WindowType.UNKNOWN)
 				beforeWindow = window;
+		}
+		// The soul gear's "go now" goes back to the hero detail it was opened over.
+		if (guiManager.isNeedBackHeroDetail)
+		{
+			guiManager.isNeedBackHeroDetail = false;
+			beforeWindow = WindowType.HeroInfo;
 		}
 		if (beforeWindow != WindowType.UNKNOWN && shopTopMenu.isOpened)
 			shopTopMenu.previousShopType = beforeWindow;

@@ -651,8 +651,9 @@ public class SoulGearListItem : WindowGUI
         if (result.resultType != MessageBoxResultType.OK)
             return;
 
-        // The shop list's answer opens the shop in the hero detail's place (ShopManager.OpenShopOfType),
-        // and the shop's close returns to it.
+        // Marks that closing the shop should return to the hero detail screen, then requests the
+        // shop list so the shop can open.
+        GUIManager.instance.isNeedBackHeroDetail = true;
         ShopSuggestionTableManager.instance.ShopType = ShopType.NormalShop;
         ShopManager.instance.ShopListTableID = 1303;
         NetworkManager.instance.SendShopDataList();
