@@ -272,7 +272,7 @@ public class DungeonDetailInfoGUI : WindowGUI
 	/// A dungeon of a mode region starts with its mode's own start (its answer goes on as the
 	/// normal start's does); false for the other regions.
 	/// </summary>
-	private static bool StartModeGame(DungeonData dungeon)
+	public static bool StartModeGame(DungeonData dungeon)
 	{
 		RegionData region = RegionDataManager.GetData(dungeon.regionId);
 		if (region == null)

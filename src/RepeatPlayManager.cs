@@ -72,7 +72,17 @@ public class RepeatPlayManager
 		_rewardCounts.Clear();
 		isWaitingNextStep = false;
 		EventGenerator.instance.RepeatPlay(RepeatPlayEvent.StartRepeat);
-		if (!NetworkManager.instance.SendStartGame(DungeonManager.instance.curDungeonId, true))
+		StartRun();
+	}
+
+	/// <summary>
+	/// A run starts as the detail's Enter starts it: a mode's dungeon with its mode's own start, any
+	/// other with the normal start, whose failed send stops the repeat.
+	/// </summary>
+	private void StartRun()
+	{
+		DungeonData dungeon = DungeonManager.instance.curDungeon;
+		if (!DungeonDetailInfoGUI.StartModeGame(dungeon) && !NetworkManager.instance.SendStartGame(dungeon.dgId, true))
 		{
 			StopRepeat(RepeatPlayStopReason.SystemError);
 		}
@@ -148,10 +158,7 @@ public class RepeatPlayManager
 			return;
 		}
 		isWaitingNextStep = false;
-		if (!NetworkManager.instance.SendStartGame(DungeonManager.instance.curDungeonId, true))
-		{
-			StopRepeat(RepeatPlayStopReason.SystemError);
-		}
+		StartRun();
 	}
 
 	/// <summary>The repeat stops: the repeat window goes and the reward window shows the totals.</summary>

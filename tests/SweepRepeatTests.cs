@@ -225,6 +225,37 @@ public class SweepRepeatTests : LobbySession
 		Assert.DoesNotContain("[Exception]", log.ToString());
 	}
 
+	// The event tower's dungeon (a mode's, region 14, 5 stamina a run: its row handed before the stage's), cleared: its
+	// detail's Repeat of two runs starts each with the tower's own start (the server takes no normal start of it), whose
+	// answer goes on to its second start with no helper pick: the first run's stage loads as the tower's, and its won result
+	// counts down to the second run's stage.
+	[Fact]
+	public void ModeDungeonIsPlayedRepeatedlyWithItsModesOwnStart()
+	{
+		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": " + 0xE01 + ", \"_regionId\": 14, \"_miNo\": 1, \"_costStamina\": 5, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }");
+		HandStage(0xE01, 14, 14);
+		server.Packets.DungeonStamina["E01"] = 5;
+		OpenMenus(MenuLockType.RepeatPlay);
+		DungeonManager.instance.AddDungeonClear(new ClearStageInfo { dg_code = "E01", clear_cnt = 1 });
+		memberItem = InventoryCreatureManager.instance.GetItem(GiveCreatures(lord, 1)[0]);
+		BattleTests.HandTable("dungeonpassivetable_cn", "DungeonPassiveTableManager", "");
+		OpenTheDetailFromTheList(14, WindowType.DungeonInfo);
+		Click(WindowType.DungeonInfo, "uiRepeatButton");
+		Click(WindowType.RepeatPlayStart, "uiPlusButton");
+		Click(WindowType.RepeatPlayStart, "uiStartButton");
+		PlayRun(null, 0);
+		Assert.False(GUIManager.instance.IsOpen(WindowType.InventoryCreatureSmall));
+		Assert.Equal(GameStageType.TowerOfGodEventDungeon, GameStage.instance.stageType);
+
+		GameStage first = GameStage.instance;
+		first.missionMgr.CheckCompletedMission(MAINSUBTYPE.MAINTYPE, MISSIONTYPE.NONE, true, string.Empty);
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		PlayRun(first, 0);
+		Assert.Equal(GameStageType.TowerOfGodEventDungeon, GameStage.instance.stageType);
+		Assert.Equal(40, LordUserManager.instance.lordUser.stamina);
+		Assert.DoesNotContain("[Exception]", log.ToString());
+	}
+
 	// Dungeon 2, never cleared: its sweep and repeat are refused with a message and nothing is sent.
 	[Fact]
 	public void DungeonNotClearedIsRefusedSweepAndRepeat()

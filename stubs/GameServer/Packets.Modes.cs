@@ -182,21 +182,19 @@ namespace GameServer
 
 		/// <summary>
 		/// The second start of the started game: its team is checked, its stamina and ticket spent (its
-		/// answer names the running event of the dungeon, else of its region, which the client keeps or drops by it). A
-		/// game the normal start gave becomes the mode's once the checks pass (the client's start
-		/// answer sends the second start of the dungeon's mode); a ticket dungeon's needs the ticket
-		/// mail its start named (mail_idx).
+		/// answer names the running event of the dungeon, else of its region, which the client keeps or drops by it); a
+		/// ticket dungeon's needs the ticket mail its start named (mail_idx).
 		/// </summary>
 		JsonObject SecondStart(Request request, string mode)
 		{
 			Account account = request.Account;
-			PlayedGame game = GameOf(request, mode, "dg_key", false) ?? GameOf(request, NormalMode, "dg_key", false);
+			PlayedGame game = GameOf(request, mode, "dg_key", false);
 			if (game == null)
 				return Error(ERROR_DUNGEON_KEY_FAIL);
 			if (mode == InfinityMode && request.Long("yymm") != Season())
 				return Error(ERROR_INFINITY_NOT_MATCH_MONTH);
 			Mail ticket = TicketMail(account, request.Long("mail_idx"));
-			if (mode == TicketMode && (ticket == null || (game.Mode == TicketMode && ticket.Idx != game.MailIdx)))
+			if (mode == TicketMode && (ticket == null || ticket.Idx != game.MailIdx))
 				return Error(ERROR_NOT_FOUND_RIDDLE_FROM_MAI);
 			JsonObject error = TeamError(account, request.Longs("attack_team"));
 			if (error != null)
@@ -210,7 +208,6 @@ namespace GameServer
 				account.NightmareStamina -= cost;
 			else
 				account.Stamina -= cost;
-			game.Mode = mode;
 			game.Started = true;
 			JsonNode running = DungeonEvents(game.DungeonCode).FirstOrDefault(e => e != null);
 			JsonObject answer = new JsonObject { ["left_stamina"] = account.Stamina, ["lord_info"] = LordInfo(account), ["event_table"] = running == null ? null : running.DeepClone() };
