@@ -77,13 +77,13 @@ public class NewGachaDirector : MonoBehaviour
 	}
 
 	/// <summary>
-	/// The buy-again checks the price first, as GachaDirector's does: short of it, the box offers the shop, which ends the
-	/// direction before it opens.
+	/// The buy-again checks the price first, as GachaDirector's does: short of it, the box offers the shop, which leaves the
+	/// direction as its Exit does before it opens.
 	/// </summary>
 	private void OnRepurchased()
 	{
 		ShopData shopData = GachaManager.instance.currentShopData;
-		if (shopData != null && !ShopManager.instance.IsEnablePurchasePrice(shopData, OnCompleteGacha))
+		if (shopData != null && !ShopManager.instance.IsEnablePurchasePrice(shopData, () => _gachaDirectGUI.OnExitButton(null)))
 			return;
 		if (_repurchasedHandler != null)
 		{

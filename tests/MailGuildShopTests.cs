@@ -239,7 +239,8 @@ public class MailGuildShopTests : LobbySession
 		AssertNoException();
 	}
 
-	// The summon shop's draw bought with the lord's last jewels: the direction's buy-again shows the shortage box and sends nothing.
+	// The summon shop's draw bought with the lord's last jewels: the direction's buy-again shows the shortage box and sends
+	// nothing; its OK leaves the direction for the integrated shop, which closes back to the summon shop.
 	[Fact]
 	public void BuyAgainWithTooFewJewelsShowsTheShortageBox()
 	{
@@ -261,10 +262,12 @@ public class MailGuildShopTests : LobbySession
 			Engine.Frame();
 		Assert.DoesNotContain("[SHOP_BUY]", log.ToString());
 		Assert.Equal(1, InventoryEquipmentManager.instance.count);
-		// The box's Cancel, and the direction's exit brings the shop back.
-		Click(MessageBoxManager.instance.messageBox, "uiCancelButton");
-		Click(GUIManager.instance.GetWindow(WindowType.Gacha), "uiExitButton");
-		Assert.True(shop.gameObject.activeInHierarchy);
+		// The box's OK leaves the direction for the integrated shop, whose close brings the summon shop back.
+		Click(MessageBoxManager.instance.messageBox, "uiOKButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.IntegratedShop));
+		Assert.False(GUIManager.instance.IsOpen(WindowType.Gacha));
+		Click(GUIManager.instance.GetWindow(WindowType.IntegratedShop), "uiCloseButton");
+		Assert.True(shop.isOpened && shop.gameObject.activeInHierarchy);
 		AssertNoException();
 	}
 }

@@ -129,7 +129,7 @@ namespace GameServer
 		/// </summary>
 		int GameCost(Account account, string mode, string code)
 		{
-			if (mode == NightmareMode && account.ClearStages.Exists(s => string.Equals(s.DungeonCode, code, StringComparison.OrdinalIgnoreCase)))
+			if (mode == NightmareMode && account.ClearStages.Exists(s => string.Equals(s.DungeonCode, code, StringComparison.OrdinalIgnoreCase) && s.ClearCount > 0))
 				return 0;
 			int cost = DungeonStamina[code];
 			foreach (JsonNode running in DungeonEvents(code).Where(e => e != null))
