@@ -60,6 +60,23 @@ public abstract class LobbySession : IDisposable
 	// The tables the main lobby's opening and closing read (its menus, banners and package popups), with no rows.
 	protected static readonly string[] LobbyTables = { "ShopSuggestionTableManager", "PackagePopUpTableManager", "SideMenuControlManager", "OnlineRewardManager", "PackageEventControlManager", "CostumeDataManager" };
 
+	// The shop tables the shop list answer fills (the client's own are the decrypted bundles).
+	protected static readonly string[] ShopTables =
+	{
+		"shopdata_cn ShopDataManager", "shopcontentsdata_cn ShopContentsDataManager", "packagedata_cn PackageDataManager",
+		"packageeventcontrol_cn PackageEventControlManager", "packagepopuptable_cn PackagePopUpTableManager",
+		"shopsuggestiontable_cn ShopSuggestionTableManager", "shoplisttable_cn ShopListTableManager", "cashpricetable_cn CashPriceTableManager",
+		"mileagereward_cn MileageRewardManager",
+	};
+
+	// The shop tables as the shop list's answer leaves them (none), the game in the lobby's scene.
+	protected static void HandShopTables()
+	{
+		foreach (string table in ShopTables)
+			HandDecryptedBundle(table.Split(' ')[0], table.Split(' ')[1], "");
+		GameApp.instance.SetGameSceneType(GameSceneType.Lobby);
+	}
+
 	// The lobby's tables handed, for a test that goes through the lobby's menus; forgotten again at the end.
 	protected void HandLobbyTables()
 	{

@@ -14,14 +14,6 @@ using Xunit;
 // the server gives nothing for the unpaid order.
 public class LobbyShopTests : LobbySession
 {
-	static readonly string[] ShopTables =
-	{
-		"shopdata_cn ShopDataManager", "shopcontentsdata_cn ShopContentsDataManager", "packagedata_cn PackageDataManager",
-		"packageeventcontrol_cn PackageEventControlManager", "packagepopuptable_cn PackagePopUpTableManager",
-		"shopsuggestiontable_cn ShopSuggestionTableManager", "shoplisttable_cn ShopListTableManager", "cashpricetable_cn CashPriceTableManager",
-		"mileagereward_cn MileageRewardManager",
-	};
-
 	// The tables a new piece of equipment reads beside its own row.
 	static readonly string[] EquipmentTables = { "enchantdata_cn EnchantDataManager", "transcendenchant_cn TranscendEnchantManager", "specialoptiontable_cn SpecialOptionTableManager" };
 
@@ -382,14 +374,6 @@ public class LobbyShopTests : LobbySession
 		CloseMessage();
 		Assert.Equal(2, LimitCountManager.instance.GetLimitCount(LimitCountType.ShopPurchaseCount, 0x8001));
 		Assert.DoesNotContain("[SHOP_BUY_CONTENTS] error", log.ToString());
-	}
-
-	// The shop tables as the shop list's answer leaves them (none), the game in the lobby's scene.
-	void HandShopTables()
-	{
-		foreach (string table in ShopTables)
-			HandDecryptedBundle(table.Split(' ')[0], table.Split(' ')[1], "");
-		GameApp.instance.SetGameSceneType(GameSceneType.Lobby);
 	}
 
 	// The shortage box's OK: the shop opens with its top bar in the place of the window the player is in; the shop's close

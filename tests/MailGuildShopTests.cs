@@ -22,15 +22,6 @@ public class MailGuildShopTests : LobbySession
 		ClearInventories();
 	}
 
-	// The shop tables the shop list answer fills (the client's own are the decrypted bundles).
-	static readonly string[] ShopTables =
-	{
-		"shopdata_cn ShopDataManager", "shopcontentsdata_cn ShopContentsDataManager", "packagedata_cn PackageDataManager",
-		"packageeventcontrol_cn PackageEventControlManager", "packagepopuptable_cn PackagePopUpTableManager",
-		"shopsuggestiontable_cn ShopSuggestionTableManager", "shoplisttable_cn ShopListTableManager", "cashpricetable_cn CashPriceTableManager",
-		"mileagereward_cn MileageRewardManager",
-	};
-
 	public override void Dispose()
 	{
 		ClearManagers();
@@ -38,12 +29,6 @@ public class MailGuildShopTests : LobbySession
 			SetStatic(typeof(ShopManager).Assembly.GetType(table.Split(' ')[1]), "_instance", null);
 		ContentsShopManager.instance.SetOpenUITab(ShopContentMenuType.None, -1, -1);
 		base.Dispose();
-	}
-
-	static void HandShopTables()
-	{
-		foreach (string table in ShopTables)
-			HandDecryptedBundle(table.Split(' ')[0], table.Split(' ')[1], "");
 	}
 
 	static string Text(Component item, string path)

@@ -1,5 +1,6 @@
 // Plain stand-in of the game's server: equipment worn by the heroes (put on, taken off (a bound
-// piece for its take-off price), swapped), its grade ups, transcending, options, smelting, disassembly, diverting and the equipment book.
+// piece for its take-off price), swapped), its grade ups, transcending, options, smelting,
+// disassembly, diverting and the equipment book.
 using System;
 using System.Collections.Generic;
 using System.Text.Json.Nodes;
@@ -43,10 +44,6 @@ namespace GameServer
 		/// its code).
 		/// </summary>
 		const int EquipmentSlotCount = 15;
-		/// <summary>
-		/// The shop table's tab (the client's ShopDataTabMenu) of the take-off prices of bound pieces.
-		/// </summary>
-		const int EquipUnSetTab = 21;
 
 		static int SlotOf(Equipment equipment)
 		{
@@ -81,8 +78,8 @@ namespace GameServer
 		/// <summary>
 		/// The piece (equip_idx) goes onto the hero crs_idx, from whoever wore it, and the hero's piece
 		/// in its slot comes off; crs_idx -1 takes it off. A paid take-off of a bound piece (use_jewelry)
-		/// costs the take-off price row shop_code (the shop table's EquipUnSetTab) as SHOP_BUY charges a
-		/// product, and counts on the piece (its belong_count).
+		/// costs the take-off price row shop_code as SHOP_BUY charges a product, and counts on the piece
+		/// (its belong_count).
 		/// </summary>
 		JsonObject SetEquipment(Request request)
 		{
@@ -96,7 +93,7 @@ namespace GameServer
 			if (request.Bool("use_jewelry"))
 			{
 				JsonObject price = ShopProduct(request.Str("shop_code"));
-				if (price == null || Field(price, "tab") != EquipUnSetTab || Field(price, "item_category") != ShopEquipment || creatureIdx >= 0 || equipment.CreatureIdx < 0)
+				if (price == null)
 					return Error(SHOP_NOT_FOUND_CODE);
 				JsonObject refusal = Charge(account, price, 1);
 				if (refusal != null)
