@@ -144,7 +144,7 @@ public class GachaDirectGUI : WindowGUI
 	private void OnRePurchaseButton(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
-		ClearMarbles();
+		// The pieces stay until the buy-again is paid: the new direction's SetShopData clears them.
 		if (OnGuiRePurchasedEvent != null)
 			OnGuiRePurchasedEvent();
 	}

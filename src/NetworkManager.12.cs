@@ -947,6 +947,8 @@ public partial class NetworkManager : MonoBehaviour {
 
         WorldBossRaidManager.instance.SetMyInfo(r);
         WorldBossRaidManager.instance.UpdateTrophy(r.trophy_update_arr);
+        // The lobby's shortcut: the world boss lobby opens in the main lobby's place.
+        GUIManager.instance.CloseWindow(WindowType.MainLobby);
         EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.WorldBossLobby);
         GUIManager.instance.OpenWindow(WindowType.WorldBossLobby);
     }

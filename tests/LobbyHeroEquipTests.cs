@@ -300,7 +300,8 @@ public class LobbyHeroEquipTests : LobbySession
 
 	// A bound piece's take-off from its popup costs the shop table's take-off price of its count (900, then 1800):
 	// the price box asks it and the lord's gold drops by it; the count also comes in the piece's info (as the login lists it).
-	// The server finding the gold short refuses it, and the piece stays worn.
+	// Put on again once the lord's gold is short of the price, the put-on's answer brings that gold: the client's own price check
+	// refuses the take-off with the shortage box, and the piece stays worn.
 	[Fact]
 	public void BoundPieceTakenOffInItsPopupIsPaidAtThePriceOfItsTakeOffs()
 	{
@@ -351,7 +352,8 @@ public class LobbyHeroEquipTests : LobbySession
 		RunUntil(() => InventoryEquipmentManager.instance.HasItem(sword.Idx));
 		Assert.Equal(2, InventoryEquipmentManager.instance.GetItem(sword.Idx).unSetCount);
 
-		// The server finding the gold short of the next (the highest) price refuses it: the piece stays worn.
+		// The lord's gold cut to 1000, short of the next (the highest) price: the put-on's answer brings it to the client, whose
+		// own price check refuses the take-off with the shortage box before any request goes; the piece stays worn.
 		lord.Gold = 1000;
 		Assert.False(MessageBoxManager.instance.messageBox.isOpened);
 		takeOff(1800);

@@ -64,6 +64,9 @@ public class LobbyMailFriendTests : LobbySession
 		Assert.Equal(7, LordUserManager.instance.lordUser.coin);
 		Assert.Equal(lord.Gold, LordUserManager.instance.lordUser.gold);
 		Assert.Empty(lord.Mails);
+		// Closed, the mail window leaves the lobby showing the gold the mails brought.
+		Click(window, "uiCloseButton");
+		Assert.Equal(lord.Gold.ToString(), Field<UILabel>(GUIManager.instance.GetWindow<MainLobbyGUI>(WindowType.MainLobby).uiLordInfo, "uiGoldLabel").text);
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 

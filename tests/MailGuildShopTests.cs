@@ -225,7 +225,8 @@ public class MailGuildShopTests : LobbySession
 	}
 
 	// The summon shop's draw bought with the lord's last jewels: the direction's buy-again shows the shortage box and sends
-	// nothing; its OK leaves the direction for the integrated shop, which closes back to the summon shop.
+	// nothing; its Cancel keeps the drawn piece shown, its OK leaves the direction for the integrated shop, which closes back
+	// to the summon shop.
 	[Fact]
 	public void BuyAgainWithTooFewJewelsShowsTheShortageBox()
 	{
@@ -247,6 +248,9 @@ public class MailGuildShopTests : LobbySession
 			Engine.Frame();
 		Assert.DoesNotContain("[SHOP_BUY]", log.ToString());
 		Assert.Equal(1, InventoryEquipmentManager.instance.count);
+		Click(MessageBoxManager.instance.messageBox, "uiCancelButton");
+		Assert.Single(Field<List<GachaIcon>>(GUIManager.instance.GetWindow(WindowType.Gacha), "marbles"));
+		Click(GUIManager.instance.GetWindow(WindowType.Gacha), "uiRePurchaseButton");
 		// The box's OK leaves the direction for the integrated shop, whose close brings the summon shop back.
 		Click(MessageBoxManager.instance.messageBox, "uiOKButton");
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.IntegratedShop));

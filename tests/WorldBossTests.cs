@@ -38,6 +38,8 @@ public class WorldBossTests : LobbySession
 		lord.WorldBossCycle = server.Packets.WorldBossCycle;
 		lord.WorldBossDamage = 40;
 		GameObject lobby = EnterTheWorldBossLobby();
+		// The world boss lobby opened in the main lobby's place.
+		Assert.False(GUIManager.instance.IsOpen(WindowType.MainLobby));
 		Assert.Equal(60, WorldBossRaidManager.instance.worldBossShipInfo.currentShipHp);
 		Assert.True(lobby.transform.Find("uiPortPage").gameObject.activeSelf);
 		Assert.False(lobby.transform.Find("uiRescuePage").gameObject.activeSelf);
@@ -48,6 +50,11 @@ public class WorldBossTests : LobbySession
 		Click(GUIManager.instance.GetWindow(WindowType.WorldBossLobbyRepairGUI).gameObject, "btnTimeRepair");
 		RunUntil(() => WorldBossRaidManager.instance.worldBossShipInfo.isRepairing);
 		Assert.NotEqual(default(DateTime), lord.WorldBossRepairStart);
+		// The world boss lobby's Back gives the main lobby in its place.
+		Click(GUIManager.instance.GetWindow(WindowType.WorldBossLobbyRepairGUI), "btnExit");
+		Click(lobby, "uiBackButton");
+		Assert.True(GUIManager.instance.IsOpen(WindowType.MainLobby));
+		Assert.False(GUIManager.instance.IsOpen(WindowType.WorldBossLobby));
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 
