@@ -165,6 +165,8 @@ public class LoadingGUI : MonoBehaviour
                 gameGUI.EndGame();
             }
             GameStage.DestroyStage();
+            // The battle's windows go with the stage, as on the way out of the dungeon: the next stage makes them anew.
+            GUIManager.instance.ChangeSceneWindows(GameSceneType.Lobby);
         }
 
 

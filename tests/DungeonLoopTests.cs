@@ -70,31 +70,38 @@ public class DungeonLoopTests : LobbySession
 		return new[] { member, monster };
 	}
 
-	[Fact]
-	public void NormalDungeonFromTheWorldMapWonWithTheHelperRestartedNextLostAndLeftForHome()
+	// The lord's creature, his attack team's member, as the login lists it; region 256's two dungeons in a route, with their
+	// missions; the tables of what the loading screen, the battle and the lobby show, loaded as the login loads them (the way
+	// home unloads the bundles).
+	InventoryCreatureData HandMemberAndRegion256()
 	{
 		GameServer.Creature creature = new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" };
 		lord.Creatures.Add(creature);
 		lord.AttackTeams = new long[] { creature.Idx, -1, -1, -1, -1 };
-		// The stamina's refill time, as the login asks it (before the tutorial table, which would start the new lord's tutorial).
-		NetworkManager.instance.SendUpdateStaminaTime();
-		RunUntil(() => !PacketLockManager.instance.IsLock("UPDATE_STAMINA_TIME"));
-		// Another lord, who lends his creature to the lords he is recommended to.
-		GameServer.Account helper = server.Packets.Accounts.Create("site-helper", "Helper", server.Packets.NewAccount);
-		helper.Creatures.Add(new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" });
-		// Region 256's two dungeons in a route, with their missions.
 		HandRegion256();
 		HandDecryptedBundle("missiondata_cn", "MissionDataManager", "{ \"_missionId\": 1, \"_missionType\": \"kill\", \"_missionTarget\": \"-1\", \"_turnlimit\": 10 }, { \"_missionId\": 2, \"_missionType\": \"kill\", \"_missionTarget\": \"-1\", \"_turnlimit\": 1 }");
 		BattleTests.HandBattle(BattleTests.Rows, 1, 100, 15, 5, 256);
 		JsonNode owned = Answer(lord, "GET_MY_CREATURE_INFO", "")["creatures"][0];
 		InventoryCreatureData memberItem = new InventoryCreatureData(UtilFunc.JsonDeserialize<CreatureInfo>(owned.ToJsonString()), LordType.PlayerLocal);
 		InventoryCreatureManager.instance.AddOwnedCreature(memberItem);
-		// The player creatures login lists and the tables of what the loading screen, the battle and the
-		// lobby show, loaded as the login loads them (the way home unloads the bundles).
 		HandLobbyTables();
 		CreatureKindManager.instance.playerCreatureKindContainer.Add(new CreatureKind(1, CreatureDataManager.GetData(1)));
 		server.Packets.DungeonStamina["1"] = 5;
 		server.Packets.DungeonStamina["2"] = 5;
+		return memberItem;
+	}
+
+	[Fact]
+	public void NormalDungeonFromTheWorldMapWonWithTheHelperRestartedNextLostAndLeftForHome()
+	{
+		// The stamina's refill time, as the login asks it (before the tutorial table, which would start the new lord's tutorial).
+		NetworkManager.instance.SendUpdateStaminaTime();
+		RunUntil(() => !PacketLockManager.instance.IsLock("UPDATE_STAMINA_TIME"));
+		// Another lord, who lends his creature to the lords he is recommended to.
+		GameServer.Account helper = server.Packets.Accounts.Create("site-helper", "Helper", server.Packets.NewAccount);
+		helper.Creatures.Add(new GameServer.Creature { Idx = server.Packets.Accounts.NextIdx(), Code = "1" });
+		InventoryCreatureData memberItem = HandMemberAndRegion256();
+		GameServer.Creature creature = lord.Creatures[0];
 		// The tutorial dungeon 101020 cleared, as the login's clear list gives it: the helper's swap is open.
 		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = "101020", ClearCount = 1 });
 		Assert.True(NetworkManager.instance.SendGetClearStage());
@@ -229,6 +236,42 @@ public class DungeonLoopTests : LobbySession
 		Assert.Equal(GameSceneType.Lobby, GameApp.instance.gameSceneType);
 		// Only the windows of the lobby are open, as before its Battle: none of the way to the dungeons.
 		Assert.Equal(lobby, OpenWindows());
+		Assert.DoesNotContain("[Exception]", log.ToString());
+	}
+
+	// A game the result's Restart starts plays as one entered from the list: after a win, its menu opens the pause
+	// window; given up there (quit, OK), the next Restart's game plays its turns calling nothing of the given-up one.
+	[Fact]
+	public void RestartedGameOpensThePauseWindowAndAGivenUpGameRestartsAnew()
+	{
+		InventoryCreatureData memberItem = HandMemberAndRegion256();
+		log.GetStringBuilder().Clear();
+
+		// The dungeon entered from its list and won.
+		OpenDungeonFromTheLobby(0);
+		Click(WindowType.DungeonInfo, "uiEnterButton");
+		ConfirmTheHelperPick();
+		((Player)SpawnWhenLoaded(memberItem, null, 0)[0]).SetAutoPlay(true);
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+
+		// Restarted: on the member's turn the menu opens the pause window, whose quit, OK, gives the game up.
+		GameStage won = GameStage.instance;
+		Click(WindowType.DungeonResult, "uiRestartButton");
+		ConfirmTheHelperPick();
+		Character member = SpawnWhenLoaded(memberItem, won, 0)[0];
+		RunUntil(() => member.states.IsEqualState<HandleInputState>());
+		Assert.True(UICamera.Click(GUIManager.instance.GetWindow<MenuButtonGUI>(WindowType.MenuButtonGUI).uiMenuButton.gameObject));
+		Assert.True(GUIManager.instance.IsOpen(WindowType.PauseInGameGUI));
+		Click(GUIManager.instance.GetWindow(WindowType.PauseInGameGUI), "uiGameQuitButton");
+		Click(MessageBoxManager.instance.messageBox, "uiOKButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+
+		// Restarted again: its member's turns on auto pass to a win, nothing of the given-up game's member called.
+		GameStage givenUp = GameStage.instance;
+		Click(WindowType.DungeonResult, "uiRestartButton");
+		ConfirmTheHelperPick();
+		((Player)SpawnWhenLoaded(memberItem, givenUp, 0)[0]).SetAutoPlay(true);
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
 		Assert.DoesNotContain("[Exception]", log.ToString());
 	}
 
