@@ -137,9 +137,10 @@ public class NormalShopGUI : WindowGUI
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
 		CloseWindow();
 		// Back through the top bar: to the shop this one was opened over, else to the window recorded
-		// when the shop opened (ShopManager.OpenShopOfType, the guild lobby), else the main lobby.
+		// when the shop opened (ShopManager.OpenShopOfType, the guild lobby) and the windows switched
+		// off under it, else the main lobby.
 		ShopTopInfoGUI shopTopMenu = GUIManager.instance.GetWindow(WindowType.ShopTopMenu) as ShopTopInfoGUI;
-		if (shopTopMenu.previousOpenWindowType == WindowType.UNKNOWN)
+		if (shopTopMenu.previousOpenWindowType == WindowType.UNKNOWN && shopTopMenu.windowsOffUnderShop.Count == 0)
 			shopTopMenu.previousOpenWindowType = WindowType.MainLobby;
 		shopTopMenu.OnClickClose();
 	}

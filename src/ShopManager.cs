@@ -78,7 +78,10 @@ public class ShopManager
 	/// lord couldn't pay), the menus with a shortage box or a shop button, then the main lobby.
 	/// </summary>
 	private static readonly WindowType[] windowsUnderShop = { WindowType.NormalShop, WindowType.GachaShop, WindowType.IntegratedShop,
-		WindowType.WorldBossLobby, WindowType.LordMenu, WindowType.EquipmentMenu, WindowType.HeroInfo, WindowType.SoulGearGUI, WindowType.MainLobby };
+		WindowType.WorldBossLobby, WindowType.LordMenu, WindowType.EquipmentMenu, WindowType.HeroInfo, WindowType.SoulGearGUI, WindowType.GuildLobbyGUI, WindowType.MainLobby };
+
+	/// <summary>The windows that stay beside a shop: its top bar, the lobby's backdrop and the scene's widgets.</summary>
+	private static readonly WindowType[] windowsBesideShop = { WindowType.ShopTopMenu, WindowType.Blind, WindowType.WidgetGUIPrefabs };
 
 	/// <summary>
 	/// The shop list answer opens the shop its request was sent for (ShopSuggestionTableManager's
@@ -87,7 +90,9 @@ public class ShopManager
 	/// the window the player is in (the first of windowsUnderShop open; those open close), which the
 	/// top bar keeps for the shop's close (the hero detail when isNeedBackHeroDetail): as the shop to
 	/// go back to under the bar when the bar is over a shop already, else as the window to go back
-	/// to (the openers that close their window before record it themselves).
+	/// to (the openers that close their window before record it themselves). The other windows open
+	/// (a dungeon's detail over its list and map, the PvP window, a popup over the world boss lobby)
+	/// are switched off under the shop, as a direction does, and kept in the bar for its close.
 	/// </summary>
 	public void OpenShopOfType()
 	{
@@ -115,6 +120,14 @@ public class ShopManager
 			guiManager.CloseWindow(window);
 			if (beforeWindow == WindowType.UNKNOWN)
 				beforeWindow = window;
+		}
+		foreach (WindowType window in Enum.GetValues(typeof(WindowType)))
+		{
+			if (window == windowType || Array.IndexOf(windowsBesideShop, window) >= 0 || !guiManager.IsOpen(window))
+				continue;
+			WindowGUI windowOff = guiManager.GetWindow(window);
+			windowOff.gameObject.SetActive(false);
+			shopTopMenu.windowsOffUnderShop.Add(windowOff);
 		}
 		// The soul gear's "go now" goes back to the hero detail it was opened over.
 		if (guiManager.isNeedBackHeroDetail)

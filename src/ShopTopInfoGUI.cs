@@ -1,3 +1,4 @@
+using System.Collections.Generic;
 using UnityEngine;
 
 /// <summary>
@@ -11,6 +12,9 @@ public class ShopTopInfoGUI : WindowGUI
 
 	/// <summary>The shop the bar's shop was opened over, gone back to first with the bar kept; UNKNOWN for none.</summary>
 	public WindowType previousShopType = WindowType.UNKNOWN;
+
+	/// <summary>The other windows the bar's shop was opened over, switched off under it; its close switches them back on.</summary>
+	public readonly List<WindowGUI> windowsOffUnderShop = new List<WindowGUI>();
 
 	/// <summary>Depth of the lord info panel before this bar raised it, put back on close.</summary>
 	protected int savePanelDepth;
@@ -32,17 +36,20 @@ public class ShopTopInfoGUI : WindowGUI
 			previousShopType = WindowType.UNKNOWN;
 			return;
 		}
+		foreach (WindowGUI window in windowsOffUnderShop)
+			window.gameObject.SetActive(true);
 		CloseWindow();
 		BackBeforeWindow();
 	}
 
 	/// <summary>
 	/// A bar closed otherwise than over a shop opened over another (a scene's move, the event coin
-	/// shop) forgets that shop.
+	/// shop) forgets that shop and the windows switched off under it.
 	/// </summary>
 	public override bool CloseWindow()
 	{
 		previousShopType = WindowType.UNKNOWN;
+		windowsOffUnderShop.Clear();
 		return base.CloseWindow();
 	}
 

@@ -413,6 +413,29 @@ public class LobbyShopTests : LobbySession
 		Assert.False(GUIManager.instance.IsOpen(WindowType.ShopTopMenu));
 	}
 
+	// The dungeon detail's Enter short of stamina, its recharge dearer than the lord's jewels: the integrated shop of the
+	// shortage box opens in the place of the detail, its list and its map, and closes back to them as they were, with no
+	// main lobby.
+	[Fact]
+	public void DungeonDetailsStaminaRechargeShortOfJewelsGoesToTheShopAndBackToTheDetail()
+	{
+		HandShopTables();
+		HandRegion256();
+		BattleTests.HandBattle(BattleTests.Rows, 1, 100, 40, 5, 256);
+		ShopDataManager.instance.SetShopData(new System.Collections.Generic.List<ShopInfo> { UtilFunc.JsonDeserialize<ShopInfo>(Product("100001", 0, 0, "0", 20, "\"gamecash_price\": 35")) });
+		lord.Stamina = 2;
+		lord.Jewelry = 10;
+		LordUserManager.instance.UpdateServerData(UtilFunc.JsonDeserialize<LordInfo>(Answer(lord, "GET_MY_INFO", "")["my_info"].ToJsonString()));
+		HandLobbyTables();
+		OpenDungeonFromTheLobby(0);
+		Func<WindowType[]> openWindows = () => Enum.GetValues<WindowType>().Where(GUIManager.instance.IsOpen).Distinct().ToArray();
+		WindowType[] wayIn = openWindows();
+		Click(WindowType.DungeonInfo, "uiEnterButton");
+		Click(WindowType.MessageBoxGUIIcon, "uiOKButton");
+		OkToTheShopAndClose(WindowType.IntegratedShop, GUIManager.instance.GetWindow(WindowType.DungeonInfo));
+		Assert.Equal(wayIn, openWindows());
+	}
+
 	// The soul gear window of the hero's detail, its gear's summon with no summon item held: the go-now of the box opens
 	// the seal shop, which closes back to the hero's detail alone.
 	[Fact]
