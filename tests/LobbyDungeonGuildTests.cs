@@ -2,8 +2,9 @@ using System;
 using System.Linq;
 using Xunit;
 
-// Jobs 16 (infinity dungeon) and 19 (guild raid) behind the key (job 18, the guild, is GuildTests; job 11's sweep is
-// SweepRepeatTests'), each through the client's own managers, Send methods and windows against the server stand-in.
+// Jobs 16 (infinity dungeon) and 19 (guild raid), and a dungeon's entries of the day, behind the key (job 18, the guild,
+// is GuildTests; job 11's sweep is SweepRepeatTests'), each through the client's own managers, Send methods and windows
+// against the server stand-in.
 public class LobbyDungeonGuildTests : LobbySession
 {
 	protected override void ClearManagers()
@@ -21,6 +22,8 @@ public class LobbyDungeonGuildTests : LobbySession
 		SetStatic(typeof(InfinityDungeonScheduleManager), "_instance", null);
 		SetStatic(typeof(RouteDataManager), "_instance", null);
 		SetStatic(typeof(GuildRaidRewardManager), "_instance", null);
+		// The clears (and counts of the day) the event tower's wins brought leave the client with it.
+		DungeonManager.instance.Clear();
 		// The infinity list the answer kept leaves the device with it (a login chain after would load it).
 		DungeonInfinityManager.instance.ClearLocalCache();
 		base.Dispose();
@@ -57,6 +60,42 @@ public class LobbyDungeonGuildTests : LobbySession
 	static int Yymm(DateTime time)
 	{
 		return time.Year % 100 * 100 + time.Month;
+	}
+
+	// The event tower's dungeon 0xE01 with 2 wins a day (its _joinLimit, in the client's table and the server's): entered
+	// from its detail's Enter and won twice, each result brings the day's count, which the client holds as its count
+	// against the limit; the third Enter is refused by the server (no entries left) and no game starts.
+	[Fact]
+	public void EventTowerWonUpToItsDailyLimitRefusesTheNextEnter()
+	{
+		server.Packets.DungeonStamina["E01"] = 5;
+		server.Packets.DungeonJoinLimits["E01"] = 2;
+		for (int game = 1; ; game++)
+		{
+			// The stage's tables, handed anew for each game (the way home unloads them).
+			HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": " + 0xE01 + ", \"_regionId\": 14, \"_miNo\": 1, \"_joinLimit\": 2, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }");
+			HandStage(0xE01, 14, 14);
+			if (game == 1)
+				OpenTheDetailFromTheList(14, WindowType.DungeonInfo);
+			else
+				Click(WindowType.DungeonList, "uiDungeon0");
+			Click(WindowType.DungeonInfo, "uiEnterButton");
+			if (game == 3)
+				break;
+			ConfirmTheHelperPick();
+			RunUntilStage(GameStageType.TowerOfGodEventDungeon);
+			GameStage.instance.missionMgr.CheckCompletedMission(MAINSUBTYPE.MAINTYPE, MISSIONTYPE.NONE, true, string.Empty);
+			RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+			Assert.Equal(game, DungeonManager.instance.GetDungeonClear(0xE01).clearCount);
+			Click(WindowType.DungeonResult, "uiExitButton");
+			RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonList) && !GUIManager.instance.isLoading);
+		}
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		Assert.Contains("[TOG_START_GAME] error ERROR_DUNGEON_COUNT_OVER", log.ToString());
+		Assert.False(GameRule.instance.IsEnableEnterDungeonWithDungeonClearCount(0xE01));
+		Assert.False(GUIManager.instance.IsOpen(WindowType.InventoryCreatureSmall));
+		Assert.Null(lord.Game);
+		AssertNoException();
 	}
 
 	[Fact]

@@ -466,7 +466,8 @@ public abstract class LobbySession : IDisposable
 		CreatureKindManager.instance.Clear();
 		CreatureKindManager.instance.playerCreatureKindContainer.Add(new CreatureKind(1, CreatureDataManager.GetData(1)));
 		// A lord who reaches these modes has used his lord skill in the first dungeons' tutorial.
-		TutorialManager.instance.SetTutorialClear(TutorialNumbering.UseLordSkill);
+		if (!TutorialManager.instance.IsGetTutorialClear(TutorialNumbering.UseLordSkill))
+			TutorialManager.instance.SetTutorialClear(TutorialNumbering.UseLordSkill);
 		stageHanded = log.ToString().Length;
 	}
 

@@ -72,6 +72,11 @@ namespace GameServer
 		public int ScoreType;
 		public int Score;
 		public int ClearCount;
+		/// <summary>
+		/// The wins on ClearDay (the lord's local date) of a dungeon with a daily limit.
+		/// </summary>
+		public int DayClearCount;
+		public DateTime ClearDay;
 	}
 
 	/// <summary>

@@ -21,6 +21,26 @@ namespace GameServer
 		/// </summary>
 		public readonly Dictionary<string, string> DungeonRegions = new Dictionary<string, string>(StringComparer.OrdinalIgnoreCase);
 
+		/// <summary>
+		/// The wins a day of a dungeon with a daily limit (its _joinLimit), by its hex code, as the
+		/// server's dungeon table holds it; none until a test sets it.
+		/// </summary>
+		public readonly Dictionary<string, int> DungeonJoinLimits = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
+
+		/// <summary>
+		/// The client's ERROR_DUNGEON_COUNT_OVER, LimitCountType.DungeonClear and LimitCountPeriodType.Daily.
+		/// </summary>
+		const int ERROR_DUNGEON_COUNT_OVER = -155, DungeonClearCount = 1, DailyPeriod = 1;
+
+		/// <summary>
+		/// The lord's wins of the dungeon on its local day (a new day starts at 0).
+		/// </summary>
+		static int DayClears(Account account, string code)
+		{
+			ClearStage stage = account.ClearStages.Find(s => string.Equals(s.DungeonCode, code, StringComparison.OrdinalIgnoreCase));
+			return stage != null && stage.ClearDay == LocalDay(account) ? stage.DayClearCount : 0;
+		}
+
 		const int ERROR_ALREADY_RECV_SUB_STORY_REWARD = -61, ERROR_DID_NOT_READ_SUB_STORY = -62;
 
 		/// <summary>
