@@ -125,6 +125,8 @@ public class DungeonDetailInfoGUI : WindowGUI
 		uiLordSkillList.SetActive(false);
 		UpdateLordSkillLabel();
 		UpdateSweepAndRepeat(dungeon);
+		// A guild raid started from here (Enter, repeat) is the counted raid; a practice is its practice button's.
+		GuildRaidManager.instance.isPracticeMode = false;
 		// A ticket dungeon's Enter looks for the ticket among the lord's mails, listed anew from the newest page on.
 		if (dungeon != null && GameRule.instance.IsTicketDungeon(dungeon.regionId))
 			MailManager.instance.GetMailBox(MailKind.Mail).RequestList(MailKind.Mail);
@@ -249,28 +251,30 @@ public class DungeonDetailInfoGUI : WindowGUI
 	}
 
 	/// <summary>
-	/// The start of the detail's Enter and of the result's Restart: with the stamina the dungeon costs,
-	/// its start (its mode's own) goes to the server; without, the recharge is offered.
+	/// The start of the detail's Enter, of the result's Restart and of a repeat's run: with the stamina
+	/// the dungeon costs, its start (its mode's own) goes to the server; without, the recharge is offered.
+	/// A nightmare dungeon's stamina is its nightmare stamina, which its own start checks. False when the
+	/// stamina is short or the normal start is not sent.
 	/// </summary>
-	public static void StartDungeon(DungeonData dungeon)
+	public static bool StartDungeon(DungeonData dungeon)
 	{
-		if (dungeon == null || !DungeonManager.instance.CheckAndChargeStamina(dungeon, true))
+		if (dungeon == null || (!GameRule.instance.IsNightmareDungeon(dungeon.regionId) && !DungeonManager.instance.CheckAndChargeStamina(dungeon, true)))
 		{
 			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
-			return;
+			return false;
 		}
 		if (StartModeGame(dungeon))
 		{
-			return;
+			return true;
 		}
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		GameConfig.instance.lastPlayedDungeonID = dungeon.dgId;
-		NetworkManager.instance.SendStartGame(dungeon.dgId, true);
+		return NetworkManager.instance.SendStartGame(dungeon.dgId, true);
 	}
 
 	/// <summary>
 	/// A dungeon of a mode region starts with its mode's own start (its answer goes on as the
-	/// normal start's does); false for the other regions.
+	/// normal start's does; a guild raid's practice again after its practice); false for the other regions.
 	/// </summary>
 	public static bool StartModeGame(DungeonData dungeon)
 	{
@@ -300,13 +304,17 @@ public class DungeonDetailInfoGUI : WindowGUI
 			{
 				SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
 				AlarmManager.instance.AlarmClientMessage(ErrorCodes.ERROR_NOT_ENOUGH_ITEM_COUNT);
+				RepeatPlayManager.instance.StopRepeat(RepeatPlayStopReason.SystemError);
 				return true;
 			}
 			DungeonTicketManager.instance.ticketMailIdx = ticketMail.mailID;
 			NetworkManager.instance.SendTicketDungeonStartGame(dungeon.dgId, true, ticketMail.mailID);
 			return true;
 		case RegionType.GuildRaid:
-			DungeonManager.instance.StartGuildRaid(ServerResourceType.Item);
+			if (GuildRaidManager.instance.isPracticeMode)
+				NetworkManager.instance.SendStartGuildRaidPractice(dungeon.dgId.ToString("X"), -1, -1, AttackTeamManager.instance.GetTeamCombatPower());
+			else
+				DungeonManager.instance.StartGuildRaid(ServerResourceType.Item);
 			return true;
 		case RegionType.WorldBossDungeon:
 			WorldBossRaidManager.instance.StartWorldBossRaid();

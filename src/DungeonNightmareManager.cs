@@ -66,6 +66,7 @@ public class DungeonNightmareManager
     {
         if (IsEnableStartGame(true) == false)
         {
+            RepeatPlayManager.instance.StopRepeat(RepeatPlayStopReason.SystemError);
             return;
         }
 

@@ -402,6 +402,7 @@ public partial class NetworkManager : MonoBehaviour {
 		if (r.ERROR != ErrorCode.None)
 		{
 			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			RepeatPlayManager.instance.StopRepeat(RepeatPlayStopReason.ServerResponse);
 			return;
 		}
 
@@ -432,6 +433,7 @@ public partial class NetworkManager : MonoBehaviour {
 		if (r.ERROR != ErrorCode.None)
 		{
 			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			RepeatPlayManager.instance.StopRepeat(RepeatPlayStopReason.ServerResponse);
 			return;
 		}
 
@@ -724,6 +726,7 @@ public partial class NetworkManager : MonoBehaviour {
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            RepeatPlayManager.instance.StopRepeat(RepeatPlayStopReason.ServerResponse);
             return;
         }
 

@@ -619,6 +619,7 @@ public partial class NetworkManager : MonoBehaviour {
                 AlarmManager.instance.AlarmServerMessage(result.CMD, result);
             }
 
+            RepeatPlayManager.instance.StopRepeat(RepeatPlayStopReason.ServerResponse);
             return;
         }
 
@@ -649,6 +650,7 @@ public partial class NetworkManager : MonoBehaviour {
                 AlarmManager.instance.AlarmServerMessage(result.CMD, result);
             }
 
+            RepeatPlayManager.instance.StopRepeat(RepeatPlayStopReason.ServerResponse);
             return;
         }
 

@@ -139,6 +139,7 @@ public partial class NetworkManager : MonoBehaviour
         {
             LordUserManager.instance.lordUser.dungeonKey = 0;
             AlarmManager.instance.AlarmServerMessage(resultData.CMD, resultData);
+            RepeatPlayManager.instance.StopRepeat(RepeatPlayStopReason.ServerResponse);
             return;
         }
 
@@ -181,6 +182,7 @@ public partial class NetworkManager : MonoBehaviour
                 LordUserManager.instance.lordUser.dungeonKey = 0;
             }
             AlarmManager.instance.AlarmServerMessage(resultData.CMD, resultData);
+            RepeatPlayManager.instance.StopRepeat(RepeatPlayStopReason.ServerResponse);
             return;
         }
 

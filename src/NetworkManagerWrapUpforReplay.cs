@@ -275,6 +275,7 @@ public partial class NetworkManager : MonoBehaviour
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            RepeatPlayManager.instance.StopRepeat(RepeatPlayStopReason.ServerResponse);
             return;
         }
 
@@ -319,6 +320,7 @@ public partial class NetworkManager : MonoBehaviour
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            RepeatPlayManager.instance.StopRepeat(RepeatPlayStopReason.ServerResponse);
             return;
         }
 
@@ -1495,6 +1497,7 @@ public partial class NetworkManager : MonoBehaviour
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            RepeatPlayManager.instance.StopRepeat(RepeatPlayStopReason.ServerResponse);
             return;
         }
 
@@ -1541,6 +1544,7 @@ public partial class NetworkManager : MonoBehaviour
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            RepeatPlayManager.instance.StopRepeat(RepeatPlayStopReason.ServerResponse);
             return;
         }
 
@@ -1647,6 +1651,7 @@ public partial class NetworkManager : MonoBehaviour
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            RepeatPlayManager.instance.StopRepeat(RepeatPlayStopReason.ServerResponse);
             return;
         }
 
@@ -1696,6 +1701,7 @@ public partial class NetworkManager : MonoBehaviour
         if (r.ERROR != ErrorCode.None)
         {
             AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+            RepeatPlayManager.instance.StopRepeat(RepeatPlayStopReason.ServerResponse);
             return;
         }
 

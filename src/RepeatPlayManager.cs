@@ -76,13 +76,13 @@ public class RepeatPlayManager
 	}
 
 	/// <summary>
-	/// A run starts as the detail's Enter starts it: a mode's dungeon with its mode's own start, any
-	/// other with the normal start, whose failed send stops the repeat.
+	/// A run starts as the detail's Enter starts it, with its checks: a mode's dungeon with its mode's own
+	/// start, any other with the normal start. A run refused (short of stamina, the normal start not
+	/// sent) stops the repeat; a mode's start refused stops it where it is refused.
 	/// </summary>
 	private void StartRun()
 	{
-		DungeonData dungeon = DungeonManager.instance.curDungeon;
-		if (!DungeonDetailInfoGUI.StartModeGame(dungeon) && !NetworkManager.instance.SendStartGame(dungeon.dgId, true))
+		if (!DungeonDetailInfoGUI.StartDungeon(DungeonManager.instance.curDungeon))
 		{
 			StopRepeat(RepeatPlayStopReason.SystemError);
 		}

@@ -31,14 +31,24 @@ public class SweepPlayManager
 
 	/// <summary>
 	/// The most runs of the dungeon the lord's stamina (a nightmare dungeon's: the nightmare stamina)
-	/// pays for at once.
+	/// pays for at once; a dungeon that costs none, the entries its region and it have left today (the
+	/// entry checks' counts, GameRule.CanPlayDungeon), unbounded when neither has a daily limit.
 	/// </summary>
 	public int GetMaxSweepCount(DungeonData dungeon)
 	{
 		int cost = GameRule.GetDungeonCost(dungeon);
 		LordUser lordUser = LordUserManager.instance.lordUser;
 		int stamina = GameRule.instance.IsNightmareDungeon(dungeon.regionId) ? lordUser.nightmareStamina : lordUser.stamina;
-		return cost > 0 ? stamina / cost : 0;
+		if (cost > 0)
+			return stamina / cost;
+		int runs = int.MaxValue;
+		RegionClear regionClear = DungeonManager.instance.GetRegionClear(dungeon.regionId);
+		if (regionClear != null && regionClear.IsLimitedClearCountRegion())
+			runs = regionClear.maxClearCount - regionClear.clearCount;
+		DungeonClear dungeonClear = DungeonManager.instance.GetDungeonClear(dungeon.dgId);
+		if (dungeonClear != null && dungeonClear.IsLimitedClearCountDungeon())
+			runs = System.Math.Min(runs, dungeonClear.maxClearCount - dungeonClear.clearCount);
+		return runs;
 	}
 
 	/// <summary>

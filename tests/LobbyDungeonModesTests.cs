@@ -190,21 +190,8 @@ public class LobbyDungeonModesTests : LobbySession
 	[Fact]
 	public void NightmareEnteredFromItsListReachesItsStageAndItsResultIsAccepted()
 	{
-		string dungeon = ", \"_regionId\": 11, \"_miNo\": 1, \"_costStamina\": 2, \"_joinLimit\": 255, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }";
-		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": " + 0xB01 + dungeon + ", { \"_dgId\": " + 0xB02 + dungeon);
-		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 11, \"_regionType\": 11, \"_useNo\": 3 }");
-		HandDecryptedBundle("routedata_cn", "RouteDataManager", "{ \"_regionId\": 1792, \"_dgId\": 3, \"_predgId\": 2 }, { \"_routeId\": 1, \"_regionId\": 11, \"_dgId\": " + 0xB01 + ", \"_predgId\": -1, \"_nextdgId\": " + 0xB02 + " }");
-		HandStage(0xB01, 11, 11);
-		server.Packets.DungeonStamina["B01"] = 2;
-		lord.NightmareStamina = 3;
-		lord.MaxNightmareStamina = 5;
 		int stamina = lord.Stamina;
-		// The lord's record as the login's GET_MY_INFO gives it.
-		LordUserManager.instance.UpdateServerData(UtilFunc.JsonDeserialize<LordInfo>(Answer(lord, "GET_MY_INFO", "")["my_info"].ToJsonString()));
-		// The lord has cleared the dungeon's main mission (0xB00), as the clear list gives it.
-		lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = "B00", ClearCount = 1 });
-		Assert.True(NetworkManager.instance.SendGetClearStage());
-		RunUntil(() => DungeonManager.instance.isClearDungeon(0xB00));
+		HandNightmareDungeon();
 		EnterFromTheList(11, WindowType.DungeonInfo);
 		RunUntilStage(GameStageType.NightMare);
 		Assert.Equal("NIGHTMARE_START_GAME", lord.Game.Mode);
@@ -247,15 +234,18 @@ public class LobbyDungeonModesTests : LobbySession
 		Assert.Equal("NIGHTMARE_START_GAME", lord.Game.Mode);
 	}
 
-	// Ticket dungeon 0xD01 of the ticket region (13), 5 stamina a game, whose ticket (TicketDataManager) is ticket 5: the
-	// lord holds its ticket mails (one by default), the oldest of his mails.
-	void HandTicketDungeon(int tickets = 1)
+	// The nightmare dungeon, not cleared, entered by a lord of 1 stamina: its Enter checks the nightmare stamina alone (the
+	// nightmare's own start's check) and offers no stamina; the game starts on 2 of his 3 nightmare stamina.
+	[Fact]
+	public void NightmareEnteredWithLittleStaminaStartsOnItsNightmareStamina()
 	{
-		HandStage(0xD01, 13, 13);
-		HandDecryptedBundle("ticketdata_cn", "TicketDataManager", "{ \"_id\": 5, \"_dgId\": " + 0xD01 + " }");
-		server.Packets.DungeonStamina["D01"] = 5;
-		for (int i = 0; i < tickets; i++)
-			lord.Mails.Add(new GameServer.Mail { Idx = server.Packets.Accounts.NextIdx(), ItemType = (int)ServerResourceType.TicketDungeonTicket, TypeValue = "5" });
+		lord.Stamina = 1;
+		HandNightmareDungeon();
+		EnterFromTheList(11, WindowType.DungeonInfo);
+		RunUntilStage(GameStageType.NightMare);
+		Assert.False(MessageBoxManager.instance.messageBox.isOpened);
+		Assert.Equal(1, lord.NightmareStamina);
+		Assert.Equal(1, LordUserManager.instance.lordUser.stamina);
 	}
 
 	// The lord holding two tickets logs in and goes by the world lobby's ticket button to the dungeon's detail, his mail

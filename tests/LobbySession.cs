@@ -493,6 +493,38 @@ public abstract class LobbySession : IDisposable
 		Assert.True(GUIManager.instance.IsOpen(detail));
 	}
 
+	// Nightmare dungeon 0xB01 (2 nightmare stamina a game, no entry limit of its own), whose route leads to 0xB02, of a
+	// nightmare region (type 11) with 3 entries a day; the lord, of 3 nightmare stamina (5 at most) and his record as the
+	// login's GET_MY_INFO gives it, has cleared the dungeon's main mission (0xB00) and the dungeons named, as the clear list
+	// gives them.
+	protected void HandNightmareDungeon(params string[] cleared)
+	{
+		string dungeon = ", \"_regionId\": 11, \"_miNo\": 1, \"_costStamina\": 2, \"_joinLimit\": 255, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }";
+		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": " + 0xB01 + dungeon + ", { \"_dgId\": " + 0xB02 + dungeon);
+		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 11, \"_regionType\": 11, \"_useNo\": 3 }");
+		HandDecryptedBundle("routedata_cn", "RouteDataManager", "{ \"_regionId\": 1792, \"_dgId\": 3, \"_predgId\": 2 }, { \"_routeId\": 1, \"_regionId\": 11, \"_dgId\": " + 0xB01 + ", \"_predgId\": -1, \"_nextdgId\": " + 0xB02 + " }");
+		HandStage(0xB01, 11, 11);
+		server.Packets.DungeonStamina["B01"] = 2;
+		lord.NightmareStamina = 3;
+		lord.MaxNightmareStamina = 5;
+		LordUserManager.instance.UpdateServerData(UtilFunc.JsonDeserialize<LordInfo>(Answer(lord, "GET_MY_INFO", "")["my_info"].ToJsonString()));
+		foreach (string code in cleared.Concat(new[] { "B00" }))
+			lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = code, ClearCount = 1 });
+		Assert.True(NetworkManager.instance.SendGetClearStage());
+		RunUntil(() => DungeonManager.instance.isClearDungeon(0xB00));
+	}
+
+	// Ticket dungeon 0xD01 of the ticket region (13), 5 stamina a game, whose ticket (TicketDataManager) is ticket 5: the
+	// lord holds its ticket mails (one by default), the oldest of his mails.
+	protected void HandTicketDungeon(int tickets = 1)
+	{
+		HandStage(0xD01, 13, 13);
+		HandDecryptedBundle("ticketdata_cn", "TicketDataManager", "{ \"_id\": 5, \"_dgId\": " + 0xD01 + " }");
+		server.Packets.DungeonStamina["D01"] = 5;
+		for (int i = 0; i < tickets; i++)
+			lord.Mails.Add(new GameServer.Mail { Idx = server.Packets.Accounts.NextIdx(), ItemType = (int)ServerResourceType.TicketDungeonTicket, TypeValue = "5" });
+	}
+
 	// The defense's detail: the world lobby's library in the sky (its menu open) opens the defense list, whose dragon lair
 	// button opens its region's list, whose first dungeon opens the detail.
 	protected void OpenTheDefenseDetail()

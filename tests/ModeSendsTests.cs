@@ -76,13 +76,10 @@ public class ModeSendsTests : PvpSession
 		AssertNoException();
 	}
 
-	// The guild raid detail's practice starts the raid's dungeon as a practice (its own key) and the battle loads; its
-	// end sends the practice's result, which the server takes; the result window's exit is the raid's list again, whose
-	// ranking, after the master's raid game, shows the master's score and none of the lord's.
-	[Fact]
-	public void GuildRaidDetailsPracticeIsPlayedAndScoresNothing()
+	// The guild raid's list (the lord a member with four creatures) opened, its first dungeon's detail's practice pressed
+	// and its battle loaded.
+	DungeonListMenuGUI PracticeTheGuildRaid()
 	{
-		GameServer.Account master = GuildMaster();
 		GiveCreatures(lord, 4);
 		HandStage(0x501, 1024, 7);
 		BattleTests.HandTable("guildraidreward_cn", "GuildRaidRewardManager", "");
@@ -90,6 +87,17 @@ public class ModeSendsTests : PvpSession
 		Click(WindowType.DungeonList, "uiDungeon0");
 		Click(WindowType.DungeonInfoGuildRaid, "uiPracticeButton");
 		RunUntilStage(GameStageType.GuildRaidDungeon);
+		return list;
+	}
+
+	// The guild raid detail's practice starts the raid's dungeon as a practice (its own key) and the battle loads; its
+	// end sends the practice's result, which the server takes; the result window's exit is the raid's list again, whose
+	// ranking, after the master's raid game, shows the master's score and none of the lord's.
+	[Fact]
+	public void GuildRaidDetailsPracticeIsPlayedAndScoresNothing()
+	{
+		GameServer.Account master = GuildMaster();
+		DungeonListMenuGUI list = PracticeTheGuildRaid();
 		Assert.True(GuildRaidManager.instance.isPracticeMode);
 		Assert.Equal(lord.GuildRaidPracticeKey, LordUserManager.instance.lordUser.dungeonKey);
 
@@ -104,6 +112,32 @@ public class ModeSendsTests : PvpSession
 		Click(list, "uiGuildRaidRankingButton");
 		RunUntil(() => GuildRaidRankManager.instance.myGuildAttendence == 1);
 		Assert.Equal("KnightsMaster", Assert.Single(GUIManager.instance.GetWindow(WindowType.GuildRaidRankingPopupGUI).GetComponentsInChildren<GuildRaidRankingListElement>()).transform.Find("uiNickName").GetComponent<UILabel>().text);
+		AssertNoException();
+	}
+
+	// The practice's result window's Restart is a practice again (its own key, no raid game started); back in the raid's
+	// list, the detail's Enter is the counted raid.
+	[Fact]
+	public void GuildRaidPracticesRestartIsAPracticeAgain()
+	{
+		GuildMaster();
+		DungeonListMenuGUI list = PracticeTheGuildRaid();
+		GameStage practiced = GameStage.instance;
+		practiced.MenuExit();
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Click(WindowType.DungeonResult, "uiRestartButton");
+		RunUntil(() => GameStage.instance != practiced && GameStage.currentMap != null && !GUIManager.instance.isLoading);
+		Assert.True(GuildRaidManager.instance.isPracticeMode);
+		Assert.Equal(lord.GuildRaidPracticeKey, LordUserManager.instance.lordUser.dungeonKey);
+		Assert.Equal(0, lord.GuildRaidKey);
+
+		GameStage.instance.MenuExit();
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Click(WindowType.DungeonResult, "uiExitButton");
+		RunUntil(() => list.isOpened && GameStage.instance == null);
+		Click(WindowType.DungeonList, "uiDungeon0");
+		Click(WindowType.DungeonInfoGuildRaid, "uiEnterButton");
+		RunUntil(() => lord.GuildRaidKey != 0 && LordUserManager.instance.lordUser.dungeonKey == lord.GuildRaidKey);
 		AssertNoException();
 	}
 }

@@ -256,6 +256,58 @@ public class SweepRepeatTests : LobbySession
 		Assert.DoesNotContain("[Exception]", log.ToString());
 	}
 
+	// The ticket dungeon (a mode's, 5 stamina a run: its row handed before the stage's), cleared, with one ticket held: a
+	// repeat of two runs plays the first on the ticket; the second finds none ("Not enough items"), which stops the repeat:
+	// the reward window shows the one run cleared, no run waits.
+	[Fact]
+	public void RepeatThatRunsOutOfTicketsStops()
+	{
+		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": " + 0xD01 + ", \"_regionId\": 13, \"_miNo\": 1, \"_costStamina\": 5, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }");
+		HandTicketDungeon();
+		HandStrings("{ \"_id\": 29280, \"_text\": \"Not enough items\" }");
+		OpenMenus(MenuLockType.RepeatPlay);
+		DungeonManager.instance.AddDungeonClear(new ClearStageInfo { dg_code = "D01", clear_cnt = 1 });
+		memberItem = InventoryCreatureManager.instance.GetItem(GiveCreatures(lord, 1)[0]);
+		BattleTests.HandTable("dungeonpassivetable_cn", "DungeonPassiveTableManager", "");
+		OpenTheDetailFromTheList(13, WindowType.TicketDungeonDetailInfo);
+		RunUntil(() => MailManager.instance.GetMailBox(MailKind.Mail).GetMail(lord.Mails[0].Idx) != null);
+		Click(WindowType.TicketDungeonDetailInfo, "uiRepeatButton");
+		Click(WindowType.RepeatPlayStart, "uiPlusButton");
+		Click(WindowType.RepeatPlayStart, "uiStartButton");
+		PlayRun(null, 0);
+		GameStage.instance.missionMgr.CheckCompletedMission(MAINSUBTYPE.MAINTYPE, MISSIONTYPE.NONE, true, string.Empty);
+
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.RepeatPlayRewardGUI));
+		Assert.Equal("Not enough items", MessageBoxManager.instance.messageBox.transform.Find("uiDesc").GetComponent<UILabel>().text);
+		Assert.False(RepeatPlayManager.instance.isRepeating);
+		Assert.False(GUIManager.instance.IsOpen(WindowType.RepeatPlayGUI));
+		Assert.Equal("1", Label(WindowType.RepeatPlayRewardGUI, "uiClearCountLabel"));
+		Assert.DoesNotContain("[Exception]", log.ToString());
+	}
+
+	// A cleared nightmare dungeon costs nothing: its runs are bounded not by stamina but by its region's 3 entries a day
+	// (as the entry checks count them): the detail counts 3, the repeat's start steps to 2 runs, and a sweep of two runs
+	// is taken and shows them.
+	[Fact]
+	public void DungeonThatCostsNothingIsRepeatedAndSweptMoreThanOnce()
+	{
+		HandNightmareDungeon("B01");
+		OpenMenus(MenuLockType.RepeatPlay, MenuLockType.Sweep);
+		OpenTheDetailFromTheList(11, WindowType.DungeonInfo);
+		Assert.Equal("3", Label(WindowType.DungeonInfo, "uiSweepCountLabel"));
+		Click(WindowType.DungeonInfo, "uiRepeatButton");
+		Click(WindowType.RepeatPlayStart, "uiPlusButton");
+		Assert.Equal("2", Label(WindowType.RepeatPlayStart, "uiCountLabel"));
+		Click(WindowType.RepeatPlayStart, "uiCloseButton");
+
+		Click(WindowType.DungeonInfo, "uiSweepButton");
+		Click(WindowType.SweepPlayStartGUI, "uiPlusButton");
+		Click(WindowType.SweepPlayStartGUI, "uiSweepButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.SweepPlayRewardGUI));
+		Assert.Equal("2", Label(WindowType.SweepPlayRewardGUI, "uiCountLabel"));
+		Assert.DoesNotContain("[Exception]", log.ToString());
+	}
+
 	// Dungeon 2, never cleared: its sweep and repeat are refused with a message and nothing is sent.
 	[Fact]
 	public void DungeonNotClearedIsRefusedSweepAndRepeat()
