@@ -135,6 +135,8 @@ public class ModeSendsTests : PvpSession
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
 		Click(WindowType.DungeonResult, "uiExitButton");
 		RunUntil(() => list.isOpened && GameStage.instance == null);
+		// The lobby's return unloaded the handed tables; the loading screen of the next game reads them again.
+		HandStage(0x501, 1024, 7);
 		Click(WindowType.DungeonList, "uiDungeon0");
 		Click(WindowType.DungeonInfoGuildRaid, "uiEnterButton");
 		RunUntil(() => lord.GuildRaidKey != 0 && LordUserManager.instance.lordUser.dungeonKey == lord.GuildRaidKey);
