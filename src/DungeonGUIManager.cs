@@ -105,6 +105,9 @@ public class DungeonGUIManager : MonoBehaviour
 	private void OpenWayToRegion(int regionID, bool withList)
 	{
 		WorldDungeonListMenuGUI worldList = GUIManager.instance.GetWindow(WindowType.WorldDungeonList) as WorldDungeonListMenuGUI;
+		// The bridge's way back holds for the bridge's list only.
+		if (regionID != BridgeRegion)
+			worldList.reservedReturnMenu = WindowType.None;
 		if (IsWorldRegion(regionID) && !(withList && worldList.reservedReturnMenu != WindowType.None))
 			OnEnterWorldMapOf(regionID);
 		if (!withList)

@@ -99,6 +99,7 @@ public class WorldDungeonListMenuGUI : WindowGUI
 		CloseWindow();
 		if (reservedReturnMenu != WindowType.None)
 			GUIManager.instance.OpenWindow(reservedReturnMenu);
+		reservedReturnMenu = WindowType.None;
 	}
 
 	/// <summary>

@@ -83,13 +83,24 @@ public class LobbyMenuTests : LobbySession
 	}
 
 	// The defense list, opened by the lobby's side menu row and by the world lobby's library in the sky, goes back to its
-	// opener; its dragon lair's list goes back to it.
+	// opener; its dragon lair's list goes back to it. Each opening of the content list goes back where it came from: after the
+	// tower's list (its way back the lobby) was left by its game's Home, not by its Back, the guild raid's list, which the
+	// guild lobby opens with no way back of its own, goes back to the world map, not to the lobby.
 	[Fact]
 	public void DefenseListAndItsDragonLairsListGoBackToTheirOpeners()
 	{
-		Table("DungeonDataManager", "{ \"_dgId\": 2049, \"_regionId\": 8 }");
-		Table("RegionDataManager", "{ \"_regionId\": 8, \"_regionType\": 8 }");
-		Table("RouteDataManager", "{ \"_routeId\": 2, \"_regionId\": 8, \"_dgId\": 2049, \"_predgId\": -1 }");
+		Table("DungeonDataManager", TowerDungeon + ", { \"_dgId\": 2049, \"_regionId\": 8 }, { \"_dgId\": " + 0x501 + ", \"_regionId\": 1024 }");
+		Table("RegionDataManager", "{ \"_regionId\": 14, \"_regionType\": 14 }, { \"_regionId\": 8, \"_regionType\": 8 }, { \"_regionId\": 1024, \"_regionType\": 7 }");
+		Table("RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 14, \"_dgId\": " + 0xE01 + ", \"_predgId\": -1 }, { \"_routeId\": 2, \"_regionId\": 8, \"_dgId\": 2049, \"_predgId\": -1 }, "
+			+ "{ \"_routeId\": 3, \"_regionId\": 1024, \"_dgId\": " + 0x501 + ", \"_predgId\": -1 }, " + RewardRoute);
+		GuildMaster();
+		WinTheTowersGame();
+		Click(WindowType.DungeonResult, "uiHomeButton");
+		RunUntil(() => GameStage.instance == null && GUIManager.instance.IsOpen(WindowType.MainLobby));
+		Click(OpenGuildRaidList(), "uiBackButton");
+		Assert.True(GUIManager.instance.IsOpen(WindowType.DungeonWorldMap));
+		Click(GUIManager.instance.GetWindow(WindowType.LordInfo), "uiHomeButton");
+
 		OpenMenus(MenuLockType.Guild);
 		SettledLobby();
 		Assert.True(GameRule.MoveToMenuFromMainLobby(MoveToMenuType.DefenseLobby, null));
@@ -106,20 +117,36 @@ public class LobbyMenuTests : LobbySession
 		AssertNoException();
 	}
 
+	// The open detail's Enter, the helper pick, and the stage won: its result waits.
+	void WinTheGameOfTheDetail()
+	{
+		Click(WindowType.DungeonInfo, "uiEnterButton");
+		ConfirmTheHelperPick();
+		RunUntilStage(GameStageType.Normal);
+		GameStage.instance.missionMgr.CheckCompletedMission(MAINSUBTYPE.MAINTYPE, MISSIONTYPE.NONE, true, string.Empty);
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+	}
+
 	// The bridge's list (region 274, its gateway dungeon 4 cleared; the world choice reads the next continent's route too)
 	// stands on no world map: opened by the world choice's bridge button it goes back there; opened by the lobby's side menu
-	// row, its dungeon won and the result's Exit pressed, it opens alone again and goes back to the lobby; a region's list
-	// opened from the world map after it goes back to the map.
+	// row, its dungeon won and the result's Exit pressed, it opens alone again and goes back to the lobby. Its way back holds
+	// for its list only: a first-continent dungeon (0x100110 of region 256) whose detail the world lobby's ticket button
+	// offers (the ticket region's way lies through it, and its region's creature is not the lord's), won, has its Exit open
+	// its list on its world map, whose Back goes to the map; a region's list opened from the world map goes back to the map.
 	[Fact]
 	public void BridgesListGoesBackToItsOpenerAlsoAfterAGame()
 	{
-		Table("DungeonDataManager", "{ \"_dgId\": 5, \"_regionId\": 274, \"_miNo\": 1, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }, { \"_dgId\": 6, \"_regionId\": 275 }, { \"_dgId\": 1, \"_regionId\": 256 }");
+		Table("DungeonDataManager", "{ \"_dgId\": 5, \"_regionId\": 274, \"_miNo\": 1, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }, { \"_dgId\": 6, \"_regionId\": 275 }, { \"_dgId\": 1, \"_regionId\": 256 }, "
+			+ "{ \"_dgId\": " + 0x100110 + ", \"_regionId\": 256, \"_miNo\": 1, \"_dungeonGeneId\": 1, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }, { \"_dgId\": " + 0xD01 + ", \"_regionId\": 13 }");
 		Table("RouteDataManager", "{ \"_routeId\": 3, \"_regionId\": 274, \"_dgId\": 5, \"_predgId\": 4 }, { \"_routeId\": 4, \"_regionId\": 275, \"_dgId\": 6, \"_predgId\": 5 }, "
-			+ "{ \"_routeId\": 1, \"_regionId\": 256, \"_dgId\": 1, \"_predgId\": -1 }, " + RewardRoute);
-		Table("RegionDataManager", "{ \"_regionId\": 274 }, { \"_regionId\": 256 }");
+			+ "{ \"_routeId\": 2, \"_regionId\": 256, \"_dgId\": " + 0x100110 + ", \"_predgId\": -1 }, { \"_routeId\": 1, \"_regionId\": 256, \"_dgId\": 1, \"_predgId\": -1 }, "
+			+ "{ \"_routeId\": 5, \"_regionId\": 13, \"_dgId\": " + 0xD01 + ", \"_predgId\": " + 0x100110 + " }, " + RewardRoute);
+		Table("RegionDataManager", "{ \"_regionId\": 274 }, { \"_regionId\": 256, \"_targetCreature\": 1 }, { \"_regionId\": 13, \"_regionType\": 13 }");
 		HandStage(5, 274, 0);
 		server.Packets.DungeonStamina["5"] = 5;
+		server.Packets.DungeonStamina["100110"] = 5;
 		DungeonManager.instance.AddDungeonClear(new ClearStageInfo { dg_code = "4", clear_cnt = 1 });
+		DungeonManager.instance.AddDungeonClear(new ClearStageInfo { dg_code = "100110", clear_cnt = 1 });
 		PressInWorldLobby("uiWorldConquerButton");
 		Click(WindowType.WorldChoiceLobby, "uiBridgeButton");
 		Click(GUIManager.instance.GetWindow(WindowType.WorldDungeonList), "uiBackButton");
@@ -128,20 +155,58 @@ public class LobbyMenuTests : LobbySession
 
 		Assert.True(GameRule.MoveToMenuFromMainLobby(MoveToMenuType.DungeonWorldMapBridge, null));
 		Click(WindowType.WorldDungeonList, "uiDungeon0");
-		Click(WindowType.DungeonInfo, "uiEnterButton");
-		ConfirmTheHelperPick();
-		RunUntilStage(GameStageType.Normal);
-		GameStage.instance.missionMgr.CheckCompletedMission(MAINSUBTYPE.MAINTYPE, MISSIONTYPE.NONE, true, string.Empty);
-		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		WinTheGameOfTheDetail();
 		Click(WindowType.DungeonResult, "uiExitButton");
 		RunUntil(() => GameStage.instance == null && GUIManager.instance.IsOpen(WindowType.WorldDungeonList));
 		Assert.False(GUIManager.instance.IsOpen(WindowType.DungeonWorldMap));
 		Click(GUIManager.instance.GetWindow(WindowType.WorldDungeonList), "uiBackButton");
 		Assert.True(GUIManager.instance.IsOpen(WindowType.MainLobby));
+		// A first-continent dungeon's detail opened without its list: its game's Exit opens its list on its map.
+		// (The map's bundles and the tables the loading screen reads, which the way to the lobby unloaded, handed again, and
+		// the turn table that the result of a region other than the table's first reads.)
+		BattleTests.HandMap(BattleTests.Rows);
+		foreach (string table in new[] { "Comment", "SetItemTable", "EquipTable", "ScoreTurnTable" })
+			Table(table + "Manager", "");
+		PressInWorldLobby("uiTicketDungeonButton");
+		Click(MessageBoxManager.instance.messageBox, "uiOKButton");
+		WinTheGameOfTheDetail();
+		Click(WindowType.DungeonResult, "uiExitButton");
+		RunUntil(() => GameStage.instance == null && GUIManager.instance.IsOpen(WindowType.WorldDungeonList));
+		Assert.True(GUIManager.instance.IsOpen(WindowType.DungeonWorldMap));
+		Click(GUIManager.instance.GetWindow(WindowType.WorldDungeonList), "uiBackButton");
+		Assert.True(GUIManager.instance.IsOpen(WindowType.DungeonWorldMap));
+		Assert.False(GUIManager.instance.IsOpen(WindowType.MainLobby));
+		Click(GUIManager.instance.GetWindow(WindowType.LordInfo), "uiHomeButton");
 		// A region's list opened later from its world map goes back to the map.
 		OpenDungeonFromTheLobby(0);
 		Click(GUIManager.instance.GetWindow(WindowType.WorldDungeonList), "uiBackButton");
 		Assert.True(GUIManager.instance.IsOpen(WindowType.DungeonWorldMap));
+		Assert.False(GUIManager.instance.IsOpen(WindowType.MainLobby));
+		AssertNoException();
+	}
+
+	// The bridge's dungeon won from its list (the lobby's side menu row), the result's Next goes into the second continent's
+	// first region (275): the next dungeon's detail opens over its list on the second continent's map, and the list goes
+	// back to the map.
+	[Fact]
+	public void BridgesNextDungeonOpensOverItsListOnTheSecondContinentsMap()
+	{
+		Table("DungeonDataManager", "{ \"_dgId\": 5, \"_regionId\": 274, \"_miNo\": 1, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }, { \"_dgId\": 6, \"_regionId\": 275 }");
+		Table("RouteDataManager", "{ \"_routeId\": 3, \"_regionId\": 274, \"_dgId\": 5, \"_predgId\": 4, \"_nextdgId\": 6 }, { \"_routeId\": 4, \"_regionId\": 275, \"_dgId\": 6, \"_predgId\": 5 }, " + RewardRoute);
+		Table("RegionDataManager", "{ \"_regionId\": 274 }, { \"_regionId\": 275 }");
+		HandStage(5, 274, 0);
+		server.Packets.DungeonStamina["5"] = 5;
+		SettledLobby();
+		Assert.True(GameRule.MoveToMenuFromMainLobby(MoveToMenuType.DungeonWorldMapBridge, null));
+		Click(WindowType.WorldDungeonList, "uiDungeon0");
+		WinTheGameOfTheDetail();
+		Click(WindowType.DungeonResult, "uiNextDungeonButton");
+		RunUntil(() => GameStage.instance == null && GUIManager.instance.IsOpen(WindowType.DungeonInfo));
+		Assert.Equal(6, DungeonManager.instance.curDungeonId);
+		Assert.True(GUIManager.instance.IsOpen(WindowType.WorldDungeonList) && GUIManager.instance.IsOpen(WindowType.DungeonWorldMapS2));
+		Click(WindowType.DungeonInfo, "uiBackButton");
+		Click(GUIManager.instance.GetWindow(WindowType.WorldDungeonList), "uiBackButton");
+		Assert.True(GUIManager.instance.IsOpen(WindowType.DungeonWorldMapS2));
 		Assert.False(GUIManager.instance.IsOpen(WindowType.MainLobby));
 		AssertNoException();
 	}
