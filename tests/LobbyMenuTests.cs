@@ -165,7 +165,7 @@ public class LobbyMenuTests : LobbySession
 		// (The map's bundles and the tables the loading screen reads, which the way to the lobby unloaded, handed again, and
 		// the turn table that the result of a region other than the table's first reads.)
 		BattleTests.HandMap(BattleTests.Rows);
-		foreach (string table in new[] { "Comment", "SetItemTable", "EquipTable", "ScoreTurnTable" })
+		foreach (string table in new[] { "Comment", "SetItemTable", "EquipTable", "CreatureHideTable", "ScoreTurnTable" })
 			Table(table + "Manager", "");
 		PressInWorldLobby("uiTicketDungeonButton");
 		Click(MessageBoxManager.instance.messageBox, "uiOKButton");
