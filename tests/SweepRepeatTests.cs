@@ -287,11 +287,14 @@ public class SweepRepeatTests : LobbySession
 
 	// A cleared nightmare dungeon costs nothing: its runs are bounded not by stamina but by its region's 3 entries a day
 	// (as the entry checks count them): the detail counts 3, the repeat's start steps to 2 runs, and a sweep of two runs
-	// is taken and shows them.
+	// is taken and shows them. The server counts the two runs against the region's entries of the day (as it holds the
+	// limit too): the detail opened again counts the 1 run left, and the next sweep's count stops at 1.
 	[Fact]
 	public void DungeonThatCostsNothingIsRepeatedAndSweptMoreThanOnce()
 	{
 		HandNightmareDungeon("B01");
+		server.Packets.DungeonRegions["B01"] = "B";
+		server.Packets.RegionUseLimits["B"] = 3;
 		OpenMenus(MenuLockType.RepeatPlay, MenuLockType.Sweep);
 		OpenTheDetailFromTheList(11, WindowType.DungeonInfo);
 		Assert.Equal("3", Label(WindowType.DungeonInfo, "uiSweepCountLabel"));
@@ -305,6 +308,13 @@ public class SweepRepeatTests : LobbySession
 		Click(WindowType.SweepPlayStartGUI, "uiSweepButton");
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.SweepPlayRewardGUI));
 		Assert.Equal("2", Label(WindowType.SweepPlayRewardGUI, "uiCountLabel"));
+		Click(WindowType.SweepPlayRewardGUI, "uiCloseButton");
+		Click(WindowType.DungeonInfo, "uiBackButton");
+		Click(WindowType.NightmareLobby, "uiDungeon0");
+		Assert.Equal("1", Label(WindowType.DungeonInfo, "uiSweepCountLabel"));
+		Click(WindowType.DungeonInfo, "uiSweepButton");
+		Click(WindowType.SweepPlayStartGUI, "uiPlusButton");
+		Assert.Equal("1", Label(WindowType.SweepPlayStartGUI, "uiCountLabel"));
 		Assert.DoesNotContain("[Exception]", log.ToString());
 	}
 

@@ -28,9 +28,19 @@ namespace GameServer
 		public readonly Dictionary<string, int> DungeonJoinLimits = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
 
 		/// <summary>
+		/// The wins a day of the dungeons of a region with a daily limit (the region table's _useNo),
+		/// by its hex code; none until a test sets it.
+		/// </summary>
+		public readonly Dictionary<string, int> RegionUseLimits = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
+
+		/// <summary>
 		/// The client's ERROR_DUNGEON_COUNT_OVER, LimitCountType.DungeonClear and LimitCountPeriodType.Daily.
 		/// </summary>
 		const int ERROR_DUNGEON_COUNT_OVER = -155, DungeonClearCount = 1, DailyPeriod = 1;
+		/// <summary>
+		/// The client's ERROR_REGION_COUNT_OVER and LimitCountType.RegionClear.
+		/// </summary>
+		const int ERROR_REGION_COUNT_OVER = -154, RegionClearCount = 3;
 
 		/// <summary>
 		/// The lord's wins of the dungeon on its local day (a new day starts at 0).
@@ -39,6 +49,47 @@ namespace GameServer
 		{
 			ClearStage stage = account.ClearStages.Find(s => string.Equals(s.DungeonCode, code, StringComparison.OrdinalIgnoreCase));
 			return stage != null && stage.ClearDay == LocalDay(account) ? stage.DayClearCount : 0;
+		}
+
+		/// <summary>
+		/// The lord's wins on its local day of the region's dungeons (DungeonRegions).
+		/// </summary>
+		int RegionDayClears(Account account, string region)
+		{
+			return account.ClearStages.Where(s => DungeonRegions.ContainsKey(s.DungeonCode) && string.Equals(DungeonRegions[s.DungeonCode], region, StringComparison.OrdinalIgnoreCase)).Sum(s => DayClears(account, s.DungeonCode));
+		}
+
+		/// <summary>
+		/// The refusal of runs more wins of the dungeon today: past its region's daily limit
+		/// (checked first, as the client's entry checks do) or its own; null when they pass.
+		/// </summary>
+		JsonObject DayLimitError(Account account, string code, int runs)
+		{
+			string region;
+			int limit;
+			if (DungeonRegions.TryGetValue(code, out region) && RegionUseLimits.TryGetValue(region, out limit) && RegionDayClears(account, region) + runs > limit)
+				return Error(ERROR_REGION_COUNT_OVER);
+			if (DungeonJoinLimits.TryGetValue(code, out limit) && DayClears(account, code) + runs > limit)
+				return Error(ERROR_DUNGEON_COUNT_OVER);
+			return null;
+		}
+
+		/// <summary>
+		/// Counts runs wins of the stage's dungeon on the lord's local day; the daily_count rows of
+		/// its region and itself where they have a daily limit, as the client's result handler reads
+		/// them (a RegionClear row's code is the region's, a DungeonClear row's the dungeon's).
+		/// </summary>
+		JsonArray CountDayClears(Account account, ClearStage stage, int runs)
+		{
+			stage.DayClearCount = DayClears(account, stage.DungeonCode) + runs;
+			stage.ClearDay = LocalDay(account);
+			JsonArray rows = new JsonArray();
+			string region;
+			if (DungeonRegions.TryGetValue(stage.DungeonCode, out region) && RegionUseLimits.ContainsKey(region))
+				rows.Add(new JsonObject { ["daily_type"] = RegionClearCount, ["daily_code"] = region, ["daily_count"] = RegionDayClears(account, region), ["limit_type"] = DailyPeriod, ["buy_count"] = 0 });
+			if (DungeonJoinLimits.ContainsKey(stage.DungeonCode))
+				rows.Add(new JsonObject { ["daily_type"] = DungeonClearCount, ["daily_code"] = stage.DungeonCode, ["daily_count"] = stage.DayClearCount, ["limit_type"] = DailyPeriod, ["buy_count"] = 0 });
+			return rows;
 		}
 
 		const int ERROR_ALREADY_RECV_SUB_STORY_REWARD = -61, ERROR_DID_NOT_READ_SUB_STORY = -62;
@@ -109,8 +160,9 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// Sweeps a dungeon the lord has won sweep_count times: each run costs the dungeon's stamina
-		/// and counts as a clear, and pays a won run's gold and lord exp of the dungeon's reward for each run.
+		/// Sweeps a dungeon the lord has won sweep_count times, while the runs stay within the day's
+		/// limits: each run costs the dungeon's stamina and counts as a clear and a win of the day,
+		/// and pays a won run's gold and lord exp of the dungeon's reward for each run.
 		/// </summary>
 		JsonObject Sweep(Request request)
 		{
@@ -129,11 +181,14 @@ namespace GameServer
 				return error;
 			if (account.Stamina < cost * count)
 				return Error(ErrorCode.NOT_ENOUGH_STAMINA);
+			error = DayLimitError(account, code, count);
+			if (error != null)
+				return error;
 
 			account.Stamina -= cost * count;
 			stage.ClearCount += count;
 			JsonObject reward = PayDungeonReward(account, code, count);
-			return new JsonObject { ["lord_info"] = LordInfo(account), ["clear_stage"] = ClearStageInfo(stage), ["game_reward"] = reward };
+			return new JsonObject { ["lord_info"] = LordInfo(account), ["clear_stage"] = ClearStageInfo(stage), ["game_reward"] = reward, ["daily_count"] = CountDayClears(account, stage, count) };
 		}
 
 		/// <summary>

@@ -223,8 +223,8 @@ namespace GameServer
 
 		/// <summary>
 		/// Records the game in the dungeon's clear record: a win counts a clear (and a win of the
-		/// day, answered as its daily_count for a dungeon with a daily limit) and keeps the best
-		/// score and grade (a lower score_type is better); a loss before any win leaves a record
+		/// day, answered as its daily_count for a dungeon or region with a daily limit) and keeps the
+		/// best score and grade (a lower score_type is better); a loss before any win leaves a record
 		/// with no clear. This server keeps no reward tables, so the game gives no goods.
 		/// </summary>
 		JsonObject GameResult(Request request)
@@ -251,8 +251,6 @@ namespace GameServer
 					stage.ScoreType = scoreType;
 				stage.Score = Math.Max(stage.Score, score);
 				stage.ClearCount++;
-				stage.DayClearCount = DayClears(account, code) + 1;
-				stage.ClearDay = LocalDay(account);
 			}
 
 			JsonObject answer = new JsonObject
@@ -263,8 +261,8 @@ namespace GameServer
 			};
 			if (win)
 				answer["first_clear_reward"] = new JsonObject { ["is_first_clear"] = firstClear };
-			if (win && DungeonJoinLimits.ContainsKey(code))
-				answer["daily_count"] = new JsonArray { new JsonObject { ["daily_type"] = DungeonClearCount, ["daily_code"] = code, ["daily_count"] = stage.DayClearCount, ["limit_type"] = DailyPeriod, ["buy_count"] = 0 } };
+			if (win)
+				answer["daily_count"] = CountDayClears(account, stage, 1);
 			return answer;
 		}
 

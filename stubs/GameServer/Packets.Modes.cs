@@ -96,8 +96,8 @@ namespace GameServer
 
 		/// <summary>
 		/// A game of a dungeon the server knows (its stamina) that the lord's stamina pays, while the
-		/// wins of the day leave one under its daily limit; a ticket dungeon's game needs the lord's
-		/// ticket mail (mail_idx).
+		/// wins of the day leave one under its and its region's daily limits; a ticket dungeon's game
+		/// needs the lord's ticket mail (mail_idx).
 		/// </summary>
 		JsonObject StartMode(Request request, string mode)
 		{
@@ -108,9 +108,9 @@ namespace GameServer
 				return Error(ERROR_NOT_FOUND_DUNGEON);
 			if (StaminaOf(account, mode) < GameCost(account, mode, code))
 				return Error(ErrorCode.NOT_ENOUGH_STAMINA);
-			int limit;
-			if (DungeonJoinLimits.TryGetValue(code, out limit) && DayClears(account, code) >= limit)
-				return Error(ERROR_DUNGEON_COUNT_OVER);
+			JsonObject refusal = DayLimitError(account, code, 1);
+			if (refusal != null)
+				return refusal;
 			long mail = mode == TicketMode ? request.Long("mail_idx") : 0;
 			if (mode == TicketMode && TicketMail(account, mail) == null)
 				return Error(ERROR_NOT_FOUND_RIDDLE_FROM_MAI);
