@@ -668,14 +668,15 @@ public partial class NetworkManager : MonoBehaviour
         {
             InventoryItemManager.instance.UpdateItem(r.update_item);
         }
-        // The runs' stamina, as a start would take it; the answer's lord info carries none.
+        // The runs' stamina, as a start would take it; the answer's lord info carries none. It is told
+        // after the answer's day counts are kept, which bound the runs of a dungeon costing none.
         LordUser lordUser = LordUserManager.instance.lordUser;
         lordUser.SetStamina(lordUser.stamina - GameRule.GetDungeonCost(DataFunc.ConvertHexU32(p.dg_code)) * p.sweep_count, lordUser.maxStamina);
-        EventGenerator.instance.UpdateLordInfo(LordFlag.Stamina);
         // The result handler ends the sweep (SweepPlayManager.OnSweepComplete) and shows its rewards,
         // summed from none: only what this sweep paid.
         LordUserManager.instance.dungeonServerReward.ClearReward();
         ExceuteDungeonReward(null, r, true, false);
+        EventGenerator.instance.UpdateLordInfo(LordFlag.Stamina);
     }
 
     public bool SendRecommendHero(int dungeonID)

@@ -288,7 +288,7 @@ public class SweepRepeatTests : LobbySession
 	// A cleared nightmare dungeon costs nothing: its runs are bounded not by stamina but by its region's 3 entries a day
 	// (as the entry checks count them): the detail counts 3, the repeat's start steps to 2 runs, and a sweep of two runs
 	// is taken and shows them. The server counts the two runs against the region's entries of the day (as it holds the
-	// limit too): the detail opened again counts the 1 run left, and the next sweep's count stops at 1.
+	// limit too): the detail then counts the 1 run left, and the next sweep's count stops at 1.
 	[Fact]
 	public void DungeonThatCostsNothingIsRepeatedAndSweptMoreThanOnce()
 	{
@@ -309,8 +309,6 @@ public class SweepRepeatTests : LobbySession
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.SweepPlayRewardGUI));
 		Assert.Equal("2", Label(WindowType.SweepPlayRewardGUI, "uiCountLabel"));
 		Click(WindowType.SweepPlayRewardGUI, "uiCloseButton");
-		Click(WindowType.DungeonInfo, "uiBackButton");
-		Click(WindowType.NightmareLobby, "uiDungeon0");
 		Assert.Equal("1", Label(WindowType.DungeonInfo, "uiSweepCountLabel"));
 		Click(WindowType.DungeonInfo, "uiSweepButton");
 		Click(WindowType.SweepPlayStartGUI, "uiPlusButton");
