@@ -107,6 +107,8 @@ public class GuiTests
 		new[] { "guidetitle_cn", "GuideTitleManager", "" },
 		new[] { "guildmarkcustom_cn", "GuildMarkCustomManager", "{ \"_customCost\": 100 }" },
 		new[] { "guildskillinfo_cn", "GuildSkillInfoManager", "" },
+		// The world boss result's lines, which its popup reads (at once when the cycle's direction was seen already, as a world boss test saves).
+		new[] { "worldbossnpcline_cn", "WorldBossNPClineManager", "" },
 		// A tier of four cost rewards; the online rewards of the view's six slots, each a mail reward of gold.
 		new[] { "guildattendancedata_cn", "GuildAttendanceDataManager", "{ \"_guildAttendanceNo\": 5, \"_attendanceEnergy\": -1, \"_attendanceCapsule\": -1, \"_attendanceItem\": -1, \"_attendanceEquip\": -1, \"_attendanceMonster\": -1, \"_attendanceGene\": -1 }" },
 		new[] { "onlinereward_cn", "OnlineRewardManager", "{ \"_id\": 1, \"_time\": 10, \"_display\": \"\" }, { \"_id\": 2, \"_time\": 20, \"_display\": \"\" }, { \"_id\": 3, \"_time\": 30, \"_display\": \"\" }, { \"_id\": 4, \"_time\": 40, \"_display\": \"\" }, { \"_id\": 5, \"_time\": 50, \"_display\": \"\" }, { \"_id\": 6, \"_time\": 60, \"_display\": \"\" }" },
