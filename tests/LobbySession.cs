@@ -510,7 +510,7 @@ public abstract class LobbySession : IDisposable
 		lord.MaxNightmareStamina = 5;
 		LordUserManager.instance.UpdateServerData(UtilFunc.JsonDeserialize<LordInfo>(Answer(lord, "GET_MY_INFO", "")["my_info"].ToJsonString()));
 		foreach (string code in cleared.Concat(new[] { "B00" }))
-			lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = code, ClearCount = 1 });
+			lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = code, ClearCount = 1, Nightmare = true });
 		Assert.True(NetworkManager.instance.SendGetClearStage());
 		RunUntil(() => DungeonManager.instance.isClearDungeon(0xB00));
 	}

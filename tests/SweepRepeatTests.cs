@@ -287,7 +287,7 @@ public class SweepRepeatTests : LobbySession
 
 	// A cleared nightmare dungeon costs nothing: its runs are bounded not by stamina but by its region's 3 entries a day
 	// (as the entry checks count them): the detail counts 3, the repeat's start steps to 2 runs, and a sweep of two runs
-	// is taken and shows them. The server counts the two runs against the region's entries of the day (as it holds the
+	// is taken, free on both sides, and shows them. The server counts the two runs against the region's entries of the day (as it holds the
 	// limit too): the detail then counts the 1 run left, and the next sweep's count stops at 1.
 	[Fact]
 	public void DungeonThatCostsNothingIsRepeatedAndSweptMoreThanOnce()
@@ -303,11 +303,14 @@ public class SweepRepeatTests : LobbySession
 		Assert.Equal("2", Label(WindowType.RepeatPlayStart, "uiCountLabel"));
 		Click(WindowType.RepeatPlayStart, "uiCloseButton");
 
+		int stamina = lord.Stamina;
 		Click(WindowType.DungeonInfo, "uiSweepButton");
 		Click(WindowType.SweepPlayStartGUI, "uiPlusButton");
 		Click(WindowType.SweepPlayStartGUI, "uiSweepButton");
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.SweepPlayRewardGUI));
 		Assert.Equal("2", Label(WindowType.SweepPlayRewardGUI, "uiCountLabel"));
+		Assert.Equal(stamina, lord.Stamina);
+		Assert.Equal(stamina, LordUserManager.instance.lordUser.stamina);
 		Click(WindowType.SweepPlayRewardGUI, "uiCloseButton");
 		Assert.Equal("1", Label(WindowType.DungeonInfo, "uiSweepCountLabel"));
 		Click(WindowType.DungeonInfo, "uiSweepButton");

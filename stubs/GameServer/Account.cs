@@ -77,6 +77,10 @@ namespace GameServer
 		/// </summary>
 		public int DayClearCount;
 		public DateTime ClearDay;
+		/// <summary>
+		/// Won in a nightmare game: its sweeps are priced as a nightmare game (a cleared one costs none).
+		/// </summary>
+		public bool Nightmare;
 	}
 
 	/// <summary>

@@ -161,7 +161,7 @@ namespace GameServer
 
 		/// <summary>
 		/// Sweeps a dungeon the lord has won sweep_count times, while the runs stay within the day's
-		/// limits: each run costs the dungeon's stamina and counts as a clear and a win of the day,
+		/// limits: each run costs the dungeon's stamina (none for a nightmare dungeon won, as its game) and counts as a clear and a win of the day,
 		/// and pays a won run's gold and lord exp of the dungeon's reward for each run.
 		/// </summary>
 		JsonObject Sweep(Request request)
@@ -173,7 +173,7 @@ namespace GameServer
 			ClearStage stage = account.ClearStages.Find(s => string.Equals(s.DungeonCode, code, StringComparison.OrdinalIgnoreCase) && s.ClearCount > 0);
 			if (stage == null || !DungeonStamina.TryGetValue(code, out cost))
 				return Error(ERROR_NOT_FOUND_DUNGEON);
-			cost = GameCost(account, NormalMode, code);
+			cost = GameCost(account, stage.Nightmare ? NightmareMode : NormalMode, code);
 			if (count <= 0)
 				return Error(ErrorCode.INVALID_PACKET);
 			JsonObject error = TeamError(account, request.Longs("attack_team"));

@@ -251,6 +251,7 @@ namespace GameServer
 					stage.ScoreType = scoreType;
 				stage.Score = Math.Max(stage.Score, score);
 				stage.ClearCount++;
+				stage.Nightmare |= request.Str("CMD") == "NIGHTMARE_RESULT_GAME";
 			}
 
 			JsonObject answer = new JsonObject
