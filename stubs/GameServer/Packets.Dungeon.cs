@@ -161,8 +161,9 @@ namespace GameServer
 
 		/// <summary>
 		/// Sweeps a dungeon the lord has won sweep_count times, while the runs stay within the day's
-		/// limits: each run costs the dungeon's stamina (none for a nightmare dungeon won, as its game) and counts as a clear and a win of the day,
-		/// and pays a won run's gold and lord exp of the dungeon's reward for each run.
+		/// limits: each run costs the dungeon's stamina (none for a nightmare dungeon won, as its game),
+		/// counts as a clear and a win of the day, and pays a won run's gold and lord exp of the
+		/// dungeon's reward for each run.
 		/// </summary>
 		JsonObject Sweep(Request request)
 		{
