@@ -312,7 +312,7 @@ public class DungeonDetailInfoGUI : WindowGUI
 			return true;
 		case RegionType.GuildRaid:
 			if (GuildRaidManager.instance.isPracticeMode)
-				NetworkManager.instance.SendStartGuildRaidPractice(dungeon.dgId.ToString("X"), -1, -1, AttackTeamManager.instance.GetTeamCombatPower());
+				GuildRaidDungeonDetailInfoGUI.StartPractice(dungeon.dgId);
 			else
 				DungeonManager.instance.StartGuildRaid(ServerResourceType.Item);
 			return true;

@@ -19,6 +19,14 @@ public class GuildRaidDungeonDetailInfoGUI : DungeonDetailInfoGUI
 	private void OnPracticeButtonPressed(GameObject go)
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
-		NetworkManager.instance.SendStartGuildRaidPractice(DungeonManager.instance.curDungeonId.ToString("X"), -1, -1, AttackTeamManager.instance.GetTeamCombatPower());
+		StartPractice(DungeonManager.instance.curDungeonId);
+	}
+
+	/// <summary>
+	/// Starts the raid's dungeon as a practice, with the team in play: the practice button's start and its Restart's.
+	/// </summary>
+	public static void StartPractice(int dungeonID)
+	{
+		NetworkManager.instance.SendStartGuildRaidPractice(dungeonID.ToString("X"), -1, -1, AttackTeamManager.instance.GetTeamCombatPower());
 	}
 }
