@@ -19,25 +19,6 @@ public class LordInfoLobbyGUI : WindowGUI
 	[SerializeField]
 	private GameObject uiShopFunctionMenu;
 
-	protected override void Awake()
-	{
-		EventGenerator.instance.OnLordInfo += OnUpdateLordInfo;
-	}
-
-	protected override void OnDestroy()
-	{
-		if (EventGenerator.instance != null)
-			EventGenerator.instance.OnLordInfo -= OnUpdateLordInfo;
-	}
-
-	/// <summary>
-	/// The lord's goods changed: the lobby's values follow, as the menus' bar does.
-	/// </summary>
-	private void OnUpdateLordInfo(LordFlag flag, LordFlagParameter parameter)
-	{
-		UpdateLordInfo();
-	}
-
 	public void UpdateLordInfo()
 	{
 		LordUser user = LordUserManager.instance.lordUser;

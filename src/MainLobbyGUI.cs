@@ -2603,7 +2603,7 @@ public class MainLobbyGUI : WindowGUI
 
     private void OnUpdateLordInfo(LordFlag flag, LordFlagParameter parameter)
     {
-       
+        uiLordInfo.UpdateLordInfo();
     }
 
     private void OnShopOpenComplete()
