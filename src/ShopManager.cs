@@ -78,7 +78,7 @@ public class ShopManager
 	/// lord couldn't pay), the menus with a shortage box or a shop button, then the main lobby.
 	/// </summary>
 	private static readonly WindowType[] windowsUnderShop = { WindowType.NormalShop, WindowType.GachaShop, WindowType.IntegratedShop,
-		WindowType.WorldBossLobby, WindowType.LordMenu, WindowType.EquipmentMenu, WindowType.HeroInfo, WindowType.SoulGearGUI, WindowType.GuildLobbyGUI, WindowType.MainLobby };
+		WindowType.WorldBossLobby, WindowType.LordMenu, WindowType.EquipmentMenu, WindowType.HeroInfo, WindowType.SoulGearGUI, WindowType.MainLobby };
 
 	/// <summary>The windows that stay beside a shop: its top bar, the lobby's backdrop and the scene's widgets.</summary>
 	private static readonly WindowType[] windowsBesideShop = { WindowType.ShopTopMenu, WindowType.Blind, WindowType.WidgetGUIPrefabs };
