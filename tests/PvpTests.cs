@@ -75,6 +75,35 @@ public class PvpTests : PvpSession
 		RunUntil(() => lord.PvpKey != played);
 	}
 
+	// A matching row's start with no PvP stamina offers the charge; confirmed, it takes the product's price and fills the
+	// PvP stamina on both sides, and the next start is taken.
+	[Fact]
+	public void PvpStaminaChargedFromTheMatchingTabFillsItAndTheNextStartIsTaken()
+	{
+		Rival("Rival", 5);
+		HandStage(0x901, 2304, 6);
+		RegisterPvpTeam();
+		lord.PvpStamina = 0;
+		lord.PvpStaminaTime = DateTime.UtcNow;
+		int jewels = lord.Jewelry;
+		NetworkDefine.urlShopServer = server.Url;
+		Table("ShopDataManager", "{ \"_shopId\": 1376257, \"_gamecashPrice\": 30 }");
+		((JsonArray)server.Packets.Tables["GET_SHOP_LIST"].Fields["shop_list"]).Add(JsonNode.Parse("{ \"shop_code\": \"150001\", \"gamecash_price\": 30 }"));
+		PVPMatchingTabPage matching = OpenPvpWindow().transform.Find("Pages/Matching").GetComponent<PVPMatchingTabPage>();
+		RunUntil(() => matching.GetComponentsInChildren<PVPMatchingListItem>().Length == 1);
+		GameObject start = Field<UIButton>(matching.GetComponentsInChildren<PVPMatchingListItem>()[0], "uiStartButton").gameObject;
+
+		Assert.True(UICamera.Click(start));
+		Click(WindowType.MessageBoxGUIIcon, "uiOKButton");
+		RunUntil(() => PVPManager.instance.myPVPStaminaInfo.curValue == 5);
+		Assert.Equal(5, lord.PvpStamina);
+		Assert.Equal(jewels - 30, lord.Jewelry);
+		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+		Assert.True(UICamera.Click(start));
+		RunUntil(() => lord.PvpKey != 0);
+		Assert.Equal(4, lord.PvpStamina);
+	}
+
 	// A rival's win against the lord's defense team is listed on the PvP window's history page, whose revenge (confirmed)
 	// plays the revenge game; once it is won, the history lists the revenge and the lost defense offers none any more.
 	[Fact]

@@ -34,6 +34,10 @@ namespace GameServer
 		/// once, as the stamina offer's 100001.
 		/// </summary>
 		const int StaminaQuickRecovery = 10;
+		/// <summary>
+		/// The product that fills the lord's PvP stamina to the most (the client's PVPManager charges by this code).
+		/// </summary>
+		const string PvpStaminaCharge = "150001";
 		const int SHOP_NOT_FOUND_CODE = -400, SHOP_NOT_ENOUGH_JEWELRY = -401, SHOP_NOT_ENOUGH_FP = -402, SHOP_NOT_SALE = -404, ShopPurchaseCount = 5;
 		const int SHOP_NO_POPUP = -417, BILLING_VERIFY_FAIL = -3101, BILLING_USED = -3102;
 		/// <summary>
@@ -113,7 +117,7 @@ namespace GameServer
 			if (Field(product, "cash_price") > 0)
 				return Error(SHOP_NOT_SALE);
 			// A product of a kind this server doesn't give is not sold (nothing is charged).
-			if (Field(product, "category") != StaminaQuickRecovery && Array.IndexOf(new[] { ShopGold, ShopJewels, ShopItem, ShopEquipment, ShopDraw }, Field(product, "item_category")) < 0)
+			if (Field(product, "category") != StaminaQuickRecovery && (string)product["shop_code"] != PvpStaminaCharge && Array.IndexOf(new[] { ShopGold, ShopJewels, ShopItem, ShopEquipment, ShopDraw }, Field(product, "item_category")) < 0)
 				return Error(SHOP_NOT_FOUND_CODE);
 			int buyCount = Math.Max(1, (int)request.Long("buy_count"));
 			JsonObject refusal = Charge(account, product, buyCount);
@@ -150,7 +154,8 @@ namespace GameServer
 
 		/// <summary>
 		/// Gives buyCount of what the product sells (its count with the bonus); a draw product
-		/// draws that many pieces of equipment from its draw table, listed in redcoocoo.
+		/// draws that many pieces of equipment from its draw table, listed in redcoocoo; the PvP
+		/// stamina charge fills the PvP stamina.
 		/// </summary>
 		void GiveProduct(Account account, JsonObject product, int buyCount, List<string> table, JsonObject answer)
 		{
@@ -160,6 +165,11 @@ namespace GameServer
 			{
 				RefillStamina(account);
 				account.Stamina += count;
+				return;
+			}
+			if ((string)product["shop_code"] == PvpStaminaCharge)
+			{
+				account.PvpStamina = PvpStaminaMax;
 				return;
 			}
 			switch (Field(product, "item_category"))
