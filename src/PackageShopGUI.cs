@@ -31,8 +31,8 @@ public class PackageShopGUI : WindowGUI
 
         uiPackageTable.transform.parent.GetComponent<UIScrollView>().ResetPosition();
 
-        // Always builds three rows; SetData is not called here.
-        for(int i = 0; i < 3; ++i)
+        PackagePopUpTable[] packagePopUpTables = PackagePopUpTableManager.instance.GetDatasInPackageShop();
+        for(int i = 0; i < packagePopUpTables.Length; ++i)
         {
             GameObject itemObject = NGUITools.AddChild(uiPackageTable.gameObject, uiPackageLiteItem);
             PackageListItem script = itemObject.GetComponent<PackageListItem>();
@@ -41,6 +41,7 @@ public class PackageShopGUI : WindowGUI
                 uiPackageTable.Reposition();
                 uiPackageTable.repositionNow = true;                
             };
+            script.SetData(packagePopUpTables[i], i == 0);
         }
 
         uiPackageTable.Reposition();

@@ -249,16 +249,23 @@ public class LobbyShopTests : LobbySession
 		Assert.False(server.Packets.Orders[0].Given);
 	}
 
-	// The lobby's gift button: the server's gift suggestion (type 1) of a package popup, as the login's shop list brings it,
-	// shows the button with its title on the lobby's opening, and its press opens the package shop of that popup.
-	[Fact]
-	public void GiftButtonShowsTheServersGiftAndOpensItsPackageShop()
+	// A package popup of the server's shop list, its texts (the game's language's) the gift's title and its description.
+	static string Popup(int popup, int group, string description)
+	{
+		string texts = "[\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"Gift\"]";
+		return "{ \"popup_id\": " + popup + ", \"package_group_id\": " + group + ", \"popup_title\": " + texts + ", \"button_title\": " + texts
+			+ ", \"popup_desc\": [[\"\",\"\",\"\"],[\"\",\"\",\"\"],[\"\",\"\",\"\"],[\"\",\"\",\"\"],[\"\",\"\",\"\"],[\"\",\"\",\"\"],[\"\",\"\",\"\"],[\"" + description + "\",\"b\",\"c\"]], \"package_order\": \"1\" }";
+	}
+
+	// The server's gift suggestion (type 1) of package popup 55 and the package popups given, as the login's shop list brings
+	// them: the lobby's opening shows the gift button with its title, and its press opens the package shop.
+	WindowGUI OpenGiftsPackageShop(params string[] popups)
 	{
 		foreach (string table in ShopTables.Concat(LobbyTables))
 			HandDecryptedBundle(table.Split(' ')[0], table.Split(' ')[1], "");
+		foreach (string popup in popups)
+			((JsonArray)server.Packets.Tables["GET_SHOP_LIST"].Fields["shop_package_popup"]).Add(JsonNode.Parse(popup));
 		string texts = "[\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"Gift\"]";
-		((JsonArray)server.Packets.Tables["GET_SHOP_LIST"].Fields["shop_package_popup"]).Add(JsonNode.Parse("{ \"popup_id\": 55, \"package_group_id\": 1"
-			+ ", \"popup_title\": " + texts + ", \"button_title\": " + texts + ", \"popup_desc\": [[\"\",\"\",\"\"],[\"\",\"\",\"\"],[\"\",\"\",\"\"],[\"\",\"\",\"\"],[\"\",\"\",\"\"],[\"\",\"\",\"\"],[\"\",\"\",\"\"],[\"a\",\"b\",\"c\"]], \"package_order\": \"1\" }"));
 		((JsonArray)server.Packets.Tables["GET_SHOP_LIST"].Fields["shop_suggestion"]).Add(JsonNode.Parse("{ \"sg_id\": 2, \"type\": 1, \"start_date\": \"2000-01-01\""
 			+ ", \"end_date\": \"2100-01-01\", \"item_type\": 0, \"shop_code\": \"55\", \"title\": " + texts + ", \"desc\": " + texts + " }"));
 		Assert.True(NetworkManager.instance.SendShopDataList());
@@ -271,7 +278,38 @@ public class LobbyShopTests : LobbySession
 		Assert.Equal("Gift", gift.Find("uiTitleLabel").GetComponent<UILabel>().text);
 		Assert.True(UICamera.Click(gift.gameObject));
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.PackageShop));
+		return GUIManager.instance.GetWindow(WindowType.PackageShop);
+	}
+
+	// The lobby's gift button: the server's gift of a package popup shows the button, and its press opens the package shop of that popup.
+	[Fact]
+	public void GiftButtonShowsTheServersGiftAndOpensItsPackageShop()
+	{
+		OpenGiftsPackageShop(Popup(55, 1, "a"));
 		Assert.Equal(55, PackagePopUpTableManager.instance.PackagePopUpTableID);
+		Assert.DoesNotContain("[Exception]", log.ToString());
+	}
+
+	// The gift's package shop: a row for each of popup 55's rows (not popup 56's) with its description, the first selected;
+	// a tap on the second opens its package group's products (the server's shop list) on the first.
+	[Fact]
+	public void GiftsPackageShopShowsARowForEachOfThePopupsRowsAndATapShowsItsProducts()
+	{
+		foreach (string product in new[] { "1\", \"package_group\": 1, \"display_order\": 1", "2\", \"package_group\": 2, \"display_order\": 1", "3\", \"package_group\": 2, \"display_order\": 2" })
+			((JsonArray)server.Packets.Tables["GET_SHOP_LIST"].Fields["shop_list"]).Add(JsonNode.Parse("{ \"shop_code\": \"" + product
+				+ ", \"shop_name\": [\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"Pack" + product[0] + "\"], \"shop_desc\": [\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\"] }"));
+		WindowGUI shop = OpenGiftsPackageShop(Popup(55, 1, "First"), Popup(55, 2, "Second"), Popup(56, 3, "Other"));
+
+		PackageListItem[] rows = shop.GetComponentsInChildren<PackageListItem>();
+		Assert.Equal(new[] { "First", "Second" }, rows.Select(row => Field<UILabel>(row, "mainLabel").text));
+		Assert.True(Field<GameObject>(rows[0], "selectedObject").activeSelf);
+		Assert.False(Field<GameObject>(rows[1], "selectedObject").activeSelf);
+		Assert.True(UICamera.Click(rows[1].gameObject));
+		Engine.Frame();
+		Assert.Equal(ButtonState.On, Field<SpriteOnOff>(rows[1], "subPackageOnOff").state);
+		PackageSubListItem[] products = rows[1].GetComponentsInChildren<PackageSubListItem>();
+		Assert.Equal(new[] { "Pack2", "Pack3" }, products.Select(product => Field<PackageProductData>(product, "productData").packageShopData.name));
+		Assert.Equal(ButtonState.On, Field<SpriteOnOff>(products[0], "uiOnOff").state);
 		Assert.DoesNotContain("[Exception]", log.ToString());
 	}
 

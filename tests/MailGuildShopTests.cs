@@ -184,7 +184,7 @@ public class MailGuildShopTests : LobbySession
 		Assert.True(UICamera.Click(lobby.GetComponentInChildren<LobbyBannerElements>().gameObject));
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.PackageShop) && !lobby.isOpened);
 		WindowGUI shop = GUIManager.instance.GetWindow(WindowType.PackageShop);
-		Assert.Equal(3, shop.transform.Find("Scroll/uiPackageTable").GetComponentsInChildren<PackageListItem>().Length);
+		Assert.Single(shop.transform.Find("Scroll/uiPackageTable").GetComponentsInChildren<PackageListItem>());
 		Assert.True(top.isOpened);
 		Click(top, "uiCloseButton");
 		Assert.False(shop.isOpened);
