@@ -60,6 +60,58 @@ namespace GameServer
 		}
 
 		/// <summary>
+		/// Today's row of a region's (RegionClearCount) or a dungeon's (DungeonClearCount) entries bought
+		/// back: buy_count, the purchases of the day, and cleared, the wins of the day they gave back.
+		/// </summary>
+		static JsonNode EntriesBought(Account account, int type, string code)
+		{
+			JsonArray rows = account.RowsOf("entries_bought");
+			JsonNode row = FindRow(rows, r => (int)r["daily_type"] == type && string.Equals((string)r["daily_code"], code, StringComparison.OrdinalIgnoreCase) && (DateTime)r["day"] == LocalDay(account));
+			if (row == null)
+				rows.Add(row = new JsonObject { ["daily_type"] = type, ["daily_code"] = code, ["day"] = LocalDay(account), ["buy_count"] = 0, ["cleared"] = 0 });
+			return row;
+		}
+
+		/// <summary>
+		/// The wins of the day of a region or a dungeon that count against its daily limit: those since
+		/// its entries were last bought back.
+		/// </summary>
+		int DayCount(Account account, int type, string code)
+		{
+			return (type == RegionClearCount ? RegionDayClears(account, code) : DayClears(account, code)) - (int)EntriesBought(account, type, code)["cleared"];
+		}
+
+		/// <summary>
+		/// The day's row of a region or a dungeon with a daily limit, as the client's result handler
+		/// reads it (a RegionClear row's code is the region's, a DungeonClear row's the dungeon's).
+		/// </summary>
+		JsonObject DayRow(Account account, int type, string code)
+		{
+			return new JsonObject { ["daily_type"] = type, ["daily_code"] = code, ["daily_count"] = DayCount(account, type, code), ["limit_type"] = DailyPeriod, ["buy_count"] = (int)EntriesBought(account, type, code)["buy_count"] };
+		}
+
+		/// <summary>
+		/// Buys back at the product's price the entries of the day of the region region_code or else
+		/// of the dungeon dungeon_code (the offer of its Enter when they are used up): its wins of the
+		/// day start over at 0 and its purchases of the day count one more, as the client's
+		/// ResetRegionClearCount and ResetDungeonClearCount count them.
+		/// </summary>
+		JsonObject BuyEntries(Request request, JsonObject product)
+		{
+			Account account = request.Account;
+			JsonObject refusal = Charge(account, product, 1);
+			if (refusal != null)
+				return refusal;
+			string region = request.Str("region_code");
+			int type = region != null ? RegionClearCount : DungeonClearCount;
+			string code = region ?? request.Str("dungeon_code");
+			JsonNode row = EntriesBought(account, type, code);
+			row["cleared"] = (int)row["cleared"] + DayCount(account, type, code);
+			row["buy_count"] = (int)row["buy_count"] + 1;
+			return new JsonObject { ["shop_code"] = request.Str("shop_code"), ["lord_info"] = LordInfo(account) };
+		}
+
+		/// <summary>
 		/// The refusal of runs more wins of the dungeon today: past its region's daily limit
 		/// (checked first, as the client's entry checks do) or its own; null when they pass.
 		/// </summary>
@@ -67,17 +119,16 @@ namespace GameServer
 		{
 			string region;
 			int limit;
-			if (DungeonRegions.TryGetValue(code, out region) && RegionUseLimits.TryGetValue(region, out limit) && RegionDayClears(account, region) + runs > limit)
+			if (DungeonRegions.TryGetValue(code, out region) && RegionUseLimits.TryGetValue(region, out limit) && DayCount(account, RegionClearCount, region) + runs > limit)
 				return Error(ERROR_REGION_COUNT_OVER);
-			if (DungeonJoinLimits.TryGetValue(code, out limit) && DayClears(account, code) + runs > limit)
+			if (DungeonJoinLimits.TryGetValue(code, out limit) && DayCount(account, DungeonClearCount, code) + runs > limit)
 				return Error(ERROR_DUNGEON_COUNT_OVER);
 			return null;
 		}
 
 		/// <summary>
 		/// Counts runs wins of the stage's dungeon on the lord's local day; the daily_count rows of
-		/// its region and itself where they have a daily limit, as the client's result handler reads
-		/// them (a RegionClear row's code is the region's, a DungeonClear row's the dungeon's).
+		/// its region and itself where they have a daily limit.
 		/// </summary>
 		JsonArray CountDayClears(Account account, ClearStage stage, int runs)
 		{
@@ -86,9 +137,9 @@ namespace GameServer
 			JsonArray rows = new JsonArray();
 			string region;
 			if (DungeonRegions.TryGetValue(stage.DungeonCode, out region) && RegionUseLimits.ContainsKey(region))
-				rows.Add(new JsonObject { ["daily_type"] = RegionClearCount, ["daily_code"] = region, ["daily_count"] = RegionDayClears(account, region), ["limit_type"] = DailyPeriod, ["buy_count"] = 0 });
+				rows.Add(DayRow(account, RegionClearCount, region));
 			if (DungeonJoinLimits.ContainsKey(stage.DungeonCode))
-				rows.Add(new JsonObject { ["daily_type"] = DungeonClearCount, ["daily_code"] = stage.DungeonCode, ["daily_count"] = stage.DayClearCount, ["limit_type"] = DailyPeriod, ["buy_count"] = 0 });
+				rows.Add(DayRow(account, DungeonClearCount, stage.DungeonCode));
 			return rows;
 		}
 

@@ -112,6 +112,9 @@ namespace GameServer
 				return Error(SHOP_NOT_FOUND_CODE);
 			if (Field(product, "cash_price") > 0)
 				return Error(SHOP_NOT_SALE);
+			// A region's or a dungeon's entries of the day bought back.
+			if (request.Str("region_code") != null || request.Str("dungeon_code") != null)
+				return BuyEntries(request, product);
 			// A product of a kind this server doesn't give is not sold (nothing is charged).
 			if (Field(product, "category") != StaminaQuickRecovery && Array.IndexOf(new[] { ShopGold, ShopJewels, ShopItem, ShopEquipment, ShopDraw }, Field(product, "item_category")) < 0)
 				return Error(SHOP_NOT_FOUND_CODE);
