@@ -14,24 +14,28 @@ public class MessageBoxGUIIcon : MessageBoxGUIComplete
 	private UILabel uiSubPriceLabel;
 
 	/// <summary>
-	/// The close button declines, as Cancel does; an OK-only box, which can't be declined, has none.
+	/// The close button declines, as Cancel does, an OK-only box's offer too (the region's and the
+	/// dungeon's entries bought back, whose handlers take any answer but OK as no).
 	/// </summary>
 	protected override void OnEnable()
 	{
 		base.OnEnable();
-		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnCancelButtonPressed;
+		UIEventListener.Get(uiCloseButton.gameObject).onClick += OnClosePressed;
 	}
 
 	protected override void OnDisable()
 	{
 		base.OnDisable();
-		UIEventListener.Get(uiCloseButton.gameObject).onClick -= OnCancelButtonPressed;
+		UIEventListener.Get(uiCloseButton.gameObject).onClick -= OnClosePressed;
 	}
 
-	protected override void ChangeButtonState(MessageBoxShowType type)
+	/// <summary>
+	/// Declines; the back key's OK that an OK-only box pushed goes with it.
+	/// </summary>
+	void OnClosePressed(GameObject go)
 	{
-		base.ChangeButtonState(type);
-		uiCloseButton.gameObject.SetActive(type != MessageBoxShowType.OK);
+		InputController.instance.RemoveAtPopupAction(OnOKButtonPressed);
+		OnCancelButtonPressed(go);
 	}
 
 	public void Show(MessageBoxIconData data)

@@ -1,5 +1,6 @@
 using System;
 using System.Linq;
+using System.Text.Json.Nodes;
 using Xunit;
 
 // Jobs 16 (infinity dungeon) and 19 (guild raid), and a dungeon's entries of the day, behind the key (job 18, the guild,
@@ -95,6 +96,48 @@ public class LobbyDungeonGuildTests : LobbySession
 		Assert.False(GameRule.instance.IsEnableEnterDungeonWithDungeonClearCount(0xE01));
 		Assert.False(GUIManager.instance.IsOpen(WindowType.InventoryCreatureSmall));
 		Assert.Null(lord.Game);
+		AssertNoException();
+	}
+
+	// The nightmare region's 3 entries of the day used up by a sweep of its cleared dungeon: the detail's Enter offers
+	// their recharge at the shop table's first price (an OK-only box), whose close declines it (nothing bought, nothing
+	// sent); offered again, its OK buys them (the jewels spent) and the Enter starts the game, which the server takes;
+	// its win counts one entry of the day and the one recharge bought, as the server's row answers them.
+	[Fact]
+	public void UsedUpNightmareRegionIsRechargedFromTheOfferAndEnteredAgain()
+	{
+		HandNightmareDungeon("B01");
+		server.Packets.DungeonRegions["B01"] = "B";
+		server.Packets.RegionUseLimits["B"] = 3;
+		Table("ShopDataManager", "{ \"_shopId\": " + 0x280001 + ", \"_category\": 28, \"_gamecashPrice\": 10 }");
+		((JsonArray)server.Packets.Tables["GET_SHOP_LIST"].Fields["shop_list"]).Add(JsonNode.Parse("{ \"shop_code\": \"280001\", \"category\": 28, \"gamecash_price\": 10 }"));
+		NetworkDefine.urlShopServer = server.Url;
+		OpenMenus(MenuLockType.Sweep);
+		OpenTheDetailFromTheList(11, WindowType.DungeonInfo);
+		Click(WindowType.DungeonInfo, "uiSweepButton");
+		Click(WindowType.SweepPlayStartGUI, "uiPlusButton");
+		Click(WindowType.SweepPlayStartGUI, "uiPlusButton");
+		Click(WindowType.SweepPlayStartGUI, "uiSweepButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.SweepPlayRewardGUI));
+		Click(WindowType.SweepPlayRewardGUI, "uiCloseButton");
+		RegionClear region = DungeonManager.instance.GetRegionClear(11);
+		Assert.Equal(3, region.clearCount);
+		int jewels = lord.Jewelry;
+
+		Click(WindowType.DungeonInfo, "uiEnterButton");
+		Click(WindowType.MessageBoxGUIIcon, "uiCloseButton");
+		Assert.False(GUIManager.instance.IsOpen(WindowType.MessageBoxGUIIcon));
+		Click(WindowType.DungeonInfo, "uiEnterButton");
+		Click(WindowType.MessageBoxGUIIcon, "uiOKButton");
+		RunUntil(() => region.clearCount == 0);
+		Assert.Equal(jewels - 10, lord.Jewelry);
+		Click(WindowType.DungeonInfo, "uiEnterButton");
+		RunUntilStage(GameStageType.NightMare);
+		GameStage.instance.missionMgr.CheckCompletedMission(MAINSUBTYPE.MAINTYPE, MISSIONTYPE.NONE, true, string.Empty);
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Assert.Equal(1, region.clearCount);
+		Assert.Equal(1, region.rechargeClearCount);
+		Assert.Equal(jewels - 10, lord.Jewelry);
 		AssertNoException();
 	}
 
