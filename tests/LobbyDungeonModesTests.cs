@@ -158,26 +158,54 @@ public class LobbyDungeonModesTests : LobbySession
 		Assert.False(GUIManager.instance.IsOpen(WindowType.NightmareLobby));
 	}
 
-	// Infinity dungeon 0x601 of region 0x600, whose list the world lobby's tower of dawn opens (the main lobby's Battle
-	// opens the world lobby): its Enter is the infinity manager's start, which goes through the helper pick.
-	[Fact]
-	public void InfinityEnteredFromItsListGoesThroughTheHelperPickToItsStage()
+	// Infinity dungeon 0x601 of region 0x600 (5 stamina a game), whose list the world lobby's tower of dawn opens (the main
+	// lobby's Battle opens the world lobby), and its first floor's detail opened from it; a floor cleared is in the clear
+	// list the lord's login brings. Neither the floor nor its region has a daily limit (255, as the tables hold none).
+	void OpenTheInfinityDetail(bool cleared)
 	{
+		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": " + 0x601 + ", \"_regionId\": " + 0x600 + ", \"_miNo\": 1, \"_costStamina\": 5, \"_joinLimit\": 255, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }");
+		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": " + 0x600 + ", \"_regionType\": 5, \"_useNo\": 255 }");
 		HandStage(0x601, 0x600, 5);
 		HandDecryptedBundle("infinitydungeondata_cn", "InfinityDungeonDataManager", "");
 		HandDecryptedBundle("infinitydungeonschedule_cn", "InfinityDungeonScheduleManager", "");
 		server.Packets.DungeonStamina["601"] = 5;
+		if (cleared)
+		{
+			lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = "601", ClearCount = 1 });
+			Assert.True(NetworkManager.instance.SendGetClearStage());
+			RunUntil(() => DungeonManager.instance.isClearDungeon(0x601));
+		}
 		// The season the infinity list's answer gives: the month running.
 		DungeonInfinityManager.instance.yymm = DateTime.UtcNow.Year % 100 * 100 + DateTime.UtcNow.Month;
 		OpenMenus(MenuLockType.InfinityDungeon);
 		PressInWorldLobby("uiTowerOfDawnButton");
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonList));
 		Click(WindowType.DungeonList, "uiDungeon0");
+	}
+
+	// The infinity floor's Enter is the infinity manager's start, which goes through the helper pick.
+	[Fact]
+	public void InfinityEnteredFromItsListGoesThroughTheHelperPickToItsStage()
+	{
+		OpenTheInfinityDetail(false);
 		Click(WindowType.DungeonInfo, "uiEnterButton");
 		ConfirmTheHelperPick();
 		RunUntilStage(GameStageType.InfinityDungeon);
 		Assert.Equal("INFINITY_START_GAME", lord.Game.Mode);
 		Assert.Equal(lord.Game.Key, LordUserManager.instance.lordUser.dungeonKey);
+	}
+
+	// A cleared infinity floor costs no stamina, as the client prices it: its game takes none on either side.
+	[Fact]
+	public void ClearedInfinityFloorIsPlayedWithoutStamina()
+	{
+		int stamina = lord.Stamina;
+		OpenTheInfinityDetail(true);
+		Click(WindowType.DungeonInfo, "uiEnterButton");
+		ConfirmTheHelperPick();
+		RunUntilStage(GameStageType.InfinityDungeon);
+		Assert.Equal(stamina, lord.Stamina);
+		Assert.Equal(stamina, LordUserManager.instance.lordUser.stamina);
 	}
 
 	// Nightmare dungeon 0xB01 (no entry limit of its own) of a nightmare region (type 11) with 3 entries a day, whose route

@@ -127,13 +127,13 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// A game's stamina, as the client prices it: a nightmare dungeon the lord has cleared costs none;
+		/// A game's stamina, as the client prices it: a nightmare dungeon or an infinity floor the lord has cleared costs none;
 		/// the running events of the dungeon, then of its region (GET_EVENT_TABLE's event_tables), each
 		/// take their cost_stamina_rate off (truncated), and no cost is below 0.
 		/// </summary>
 		int GameCost(Account account, string mode, string code)
 		{
-			if (mode == NightmareMode && account.ClearStages.Exists(s => string.Equals(s.DungeonCode, code, StringComparison.OrdinalIgnoreCase) && s.ClearCount > 0))
+			if ((mode == NightmareMode || mode == InfinityMode) && account.ClearStages.Exists(s => string.Equals(s.DungeonCode, code, StringComparison.OrdinalIgnoreCase) && s.ClearCount > 0))
 				return 0;
 			int cost = DungeonStamina[code];
 			foreach (JsonNode running in DungeonEvents(code).Where(e => e != null))
