@@ -187,11 +187,18 @@ public class DungeonDetailInfoGUI : WindowGUI
 		OpenRunsWindow(GameRule.IsCanDungeonSweep(dungeon), ClientMessage.SweepPlayEnableAfterClearDungeon, WindowType.SweepPlayStartGUI);
 	}
 
+	/// <summary>
+	/// An infinity dungeon is never played repeatedly: its Repeat is refused, a floor cleared with its own message.
+	/// </summary>
 	private void OnRepeatButtonPressed(GameObject go)
 	{
 		DungeonData dungeon = DungeonManager.instance.curDungeon;
-		OpenRunsWindow(GameRule.IsCanDungeonRepeat(dungeon) && DungeonManager.instance.isClearDungeon(dungeon.dgId, false),
-			ClientMessage.RepeatPlayEnableAfterClearDungeon, WindowType.RepeatPlayStart);
+		bool isCleared = DungeonManager.instance.isClearDungeon(dungeon.dgId, false);
+		bool isInfinity = GameRule.instance.IsInfinityDungeon(dungeon.regionId);
+		ClientMessage refusal = ClientMessage.RepeatPlayEnableAfterClearDungeon;
+		if (isInfinity)
+			refusal = isCleared ? ClientMessage.RepeatPlayCannotUseClearedInInfinityDungeon : ClientMessage.RepeatPlayCannotUseInInfinityDungeon;
+		OpenRunsWindow(GameRule.IsCanDungeonRepeat(dungeon) && isCleared && !isInfinity, refusal, WindowType.RepeatPlayStart);
 	}
 
 	/// <summary>

@@ -208,6 +208,22 @@ public class LobbyDungeonModesTests : LobbySession
 		Assert.Equal(stamina, LordUserManager.instance.lordUser.stamina);
 	}
 
+	// An infinity floor is not played repeatedly: a cleared floor's Repeat is refused with its message and no repeat starts.
+	// Nothing bounds the runs of the free floor, so its detail counts none.
+	[Fact]
+	public void ClearedInfinityFloorsRepeatIsRefused()
+	{
+		HandStrings("{ \"_id\": 9585, \"_text\": \"No repeat on a cleared floor\" }");
+		OpenMenus(MenuLockType.RepeatPlay);
+		OpenTheInfinityDetail(true);
+		Assert.Equal("0", GUIManager.instance.GetWindow(WindowType.DungeonInfo).transform.Find("uiSweepCountLabel").GetComponent<UILabel>().text);
+		Click(WindowType.DungeonInfo, "uiRepeatButton");
+		Assert.Equal("No repeat on a cleared floor", MessageBoxManager.instance.messageBox.transform.Find("uiDesc").GetComponent<UILabel>().text);
+		Assert.False(GUIManager.instance.IsOpen(WindowType.RepeatPlayStart));
+		Assert.False(RepeatPlayManager.instance.isRepeating);
+		Assert.Null(lord.Game);
+	}
+
 	// Nightmare dungeon 0xB01 (no entry limit of its own) of a nightmare region (type 11) with 3 entries a day, whose route
 	// leads to 0xB02: its Enter is the nightmare manager's start, which passes the region's clear count and the mission
 	// before it and sends both starts itself; the game costs 2 nightmare stamina (the client's table and the server's), which
