@@ -226,11 +226,8 @@ public class SweepRepeatTests : LobbySession
 	}
 
 	// The event tower's dungeon (a mode's, region 14, 5 stamina a run: its row handed before the stage's), cleared: its
-	// detail's Repeat of two runs starts each with the tower's own start (the server takes no normal start of it), whose
-	// answer goes on to its second start with no helper pick: the first run's stage loads as the tower's, and its won result
-	// counts down to the second run's stage.
-	[Fact]
-	public void ModeDungeonIsPlayedRepeatedlyWithItsModesOwnStart()
+	// detail's Repeat of two runs is started, and the first run's stage loads.
+	void RepeatTheEventTowerTwice()
 	{
 		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": " + 0xE01 + ", \"_regionId\": 14, \"_miNo\": 1, \"_costStamina\": 5, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }");
 		HandStage(0xE01, 14, 14);
@@ -244,6 +241,15 @@ public class SweepRepeatTests : LobbySession
 		Click(WindowType.RepeatPlayStart, "uiPlusButton");
 		Click(WindowType.RepeatPlayStart, "uiStartButton");
 		PlayRun(null, 0);
+	}
+
+	// The tower's repeat starts each run with the tower's own start (the server takes no normal start of it), whose answer
+	// goes on to its second start with no helper pick: the first run's stage loads as the tower's, and its won result
+	// counts down to the second run's stage.
+	[Fact]
+	public void ModeDungeonIsPlayedRepeatedlyWithItsModesOwnStart()
+	{
+		RepeatTheEventTowerTwice();
 		Assert.False(GUIManager.instance.IsOpen(WindowType.InventoryCreatureSmall));
 		Assert.Equal(GameStageType.TowerOfGodEventDungeon, GameStage.instance.stageType);
 
@@ -253,6 +259,23 @@ public class SweepRepeatTests : LobbySession
 		PlayRun(first, 0);
 		Assert.Equal(GameStageType.TowerOfGodEventDungeon, GameStage.instance.stageType);
 		Assert.Equal(40, LordUserManager.instance.lordUser.stamina);
+		Assert.DoesNotContain("[Exception]", log.ToString());
+	}
+
+	// The tower's dungeon with one win a day on the server: the repeat's first run is won, the second's start is refused
+	// (past the day's limit), which stops the repeat: the reward window shows the one run cleared, no run waits.
+	[Fact]
+	public void RepeatWhoseRunTheServerRefusesStops()
+	{
+		server.Packets.DungeonJoinLimits["E01"] = 1;
+		RepeatTheEventTowerTwice();
+		GameStage.instance.missionMgr.CheckCompletedMission(MAINSUBTYPE.MAINTYPE, MISSIONTYPE.NONE, true, string.Empty);
+
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.RepeatPlayRewardGUI));
+		Assert.Contains("[TOG_START_GAME] error", log.ToString());
+		Assert.False(RepeatPlayManager.instance.isRepeating);
+		Assert.False(GUIManager.instance.IsOpen(WindowType.RepeatPlayGUI));
+		Assert.Equal("1", Label(WindowType.RepeatPlayRewardGUI, "uiClearCountLabel"));
 		Assert.DoesNotContain("[Exception]", log.ToString());
 	}
 
