@@ -351,8 +351,8 @@ public partial class NetworkManager : MonoBehaviour {
 			return;
 		}
 
-		OnUpdateShopBuy(p.shop_code, r, false, false);
 		DungeonManager.instance.ResetRegionClearCount(DataFunc.ConvertHexU32(p.region_code));
+		OnUpdateShopBuy(p.shop_code, r, false, false);
 		EventGenerator.instance.UpdateDailyData();
 	}
 
@@ -378,8 +378,8 @@ public partial class NetworkManager : MonoBehaviour {
 			return;
 		}
 
-		OnUpdateShopBuy(p.shop_code, r, false, false);
 		DungeonManager.instance.ResetDungeonClearCount(DataFunc.ConvertHexU32(p.dungeon_code));
+		OnUpdateShopBuy(p.shop_code, r, false, false);
 		EventGenerator.instance.UpdateDailyData();
 	}
 

@@ -131,6 +131,7 @@ public class LobbyDungeonGuildTests : LobbySession
 		Click(WindowType.MessageBoxGUIIcon, "uiOKButton");
 		RunUntil(() => region.clearCount == 0);
 		Assert.Equal(jewels - 10, lord.Jewelry);
+		Assert.Equal("3", Label(WindowType.DungeonInfo, "uiSweepCountLabel"));
 		Click(WindowType.DungeonInfo, "uiEnterButton");
 		RunUntilStage(GameStageType.NightMare);
 		GameStage.instance.missionMgr.CheckCompletedMission(MAINSUBTYPE.MAINTYPE, MISSIONTYPE.NONE, true, string.Empty);

@@ -595,6 +595,11 @@ public abstract class LobbySession : IDisposable
 		Assert.True(UICamera.Click(GUIManager.instance.GetWindow(window).transform.Find(path).gameObject));
 	}
 
+	protected static string Label(WindowType window, string path)
+	{
+		return GUIManager.instance.GetWindow(window).transform.Find(path).GetComponent<UILabel>().text;
+	}
+
 	// A window's button (its field, a widget or an object; else its path under the window), tapped, and the frame it acts in.
 	protected static void Click(object window, string button)
 	{

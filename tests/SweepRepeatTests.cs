@@ -26,11 +26,6 @@ public class SweepRepeatTests : LobbySession
 		ClearManagers();
 	}
 
-	static string Label(WindowType window, string path)
-	{
-		return GUIManager.instance.GetWindow(window).transform.Find(path).GetComponent<UILabel>().text;
-	}
-
 	// Region 256's dungeons 1 (cleared: the login's clear list holds it) and 2, costing 5 stamina a run, the lord's one
 	// creature in his team, with the stamina given, and the dungeon that opens the sweep and repeat menus cleared.
 	void HandClearedDungeon(int stamina)
