@@ -216,7 +216,7 @@ public class LobbyDungeonModesTests : LobbySession
 		HandStrings("{ \"_id\": 9585, \"_text\": \"No repeat on a cleared floor\" }");
 		OpenMenus(MenuLockType.RepeatPlay);
 		OpenTheInfinityDetail(true);
-		Assert.Equal("0", GUIManager.instance.GetWindow(WindowType.DungeonInfo).transform.Find("uiSweepCountLabel").GetComponent<UILabel>().text);
+		Assert.Equal("0", Label(WindowType.DungeonInfo, "uiSweepCountLabel"));
 		Click(WindowType.DungeonInfo, "uiRepeatButton");
 		Assert.Equal("No repeat on a cleared floor", MessageBoxManager.instance.messageBox.transform.Find("uiDesc").GetComponent<UILabel>().text);
 		Assert.False(GUIManager.instance.IsOpen(WindowType.RepeatPlayStart));
@@ -272,7 +272,7 @@ public class LobbyDungeonModesTests : LobbySession
 		RunUntil(() => DungeonManager.instance.isClearDungeon(0xB00));
 
 		OpenTheDetailFromTheList(11, WindowType.DungeonInfo);
-		Assert.Equal("1", GUIManager.instance.GetWindow(WindowType.DungeonInfo).transform.Find("uiSweepCountLabel").GetComponent<UILabel>().text);
+		Assert.Equal("1", Label(WindowType.DungeonInfo, "uiSweepCountLabel"));
 		Click(WindowType.DungeonInfo, "uiEnterButton");
 		RunUntil(() => lord.Game != null && lord.Game.Started);
 		Assert.Equal("NIGHTMARE_START_GAME", lord.Game.Mode);

@@ -257,6 +257,15 @@ public class SweepRepeatTests : LobbySession
 		Assert.DoesNotContain("[Exception]", log.ToString());
 	}
 
+	// The repeat stopped with its totals: the reward window shows the one run cleared, no run waits.
+	void AssertStoppedAfterOneRun()
+	{
+		Assert.False(RepeatPlayManager.instance.isRepeating);
+		Assert.False(GUIManager.instance.IsOpen(WindowType.RepeatPlayGUI));
+		Assert.Equal("1", Label(WindowType.RepeatPlayRewardGUI, "uiClearCountLabel"));
+		Assert.DoesNotContain("[Exception]", log.ToString());
+	}
+
 	// The tower's dungeon with one win a day on the server: the repeat's first run is won, the second's start is refused
 	// (past the day's limit), which stops the repeat: the reward window shows the one run cleared, no run waits.
 	[Fact]
@@ -268,10 +277,7 @@ public class SweepRepeatTests : LobbySession
 
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.RepeatPlayRewardGUI));
 		Assert.Contains("[TOG_START_GAME] error", log.ToString());
-		Assert.False(RepeatPlayManager.instance.isRepeating);
-		Assert.False(GUIManager.instance.IsOpen(WindowType.RepeatPlayGUI));
-		Assert.Equal("1", Label(WindowType.RepeatPlayRewardGUI, "uiClearCountLabel"));
-		Assert.DoesNotContain("[Exception]", log.ToString());
+		AssertStoppedAfterOneRun();
 	}
 
 	// The ticket dungeon (a mode's, 5 stamina a run: its row handed before the stage's), cleared, with one ticket held: a
@@ -297,10 +303,7 @@ public class SweepRepeatTests : LobbySession
 
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.RepeatPlayRewardGUI));
 		Assert.Equal("Not enough items", MessageBoxManager.instance.messageBox.transform.Find("uiDesc").GetComponent<UILabel>().text);
-		Assert.False(RepeatPlayManager.instance.isRepeating);
-		Assert.False(GUIManager.instance.IsOpen(WindowType.RepeatPlayGUI));
-		Assert.Equal("1", Label(WindowType.RepeatPlayRewardGUI, "uiClearCountLabel"));
-		Assert.DoesNotContain("[Exception]", log.ToString());
+		AssertStoppedAfterOneRun();
 	}
 
 	// A cleared nightmare dungeon costs nothing: its runs are bounded not by stamina but by its region's 3 entries a day
