@@ -135,8 +135,8 @@ public class LearnSkillTableManager : ScriptableObject
     }
 
     /// <summary>
-    /// Skills 2 to 5 map to fields 2 to 5, and the first row with that field true is returned; any
-    /// other index gives null.
+    /// Skill indices 1 to 4 (0 is the basic attack) map to fields 2 to 5, skill1 to skill4, and the
+    /// first row with that field true is returned; any other index gives null.
     /// </summary>
     public LearnSkillTable GetLearnSkillbySkillIndex(int skillIndex)
     {

@@ -1,7 +1,7 @@
 public enum SkillIndex
 {
-	SKILL_2 = 2,
-	SKILL_3 = 3,
-	SKILL_4 = 4,
-	SKILL_5 = 5
+	SKILL_2 = 1,
+	SKILL_3 = 2,
+	SKILL_4 = 3,
+	SKILL_5 = 4
 }

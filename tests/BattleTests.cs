@@ -153,7 +153,8 @@ public class BattleTests : LobbySession
 	}
 
 	// The battle's tables and prefabs: the dungeon, a member (creature 1) and a monster (9) of the given strength.
-	internal static void HandBattle(string[] rows, int turnLimit, int memberHp, int memberAttack, int monsterAttack, int region = 1)
+	internal static void HandBattle(string[] rows, int turnLimit, int memberHp, int memberAttack, int monsterAttack, int region = 1,
+		string learnSkills = "{ \"_grade\": 0, \"_level\": 0, \"_skill1\": true }")
 	{
 		HandDungeon(rows, turnLimit, region);
 		HandTable("monsterdata_cn", "MonsterDataManager", "{ \"_monsterId\": 9, \"_boss\": 1, \"_creatureid\": 2, \"_level\": 1, \"_hp\": 20, \"_ap\": " + monsterAttack + ", \"_movePoint\": 3, \"_moveSpeed\": 1 }");
@@ -164,7 +165,7 @@ public class BattleTests : LobbySession
 			"{ \"_skillId\": 101, \"_turnEnd\": 2, \"_skillTarget\": 1, \"_targetNo\": 1, \"_range\": 1, \"_effectChance\": 1, \"_effect01\": 201, \"_effect02\": -1, \"_effect03\": -1, \"_effect04\": -1 }");
 		HandTable("skilleffecttable_cn", "SkillEffectTableManager", "{ \"_skillEffectId\": 200, \"_effectTarget\": 0, \"_effectValue\": 1, \"_effectChance\": 1 }, " +
 			"{ \"_skillEffectId\": 201, \"_skillEffectType\": 18, \"_skillAffectedType\": 4, \"_effectTarget\": 0, \"_effectValue\": -2, \"_effectChance\": 1 }");
-		HandTable("learnskilltable_cn", "LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0, \"_skill1\": true }");
+		HandTable("learnskilltable_cn", "LearnSkillTableManager", learnSkills);
 		HandTable("speakmonster_cn", "SpeakMonsterManager", "");
 		HandTable("equipsetbonustable_cn", "EquipSetBonusTableManager", "");
 		HandTable("jpvoicetable_cn", "JPVoiceTableManager", "");
@@ -293,5 +294,19 @@ public class BattleTests : LobbySession
 		Assert.True(UICamera.Click(endTurn.gameObject));
 		RunUntil(() => GameStage.instance.currentCamp.campType == GameCampType.Opponent0);
 		RunUntil(() => GameStage.instance.currentTurnNo == 1 && GameStage.instance.currentCamp.campType == GameCampType.Player0);
+	}
+
+	// The member's first skill (index 1, after the basic attack) opens at level 5, the learn-skill table's second row:
+	// its turn starts without an exception and the locked first skill's button tells that level.
+	[Fact]
+	public void AHerosTurnWithItsFirstSkillLockedLogsNoException()
+	{
+		HandBattle(Rows, 10, 100, 1, 5, learnSkills: "{ \"_grade\": 0, \"_level\": 0 }, { \"_grade\": 0, \"_level\": 5, \"_skill1\": true }");
+		HandStrings("{ \"_id\": 24612, \"_text\": \"Lv.{0}\" }");
+		StartedFromTheLobby(-1);
+		Character[] sides = StartBattle(Rows);
+		RunUntil(() => sides[0].states.IsEqualState<HandleInputState>() && GUIManager.instance.IsOpen(WindowType.ActionButtonGUI));
+		AssertNoException();
+		Assert.Equal("Lv.5", Label(WindowType.ActionButtonGUI, "Cast1/uiOffLabels"));
 	}
 }
