@@ -1,8 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// The message box that asks to pay: text, price and currency icon, OK and Cancel (and close, as
-/// Cancel). The caller's handler gets the button pressed.
+/// The message box that asks to pay: text, price and currency icon, OK and Cancel (and close and the
+/// back key, as Cancel). The caller's handler gets the button pressed.
 /// </summary>
 public class MessageBoxGUIIcon : MessageBoxGUIComplete
 {
@@ -15,7 +15,7 @@ public class MessageBoxGUIIcon : MessageBoxGUIComplete
 
 	/// <summary>
 	/// The close button declines, as Cancel does, an OK-only box's offer too (the region's and the
-	/// dungeon's entries bought back, whose handlers take any answer but OK as no).
+	/// dungeon's entries bought back, whose handlers take any answer but OK as no); so does its back key.
 	/// </summary>
 	protected override void OnEnable()
 	{
@@ -30,12 +30,34 @@ public class MessageBoxGUIIcon : MessageBoxGUIComplete
 	}
 
 	/// <summary>
-	/// Declines; the back key's OK that an OK-only box pushed goes with it.
+	/// Declines; on an OK-only box its back key goes with it.
 	/// </summary>
 	void OnClosePressed(GameObject go)
 	{
-		InputController.instance.RemoveAtPopupAction(OnOKButtonPressed);
+		InputController.instance.RemoveAtPopupAction(OnClosePressed);
 		OnCancelButtonPressed(go);
+	}
+
+	/// <summary>
+	/// An OK-only box's back key does what the close does, in place of the OK the base pushes.
+	/// </summary>
+	protected override void ChangeButtonState(MessageBoxShowType type)
+	{
+		base.ChangeButtonState(type);
+		if (type == MessageBoxShowType.OK)
+		{
+			InputController.instance.RemoveAtPopupAction(OnOKButtonPressed);
+			InputController.instance.PushPopup(OnClosePressed);
+		}
+	}
+
+	/// <summary>
+	/// OK takes the back key's close with it.
+	/// </summary>
+	protected override void OnOKButtonPressed(GameObject go)
+	{
+		InputController.instance.RemoveAtPopupAction(OnClosePressed);
+		base.OnOKButtonPressed(go);
 	}
 
 	public void Show(MessageBoxIconData data)

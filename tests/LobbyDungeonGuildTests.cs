@@ -106,22 +106,7 @@ public class LobbyDungeonGuildTests : LobbySession
 	[Fact]
 	public void UsedUpNightmareRegionIsRechargedFromTheOfferAndEnteredAgain()
 	{
-		HandNightmareDungeon("B01");
-		server.Packets.DungeonRegions["B01"] = "B";
-		server.Packets.RegionUseLimits["B"] = 3;
-		Table("ShopDataManager", "{ \"_shopId\": " + 0x280001 + ", \"_category\": 28, \"_gamecashPrice\": 10 }");
-		((JsonArray)server.Packets.Tables["GET_SHOP_LIST"].Fields["shop_list"]).Add(JsonNode.Parse("{ \"shop_code\": \"280001\", \"category\": 28, \"gamecash_price\": 10 }"));
-		NetworkDefine.urlShopServer = server.Url;
-		OpenMenus(MenuLockType.Sweep);
-		OpenTheDetailFromTheList(11, WindowType.DungeonInfo);
-		Click(WindowType.DungeonInfo, "uiSweepButton");
-		Click(WindowType.SweepPlayStartGUI, "uiPlusButton");
-		Click(WindowType.SweepPlayStartGUI, "uiPlusButton");
-		Click(WindowType.SweepPlayStartGUI, "uiSweepButton");
-		RunUntil(() => GUIManager.instance.IsOpen(WindowType.SweepPlayRewardGUI));
-		Click(WindowType.SweepPlayRewardGUI, "uiCloseButton");
-		RegionClear region = DungeonManager.instance.GetRegionClear(11);
-		Assert.Equal(3, region.clearCount);
+		RegionClear region = UseUpTheNightmareRegion();
 		int jewels = lord.Jewelry;
 
 		Click(WindowType.DungeonInfo, "uiEnterButton");
@@ -140,6 +125,47 @@ public class LobbyDungeonGuildTests : LobbySession
 		Assert.Equal(1, region.rechargeClearCount);
 		Assert.Equal(jewels - 10, lord.Jewelry);
 		AssertNoException();
+	}
+
+	// The back key on that offer does what its close does: declines it (nothing bought, the day's count kept). The
+	// engine stand-in feeds no key, so the back key goes in a frame on where InputController.Update takes Escape.
+	[Fact]
+	public void BackKeyOnTheUsedUpRegionsOfferDeclinesItAsItsCloseDoes()
+	{
+		RegionClear region = UseUpTheNightmareRegion();
+		int jewels = lord.Jewelry;
+
+		Click(WindowType.DungeonInfo, "uiEnterButton");
+		UnityEngine.Engine.Frame();
+		typeof(InputController).GetMethod("BackButtonProcess", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(InputController.instance, null);
+		RunUntil(() => !PacketLockManager.instance.IsLock("SHOP_BUY"));
+		Assert.False(GUIManager.instance.IsOpen(WindowType.MessageBoxGUIIcon));
+		Assert.Equal(3, region.clearCount);
+		Assert.Equal(jewels, lord.Jewelry);
+		AssertNoException();
+	}
+
+	// The nightmare region's dungeon B01 with its 3 entries of the day used up by a sweep and their recharge on sale at 10
+	// jewels; its detail open.
+	RegionClear UseUpTheNightmareRegion()
+	{
+		HandNightmareDungeon("B01");
+		server.Packets.DungeonRegions["B01"] = "B";
+		server.Packets.RegionUseLimits["B"] = 3;
+		Table("ShopDataManager", "{ \"_shopId\": " + 0x280001 + ", \"_category\": 28, \"_gamecashPrice\": 10 }");
+		((JsonArray)server.Packets.Tables["GET_SHOP_LIST"].Fields["shop_list"]).Add(JsonNode.Parse("{ \"shop_code\": \"280001\", \"category\": 28, \"gamecash_price\": 10 }"));
+		NetworkDefine.urlShopServer = server.Url;
+		OpenMenus(MenuLockType.Sweep);
+		OpenTheDetailFromTheList(11, WindowType.DungeonInfo);
+		Click(WindowType.DungeonInfo, "uiSweepButton");
+		Click(WindowType.SweepPlayStartGUI, "uiPlusButton");
+		Click(WindowType.SweepPlayStartGUI, "uiPlusButton");
+		Click(WindowType.SweepPlayStartGUI, "uiSweepButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.SweepPlayRewardGUI));
+		Click(WindowType.SweepPlayRewardGUI, "uiCloseButton");
+		RegionClear region = DungeonManager.instance.GetRegionClear(11);
+		Assert.Equal(3, region.clearCount);
+		return region;
 	}
 
 	[Fact]
