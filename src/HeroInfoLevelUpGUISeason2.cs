@@ -52,13 +52,21 @@ public class HeroInfoLevelUpGUISeason2 : InventoryBaseGUI
 	}
 
 	/// <summary>
-	/// The picked materials go into the hero; nothing picked sends nothing.
+	/// The picked materials go into the hero; nothing picked sends nothing, and a hero at the level
+	/// cap of its rebirth is refused with the reason and sends nothing.
 	/// </summary>
 	private void OnComposeButtonPressed(GameObject go)
 	{
 		if (creature == null || selectedPortraits.Count == 0)
 		{
 			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
+			return;
+		}
+		string reason;
+		if (!GameRule.CanCreatureComposeEXP(creature.instanceId, true, out reason))
+		{
+			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
+			AlarmManager.instance.AlarmClientMessage(reason);
 			return;
 		}
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);

@@ -58,7 +58,7 @@ public class HeroEquipListTests : LobbySession
 	{
 		Table("CreatureDataManager", "{ \"_creatureId\": 1, \"_creatureType\": 1, \"_levelType\": 2, \"_graphicPrefeb\": \"Unit\", \"_skill0\": 81, \"_skill1\": 82, \"_skill2\": -1, \"_skill3\": -1, \"_skill4\": -1 }, "
 			+ "{ \"_creatureId\": 2, \"_creatureType\": 3, \"_levelType\": 2, \"_skill0\": -1, \"_skill1\": -1, \"_skill2\": -1, \"_skill3\": -1, \"_skill4\": -1 }");
-		Table("LevelTable1Manager", "{ \"_level\": 1, \"_needExp\": 100, \"_totalExp\": 100 }");
+		Table("LevelTable1Manager", "{ \"_level\": 1, \"_needExp\": 100, \"_totalExp\": 100 }, { \"_level\": 2, \"_needExp\": 100, \"_totalExp\": 200 }");
 		// The model of a team member in the lobby.
 		BattleTests.HandPrefab(ResourceManager.MonsterPrefabDirectory, "Unit", "{ \"type\": \"Animation\" }");
 		Table("LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0, \"_skill1\": true }");

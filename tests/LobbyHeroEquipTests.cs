@@ -121,6 +121,26 @@ public class LobbyHeroEquipTests : LobbySession
 		AssertNoException();
 	}
 
+	// A hero at the cap of its rebirth (level 3 of the level table's 3) takes no material: the compose
+	// button tells the reason and sends nothing.
+	[Fact]
+	public void ComposingIntoACappedHeroIsRefusedAndNothingSent()
+	{
+		GameServer.Creature[] heroes = Heroes(3, 1);
+		HandStrings("{ \"_id\": 24676, \"_text\": \"Max level\" }");
+		int gold = lord.Gold = 1000;
+		Click(HeroWindow(heroes[0].Idx).uiMenuDetailInfo, "uiLevelUpButton");
+		HeroInfoLevelUpGUISeason2 levelUp = GUIManager.instance.GetWindow(WindowType.HeroInfoLevelUp) as HeroInfoLevelUpGUISeason2;
+		Tap(levelUp.GetPortraitAtId(heroes[1].Idx));
+
+		Click(levelUp, "uiComposeButton");
+		RunUntil(() => !PacketLockManager.instance.IsLock("SUMEXP_CREATURE"));
+		Assert.Equal(2, lord.Creatures.Count);
+		Assert.Equal(gold, lord.Gold);
+		Assert.Equal("Max level", MessageBoxManager.instance.messageBox.transform.Find("uiDesc").GetComponent<UILabel>().text);
+		AssertNoException();
+	}
+
 	[Fact]
 	public void RebirthButtonRebirthsAHeroOfItsLevelAndTellsALowerOneWhy()
 	{
