@@ -160,13 +160,16 @@ public class DungeonDetailInfoGUI : WindowGUI
 	}
 
 	/// <summary>
-	/// The lord's stamina changed (a sweep, a run, a recharge): the runs it pays for follow.
+	/// The lord's stamina changed (a sweep, a run, a recharge): the runs it pays for follow (no number
+	/// where nothing bounds them).
 	/// </summary>
 	private void OnUpdateLordInfo(LordFlag flag, LordFlagParameter parameter)
 	{
 		DungeonData dungeon = DungeonManager.instance.curDungeon;
-		if (dungeon != null)
-			uiSweepCountLabel.text = SweepPlayManager.instance.GetMaxSweepCount(dungeon).ToString();
+		if (dungeon == null)
+			return;
+		int runs = SweepPlayManager.instance.GetMaxSweepCount(dungeon);
+		uiSweepCountLabel.text = runs == int.MaxValue ? string.Empty : runs.ToString();
 	}
 
 	private void OnUpdateRecommendHero(List<int> heroList)

@@ -32,8 +32,8 @@ public class SweepPlayManager
 	/// <summary>
 	/// The most runs of the dungeon the lord's stamina (a nightmare dungeon's: the nightmare stamina)
 	/// pays for at once; a dungeon that costs none, the entries its region and it have left today (the
-	/// entry checks' counts, GameRule.CanPlayDungeon), none when neither has a daily limit (a cleared
-	/// infinity floor: no count is shown or offered).
+	/// entry checks' counts, GameRule.CanPlayDungeon), int.MaxValue when neither has a daily limit (no
+	/// bound), but none for a cleared infinity floor (not swept or repeated).
 	/// </summary>
 	public int GetMaxSweepCount(DungeonData dungeon)
 	{
@@ -49,7 +49,7 @@ public class SweepPlayManager
 		DungeonClear dungeonClear = DungeonManager.instance.GetDungeonClear(dungeon.dgId);
 		if (dungeonClear != null && dungeonClear.IsLimitedClearCountDungeon())
 			runs = System.Math.Min(runs, dungeonClear.maxClearCount - dungeonClear.clearCount);
-		return runs == int.MaxValue ? 0 : runs;
+		return runs == int.MaxValue && GameRule.instance.IsInfinityDungeon(dungeon.regionId) ? 0 : runs;
 	}
 
 	/// <summary>

@@ -222,13 +222,14 @@ public abstract class LobbySession : IDisposable
 		return menu;
 	}
 
-	// Region 256's dungeons 1 and 2 in a route, 5 stamina a run, on the battles' map; with the route and dungeon of the
-	// bridge region 274, which the world choice reads, and the route of the first coocoo dungeon (a bundle handed twice
-	// keeps its first).
+	// Region 256's dungeons 1 and 2 in a route, 5 stamina a run, on the battles' map, the region and dungeon 1 with no day
+	// limit (255); with the route and dungeon of the bridge region 274, which the world choice reads, and the route of the
+	// first coocoo dungeon (a bundle handed twice keeps its first).
 	protected static void HandRegion256()
 	{
-		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 1, \"_regionId\": 256, \"_miNo\": 1, \"_costStamina\": 5, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }, "
+		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 1, \"_regionId\": 256, \"_miNo\": 1, \"_costStamina\": 5, \"_joinLimit\": 255, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }, "
 			+ "{ \"_dgId\": 2, \"_regionId\": 256, \"_miNo\": 1, \"_costStamina\": 5, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }, { \"_dgId\": 5, \"_regionId\": 274, \"_miNo\": 1 }");
+		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 256, \"_regionType\": 0, \"_useNo\": 255 }");
 		HandDecryptedBundle("routedata_cn", "RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 256, \"_dgId\": 1, \"_predgId\": -1, \"_nextdgId\": 2 }, { \"_routeId\": 2, \"_regionId\": 256, \"_dgId\": 2, \"_predgId\": 1 }, "
 			+ "{ \"_routeId\": 3, \"_regionId\": 274, \"_dgId\": 5, \"_predgId\": 4 }, { \"_routeId\": 0, \"_regionId\": 1792, \"_dgId\": 3, \"_predgId\": 2, \"_nextdgId\": 4 }");
 	}

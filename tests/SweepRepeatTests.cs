@@ -118,6 +118,18 @@ public class SweepRepeatTests : LobbySession
 		Assert.DoesNotContain("[Exception]", log.ToString());
 	}
 
+	// Running events of the codes given, each taking the rate of a run's stamina off, come in the server's event table (as
+	// the scheduler's request brings them), dungeon 1's among them.
+	void HandRunningEvents(string rate, params string[] codes)
+	{
+		foreach (string code in codes)
+			((JsonArray)server.Packets.Tables["GET_EVENT_TABLE"].Fields["event_tables"]).Add(JsonNode.Parse("{ " + code + ", "
+				+ "\"control_type\": 0, \"start_date\": \"2000-01-01T00:00:00\", \"end_date\": \"2100-01-01T00:00:00\", \"start_time\": \"2000-01-01T00:00:00\", \"end_time\": \"2000-01-01T23:59:59\", "
+				+ "\"sunday\": true, \"monday\": true, \"tuesday\": true, \"wednesday\": true, \"thursday\": true, \"friday\": true, \"saturday\": true, \"cost_stamina_rate\": " + rate + " }"));
+		Assert.True(NetworkManager.instance.SendGetOnTimeEventTable());
+		RunUntil(() => EventManager.instance.GetEventInfoFromDungeonID(1) != null);
+	}
+
 	// Running events of the dungeon and of its region (256, the server's dungeon table names it), each at half the stamina,
 	// come in the server's event table while the player is in the lobby's dungeons (as the scheduler's request brings
 	// them): the detail, opened again from the region's list, prices a run at 1 (5, halved to 2, halved to 1), and the
@@ -128,12 +140,8 @@ public class SweepRepeatTests : LobbySession
 		HandClearedDungeon(50);
 		OpenDungeonFromTheLobby(0);
 		server.Packets.DungeonRegions["1"] = "100";
-		foreach (string codes in new[] { "\"idx\": 1, \"region_code\": \"0\", \"dungeon_code\": \"1\"", "\"idx\": 2, \"region_code\": \"100\", \"dungeon_code\": \"0\"" })
-			((JsonArray)server.Packets.Tables["GET_EVENT_TABLE"].Fields["event_tables"]).Add(JsonNode.Parse("{ " + codes + ", "
-				+ "\"control_type\": 0, \"start_date\": \"2000-01-01T00:00:00\", \"end_date\": \"2100-01-01T00:00:00\", \"start_time\": \"2000-01-01T00:00:00\", \"end_time\": \"2000-01-01T23:59:59\", "
-				+ "\"sunday\": true, \"monday\": true, \"tuesday\": true, \"wednesday\": true, \"thursday\": true, \"friday\": true, \"saturday\": true, \"cost_stamina_rate\": 0.5 }"));
-		Assert.True(NetworkManager.instance.SendGetOnTimeEventTable());
-		RunUntil(() => EventManager.instance.GetEventInfoFromDungeonID(1) != null && EventManager.instance.GetEventInfoFromRegionID(256) != null);
+		HandRunningEvents("0.5", "\"idx\": 1, \"region_code\": \"0\", \"dungeon_code\": \"1\"", "\"idx\": 2, \"region_code\": \"100\", \"dungeon_code\": \"0\"");
+		RunUntil(() => EventManager.instance.GetEventInfoFromRegionID(256) != null);
 
 		Click(WindowType.DungeonInfo, "uiBackButton");
 		Click(WindowType.WorldDungeonList, "uiDungeon0");
@@ -337,6 +345,27 @@ public class SweepRepeatTests : LobbySession
 		Click(WindowType.DungeonInfo, "uiSweepButton");
 		Click(WindowType.SweepPlayStartGUI, "uiPlusButton");
 		Assert.Equal("1", Label(WindowType.SweepPlayStartGUI, "uiCountLabel"));
+		Assert.DoesNotContain("[Exception]", log.ToString());
+	}
+
+	// A running event of dungeon 1 takes its whole stamina: the free dungeon, which no day limit bounds, shows no count of
+	// runs, its repeat's plus steps past one run, and a sweep of two runs is taken.
+	[Fact]
+	public void FreeDungeonIsSweptAndRepeatedPastOneRun()
+	{
+		HandClearedDungeon(50);
+		HandRunningEvents("1.0", "\"idx\": 1, \"region_code\": \"0\", \"dungeon_code\": \"1\"");
+		OpenDungeonFromTheLobby(0);
+		Assert.Equal("", Label(WindowType.DungeonInfo, "uiSweepCountLabel"));
+		Click(WindowType.DungeonInfo, "uiRepeatButton");
+		Click(WindowType.RepeatPlayStart, "uiPlusButton");
+		Assert.Equal("2", Label(WindowType.RepeatPlayStart, "uiCountLabel"));
+		Click(WindowType.RepeatPlayStart, "uiCloseButton");
+		Click(WindowType.DungeonInfo, "uiSweepButton");
+		Click(WindowType.SweepPlayStartGUI, "uiPlusButton");
+		Click(WindowType.SweepPlayStartGUI, "uiSweepButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.SweepPlayRewardGUI));
+		Assert.Equal("2", Label(WindowType.SweepPlayRewardGUI, "uiCountLabel"));
 		Assert.DoesNotContain("[Exception]", log.ToString());
 	}
 
