@@ -512,6 +512,8 @@ public abstract class LobbySession : IDisposable
 		LordUserManager.instance.UpdateServerData(UtilFunc.JsonDeserialize<LordInfo>(Answer(lord, "GET_MY_INFO", "")["my_info"].ToJsonString()));
 		foreach (string code in cleared.Concat(new[] { "B00" }))
 			lord.ClearStages.Add(new GameServer.ClearStage { DungeonCode = code, ClearCount = 1, Nightmare = true });
+		// In the lobby's scene, where the answer is not taken as the login's (whose no-hero box would stay on the back key).
+		GameApp.instance.SetGameSceneType(GameSceneType.Lobby);
 		Assert.True(NetworkManager.instance.SendGetClearStage());
 		RunUntil(() => DungeonManager.instance.isClearDungeon(0xB00));
 	}
