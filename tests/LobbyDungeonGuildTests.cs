@@ -100,54 +100,12 @@ public class LobbyDungeonGuildTests : LobbySession
 	}
 
 	// The nightmare region's 3 entries of the day used up by a sweep of its cleared dungeon: the detail's Enter offers
-	// their recharge at the shop table's first price (an OK-only box), whose close declines it (nothing bought, nothing
-	// sent); offered again, its OK buys them (the jewels spent) and the Enter starts the game, which the server takes;
-	// its win counts one entry of the day and the one recharge bought, as the server's row answers them.
+	// their recharge at the shop table's first price (an OK-only box), whose back key and close each decline it (nothing
+	// bought, the day's count kept); offered again, its OK buys them (the jewels spent) and the Enter starts the game,
+	// which the server takes; its win counts one entry of the day and the one recharge bought, as the server's row answers
+	// them. The engine stand-in feeds no key, so the back key goes in a frame on where InputController.Update takes Escape.
 	[Fact]
 	public void UsedUpNightmareRegionIsRechargedFromTheOfferAndEnteredAgain()
-	{
-		RegionClear region = UseUpTheNightmareRegion();
-		int jewels = lord.Jewelry;
-
-		Click(WindowType.DungeonInfo, "uiEnterButton");
-		Click(WindowType.MessageBoxGUIIcon, "uiCloseButton");
-		Assert.False(GUIManager.instance.IsOpen(WindowType.MessageBoxGUIIcon));
-		Click(WindowType.DungeonInfo, "uiEnterButton");
-		Click(WindowType.MessageBoxGUIIcon, "uiOKButton");
-		RunUntil(() => region.clearCount == 0);
-		Assert.Equal(jewels - 10, lord.Jewelry);
-		Assert.Equal("3", Label(WindowType.DungeonInfo, "uiSweepCountLabel"));
-		Click(WindowType.DungeonInfo, "uiEnterButton");
-		RunUntilStage(GameStageType.NightMare);
-		GameStage.instance.missionMgr.CheckCompletedMission(MAINSUBTYPE.MAINTYPE, MISSIONTYPE.NONE, true, string.Empty);
-		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
-		Assert.Equal(1, region.clearCount);
-		Assert.Equal(1, region.rechargeClearCount);
-		Assert.Equal(jewels - 10, lord.Jewelry);
-		AssertNoException();
-	}
-
-	// The back key on that offer does what its close does: declines it (nothing bought, the day's count kept). The
-	// engine stand-in feeds no key, so the back key goes in a frame on where InputController.Update takes Escape.
-	[Fact]
-	public void BackKeyOnTheUsedUpRegionsOfferDeclinesItAsItsCloseDoes()
-	{
-		RegionClear region = UseUpTheNightmareRegion();
-		int jewels = lord.Jewelry;
-
-		Click(WindowType.DungeonInfo, "uiEnterButton");
-		UnityEngine.Engine.Frame();
-		typeof(InputController).GetMethod("BackButtonProcess", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(InputController.instance, null);
-		RunUntil(() => !PacketLockManager.instance.IsLock("SHOP_BUY"));
-		Assert.False(GUIManager.instance.IsOpen(WindowType.MessageBoxGUIIcon));
-		Assert.Equal(3, region.clearCount);
-		Assert.Equal(jewels, lord.Jewelry);
-		AssertNoException();
-	}
-
-	// The nightmare region's dungeon B01 with its 3 entries of the day used up by a sweep and their recharge on sale at 10
-	// jewels; its detail open.
-	RegionClear UseUpTheNightmareRegion()
 	{
 		HandNightmareDungeon("B01");
 		server.Packets.DungeonRegions["B01"] = "B";
@@ -165,7 +123,31 @@ public class LobbyDungeonGuildTests : LobbySession
 		Click(WindowType.SweepPlayRewardGUI, "uiCloseButton");
 		RegionClear region = DungeonManager.instance.GetRegionClear(11);
 		Assert.Equal(3, region.clearCount);
-		return region;
+		int jewels = lord.Jewelry;
+
+		Click(WindowType.DungeonInfo, "uiEnterButton");
+		UnityEngine.Engine.Frame();
+		typeof(InputController).GetMethod("BackButtonProcess", System.Reflection.BindingFlags.NonPublic | System.Reflection.BindingFlags.Instance).Invoke(InputController.instance, null);
+		RunUntil(() => !PacketLockManager.instance.IsLock("SHOP_BUY"));
+		Assert.False(GUIManager.instance.IsOpen(WindowType.MessageBoxGUIIcon));
+		Assert.Equal(3, region.clearCount);
+		Assert.Equal(jewels, lord.Jewelry);
+		Click(WindowType.DungeonInfo, "uiEnterButton");
+		Click(WindowType.MessageBoxGUIIcon, "uiCloseButton");
+		Assert.False(GUIManager.instance.IsOpen(WindowType.MessageBoxGUIIcon));
+		Click(WindowType.DungeonInfo, "uiEnterButton");
+		Click(WindowType.MessageBoxGUIIcon, "uiOKButton");
+		RunUntil(() => region.clearCount == 0);
+		Assert.Equal(jewels - 10, lord.Jewelry);
+		Assert.Equal("3", Label(WindowType.DungeonInfo, "uiSweepCountLabel"));
+		Click(WindowType.DungeonInfo, "uiEnterButton");
+		RunUntilStage(GameStageType.NightMare);
+		GameStage.instance.missionMgr.CheckCompletedMission(MAINSUBTYPE.MAINTYPE, MISSIONTYPE.NONE, true, string.Empty);
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Assert.Equal(1, region.clearCount);
+		Assert.Equal(1, region.rechargeClearCount);
+		Assert.Equal(jewels - 10, lord.Jewelry);
+		AssertNoException();
 	}
 
 	[Fact]
