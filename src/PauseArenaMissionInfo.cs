@@ -3,7 +3,7 @@ using Telnefen.Plugins.Common;
 using Cross;
 
 /// <summary>
-/// Pause-screen panel that fills up to three rows with either arena rules, challenge text or
+/// Pause-screen panel that fills up to five rows with either arena rules, challenge text or
 /// mission descriptions, one row per newline-separated line.
 /// </summary>
 public class PauseArenaMissionInfo : WindowGUI
@@ -69,8 +69,8 @@ public class PauseArenaMissionInfo : WindowGUI
 	/// </summary>
 	public void Init(int count)
 	{
-		// Counts above 5 leave the rows as they were. A count of 4 or 5 still passes, and the row
-		// loops then index past the three serialized elements.
+		// Counts above 5 leave the rows as they were. The view holds five rows, one for each of the
+		// week's five arena rules.
 		if (count > 5)
 		{
 			return;

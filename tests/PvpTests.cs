@@ -202,20 +202,27 @@ public class PvpTests : PvpSession
 	// The PvP lobby's arena button opens the arena, which shows the lord's arena score; its start button plays the week's
 	// arena dungeon (the schedule's) against the lord nearest in score and reaches its stage. Without an arena team the
 	// server refuses the start, which is shown; the team is composed from the arena's team button.
-	[Fact]
-	public void ArenaOpenedFromThePvpLobbyStartsTheWeeksGameAndReachesItsStage()
+	// The arena's rival (his arena team registered), the lord's arena score of 20 and the week's arena dungeon (0xA01, of
+	// region type 10) with the schedule's rules and the rule table given, the arena menu open.
+	GameServer.Account ArenaWeek(string rules, string ruleTable)
 	{
 		GameServer.Account rival = server.Packets.Accounts.Create("site-rival", "Rival", server.Packets.NewAccount);
 		string rivalTeam = string.Join(",", GiveCreatures(rival, 4));
 		Answer(rival, "ARENA_SET_ATTACK_TEAM", "\"attack_teams\":[" + rivalTeam + "],\"defence_teams\":[" + rivalTeam + "]");
 		lord.ArenaScore = 20;
-		HandDecryptedBundle("arenaschedule_cn", "ArenaScheduleManager", "{ \"_eventNo\": 1, \"_dgCode\": " + 0xA01 + " }");
-		HandDecryptedBundle("arenaruledata_cn", "ArenaRuleDataManager", "");
+		HandDecryptedBundle("arenaschedule_cn", "ArenaScheduleManager", "{ \"_eventNo\": 1, \"_dgCode\": " + 0xA01 + rules + " }");
+		HandDecryptedBundle("arenaruledata_cn", "ArenaRuleDataManager", ruleTable);
 		HandStage(0xA01, 10, 10);
 		// The week the login's arena team answer gave.
 		ArcadeDungeonManager.instance.CurrentWeek = 1;
 		OpenMenus(MenuLockType.ArcadeDungeon);
+		return rival;
+	}
 
+	[Fact]
+	public void ArenaOpenedFromThePvpLobbyStartsTheWeeksGameAndReachesItsStage()
+	{
+		GameServer.Account rival = ArenaWeek("", "");
 		PressInPvpLobby("uiArenaButton");
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.Arena) && !PacketLockManager.instance.IsLock("GET_ARENA_LIST"));
 		ArenaGUI arena = GUIManager.instance.GetWindow(WindowType.Arena) as ArenaGUI;
@@ -258,6 +265,30 @@ public class PvpTests : PvpSession
 		Assert.True(UICamera.Click(Field<UIButton>(GUIManager.instance.GetWindow(WindowType.DungeonResult), "uiExitButton").gameObject));
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.Arena) && GameStage.instance == null);
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
+	}
+
+	// The arena's game started from the arena window with the lord's arena team: the stage's start event begins the battle,
+	// whose pause window lists the week's five rules in its arena panel, and a hero's turn comes.
+	[Fact]
+	public void ArenaBattleStartedByItsStageEventListsTheWeeksFiveRulesAndReachesAHerosTurn()
+	{
+		ArenaWeek(", \"_ruleId01\": 1, \"_ruleId02\": 2, \"_ruleId03\": 3, \"_ruleId04\": 4, \"_ruleId05\": 5",
+			string.Join(", ", Enumerable.Range(1, 5).Select(id => "{ \"_ruleId\": " + id + ", \"_desc\": \"Rule " + id + "\" }")));
+		string team = string.Join(",", GiveCreatures(lord, 4));
+		Answer(lord, "ARENA_SET_ATTACK_TEAM", "\"attack_teams\":[" + team + "],\"defence_teams\":[" + team + "]");
+		PressInPvpLobby("uiArenaButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.Arena) && !PacketLockManager.instance.IsLock("GET_ARENA_LIST"));
+		Click(GUIManager.instance.GetWindow(WindowType.Arena), "uiStartButton");
+		RunUntilStage(GameStageType.ArcadeDungeon);
+
+		// The pair the stage's script places (the stage handed here lacks it), then its release of the stage.
+		GameMap map = GameStage.currentMap;
+		Character member = GameStage.instance.SpawnObject(StageObjectType.Player, 1, map.GetMapTileOnTheMap(2, 0, 0), DirectionType.Right, isJoinCamp: true);
+		Character monster = GameStage.instance.SpawnObject(StageObjectType.Monster, 9, map.GetMapTileOnTheMap(2, 0, 4), DirectionType.Left, isJoinCamp: true);
+		GameStage.instance.ActionEventNextGameEvent();
+		RunUntil(() => GameStage.instance.currentMember == member || GameStage.instance.currentMember == monster);
+		Assert.Equal("Rule 5", Label(WindowType.PauseInGameGUI, "ArenaInfo/Rule4/uiContentLabel"));
+		AssertNoException();
 	}
 
 	// The arena opened in the league's second week: the week's answer clears the lord's arena team (an empty team is
