@@ -199,9 +199,6 @@ public class PvpTests : PvpSession
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 
-	// The PvP lobby's arena button opens the arena, which shows the lord's arena score; its start button plays the week's
-	// arena dungeon (the schedule's) against the lord nearest in score and reaches its stage. Without an arena team the
-	// server refuses the start, which is shown; the team is composed from the arena's team button.
 	// The arena's rival (his arena team registered), the lord's arena score of 20 and the week's arena dungeon (0xA01, of
 	// region type 10) with the schedule's rules and the rule table given, the arena menu open.
 	GameServer.Account ArenaWeek(string rules, string ruleTable)
@@ -219,6 +216,9 @@ public class PvpTests : PvpSession
 		return rival;
 	}
 
+	// The PvP lobby's arena button opens the arena, which shows the lord's arena score; its start button plays the week's
+	// arena dungeon (the schedule's) against the lord nearest in score and reaches its stage. Without an arena team the
+	// server refuses the start, which is shown; the team is composed from the arena's team button.
 	[Fact]
 	public void ArenaOpenedFromThePvpLobbyStartsTheWeeksGameAndReachesItsStage()
 	{
