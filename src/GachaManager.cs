@@ -79,6 +79,7 @@ public class GachaManager
         // Re-enables the game background that ReadyDirection disabled; the two calls must stay
         // paired.
         EventGenerator.instance.UpdateGUI(GUIEventType.EnableGameBackground, WindowType.Gacha);
+        InputController.instance.isPopupBackButtonLock = false;
     }
 
     /// <summary>

@@ -158,8 +158,8 @@ public class LobbyShopTests : LobbySession
 		Assert.Equal("2/30", shop.transform.Find("uiMileageLabel").GetComponent<UILabel>().text);
 	}
 
-	[Fact]
-	public void SummonButtonOpensTheGachaShopWhoseDrawProductDrawsAndTheDirectionShowsTheResults()
+	// The summon shop from the lobby with a draw product of two swords from the server's draw table.
+	void OpenTheSummonShopWithADraw()
 	{
 		server.Packets.DrawTables[9] = new System.Collections.Generic.List<string> { "5101" };
 		HandEquipmentTables();
@@ -167,6 +167,12 @@ public class LobbyShopTests : LobbySession
 		HandDecryptedBundle("etcfx_cn", "ETCFXManager", string.Join(",", Enumerable.Repeat("{}", (int)EffectId.GachaEquip)) + ", { \"_prefab\": \"GachaFx\" }");
 		HandPrefab(EffectManager.EffectPath, "GachaFx", "{ \"type\": \"NewGachaDirector\" }");
 		OpenShopFromLobby("uiButtonGacha", WindowType.GachaShop, Product("1B01", 3, 19, "0", 2, "\"gamecash_price\": 30, \"equip_table\": 9"));
+	}
+
+	[Fact]
+	public void SummonButtonOpensTheGachaShopWhoseDrawProductDrawsAndTheDirectionShowsTheResults()
+	{
+		OpenTheSummonShopWithADraw();
 		int jewels = lord.Jewelry;
 
 		BuyFromList(WindowType.GachaShop);
@@ -188,6 +194,21 @@ public class LobbyShopTests : LobbySession
 		Assert.True(GUIManager.instance.GetWindow(WindowType.GachaShop).gameObject.activeInHierarchy);
 		Assert.Null(GachaManager.instance.newGachaDirector);
 		Assert.DoesNotContain("at Gacha", log.ToString());
+	}
+
+	// After a draw and its exit the back key declines the next draw's price box: the reveal's end lets the back key go
+	// (issue 65, item 4). The engine stand-in feeds no key, so the back key goes in a frame on, as InputController.Update takes it.
+	[Fact]
+	public void BackKeyDeclinesThePriceBoxAfterADrawAndItsExit()
+	{
+		OpenTheSummonShopWithADraw();
+		BuyFromList(WindowType.GachaShop);
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.Gacha) && GUIManager.instance.GetWindow(WindowType.Gacha).transform.Find("uiExitButton").gameObject.activeSelf);
+		Click(GUIManager.instance.GetWindow(WindowType.Gacha), "uiExitButton");
+		Click(GUIManager.instance.GetWindow(WindowType.GachaShop).GetComponentInChildren<NormalShopListItem>(), "uiBuyButton");
+		Assert.True(GUIManager.instance.IsOpen(WindowType.MessageBoxGUIIcon));
+		typeof(InputController).GetMethod("BackButtonProcess", BindingFlags.NonPublic | BindingFlags.Instance).Invoke(InputController.instance, null);
+		Assert.False(GUIManager.instance.IsOpen(WindowType.MessageBoxGUIIcon));
 	}
 
 	[Fact]
