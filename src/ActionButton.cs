@@ -119,7 +119,6 @@ public class ActionButton : SpriteOnOff
 		{
 			SetSkillIcon(data.iconName);
 		}
-		SetLabel(data.skillName);
 		SetMana(skill.neededMp);
 		SetMarkActive(uiQuestMark, isQuestSkill);
 		SetAutoUse(skill);

@@ -152,17 +152,17 @@ public class BattleTests : LobbySession
 		Assert.Equal(7, path.Count);
 	}
 
-	// The battle's tables and prefabs: the dungeon, a member (creature 1) and a monster (9) of the given strength.
+	// The battle's tables and prefabs: the dungeon, a member (creature 1, or the hero given) and a monster (9) of the given strength.
 	internal static void HandBattle(string[] rows, int turnLimit, int memberHp, int memberAttack, int monsterAttack, int region = 1,
-		string learnSkills = "{ \"_grade\": 0, \"_level\": 0, \"_skill1\": true }")
+		string learnSkills = "{ \"_grade\": 0, \"_level\": 0, \"_skill1\": true }", int hero = 1)
 	{
 		HandDungeon(rows, turnLimit, region);
 		HandTable("monsterdata_cn", "MonsterDataManager", "{ \"_monsterId\": 9, \"_boss\": 1, \"_creatureid\": 2, \"_level\": 1, \"_hp\": 20, \"_ap\": " + monsterAttack + ", \"_movePoint\": 3, \"_moveSpeed\": 1 }");
 		HandTable("creaturedata_cn", "CreatureDataManager",
-			"{ \"_creatureId\": 1, \"_levelType\": 2, \"_baseHp\": " + memberHp + ", \"_baseAttackPoint\": " + memberAttack + ", \"_movePoint\": 3, \"_skill0\": 100, \"_skill1\": 101, \"_graphicPrefeb\": \"Unit\" }, " +
+			"{ \"_creatureId\": " + hero + ", \"_levelType\": 2, \"_baseHp\": " + memberHp + ", \"_baseAttackPoint\": " + memberAttack + ", \"_movePoint\": 3, \"_skill0\": 100, \"_skill1\": 101, \"_graphicPrefeb\": \"Unit\" }, " +
 			"{ \"_creatureId\": 2, \"_baseHp\": 20, \"_baseAttackPoint\": " + monsterAttack + ", \"_movePoint\": 3, \"_skill0\": 100, \"_graphicPrefeb\": \"Unit\" }");
 		HandTable("skilldata_cn", "SkillDataManager", "{ \"_skillId\": 100, \"_skillTarget\": 1, \"_targetNo\": 1, \"_range\": 1, \"_effectChance\": 1, \"_effect01\": 200, \"_effect02\": -1, \"_effect03\": -1, \"_effect04\": -1 }, " +
-			"{ \"_skillId\": 101, \"_turnEnd\": 2, \"_skillTarget\": 1, \"_targetNo\": 1, \"_range\": 1, \"_effectChance\": 1, \"_effect01\": 201, \"_effect02\": -1, \"_effect03\": -1, \"_effect04\": -1 }");
+			"{ \"_skillId\": 101, \"_skillName\": \"Frost Mark\", \"_turnEnd\": 2, \"_skillTarget\": 1, \"_targetNo\": 1, \"_range\": 1, \"_effectChance\": 1, \"_effect01\": 201, \"_effect02\": -1, \"_effect03\": -1, \"_effect04\": -1 }");
 		HandTable("skilleffecttable_cn", "SkillEffectTableManager", "{ \"_skillEffectId\": 200, \"_effectTarget\": 0, \"_effectValue\": 1, \"_effectChance\": 1 }, " +
 			"{ \"_skillEffectId\": 201, \"_skillEffectType\": 18, \"_skillAffectedType\": 4, \"_effectTarget\": 0, \"_effectValue\": -2, \"_effectChance\": 1 }");
 		HandTable("learnskilltable_cn", "LearnSkillTableManager", learnSkills);
@@ -181,7 +181,7 @@ public class BattleTests : LobbySession
 	}
 
 	// The stage loaded as the dungeon's loading does, a monster and a member spawned by the start script, and the battle started.
-	static Character[] StartBattle(string[] rows, InventoryCreatureData memberItem = null)
+	static Character[] StartBattle(string[] rows, InventoryCreatureData memberItem = null, int hero = 1)
 	{
 		new GameObject("ResourceManager").AddComponent<ResourceManager>();
 		new GameObject("SoundManager").AddComponent<SoundManager>();
@@ -198,7 +198,7 @@ public class BattleTests : LobbySession
 		GameMap map = GameStage.currentMap;
 
 		Character monster = GameStage.instance.SpawnObject(StageObjectType.Monster, 9, map.GetMapTileOnTheMap(2, 0, rows[0].Length - 1), DirectionType.Left, isJoinCamp: true);
-		Character member = GameStage.instance.SpawnObject(StageObjectType.Player, 1, map.GetMapTileOnTheMap(2, 0, 0), DirectionType.Right, characterItem: memberItem, isJoinCamp: true);
+		Character member = GameStage.instance.SpawnObject(StageObjectType.Player, hero, map.GetMapTileOnTheMap(2, 0, 0), DirectionType.Right, characterItem: memberItem, isJoinCamp: true);
 		GameStage.instance.AwakeGameStage(false);
 		GameStage.instance.ActionEventNextGameEvent();
 		return new[] { member, monster };
@@ -297,16 +297,18 @@ public class BattleTests : LobbySession
 	}
 
 	// The member's first skill (index 1, after the basic attack) opens at level 5, the learn-skill table's second row:
-	// its turn starts without an exception and the locked first skill's button tells that level.
+	// its turn starts without an exception and the locked first skill's button tells that level, not the skill's name
+	// (the member is a hero, of the player group 0x1: it holds its first skill whatever its level; creature 1 would not).
 	[Fact]
 	public void AHerosTurnWithItsFirstSkillLockedLogsNoException()
 	{
-		HandBattle(Rows, 10, 100, 1, 5, learnSkills: "{ \"_grade\": 0, \"_level\": 0 }, { \"_grade\": 0, \"_level\": 5, \"_skill1\": true }");
+		HandBattle(Rows, 10, 100, 1, 5, learnSkills: "{ \"_grade\": 0, \"_level\": 0 }, { \"_grade\": 0, \"_level\": 5, \"_skill1\": true }", hero: 0x100001);
+		HandTable("limitbreakdata_cn", "LimitBreakDataManager", "");
 		HandStrings("{ \"_id\": 24612, \"_text\": \"Lv.{0}\" }");
 		StartedFromTheLobby(-1);
-		Character[] sides = StartBattle(Rows);
+		Character[] sides = StartBattle(Rows, hero: 0x100001);
 		RunUntil(() => sides[0].states.IsEqualState<HandleInputState>() && GUIManager.instance.IsOpen(WindowType.ActionButtonGUI));
 		AssertNoException();
-		Assert.Equal("Lv.5", Label(WindowType.ActionButtonGUI, "Cast1/uiOffLabels"));
+		Assert.Equal("Lv.5", Label(WindowType.ActionButtonGUI, "CastButton1/uiOffLabels"));
 	}
 }
