@@ -3,8 +3,9 @@ using System.Collections.Generic;
 /// <summary>
 /// A character's queue of states. The front state runs: it is started on the first update after
 /// it reaches the front and then updated each frame until it calls Exit, which takes it off the
-/// queue. Each push makes a new state, gives it its owner and exit handler, and wakes it with the
-/// parameters at once; a state that is cut short by ExecuteState is destroyed without exiting.
+/// queue. Each push makes a new state, gives it its owner and exit handler (an attack also its battle
+/// info), and wakes it with the parameters at once; a state that is cut short by ExecuteState is
+/// destroyed without exiting.
 /// </summary>
 public class GameStateMachine : IDataContainer
 {
@@ -192,6 +193,8 @@ public class GameStateMachine : IDataContainer
 		newState.Init(owner, OnExitState);
 		if (handler != null)
 			newState.OnExitEvent += handler;
+		if (newState.IsAttackType())
+			BattleManager.instance.SetBattleInfo(owner, newState);
 
 		newState.Awake(parameters);
 		return newState;

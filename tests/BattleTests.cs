@@ -167,6 +167,7 @@ public class BattleTests : LobbySession
 			"{ \"_skillEffectId\": 201, \"_skillEffectType\": 18, \"_skillAffectedType\": 4, \"_effectTarget\": 0, \"_effectValue\": -2, \"_effectChance\": 1 }");
 		HandTable("learnskilltable_cn", "LearnSkillTableManager", learnSkills);
 		HandTable("speakmonster_cn", "SpeakMonsterManager", "");
+		HandTable("speak_cn", "SpeakManager", "");
 		HandTable("equipsetbonustable_cn", "EquipSetBonusTableManager", "");
 		HandTable("jpvoicetable_cn", "JPVoiceTableManager", "");
 		HandTable("skillleveltable_cn", "SkillLevelTableManager", "");
@@ -308,5 +309,22 @@ public class BattleTests : LobbySession
 		RunUntil(() => sides[0].states.IsEqualState<HandleInputState>() && GUIManager.instance.IsOpen(WindowType.ActionButtonGUI));
 		AssertNoException();
 		Assert.Equal("Lv.5", Label(WindowType.ActionButtonGUI, "Cast1/uiOffLabels"));
+	}
+
+	// The member's first skill cast by its button pressed twice (the first press picks it and its target, the second
+	// casts it): the cast lowers the monster's attack point, ends the member's turn and the battle goes on to the next turn.
+	[Fact]
+	public void ASkillCastByItsButtonPassesTheTurn()
+	{
+		HandBattle(Rows, 10, 100, 1, 5);
+		StartedFromTheLobby(-1);
+		Character[] sides = StartBattle(Rows);
+		RunUntil(() => sides[0].states.IsEqualState<HandleInputState>() && GUIManager.instance.IsOpen(WindowType.ActionButtonGUI));
+		float monsterAP = sides[1].stats.CalculateAP();
+		Click(WindowType.ActionButtonGUI, "CastButton1");
+		Click(WindowType.ActionButtonGUI, "CastButton1");
+		RunUntil(() => GameStage.instance.currentTurnNo == 1 && GameStage.instance.currentCamp.campType == GameCampType.Player0);
+		Assert.Equal(monsterAP - 2, sides[1].stats.CalculateAP());
+		AssertNoException();
 	}
 }
