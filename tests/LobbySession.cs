@@ -120,9 +120,9 @@ public abstract class LobbySession : IDisposable
 	protected static void HandCreatureTables(params string[] emptyTables)
 	{
 		Table("MasteryDataManager", "");
-		Table("CreatureDataManager", "{ \"_creatureId\": 1, \"_baseHp\": 100, \"_levelType\": 2, \"_skill0\": -1 }");
+		Table("CreatureDataManager", "{ \"_creatureId\": 1, \"_baseHp\": 100, \"_levelType\": 2, \"_skill0\": -1, \"_graphicPrefeb\": \"Unit\" }");
 		Table("LevelTable1Manager", "{ \"_level\": 1 }");
-		Table("LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0 }");
+		Table("LearnSkillTableManager", "{ \"_grade\": 0, \"_level\": 0, \"_skill1\": true }");
 		foreach (string table in new[] { "GradeRewardManager", "SkillLevelTableManager", "EquipSetBonusTableManager", "ExpeditionPartTableManager" }.Concat(emptyTables))
 			Table(table, "");
 	}

@@ -281,12 +281,13 @@ public class PvpTests : PvpSession
 		Click(GUIManager.instance.GetWindow(WindowType.Arena), "uiStartButton");
 		RunUntilStage(GameStageType.ArcadeDungeon);
 
-		// The pair the stage's script places (the stage handed here lacks it), then its release of the stage.
+		// The lord's hero and the rival's the stage's script places (the stage handed here lacks it), then its release of the stage.
 		GameMap map = GameStage.currentMap;
+		Table("DungeonPassiveTableManager", "");
 		Character member = GameStage.instance.SpawnObject(StageObjectType.Player, 1, map.GetMapTileOnTheMap(2, 0, 0), DirectionType.Right, isJoinCamp: true);
-		Character monster = GameStage.instance.SpawnObject(StageObjectType.Monster, 9, map.GetMapTileOnTheMap(2, 0, 4), DirectionType.Left, isJoinCamp: true);
+		GameStage.instance.SpawnObject(StageObjectType.PVPMonster, 1, map.GetMapTileOnTheMap(2, 0, 4), DirectionType.Left, isJoinCamp: true);
 		GameStage.instance.ActionEventNextGameEvent();
-		RunUntil(() => GameStage.instance.currentMember == member || GameStage.instance.currentMember == monster);
+		RunUntil(() => member.states.IsEqualState<HandleInputState>());
 		Assert.Equal("Rule 5", Label(WindowType.PauseInGameGUI, "ArenaInfo/Rule4/uiContentLabel"));
 		AssertNoException();
 	}
