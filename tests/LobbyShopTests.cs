@@ -196,8 +196,8 @@ public class LobbyShopTests : LobbySession
 		Assert.DoesNotContain("at Gacha", log.ToString());
 	}
 
-	// After a draw and its exit the back key declines the next draw's price box: the reveal's end lets the back key go
-	// (issue 65, item 4). The engine stand-in feeds no key, so the back key goes in a frame on, as InputController.Update takes it.
+	// After a draw and its exit the back key declines the next draw's price box: the reveal's end lets the back key go.
+	// The engine stand-in feeds no key, so the back key goes in a frame on, as InputController.Update takes it.
 	[Fact]
 	public void BackKeyDeclinesThePriceBoxAfterADrawAndItsExit()
 	{
