@@ -36,6 +36,12 @@ public class HandleInputState : GameState
 				return true;
 
 			case ActionPhase.Cast:
+				if (inputTile.character == null)
+				{
+					this.owner.ReturnTargetOnAction();
+					return false;
+				}
+
 				Action(inputTile);
 				return true;
 		}

@@ -329,4 +329,24 @@ public class BattleTests : LobbySession
 		Assert.Equal(monsterAP - 2, sides[1].stats.CalculateAP());
 		AssertNoException();
 	}
+
+	// The member's first skill aimed by its button pressed once (the skill and its target picked), then a tap on a tile
+	// with no one on it, as the input hands a picked tile to the stage: nothing is cast and end turn still passes the turn.
+	[Fact]
+	public void ATapOnAnEmptyTileWithASkillAimedCastsNothing()
+	{
+		HandBattle(Rows, 10, 100, 1, 5);
+		StartedFromTheLobby(-1);
+		Character[] sides = StartBattle(Rows);
+		RunUntil(() => sides[0].states.IsEqualState<HandleInputState>() && GUIManager.instance.IsOpen(WindowType.ActionButtonGUI));
+		float monsterAP = sides[1].stats.CalculateAP();
+		Click(WindowType.ActionButtonGUI, "CastButton1");
+		RunUntil(() => sides[0].currentAction == ActionPhase.Cast && sides[0].states.IsEqualState<HandleInputState>());
+		GameStage.HandleInput(GameStage.currentMap.GetMapTileOnTheMap(2, 2, 2));
+		Engine.Frame();
+		Click(WindowType.ActionButtonGUI, "uiEndTurnButton");
+		RunUntil(() => GameStage.instance.currentTurnNo == 1 && GameStage.instance.currentCamp.campType == GameCampType.Player0);
+		Assert.Equal(monsterAP, sides[1].stats.CalculateAP());
+		AssertNoException();
+	}
 }
