@@ -1,6 +1,7 @@
 /// <summary>
 /// Waits for the user's input on the member's turn. A touched tile moves the member there while it
-/// is moving, or aims and casts the chosen skill at it while it is targeting.
+/// is moving, or aims and casts the chosen skill at it while it is targeting; a touched empty tile
+/// takes an aim back.
 /// </summary>
 public class HandleInputState : GameState
 {
