@@ -191,7 +191,7 @@ public class DimensionBreakManager
 		for (int i = 0; i < playerCamp.Count; i++)
 		{
 			InventoryCreatureData creature = playerCamp[i].data as InventoryCreatureData;
-			if (creature != null && creature.instanceId == creatureInstanceId && !GameRule.IsDeadCharacter(playerCamp[i]))
+			if (creature != null && creature.instanceId == creatureInstanceId && !playerCamp[i].stats.IsDead())
 			{
 				stat.hp = playerCamp[i].stats.hp;
 				stat.mp = playerCamp[i].stats.mp;

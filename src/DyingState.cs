@@ -1,7 +1,8 @@
 using UnityEngine;
 
 /// <summary>
-/// A member's dying: the collapse clip plays, then the member dies (DeathState).
+/// A member's dying: it counts as dead at once (HasDead), the collapse clip plays, then the member
+/// dies (DeathState).
 /// </summary>
 public class DyingState : GameStateWithAsset
 {
@@ -18,6 +19,14 @@ public class DyingState : GameStateWithAsset
 	public override bool IsEndable()
 	{
 		return false;
+	}
+
+	public override void Awake(params object[] parameters)
+	{
+		base.Awake(parameters);
+
+		if (CheckNullException())
+			this.owner.SetHasDead(true);
 	}
 
 	protected override void OnEndFrame()

@@ -910,7 +910,7 @@ public partial class GameRule : MonoBehaviour
             if (tile == null || !tile.HasCharacterIgnoreItem)
                 continue;
             Character member = tile.character;
-            if (member == null || member == center || member.DropOut || member.Destroyed || IsDeadCharacter(member))
+            if (member == null || member == center || member.DropOut || member.Destroyed || member.stats.IsDead())
                 continue;
             if (!result.Contains(member))
                 result.Add(member);

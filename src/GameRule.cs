@@ -978,9 +978,10 @@ public partial class GameRule : MonoBehaviour {
 	}
 
 	#region damage calculation steps
+	/// <summary>Whether the character is null or has started its dying (DyingState marks it), not merely at 0 hp as a moribund castee is.</summary>
 	public static bool IsDeadCharacter(Character character)
 	{
-		return character == null || character.stats.IsDead();
+		return character == null || character.HasDead;
 	}
 
 	/// <summary>Whether the character is already on its way out (dying or waiting to die).</summary>

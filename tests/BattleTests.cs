@@ -181,8 +181,9 @@ public class BattleTests : LobbySession
 		HandTable("tutorialdata_cn", "TutorialDataManager", "");
 	}
 
-	// The stage loaded as the dungeon's loading does, a monster and a member spawned by the start script, and the battle started.
-	static Character[] StartBattle(string[] rows, InventoryCreatureData memberItem = null, int hero = 1)
+	// The stage loaded as the dungeon's loading does, a monster and a member (and when asked, a second member below the
+	// monster) spawned by the start script, and the battle started.
+	static Character[] StartBattle(string[] rows, InventoryCreatureData memberItem = null, int hero = 1, bool partner = false)
 	{
 		new GameObject("ResourceManager").AddComponent<ResourceManager>();
 		new GameObject("SoundManager").AddComponent<SoundManager>();
@@ -200,9 +201,10 @@ public class BattleTests : LobbySession
 
 		Character monster = GameStage.instance.SpawnObject(StageObjectType.Monster, 9, map.GetMapTileOnTheMap(2, 0, rows[0].Length - 1), DirectionType.Left, isJoinCamp: true);
 		Character member = GameStage.instance.SpawnObject(StageObjectType.Player, hero, map.GetMapTileOnTheMap(2, 0, 0), DirectionType.Right, characterItem: memberItem, isJoinCamp: true);
+		Character second = partner ? GameStage.instance.SpawnObject(StageObjectType.Player, hero, map.GetMapTileOnTheMap(2, 1, rows[0].Length - 1), DirectionType.Up, isJoinCamp: true) : null;
 		GameStage.instance.AwakeGameStage(false);
 		GameStage.instance.ActionEventNextGameEvent();
-		return new[] { member, monster };
+		return new[] { member, monster, second };
 	}
 
 	// The lobby's dungeon info started the game (START_GAME, then START_GAME_2ND with the team): the
@@ -327,6 +329,25 @@ public class BattleTests : LobbySession
 		Click(WindowType.ActionButtonGUI, "CastButton1");
 		RunUntil(() => GameStage.instance.currentTurnNo == 1 && GameStage.instance.currentCamp.campType == GameCampType.Player0);
 		Assert.Equal(monsterAP - 2, sides[1].stats.CalculateAP());
+		AssertNoException();
+	}
+
+	// Two members on auto: the first walks to the monster and attacks it (its skill 1 locked, with its basic attack), and
+	// the second, beside the monster, joins in a coop attack whose strike, the first to land, kills the monster. The
+	// monster dies and the kill mission is won.
+	[Fact]
+	public void AMonsterKilledByACoopPartnersStrikeDiesAndTheBattleIsWon()
+	{
+		HandBattle(Rows, 2, 100, 40, 1, learnSkills: "{ \"_grade\": 0, \"_level\": 0 }, { \"_grade\": 0, \"_level\": 5, \"_skill1\": true }");
+		HandTable("intimacydata_cn", "IntimacyDataManager", "");
+		StartedFromTheLobby(-1);
+		Character[] sides = StartBattle(Rows, partner: true);
+		((Player)sides[0]).SetAutoPlay(true);
+		((Player)sides[2]).SetAutoPlay(true);
+		RunUntil(() => sides[2].states.IsEqualState<CoopOffenseState>());
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Assert.True(sides[1].DropOut);
+		Assert.True(LordUserManager.instance.dungeonClientReward.winner);
 		AssertNoException();
 	}
 }
