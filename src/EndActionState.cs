@@ -1,6 +1,6 @@
 /// <summary>
 /// Closes the member's action once the states queued before it (a move, an attack) have played;
-/// an AI-run member then acts again.
+/// an AI-run member then acts again after a move (a cast ends its turn when its battle ends).
 /// </summary>
 public class EndActionState : GameState
 {
@@ -19,8 +19,9 @@ public class EndActionState : GameState
 			return;
 
 		this.owner.EndAction();
-		// A member run by its AI goes on with the AI's next phase (a cast after the walk, or the end of its turn).
-		if (this.owner.isRunningAI)
+		// A member run by its AI goes on with the AI's next phase after a walk (a cast from there, or the end of
+		// its turn); after its cast BattleManager ends its turn once the battle (a counter, a death) has ended.
+		if (this.owner.isRunningAI && this.owner.currentAction != ActionPhase.Cast)
 			this.owner.states.PushToBack<StartActionState>();
 	}
 }

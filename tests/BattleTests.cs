@@ -181,8 +181,9 @@ public class BattleTests : LobbySession
 		HandTable("tutorialdata_cn", "TutorialDataManager", "");
 	}
 
-	// The stage loaded as the dungeon's loading does, a monster and a member spawned by the start script, and the battle started.
-	static Character[] StartBattle(string[] rows, InventoryCreatureData memberItem = null, int hero = 1)
+	// The stage loaded as the dungeon's loading does, a monster and a member (and, when asked, a second member on the bottom
+	// row's first tile) spawned by the start script, and the battle started.
+	static Character[] StartBattle(string[] rows, InventoryCreatureData memberItem = null, int hero = 1, bool twoMembers = false)
 	{
 		new GameObject("ResourceManager").AddComponent<ResourceManager>();
 		new GameObject("SoundManager").AddComponent<SoundManager>();
@@ -200,9 +201,10 @@ public class BattleTests : LobbySession
 
 		Character monster = GameStage.instance.SpawnObject(StageObjectType.Monster, 9, map.GetMapTileOnTheMap(2, 0, rows[0].Length - 1), DirectionType.Left, isJoinCamp: true);
 		Character member = GameStage.instance.SpawnObject(StageObjectType.Player, hero, map.GetMapTileOnTheMap(2, 0, 0), DirectionType.Right, characterItem: memberItem, isJoinCamp: true);
+		Character second = twoMembers ? GameStage.instance.SpawnObject(StageObjectType.Player, hero, map.GetMapTileOnTheMap(2, rows.Length - 1, 0), DirectionType.Right, isJoinCamp: true) : null;
 		GameStage.instance.AwakeGameStage(false);
 		GameStage.instance.ActionEventNextGameEvent();
-		return new[] { member, monster };
+		return new[] { member, monster, second };
 	}
 
 	// The lobby's dungeon info started the game (START_GAME, then START_GAME_2ND with the team): the
@@ -327,6 +329,50 @@ public class BattleTests : LobbySession
 		Click(WindowType.ActionButtonGUI, "CastButton1");
 		RunUntil(() => GameStage.instance.currentTurnNo == 1 && GameStage.instance.currentCamp.campType == GameCampType.Player0);
 		Assert.Equal(monsterAP - 2, sides[1].stats.CalculateAP());
+		AssertNoException();
+	}
+
+	// The member (who always counters) ends his turn; the monster, which sees him from its tile, walks up and attacks
+	// him, he counters, and the monster's turn ends once, after the counter: the member's next turn comes in his own
+	// camp's turn 1.
+	[Fact]
+	public void AMonsterCounteredEndsItsTurnOnce()
+	{
+		HandBattle(Rows, 10, 100, 1, 5);
+		CreatureDataManager.GetData(1).baseCar = 1;
+		MonsterDataManager.GetData(9).cognitionRange = 9;
+		StartedFromTheLobby(-1);
+		Character[] sides = StartBattle(Rows);
+		RunUntil(() => sides[0].states.IsEqualState<HandleInputState>() && GUIManager.instance.IsOpen(WindowType.ActionButtonGUI));
+		Click(WindowType.ActionButtonGUI, "uiEndTurnButton");
+		RunUntil(() => GameStage.instance.currentTurnNo == 1 && sides[0].states.IsEqualState<HandleInputState>());
+		Assert.Equal(GameCampType.Player0, GameStage.instance.currentCamp.campType);
+		Assert.Equal(19, sides[1].stats.hp);
+		AssertNoException();
+	}
+
+	// The monster kills the first of two members: its turn ends once, when the death has played out (the dead member
+	// gone from the field), and the second member's next turn waits for his input with no end of turn queued behind it.
+	[Fact]
+	public void AMonstersKillLeavesTheNextMembersTurnWhole()
+	{
+		HandBattle(Rows, 10, 10, 1, 50);
+		MonsterDataManager.GetData(9).cognitionRange = 9;
+		StartedFromTheLobby(-1);
+		Character[] sides = StartBattle(Rows, twoMembers: true);
+		foreach (Character member in new[] { sides[0], sides[2] })
+		{
+			RunUntil(() => member.states.IsEqualState<HandleInputState>() && GUIManager.instance.IsOpen(WindowType.ActionButtonGUI));
+			Click(WindowType.ActionButtonGUI, "uiEndTurnButton");
+		}
+		RunUntil(() => sides[0].stats.IsDead());
+		RunUntil(() => GameStage.instance.currentCamp.campType != GameCampType.Opponent0);
+		Assert.True(sides[0].DropOut);
+		RunUntil(() => sides[2].states.IsEqualState<HandleInputState>());
+		for (int f = 0; f < 60; f++)
+			Engine.Frame();
+		Assert.True(sides[2].states.IsEqualState<HandleInputState>() && !sides[2].states.HasState<EndTurnState>());
+		Assert.Equal(GameCampType.Player0, GameStage.instance.currentCamp.campType);
 		AssertNoException();
 	}
 }
