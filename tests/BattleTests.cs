@@ -332,6 +332,50 @@ public class BattleTests : LobbySession
 		AssertNoException();
 	}
 
+	// The member (who always counters) ends his turn; the monster, which sees him from its tile, walks up and attacks
+	// him, he counters, and the monster's turn ends once, after the counter: the member's next turn comes in his own
+	// camp's turn 1.
+	[Fact]
+	public void AMonsterCounteredEndsItsTurnOnce()
+	{
+		HandBattle(Rows, 10, 100, 1, 5);
+		CreatureDataManager.GetData(1).baseCar = 1;
+		MonsterDataManager.GetData(9).cognitionRange = 9;
+		StartedFromTheLobby(-1);
+		Character[] sides = StartBattle(Rows);
+		RunUntil(() => sides[0].states.IsEqualState<HandleInputState>() && GUIManager.instance.IsOpen(WindowType.ActionButtonGUI));
+		Click(WindowType.ActionButtonGUI, "uiEndTurnButton");
+		RunUntil(() => GameStage.instance.currentTurnNo == 1 && sides[0].states.IsEqualState<HandleInputState>());
+		Assert.Equal(GameCampType.Player0, GameStage.instance.currentCamp.campType);
+		Assert.Equal(19, sides[1].stats.hp);
+		AssertNoException();
+	}
+
+	// The monster kills the second of two members, beside it: its turn ends once, when the death has played out (the dead
+	// member gone from the field), and the first member's next turn waits for his input with no end of turn queued behind it.
+	[Fact]
+	public void AMonstersKillLeavesTheNextMembersTurnWhole()
+	{
+		HandBattle(Rows, 10, 10, 1, 50);
+		MonsterDataManager.GetData(9).cognitionRange = 9;
+		StartedFromTheLobby(-1);
+		Character[] sides = StartBattle(Rows, partner: true);
+		foreach (Character member in new[] { sides[0], sides[2] })
+		{
+			RunUntil(() => member.states.IsEqualState<HandleInputState>() && GUIManager.instance.IsOpen(WindowType.ActionButtonGUI));
+			Click(WindowType.ActionButtonGUI, "uiEndTurnButton");
+		}
+		RunUntil(() => sides[2].stats.IsDead());
+		RunUntil(() => GameStage.instance.currentCamp.campType != GameCampType.Opponent0);
+		Assert.True(sides[2].DropOut);
+		RunUntil(() => sides[0].states.IsEqualState<HandleInputState>());
+		for (int f = 0; f < 60; f++)
+			Engine.Frame();
+		Assert.True(sides[0].states.IsEqualState<HandleInputState>() && !sides[0].states.HasState<EndTurnState>());
+		Assert.Equal(GameCampType.Player0, GameStage.instance.currentCamp.campType);
+		AssertNoException();
+	}
+
 	// The member's first skill aimed by its button pressed once (the skill and its target picked), then a tap on a tile
 	// with no one on it, as the input hands a picked tile to the stage: nothing is cast and end turn still passes the turn.
 	[Fact]
