@@ -57,7 +57,7 @@ public class DungeonDetailInfoGUI : WindowGUI
 	private UILabel uiSweepLabel;
 
 	/// <summary>
-	/// The runs of the dungeon the lord's stamina pays for.
+	/// The runs of the dungeon the lord's stamina pays for and its entries left today allow.
 	/// </summary>
 	[SerializeField]
 	private UILabel uiSweepCountLabel;
@@ -263,8 +263,10 @@ public class DungeonDetailInfoGUI : WindowGUI
 	/// <summary>
 	/// The start of the detail's Enter, of the result's Restart and of a repeat's run: with the stamina
 	/// the dungeon costs, its start (its mode's own) goes to the server; without, the recharge is offered.
-	/// A nightmare dungeon's stamina is its nightmare stamina, which its own start checks. False when the
-	/// stamina is short or the normal start is not sent.
+	/// A nightmare dungeon's stamina is its nightmare stamina, which its own start checks. The normal start
+	/// goes only when the entry check lets the dungeon in (GameRule.CanPlayDungeon: the region's and the
+	/// dungeon's wins of the day, whose buy-back it offers, and the mission dungeons' entry). False when
+	/// the stamina is short, the entry refused or the normal start is not sent.
 	/// </summary>
 	public static bool StartDungeon(DungeonData dungeon)
 	{
@@ -276,6 +278,11 @@ public class DungeonDetailInfoGUI : WindowGUI
 		if (StartModeGame(dungeon))
 		{
 			return true;
+		}
+		if (!GameRule.CanPlayDungeon(dungeon.dgId, true))
+		{
+			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
+			return false;
 		}
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		GameConfig.instance.lastPlayedDungeonID = dungeon.dgId;

@@ -30,18 +30,17 @@ public class SweepPlayManager
 	}
 
 	/// <summary>
-	/// The most runs of the dungeon the lord's stamina (a nightmare dungeon's: the nightmare stamina)
-	/// pays for at once; a dungeon that costs none, the entries its region and it have left today (the
-	/// entry checks' counts, GameRule.CanPlayDungeon), int.MaxValue when neither has a daily limit (no
-	/// bound), but none for a cleared infinity floor (not swept or repeated).
+	/// The most runs of the dungeon at once: the fewer of those the lord's stamina (a nightmare dungeon's:
+	/// the nightmare stamina) pays for and the entries its region and it have left today (the entry
+	/// checks' counts, GameRule.CanPlayDungeon); a dungeon that costs none, the entries alone,
+	/// int.MaxValue when neither has a daily limit (no bound), but none for a cleared infinity floor
+	/// (not swept or repeated).
 	/// </summary>
 	public int GetMaxSweepCount(DungeonData dungeon)
 	{
 		int cost = GameRule.GetDungeonCost(dungeon);
 		LordUser lordUser = LordUserManager.instance.lordUser;
 		int stamina = GameRule.instance.IsNightmareDungeon(dungeon.regionId) ? lordUser.nightmareStamina : lordUser.stamina;
-		if (cost > 0)
-			return stamina / cost;
 		int runs = int.MaxValue;
 		RegionClear regionClear = DungeonManager.instance.GetRegionClear(dungeon.regionId);
 		if (regionClear != null && regionClear.IsLimitedClearCountRegion())
@@ -49,12 +48,14 @@ public class SweepPlayManager
 		DungeonClear dungeonClear = DungeonManager.instance.GetDungeonClear(dungeon.dgId);
 		if (dungeonClear != null && dungeonClear.IsLimitedClearCountDungeon())
 			runs = System.Math.Min(runs, dungeonClear.maxClearCount - dungeonClear.clearCount);
+		if (cost > 0)
+			return System.Math.Min(runs, stamina / cost);
 		return runs == int.MaxValue && GameRule.instance.IsInfinityDungeon(dungeon.regionId) ? 0 : runs;
 	}
 
 	/// <summary>
-	/// A count of runs stepped by step, kept when the stamina does not pay for the new one (or it is
-	/// below one); the touch sounds which.
+	/// A count of runs stepped by step, kept when the stamina or the day's entries do not allow the new
+	/// one (or it is below one); the touch sounds which.
 	/// </summary>
 	public int StepRunCount(DungeonData dungeon, int count, int step)
 	{
@@ -68,8 +69,8 @@ public class SweepPlayManager
 	}
 
 	/// <summary>
-	/// Sweeps the dungeon count times with the team in play; false (nothing sent) when the stamina
-	/// does not pay for the runs.
+	/// Sweeps the dungeon count times with the team in play; false (nothing sent) when the stamina or
+	/// the day's entries do not allow the runs.
 	/// </summary>
 	public bool StartSweep(DungeonData dungeon, int count)
 	{

@@ -127,25 +127,27 @@ public class LobbyMenuTests : LobbySession
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
 	}
 
-	// The bridge's list (region 274, its gateway dungeon 4 cleared; the world choice reads the next continent's route too)
-	// stands on no world map: opened by the world choice's bridge button it goes back there; opened by the lobby's side menu
-	// row, its dungeon won and the result's Exit pressed, it opens alone again and goes back to the lobby. Its way back holds
-	// for its list only: a first-continent dungeon (0x100110 of region 256) whose detail the world lobby's ticket button
-	// offers (the ticket region's way lies through it, and its region's creature is not the lord's), won, has its Exit open
-	// its list on its world map, whose Back goes to the map; a region's list opened from the world map goes back to the map.
+	// The bridge's list (region 274, its gateway dungeon 4 and its dungeon's main mission 0 cleared, the dungeons played and
+	// their regions with no day limit; the world choice reads the next continent's route too) stands on no world map: opened
+	// by the world choice's bridge button it goes back there; opened by the lobby's side menu row, its dungeon won and the
+	// result's Exit pressed, it opens alone again and goes back to the lobby. Its way back holds for its list only: a
+	// first-continent dungeon (0x100110 of region 256) whose detail the world lobby's ticket button offers (the ticket
+	// region's way lies through it, and its region's creature is not the lord's), won, has its Exit open its list on its
+	// world map, whose Back goes to the map; a region's list opened from the world map goes back to the map.
 	[Fact]
 	public void BridgesListGoesBackToItsOpenerAlsoAfterAGame()
 	{
-		Table("DungeonDataManager", "{ \"_dgId\": 5, \"_regionId\": 274, \"_miNo\": 1, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }, { \"_dgId\": 6, \"_regionId\": 275 }, { \"_dgId\": 1, \"_regionId\": 256 }, "
-			+ "{ \"_dgId\": " + 0x100110 + ", \"_regionId\": 256, \"_miNo\": 1, \"_dungeonGeneId\": 1, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }, { \"_dgId\": " + 0xD01 + ", \"_regionId\": 13 }");
+		Table("DungeonDataManager", "{ \"_dgId\": 5, \"_regionId\": 274, \"_miNo\": 1, \"_joinLimit\": 255, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }, { \"_dgId\": 6, \"_regionId\": 275 }, { \"_dgId\": 1, \"_regionId\": 256 }, "
+			+ "{ \"_dgId\": " + 0x100110 + ", \"_regionId\": 256, \"_miNo\": 1, \"_joinLimit\": 255, \"_dungeonGeneId\": 1, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }, { \"_dgId\": " + 0xD01 + ", \"_regionId\": 13 }");
 		Table("RouteDataManager", "{ \"_routeId\": 3, \"_regionId\": 274, \"_dgId\": 5, \"_predgId\": 4 }, { \"_routeId\": 4, \"_regionId\": 275, \"_dgId\": 6, \"_predgId\": 5 }, "
 			+ "{ \"_routeId\": 2, \"_regionId\": 256, \"_dgId\": " + 0x100110 + ", \"_predgId\": -1 }, { \"_routeId\": 1, \"_regionId\": 256, \"_dgId\": 1, \"_predgId\": -1 }, "
 			+ "{ \"_routeId\": 5, \"_regionId\": 13, \"_dgId\": " + 0xD01 + ", \"_predgId\": " + 0x100110 + " }, " + RewardRoute);
-		Table("RegionDataManager", "{ \"_regionId\": 274 }, { \"_regionId\": 256, \"_targetCreature\": 1 }, { \"_regionId\": 13, \"_regionType\": 13 }");
+		Table("RegionDataManager", "{ \"_regionId\": 274, \"_useNo\": 255 }, { \"_regionId\": 256, \"_useNo\": 255, \"_targetCreature\": 1 }, { \"_regionId\": 13, \"_regionType\": 13 }");
 		HandStage(5, 274, 0);
 		server.Packets.DungeonStamina["5"] = 5;
 		server.Packets.DungeonStamina["100110"] = 5;
 		DungeonManager.instance.AddDungeonClear(new ClearStageInfo { dg_code = "4", clear_cnt = 1 });
+		DungeonManager.instance.AddDungeonClear(new ClearStageInfo { dg_code = "0", clear_cnt = 1 });
 		DungeonManager.instance.AddDungeonClear(new ClearStageInfo { dg_code = "100110", clear_cnt = 1 });
 		PressInWorldLobby("uiWorldConquerButton");
 		Click(WindowType.WorldChoiceLobby, "uiBridgeButton");
@@ -185,17 +187,18 @@ public class LobbyMenuTests : LobbySession
 		AssertNoException();
 	}
 
-	// The bridge's dungeon won from its list (the lobby's side menu row), the result's Next goes into the second continent's
-	// first region (275): the next dungeon's detail opens over its list on the second continent's map, and the list goes
-	// back to the map.
+	// The bridge's dungeon (its main mission 0 cleared, no day limit) won from its list (the lobby's side menu row), the
+	// result's Next goes into the second continent's first region (275): the next dungeon's detail opens over its list on the
+	// second continent's map, and the list goes back to the map.
 	[Fact]
 	public void BridgesNextDungeonOpensOverItsListOnTheSecondContinentsMap()
 	{
-		Table("DungeonDataManager", "{ \"_dgId\": 5, \"_regionId\": 274, \"_miNo\": 1, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }, { \"_dgId\": 6, \"_regionId\": 275 }");
+		Table("DungeonDataManager", "{ \"_dgId\": 5, \"_regionId\": 274, \"_miNo\": 1, \"_joinLimit\": 255, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }, { \"_dgId\": 6, \"_regionId\": 275 }");
 		Table("RouteDataManager", "{ \"_routeId\": 3, \"_regionId\": 274, \"_dgId\": 5, \"_predgId\": 4, \"_nextdgId\": 6 }, { \"_routeId\": 4, \"_regionId\": 275, \"_dgId\": 6, \"_predgId\": 5 }, " + RewardRoute);
-		Table("RegionDataManager", "{ \"_regionId\": 274 }, { \"_regionId\": 275 }");
+		Table("RegionDataManager", "{ \"_regionId\": 274, \"_useNo\": 255 }, { \"_regionId\": 275 }");
 		HandStage(5, 274, 0);
 		server.Packets.DungeonStamina["5"] = 5;
+		DungeonManager.instance.AddDungeonClear(new ClearStageInfo { dg_code = "0", clear_cnt = 1 });
 		SettledLobby();
 		Assert.True(GameRule.MoveToMenuFromMainLobby(MoveToMenuType.DungeonWorldMapBridge, null));
 		Click(WindowType.WorldDungeonList, "uiDungeon0");

@@ -224,7 +224,8 @@ public abstract class LobbySession : IDisposable
 
 	// Region 256's dungeons 1 and 2 in a route, 5 stamina a run, on the battles' map, the region and dungeon 1 with no day
 	// limit (255); with the route and dungeon of the bridge region 274, which the world choice reads, and the route of the
-	// first coocoo dungeon (a bundle handed twice keeps its first).
+	// first coocoo dungeon (a bundle handed twice keeps its first). Dungeons 1 and 2 are missions (_miNo 1) of main mission 0,
+	// which the lord has cleared (as the login's clear list gives it), so the entry check lets them in.
 	protected static void HandRegion256()
 	{
 		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": 1, \"_regionId\": 256, \"_miNo\": 1, \"_costStamina\": 5, \"_joinLimit\": 255, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }, "
@@ -232,6 +233,7 @@ public abstract class LobbySession : IDisposable
 		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 256, \"_regionType\": 0, \"_useNo\": 255 }");
 		HandDecryptedBundle("routedata_cn", "RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 256, \"_dgId\": 1, \"_predgId\": -1, \"_nextdgId\": 2 }, { \"_routeId\": 2, \"_regionId\": 256, \"_dgId\": 2, \"_predgId\": 1 }, "
 			+ "{ \"_routeId\": 3, \"_regionId\": 274, \"_dgId\": 5, \"_predgId\": 4 }, { \"_routeId\": 0, \"_regionId\": 1792, \"_dgId\": 3, \"_predgId\": 2, \"_nextdgId\": 4 }");
+		DungeonManager.instance.AddDungeonClear(new ClearStageInfo { dg_code = "0", clear_cnt = 1 });
 	}
 
 	// The main lobby, as the login's end opens it: its Battle, the world conquest, the first continent's world map, region 256
@@ -453,13 +455,13 @@ public abstract class LobbySession : IDisposable
 		Assert.True(done(), "no answer; log:\n" + log);
 	}
 
-	// The tables a mode's start, its loading screen and its result read: its dungeon, region and route (with the first
-	// coocoo dungeon's) handed first, as a bundle handed twice keeps its first, then the battle's map (job 12's) and tables;
-	// the loading screen shows creature 1.
+	// The tables a mode's start, its loading screen and its result read: its dungeon and region (no day limit, 255) and route
+	// (with the first coocoo dungeon's) handed first, as a bundle handed twice keeps its first, then the battle's map (job
+	// 12's) and tables; the loading screen shows creature 1.
 	protected void HandStage(int dungeon, int region, int regionType)
 	{
-		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": " + dungeon + ", \"_regionId\": " + region + ", \"_miNo\": 1, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }");
-		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": " + region + ", \"_regionType\": " + regionType + " }");
+		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": " + dungeon + ", \"_regionId\": " + region + ", \"_miNo\": 1, \"_joinLimit\": 255, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }");
+		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": " + region + ", \"_regionType\": " + regionType + ", \"_useNo\": 255 }");
 		HandDecryptedBundle("routedata_cn", "RouteDataManager", "{ \"_regionId\": 1792, \"_dgId\": 3, \"_predgId\": 2 }, { \"_routeId\": 1, \"_regionId\": " + region + ", \"_dgId\": " + dungeon + ", \"_predgId\": -1 }");
 		BattleTests.HandBattle(BattleTests.Rows, 10, 100, 40, 5, region);
 		foreach (string table in new[] { "Comment", "SetItemTable", "EquipTable" })

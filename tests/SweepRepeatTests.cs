@@ -228,11 +228,11 @@ public class SweepRepeatTests : LobbySession
 		Assert.DoesNotContain("[Exception]", log.ToString());
 	}
 
-	// The event tower's dungeon (a mode's, region 14, 5 stamina a run: its row handed before the stage's), cleared: its
-	// detail's Repeat of two runs is started, and the first run's stage loads.
+	// The event tower's dungeon (a mode's, region 14, 5 stamina a run, no day limit: its row handed before the stage's),
+	// cleared: its detail's Repeat of two runs is started, and the first run's stage loads.
 	void RepeatTheEventTowerTwice()
 	{
-		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": " + 0xE01 + ", \"_regionId\": 14, \"_miNo\": 1, \"_costStamina\": 5, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }");
+		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": " + 0xE01 + ", \"_regionId\": 14, \"_miNo\": 1, \"_costStamina\": 5, \"_joinLimit\": 255, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }");
 		HandStage(0xE01, 14, 14);
 		server.Packets.DungeonStamina["E01"] = 5;
 		OpenMenus(MenuLockType.RepeatPlay);
@@ -288,13 +288,13 @@ public class SweepRepeatTests : LobbySession
 		AssertStoppedAfterOneRun();
 	}
 
-	// The ticket dungeon (a mode's, 5 stamina a run: its row handed before the stage's), cleared, with one ticket held: a
-	// repeat of two runs plays the first on the ticket; the second finds none ("Not enough items"), which stops the repeat:
-	// the reward window shows the one run cleared, no run waits.
+	// The ticket dungeon (a mode's, 5 stamina a run, no day limit: its row handed before the stage's), cleared, with one
+	// ticket held: a repeat of two runs plays the first on the ticket; the second finds none ("Not enough items"), which stops
+	// the repeat: the reward window shows the one run cleared, no run waits.
 	[Fact]
 	public void RepeatThatRunsOutOfTicketsStops()
 	{
-		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": " + 0xD01 + ", \"_regionId\": 13, \"_miNo\": 1, \"_costStamina\": 5, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }");
+		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": " + 0xD01 + ", \"_regionId\": 13, \"_miNo\": 1, \"_costStamina\": 5, \"_joinLimit\": 255, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }");
 		HandTicketDungeon();
 		HandStrings("{ \"_id\": 29280, \"_text\": \"Not enough items\" }");
 		OpenMenus(MenuLockType.RepeatPlay);
@@ -366,6 +366,37 @@ public class SweepRepeatTests : LobbySession
 		Click(WindowType.SweepPlayStartGUI, "uiSweepButton");
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.SweepPlayRewardGUI));
 		Assert.Equal("2", Label(WindowType.SweepPlayRewardGUI, "uiCountLabel"));
+		Assert.DoesNotContain("[Exception]", log.ToString());
+	}
+
+	// Dungeon 1 with 3 wins a day (its _joinLimit, in the client's table and the server's) and stamina for 8 runs: the
+	// detail counts the 3 entries left, the sweep's plus stops at 3, and the sweep of them uses up the day's entries (the
+	// detail then counts 0); the Enter is refused with the offer to buy the entries back (its price the shop table's) and
+	// nothing is sent.
+	[Fact]
+	public void DungeonAtItsDayLimitIsRefusedAtEnterAndCountsItsEntriesLeft()
+	{
+		HandClearedDungeon(40);
+		DungeonDataManager.GetData(1).joinLimit = 3;
+		server.Packets.DungeonJoinLimits["1"] = 3;
+		ShopInfo buyBack = UtilFunc.JsonDeserialize<ShopInfo>("{ \"shop_code\": \"280011\", \"gamecash_price\": 10, \"package_code\": \"0\", \"item_code\": \"0\", "
+			+ "\"item_code_price\": \"0\", \"price_code\": \"0\", \"shop_name\": [\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\"], \"shop_desc\": [\"\",\"\",\"\",\"\",\"\",\"\",\"\",\"\"] }");
+		ShopDataManager.instance.SetShopData(new List<ShopInfo> { buyBack });
+		OpenDungeonFromTheLobby(0);
+		Assert.Equal("3", Label(WindowType.DungeonInfo, "uiSweepCountLabel"));
+		Click(WindowType.DungeonInfo, "uiSweepButton");
+		for (int i = 0; i < 3; i++)
+			Click(WindowType.SweepPlayStartGUI, "uiPlusButton");
+		Assert.Equal("3", Label(WindowType.SweepPlayStartGUI, "uiCountLabel"));
+		Click(WindowType.SweepPlayStartGUI, "uiSweepButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.SweepPlayRewardGUI));
+		Click(WindowType.SweepPlayRewardGUI, "uiCloseButton");
+		Assert.Equal("0", Label(WindowType.DungeonInfo, "uiSweepCountLabel"));
+
+		Click(WindowType.DungeonInfo, "uiEnterButton");
+		Assert.True(GUIManager.instance.IsOpen(WindowType.MessageBoxGUIIcon));
+		Assert.False(PacketLockManager.instance.IsLock("START_GAME"));
+		Assert.Null(lord.Game);
 		Assert.DoesNotContain("[Exception]", log.ToString());
 	}
 
