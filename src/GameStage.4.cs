@@ -867,10 +867,11 @@ public partial class GameStage : MonoBehaviour {
 	#region other
 	/// <summary>
 	/// Records the running battle at a member's turn start, so it can be resumed; the hidden
-	/// System0 camp's turn (its Ruler stands on no tile) is not a point to resume from.
+	/// System0 camp's turn (its Ruler stands on no tile) and the map objects' turn (a map object
+	/// has no opponent camp, whose turn the record keeps) are not points to resume from.
 	/// </summary>
 	public void CreateSnapShot() {
-		if (!isStartGame || IsBattleExitState || isEndGameEventActive || currentCamp.campType == GameCampType.System0) {
+		if (!isStartGame || IsBattleExitState || isEndGameEventActive || currentCamp.campType == GameCampType.System0 || currentCamp.campType == GameCampType.MapObject) {
 			return;
 		}
 		GameSnapShotSystem.instance.CreateSnapShot(stageType);
