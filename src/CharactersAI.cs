@@ -106,6 +106,11 @@ public class CharactersAI : DefaultAI {
             // objects.
             case AIActionPhase.CompletedAction:
                 result = EnableAttackMapObjects();
+                if (result) {
+                    aiStatePhaseCtrl.SetState(new AIStatePhaseExecuteAttack());
+                    aiStatePhaseCtrl.Execute(this);
+                    result = aiStatePhaseCtrl.IsExecuted();
+                }
                 break;
         }
         // Any phase that fails or has nothing to do ends the unit's turn. AIActionPhase.None falls

@@ -182,8 +182,8 @@ public class BattleTests : LobbySession
 	}
 
 	// The stage loaded as the dungeon's loading does, a monster and a member (and when asked, a second member below the
-	// monster) spawned by the start script, and the battle started.
-	static Character[] StartBattle(string[] rows, InventoryCreatureData memberItem = null, int hero = 1, bool partner = false)
+	// monster, or the map object given beside the monster's left) spawned by the start script, and the battle started.
+	static Character[] StartBattle(string[] rows, InventoryCreatureData memberItem = null, int hero = 1, bool partner = false, int mapObject = 0)
 	{
 		new GameObject("ResourceManager").AddComponent<ResourceManager>();
 		new GameObject("SoundManager").AddComponent<SoundManager>();
@@ -202,6 +202,8 @@ public class BattleTests : LobbySession
 		Character monster = GameStage.instance.SpawnObject(StageObjectType.Monster, 9, map.GetMapTileOnTheMap(2, 0, rows[0].Length - 1), DirectionType.Left, isJoinCamp: true);
 		Character member = GameStage.instance.SpawnObject(StageObjectType.Player, hero, map.GetMapTileOnTheMap(2, 0, 0), DirectionType.Right, characterItem: memberItem, isJoinCamp: true);
 		Character second = partner ? GameStage.instance.SpawnObject(StageObjectType.Player, hero, map.GetMapTileOnTheMap(2, 1, rows[0].Length - 1), DirectionType.Up, isJoinCamp: true) : null;
+		if (mapObject != 0)
+			second = GameStage.instance.SpawnObject(StageObjectType.MapObject, mapObject, map.GetMapTileOnTheMap(2, 1, rows[0].Length - 2), DirectionType.Up, isJoinCamp: true);
 		GameStage.instance.AwakeGameStage(false);
 		GameStage.instance.ActionEventNextGameEvent();
 		return new[] { member, monster, second };
@@ -412,6 +414,27 @@ public class BattleTests : LobbySession
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
 		Assert.True(sides[1].DropOut);
 		Assert.True(LordUserManager.instance.dungeonClientReward.winner);
+		AssertNoException();
+	}
+
+	// The monster, one step a turn, walks up beside a map object that monsters may strike, the member still out of its
+	// reach: it strikes the map object, its turn ends and the member's next turn comes.
+	[Fact]
+	public void AMonsterWhoseWalkEndsBesideAMapObjectStrikesItAndItsTurnEnds()
+	{
+		string[] rows = { "......", "......" };
+		HandBattle(rows, 10, 100, 1, 5);
+		MonsterDataManager.GetData(9).cognitionRange = 9;
+		MonsterDataManager.GetData(9).movePoint = 1;
+		HandTable("mapobjectdata_cn", "MapObjectDataManager", "{ \"_objectId\": 7, \"_graphic\": \"Unit\", \"_hp\": 10, \"_attacked\": 3 }");
+		HandPrefab(ResourceManager.MapObjectPrefabDirectory, "Unit", "");
+		StartedFromTheLobby(-1);
+		Character[] sides = StartBattle(rows, mapObject: 7);
+		RunUntil(() => sides[0].states.IsEqualState<HandleInputState>() && GUIManager.instance.IsOpen(WindowType.ActionButtonGUI));
+		Click(WindowType.ActionButtonGUI, "uiEndTurnButton");
+		RunUntil(() => GameStage.instance.currentTurnNo == 1 && sides[0].states.IsEqualState<HandleInputState>());
+		Assert.Equal("MapTile-2-0-4", sides[1].assets.tile.name);
+		Assert.Equal(5, sides[2].stats.hp);
 		AssertNoException();
 	}
 }
