@@ -727,14 +727,15 @@ public partial class GameStage : MonoBehaviour {
 	}
 
 	private void OnResurrectionWithCashMessageBoxResult(MessageBoxResult result) {
-		if (result.resultType == MessageBoxResultType.OK) {
-			NetworkManager.instance.SendShopBuyDungeonResurrectionWithCash(GetResurrectionShopData().shopId.ToString("X"), 1);
+		ShopData shopData = GetResurrectionShopData();
+		if (result.resultType == MessageBoxResultType.OK && ShopManager.instance.CheckCostAndGuidanceShop(CostType.Cash, shopData.gamecashPrice)) {
+			NetworkManager.instance.SendShopBuyDungeonResurrectionWithCash(shopData.shopId.ToString("X"), 1);
 		} else {
 			FailAfterAnnihilation();
 		}
 	}
 
-	private void FailAfterAnnihilation() {
+	public void FailAfterAnnihilation() {
 		missionMgr.CheckCompletedMission(MAINSUBTYPE.MAINTYPE, MISSIONTYPE.NONE, false,
 		                                 StringTableManager.GetString(UIText.AllDiedInMainMission));
 	}
@@ -752,6 +753,7 @@ public partial class GameStage : MonoBehaviour {
 			                               record.spawningScale, record.tagName, true, null, record.creatureItemData, false,
 			                               option != null ? option.isShowSoulGear : null, true);
 			if (player != null) {
+				((Player)player).isAutoPlay = GameConfig.instance.isAutoPlay;
 				PostProcessIntrudedSpawnObject(player);
 				EffectManager.PlayEffect(EffectId.SpawnAlly, player.gameObject);
 			}

@@ -319,6 +319,8 @@ public partial class NetworkManager : MonoBehaviour {
 		if (r.ERROR != ErrorCode.None)
 		{
 			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
+			// A resurrection not bought ends the wiped battle lost.
+			GameStage.instance.FailAfterAnnihilation();
 			return;
 		}
 

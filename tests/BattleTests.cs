@@ -42,6 +42,8 @@ public class BattleTests : LobbySession
 		((System.Collections.IDictionary)typeof(DungeonManager).GetField("_dungeonClears", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(DungeonManager.instance)).Clear();
 		InventoryCreatureManager.instance.Clear();
 		AttackTeamManager.instance.Clear();
+		InventoryItemManager.instance.Clear();
+		GameConfig.instance.InitAutoPlay();
 		// The battles' seeded random sequence as the program starts it.
 		GameRule.fixedSeed = 1;
 	}
@@ -412,6 +414,51 @@ public class BattleTests : LobbySession
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
 		Assert.True(sides[1].DropOut);
 		Assert.True(LordUserManager.instance.dungeonClientReward.winner);
+		AssertNoException();
+	}
+
+	// The revival stone's item rows (item 7); the stone's shop row, when given, sells it for 9 jewels.
+	static void HandRevivalStone(bool sold)
+	{
+		Table("ItemManager", "{ \"_itemid\": 7 }");
+		Table("ItemTypeManager", "{ \"_itemid\": 7, \"_type\": " + (int)ItemFunctionType.RevivalStone + " }");
+		if (sold)
+			Table("ShopDataManager", "{ \"_shopId\": 5, \"_itemId\": 7, \"_gamecashPrice\": 9 }");
+	}
+
+	// With the game's auto on (as its auto button sets it) and a revival stone held, the lone member walks to the monster,
+	// which kills him; the resurrection offer's OK brings him back, and on auto he plays his next turn by himself.
+	[Fact]
+	public void AHeroRevivedOnAutoPlaysHisNextTurnOnAuto()
+	{
+		HandBattle(Rows, 10, 10, 1, 50, region: 2);
+		HandRevivalStone(false);
+		InventoryItemManager.instance.UpdateItem(new ItemInfo { item_idx = 1, item_code = "7", item_count = 1 });
+		StartedFromTheLobby(-1);
+		StartBattle(Rows);
+		GameConfig.instance.SetAutoPlay(true);
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		Click(MessageBoxManager.instance.messageBox, "uiOKButton");
+		RunUntil(() => GameStage.instance.currentTurnNo == 2 && GameStage.instance.currentCamp.campType == GameCampType.Opponent0);
+		AssertNoException();
+	}
+
+	// No revival stone held and 5 jewels for the 9 that a revival costs: after the wipe on auto, the offer's OK buys
+	// nothing and the battle ends lost.
+	[Fact]
+	public void ARevivalTheLordCantPayEndsTheBattleLost()
+	{
+		HandBattle(Rows, 10, 10, 1, 50, region: 2);
+		HandRevivalStone(true);
+		LordUserManager.instance.lordUser.cash = lord.Jewelry = 5;
+		StartedFromTheLobby(-1);
+		StartBattle(Rows);
+		GameConfig.instance.SetAutoPlay(true);
+		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
+		Click(MessageBoxManager.instance.messageBox, "uiOKButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Assert.False(LordUserManager.instance.dungeonClientReward.winner);
+		Assert.Equal(5, lord.Jewelry);
 		AssertNoException();
 	}
 }
