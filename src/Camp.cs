@@ -858,6 +858,10 @@ public class Camp : MonoBehaviour, IEnumerable
         if (GameStage.instance.ProcessEnableMemeberTurn() == false)
             return;
 
+        // No next turn is started once the mission is completed (its result is on its way).
+        if (GameStage.instance.missionMgr.isCheckMssionCompleted)
+            return;
+
         NextMemberTurnInOrder();
     }
 

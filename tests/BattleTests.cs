@@ -414,4 +414,22 @@ public class BattleTests : LobbySession
 		Assert.True(LordUserManager.instance.dungeonClientReward.winner);
 		AssertNoException();
 	}
+
+	// Two members on auto: the monster falls in the first one's turn of the second round, before the second member has
+	// acted in it. The battle is won, and its result shows with no member's action buttons (nor battle info) over it.
+	[Fact]
+	public void ABattleWonByTheFirstOfTwoMembersShowsItsResultWithTheActionButtonsClosed()
+	{
+		HandBattle(Rows, 10, 100, 40, 1);
+		HandTable("intimacydata_cn", "IntimacyDataManager", "");
+		StartedFromTheLobby(-1);
+		Character[] sides = StartBattle(Rows, partner: true);
+		((Player)sides[0]).SetAutoPlay(true);
+		((Player)sides[2]).SetAutoPlay(true);
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Assert.True(sides[1].DropOut);
+		Assert.False(GUIManager.instance.IsOpen(WindowType.BattleInfoGUI));
+		Assert.False(GUIManager.instance.IsOpen(WindowType.ActionButtonGUI));
+		AssertNoException();
+	}
 }
