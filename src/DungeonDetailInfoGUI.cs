@@ -263,10 +263,12 @@ public class DungeonDetailInfoGUI : WindowGUI
 	/// <summary>
 	/// The start of the detail's Enter, of the result's Restart and of a repeat's run: with the stamina
 	/// the dungeon costs, its start (its mode's own) goes to the server; without, the recharge is offered.
-	/// A nightmare dungeon's stamina is its nightmare stamina, which its own start checks. The normal start
-	/// goes only when the entry check lets the dungeon in (GameRule.CanPlayDungeon: the region's and the
-	/// dungeon's wins of the day, whose buy-back it offers, and the mission dungeons' entry). False when
-	/// the stamina is short, the entry refused or the normal start is not sent.
+	/// A nightmare dungeon's stamina is its nightmare stamina, which its own start checks. The normal start,
+	/// a defense's, the event tower's and a guild raid's (not its practice) go only when the entry check
+	/// lets the dungeon in (GameRule.CanPlayDungeon: the region's and the dungeon's wins of the day, past
+	/// which it offers their buy-back or tells a defense's and the tower's end; a guild raid's entries,
+	/// past whose free ones it offers the extra join; and the mission dungeons' entry). False when the
+	/// stamina is short, the entry refused or the normal start is not sent.
 	/// </summary>
 	public static bool StartDungeon(DungeonData dungeon)
 	{
@@ -275,18 +277,43 @@ public class DungeonDetailInfoGUI : WindowGUI
 			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
 			return false;
 		}
-		if (StartModeGame(dungeon))
-		{
-			return true;
-		}
-		if (!GameRule.CanPlayDungeon(dungeon.dgId, true))
+		if (IsEntryChecked(dungeon) && !GameRule.CanPlayDungeon(dungeon.dgId, true))
 		{
 			SoundManager.PlayTouchSound(UITouchSoundType.ButtonCancel);
 			return false;
 		}
+		if (StartModeGame(dungeon))
+		{
+			return true;
+		}
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		GameConfig.instance.lastPlayedDungeonID = dungeon.dgId;
 		return NetworkManager.instance.SendStartGame(dungeon.dgId, true);
+	}
+
+	/// <summary>
+	/// Whether the dungeon's start waits for the entry check: a normal region's, a defense's, the event
+	/// tower's and a guild raid's but its practice. The nightmare's own start checks it; the infinity's,
+	/// the ticket's and the world boss's starts go without it.
+	/// </summary>
+	private static bool IsEntryChecked(DungeonData dungeon)
+	{
+		RegionData region = RegionDataManager.GetData(dungeon.regionId);
+		if (region == null)
+		{
+			return true;
+		}
+		switch ((RegionType)region.regionType)
+		{
+		case RegionType.NightmareDungeon:
+		case RegionType.InfinityDungeon:
+		case RegionType.TicketDungeon:
+		case RegionType.WorldBossDungeon:
+			return false;
+		case RegionType.GuildRaid:
+			return !GuildRaidManager.instance.isPracticeMode;
+		}
+		return true;
 	}
 
 	/// <summary>

@@ -23,6 +23,7 @@ public class LobbyDungeonGuildTests : LobbySession
 		SetStatic(typeof(InfinityDungeonScheduleManager), "_instance", null);
 		SetStatic(typeof(RouteDataManager), "_instance", null);
 		SetStatic(typeof(GuildRaidRewardManager), "_instance", null);
+		SetStatic(typeof(RaidcostManager), "_instance", null);
 		// The clears (and counts of the day) the event tower's wins brought leave the client with it.
 		DungeonManager.instance.Clear();
 		// The infinity list the answer kept leaves the device with it (a login chain after would load it).
@@ -65,10 +66,11 @@ public class LobbyDungeonGuildTests : LobbySession
 
 	// The event tower's dungeon 0xE01 with 2 wins a day (its _joinLimit, in the client's table and the server's): entered
 	// from its detail's Enter and won twice, each result brings the day's count, which the client holds as its count
-	// against the limit; the third Enter is refused by the server (no entries left) and no game starts.
+	// against the limit; the third Enter is refused with the tower's message, nothing is sent and no game starts.
 	[Fact]
 	public void EventTowerWonUpToItsDailyLimitRefusesTheNextEnter()
 	{
+		HandStrings("{ \"_id\": 10053, \"_text\": \"No more tower today\" }");
 		server.Packets.DungeonStamina["E01"] = 5;
 		server.Packets.DungeonJoinLimits["E01"] = 2;
 		for (int game = 1; ; game++)
@@ -91,8 +93,8 @@ public class LobbyDungeonGuildTests : LobbySession
 			Click(WindowType.DungeonResult, "uiExitButton");
 			RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonList) && !GUIManager.instance.isLoading);
 		}
-		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
-		Assert.Contains("[TOG_START_GAME] error ERROR_DUNGEON_COUNT_OVER", log.ToString());
+		Assert.Equal("No more tower today", MessageBoxManager.instance.messageBox.transform.Find("uiDesc").GetComponent<UILabel>().text);
+		Assert.False(PacketLockManager.instance.IsLock("TOG_START_GAME"));
 		Assert.False(GameRule.instance.IsEnableEnterDungeonWithDungeonClearCount(0xE01));
 		Assert.False(GUIManager.instance.IsOpen(WindowType.InventoryCreatureSmall));
 		Assert.Null(lord.Game);
@@ -151,6 +153,41 @@ public class LobbyDungeonGuildTests : LobbySession
 		Assert.Equal(1, region.clearCount);
 		Assert.Equal(1, region.rechargeClearCount);
 		Assert.Equal(jewels - 10, lord.Jewelry);
+		AssertNoException();
+	}
+
+	// The guild raid's region with one free entry a day (its _useNo, in the client's table and the server's): a raid played
+	// from its detail's Enter (its result brings the day's count), the next Enter offers the extra join at the raid cost
+	// table's first price (handed after the way home unloads the tables; no raid key held: in jewels) and sends nothing;
+	// the offer's OK starts the raid.
+	[Fact]
+	public void GuildRaidPastItsFreeEntryOffersTheExtraJoin()
+	{
+		HandStrings("{ \"_id\": 24721, \"_text\": \"{0}\" }");
+		GuildMaster();
+		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 1024, \"_regionType\": 7, \"_useNo\": 1 }");
+		HandStage(0x501, 1024, 7);
+		BattleTests.HandTable("guildraidreward_cn", "GuildRaidRewardManager", "");
+		server.Packets.DungeonRegions["501"] = "400";
+		server.Packets.RegionUseLimits["400"] = 1;
+		WindowGUI list = OpenGuildRaidList();
+		Click(list, "uiDungeon0");
+		Click(WindowType.DungeonInfoGuildRaid, "uiEnterButton");
+		RunUntilStage(GameStageType.GuildRaidDungeon);
+		GameStage.instance.MenuExit();
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Click(WindowType.DungeonResult, "uiExitButton");
+		RunUntil(() => list.isOpened && GameStage.instance == null);
+		Assert.Equal(1, DungeonManager.instance.GetRegionClear(1024).clearCount);
+		BattleTests.HandTable("raidcost_cn", "RaidcostManager", "{ \"_count\": 1, \"_keyCost\": 1, \"_cashCost\": 30 }");
+		Click(list, "uiDungeon0");
+		Click(WindowType.DungeonInfoGuildRaid, "uiEnterButton");
+		Assert.True(GUIManager.instance.IsOpen(WindowType.MessageBoxGUIIcon));
+		Assert.Equal("30", Field<UILabel>(GUIManager.instance.GetWindow(WindowType.MessageBoxGUIIcon), "uiPriceLabel").text);
+		Assert.False(PacketLockManager.instance.IsLock("REQ_START_GAME_GUILD"));
+		Assert.Equal(0, lord.GuildRaidKey);
+		Click(WindowType.MessageBoxGUIIcon, "uiOKButton");
+		RunUntil(() => lord.GuildRaidKey != 0);
 		AssertNoException();
 	}
 

@@ -104,6 +104,32 @@ public class LobbyDungeonModesTests : LobbySession
 		Assert.DoesNotContain("OnDefenseGameResult", log.ToString());
 	}
 
+	// The defense region with one entry a day (its _useNo, in the client's table and the server's): its dungeon won once
+	// from its detail's Enter (a wave held; the result brings the day's count), the next Enter shows the defense's message
+	// and sends nothing.
+	[Fact]
+	public void DefenseDungeonAtItsDayLimitIsRefusedAtEnterWithItsMessage()
+	{
+		HandStrings("{ \"_id\": 78088, \"_text\": \"No more defense today\" }");
+		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 8, \"_regionType\": 8, \"_useNo\": 1 }");
+		HandStage(2049, 8, 8);
+		server.Packets.DungeonStamina["801"] = 5;
+		server.Packets.DungeonRegions["801"] = "8";
+		server.Packets.RegionUseLimits["8"] = 1;
+		OpenTheDefenseDetail();
+		Click(WindowType.DefenseDetailInfoGUI, "uiEnterButton");
+		ConfirmTheHelperPick();
+		RunUntilStage(GameStageType.Defense);
+		DungeonDefenseManager.instance.lastClearedWaveCount = 1;
+		WinAndExitTo(WindowType.DungeonList);
+		Click(WindowType.DungeonList, "uiDungeon0");
+		Click(WindowType.DefenseDetailInfoGUI, "uiEnterButton");
+		Assert.Equal("No more defense today", MessageBoxManager.instance.messageBox.transform.Find("uiDesc").GetComponent<UILabel>().text);
+		Assert.False(PacketLockManager.instance.IsLock("REQ_START_GAME_DEFENCE"));
+		Assert.Null(lord.Game);
+		AssertNoException();
+	}
+
 	// Event tower's Enter sends its own first start; its answer opens the helper pick, whose confirm sends the tower's second
 	// start. The stage loads, and its battle's win goes out and is applied; the result window's exit goes back to the list.
 	[Fact]

@@ -457,7 +457,8 @@ public abstract class LobbySession : IDisposable
 
 	// The tables a mode's start, its loading screen and its result read: its dungeon and region (no day limit, 255) and route
 	// (with the first coocoo dungeon's) handed first, as a bundle handed twice keeps its first, then the battle's map (job
-	// 12's) and tables; the loading screen shows creature 1.
+	// 12's) and tables; the loading screen shows creature 1. The dungeon is a mission (_miNo 1) of its main mission (its
+	// code's last digit 0), which the lord has cleared, so the entry check lets it in.
 	protected void HandStage(int dungeon, int region, int regionType)
 	{
 		HandDecryptedBundle("dungeondata_cn", "DungeonDataManager", "{ \"_dgId\": " + dungeon + ", \"_regionId\": " + region + ", \"_miNo\": 1, \"_joinLimit\": 255, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }");
@@ -471,6 +472,7 @@ public abstract class LobbySession : IDisposable
 		// A lord who reaches these modes has used his lord skill in the first dungeons' tutorial.
 		if (!TutorialManager.instance.IsGetTutorialClear(TutorialNumbering.UseLordSkill))
 			TutorialManager.instance.SetTutorialClear(TutorialNumbering.UseLordSkill);
+		DungeonManager.instance.AddDungeonClear(new ClearStageInfo { dg_code = (dungeon & ~0xF).ToString("X"), clear_cnt = 1 });
 		stageHanded = log.ToString().Length;
 	}
 

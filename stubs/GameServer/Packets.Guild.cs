@@ -260,7 +260,8 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// The started game's result (its key must match): its score adds to the member's.
+		/// The started game's result (its key must match): its score adds to the member's, and it counts
+		/// an entry of the day of its dungeon (clear_stage's), answered as a won game's daily_count.
 		/// </summary>
 		JsonObject GuildRaidResult(Request request)
 		{
@@ -272,7 +273,11 @@ namespace GameServer
 			GuildRaidWeek(request);
 			account.GuildRaidGames++;
 			account.GuildRaidScore += sent == null || sent["score"] == null ? 0 : (int)sent["score"];
-			return new JsonObject { ["lord_info"] = LordInfo(account) };
+			string code = sent == null || sent["dg_code"] == null ? string.Empty : (string)sent["dg_code"];
+			ClearStage stage = account.ClearStages.Find(s => string.Equals(s.DungeonCode, code, StringComparison.OrdinalIgnoreCase));
+			if (stage == null)
+				account.ClearStages.Add(stage = new ClearStage { DungeonCode = code });
+			return new JsonObject { ["lord_info"] = LordInfo(account), ["daily_count"] = CountDayClears(account, stage, 1) };
 		}
 
 		/// <summary>
