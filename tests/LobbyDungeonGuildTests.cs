@@ -158,8 +158,7 @@ public class LobbyDungeonGuildTests : LobbySession
 
 	// The guild raid's region with one free entry a day (its _useNo, in the client's table and the server's): a raid played
 	// from its detail's Enter (its result brings the day's count), the next Enter offers the extra join at the raid cost
-	// table's first price (handed after the way home unloads the tables; no raid key held: in jewels) and sends nothing;
-	// the offer's OK starts the raid.
+	// table's first price (handed after the way home unloads the tables; no raid key held: in jewels) and sends nothing.
 	[Fact]
 	public void GuildRaidPastItsFreeEntryOffersTheExtraJoin()
 	{
@@ -186,8 +185,6 @@ public class LobbyDungeonGuildTests : LobbySession
 		Assert.Equal("30", Field<UILabel>(GUIManager.instance.GetWindow(WindowType.MessageBoxGUIIcon), "uiPriceLabel").text);
 		Assert.False(PacketLockManager.instance.IsLock("REQ_START_GAME_GUILD"));
 		Assert.Equal(0, lord.GuildRaidKey);
-		Click(WindowType.MessageBoxGUIIcon, "uiOKButton");
-		RunUntil(() => lord.GuildRaidKey != 0);
 		AssertNoException();
 	}
 

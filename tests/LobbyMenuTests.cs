@@ -70,8 +70,9 @@ public class LobbyMenuTests : LobbySession
 		AssertNoException();
 	}
 
-	// The tower's first dungeon, a stage to play, and the route row the win's reward reads (the tables each test hands).
-	const string TowerDungeon = "{ \"_dgId\": 3585, \"_regionId\": 14, \"_miNo\": 1, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }";
+	// The tower's first dungeon, a stage to play with no day limit (255, its region's too), and the route row the win's
+	// reward reads (the tables each test hands).
+	const string TowerDungeon = "{ \"_dgId\": 3585, \"_regionId\": 14, \"_miNo\": 1, \"_joinLimit\": 255, \"_mapPrefeb\": \"" + BattleTests.Dungeon + "\" }";
 	const string RewardRoute = "{ \"_regionId\": 1792, \"_dgId\": 3, \"_predgId\": 2 }";
 
 	// The tower's game entered from the lobby's move to its list and won: its result waits.
@@ -90,7 +91,7 @@ public class LobbyMenuTests : LobbySession
 	public void DefenseListAndItsDragonLairsListGoBackToTheirOpeners()
 	{
 		Table("DungeonDataManager", TowerDungeon + ", { \"_dgId\": 2049, \"_regionId\": 8 }, { \"_dgId\": " + 0x501 + ", \"_regionId\": 1024 }");
-		Table("RegionDataManager", "{ \"_regionId\": 14, \"_regionType\": 14 }, { \"_regionId\": 8, \"_regionType\": 8 }, { \"_regionId\": 1024, \"_regionType\": 7 }");
+		Table("RegionDataManager", "{ \"_regionId\": 14, \"_regionType\": 14, \"_useNo\": 255 }, { \"_regionId\": 8, \"_regionType\": 8 }, { \"_regionId\": 1024, \"_regionType\": 7 }");
 		Table("RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 14, \"_dgId\": " + 0xE01 + ", \"_predgId\": -1 }, { \"_routeId\": 2, \"_regionId\": 8, \"_dgId\": 2049, \"_predgId\": -1 }, "
 			+ "{ \"_routeId\": 3, \"_regionId\": 1024, \"_dgId\": " + 0x501 + ", \"_predgId\": -1 }, " + RewardRoute);
 		GuildMaster();
@@ -219,7 +220,7 @@ public class LobbyMenuTests : LobbySession
 	public void TowersNextDungeonOpensOverItsListThatGoesBackToTheLobby()
 	{
 		Table("DungeonDataManager", TowerDungeon + ", { \"_dgId\": " + 0xE02 + ", \"_regionId\": 14 }");
-		Table("RegionDataManager", "{ \"_regionId\": 14, \"_regionType\": 14 }");
+		Table("RegionDataManager", "{ \"_regionId\": 14, \"_regionType\": 14, \"_useNo\": 255 }");
 		Table("RouteDataManager", "{ \"_routeId\": 1, \"_regionId\": 14, \"_dgId\": " + 0xE01 + ", \"_predgId\": -1, \"_nextdgId\": " + 0xE02 + " }, { \"_routeId\": 2, \"_regionId\": 14, \"_dgId\": " + 0xE02 + ", \"_predgId\": " + 0xE01 + " }, " + RewardRoute);
 		WinTheTowersGame();
 		Click(WindowType.DungeonResult, "uiNextDungeonButton");
