@@ -34,6 +34,7 @@ public class DyingState : GameStateWithAsset
 		base.OnEndFrame();
 
 		this.Exit();
-		this.owner.states.PushAsNext<DeathState>();
+		// Behind what its die handlers queue as it wakes: a map object's death skill plays before it dies.
+		this.owner.states.PushToBack<DeathState>();
 	}
 }

@@ -440,6 +440,30 @@ public class BattleTests : LobbySession
 		AssertNoException();
 	}
 
+	// As above, but the map object, of 3 hp, falls to the strike: it plays its death skill (the skill 1 row, Frost Mark,
+	// reaching the tiles beside it), which lowers the monster's attack point, the monster's turn ends and the member's
+	// next turn comes.
+	[Fact]
+	public void AMapObjectKilledByAMonstersStrikePlaysItsDeathSkillAndTheTurnEnds()
+	{
+		string[] rows = { "......", "......" };
+		HandBattle(rows, 10, 100, 1, 5);
+		MonsterDataManager.GetData(9).cognitionRange = 9;
+		MonsterDataManager.GetData(9).movePoint = 1;
+		SkillDataManager.GetData(101).skillEffectRange = 1;
+		HandTable("mapobjectdata_cn", "MapObjectDataManager", "{ \"_objectId\": 7, \"_graphic\": \"Unit\", \"_hp\": 3, \"_attacked\": 3, \"_deathSkill\": 101 }");
+		HandPrefab(ResourceManager.MapObjectPrefabDirectory, "Unit", "");
+		StartedFromTheLobby(-1);
+		Character[] sides = StartBattle(rows, mapObject: 7);
+		float monsterAP = sides[1].stats.CalculateAP();
+		RunUntil(() => sides[0].states.IsEqualState<HandleInputState>() && GUIManager.instance.IsOpen(WindowType.ActionButtonGUI));
+		Click(WindowType.ActionButtonGUI, "uiEndTurnButton");
+		RunUntil(() => GameStage.instance.currentTurnNo == 1 && sides[0].states.IsEqualState<HandleInputState>());
+		Assert.True(sides[2].DropOut);
+		Assert.Equal(monsterAP - 2, sides[1].stats.CalculateAP());
+		AssertNoException();
+	}
+
 	// The revival stone's item rows (item 7); the stone's shop row, when given, sells it for 9 jewels.
 	static void HandRevivalStone(bool sold)
 	{
