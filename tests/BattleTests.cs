@@ -419,46 +419,44 @@ public class BattleTests : LobbySession
 		AssertNoException();
 	}
 
-	// The monster, one step a turn, walks up beside a map object that monsters may strike, the member still out of its
-	// reach: it strikes the map object, its turn ends and the member's next turn comes.
-	[Fact]
-	public void AMonsterWhoseWalkEndsBesideAMapObjectStrikesItAndItsTurnEnds()
-	{
-		string[] rows = { "......", "......" };
-		HandBattle(rows, 10, 100, 1, 5);
-		MonsterDataManager.GetData(9).cognitionRange = 9;
-		MonsterDataManager.GetData(9).movePoint = 1;
-		HandTable("mapobjectdata_cn", "MapObjectDataManager", "{ \"_objectId\": 7, \"_graphic\": \"Unit\", \"_hp\": 10, \"_attacked\": 3 }");
-		HandPrefab(ResourceManager.MapObjectPrefabDirectory, "Unit", "");
-		StartedFromTheLobby(-1);
-		Character[] sides = StartBattle(rows, mapObject: 7);
-		RunUntil(() => sides[0].states.IsEqualState<HandleInputState>() && GUIManager.instance.IsOpen(WindowType.ActionButtonGUI));
-		Click(WindowType.ActionButtonGUI, "uiEndTurnButton");
-		RunUntil(() => GameStage.instance.currentTurnNo == 1 && sides[0].states.IsEqualState<HandleInputState>());
-		Assert.Equal("MapTile-2-0-4", sides[1].assets.tile.name);
-		Assert.Equal(5, sides[2].stats.hp);
-		AssertNoException();
-	}
-
-	// As above, but the map object, of 3 hp, falls to the strike: it plays its death skill (the skill 1 row, Frost Mark,
-	// reaching the tiles beside it), which lowers the monster's attack point, the monster's turn ends and the member's
-	// next turn comes.
-	[Fact]
-	public void AMapObjectKilledByAMonstersStrikePlaysItsDeathSkillAndTheTurnEnds()
+	// The monster, one step a turn, walks up beside the map object of this row (one that monsters may strike), the member
+	// still out of its reach; the member ends his turn and the test waits for his next. The map object's death skill, if
+	// any, is the skill 1 row (Frost Mark), reaching the tiles beside it. The monster's attack point at the start is given.
+	Character[] MonsterWalksUpToMapObject(string mapObjectRow, out float monsterAP)
 	{
 		string[] rows = { "......", "......" };
 		HandBattle(rows, 10, 100, 1, 5);
 		MonsterDataManager.GetData(9).cognitionRange = 9;
 		MonsterDataManager.GetData(9).movePoint = 1;
 		SkillDataManager.GetData(101).skillEffectRange = 1;
-		HandTable("mapobjectdata_cn", "MapObjectDataManager", "{ \"_objectId\": 7, \"_graphic\": \"Unit\", \"_hp\": 3, \"_attacked\": 3, \"_deathSkill\": 101 }");
+		HandTable("mapobjectdata_cn", "MapObjectDataManager", mapObjectRow);
 		HandPrefab(ResourceManager.MapObjectPrefabDirectory, "Unit", "");
 		StartedFromTheLobby(-1);
 		Character[] sides = StartBattle(rows, mapObject: 7);
-		float monsterAP = sides[1].stats.CalculateAP();
+		monsterAP = sides[1].stats.CalculateAP();
 		RunUntil(() => sides[0].states.IsEqualState<HandleInputState>() && GUIManager.instance.IsOpen(WindowType.ActionButtonGUI));
 		Click(WindowType.ActionButtonGUI, "uiEndTurnButton");
 		RunUntil(() => GameStage.instance.currentTurnNo == 1 && sides[0].states.IsEqualState<HandleInputState>());
+		return sides;
+	}
+
+	// The monster strikes the map object beside it, its turn ends and the member's next turn comes.
+	[Fact]
+	public void AMonsterWhoseWalkEndsBesideAMapObjectStrikesItAndItsTurnEnds()
+	{
+		Character[] sides = MonsterWalksUpToMapObject("{ \"_objectId\": 7, \"_graphic\": \"Unit\", \"_hp\": 10, \"_attacked\": 3 }", out _);
+		Assert.Equal("MapTile-2-0-4", sides[1].assets.tile.name);
+		Assert.Equal(5, sides[2].stats.hp);
+		AssertNoException();
+	}
+
+	// The map object, of 3 hp, falls to the strike: it plays its death skill, which lowers the monster's attack point, the
+	// monster's turn ends and the member's next turn comes.
+	[Fact]
+	public void AMapObjectKilledByAMonstersStrikePlaysItsDeathSkillAndTheTurnEnds()
+	{
+		Character[] sides = MonsterWalksUpToMapObject("{ \"_objectId\": 7, \"_graphic\": \"Unit\", \"_hp\": 3, \"_attacked\": 3, \"_deathSkill\": 101 }",
+		                                             out float monsterAP);
 		Assert.True(sides[2].DropOut);
 		Assert.Equal(monsterAP - 2, sides[1].stats.CalculateAP());
 		AssertNoException();
