@@ -604,6 +604,10 @@ public class Camp : MonoBehaviour, IEnumerable
             yield return new WaitForSeconds(0.33f);
         }
 
+        // No member's turn is started once the mission is completed (the battle given up during the wait).
+        if (GameStage.instance.missionMgr.isCheckMssionCompleted)
+            yield break;
+
         StartTurnOfMember(isCreateSnapShot);
     }
 

@@ -524,4 +524,21 @@ public class BattleTests : LobbySession
 		Assert.False(GUIManager.instance.IsOpen(WindowType.ActionButtonGUI));
 		AssertNoException();
 	}
+
+	// The battle's menu gives the battle up (quit, OK) while its member's first turn waits to start: its result shows with
+	// no member's action buttons (nor battle info) over it.
+	[Fact]
+	public void ABattleGivenUpAsItsFirstTurnStartsShowsItsResultWithTheActionButtonsClosed()
+	{
+		HandBattle(Rows, 10, 100, 40, 1);
+		StartedFromTheLobby(-1);
+		StartBattle(Rows);
+		Assert.True(UICamera.Click(GUIManager.instance.GetWindow<MenuButtonGUI>(WindowType.MenuButtonGUI).uiMenuButton.gameObject));
+		Click(GUIManager.instance.GetWindow(WindowType.PauseInGameGUI), "uiGameQuitButton");
+		Click(MessageBoxManager.instance.messageBox, "uiOKButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Assert.False(GUIManager.instance.IsOpen(WindowType.BattleInfoGUI));
+		Assert.False(GUIManager.instance.IsOpen(WindowType.ActionButtonGUI));
+		AssertNoException();
+	}
 }
