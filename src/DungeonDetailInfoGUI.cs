@@ -330,7 +330,6 @@ public class DungeonDetailInfoGUI : WindowGUI
 		switch ((RegionType)region.regionType)
 		{
 		case RegionType.Defense:
-		case RegionType.DefenseNormal:
 			DungeonDefenseManager.instance.StartGame();
 			return true;
 		case RegionType.NightmareDungeon:

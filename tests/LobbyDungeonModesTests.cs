@@ -130,6 +130,25 @@ public class LobbyDungeonModesTests : LobbySession
 		AssertNoException();
 	}
 
+	// Dungeon 0x901 of a type-9 defense region (DefenseNormal), which the first commit plays as a normal dungeon: its list
+	// opened (no lobby button opens it), its detail's Enter sends the normal start, whose helper pick's confirm sends the
+	// normal second start; the stage loads, and its win goes out as the normal result.
+	[Fact]
+	public void DefenseNormalDungeonEnteredFromItsListTakesTheNormalStartToItsStageAndResult()
+	{
+		HandStage(0x901, 9, 9);
+		server.Packets.DungeonStamina["901"] = 5;
+		SettledLobby();
+		GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(9);
+		Click(WindowType.DungeonList, "uiDungeon0");
+		Click(WindowType.DefenseDetailInfoGUI, "uiEnterButton");
+		ConfirmTheHelperPick();
+		RunUntilStage(GameStageType.DefenseNormal);
+		Assert.Equal("START_GAME", lord.Game.Mode);
+		WinAndExitTo(WindowType.DungeonList);
+		Assert.Equal(1, lord.ClearStages.Find(s => s.DungeonCode == "901").ClearCount);
+	}
+
 	// Event tower's Enter sends its own first start; its answer opens the helper pick, whose confirm sends the tower's second
 	// start. The stage loads, and its battle's win goes out and is applied; the result window's exit goes back to the list.
 	[Fact]
