@@ -741,9 +741,11 @@ public partial class GameStage : MonoBehaviour {
 	}
 
 	/// <summary>
-	/// Brings the fallen players back where they stood and lets the stopped turn go on.
+	/// Uses up a revival stone (the one held, or the one just bought), brings the fallen players
+	/// back where they stood and lets the stopped turn go on.
 	/// </summary>
 	public void ResurrectPlayers() {
+		NetworkManager.instance.SendUseInvenItem(InventoryItemManager.instance.GetItem(ItemFunctionType.RevivalStone).dataId.ToString("X"));
 		BattleManager.instance.SetUsedResurrection(true);
 
 		for (int i = 0; i < _resurrectablePlayerCount; i++) {

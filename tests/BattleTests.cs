@@ -462,48 +462,68 @@ public class BattleTests : LobbySession
 		AssertNoException();
 	}
 
-	// The revival stone's item rows (item 7); the stone's shop row, when given, sells it for 9 jewels.
-	static void HandRevivalStone(bool sold)
-	{
-		Table("ItemManager", "{ \"_itemid\": 7 }");
-		Table("ItemTypeManager", "{ \"_itemid\": 7, \"_type\": " + (int)ItemFunctionType.RevivalStone + " }");
-		if (sold)
-			Table("ShopDataManager", "{ \"_shopId\": 5, \"_itemId\": 7, \"_gamecashPrice\": 9 }");
-	}
-
-	// With the game's auto on (as its auto button sets it) and a revival stone held, the lone member walks to the monster,
-	// which kills him; the resurrection offer's OK brings him back, and on auto he plays his next turn by himself.
-	[Fact]
-	public void AHeroRevivedOnAutoPlaysHisNextTurnOnAuto()
+	// The revival stone (item 7, which the server uses up as the stone) and its shop row (9 jewels); the lord holds the
+	// stones and jewels given, on both sides. With the game's auto on (as its auto button sets it), the lone member walks
+	// to the monster, which kills him, and the resurrection offer's OK is pressed.
+	void RevivalTaken(int stones, int jewels)
 	{
 		HandBattle(Rows, 10, 10, 1, 50, region: 2);
-		HandRevivalStone(false);
-		InventoryItemManager.instance.UpdateItem(new ItemInfo { item_idx = 1, item_code = "7", item_count = 1 });
+		Table("ItemManager", "{ \"_itemid\": 7 }");
+		Table("ItemTypeManager", "{ \"_itemid\": 7, \"_type\": " + (int)ItemFunctionType.RevivalStone + " }");
+		Table("ShopDataManager", "{ \"_shopId\": 5, \"_itemId\": 7, \"_gamecashPrice\": 9 }");
+		server.Packets.HeroGrowth.RevivalStone = "7";
+		lord.Items.Add(new GameServer.Item { Idx = 1, Code = "7", Count = stones });
+		InventoryItemManager.instance.UpdateItem(new ItemInfo { item_idx = 1, item_code = "7", item_count = stones });
+		LordUserManager.instance.lordUser.cash = lord.Jewelry = jewels;
+		NetworkDefine.urlShopServer = server.Url;
 		StartedFromTheLobby(-1);
 		StartBattle(Rows);
 		GameConfig.instance.SetAutoPlay(true);
 		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
 		Click(MessageBoxManager.instance.messageBox, "uiOKButton");
+	}
+
+	// A revival stone held: the offer's OK brings the member back, and on auto he plays his next turn by himself.
+	[Fact]
+	public void AHeroRevivedOnAutoPlaysHisNextTurnOnAuto()
+	{
+		RevivalTaken(1, 0);
 		RunUntil(() => GameStage.instance.currentTurnNo == 2 && GameStage.instance.currentCamp.campType == GameCampType.Opponent0);
 		AssertNoException();
 	}
 
-	// No revival stone held and 5 jewels for the 9 that a revival costs: after the wipe on auto, the offer's OK buys
-	// nothing and the battle ends lost.
+	// Two revival stones held: the revival uses up one of them, on the client and on the server.
+	[Fact]
+	public void AStoneRevivalUsesUpOneStoneOnBothSides()
+	{
+		RevivalTaken(2, 0);
+		RunUntil(() => InventoryItemManager.instance.ItemStackCount(ItemFunctionType.RevivalStone) == 1);
+		Assert.Equal(1, lord.Items.Find(i => i.Code == "7").Count);
+		AssertNoException();
+	}
+
+	// No revival stone held and 5 jewels for the 9 that a revival costs: the offer's OK buys nothing (no SHOP_BUY goes out,
+	// which the server, selling no stone, would refuse with its alarm) and the battle ends lost.
 	[Fact]
 	public void ARevivalTheLordCantPayEndsTheBattleLost()
 	{
-		HandBattle(Rows, 10, 10, 1, 50, region: 2);
-		HandRevivalStone(true);
-		LordUserManager.instance.lordUser.cash = lord.Jewelry = 5;
-		StartedFromTheLobby(-1);
-		StartBattle(Rows);
-		GameConfig.instance.SetAutoPlay(true);
-		RunUntil(() => MessageBoxManager.instance.messageBox.isOpened);
-		Click(MessageBoxManager.instance.messageBox, "uiOKButton");
+		RevivalTaken(0, 5);
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
 		Assert.False(LordUserManager.instance.dungeonClientReward.winner);
 		Assert.Equal(5, lord.Jewelry);
+		Assert.DoesNotContain("[SHOP_BUY]", log.ToString());
+		AssertNoException();
+	}
+
+	// No revival stone held and the jewels for it: the offer's OK buys it, the server (selling no stone) refuses, its alarm
+	// shows and the battle ends lost.
+	[Fact]
+	public void ARevivalBuyTheServerRefusesEndsTheBattleLost()
+	{
+		RevivalTaken(0, 20);
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Assert.False(LordUserManager.instance.dungeonClientReward.winner);
+		Assert.Contains("[SHOP_BUY] error", log.ToString());
 		AssertNoException();
 	}
 

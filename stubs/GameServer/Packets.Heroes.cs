@@ -35,9 +35,13 @@ namespace GameServer
 		public int MaxSkillLevel = 5;
 		public Dictionary<string, string[]> CreatureSkills = new Dictionary<string, string[]>(StringComparer.OrdinalIgnoreCase);
 		/// <summary>
-		/// The PvP stamina an item (by hex code) gives when used; other items are not used.
+		/// The PvP stamina an item (by hex code) gives when used; other items (but the revival stone) are not used.
 		/// </summary>
 		public Dictionary<string, int> PvpStaminaItems = new Dictionary<string, int>(StringComparer.OrdinalIgnoreCase);
+		/// <summary>
+		/// The revival stone's item code (hex), which a dungeon's revival uses up; null: none.
+		/// </summary>
+		public string RevivalStone;
 		/// <summary>
 		/// The potential codes a roll draws from; the manastones a reroll costs for each phase of the
 		/// slot, opening a slot for each slot number, a phase up for each phase; the highest phase.
@@ -331,15 +335,16 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// One item of item_code is used: a PvP stamina potion gives its PvP stamina.
+		/// One item of item_code is used: a PvP stamina potion gives its PvP stamina, a revival stone
+		/// is used up.
 		/// </summary>
 		JsonObject UseItem(Request request)
 		{
 			Account account = request.Account;
 			string code = request.Str("item_code");
 			Item item = account.Items.Find(i => Hex(i.Code) == Hex(code));
-			int stamina;
-			if (item == null || !HeroGrowth.PvpStaminaItems.TryGetValue(code ?? string.Empty, out stamina))
+			int stamina = 0;
+			if (item == null || Hex(code) != Hex(HeroGrowth.RevivalStone) && !HeroGrowth.PvpStaminaItems.TryGetValue(code ?? string.Empty, out stamina))
 				return Error(ErrorCode.NOT_FOUND_ITEM);
 			if (item.Count <= 0)
 				return Error(ErrorCode.NOT_ENOUGH_ITEM_COUNT);
