@@ -318,12 +318,14 @@ public partial class NetworkManager : MonoBehaviour {
 		Result_SHOP_BUY r = ParseRecievePacket<Result_SHOP_BUY>(p, responseString);
 		if (r.ERROR != ErrorCode.None)
 		{
+			RemovePacketResend(r.CMD);
 			AlarmManager.instance.AlarmServerMessage(r.CMD, r);
 			// A resurrection not bought ends the wiped battle lost.
 			GameStage.instance.FailAfterAnnihilation();
 			return;
 		}
 
+		RemovePacketResend(r.CMD);
 		OnUpdateShopBuy(p.shop_code, r, false, false);
 		// The bought resurrection is spent at once on the running battle.
 		GameRule.instance.ResurrectionWithCash();
