@@ -358,7 +358,7 @@ public class DungeonDetailInfoGUI : WindowGUI
 			if (GuildRaidManager.instance.isPracticeMode)
 				GuildRaidDungeonDetailInfoGUI.StartPractice(dungeon.dgId);
 			else
-				DungeonManager.instance.StartGuildRaid(ServerResourceType.Item);
+				DungeonManager.instance.StartGuildRaid(ServerResourceType.None);
 			return true;
 		case RegionType.WorldBossDungeon:
 			WorldBossRaidManager.instance.StartWorldBossRaid();

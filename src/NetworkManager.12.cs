@@ -408,6 +408,18 @@ public partial class NetworkManager : MonoBehaviour {
 
 		LordUserManager.instance.lordUser.dungeonKey = r.dungeon_key;
 		LordUserManager.instance.lordUser.SetStamina(r.left_stamina, LordUserManager.instance.lordUser.maxStamina);
+		ApplyLordInfo(r.lord_info);
+		if (r.item_list != null)
+		{
+			foreach (ItemInfo item in r.item_list)
+			{
+				InventoryItemManager.instance.UpdateItem(item);
+			}
+		}
+		if (r.daily_count != null)
+		{
+			LimitCountManager.instance.AddLimitCount(r.daily_count);
+		}
 		UpdateAchievements(r.daily_achieve_arr, r.is_daily_reset, r.permanent_achieve_arr, r.activate_event_achieve, r.activate_process_achieve, r.reward_info);
 		GuildRaidManager.instance.StartGame(r);
 	}

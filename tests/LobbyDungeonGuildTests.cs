@@ -158,27 +158,11 @@ public class LobbyDungeonGuildTests : LobbySession
 
 	// The guild raid's region with one free entry a day (its _useNo, in the client's table and the server's): a raid played
 	// from its detail's Enter (its result brings the day's count), the next Enter offers the extra join at the raid cost
-	// table's first price (handed after the way home unloads the tables; no raid key held: in jewels) and sends nothing.
+	// table's first price (no raid key held: in jewels) and sends nothing.
 	[Fact]
 	public void GuildRaidPastItsFreeEntryOffersTheExtraJoin()
 	{
-		HandStrings("{ \"_id\": 24721, \"_text\": \"{0}\" }");
-		GuildMaster();
-		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 1024, \"_regionType\": 7, \"_useNo\": 1 }");
-		HandStage(0x501, 1024, 7);
-		BattleTests.HandTable("guildraidreward_cn", "GuildRaidRewardManager", "");
-		server.Packets.DungeonRegions["501"] = "400";
-		server.Packets.RegionUseLimits["400"] = 1;
-		WindowGUI list = OpenGuildRaidList();
-		Click(list, "uiDungeon0");
-		Click(WindowType.DungeonInfoGuildRaid, "uiEnterButton");
-		RunUntilStage(GameStageType.GuildRaidDungeon);
-		GameStage.instance.MenuExit();
-		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
-		Click(WindowType.DungeonResult, "uiExitButton");
-		RunUntil(() => list.isOpened && GameStage.instance == null);
-		Assert.Equal(1, DungeonManager.instance.GetRegionClear(1024).clearCount);
-		BattleTests.HandTable("raidcost_cn", "RaidcostManager", "{ \"_count\": 1, \"_keyCost\": 1, \"_cashCost\": 30 }");
+		WindowGUI list = GuildRaidPastItsFreeEntry();
 		Click(list, "uiDungeon0");
 		Click(WindowType.DungeonInfoGuildRaid, "uiEnterButton");
 		Assert.True(GUIManager.instance.IsOpen(WindowType.MessageBoxGUIIcon));
@@ -188,6 +172,58 @@ public class LobbyDungeonGuildTests : LobbySession
 		AssertNoException();
 	}
 
+	// The offer's OK pays the extra join in jewels on both sides and the raid plays; the next offer is the raid cost
+	// table's second price, with the one extra join counted of its two.
+	[Fact]
+	public void GuildRaidsPaidExtraJoinTakesItsJewelsAndTheNextOfferCountsIt()
+	{
+		WindowGUI list = GuildRaidPastItsFreeEntry();
+		int jewels = lord.Jewelry;
+		Click(list, "uiDungeon0");
+		Click(WindowType.DungeonInfoGuildRaid, "uiEnterButton");
+		Click(WindowType.MessageBoxGUIIcon, "uiOKButton");
+		PlayGuildRaid(list);
+		Assert.Equal(jewels - 30, lord.Jewelry);
+		Assert.Equal(jewels - 30, LordUserManager.instance.lordUser.cash);
+		Click(list, "uiDungeon0");
+		Click(WindowType.DungeonInfoGuildRaid, "uiEnterButton");
+		Assert.Equal("60", Field<UILabel>(GUIManager.instance.GetWindow(WindowType.MessageBoxGUIIcon), "uiPriceLabel").text);
+		Assert.Equal("(1/2)", Field<UILabel>(GUIManager.instance.GetWindow(WindowType.MessageBoxGUIIcon), "uiDesc").text);
+	}
+
+	// The guild raid's region with one free entry a day (its _useNo, in the client's table and the server's) and its list,
+	// from which a raid is played free (its result brings the day's count).
+	WindowGUI GuildRaidPastItsFreeEntry()
+	{
+		HandStrings("{ \"_id\": 24721, \"_text\": \"{0}\" }, { \"_id\": 90759, \"_text\": \"({1}/{2})\" }");
+		GuildMaster();
+		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 1024, \"_regionType\": 7, \"_useNo\": 1 }");
+		HandStage(0x501, 1024, 7);
+		BattleTests.HandTable("guildraidreward_cn", "GuildRaidRewardManager", "");
+		server.Packets.DungeonRegions["501"] = "400";
+		server.Packets.RegionUseLimits["400"] = 1;
+		WindowGUI list = OpenGuildRaidList();
+		Click(list, "uiDungeon0");
+		Click(WindowType.DungeonInfoGuildRaid, "uiEnterButton");
+		PlayGuildRaid(list);
+		Assert.Equal(1, DungeonManager.instance.GetRegionClear(1024).clearCount);
+		return list;
+	}
+
+	// The raid started from the list reaches its stage, is left by the menu's exit, and its result's exit is the list again;
+	// the map's bundles, which the way home unloads, and the raid cost table's two extra joins (1 key or 30 jewels, 2 keys
+	// or 60 jewels, as the server's GuildCosts price them) are handed.
+	void PlayGuildRaid(WindowGUI list)
+	{
+		RunUntilStage(GameStageType.GuildRaidDungeon);
+		GameStage.instance.MenuExit();
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
+		Click(WindowType.DungeonResult, "uiExitButton");
+		RunUntil(() => list.isOpened && GameStage.instance == null);
+		BattleTests.HandMap(BattleTests.Rows);
+		BattleTests.HandTable("raidcost_cn", "RaidcostManager", "{ \"_count\": 1, \"_keyCost\": 1, \"_cashCost\": 30 }, { \"_count\": 2, \"_keyCost\": 2, \"_cashCost\": 60 }");
+	}
+
 	[Fact]
 	public void GuildRaidEnteredFromItsListAndItsMembersScoresRankThemInItsPopup()
 	{
@@ -195,7 +231,7 @@ public class LobbyDungeonGuildTests : LobbySession
 
 		// Each member plays a raid game (the battle is job 12's): its start gives the key, its result brings the score.
 		// The lord's starts from the raid region's list (the lobbies' guild raid buttons open it; it shows the raid's week),
-		// its dungeon's detail and Enter (paid with a raid key), and reaches its stage; left with 80 points, the score goes out, and the result window's exit is the list again.
+		// its dungeon's detail and Enter (a free entry), and reaches its stage; left with 80 points, the score goes out, and the result window's exit is the list again.
 		HandStage(0x501, 1024, 7);
 		BattleTests.HandTable("guildraidreward_cn", "GuildRaidRewardManager", "");
 		WindowGUI list = OpenGuildRaidList();

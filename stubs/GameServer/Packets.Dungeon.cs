@@ -61,7 +61,8 @@ namespace GameServer
 
 		/// <summary>
 		/// Today's row of a region's (RegionClearCount) or a dungeon's (DungeonClearCount) entries bought
-		/// back: buy_count, the purchases of the day, and cleared, the wins of the day they gave back.
+		/// back (or the guild raid's extra joins, GuildRaidExtraJoinCount): buy_count, the purchases of the
+		/// day, and cleared, the wins of the day they gave back.
 		/// </summary>
 		static JsonNode EntriesBought(Account account, int type, string code)
 		{

@@ -49,6 +49,13 @@ namespace GameServer
 		public int MemberMax = 30;
 		/// <summary>The guild raid's dungeons (hex codes), as the server's dungeon table holds them.</summary>
 		public List<string> RaidDungeons = new List<string> { "501" };
+		/// <summary>
+		/// The guild raid's extra joins of a day past its free entries, the first first (the client's
+		/// Raidcost rows): the raid keys and the jewels each costs; the raid key's item code (hex), null
+		/// when none is known.
+		/// </summary>
+		public List<KeyValuePair<int, int>> RaidExtraJoins = new List<KeyValuePair<int, int>> { new KeyValuePair<int, int>(1, 30), new KeyValuePair<int, int>(2, 60) };
+		public string RaidKey;
 	}
 
 	public partial class Packets
@@ -228,7 +235,8 @@ namespace GameServer
 		}
 
 		/// <summary>
-		/// A guild raid game (or practice, whose score counts for nothing) of a guild member, in a dungeon of the raid: its dungeon key.
+		/// A guild raid game (or practice, whose score counts for nothing) of a guild member, in a dungeon of the raid: its dungeon key;
+		/// a game's extra join (res_type) is paid and counted, and the day's extra joins answered as its daily_count.
 		/// </summary>
 		JsonObject StartGuildRaid(Request request)
 		{
@@ -245,18 +253,59 @@ namespace GameServer
 			JsonObject error = TeamError(account, request.Longs("attack_team"));
 			if (error != null)
 				return error;
+			JsonObject answer = new JsonObject();
+			error = practice ? null : PayGuildRaidExtraJoin(account, (int)request.Long("res_type"), answer);
+			if (error != null)
+				return error;
 			int key = gameKeys.Next(1, int.MaxValue);
 			if (practice)
 				account.GuildRaidPracticeKey = key;
 			else
 				account.GuildRaidKey = key;
-			return new JsonObject
+			answer["dungeon_key"] = key;
+			answer["left_stamina"] = account.Stamina;
+			answer["lord_info"] = LordInfo(account);
+			answer["rank_list"] = GuildRaidRanks(GuildOf(account.LordIdx));
+			return answer;
+		}
+
+		/// <summary>
+		/// The client's LimitCountType.GuildRaidExtraJoin, counted with no id (code -1).
+		/// </summary>
+		const int GuildRaidExtraJoinCount = 7;
+
+		/// <summary>
+		/// An extra join paid in raid keys (res_type Item) or jewels (Cash) takes the price of the day's
+		/// next one (GuildCosts.RaidExtraJoins), the keys left going in item_list, and counts; a free
+		/// entry (any other res_type) takes nothing. The day's extra joins go in daily_count; null when paid.
+		/// </summary>
+		JsonObject PayGuildRaidExtraJoin(Account account, int payType, JsonObject answer)
+		{
+			JsonNode row = EntriesBought(account, GuildRaidExtraJoinCount, "-1");
+			int joins = (int)row["buy_count"];
+			if (payType == Jewels || payType == ItemReward)
 			{
-				["dungeon_key"] = key,
-				["left_stamina"] = account.Stamina,
-				["lord_info"] = LordInfo(account),
-				["rank_list"] = GuildRaidRanks(GuildOf(account.LordIdx)),
-			};
+				if (joins >= GuildCosts.RaidExtraJoins.Count)
+					return Error(ERROR_REGION_COUNT_OVER);
+				KeyValuePair<int, int> cost = GuildCosts.RaidExtraJoins[joins];
+				if (payType == Jewels)
+				{
+					if (account.Jewelry < cost.Value)
+						return Error(ErrorCode.NOT_ENOUGH_JEWELRY);
+					account.Jewelry -= cost.Value;
+				}
+				else
+				{
+					Item raidKey = GuildCosts.RaidKey == null ? null : account.Items.Find(i => Hex(i.Code) == Hex(GuildCosts.RaidKey));
+					if (raidKey == null || raidKey.Count < cost.Key)
+						return Error(ErrorCode.NOT_ENOUGH_ITEM_COUNT);
+					raidKey.Count -= cost.Key;
+					answer["item_list"] = new JsonArray(ItemInfo(raidKey));
+				}
+				row["buy_count"] = ++joins;
+			}
+			answer["daily_count"] = new JsonObject { ["daily_type"] = GuildRaidExtraJoinCount, ["daily_code"] = "-1", ["daily_count"] = joins, ["limit_type"] = DailyPeriod, ["buy_count"] = GuildCosts.RaidExtraJoins.Count };
+			return null;
 		}
 
 		/// <summary>
