@@ -870,7 +870,13 @@ public partial class NetworkManager : MonoBehaviour
 		{
 			foreach (var dailyCount in recvPacket.daily_count)
 			{
-				LimitCountManager.instance.AddLimitCount(dailyCount);
+				// A region's or a dungeon's entries of the day go to its clear record, which the entry checks read, as a game's result puts them.
+				if (dailyCount.daily_type == LimitCountType.RegionClear)
+					DungeonManager.instance.GetRegionClear(DataFunc.ConvertHexU32(dailyCount.daily_code)).UpdateRegionClearCount(dailyCount);
+				else if (dailyCount.daily_type == LimitCountType.DungeonClear)
+					DungeonManager.instance.UpdateDungeonClear(dailyCount);
+				else
+					LimitCountManager.instance.AddLimitCount(dailyCount);
 			}
 		}
 		

@@ -189,6 +189,33 @@ public class LobbyDungeonGuildTests : LobbySession
 		Click(WindowType.DungeonInfoGuildRaid, "uiEnterButton");
 		Assert.Equal("60", Field<UILabel>(GUIManager.instance.GetWindow(WindowType.MessageBoxGUIIcon), "uiPriceLabel").text);
 		Assert.Equal("(1/2)", Field<UILabel>(GUIManager.instance.GetWindow(WindowType.MessageBoxGUIIcon), "uiDesc").text);
+		AssertNoException();
+	}
+
+	// A paid extra join played, the lord logs out (the sign-in service's logout) and in again the same day (the stage's tables
+	// handed again): his login brings the region's entries and the extra joins of the day, so the next offer is still the
+	// second price, with the one extra join counted.
+	[Fact]
+	public void GuildRaidsPaidExtraJoinStaysCountedAfterLoggingInAgain()
+	{
+		WindowGUI list = GuildRaidPastItsFreeEntry();
+		Click(list, "uiDungeon0");
+		Click(WindowType.DungeonInfoGuildRaid, "uiEnterButton");
+		Click(WindowType.MessageBoxGUIIcon, "uiOKButton");
+		PlayGuildRaid(list);
+		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 1024, \"_regionType\": 7, \"_useNo\": 1 }");
+		HandStage(0x501, 1024, 7);
+		HandLoginTables();
+		NetworkManager.instance.OnTSILogOut(string.Empty);
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.Title) && !PacketLockManager.instance.IsLock("LOGOUT"));
+		LogIn(lord.SiteUserId, "login-again");
+		AddHero(lord, "1");
+		Assert.True(NetworkManager.instance.SendGetMyInfo());
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.MainLobby));
+		Click(OpenGuildRaidList(), "uiDungeon0");
+		Click(WindowType.DungeonInfoGuildRaid, "uiEnterButton");
+		Assert.Equal("60", Field<UILabel>(GUIManager.instance.GetWindow(WindowType.MessageBoxGUIIcon), "uiPriceLabel").text);
+		Assert.Equal("(1/2)", Field<UILabel>(GUIManager.instance.GetWindow(WindowType.MessageBoxGUIIcon), "uiDesc").text);
 	}
 
 	// The guild raid's region with one free entry a day (its _useNo, in the client's table and the server's) and its list,
@@ -211,8 +238,8 @@ public class LobbyDungeonGuildTests : LobbySession
 	}
 
 	// The raid started from the list reaches its stage, is left by the menu's exit, and its result's exit is the list again;
-	// the map's bundles, which the way home unloads, and the raid cost table's two extra joins (1 key or 30 jewels, 2 keys
-	// or 60 jewels, as the server's GuildCosts price them) are handed.
+	// the map's bundles and the loading screen's tables, which the way home unloads, and the raid cost table's two extra
+	// joins (1 key or 30 jewels, 2 keys or 60 jewels, as the server's GuildCosts price them) are handed.
 	void PlayGuildRaid(WindowGUI list)
 	{
 		RunUntilStage(GameStageType.GuildRaidDungeon);
@@ -221,6 +248,8 @@ public class LobbyDungeonGuildTests : LobbySession
 		Click(WindowType.DungeonResult, "uiExitButton");
 		RunUntil(() => list.isOpened && GameStage.instance == null);
 		BattleTests.HandMap(BattleTests.Rows);
+		foreach (string table in new[] { "Comment", "SetItemTable", "EquipTable", "CreatureHideTable" })
+			BattleTests.HandTable(table.ToLowerInvariant() + "_cn", table + "Manager", "");
 		BattleTests.HandTable("raidcost_cn", "RaidcostManager", "{ \"_count\": 1, \"_keyCost\": 1, \"_cashCost\": 30 }, { \"_count\": 2, \"_keyCost\": 2, \"_cashCost\": 60 }");
 	}
 

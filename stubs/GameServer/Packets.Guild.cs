@@ -51,10 +51,10 @@ namespace GameServer
 		public List<string> RaidDungeons = new List<string> { "501" };
 		/// <summary>
 		/// The guild raid's extra joins of a day past its free entries, the first first (the client's
-		/// Raidcost rows): the raid keys and the jewels each costs; the raid key's item code (hex), null
-		/// when none is known.
+		/// Raidcost rows): the raid keys and the jewels each costs.
 		/// </summary>
 		public List<KeyValuePair<int, int>> RaidExtraJoins = new List<KeyValuePair<int, int>> { new KeyValuePair<int, int>(1, 30), new KeyValuePair<int, int>(2, 60) };
+		/// <summary>The raid key's item code (hex), null when none is known.</summary>
 		public string RaidKey;
 	}
 
@@ -236,7 +236,7 @@ namespace GameServer
 
 		/// <summary>
 		/// A guild raid game (or practice, whose score counts for nothing) of a guild member, in a dungeon of the raid: its dungeon key;
-		/// a game's extra join (res_type) is paid and counted, and the day's extra joins answered as its daily_count.
+		/// a game's extra join (res_type) is paid and counted, a free one refused past the day's limit, and the day's extra joins answered as its daily_count.
 		/// </summary>
 		JsonObject StartGuildRaid(Request request)
 		{
@@ -254,7 +254,7 @@ namespace GameServer
 			if (error != null)
 				return error;
 			JsonObject answer = new JsonObject();
-			error = practice ? null : PayGuildRaidExtraJoin(account, (int)request.Long("res_type"), answer);
+			error = practice ? null : PayGuildRaidExtraJoin(account, request.Str("dg_code"), (int)request.Long("res_type"), answer);
 			if (error != null)
 				return error;
 			int key = gameKeys.Next(1, int.MaxValue);
@@ -277,9 +277,10 @@ namespace GameServer
 		/// <summary>
 		/// An extra join paid in raid keys (res_type Item) or jewels (Cash) takes the price of the day's
 		/// next one (GuildCosts.RaidExtraJoins), the keys left going in item_list, and counts; a free
-		/// entry (any other res_type) takes nothing. The day's extra joins go in daily_count; null when paid.
+		/// entry (any other res_type) of the dungeon code takes nothing and must be under the day's limit.
+		/// The day's extra joins go in daily_count; null when the start may go on, else the refusal.
 		/// </summary>
-		JsonObject PayGuildRaidExtraJoin(Account account, int payType, JsonObject answer)
+		JsonObject PayGuildRaidExtraJoin(Account account, string code, int payType, JsonObject answer)
 		{
 			JsonNode row = EntriesBought(account, GuildRaidExtraJoinCount, "-1");
 			int joins = (int)row["buy_count"];
@@ -304,8 +305,16 @@ namespace GameServer
 				}
 				row["buy_count"] = ++joins;
 			}
-			answer["daily_count"] = new JsonObject { ["daily_type"] = GuildRaidExtraJoinCount, ["daily_code"] = "-1", ["daily_count"] = joins, ["limit_type"] = DailyPeriod, ["buy_count"] = GuildCosts.RaidExtraJoins.Count };
-			return null;
+			answer["daily_count"] = GuildRaidExtraJoins(account);
+			return payType == Jewels || payType == ItemReward ? null : DayLimitError(account, code, 1);
+		}
+
+		/// <summary>
+		/// The day's row of the guild raid's extra joins: those bought today, of GuildCosts.RaidExtraJoins' count.
+		/// </summary>
+		JsonObject GuildRaidExtraJoins(Account account)
+		{
+			return new JsonObject { ["daily_type"] = GuildRaidExtraJoinCount, ["daily_code"] = "-1", ["daily_count"] = (int)EntriesBought(account, GuildRaidExtraJoinCount, "-1")["buy_count"], ["limit_type"] = DailyPeriod, ["buy_count"] = GuildCosts.RaidExtraJoins.Count };
 		}
 
 		/// <summary>

@@ -311,6 +311,13 @@ namespace GameServer
 		{
 			Account account = request.Account;
 			DateTime local = DateTime.UtcNow.AddMinutes(account.ZoneOffset);
+			// The limited products bought, the guild raid's extra joins of the day and the day rows of the regions and dungeons with a daily limit won today.
+			JsonArray counts = DailyCounts(account, true);
+			counts.Add(GuildRaidExtraJoins(account));
+			foreach (string region in RegionUseLimits.Keys.Where(r => RegionDayClears(account, r) > 0))
+				counts.Add(DayRow(account, RegionClearCount, region));
+			foreach (string code in DungeonJoinLimits.Keys.Where(c => DayClears(account, c) > 0))
+				counts.Add(DayRow(account, DungeonClearCount, code));
 			return new JsonObject
 			{
 				["my_info"] = LordInfo(account),
@@ -318,7 +325,7 @@ namespace GameServer
 				["hired_soldier_idx"] = account.HiredSoldier,
 				["total_tier_info"] = TierInfo(account),
 				["alchemy"] = new JsonArray(),
-				["daily_count"] = DailyCounts(account, true),
+				["daily_count"] = counts,
 				["shop_buy_count_list"] = List(account.RowsOf("contents_bought").Select(row => (string)row["code"]).Concat(Orders.Where(o => o.LordIdx == account.LordIdx && o.Given).Select(o => o.ShopCode))
 					.Distinct(StringComparer.OrdinalIgnoreCase), code => (JsonNode)new JsonObject { ["shop_code"] = Convert.ToInt32(code, 16) }),
 				["left_seconds"] = (int)(local.Date.AddDays(1) - local).TotalSeconds,
