@@ -205,13 +205,7 @@ public class LobbyDungeonGuildTests : LobbySession
 		PlayGuildRaid(list);
 		HandDecryptedBundle("regiondata_cn", "RegionDataManager", "{ \"_regionId\": 1024, \"_regionType\": 7, \"_useNo\": 1 }");
 		HandStage(0x501, 1024, 7);
-		HandLoginTables();
-		NetworkManager.instance.OnTSILogOut(string.Empty);
-		RunUntil(() => GUIManager.instance.IsOpen(WindowType.Title) && !PacketLockManager.instance.IsLock("LOGOUT"));
-		LogIn(lord.SiteUserId, "login-again");
-		AddHero(lord, "1");
-		Assert.True(NetworkManager.instance.SendGetMyInfo());
-		RunUntil(() => GUIManager.instance.IsOpen(WindowType.MainLobby));
+		LogInAgain();
 		Click(OpenGuildRaidList(), "uiDungeon0");
 		Click(WindowType.DungeonInfoGuildRaid, "uiEnterButton");
 		Assert.Equal("60", Field<UILabel>(GUIManager.instance.GetWindow(WindowType.MessageBoxGUIIcon), "uiPriceLabel").text);

@@ -395,6 +395,18 @@ public abstract class LobbySession : IDisposable
 		RunUntil(() => GameApp.instance.gameSceneType == GameSceneType.Lobby);
 	}
 
+	// The lord logs out (the sign-in service's logout) and in again the same day, and the lobby opens anew.
+	protected void LogInAgain()
+	{
+		HandLoginTables();
+		NetworkManager.instance.OnTSILogOut(string.Empty);
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.Title) && !PacketLockManager.instance.IsLock("LOGOUT"));
+		LogIn(lord.SiteUserId, "login-again");
+		AddHero(lord, "1");
+		Assert.True(NetworkManager.instance.SendGetMyInfo());
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.MainLobby));
+	}
+
 	// The tables the login chain, the lobby and the option window read (the chain's with no rows).
 	protected void HandLoginTables()
 	{

@@ -420,14 +420,8 @@ public class LobbyShopTests : LobbySession
 		Assert.True(UICamera.Click(OpenEventCoinShop().transform.Find("uiBuyAllButton").gameObject));
 		RunUntil(() => InventoryItemManager.instance.GetItemCount(0x2600001) == 0);
 		lord.Items.Find(i => i.Idx == 901).Count = 9;
-		HandLoginTables();
-
-		NetworkManager.instance.OnTSILogOut(string.Empty);
-		RunUntil(() => GUIManager.instance.IsOpen(WindowType.Title) && !PacketLockManager.instance.IsLock("LOGOUT"));
-		LogIn(lord.SiteUserId, "login-again");
-		AddHero(lord, "1");
-		Assert.True(NetworkManager.instance.SendGetMyInfo());
-		RunUntil(() => GUIManager.instance.IsOpen(WindowType.MainLobby) && InventoryItemManager.instance.GetItemCount(0x2600001) == 9);
+		LogInAgain();
+		RunUntil(() => InventoryItemManager.instance.GetItemCount(0x2600001) == 9);
 		Assert.False(GUIManager.instance.IsOpen(WindowType.EventCoinShop));
 		Assert.True(UICamera.Click(OpenEventCoinShop().GetComponentInChildren<ShopCoinListItem>().transform.Find("uiBuyButton").gameObject));
 		CloseMessage();
