@@ -32,9 +32,9 @@ public class SweepPlayManager
 	/// <summary>
 	/// The most runs of the dungeon at once: the fewer of those the lord's stamina (a nightmare dungeon's:
 	/// the nightmare stamina) pays for and the entries its region and it have left today (the entry
-	/// checks' counts, GameRule.CanPlayDungeon); a dungeon that costs none, the entries alone,
-	/// int.MaxValue when neither has a daily limit (no bound), but none for a cleared infinity floor
-	/// (not swept or repeated).
+	/// checks' counts, GameRule.CanPlayDungeon; none once paid extra joins pass them); a dungeon that
+	/// costs none, the entries alone, int.MaxValue when neither has a daily limit (no bound), but none
+	/// for a cleared infinity floor (not swept or repeated).
 	/// </summary>
 	public int GetMaxSweepCount(DungeonData dungeon)
 	{
@@ -44,10 +44,10 @@ public class SweepPlayManager
 		int runs = int.MaxValue;
 		RegionClear regionClear = DungeonManager.instance.GetRegionClear(dungeon.regionId);
 		if (regionClear != null && regionClear.IsLimitedClearCountRegion())
-			runs = regionClear.maxClearCount - regionClear.clearCount;
+			runs = System.Math.Max(0, regionClear.maxClearCount - regionClear.clearCount);
 		DungeonClear dungeonClear = DungeonManager.instance.GetDungeonClear(dungeon.dgId);
 		if (dungeonClear != null && dungeonClear.IsLimitedClearCountDungeon())
-			runs = System.Math.Min(runs, dungeonClear.maxClearCount - dungeonClear.clearCount);
+			runs = System.Math.Min(runs, System.Math.Max(0, dungeonClear.maxClearCount - dungeonClear.clearCount));
 		if (cost > 0)
 			return System.Math.Min(runs, stamina / cost);
 		return runs == int.MaxValue && GameRule.instance.IsInfinityDungeon(dungeon.regionId) ? 0 : runs;

@@ -189,6 +189,7 @@ public class LobbyDungeonGuildTests : LobbySession
 		Click(WindowType.DungeonInfoGuildRaid, "uiEnterButton");
 		Assert.Equal("60", Field<UILabel>(GUIManager.instance.GetWindow(WindowType.MessageBoxGUIIcon), "uiPriceLabel").text);
 		Assert.Equal("(1/2)", Field<UILabel>(GUIManager.instance.GetWindow(WindowType.MessageBoxGUIIcon), "uiDesc").text);
+		Assert.Equal("0", Label(WindowType.DungeonInfoGuildRaid, "uiSweepCountLabel"));
 		AssertNoException();
 	}
 
