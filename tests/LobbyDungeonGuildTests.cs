@@ -284,4 +284,29 @@ public class LobbyDungeonGuildTests : LobbySession
 			.Select(row => row.transform.Find("uiNickName").GetComponent<UILabel>().text + " " + row.transform.Find("uiScore").GetComponent<UILabel>().text));
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
+
+	// Three raid keys held (item 8, the server's raid key), on both sides: the key offer's OK takes its one key on both
+	// sides and the raid plays; the next offer asks the second join's two keys of the two left.
+	[Fact]
+	public void GuildRaidsExtraJoinPaidInKeysTakesThemAndTheNextOfferShowsTheKeysLeft()
+	{
+		Table("ItemManager", "{ \"_itemid\": 8 }");
+		Table("ItemTypeManager", "{ \"_itemid\": 8, \"_type\": " + (int)ItemFunctionType.GuildRaidKey + " }");
+		server.Packets.GuildCosts.RaidKey = "8";
+		lord.Items.Add(new GameServer.Item { Idx = 1, Code = "8", Count = 3 });
+		InventoryItemManager.instance.UpdateItem(new ItemInfo { item_idx = 1, item_code = "8", item_count = 3 });
+		WindowGUI list = GuildRaidPastItsFreeEntry();
+		Click(list, "uiDungeon0");
+		Click(WindowType.DungeonInfoGuildRaid, "uiEnterButton");
+		Assert.Equal("3 → 2", Field<UILabel>(GUIManager.instance.GetWindow(WindowType.MessageBoxGUIIcon), "uiPriceLabel").text);
+		Click(WindowType.MessageBoxGUIIcon, "uiOKButton");
+		PlayGuildRaid(list);
+		Assert.Equal(2, InventoryItemManager.instance.ItemStackCount(ItemFunctionType.GuildRaidKey));
+		Assert.Equal(2, lord.Items.Find(i => i.Code == "8").Count);
+		Click(list, "uiDungeon0");
+		Click(WindowType.DungeonInfoGuildRaid, "uiEnterButton");
+		Assert.True(GUIManager.instance.IsOpen(WindowType.MessageBoxGUIIcon));
+		Assert.Equal("2 → 0", Field<UILabel>(GUIManager.instance.GetWindow(WindowType.MessageBoxGUIIcon), "uiPriceLabel").text);
+		AssertNoException();
+	}
 }
