@@ -527,6 +527,20 @@ public class BattleTests : LobbySession
 		AssertNoException();
 	}
 
+	// No revival stone held and the jewels for it, the server selling the stone (shop row 5, 9 jewels): the offer's OK buys it,
+	// the hero comes back and the bought stone is used up: 11 jewels and 0 stones left, on the client and on the server.
+	[Fact]
+	public void ACashRevivalTheServerPaysBringsTheHeroBackAndUsesUpTheBoughtStone()
+	{
+		((JsonArray)server.Packets.Tables["GET_SHOP_LIST"].Fields["shop_list"]).Add(JsonNode.Parse("{ \"shop_code\": \"5\", \"item_category\": 17, \"item_code\": \"7\", \"count\": 1, \"gamecash_price\": 9 }"));
+		RevivalTaken(0, 20);
+		RunUntil(() => !GameStage.instance.playerCamp.IsAnnihilated && InventoryItemManager.instance.ItemStackCount(ItemFunctionType.RevivalStone) == 0);
+		Assert.Equal(11, LordUserManager.instance.lordUser.cash);
+		Assert.Equal(11, lord.Jewelry);
+		Assert.Equal(0, lord.Items.Find(i => i.Code == "7").Count);
+		AssertNoException();
+	}
+
 	// Two members on auto: the monster falls in the first one's turn of the second round, before the second member has
 	// acted in it. The battle is won, and its result shows with no member's action buttons (nor battle info) over it.
 	[Fact]
