@@ -24,8 +24,9 @@ public class LobbyDungeonGuildTests : LobbySession
 		SetStatic(typeof(RouteDataManager), "_instance", null);
 		SetStatic(typeof(GuildRaidRewardManager), "_instance", null);
 		SetStatic(typeof(RaidcostManager), "_instance", null);
-		// The clears (and counts of the day) the event tower's wins brought leave the client with it.
+		// The clears (and counts of the day) the event tower's wins brought, and a raid's paid extra joins, leave the client with them.
 		DungeonManager.instance.Clear();
+		LimitCountManager.instance.Clear();
 		// The infinity list the answer kept leaves the device with it (a login chain after would load it).
 		DungeonInfinityManager.instance.ClearLocalCache();
 		base.Dispose();
@@ -182,6 +183,9 @@ public class LobbyDungeonGuildTests : LobbySession
 		Click(list, "uiDungeon0");
 		Click(WindowType.DungeonInfoGuildRaid, "uiEnterButton");
 		Click(WindowType.MessageBoxGUIIcon, "uiOKButton");
+		RunUntilStage(GameStageType.GuildRaidDungeon);
+		Assert.Equal(jewels - 30, lord.Jewelry);
+		Assert.Equal(jewels - 30, LordUserManager.instance.lordUser.cash);
 		PlayGuildRaid(list);
 		Assert.Equal(jewels - 30, lord.Jewelry);
 		Assert.Equal(jewels - 30, LordUserManager.instance.lordUser.cash);
@@ -208,6 +212,7 @@ public class LobbyDungeonGuildTests : LobbySession
 		LogInAgain();
 		Click(OpenGuildRaidList(), "uiDungeon0");
 		Click(WindowType.DungeonInfoGuildRaid, "uiEnterButton");
+		Assert.True(GUIManager.instance.IsOpen(WindowType.MessageBoxGUIIcon));
 		Assert.Equal("60", Field<UILabel>(GUIManager.instance.GetWindow(WindowType.MessageBoxGUIIcon), "uiPriceLabel").text);
 		Assert.Equal("(1/2)", Field<UILabel>(GUIManager.instance.GetWindow(WindowType.MessageBoxGUIIcon), "uiDesc").text);
 	}
