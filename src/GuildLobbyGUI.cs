@@ -362,6 +362,7 @@ public class GuildLobbyGUI : WindowGUI
 
     private bool OnExitWindow()
     {
+        EventGenerator.instance.OnGuildLobbyCloseVisitWindow -= OnExitWindow;
         OnBackButtonExit();
         return true;
     }

@@ -457,4 +457,29 @@ public class GuildTests : LobbySession
 			Engine.Frame();
 		AssertNoException();
 	}
+
+	// After a visit, the lord founds a guild: closing its member list comes back to its lobby, not
+	// out of the guild as the visit's close did.
+	[Fact]
+	public void MemberListOfAGuildFoundedAfterAVisitClosesBackToItsLobby()
+	{
+		Master("Knights");
+		HandDecryptedBundle("guildmarkcustom_cn", "GuildMarkCustomManager", "{ \"_customCostFirst\": 0, \"_customCost\": 100 }");
+		GuildNoMemberGUI window = OpenGuild<GuildNoMemberGUI>(WindowType.GuildNoMemberGUI);
+		RunUntil(() => Items<GuildNoMemberListItem>(window).Length == 1);
+		Click(Items<GuildNoMemberListItem>(window)[0], "uiVisitButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.GuildManagerGUI));
+		Click(GUIManager.instance.GetWindow(WindowType.GuildManagerGUI), "uiCloseButton");
+		Assert.True(window.isOpened);
+
+		Field<UIInput>(window, "uiCreateInput").value = "Wardens";
+		Click(window, "uiCreateButton");
+		Click(GUIManager.instance.GetWindow(WindowType.GuildMarkPopupGUI), "uiSubEditMarkButton");
+		RunUntil(() => GUIManager.instance.IsOpen(WindowType.GuildLobbyGUI));
+		GuildLobbyGUI lobby = GUIManager.instance.GetWindow(WindowType.GuildLobbyGUI) as GuildLobbyGUI;
+		Click(lobby, "uiGuildMemberButton");
+		Click(GUIManager.instance.GetWindow(WindowType.GuildManagerGUI), "uiCloseButton");
+		Assert.True(lobby.isOpened);
+		AssertNoException();
+	}
 }
