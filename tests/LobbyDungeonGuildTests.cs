@@ -29,6 +29,9 @@ public class LobbyDungeonGuildTests : LobbySession
 		LimitCountManager.instance.Clear();
 		// The infinity list the answer kept leaves the device with it (a login chain after would load it).
 		DungeonInfinityManager.instance.ClearLocalCache();
+		// The chat that logging in again joined (its socket and its channel) leaves with it.
+		NetworkManager.instance.ChattingLogout();
+		GameConfig.instance.chattingChannel = -1;
 		base.Dispose();
 	}
 
