@@ -24,8 +24,9 @@ public class LobbyDungeonModesTests : LobbySession
 			MailManager.instance.GetMailBox(MailKind.Mail).RemoveMail(mail.mailID);
 		// The infinity list the tower of dawn brought leaves the device with it.
 		DungeonInfinityManager.instance.ClearLocalCache();
-		// The login chain's chat, hero and tables (the nightmare detail's test) leave with it.
+		// The login chain's chat (and its channel), hero and tables (the nightmare detail's test) leave with it.
 		NetworkManager.instance.ChattingLogout();
+		GameConfig.instance.chattingChannel = -1;
 		InventoryCreatureManager.instance.Clear();
 		HandEmptyTables(false);
 		// The clears and the dungeon the nightmare win opened leave the client and the device with it.
