@@ -627,6 +627,11 @@ public class ActionButtonGUI : WindowGUI
                 continue;
             }
 
+            if (uiNumber == uiCastButtons.Length)
+            {
+                break;
+            }
+
             uiIndex = uiNumber;
             //스킬 사용가능 여부
             if (!GameRule.CheckSkillUsable(loop))
@@ -762,8 +767,10 @@ public class ActionButtonGUI : WindowGUI
 
                 if (skillTable.skill2 == false)
                 {                    
-                    uiCastButtons[secondUiIndex].SetOffLabel(string.Format(StringTableManager.GetString(UIText.LvPlusValue), skillTable.level));
-                    uiCastButtons[secondUiIndex].OffLabelActive(true);
+                    LearnSkillTable temp = LearnSkillTableManager.instance.GetLearnSkillbySkillIndex(2);
+                    if (temp != null)
+                        uiCastButtons[secondUiIndex].SetOffLabel(string.Format(StringTableManager.GetString(UIText.LvPlusValue), temp.level));
+                    uiCastButtons[secondUiIndex].OffLabelActive(temp != null);
                 }
                 else
                 {
@@ -772,8 +779,10 @@ public class ActionButtonGUI : WindowGUI
 
                 if (skillTable.skill3 == false)
                 {                    
-                    uiCastButtons[thirdUiIndex].SetOffLabel(string.Format(StringTableManager.GetString(UIText.LvPlusValue), skillTable.level));
-                    uiCastButtons[thirdUiIndex].OffLabelActive(true);
+                    LearnSkillTable temp = LearnSkillTableManager.instance.GetLearnSkillbySkillIndex(3);
+                    if (temp != null)
+                        uiCastButtons[thirdUiIndex].SetOffLabel(string.Format(StringTableManager.GetString(UIText.LvPlusValue), temp.level));
+                    uiCastButtons[thirdUiIndex].OffLabelActive(temp != null);
                 }
                 else
                 {
