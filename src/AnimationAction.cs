@@ -77,7 +77,7 @@ public class AnimationTypeAction : EventAction
 		{
 			target = EventActionManager.instance.GetStageObjectWithTagname(objectTypes, objectTag);
 
-			if (target != null && target.DropOut == false)
+			if (target != null)
 			{
 				IsFindTaget = true;
 			}
@@ -88,17 +88,17 @@ public class AnimationTypeAction : EventAction
 	{
 		if (currentAccumTime < delay) return false;	
 		// All animations are done. The target either returns to Idle or replays the last entry.
-		// With anicount zero and IsKeepLastAnimation set, index -1 is read.
+		// With anicount zero there is no last entry to replay.
 		if (curAniIndex >= anicount)
 		{
-			if (IsKeepLastAnimation == false)
+			if (target != null && IsKeepLastAnimation == false)
 			{
 				animchangedata.SetAnimationChangeData(AnimationType.Idle, false, 1, IsKeepLastAnimationOnce);
 				target.states.ExecuteState<EventAnimationState>(null, animchangedata);
 			}
-			else
+			else if (target != null)
 			{
-				if(IsKeepLastAnimationOnce == false)
+				if(IsKeepLastAnimationOnce == false && curAniIndex > 0)
 				{
 					animchangedata.SetAnimationChangeData(anitype[curAniIndex -1], setIsVfx[curAniIndex - 1], 255, IsKeepLastAnimationOnce);
 					target.states.ExecuteState<EventAnimationState>(null, animchangedata);
