@@ -101,7 +101,7 @@ public class AnnihilationTrigger : EventTrigger
 
             // An empty camp returns before arming, so the trigger cannot fire on a camp that
             // started empty.
-            if (unitList.Count == 0)
+            if (unitList.Count == 0 && !IsInitialized)
                 return false;
 
             foreach (var unit in unitList)
@@ -120,7 +120,7 @@ public class AnnihilationTrigger : EventTrigger
 
             unitList = GameStage.instance.GetOpponentCampMembers();
 
-            if (unitList.Count == 0)
+            if (unitList.Count == 0 && !IsInitialized)
                 return false;
 
             foreach (var unit in unitList)
