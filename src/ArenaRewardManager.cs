@@ -101,7 +101,7 @@ public class ArenaRewardManager : ScriptableObject
             if (data[i].rewardType != (byte)conditionType)
                 continue;
 
-            if (data[i].rewardValue <= result)
+            if (data[i].rewardValue <= conditionValue)
                 continue;
 
             // The first value found above the input becomes the candidate; later ones can only
