@@ -99,7 +99,7 @@ public class ArenaScheduleManager : ScriptableObject
 	{
 		foreach(ArenaSchedule data in instance.data)
 		{
-			if(data.ruleId01 == id)
+			if(data.eventNo == id)
 				return data;
 		}
 		return null;
