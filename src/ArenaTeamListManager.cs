@@ -98,16 +98,17 @@ public class ArenaTeamListManager : ScriptableObject
     }
 
     /// <summary>
-    /// Unlike the methods above, this filters rows by the raw current week number rather than the
-    /// hero list the schedule maps it to.
+    /// Like the methods above, this filters rows by the hero list the schedule maps the current
+    /// week to.
     /// </summary>
     public static bool IsFirstMember(int CreatureID)
     {
+        int heroNo = ArenaScheduleManager.instance.GetCurrentHeroList(ArcadeDungeonManager.instance.CurrentWeek);
         for (int i = 0; i < instance.data.Length; ++i)
         {
             // True only when the creature is creature01 of the first matching row; being
             // creature02, or absent, gives false.
-            if (instance.data[i].heroListId != ArcadeDungeonManager.instance.CurrentWeek)
+            if (instance.data[i].heroListId != heroNo)
                 continue;
 
             if (GameRule.IsSameCreature(instance.data[i].creature01, CreatureID))
@@ -121,15 +122,16 @@ public class ArenaTeamListManager : ScriptableObject
     /// <summary>
     /// Decides which pair member counts as primary from ownership: creature01 when owned;
     /// creature02 only when creature01 is not owned and creature02 is. Like IsFirstMember, rows are
-    /// filtered by the raw week number.
+    /// filtered by the hero list the schedule maps the current week to.
     /// </summary>
     public static bool isPrimaryCreature(int CreatureID)
     {
         InventoryCreatureData hasCreatureData = InventoryCreatureManager.instance.GetItemAsSameCreature(CreatureID);
+        int heroNo = ArenaScheduleManager.instance.GetCurrentHeroList(ArcadeDungeonManager.instance.CurrentWeek);
 
         for (int i = 0; i < instance.data.Length; ++i)
         {
-            if (instance.data[i].heroListId != ArcadeDungeonManager.instance.CurrentWeek)
+            if (instance.data[i].heroListId != heroNo)
                 continue;
 
             if (GameRule.IsSameCreature(instance.data[i].creature01, CreatureID) && hasCreatureData != null)
