@@ -253,7 +253,7 @@ public class AttackMemberInfoInLobby : PortraitIconBase
 		// Prefers the inventory entry's own illustration name. Only when that is null does it
 		// build the name from the creature table icon.
 		string illust = string.Empty;
-		if (invenCreatureData != null)
+		if (invenCreatureData != null && invenCreatureData.illustName != null)
 		{
 			illust = invenCreatureData.illustName;
 		}
