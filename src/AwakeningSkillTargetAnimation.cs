@@ -46,7 +46,7 @@ public class AwakeningSkillTargetAnimation : MonoBehaviour
 			if (setNormalPose == true) { /* 일어날 수 없는 상황이나.. 오류에 대처하기 위해 Hit를 우선한다 */}
 			// When a hit will also play, the pose is not snapped here; the hit queues it
 			// afterwards instead.
-			if (IsRequestingHitAnimation() == false)
+			if (IsRequestingHitAnimation() == true)
 			{
 				SetHitPose(true);
 			}
@@ -54,7 +54,7 @@ public class AwakeningSkillTargetAnimation : MonoBehaviour
 		}
 		else if (setNormalPose == true) // 평상시로
 		{
-			if (IsRequestingHitAnimation() == false)
+			if (IsRequestingHitAnimation() == true)
 			{
 				SetHitPose(false);
 			}
