@@ -166,6 +166,10 @@ public class BackgroundManager : MonoBehaviour
 			localpos.x = localpos.x < -50f ? -50f : localpos.x;
 			localpos.y = localpos.y > 50f ? 50f : localpos.y;
 			localpos.y = localpos.y < -50f ? -50f : localpos.y;
+			if (Mathf.Abs(localpos.x) >= 50f)
+				IsFinMovSide = true;
+			if (Mathf.Abs(localpos.y) >= 50f)
+				IsFinMovUpDown = true;
 
 			transform.localPosition = localpos;
 			if (IsFinMovSide && IsFinMovUpDown)
