@@ -121,6 +121,7 @@ public class BattleAttackInfo {
 			
 			moribundCastee.states.ExecuteState<DyingState>();
 			AddDyingCastee (moribundCastee);
+			_moribundCastees.Remove (moribundCastee);
 		}					
 	}
 
