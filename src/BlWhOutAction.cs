@@ -113,8 +113,8 @@ public class BlWhOutAction : EventAction {
 
 		while (true) {
 			fadeObjSprite.alpha += increaseAlpha;
-			// If start and end opacity are equal, neither test matches and the loop never ends.
-			if (endOpacity > startOpacity && fadeObjSprite.alpha >= endOpacity) {
+			// If start and end opacity are equal, the first test ends the loop at once.
+			if (endOpacity >= startOpacity && fadeObjSprite.alpha >= endOpacity) {
 				fadeObjSprite.alpha = Mathf.Clamp(fadeObjSprite.alpha, 0, endOpacity);
 				break;
 			}
