@@ -26,10 +26,9 @@ public class BlackMarketList
 		if (reader == null || reader.IsRecordEmpty())
 			return;
 			
-		// Both the group id and the sale count are read as hex text. A count cell of "10"
-		// therefore gives 16.
+		// The group id is read as hex text; the sale count is read as a decimal number.
 		groupId = DataFunc.ConvertHexU32(reader.GetField(iGroupId));
-		maxSale = DataFunc.ConvertHexU32(reader.GetField(iMaxSale));
+		maxSale = reader.GetField<int>(iMaxSale);
 		weightValue = reader.GetField<int>(iWeightValue);
 	}
 	
