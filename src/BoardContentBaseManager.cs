@@ -88,6 +88,10 @@ public class BoardContentBaseManager
             if( _boardContentDic[boardCode][ii].isBestContent == boardContent.isBestContent )
             {
                 _boardContentDic[boardCode].Insert(ii, boardContent);
+                if( boardContent.isBestContent )
+                {
+                    _boardBestContentDic[boardCode].Insert(0, boardContent);
+                }
                 return;
             }
         }
