@@ -26,6 +26,8 @@ public class BoardListItem : MonoBehaviour
 
     private BoardTabPage _ownerBoardTabPage = null;
     private BoardBaseContent _boardContent = null;
+    private BoardTabPage _deleteOwnerBoardTabPage = null;
+    private BoardBaseContent _deleteBoardContent = null;
 
     //=========================================================================
     // MonoBehaviour functions
@@ -154,6 +156,8 @@ public class BoardListItem : MonoBehaviour
         MessageBoxData uiData = new MessageBoxData();
         uiData.messageText = StringTableManager.GetString(MessageBoxType.ConfirmDeleteMyDungeonBoardContent);
         uiData.messageBoxButtonType = MessageBoxShowType.OK_CANCEL;
+        _deleteOwnerBoardTabPage = _ownerBoardTabPage;
+        _deleteBoardContent = _boardContent;
         // Result handler for the confirm box; only Yes goes on to delete.
         uiData.OnResultHandler += OnConfirmDeleteMessageResult;
         MessageBoxManager.instance.RequestOpen(ref uiData);
@@ -166,9 +170,9 @@ public class BoardListItem : MonoBehaviour
             return;
         }
 
-        // Uses the post held when the box opened; SetItemData can replace it before the answer
-        // comes.
-        _ownerBoardTabPage.SendDeleteBoardContent(_boardContent.contentId);
+        // Uses the post kept when the box opened, since SetItemData can replace the row's post
+        // before the answer comes.
+        _deleteOwnerBoardTabPage.SendDeleteBoardContent(_deleteBoardContent.contentId);
     }
 
     void OnReadMoreButtonPressed(GameObject go)
