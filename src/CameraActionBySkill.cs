@@ -159,8 +159,15 @@ public class CameraActionBySkill : MonoBehaviour
 		}
 			
 		int iActionCount = 0;
-		// A dataLen of 0 still runs step 0, since the count is only checked after a step.
+		// A dataLen of 0 runs no step and goes straight to the restore.
 		int iActionTotalCount = IsAct ? directingData[aniClip].dataLen : 0;
+		if(IsAct && iActionTotalCount <= 0)
+		{
+			IsAct = false;
+			_IsCameraAction = false;
+			GameCamera.instance.SkillEffectHasCameraAction(false);
+			GameCamera.Zoom(currentCameraSize, directingData[aniClip].restoreTime, 0);
+		}
 		while(IsAct)
 		{
 			GameCamera.Zoom(directingData[aniClip].zoomInoutSize[iActionCount], directingData[aniClip].zooInoutTime[iActionCount], 0);
@@ -188,7 +195,7 @@ public class CameraActionBySkill : MonoBehaviour
 	
 	/// <summary>
 	/// With no data or aniclip -1, only Ifrit, Ares, Athena and Angel get a fixed zoom; other
-	/// skills get none, yet the camera stays flagged as in action.
+	/// skills get none and the camera action flag is cleared again.
 	/// </summary>
 	public void PlayActionDirecting(LordActiveSkillIndex skillType, int aniclip, GameMapTile assetTile, float currentCameraSize)
 	{
@@ -209,6 +216,11 @@ public class CameraActionBySkill : MonoBehaviour
 			case LordActiveSkillIndex.Angel:
 				{
 					StartCoroutine(OtherZoomInOutCamera(assetTile, currentCameraSize));
+					break;
+				}
+			default:
+				{
+					GameCamera.instance.SkillEffectHasCameraAction(false);
 					break;
 				}
 			}
