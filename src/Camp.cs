@@ -673,10 +673,10 @@ public class Camp : MonoBehaviour, IEnumerable
     
     bool IsDestroyedMember(Character character)
     {
-        // A null character still reaches the Destroyed check below.
+        // A null character counts as destroyed straight away and is not logged.
         bool preCheck = false;
         if (character == null)
-            preCheck = true;
+            return true;
 
         if (character.Destroyed)
             preCheck = true;
