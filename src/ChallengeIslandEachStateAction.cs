@@ -239,19 +239,19 @@ public class ChallengeIslandEachStateAction : EventAction
                 }
 
             }
-
-            //몇 번 실행해도 시스템 메시지는 건드리지 않도록...
-            bool isCheck = string.IsNullOrEmpty(textContent);
-            // int.MaxValue means that no message is set.
-            if (messageStringIndex != int.MaxValue && isCheck)
-            {
-                int dataIndex = DataFunc.ConverHexToDec(messageStringIndex);
-                textContent = StringTableManager.instance.GetDataId(dataIndex);
-            }
-
-            if(!isCheck)
-                gameUi.ShowSystemMessageOnHUD(textContent);
         }
+
+        //몇 번 실행해도 시스템 메시지는 건드리지 않도록...
+        bool isCheck = string.IsNullOrEmpty(textContent);
+        // int.MaxValue means that no message is set.
+        if (messageStringIndex != int.MaxValue && isCheck)
+        {
+            int dataIndex = DataFunc.ConverHexToDec(messageStringIndex);
+            textContent = StringTableManager.instance.GetDataId(dataIndex);
+        }
+
+        if(!string.IsNullOrEmpty(textContent))
+            gameUi.ShowSystemMessageOnHUD(textContent);
     }
     /// <summary>
     /// Returns the first opponent whose tag matches, or null when no opponent has the tag.
