@@ -136,7 +136,7 @@ public class ChallengeIslandStateAction : EventAction
         GameGUI gameUi = GUIManager.instance.uiGameGUI;
 
         // With a rate of zero or less, every phase stat goes back to 1, and the listed stats are
-        // then set to that same rate.
+        // left at 1 as well.
         if(increaseRate <= 0.0f)
         {
             targetCharacter.data.phaseAP = 1.0f;
@@ -153,6 +153,7 @@ public class ChallengeIslandStateAction : EventAction
 
         for (int i = 0; i < upgradeStates.Length; i++)
         {
+            if (increaseRate > 0.0f)
             switch (upgradeStates[i])
             {
                 case UpgradeChallengeStat.AP:
@@ -225,7 +226,7 @@ public class ChallengeIslandStateAction : EventAction
                 textContent = StringTableManager.instance.GetDataId(dataIndex);
             }
 
-            if(!isCheck)
+            if(i == 0 && !string.IsNullOrEmpty(textContent))
                 gameUi.ShowSystemMessageOnHUD(textContent);
 
         }
