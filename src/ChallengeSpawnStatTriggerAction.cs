@@ -127,6 +127,7 @@ public class ChallengeSpawnStatTriggerAction : SpawningAction
         SetupSpawnCreatureData();
 
         IsKeepActiveStat = false;
+        currentInterval = intervalPhaseAction;
         IsOnceDataSetup = true;
     }
 
