@@ -749,7 +749,7 @@ public class CharactersAI : DefaultAI {
         GameMapTile checktile = IncludeTargetCreature.assets.tile;
         for (int index = 0; index < findList.size; index++) {
             GameMapTile checkMapTile = map[findList[index].Y, findList[index].Z, findList[index].X];
-            if (!checkMapTile.HasCharacterIgnoreItem) {
+            if (checkMapTile == null || !checkMapTile.HasCharacterIgnoreItem) {
                 continue;
             }
             // Membership is checked before the camp filters, so the included character counts
