@@ -89,16 +89,16 @@ public class ChattingChannelChangePopupGUI : WindowGUI
 	{
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 
-        // Empty input is ignored with no message. int.Parse throws on input that is not a number
-        // or is out of int range.
+        // Empty input is ignored with no message. Input that is not a number or is out of int range
+        // gets the range message.
         if (string.IsNullOrEmpty(uiInputText.value))
         {
             return;
         }
-        int channel = int.Parse(uiInputText.value);
+        int channel;
         // Channels 0 to 99 are accepted; the current channel is refused, so a request is only sent
         // for a real change.
-        if (channel < 0 || channel > 99) 
+        if (!int.TryParse(uiInputText.value, out channel) || channel < 0 || channel > 99) 
         {
             AlarmManager.instance.AlarmClientMessage(ClientMessage.ChattingCannelRangeError);
             return;
