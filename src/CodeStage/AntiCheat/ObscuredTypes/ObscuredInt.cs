@@ -282,7 +282,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
 			if (currentCryptoKey == obj.currentCryptoKey)
 				return hiddenValue == obj.hiddenValue;
 
-			return Decrypt(hiddenValue, currentCryptoKey, null) == Decrypt(obj.hiddenValue, obj.currentCryptoKey, null);
+			return InternalDecrypt() == obj.InternalDecrypt();
 		}
 
 		public override int GetHashCode()
@@ -301,6 +301,7 @@ namespace CodeStage.AntiCheat.ObscuredTypes
         /// </summary>
         public int GetValue(GameLogObject logObject, float currentTime = 0)
         {
+            InternalDecrypt();
             int value = Decrypt(hiddenValue, currentCryptoKey, logObject, currentTime);
             return value;
         }
