@@ -92,6 +92,8 @@ public class CommentManager : ScriptableObject
     {
         foreach (Comment item in instance.data)
         {
+            if (item == null)
+                continue;
             object itemCompare = item.GetValueAtIndex(fieldNo);
 
             if (itemCompare.ToString() == value.ToString())
@@ -115,7 +117,7 @@ public class CommentManager : ScriptableObject
             }
             object itemCompare = item.GetValueAtIndex(fieldNo);
 
-            if (itemCompare.ToString() == value.ToString())
+            if (itemCompare != null && itemCompare.ToString() == value.ToString())
                 return iIndex;
 
             ++iIndex;
