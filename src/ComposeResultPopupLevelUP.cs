@@ -441,6 +441,7 @@ public class ComposeResultPopupLevelUP : WindowGUI {
 					// adds uiStatValues.Length when a level is gained.
 					uiStatValues[i].OnCompleteEvent += OnAnyAniComplete;
 				}
+				invenCreatureData.level = lastLevel;
 				ShowStatFlow();
 			}
 
