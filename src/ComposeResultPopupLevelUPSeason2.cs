@@ -362,6 +362,7 @@ public class ComposeResultPopupLevelUPSeason2 : WindowGUI
 				int needExp = LevelTableManager.GetMaxExpAtLevel(invenCreatureData.rebirthCount, lastLevel, invenCreatureData.growthType, out nextExp);
 				float expPercent = GameRule.GetEXPPercent(needExp, invenCreatureData.exp, nextExp);
 				uiGetedExpSlider.value = expPercent;
+				invenCreatureData.level = lastLevel;
 				ShowStatFlow();
 			}
 			curLevel += 1;
