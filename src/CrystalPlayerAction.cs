@@ -142,8 +142,8 @@ public class CrystalPlayerAction : MonoBehaviour
 
     private void Update()
     {
-        // With no frame data Update does nothing, so the end is never reached here.
-        if (vfx == null || vfx.vfxFrames == null || vfx.vfxFrames.Length <= 0)
+        // Without VFX data Update does nothing; Init has already ended the cast.
+        if (vfx == null)
         {
             return;
         }
@@ -159,6 +159,12 @@ public class CrystalPlayerAction : MonoBehaviour
         {
             // The checks below still run in this same frame after the end is triggered.
             OnEndFrme();
+        }
+
+        // With no frame data only the end is timed.
+        if (vfx.vfxFrames == null || vfx.vfxFrames.Length <= 0)
+        {
+            return;
         }
 
         // 2015.02.13 모험 던전 - 비어 있는 프레임일 경우에는 처리하지 않도록 수정
