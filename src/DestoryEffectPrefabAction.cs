@@ -18,6 +18,7 @@ public class DestoryEffectPrefabAction : EventAction
     {
         base.Setup();
         currentAccumTime = 0f;
+        isTimeComplete = false;
     }
 
     protected override void UpdateAction()
