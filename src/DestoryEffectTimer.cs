@@ -52,9 +52,10 @@ public class DestoryEffectTimer : MonoBehaviour
 			else
 				UtilFunc.Destroy(gameObject);
 			
-			// Clearing the events makes each fire at most once, though Update keeps running
+			// Clearing the events makes each fire at most once, and the flag stops Update
 			// afterwards.
 			OnEffectDestroyEvent = null;
+			IsEventDestory = true;
 		}
 		else if(eventTime != 0.0f && elpsedTime >= (destoryTime - eventTime) )
 		{
