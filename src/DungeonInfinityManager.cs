@@ -133,8 +133,8 @@ public class DungeonInfinityManager
         int prevregionId = -1;
         if (isAll == false)
         {
-            //Max 변경전 최초 저장
-            prevregionId = GameRule.instance.GetInfinityDungoenRegionID(currentInfinityLevelType);
+            //선택한 난이도의 지역
+            prevregionId = GameRule.instance.GetInfinityDungoenRegionID(levelType);
             currentInfinityLevelType = levelType;
         }
 
