@@ -168,7 +168,7 @@ public class DungeonClientReward
 			if (playCoocooBoxEffect)
 			{
 				GameObject coocooBoxEffect = EffectManager.PlayEffect(EffectId.CoocooDropBox, character.gameObject);
-				CoocooBox coocooBox = coocooBoxEffect.GetComponent<CoocooBox>();
+				CoocooBox coocooBox = coocooBoxEffect != null ? coocooBoxEffect.GetComponent<CoocooBox>() : null;
 				if (coocooBox != null)
 				{
 					GameRule.instance.coocooBoxTurnChangingAdditionalTime = coocooBox.cameraTurnAdditionalDelayTime;
