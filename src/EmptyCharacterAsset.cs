@@ -146,9 +146,12 @@ public class EmptyCharacterAsset : IBasicDataContainer, ICharacterAsset {
 	}
 
 	public void UpdateAllVFXs() {
+		if(null == this.template) {
+			return;
+		}
 		foreach(AttachedVFX attachedVFX in this._vfxDic.Keys) {
 			if(attachedVFX.isAttachedHead) {
-				// The template is always null here, so updating with any registered effect throws.
+				// The template is always null here, so there is no node for the effects to follow.
 				// ShowAllVFXs(true) reaches this whenever the dictionary is not empty.
 				attachedVFX.vfx.transform.position = this.template.hudNode.transform.position;
 			}
