@@ -332,7 +332,11 @@ public class EquipmentDetailPopup : WindowGUI
 				InventoryCreatureData creatureData = InventoryCreatureManager.instance.GetItem( compareEquipData.creatureInstanceID );
 				
 				if( creatureData == null )
+				{
 					uiCombatPower.text = string.Empty;
+					uiCombatPower.gameObject.SetActive( false );
+					return;
+				}
 					
 				int currentPower = GameRule.GetCombatPower( creatureData );
 				// Simulates the creature that wears the compared item with this item in its place,
