@@ -61,7 +61,7 @@ public class EquipmentStringManager
 	 */	
 	public static string EquipmentMagicString( EquipTable data )
 	{
-		if( GameRule.isMagicEquip( data ) )
+		if( !GameRule.isMagicEquip( data ) )
 			return string.Empty;
 		
 		byte returnMagic	= data.magicequip;
