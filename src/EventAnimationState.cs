@@ -67,10 +67,9 @@ public class EventAnimationState : GameStateWithVFX
 
         // With 255 as the sentinel the count never decreases, so the loop only stops through
         // outside action.
-        if (this.aniRepeatCount != 255)
+        if (this.aniRepeatCount != 255 && this.aniRepeatCount > 0)
         {
-            // When the count starts at 0 it wraps around to 254, so the animation plays again
-            // instead of exiting.
+            // A count that starts at 0 stays at 0, so the animation exits.
             this.aniRepeatCount--;
         }
 		
