@@ -285,11 +285,10 @@ public class EventManager
 			else
 			{
 				// A later candidate replaces the current one only when it starts earlier.
-				// GetTimeLine is then measured against the current candidate's start, not against
-				// now.
+				// GetTimeLine is then measured against now.
 				if (eventInfo.nextStartTime.Ticks < nextEvent.nextStartTime.Ticks)
 				{
-					EventTimeLineType type = GetTimeLine(nextEvent.nextStartTime, eventInfo.nextStartTime);
+					EventTimeLineType type = GetTimeLine(originalTime, eventInfo.nextStartTime);
 					if (type == EventTimeLineType.Past)
 						continue;
 					timeLineType = type;
@@ -302,14 +301,14 @@ public class EventManager
 
 	/// <summary>
 	/// Classifies targetTime by calendar day relative to originalTime, ignoring the time of day. A
-	/// target day after originalTime's day returns Past, and only an earlier or equal day yields
+	/// target day before originalTime's day returns Past, and only an equal or later day yields
 	/// Today, Tommorow or Future.
 	/// </summary>
 	private EventTimeLineType GetTimeLine(DateTime originalTime, DateTime targetTime)
 	{
 		if (originalTime.Year == targetTime.Year)
 		{
-			if (originalTime.DayOfYear < targetTime.DayOfYear)
+			if (originalTime.DayOfYear > targetTime.DayOfYear)
 				return EventTimeLineType.Past;
 			else if (originalTime.DayOfYear == targetTime.DayOfYear)
 				return EventTimeLineType.Today;
