@@ -46,6 +46,7 @@ public class EventMoveState : GameStateWithAsset
     public static bool IsUsedPortal { get; private set; }
     private float movespeed = 1f;
     private bool isEnableMoveTile;
+    private GameMapTile enabledMoveTile;
     /// <summary>
     /// Set when the last Awake found no path to the destination, so the move ended at once.
     /// </summary>
@@ -110,6 +111,7 @@ public class EventMoveState : GameStateWithAsset
                 // The start tile is blocked, so the unit would have no path; one cell is opened
                 // and noted so ExitComplete can close it again.
                 isEnableMoveTile = true;
+                enabledMoveTile = owner.assets.tile;
                 AIManager.instance.EnableResetGrid(owner.assets.tile);
             }
 
@@ -125,7 +127,11 @@ public class EventMoveState : GameStateWithAsset
                 // The path is read from its end, so the last entry is the start tile and
                 // MoveToNextNode steps to Count-2 first.
                 this.currentNode = path.Count - 1;
-                this.MoveToNextNode();
+                if (!this.MoveToNextNode())
+                {
+                    this.path = null;
+                    this.OnCompleteMoveToNode();
+                }
             }
             else
             {
@@ -223,7 +229,7 @@ public class EventMoveState : GameStateWithAsset
     private void ExitComplete()
     {
         // Closes the grid cell that Awake opened for a unit that was walled in.
-        if (isEnableMoveTile) AIManager.instance.DisEnableResetGrid(owner.assets.tile);
+        if (isEnableMoveTile) AIManager.instance.DisEnableResetGrid(enabledMoveTile);
         
         this.Exit();
     }
