@@ -43,9 +43,14 @@ public class FaceDataManager : ScriptableObject
     {
         foreach (FaceData temp in instance.data)
         {
+            if (temp == null)
+            {
+                continue;
+            }
+
             object fieldData = temp.GetValueAtIndex(fieldNo);
 
-            if (fieldData.ToString() == value.ToString())
+            if (fieldData != null && fieldData.ToString() == value.ToString())
             {
                 return temp;
             }
@@ -67,7 +72,7 @@ public class FaceDataManager : ScriptableObject
 
             object fieldData = temp.GetValueAtIndex(fieldNo);
 
-            if (fieldData.ToString() == value.ToString())
+            if (fieldData != null && fieldData.ToString() == value.ToString())
             {
                 return i;
             }
