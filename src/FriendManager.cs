@@ -333,10 +333,10 @@ public class FriendManager
 	{
 		public int Compare(FriendInfo lhs, FriendInfo rhs)
 		{
-			// Entries with no first creature compare as greater on either side, so the order among
-			// them and against others is not consistent.
-			if (lhs.firstCreatureData == null) return 1;
-			if (rhs.firstCreatureData == null) return 1;
+			// Entries with no first creature sort after all others and compare as equal among
+			// themselves.
+			if (lhs.firstCreatureData == null) return rhs.firstCreatureData == null ? 0 : 1;
+			if (rhs.firstCreatureData == null) return -1;
 
 			// Descending by first creature level: level 30 vs 25 gives 30 - 25 = 5, putting the
 			// level-30 entry first.
