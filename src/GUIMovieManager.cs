@@ -116,7 +116,7 @@ public class GUIMovieManager : MonoBehaviour
 		
 		// Only layer 0 is checked; once its current state reaches one full cycle the movie is
 		// treated as finished.
-		if(this.movieClipAnimator.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1f)
+		if(this.IsPlaying() && this.movieClipAnimator.GetCurrentAnimatorStateInfo(0).normalizedTime >= 1f)
 		{
 			this.StopMovieClip();
 		}
