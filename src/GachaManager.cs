@@ -221,12 +221,12 @@ public class GachaManager
             }
         }
 
-        // When the server sends no reward list, one is rebuilt from the equipments alone. This
-        // assumes equipments is non-null here, and the rebuilt entries carry no count.
+        // When the server sends no reward list, one is rebuilt from the equipments alone. If
+        // equipments is null the list stays empty, and the rebuilt entries carry no count.
         if (resultPacket.redcoocoo == null || resultPacket.redcoocoo.Count <= 0 )
         {
             resultPacket.redcoocoo = new List<RewardObject>();
-            for(int i = 0;i < resultPacket.equipments.Count;i++)
+            for(int i = 0;resultPacket.equipments != null && i < resultPacket.equipments.Count;i++)
             {
                 RewardObject ro = new RewardObject();
                 ro.reward_type = ServerResourceType.Equipment;
@@ -368,6 +368,8 @@ public class GachaManager
     {
         int equipCount = 0;
         int monsterCount = 0;
+        int runeCount = 0;
+        int ticketCount = 0;
 
         List<GachaResultItem> gachaResultItemList = new List<GachaResultItem>();
 
@@ -412,11 +414,9 @@ public class GachaManager
                     break;
 
                 case ServerResourceType.Rune:
-                    // Runes advance the same equipCount cursor that equipment uses. Mixing
-                    // equipment and runes in one draw therefore shifts the rune index: with one
-                    // equipment followed by one rune, the rune reads newRunes[1].
-                    gachaResultItem.inventoryRune = newRunes[equipCount];
-                    equipCount++;
+                    // Runes advance their own cursor, separate from the equipment cursor.
+                    gachaResultItem.inventoryRune = newRunes[runeCount];
+                    runeCount++;
                     gachaResultItem.itemName = gachaResultItem.inventoryRune.name;
                     gachaResultItem.equipQuality = (EquipQuality)gachaResultItem.inventoryRune.data.runeGrade;
                     break;
@@ -459,10 +459,9 @@ public class GachaManager
                     gachaResultItem.itemName = StringTableManager.GetString(UIText.CommonEnergy);
                     break;
                 case ServerResourceType.TicketDungeonTicket:
-                    // Tickets are indexed by the overall reward position i, not by a per-kind
-                    // cursor, so this only lines up when tickets sit at the same positions in both
-                    // lists.
-                    gachaResultItem.ticketDatas = newTickets[i];
+                    // Tickets are indexed by their own per-kind cursor.
+                    gachaResultItem.ticketDatas = newTickets[ticketCount];
+                    ticketCount++;
                     break;
 
             }
