@@ -183,7 +183,7 @@ public class SubCollectedItem : GameMissionEvent
                 // turn 4 fails.
                 if (GameStage.instance.currentTurnNo <= maxLimitTurn)
                 {
-                    if (tileObjType == StageObjectType.Player) SuccessfulMission();
+                    if (tileObjType == StageObjectType.Player && amenableCount >= collectableItemCount) SuccessfulMission();
                 }
                 else
                 {
