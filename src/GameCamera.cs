@@ -418,7 +418,10 @@ public class GameCamera : MonoBehaviour {
 					instance.alignedOrthoSize = instance.orthoSize;
 
 				instance.isAlignedView = true;
-				Zoom(zoomFactor, moveTime, moveDelay);
+				if (moveTime <= 0f)
+					instance.SetOrthoSize(zoomFactor);
+				else
+					Zoom(zoomFactor, moveTime, moveDelay);
 			}
 		}
 
