@@ -425,11 +425,11 @@ public class GameEventParser : MonoBehaviour
 
     /// <summary>
     /// Writes the type name followed by that type's fields in the order CreateParamData reads them;
-    /// any other type writes nothing, leaving no slot.
+    /// any other type or null writes one empty slot, which reads back as no param.
     /// </summary>
     public static string StrDataObjectPram(ObjectParam orgparam)
     {
-        string rtnstr = string.Empty;
+        string rtnstr = string.Empty + strspliter;
         if (orgparam as ObjectInGameParam)
         {
             ObjectInGameParam atparam = (ObjectInGameParam)orgparam;
