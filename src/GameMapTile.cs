@@ -476,7 +476,9 @@ public class GameMapTile : GameBaseTile
     private void UnsetAppointAttack()
     {
         UnsetTileMark(false, false);
-        SetTileColor(currentColorType, false);
+        TileAttribute colorType = currentColorType;
+        currentColorType = TileAttribute.None;
+        SetTileColor(colorType, false);
 
         
     }
@@ -757,7 +759,7 @@ public class GameMapTile : GameBaseTile
     {
         // A null owner means any unit, so spawn checks pass on any walkable, present tile.
         if (owner == null)
-            return true; // owner가 없으면 무조건 이동가능.
+            return tile != null && IsPropsMoving; // owner가 없으면 타일 존재와 이동 속성만 확인.
 
         if (owner.DropOut == true)
             return false;
@@ -1106,7 +1108,7 @@ public class GameMapTile : GameBaseTile
 		// SetColor를 SetAttribute에서 가져와서
 		// 캐릭터 색상을 바꾸는 경우가 생겼기 때문에 확인 필요.
 		Character character = GetComponentInChildren<Character>();
-        if (character != null && character.DropOut == false)
+        if (character != null && character.DropOut == false && characterColor != Global.InvalidColor)
         {
 			character.assets.color = characterColor;
 		}
@@ -1729,10 +1731,14 @@ public class GameMapTile : GameBaseTile
 		
 		
 		// 새로 Create된 타일 마크가 없을 경우 이전 마크를 그대로 둔다.
-		mark = ResourceManager.CreateTileMark(markType);
-		if (mark == null) {
+		GameObject newMark = ResourceManager.CreateTileMark(markType);
+		if (newMark == null) {
 			return;
 		}
+		if (mark != null) {
+			Destroy(mark);
+		}
+		mark = newMark;
 		
 		SetProertiesOfGameObjectOnTile(mark, MarkDepth);
 		
