@@ -45,6 +45,7 @@ public class GameOverWinScenarioGUI : MonoBehaviour
     {
         gameObject.SetActive(true);
 
+        isAniComplete = false;
         uiScoreGroup.SetActive(false);
         uiEmbelm.SetActive(false);
 
