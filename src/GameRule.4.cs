@@ -316,7 +316,7 @@ public partial class GameRule : MonoBehaviour {
 
         // In world boss stages a player's skills also get the ship's parts-mastery cooldown
         // reduction, truncated to int before it is added.
-        if (GameStage.instance.stageType == GameStageType.WorldBoss && skill.owner.characterType == CharacterType.Player)
+        if (GameStage.instance.stageType == GameStageType.WorldBoss && skill.owner != null && skill.owner.characterType == CharacterType.Player)
         {
             float partsMasteryPowerValue = WorldBossRaidManager.instance.worldBossShipInfo.partsMasteryPower.awakeningSkillCooltimeDown;
 
