@@ -662,7 +662,7 @@ public partial class GameRule : MonoBehaviour
                 {
                     float casterAP = caster.stats.CalculateAP(0, 0, null);
                     float targetAP = castTarget.stats.CalculateAP(0, 0, null);
-                    if (casterAP > targetAP)
+                    if (casterAP < targetAP)
                         return true;
                     return false;
                 }
@@ -670,7 +670,7 @@ public partial class GameRule : MonoBehaviour
                 {
                     float casterAP = caster.stats.CalculateAP(0, 0, null);
                     float targetAP = castTarget.stats.CalculateAP(0, 0, null);
-                    if (casterAP < targetAP) return true;
+                    if (casterAP > targetAP) return true;
                     return false;
                 }
             case EffectConditionType.TargetDistLessThan: //시전캐릭 타일에서부터 타겟 캐릭 타일까지의 거리가 컨디션 value보다 적으면 성공
