@@ -498,11 +498,10 @@ public partial class GameRule : MonoBehaviour {
 		/// 같은 캐릭터 인지
 		/// </summary>
 		public bool IsSameCreature(GameRule.CreatureNumberingInfo otherNumbering) {
-			// A job mismatch rejects only when exactly one side is Max. Two different concrete job
-			// types fall through to the group and numbering checks, and Max on both sides counts
-			// as equal. jobLevel is never compared.
+			// A job mismatch rejects only when neither side is Max, since Max matches any job
+			// type, and Max on both sides counts as equal. jobLevel is never compared.
 			if (jobType != otherNumbering.jobType) {
-				if (jobType == JobType.Max || otherNumbering.jobType == JobType.Max){
+				if (jobType != JobType.Max && otherNumbering.jobType != JobType.Max){
 					return false;
 				}	
 			}
