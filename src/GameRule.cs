@@ -282,7 +282,7 @@ public partial class GameRule : MonoBehaviour {
 							// Debuffs a caster puts on itself through an equipment skill, or
 							// through a skill whose root passive comes from equipment, skip the
 							// resistance roll. NegativeInfinity is used as the marker for that.
-							if (caster == castTarget)
+							if (caster == castTarget && affectedTarget == caster)
 							{
 								if (castSkill.skillFromType == SkillFromType.Equipment)
 								{
