@@ -118,7 +118,7 @@ public class GameScheduler : MonoBehaviour {
 		
 		
 		// If the converted time is not after now, it is pushed one more week.
-		if (_refreshPVPTime.Ticks <= utcCurTime.Ticks)
+		if (_refreshPVPTime.ToUniversalTime().Ticks <= utcCurTime.Ticks)
 		{
 			_refreshPVPTime = _refreshPVPTime.AddDays(7f);
 		}
@@ -321,7 +321,7 @@ public class GameScheduler : MonoBehaviour {
 		if (GameApp.instance.gameSceneType == GameSceneType.Intro)
 			return;
 
-		if (_refreshPVPTime.Ticks > UtilFunc.GetUtcNow().Ticks)
+		if (_refreshPVPTime.ToUniversalTime().Ticks > UtilFunc.GetUtcNow().Ticks)
 			return;
 		
 		CalcNextRefreshPVPTime();
