@@ -157,6 +157,7 @@ public class GuideProcessManager
 		if (guideProcessDatas == null)
 		{
 			initGuideProcessData();
+			if (guideProcessDatas == null) return;
 			currentGuideProcessIndex = 0;
 		}
 
