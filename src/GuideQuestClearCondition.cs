@@ -48,7 +48,7 @@ public class HeroGetOrLevelUpConditionWithInventory : GuideQuestClearCondition
 		int targetHeroLevel = questSubTable.clearValue01;
 		
 		// 타겟 히로인지 체크
-		if( targetHeroID != newHeroInfo.id )
+		if( targetHeroID != newHeroInfo.dataId )
 			return false;
 		
 		// 타겟레벨보다 낮은 레벨인 경우
