@@ -77,10 +77,11 @@ namespace GuildMercenarySort{
 			// access throws, so a list may hold at most one null entry.
 			if (lhs != null && rhs == null) return -1;
 			if (lhs == null && rhs != null) return 1;
-			// A member without a hired soldier sorts after one with; if both lack one, reading
-			// grade throws.
+			// A member without a hired soldier sorts after one with; if both lack one, grade
+			// is skipped.
 			if (lhs.hired_guild_soldier != null && rhs.hired_guild_soldier == null) return -1;
 			if (lhs.hired_guild_soldier == null && rhs.hired_guild_soldier != null) return 1;
+			if (lhs.hired_guild_soldier == null) return base.CompareValue (lhs, rhs);
 			curType = CompareType.CompareValue ((int)lhs.hired_guild_soldier.grade, (int)rhs.hired_guild_soldier.grade);
 			if(curType != 0)
 				return curType;
@@ -152,9 +153,10 @@ namespace GuildMercenarySort{
 		{
 			if (lhs != null && rhs == null) return -1;
 			if (lhs == null && rhs != null) return 1;
-			// Members without creature data go last; if both lack it, reading level throws.
+			// Members without creature data go last; if both lack it, level is skipped.
 			if (lhs.guildMercenaryCreatureData != null && rhs.guildMercenaryCreatureData == null) return -1;
 			if (lhs.guildMercenaryCreatureData == null && rhs.guildMercenaryCreatureData != null) return 1;
+			if (lhs.guildMercenaryCreatureData == null) return base.CompareValue (lhs, rhs);
 			curType = CompareType.CompareValue (lhs.guildMercenaryCreatureData.level, rhs.guildMercenaryCreatureData.level);
 			if(curType != 0)
 				return curType;
@@ -271,6 +273,7 @@ namespace GuildMercenarySort{
 			if (lhs == null && rhs != null) return 1;
 			if (lhs.hired_guild_soldier != null && rhs.hired_guild_soldier == null) return -1;
 			if (lhs.hired_guild_soldier == null && rhs.hired_guild_soldier != null) return 1;
+			if (lhs.hired_guild_soldier == null) return -base.CompareValue (lhs, rhs);
 			// Negated, so within equal grade and level the order runs opposite to ascending
 			// crs_idx.
 			curType = CompareType.CompareValue (lhs.hired_guild_soldier.crs_idx, rhs.hired_guild_soldier.crs_idx);
