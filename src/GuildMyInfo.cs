@@ -148,7 +148,10 @@ public class GuildMyInfo
     public void UpdateMyGuidInfo(GuildInfo guildmyInfo)
     {
         if (guildmyInfo != null)
+        {
              guildInfo = new GuildCustomInfo(guildmyInfo, GuildVisitType.None);
+             restoreGuildInfo = guildInfo;
+        }
     }
 
     public void SetMyGuildInfo(GuildInfo guildmyinfo, List<GuildMember> listfriend)
