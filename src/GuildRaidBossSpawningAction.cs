@@ -318,13 +318,13 @@ public class GuildRaidBossSpawningAction : SpawningAction
     /// <returns></returns>
     private float GetRaidMonsterScale()
     {
-        if (spawnRaidData == null || spawnRaidData.Count <= 0)
+        if (spawnRaidData == null || spawnRaidData.Count <= 0 || _currentIndex >= spawnRaidData.Count)
         {
             return 1f;
         }
 
-        // Reads the current row without bounds checking; once _currentIndex has moved past the
-        // last row this throws.
+        // Reads the current row; once _currentIndex has moved past the last row the default
+        // scale is used.
         SpawnRaidData returnData = spawnRaidData[_currentIndex];
         return returnData.spawnscale;
     }
@@ -335,7 +335,7 @@ public class GuildRaidBossSpawningAction : SpawningAction
     /// <returns></returns>
     private SpawnRaidData GetRaidSpawnData()
     {
-        if (spawnRaidData == null || spawnRaidData.Count <= 0)
+        if (spawnRaidData == null || spawnRaidData.Count <= 0 || _currentIndex >= spawnRaidData.Count)
         {
             return null;
         }
@@ -516,16 +516,13 @@ public class GuildRaidBossSpawningAction : SpawningAction
 
         int restSpawnCount = -1;
         // An index past the last row saves -1 as the remaining count.
-        if (this.currentIndex < spawnRaidData.Count && Global.IsValidValue(this.currentIndex))
+        if (Global.IsValidValue(this.restoreIndex))
         {
-            if (Global.IsValidValue(this.restoreIndex))
-            {
-                restSpawnCount = this.restoreSpawnCount;
-            }
-            else 
-            {
-                restSpawnCount = spawnRaidData[this.currentIndex].spawanCount;
-            }
+            restSpawnCount = this.restoreSpawnCount;
+        }
+        else if (this.currentIndex < spawnRaidData.Count && Global.IsValidValue(this.currentIndex))
+        {
+            restSpawnCount = spawnRaidData[this.currentIndex].spawanCount;
         }
         resultString += GameEventParser.StrdataSpliter(restSpawnCount.ToString());
 
