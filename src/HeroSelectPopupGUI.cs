@@ -203,9 +203,9 @@ public class HeroSelectPopupGUI : WindowGUI
 
 	private void InitRewardCreatureIdx()
 	{
-		// Seeds the index with the stored choice; if that value matches a slot's creature id, the
-		// loop below replaces it with that slot's index.
-		currentSelectRewardIdx = AchievementEventManager.instance.GetCurrentSelectedRewardByType();
+		// Starts with no pick; if the stored choice matches a slot's creature id, the loop below
+		// sets the index to that slot.
+		currentSelectRewardIdx = -1;
 
 		for( int i=0; i<rewardCreatureIdx.Length; ++i )
 		{
@@ -222,7 +222,7 @@ public class HeroSelectPopupGUI : WindowGUI
 			}
 		}
 
-		// With no stored choice the first reward is shown as selected.
+		// With no matching stored choice the first reward is shown as selected.
 		if( currentSelectRewardIdx == -1 )
 		{
 			currentSelectRewardIdx = 0;
