@@ -84,7 +84,7 @@ public class InfinitySpawningAction : SpawningAction
 		{
 			actualSpawnPoint = areaStartPoint;
 		}
-		else if (areaStartPoint != null)
+		else if (areaStartPoint != null && areaEndPoint != null)
 		{
 			int y = areaStartPoint.indexY;
 
@@ -116,6 +116,8 @@ public class InfinitySpawningAction : SpawningAction
 				actualSpawnPoint = enableSpawingTiles[findIndex];
 			}
 		}
+
+		if (actualSpawnPoint == null) { return; }
 
 		// Items only need a tile with no character; anything else also refuses a tile holding any
 		// character apart from items.
