@@ -109,7 +109,7 @@ public class InventoryCostumeManager
         {
             // Matches the first item with this costume number; duplicates of the same costume
             // return only the first.
-            if (_items[index].data.costumeNumber == tableID)
+            if (_items[index].data != null && _items[index].data.costumeNumber == tableID)
             {
                 return _items[index];
             }
