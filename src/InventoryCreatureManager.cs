@@ -150,8 +150,9 @@ public class InventoryCreatureManager
     /// <param name="info"></param>
     public void UpdateItem(long instancId, CreatureInfo info)
     {
-        InventoryCreatureData item = GetItem(instancId);
-        item.CopyData(info);
+        InventoryCreatureData item = _creatureItems.Find(x => x.instanceId == instancId);
+        if (item != null)
+            item.CopyData(info);
     }
 
     public InventoryCreatureData GetItem (long instanceId)
