@@ -615,7 +615,7 @@ public class LoadGameMap
         BGTrans.localScale = new Vector3(640, 480, 1);
 
         Renderer BG_Renderer = backGroundObj.renderer;
-        if (null != BG_Renderer && null != BG_Renderer.sharedMaterial)
+        if (null != BG_Renderer && null != BG_Renderer.sharedMaterial && DungeonManager.instance.curDungeon != null)
         {
             string bgTheme = DungeonManager.instance.curDungeon.bgTheme;
 
