@@ -352,14 +352,17 @@ public class LoadSubDataManager {
         foreach (GameMissionEvent subEvent in componentFrameEvent)
         {
             bool isCheckLimitTurn = false;
-            // Fewer types are checked for a limit here than when loading, so the map object and
-            // over-turn alive types do not set the restored limit.
+            // The same types are checked for a limit here as when loading.
             switch (subEvent.subMissionType)
             {
 
                 case MISSIONTYPE.KILL_ALLMOB_WITHIN_TURN:
                 case MISSIONTYPE.OFFENSIVE_SURVIVE:
                 case MISSIONTYPE.KILL_EPICMONSTER_COUNT_WITHIN_TURN:
+                case MISSIONTYPE.MAPOBJECT_PROTECT_TARGET:
+                case MISSIONTYPE.MAPOBJECT_DESTROY_TARGET:
+                case MISSIONTYPE.OVER_TURN_ALIVE_ALL:
+                case MISSIONTYPE.OVER_TURN_ALIVE_OVER_ONE:
                     isCheckLimitTurn = true;
                     break;
                
