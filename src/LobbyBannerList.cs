@@ -64,7 +64,7 @@ public class LobbyBannerList : MonoBehaviour
 		listItems.Add( NGUITools.AddChild(wrapContent.gameObject, widgetGUIPrefabs.lobbyBannerElement.gameObject).GetComponent<LobbyBannerElements>() );
 		// Zero-padded index names, e.g. 0 gives "element_000", keep the alphabetical sort in
 		// insertion order.
-		listItems[listItems.Count-1].name	= string.Format( "element_{0:00,3}", listItems.Count-1 );
+		listItems[listItems.Count-1].name	= string.Format( "element_{0:000}", listItems.Count-1 );
 		listItems[listItems.Count-1].SetData(data);
 	}
 
