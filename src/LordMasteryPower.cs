@@ -318,6 +318,8 @@ public class LordMasteryPower {
 
         _needGoldReduceRateInComposeCreature = 0f;
         _successRateUpgradeEquipment = 0f;
+        _reduceGoldDecidedUpgradeEquipment = 0f;
+        _reduceGoldDecidedUpgradeRune = 0f;
         _reduceTimeStaminaRecoveray = 0f;
 
         _reduceExpeditionTime = 0f;
