@@ -223,8 +223,8 @@ public class LordMasteryUpgradeController
             return;
         }
 
-        // Lowering at zero fills the mastery up to the highest learnable level instead.
-        if (masteryUpgrade.reservedLevel == 0)
+        // Lowering at the learned level fills the mastery up to the highest learnable level instead.
+        if (masteryUpgrade.reservedLevel <= originalMastery.masteryLevel)
         {
             SetMaxMasteryPoint(masteryUpgrade);
         }
