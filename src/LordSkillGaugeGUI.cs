@@ -173,7 +173,7 @@ public class LordSkillGaugeGUI : MonoBehaviour
 
         // Only gains are animated, 0.1 s per segment: going from 3 to 6 takes about 0.3 s. A drop
         // skips this loop and is applied by the pass below.
-        for (int i = beforeCount; i < after; ++i)
+        for (int i = beforeCount; i < after && i < uiEffectParents.Length; ++i)
         {
             if (isSoundWithEffect)
             {
@@ -187,8 +187,8 @@ public class LordSkillGaugeGUI : MonoBehaviour
                 uiEffectParents[i].SetActive(true);
             }
         }
-        // If after is larger than the number of segments, the loop above would index past the
-        // array.
+        // If after is larger than the number of segments, the loop above stops at the last
+        // segment.
         beforeCount = after;
 
         for (int i = 0; i < uiEffectParents.Length; ++i)
