@@ -25,9 +25,9 @@ public class MailInfo
 	{
 		_mailID = mail.mail_idx;
 		_senderID = mail.from_idx;
-		// int.Parse runs for every mail and throws if m_value is not decimal, even for types that
-		// re-parse it below as hex.
-		_typeValue = int.Parse(mail.m_value);
+		// m_value is read as decimal when possible (0 otherwise); types that carry it as hex
+		// re-parse it below.
+		int.TryParse(mail.m_value, out _typeValue);
 		_mailSendType = mail.m_type;
 		_serverResourceType = (ServerResourceType)mail.item_type;
 		
