@@ -67,7 +67,7 @@ public class MapItem : Character
 	{
 		ItemAquireType itemAcuqireType = (ItemAquireType)odata.getitem;
 
-		if (user.characterType == CharacterType.Monster && itemAcuqireType == ItemAquireType.byMonster)
+		if (user.characterType == CharacterType.Monster && itemAcuqireType != ItemAquireType.byMonster)
 			return false;
 		
 		// Slot 1 is the item skill that takes effect on use.
