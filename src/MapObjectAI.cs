@@ -210,8 +210,11 @@ public class MapObjectAI : DefaultAI
 
 	private void OnExitStateForSequenceGameEvntAct(GameState exitedState)
 	{
-		if (OnActionCompleteEvent != null)
-			OnActionCompleteEvent();
+		EventActionHander completeHandler = OnActionCompleteEvent;
+		OnActionCompleteEvent = null;
+
+		if (completeHandler != null)
+			completeHandler();
 
 		owner.OnExitState(exitedState);
 	}
@@ -271,9 +274,9 @@ public class MapObjectAI : DefaultAI
 
 	private void TakSkillAction(SkillTypeWithState skillType, bool isInstanceTakeSkill, EffectableType effectableType)
 	{
-        // Counts down unless the count is unlimited (255). The skill still fires even when the
-        // count is already 0.
-        if (usingSkillCount != 255)
+        // Counts down unless the count is unlimited (255) or already 0. The skill still fires even
+        // when the count is already 0.
+        if (usingSkillCount != 255 && usingSkillCount > 0)
 			--usingSkillCount;
 
 		if (isInstanceTakeSkill == false)
@@ -300,7 +303,14 @@ public class MapObjectAI : DefaultAI
 		// An out-of-range skill still uses up a count, because the count was lowered before this
 		// check.
 		if (owner.skills.currentSkill.IsCastableRange(owner.assets.tile) == false)
+		{
+			if (effectableType == EffectableType.IsAttacked)
+				ReleaseMemeberTurn();
+			else if (effectableType == EffectableType.EventForAction)
+				ReleaseCampTurn();
+
 			return;			// 사거리 밖 이므로 스킬을 실행 하지 않는다.
+		}
 
 		getEffectablType = effectableType;
 
