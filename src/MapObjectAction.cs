@@ -69,10 +69,10 @@ public class MapObjectAction : EventAction
 
 			toMoveTile = GameStage.currentMap.FindTileWithText(movetilename[curActCount]);
 
-			bool isMapOBj = toMoveTile.character is MapObject;
+			bool isMapOBj = toMoveTile != null && toMoveTile.character is MapObject;
 
 			//이동하려는 타일에 다른 캐릭터가 없을까요?
-			if (toMoveTile.character != null && !isMapOBj)
+			if (toMoveTile != null && toMoveTile.character != null && !isMapOBj)
 			{
 				IsActing = true;
 				IsSkillAction = false;
