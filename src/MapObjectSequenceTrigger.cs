@@ -47,9 +47,8 @@ public class MapObjectSequenceTrigger : EventTrigger {
         }
 
         set {
-            // Clamped to at least 0; an interval of 0 makes curTurn % interval throw
-            // DivideByZeroException in OnEndTurnOfCamp.
-            _interval = Mathf.Max(0, value);
+            // Clamped to at least 1, so curTurn % interval in OnEndTurnOfCamp never divides by zero.
+            _interval = Mathf.Max(1, value);
         }
     }
 
