@@ -113,7 +113,7 @@ public class MapObjectTrigger : EventTrigger {
     }
 
     bool IsFindMapObject( ) {
-        if (tagObject != null) {
+        if (tagObject != null && tagObject.DropOut == false) {
             return true;
         }
 
