@@ -76,8 +76,9 @@ public class MasteryDataManager : ScriptableObject
 	public static MasteryData GetDataWithValue(int fieldNo, object value)
 	{
 		foreach(var data in instance.data){
+			if(data == null) continue;
 			object tmp_value = data.GetValueAtIndex(fieldNo);
-			if(tmp_value.ToString() == value.ToString()){
+			if(tmp_value != null && tmp_value.ToString() == value.ToString()){
 				return data;
 			}
 		}
