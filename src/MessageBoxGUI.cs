@@ -222,6 +222,7 @@ public class MessageBoxGUI : WindowGUI {
 				uiButtonCheckBox.gameObject.SetActive(true);
 			}
 			// Always off.
+			reusltData.isCheck = false;
 			SpriteOnOff onOff = uiButtonCheckBox.gameObject.GetComponent<SpriteOnOff>();
 			if(null != onOff) {
 				onOff.state = ButtonState.Off;
@@ -274,12 +275,12 @@ public class MessageBoxGUI : WindowGUI {
 			}
 		}
 
-		// Runs before _messageBoxData is replaced, so SetButtonEvent still checks
-		// allowBackgroundTouch on the previous data.
-		ChangeButtonState(data.messageBoxButtonType);
-		reusltData.expandParams = data.expandParams;
 		// Data.
 		_messageBoxData = data;
+		// Runs after _messageBoxData is replaced, so SetButtonEvent checks
+		// allowBackgroundTouch on the new data.
+		ChangeButtonState(data.messageBoxButtonType);
+		reusltData.expandParams = data.expandParams;
 
 		// Sound.
 		SoundManager.PlayTouchSound(UITouchSoundType.Popup);
@@ -293,6 +294,11 @@ public class MessageBoxGUI : WindowGUI {
 	
 	/// 각 버튼의 notify 이벤트 핸들러 등록.
 	protected virtual void SetButtonEvent() {
+		if(null != uiBackground) {
+			UIEventListener.Get(uiBackground.gameObject).onClick -= OnOKButtonPressed;
+			UIEventListener.Get(uiBackground.gameObject).onClick -= OnCancelButtonPressed;
+			UIEventListener.Get(uiBackground.gameObject).onClick -= OnCloseButtonPressed;
+		}
 		// OK button만 있는 경우.
 		if(MessageBoxShowType.OK == currentShoType || MessageBoxShowType.INPUT == currentShoType) {
 			// Registers the dismiss action for the back key: OK for single-button boxes, Cancel
@@ -382,6 +388,8 @@ public class MessageBoxGUI : WindowGUI {
 		}
 		if(MessageBoxShowType.OK_CANCEL == currentShoType || MessageBoxShowType.INPUT_CANCEL == currentShoType) {
 			InputController.instance.RemoveAtPopupAction(OnCancelButtonPressed);
+		} else if(MessageBoxShowType.OK_CANCEL_CLOSE == currentShoType) {
+			InputController.instance.RemoveAtPopupAction(OnCloseButtonPressed);
 		}
 
 		// 에러코드로 인한 알람 여부.
@@ -408,6 +416,8 @@ public class MessageBoxGUI : WindowGUI {
 			// Two-button boxes registered Cancel as the back-key action, so that is the entry
 			// removed here.
 			InputController.instance.RemoveAtPopupAction(OnCancelButtonPressed);
+		} else if(MessageBoxShowType.OK_CANCEL_CLOSE == currentShoType) {
+			InputController.instance.RemoveAtPopupAction(OnCloseButtonPressed);
 		}
 
 		if(null != messageInput) {
