@@ -869,7 +869,7 @@ public partial class NetworkManager : MonoBehaviour {
         // 리플레이 보내야할 때
         // 리플레이 보내야할 때
         // 리플레이 모드
-        if (BattleManager.instance.raidScoreManager.scoreLimitSet && addPoint >= BattleManager.instance.raidScoreManager.scoreLimit
+        if (WorldBossRaidManager.instance.raidScoreManager.scoreLimitSet && addPoint >= WorldBossRaidManager.instance.raidScoreManager.scoreLimit
             || addPoint <= 0
             || AbusingScoreManager.instance.abusingScore > 0
             || StatChangeTraceLogManager.instance.IsDungeonToSendReplay
