@@ -312,13 +312,15 @@ public partial class NetworkManager : MonoBehaviour
                     InventoryRuneManager.instance.SaveNewRuneOptain(runeDatas[i].instanceId);
                 }
 
-                // Unlike the other branches, equip_books is read here with no null check, so this
-                // branch expects the server to always send the list.
-                foreach (EquipBook equipmentBook in recievePacket.equip_books)
+                // equip_books may be null when no new dictionary entry was unlocked.
+                if (recievePacket.equip_books != null)
                 {
-                    EquipmentDictionaryManager.instance.AddEquipmentDataID(equipmentBook.equip_code, equipmentBook.book_idx);
+                    foreach (EquipBook equipmentBook in recievePacket.equip_books)
+                    {
+                        EquipmentDictionaryManager.instance.AddEquipmentDataID(equipmentBook.equip_code, equipmentBook.book_idx);
+                    }
+                    EquipmentDictionaryManager.instance.SaveEquipmentDictionary();
                 }
-                EquipmentDictionaryManager.instance.SaveEquipmentDictionary();
 
                 for (int i = 0; i < recievePacket.items.Count; i++)
                 {
@@ -984,8 +986,15 @@ public partial class NetworkManager : MonoBehaviour
     {
         Packet_INFINITY_CHECK_DUNGEON_KEY sendPacket = UtilFunc.JsonDeserialize<Packet_INFINITY_CHECK_DUNGEON_KEY>(postString);
         Result_INFINITY_CHECK_DUNGEON_KEY recievePacket = ParseRecievePacket<Result_INFINITY_CHECK_DUNGEON_KEY>(sendPacket, responseString);
-        // The infinity dungeon restores the stage without looking at the error code and never
-        // passes use_reborn.
+
+        if (recievePacket.ERROR != ErrorCodes.E_OK)
+        {
+            GameSnapShotSystem.instance.DestroySnapShot();
+            AlarmManager.instance.AlarmServerMessage(recievePacket.CMD, recievePacket, null);
+            return;
+        }
+
+        // The infinity dungeon never passes use_reborn.
         GameApp.instance.RestoreGameStage(false);
     }
 
