@@ -400,7 +400,7 @@ public partial class NetworkManager : MonoBehaviour
 
         // Both outcomes end in UpdateArcadeListSucceeded unless the reward request finds an
         // unreceived reward.
-        if (resultData.was_received_week_reward)
+        if (!resultData.was_received_week_reward)
         {
             SendGetArcadeWeekRewardAfterUpdateArcadeList();
         }

@@ -49,7 +49,7 @@ namespace GameServer
 			{
 				["week_no"] = ArenaWeek(),
 				["arena_info"] = ArenaInfo(request.Account),
-				["was_received_week_reward"] = request.Account.ArenaWeeks.ContainsKey(ArenaWeek() - 1) && !request.Account.ArenaRewardedWeeks.Contains(ArenaWeek() - 1),
+				["was_received_week_reward"] = !request.Account.ArenaWeeks.ContainsKey(ArenaWeek() - 1) || request.Account.ArenaRewardedWeeks.Contains(ArenaWeek() - 1),
 			};
 		}
 
