@@ -831,7 +831,7 @@ public partial class NetworkManager : MonoBehaviour
 					switch( eventType )
 					{
 					case GuildEvent.Built:
-						return;
+						continue;
 					case GuildEvent.GuildJoinning:
 						resultMessage	= string.Format(StringTableManager.GetString(ClientMessage.ChatHistoryGuildJoinedByMaster), NGUIText.EscapeSymbols(packetChat.json_data));
 						break;
