@@ -117,11 +117,15 @@ public class NetworkRequester
         byte[] postBytes = Ionic.Zlib.DeflateStream.CompressString(encString);
 
         www = new WWW(_URL, postBytes);
+        while (!www.isDone)
+        {
+        }
         string responseString = string.Empty;
 
         if (www.error == null)
         {
             responseString = _UnpackToString(www.bytes);
+            responseString = NetworkYelshoi.instance.BanderoYelshoiString(responseString);
         }
         else
         {
