@@ -53,10 +53,14 @@ public class NickNameManager : ScriptableObject
         {
             checkDummyCount = 4;
         }
+        else if(checkDummyCount < 0)
+        {
+            checkDummyCount = 0;
+        }
 
         // The millisecond value is formatted to 4 digits and the last digits are taken, for
         // example 37 gives "0037" and 2 digits gives "37". If the prefix and suffix are longer
-        // than 12, the count goes negative and Substring throws.
+        // than 12, no digits are added.
         tempEmpty = now.Millisecond.ToString("0000").Substring(4 - checkDummyCount, checkDummyCount);
 
         return string.Format ("{0}{1}{2}", prefixList [prefixIndex].text.ToString(), suffixList [suffixIndex].text.ToString(), tempEmpty);
