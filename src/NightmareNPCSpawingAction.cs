@@ -84,6 +84,7 @@ public class NightmareNPCSpawingAction : SpawningAction
 		}
 
 		// If the area had no spawnable tile, actualSpawnPoint is still null at this point.
+		if (actualSpawnPoint == null) { return; }
 		if (actualSpawnPoint.HasCharacterIgnoreItem)
 		{
 			GUIManager.instance.uiGameGUI.ShowSystemMessageOnHUD("There was one there.");
