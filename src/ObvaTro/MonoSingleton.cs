@@ -34,7 +34,7 @@ namespace ObvaTro
         /// The first instance survives scene loads; any later one destroys its whole GameObject.
         /// </summary>
         private void Awake() {
-            if (singleInstance == null) {
+            if (singleInstance == null || singleInstance == this) {
                 DontDestroyOnLoad( gameObject );
                 singleInstance = this as T;
                 singleInstance.OnAwake();
