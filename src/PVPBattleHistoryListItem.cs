@@ -237,11 +237,11 @@ public class PVPBattleHistoryListItem : MonoBehaviour
 		float battleAdvantage = GetBattleAdvantageWithCurrentPVPTeam();
 		string advantageText = string.Empty;
 		// Any value that is not inside one of the bands below gets the lowest advantage text.
-		if (battleAdvantage >= 0.61f && battleAdvantage <= 1f)
+		if (battleAdvantage > 0.6f && battleAdvantage <= 1f)
 		{
 			advantageText = StringTableManager.GetString(UIText.PVPHighestAdvantage);
 		}
-		else if (battleAdvantage >= 0.56f && battleAdvantage <= 0.6f)
+		else if (battleAdvantage > 0.55f && battleAdvantage <= 0.6f)
 		{
 			advantageText = StringTableManager.GetString(UIText.PVPAboveNormalAdvantage);
 		}
@@ -249,7 +249,7 @@ public class PVPBattleHistoryListItem : MonoBehaviour
 		{
 			advantageText = StringTableManager.GetString(UIText.PVPNormalAdvantage);
 		}
-		else if (battleAdvantage >= 0.40f && battleAdvantage <= 0.44f)
+		else if (battleAdvantage >= 0.40f && battleAdvantage < 0.45f)
 		{
 			advantageText = StringTableManager.GetString(UIText.PVPBelowNormalAdvantage);
 		}
