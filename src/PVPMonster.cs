@@ -296,7 +296,13 @@ public class PVPMonster : Monster {
         float delayBeforeMoving = 0f;
         delayBeforeMoving += Character.completeMovingPhaseDelay;
         states.PushToBack<DelayState>(delayBeforeMoving);
-        states.PushToBack<CoopOffenseState>(OnExitCoopState, coopHost);
+        GameState.OnExitHandler onExit = (GameState exitedState) => {
+            OnExitCoopState(exitedState);
+            if (exitHandler != null) {
+                exitHandler(exitedState);
+            }
+        };
+        states.PushToBack<CoopOffenseState>(onExit, coopHost);
 
         return true;
     }
@@ -305,6 +311,7 @@ public class PVPMonster : Monster {
     /// After the cooperative state exits, the creature returns to idle.
     /// </summary>
     private void OnExitCoopState(GameState exitedState) {
+        coopPlayState = CoopPlayStateType.Finished;
         states.PushToBack<IdleState>();
     }
 
