@@ -64,7 +64,7 @@ public class ParticleScaleSwitcher : MonoBehaviour
         if (childrenParticleSystems != null)
         {
             // Original sizes are captured only once; particle systems added under this object
-            // later have no entry and throw on lookup.
+            // later are recorded when first seen.
             if (originalStartSizeTable.Count == 0)
             {
                 foreach (ParticleSystem ps in childrenParticleSystems)
@@ -87,6 +87,10 @@ public class ParticleScaleSwitcher : MonoBehaviour
                 if (ps != null)
                 {
                     int psid = ps.GetHashCode();
+                    if (originalStartSizeTable.ContainsKey(psid) == false)
+                    {
+                        originalStartSizeTable.Add(psid, ps.startSize);
+                    }
                     ps.startSize = originalStartSizeTable[psid] * scaleFactor;
                 }
             }
