@@ -125,9 +125,9 @@ public class PauseMissionInfo : WindowGUI
 					if (data != null)
 					{
 						// The turn-limit line comes first, followed by the challenge quest lines,
-						// so maxCount is one more than count.
+						// so maxCount is one more than count, capped at the three rows.
 						empty = string.Format("{0}\n{1}", string.Format(StringTableManager.GetString(UIText.DungeonInfoScoreAsTurn), data.turnlimit), challengeQuestInfo1);
-						this.maxCount = count + 1;
+						this.maxCount = Mathf.Min(count + 1, 3);
 					}
 					else
 					{
