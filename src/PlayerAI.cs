@@ -185,8 +185,8 @@ public class PlayerAI : CharactersAI
 	}
 
 	/// <summary>
-	/// Needs both a chosen skill and a chosen tile. Once both are set this returns true even when
-	/// neither phase ran, which stops the rest of NormalStateFindTakeSkillTarget.
+	/// Needs both a chosen skill and a chosen tile. Returns true only when one of the phases ran,
+	/// otherwise the rest of NormalStateFindTakeSkillTarget continues.
 	/// </summary>
 	private bool SemiAutoFindTargetInPlace()
 	{
@@ -205,7 +205,7 @@ public class PlayerAI : CharactersAI
 		if (IsExecuteAI())
 			return true;
 
-		return true;
+		return false;
 	}
 
 	/// <summary>
