@@ -37,6 +37,8 @@ public class PortraitIconBase : cUIScrollListBase
 
 	private float lastPressedTime;
 
+	private bool isLongTabFired;
+
 	public delegate void OnSelectPortraitHandler(PortraitIconBase item);
 
 	public delegate void OnLongTabPortraitHandler(PortraitIconBase item);
@@ -125,6 +127,7 @@ public class PortraitIconBase : cUIScrollListBase
 		if (lastPressedTime != 0f && Time.realtimeSinceStartup - lastPressedTime > 0.5f)
 		{
 			this.OnLongTabPortraitEvent?.Invoke(this);
+			isLongTabFired = true;
 			lastPressedTime = 0f;
 		}
 	}
@@ -399,7 +402,7 @@ public class PortraitIconBase : cUIScrollListBase
 	/// </summary>
 	protected virtual void OnSelectIcon(GameObject go)
 	{
-		if (!isImpossibleSelected && (!(lastPressedTime > 0f) || !(Time.realtimeSinceStartup - lastPressedTime > 0.5f)))
+		if (!isImpossibleSelected && !isLongTabFired && (!(lastPressedTime > 0f) || !(Time.realtimeSinceStartup - lastPressedTime > 0.5f)))
 		{
 			this.OnSelectPortraitEvent?.Invoke(this);
 		}
@@ -413,6 +416,7 @@ public class PortraitIconBase : cUIScrollListBase
 		if (pressed)
 		{
 			lastPressedTime = Time.realtimeSinceStartup;
+			isLongTabFired = false;
 			return;
 		}
 		// Update may already have fired the long press and cleared the timer, so the release is
@@ -424,6 +428,7 @@ public class PortraitIconBase : cUIScrollListBase
 		if (Time.realtimeSinceStartup - lastPressedTime > 0.5f)
 		{
 			this.OnLongTabPortraitEvent?.Invoke(this);
+			isLongTabFired = true;
 		}
 		lastPressedTime = 0f;
 	}
