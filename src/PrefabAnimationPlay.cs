@@ -258,6 +258,10 @@ public class PrefabAnimationPlay : UIButtonMessage
 			}
 			num2++;
 		}
+		if (!Global.IsValidValue(num))
+		{
+			return;
+		}
 		this.isAnimating = true;
 		this.curAnimationIndex = num;
 		if (Global.IsValidValue(num))
@@ -265,10 +269,9 @@ public class PrefabAnimationPlay : UIButtonMessage
 			this.animation.CrossFade(this.animations[num].name);
 		}
 		this.startTime = Time.time;
-		// This uses the loop counter, not the found index. When no Appeal clip exists, the counter
-		// equals the count and the access is out of range.
-		this.completeTime = this.animations[num2].length;
-		this.curAnimationName = this.animations[num2].name;
+		// This uses the found index of the Appeal clip.
+		this.completeTime = this.animations[num].length;
+		this.curAnimationName = this.animations[num].name;
 		this.PlayPetAnimation(this.curAnimationIndex);
 	}
 
