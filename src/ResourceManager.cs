@@ -725,6 +725,7 @@ public class ResourceManager : MonoBehaviour
 		if (creaturePrefab == null)
 		{
 			DebugUI.SendLogAndStackToServer(string.Format("creaturePrefab == null creature : {0}, creatureId : {1}", creatureData != null ? creatureData.name : "null", creatureData != null ? creatureData.creatureId.ToString() : "null"), false, false);
+			return null;
 		}
 		GameObject creatureGo = Instantiate(creaturePrefab) as GameObject;
 		creatureGo.transform.localRotation = creaturePrefab.transform.localRotation;
