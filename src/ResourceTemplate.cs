@@ -72,6 +72,7 @@ public class ResourceTemplate : MonoBehaviour
 	private float _outlineScale = -1f;	// this is default value
 
 	private bool isOutlineInit;
+	private bool isMovedOutOfView = false;
 	private MaterialMode reservedMaterialMode = MaterialMode.None;
 
 	// SoulGear Template Outline Variable
@@ -209,6 +210,7 @@ public class ResourceTemplate : MonoBehaviour
 		{
 			orgLocalPos = transform.localPosition;
 			transform.localPosition = GameDefs.InfinityPosition;
+			isMovedOutOfView = true;
 		}
 
 		if (reservedMaterialMode == MaterialMode.None)
@@ -591,7 +593,7 @@ public class ResourceTemplate : MonoBehaviour
 
 		// Only the first application puts the model back from InfinityPosition; later mode changes
 		// leave its position alone.
-		if (isOutlineInit == false)
+		if ((isOutlineInit == false) && isMovedOutOfView)
 		{
 			transform.localPosition = orgLocalPos;
 			isOutlineInit = true;
