@@ -77,7 +77,8 @@ public class RewardDirectGUIManager : MonoBehaviour
 		isOnlyCreature = false;
 		if(directionElements.Count > 0)
 		{
-			PlayEachElement();
+			if(PlayEachElement() == false)
+				AllComplete();
 		}
 		else
 		{
