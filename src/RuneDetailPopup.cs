@@ -346,6 +346,8 @@ public class RuneDetailPopup : EquipmentDetailPopup
             if(compareCreatureData == null)
             {
                 uiCombatPower.text = string.Empty;
+                uiCombatPower.gameObject.SetActive(false);
+                return;
             }
 
             var compareCombat = GameRule.GetCombatPower(compareCreatureData);
