@@ -204,7 +204,7 @@ public class RuneEnchantStat {
 		hr  = reader.GetField<float>(10);
 		car  = reader.GetField<float>(11);
 		cadr  = reader.GetField<float>(12);
-		cp  = reader.GetField<int>(13);
+		cp  = reader.GetField<float>(13);
 	}
 
 	/// <summary>
