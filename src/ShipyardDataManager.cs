@@ -178,8 +178,12 @@ public class ShipyardDataManager : ScriptableObject
     private string GetCacheFileName()
     {
         string fileStem = "ShipyardData";            
-        // The cache key ignores language, so tables for different languages share one cache file.
+        // Chinese_CN keeps the base key. Any other language appends its enum name, so each language has its own cache file.
         string fileName = fileStem + "_CN";      
+        if (GameConfig.instance.language != VALRITOLanguage.Chinese_CN)
+        {
+            fileName += GameConfig.instance.language.ToString();
+        }
         
         return fileName;
     }
