@@ -49,12 +49,12 @@ public class Skill : SkillBase
             var reduceSkillMpEquipConst     = (int) owner.data.GetEquipmentPotentialValue(PotentialType.ReduceSkillMPConst);
             var reduceSkillEquipRate        = (int) Mathf.FloorToInt(correctNeededMp* owner.data.GetEquipmentPotentialValue(PotentialType.ReduceSkillMPRate));
 
-            // Potential and equipment reductions are subtracted separately and nothing clamps the
-            // result, so it can go below zero.
+            // Potential and equipment reductions are subtracted separately, and the result is
+            // clamped so it never goes below zero.
             correctNeededMp                 -= (reduceSkillMpConst+reduceSkillRate);
             correctNeededMp                 -= (reduceSkillMpEquipConst+ reduceSkillEquipRate);
 
-            return (int)(correctNeededMp);
+            return Mathf.Max(0, correctNeededMp);
         }
     }
 
