@@ -493,7 +493,7 @@ public class SkillBase : IBasicDataContainer
             {
                 // Each range-up effect adds its value, truncated to a byte, onto the base range.
                 // The byte sum wraps past 255 in unchecked arithmetic.
-                rangeValue += (byte)targetEffect.finalEffectValue(SkillEffectType.EndEffect, -1);
+                rangeValue += (byte)targetEffect.finalEffectValue(SkillEffectType.EffectRangeUp, -1);
             }
         }
         return rangeValue;
