@@ -280,7 +280,7 @@ public class SpawningAction : EventAction
         {
             actualSpawnPoint = areaStartPoint;
         }
-        else if (null != areaStartPoint)
+        else if (null != areaStartPoint && null != areaEndPoint)
         {
             int indexY = areaStartPoint.indexY;
 
@@ -311,6 +311,9 @@ public class SpawningAction : EventAction
                 actualSpawnPoint = enableTileList[randomIndex];
             }
         }
+
+        if (null == actualSpawnPoint)
+            return;
 
         // Map items are blocked only by a character on the tile; every other type is blocked by a
         // character but not by an item.
