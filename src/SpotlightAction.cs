@@ -172,10 +172,12 @@ public class SpotlightAction : EventAction
                 }
 
 				// 스팟 갯수. 타겟 갯수와 맞게 들어가기 때문에 spotlightPos 크기로 초기화.
-				spotlightCount = spotlightPos.size; // 근데 0이면 메모리 에러남... 
+				spotlightCount = Mathf.Min(spotlightPos.size, 2); // 근데 0이면 메모리 에러남... 
 
 				// 스팟 1,2개에 따라서 서로 다른 shader 사용.
-				spotMat.shader = Shader.Find("Custom/SpotlightShader_Target" + spotlightCount.ToString());
+				Shader spotShader = Shader.Find("Custom/SpotlightShader_Target" + spotlightCount.ToString());
+				if (spotShader != null)
+					spotMat.shader = spotShader;
 				
 				// 뷰포트 좌표는 0.5f, 0.5f로 시작. 효과 1개일때와 2개일때의 param이 다름.
 				for (int loop = 0; loop < spotlightCount; ++loop)
@@ -268,9 +270,11 @@ public class SpotlightAction : EventAction
 			}
 			for (int loop = 0; loop < spotlightCount; ++loop)
 			{
-				// Only the indexed _Center_ names are set here, so a single-hole shader keeps its
-				// centre at 0.5, 0.5.
-				spotMat.SetVector("_Center_" + loop.ToString(), new Vector4(spotlightPos[loop].x, spotlightPos[loop].y, 0, 0));
+				// The single-hole shader uses _Center; the two-hole shader uses the indexed _Center_ names.
+				if (spotlightCount < 2)
+					spotMat.SetVector("_Center", new Vector4(spotlightPos[loop].x, spotlightPos[loop].y, 0, 0));
+				else
+					spotMat.SetVector("_Center_" + loop.ToString(), new Vector4(spotlightPos[loop].x, spotlightPos[loop].y, 0, 0));
 			}
 
 			// shader의 param에 결과값 삽입.
