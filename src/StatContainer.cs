@@ -4820,10 +4820,9 @@ public class StatContainer : IBasicDataContainer, IDataContainer{
                                                         StatChangeCauseKind.StatusEffect,
 														Mathf.FloorToInt(finalCastDamage),
                                                         statusEffect.skillId, statusEffect.statusEffectId);
-			// This call uses the wrong argument order: statusEffect.caster goes into the
-			// isCritical slot and 0 into frameNo. It compiles only if an implicit conversion from
-			// Character to bool exists.
-			Damaged(finalCastDamage, DamageType.Dot, damagedCause, statusEffect.statusEffectData.effectString, statusEffect.caster, 0, true);
+			// The tick is never critical, and statusEffect.caster is passed in the caster slot so
+			// the guild score bonus can apply.
+			Damaged(finalCastDamage, DamageType.Dot, damagedCause, statusEffect.statusEffectData.effectString, false, 0, true, false, false, false, true, statusEffect.caster);
 		}
     }
 
