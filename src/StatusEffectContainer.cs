@@ -1401,7 +1401,7 @@ public class StatusEffectContainer : IBasicDataContainer, IDataContainer
     /// <param name="index"></param>
     private void RemoveEffectAt(int index, StatusEffectContainerType containerType)
     {
-        // Any exception during removal is caught and dropped, so the effect can already be out of
+        // Any exception during removal is caught and logged, so the effect can already be out of
         // the list while the later steps (events, stigma counts, copied list) are skipped.
         try
         {
@@ -1457,6 +1457,7 @@ public class StatusEffectContainer : IBasicDataContainer, IDataContainer
         {
 
             string test = string.Format("RemoveEffectAt() Exception e : {0}", e.ToString());
+            Debug.LogError(test);
 
         }
 
@@ -1886,8 +1887,8 @@ public class StatusEffectContainer : IBasicDataContainer, IDataContainer
         if (isCopiedEffect)
         {
             var skillData = SkillDataOverlappedManager.GetData(copyBuffSkillId, this.owner.instanceID);
-            // When the copy skill's data cannot be found, effect stays null and the Add and
-            // ApplyInvocation below run on null.
+            // When the copy skill's data cannot be found, effect stays null and nothing is
+            // restored.
             if (skillData != null)
             {
                 effect = new StatusEffectCopied(
@@ -1909,6 +1910,11 @@ public class StatusEffectContainer : IBasicDataContainer, IDataContainer
             if (Global.IsValidValue(trapTileName))
                 effect.SetTrapTileForTrapSkill(GameStage.currentMap.FindTileWithText(trapTileName));
         }
+        if (effect == null)
+        {
+            return;
+        }
+
         // Restored effects skip overlap, capacity, popups and events; the saved turn and condition
         // counts are taken as they are.
         this.effectLists[(int)containerType].Add(effect);
