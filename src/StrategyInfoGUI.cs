@@ -33,8 +33,8 @@ public class StrategyInfoGUI : WindowGUI
 			{
 				case 0: return uiCoopFactor;
 				case 1: return uiJobFactor;
-				case 2: return uiDirectionFactor;
-				case 3: return uiTileFactor;
+				case 2: return uiTileFactor;
+				case 3: return uiDirectionFactor;
 				default: return uiCoopFactor;
 			}
 		}
