@@ -127,7 +127,8 @@ public class StringTableDefineManager : ScriptableObject
 	private string GetCacheFileName()
 	{
 		string cachedName = "StringTableDefine_CN";
-		return cachedName;
+		VALRITOLanguage language = GameConfig.instance.language;
+		return (language == VALRITOLanguage.Chinese_CN) ? cachedName : cachedName + language.ToString();
 	}
 
 	/// <summary>
