@@ -24,6 +24,11 @@ public partial class StringTableManager : ScriptableObject
 	/// </summary>
 	private static Dictionary<int, int> cacheTable;
 
+	/// <summary>
+	/// The array that cacheTable was built from, so a replaced table is detected.
+	/// </summary>
+	private static StringTable[] cacheTableSource;
+
 	private static StringTableManager _instance = null;
 
 	/// <summary>
@@ -209,7 +214,7 @@ public partial class StringTableManager : ScriptableObject
 	
 	/// <summary>
 	/// Does nothing when no saved file exists, which leaves _data as it was. Replacing _data
-	/// changes the array length, and that is what makes GetStringAtValue rebuild its id map.
+	/// with a new array is what makes GetStringAtValue rebuild its id map.
 	/// </summary>
 	public void LoadDataCache()
 	{
@@ -244,15 +249,16 @@ public partial class StringTableManager : ScriptableObject
 		if ( Global.IsInvalidValue(id) ) 
 			return string.Empty;
 
-		// The id-to-index map is built lazily and rebuilt whenever its size no longer matches the
-		// table length, for example after a language switch or LoadDataCache swaps in a different
-		// array. Dictionary.Add throws if two entries share an id, so ids in the table must be
-		// unique.
-		if ( cacheTable == null || cacheTable.Count != instance.data.Length ) {
+		// The id-to-index map is built lazily and rebuilt whenever the table array it was built
+		// from is no longer the current one or its size no longer matches, for example after a
+		// language switch or LoadDataCache swaps in a different array. Dictionary.Add throws if
+		// two entries share an id, so ids in the table must be unique.
+		if ( cacheTable == null || cacheTableSource != instance.data || cacheTable.Count != instance.data.Length ) {
 			cacheTable = new System.Collections.Generic.Dictionary<int, int>( instance.data.Length );
 			for( int i = 0; i < instance.data.Length; ++i ) {
 				cacheTable.Add( instance.data[ i ].id, i );
 			}
+			cacheTableSource = instance.data;
 		}
 		
 		string finalStr = string.Empty;
