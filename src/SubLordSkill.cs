@@ -45,12 +45,12 @@ public class SubLordSkill : GameMissionEvent
 
 		switch( _subMissionType )
 		{
-		case MISSIONTYPE.LORDSKILL_EPICMONSTER:
 		case MISSIONTYPE.LORDSKILL_CANNOTUSE:
 			resLordSkillGUI.OnLordSkillExecute -= OnActiveSkill;
 			resLordSkillGUI.OnLordSkillExecute += OnActiveSkill;
 			break;
 
+		case MISSIONTYPE.LORDSKILL_EPICMONSTER:
 		case MISSIONTYPE.LORDSKILL_LASTMONSTER:
 			resLordSkillGUI.OnLordSkillExecute -= OnActiveSkill;
 			resLordSkillGUI.OnLordSkillExecute += OnActiveSkill;
@@ -96,7 +96,6 @@ public class SubLordSkill : GameMissionEvent
 
 		case MISSIONTYPE.LORDSKILL_EPICMONSTER:
 			IsUseLordSkill = true;
-			resLordSkillGUI.OnLordSkillExecute -= OnActiveSkill;
 			break;
 
 		// LASTMONSTER keeps listening because the flag is reset after each skill ends and must be
@@ -211,7 +210,13 @@ public class SubLordSkill : GameMissionEvent
 
 				// killTargets is never read from save data and stays 0, so the first kill during a
 				// skill window already meets this threshold.
-				if( amenableCount >= killTargets ) SuccessfulMission();
+				if( amenableCount >= killTargets )
+				{
+					resLordSkillGUI.OnLordSkillExecute -= OnActiveSkill;
+					resLordSkillGUI.OnLordSkillEnd -= OnEndLordSkill;
+
+					SuccessfulMission();
+				}
 			}
 			break;
 
