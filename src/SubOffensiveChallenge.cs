@@ -26,8 +26,8 @@ public class SubOffensiveChallenge : GameMissionEvent
 
 		switch( _subMissionType )
 		{
-		// NODAMAGE is judged at each camp turn end; the other types succeed at game end unless
-		// they failed earlier.
+		// NODAMAGE is judged at each camp turn end; every type succeeds at game end unless
+		// it failed earlier.
 		case MISSIONTYPE.OFFENSIVE_NODAMAGE :
 			GameStage.instance.OnCampEndTurnEvent -= OnCampEndTurn;
 			GameStage.instance.OnCampEndTurnEvent += OnCampEndTurn;
@@ -76,6 +76,7 @@ public class SubOffensiveChallenge : GameMissionEvent
 		
 		switch( _subMissionType )
 		{
+		case MISSIONTYPE.OFFENSIVE_NODAMAGE : SuccessfulMission(); break;
 		case MISSIONTYPE.OFFENSIVE_NODIED : SuccessfulMission(); break;
 		case MISSIONTYPE.OFFENSIVE_ATTACKDEFAULT : SuccessfulMission(); break;
 		}
