@@ -132,6 +132,7 @@ public class SubSceneElement : cUIScrollListBase
 	// Drag Event를 보낼 부모 Scroll View를 등록함.
 	public void SetDragParent(UIScrollView scrollParent)
 	{
+		this.scrollParent = scrollParent;
 		// Each button must carry a UIDragScrollView, or this throws; it lets drags on the buttons
 		// scroll the list.
 		uiEnterButton.GetComponent<UIDragScrollView>().scrollView = scrollParent;
@@ -286,8 +287,7 @@ public class SubSceneElement : cUIScrollListBase
 		}
 	}
 	/// <summary>
-	/// Fills the reward icon and amount. With no reward it returns early and leaves the icon and
-	/// label as they were before.
+	/// Fills the reward icon and amount. With no reward it clears the amount and returns early.
 	/// </summary>
 	private void SubScenarioReward()
 	{
@@ -306,6 +306,8 @@ public class SubSceneElement : cUIScrollListBase
 
 		if(isNoneReward)
 		{
+			uiRewardBackground.SetActive(false);
+			uiRewardValue.text = string.Empty;
 			return;
 		}
 
@@ -370,15 +372,19 @@ public class SubSceneElement : cUIScrollListBase
 
 	private void SubScenarioRewardIsGet()
 	{
-		// With no reward, the icon and the reward and re-enter buttons keep their earlier state.
+		// With no reward, the icon and the reward and re-enter buttons are hidden.
 		if(isNoneReward)
 		{
+			uiRewardIcon.gameObject.SetActive(false);
+			uiRewardButton.gameObject.SetActive(false);
+			uiReEnterButton.gameObject.SetActive(false);
 			return;
 		}
 		uiRewardIcon.gameObject.SetActive(true);
 
 		// When the reward can be claimed, the reward button shows. When it was already taken,
-		// re-enter shows and the icon is hidden. In any other case the buttons are left unchanged.
+		// re-enter shows and the icon is hidden. In any other case the reward button shows (a press
+		// is refused) and re-enter is hidden.
 		if (SubScenarioClearManager.instance.IsGetSubScenarioReward(subData) == true)
 		{
 			uiRewardButton.gameObject.SetActive(true);	
@@ -390,6 +396,11 @@ public class SubSceneElement : cUIScrollListBase
 			uiRewardButton.gameObject.SetActive(false);	
 			uiReEnterButton.gameObject.SetActive(true);
 			uiRewardIcon.gameObject.SetActive(false);
+		}
+		else
+		{
+			uiRewardButton.gameObject.SetActive(true);
+			uiReEnterButton.gameObject.SetActive(false);
 		}
 	}
 	#endregion
