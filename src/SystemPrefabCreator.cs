@@ -16,6 +16,11 @@ public class SystemPrefabCreator : MonoBehaviour
 	{
 		EventGenerator.instance.OnGameScene -= new EventGenerator.DelegateGameScene(OnGameSceneEvent);
 	}
+
+	void OnDestroy ()
+	{
+		Destroy ();
+	}
 	
 	
 	private void CreateDirectionManager()
