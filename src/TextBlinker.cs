@@ -93,6 +93,7 @@ public class TextBlinker : MonoBehaviour
     IEnumerator RunBlink()
     {
         _IsRunning = true;
+        IsFinished = false;
         yield return new WaitForEndOfFrame();
 
         yield return new WaitForSeconds(delayBegin);
