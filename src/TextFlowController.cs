@@ -144,6 +144,8 @@ public class TextFlowController
                 int readLength = cahngeString.Length - coloraCount;
                 if ((readLength - nextLineAddess) > 5)
                 {
+                    int rewindStartFlow = flow;
+                    bool isRewound = false;
                     while (flow > 0)
                     {
                         char rewindChar = cahngeString[--flow];
@@ -153,9 +155,14 @@ public class TextFlowController
                             cahngeString += '\n';
                             --flow;
                             nextLineAddess += maxLength;
+                            isRewound = true;
 
                             break;
                         }
+                    }
+                    if (!isRewound)
+                    {
+                        flow = rewindStartFlow;
                     }
                 }
                 if (IsInsertNextLine(aWord, readLength, nextLineAddess))
