@@ -77,7 +77,7 @@ public partial class TipURLManager : ScriptableObject {
 	{
 		foreach (var data in instance.data) {
 			var currentValue = data.GetValueAtIndex(fieldNo);
-			if (currentValue.ToString() == value.ToString()) {
+			if (currentValue != null && currentValue.ToString() == value.ToString()) {
 				return data;
 			}
 		}
