@@ -88,8 +88,9 @@ public class TitleSceneManager : MonoBehaviour
 		}
 #endregion
 		
-		// Init runs on every OpenPatchUI call, so calling it again adds a second handler.
-		// CheckGameUpdate removes only one of them.
+		// Init runs on every OpenPatchUI call, so an earlier handler is removed before adding it again.
+		// CheckGameUpdate removes it.
+		uiPatchGUI.OnCompletePatchEvent -= OnCompletePatch;
 		uiPatchGUI.OnCompletePatchEvent += OnCompletePatch;
 
 		// The window is created closed here. OpenPatchUI opens it only after the pre-login server
