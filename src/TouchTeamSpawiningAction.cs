@@ -239,20 +239,21 @@ public class TouchTeamSpawiningAction : SpawningAction
 
 		// Mercenaries get a fixed tag; other members fall back to their sequence number when no
 		// tag is set.
+		string memberTag = tagname;
 		if(spawnSelectedGUI.IsMercenaryCreature(creatureData) == true)
 		{
-			tagname = "MercenaryTag";
+			memberTag = "MercenaryTag";
 		}
 
-		if (string.IsNullOrEmpty(tagname))
+		if (string.IsNullOrEmpty(memberTag))
 		{
 			// -> to sequence
-			tagname = sequenceCount.ToString();
+			memberTag = sequenceCount.ToString();
 		}
 
 		CreatureOption option = CreatureOptionManager.instance.GetCreatureOption(creatureData.dataId);
 		bool[] isShowSoulGear = option.isShowSoulGear;
-		Character chr = GameStage.instance.SpawnObject(_objectType, creatureData.dataId, actualSpawnPoint, directionType, spawnScale, tagname, true, specialSpawnData, creatureData, false, isShowSoulGear, true);
+		Character chr = GameStage.instance.SpawnObject(_objectType, creatureData.dataId, actualSpawnPoint, directionType, spawnScale, memberTag, true, specialSpawnData, creatureData, false, isShowSoulGear, true);
 
 		if(chr != null && chr.gameObject != null)
 		{
@@ -322,7 +323,7 @@ public class TouchTeamSpawiningAction : SpawningAction
 			}
 
 			// A near-zero-length empty message replaces the prompt after a mercenary spawn.
-			if(tagname.Equals("MercenaryTag") == true)
+			if(memberTag.Equals("MercenaryTag") == true)
 			{
 				gameGUI.ShowSystemMessageOnHUD(string.Empty, 0.01f);
 			}
