@@ -36,6 +36,7 @@ public class TutorialAttackMobAction : EventAction
 		currentAccumTime = 0;
 		isTimeComplete = false;
 		isCompleted = false;
+		IsExecute = false;
 	}
 
     private void OnShowStartAction()
@@ -119,6 +120,7 @@ public class TutorialAttackMobAction : EventAction
 				// Existing touch handlers are cleared before this action's handler is added.
 				tutorialPlayer.RemoveTouchEvent();
 				tutorialPlayer.OnTutorialInputHandlerEvent += OnInputEqualTileEvent;
+				IsExecute = true;
 				
 				break;
 			}
