@@ -128,8 +128,8 @@ public class TutorialFadeScreenAction : EventAction
 		}
 		
 		// Nothing is shown until the start signal arrives, either at once or at a player's turn
-		// start.
-		if (!IsAtStart) {
+		// start, and the view controller has been chosen after the delay.
+		if (!IsAtStart || !IsExecute) {
 			return false;
 		}
 		
