@@ -829,11 +829,6 @@ public class TutorialManager
 		if( tutorialDirectingSkipStep != TutorialSkipStep.None )
 			return false;
 		
-		// Returns false during a skip, so a skip leaves the step at None and the result then does
-		// nothing.
-		if( this._IsTutorialSkipEvent == true )
-			return false;
-		
 		this.tutorialDirectingSkipStep = TutorialSkipStep.ExpedtionStart;
 		
 		ExpeditionServerReward fade = ExpeditionManager.instance.expeditionServerReward;
@@ -858,7 +853,9 @@ public class TutorialManager
 		
 		ExpeditionInfo info = ExpeditionManager.instance.UpdateExpedition( toFade );
 		
-		EventGenerator.instance.UpdateExpeditionEvent( ExpeditionEvent.Start, expeditionSlotIndex );
+		// During a skip the start event is not sent, but the step is still set for the result.
+		if( this._IsTutorialSkipEvent == false )
+			EventGenerator.instance.UpdateExpeditionEvent( ExpeditionEvent.Start, expeditionSlotIndex );
 		
 		return true;
 	}
@@ -2153,7 +2150,7 @@ public class TutorialManager
 	public void TutorialSkipDirecting()
 	{
 		// This flag marks the following effects as a skip. It stops the sub story read event and
-		// the expedition start, and it stays set until InitTutorialManager.
+		// the expedition start event, and it stays set until InitTutorialManager.
 		this._IsTutorialSkipEvent = true;
 		
 		switch( this.curTutorialState )
