@@ -73,6 +73,7 @@ public class TweeningAction : EventAction
 		base.Setup();
 		IsComplete = false;
 		IsStartTweening = false;
+		IsTweeningReduceAtive = false;
 		IsSetupComplete = true;
 	}
 
