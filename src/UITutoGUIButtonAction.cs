@@ -197,7 +197,8 @@ public class UITutoGUIButtonAction : EventAction
 
                 LordInfoGUI _lordInfoGUI = GUIManager.instance.GetWindow(WindowType.LordInfo) as LordInfoGUI;
 
-                _lordInfoGUI.InitAsMenu(_lordInfoGUI.currentMenuType);
+                if (_lordInfoGUI != null)
+                    _lordInfoGUI.InitAsMenu(_lordInfoGUI.currentMenuType);
             break;
 
             case TutorialUIBtnPhase.LordBattleConfirm:  // 런처 진입
