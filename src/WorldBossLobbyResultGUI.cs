@@ -146,9 +146,9 @@ public class WorldBossLobbyResultGUI : MonoBehaviour
 				}
 
 				uiShipObjParent.SetActive(true);
-				// Setting from to to leaves the ship tween with no travel, so the ship sits at its
+				// Setting value to to places the ship at its
 				// end position.
-				shipTweenPosition.from = shipTweenPosition.to;
+				shipTweenPosition.value = shipTweenPosition.to;
 			}
 			else
 			{
