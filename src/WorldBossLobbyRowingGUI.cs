@@ -321,8 +321,8 @@ public class WorldBossLobbyRowingGUI : WindowGUI
 
 		totalRowingDistance += actionDistance;
 
-		// Each tap raises the gauge by 1/goalDistance.
-		uiTimeGauge.value = uiTimeGauge.value + (float)1/(float)goalDistance;
+		// Each tap sets the gauge to accumulated distance over goalDistance.
+		uiTimeGauge.value = (float)totalRowingDistance/(float)goalDistance;
 	}
 	#endregion
 
