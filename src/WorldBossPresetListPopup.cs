@@ -389,10 +389,8 @@ public class WorldBossPresetListPopup : WindowGUI
 				}
 				AlarmManager.instance.AlarmClientMessage(title,           // 작성되어있는 프리셋을 적용합니다.
 						delegate (MessageBoxResult messageBoxResult) {
-							// Combat power is read for
-							// WorldBossPresetTeamManager.selectedPresetIndex, which only the
-							// equipment button sets here, not for selectedIndex.
-							NetworkManager.instance.SendApplyPresetInfoPVP(selectedIndex, WorldBossPresetTeamManager.instance.GetTeamCP(WorldBossPresetTeamManager.instance.selectedPresetIndex));
+							// Combat power is read for selectedIndex, the slot being applied.
+							NetworkManager.instance.SendApplyPresetInfoPVP(selectedIndex, WorldBossPresetTeamManager.instance.GetTeamCP(selectedIndex));
 						});
 			}
 			else
