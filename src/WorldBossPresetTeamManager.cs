@@ -120,6 +120,10 @@ public class WorldBossPresetTeamManager{
 			return null;
 		}
 		
+		if(_presetCreatureDatas.Count <= teamIndex){
+			return null;
+		}
+		
 		// Looks the member up by instance id in the copies built by UpdatePreset, so it returns
 		// null until UpdatePreset has run for this team.
 		return _presetCreatureDatas[teamIndex].Find( data => data.instanceId == creatureInstanceID );
