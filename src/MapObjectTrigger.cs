@@ -54,7 +54,7 @@ public class MapObjectTrigger : EventTrigger {
         }
 
         set {
-            _interval = Mathf.Max(0, value);
+            _interval = Mathf.Max(1, value);
         }
     }
 
