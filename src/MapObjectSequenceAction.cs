@@ -76,6 +76,7 @@ public class MapObjectSequenceAction : EventAction
 			}
 
 			toMoveTile = GameStage.currentMap.FindTileWithText(movetilename[curActCount]);
+			if (toMoveTile == null) { return true; }
 
 			MapObject seqMapObj = toMoveTile.character as MapObject;
 
