@@ -125,9 +125,8 @@ public class LordPlayerAction : MonoBehaviour
 
     private void Update()
     {
-        // Without vfx frames nothing advances here, so OnEndFrme never runs from this component.
-        if (this.vfx == null || 
-            this.vfx.vfxFrames == null || this.vfx.vfxFrames.Length <= 0)
+        // Without vfx nothing advances here, so OnEndFrme never runs from this component.
+        if (this.vfx == null)
         {
             return;
         }
@@ -145,6 +144,12 @@ public class LordPlayerAction : MonoBehaviour
         if (this.currentFrame >= this.endFrame)
         {
             this.OnEndFrme();
+        }
+
+        // With no frame data only the end is timed.
+        if (this.vfx.vfxFrames == null || this.vfx.vfxFrames.Length <= 0)
+        {
+            return;
         }
 
         if (this.hitFrameIndex < this.vfx.vfxFrames.Length && this.currentFrame >= this.vfx.vfxFrames[this.hitFrameIndex].hitFrame)
