@@ -76,7 +76,7 @@ public class GuildRaidSpawningAction : SpawningAction {
         if (areaStartPoint == areaEndPoint && areaStartPoint != null){
             actualSpawnPoint = areaStartPoint;
         }
-        else if (areaStartPoint != null)
+        else if (areaStartPoint != null && areaEndPoint != null)
         {
             int defaultIndexY = areaStartPoint.indexY;
             int _minIndexZ = Mathf.Min(areaStartPoint.indexZ, areaEndPoint.indexZ);
@@ -98,6 +98,10 @@ public class GuildRaidSpawningAction : SpawningAction {
                 int indexOfTileToSpawn = UnityEngine.Random.Range(0, tilesToSpawn.Count);
                 actualSpawnPoint = tilesToSpawn[indexOfTileToSpawn];
             }
+        }
+
+        if (actualSpawnPoint == null){
+            return;
         }
 
         // If the chosen tile is occupied nothing is spawned.
