@@ -75,6 +75,9 @@ public class PVPMonsterSpawningAction : SpawningAction
             }
         }
 
+        if (actualSpawnPoint == null)
+            return;
+
         // A configured direction of None means a random facing is rolled.
         DirectionType spawnDirection = (direction == (int)DirectionType.None) ? (DirectionType)Random.Range((int)DirectionType.Northeast, (int)DirectionType.Northwest) : (DirectionType)direction;
         // The tag comes from the serialized sequence. When a stage exists, the lookup below uses
