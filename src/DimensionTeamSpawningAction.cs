@@ -78,6 +78,7 @@ public class DimensionTeamSpawningAction : SpawningAction
 				actualSpawnPoint = enableSpawnTiles[selectedIndex];
 			}
 		}
+		if (actualSpawnPoint == null) return;
 		// Random.Range with ints excludes its upper bound, so Random picks from North up to the
 		// value just before Northwest.
 		DirectionType directionTo = (DirectionType)(direction == (byte)DirectionType.Random ? UnityEngine.Random.Range((int)DirectionType.North, (int)DirectionType.Northwest) : direction);
