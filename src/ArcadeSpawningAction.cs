@@ -212,12 +212,13 @@ public class ArcadeSpawningAction : SpawningAction {
 	
 		DirectionType directionTo = (DirectionType)SpawnDirections[index];
 
-		if(string.IsNullOrEmpty(tagname))
-			tagname = sequenceCount.ToString();
+		string memberTag = tagname;
+		if(string.IsNullOrEmpty(memberTag))
+			memberTag = sequenceCount.ToString();
 
 		CreatureOption creatureOption = CreatureOptionManager.instance.GetCreatureOption(creatureData.dataId);
 		bool[] isShowSoulGear = creatureOption.isShowSoulGear;
-		Character newSpawnCharacter = GameStage.instance.SpawnObject(_objectType, creatureData.dataId, actualSpawnPoint, directionTo, spawnScale, tagname, true, specialSpawnData, creatureData, false, isShowSoulGear, true);
+		Character newSpawnCharacter = GameStage.instance.SpawnObject(_objectType, creatureData.dataId, actualSpawnPoint, directionTo, spawnScale, memberTag, true, specialSpawnData, creatureData, false, isShowSoulGear, true);
 		if(newSpawnCharacter != null && newSpawnCharacter.gameObject != null) 
 		{
 			string tempName = newSpawnCharacter.gameObject.name;
