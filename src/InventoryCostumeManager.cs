@@ -130,7 +130,7 @@ public class InventoryCostumeManager
     {
         for (int index = 0; index < _items.Count; index++)
         {
-            if (tableID == _items[index].data.costumeNumber)
+            if (_items[index].data != null && tableID == _items[index].data.costumeNumber)
             {
                 return _items[index];
             }
