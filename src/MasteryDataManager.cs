@@ -91,7 +91,7 @@ public class MasteryDataManager : ScriptableObject
 		for(int i = 0 ; i < data_array.Length ; ++i){
 			if(data_array[i] == null) continue;
 			object tmp_value = data_array[i].GetValueAtIndex(fieldNo);
-			if(tmp_value.ToString() == value.ToString()){
+			if(tmp_value != null && tmp_value.ToString() == value.ToString()){
 				return i;
 			}
 		}
