@@ -93,7 +93,7 @@ public partial class TipURLManager : ScriptableObject {
 			}
 
 			var currentValue = target.GetValueAtIndex(fieldNo);
-			if (currentValue.ToString() == value.ToString()) {
+			if (currentValue != null && currentValue.ToString() == value.ToString()) {
 				return i;
 			}
 		}
