@@ -232,14 +232,11 @@ public partial class StringTableManager : ScriptableObject
 		return ES2.Exists( fileName );
 	}
 	
-	/// <summary>
-	/// The file name is the same for every language, so saving one language's table replaces the
-	/// saved copy of another.
-	/// </summary>
 	private string GetCacheFileName()
 	{	
         string fileName = "StringTable_CN";
-		return fileName;
+		VALRITOLanguage language = GameConfig.instance.language;
+		return (language == VALRITOLanguage.Chinese_CN) ? fileName : fileName + language.ToString();
 	}
 
 	public static string GetStringAtValue( int id ) 
