@@ -47,6 +47,17 @@ public class EquipmentActionTests : LobbySession
 		return popup;
 	}
 
+	// A golden axe's detail tells its chance, with the golden axe's text.
+	[Fact]
+	public void GoldenAxesDetailTellsItsChance()
+	{
+		HandStrings("{ \"_id\": 25653, \"_text\": \"Golden axe at {0}\" }");
+		GameServer.Equipment axe = new GameServer.Equipment { Code = "11" };
+		EquipmentMenuGUI menu = MenuWith("{ \"_equipId\": 17, \"_magicequip\": 1, \"_magicprob\": 0.25 }", axe);
+		Assert.Equal("Golden axe at 25%", Field<UILabel>(Detail(menu, axe.Idx), "uiEquipDesc").text);
+		AssertNoException();
+	}
+
 	[Fact]
 	public void GradeUpPopupGradesThePieceUpToItsHighestCountAndThenRefuses()
 	{
