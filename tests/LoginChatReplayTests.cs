@@ -61,6 +61,18 @@ public class LoginChatReplayTests : LobbySession
 		Assert.Equal((int)PolicyTermsAgreement.Agree, GameConfig.instance.policyTermsAgreement);
 	}
 
+	// The nickname window's shuffle button, with a prefix and suffix longer than a name together: the name, with no digits.
+	[Fact]
+	public void NicknameWindowShufflesALongPrefixAndSuffixIntoAName()
+	{
+		Table("NickNameManager", "{ \"_id\": 1, \"_stringKind\": 1, \"_text\": \"Courageous\" }, { \"_id\": 2, \"_stringKind\": 2, \"_text\": \"Knight\" }");
+		GUIManager.instance.OpenWindow(WindowType.MakeNickname);
+		MakeNicknameGUI window = GUIManager.instance.GetWindow<MakeNicknameGUI>(WindowType.MakeNickname);
+		Assert.True(UICamera.Click(Field<UIButton>(window, "shuffleNickNameButton").gameObject));
+		Assert.Equal("CourageousKn", Field<UIInput>(window, "_uiNicknameInput").value);
+		AssertNoException();
+	}
+
 	// One click on the title's login button (the window enabled once before it opens) signs in once.
 	[Fact]
 	public void OneClickOnTheTitleSignsInOnce()
