@@ -125,6 +125,7 @@ namespace GuildMercenarySort{
 			// this reversed order.
 			if (lhs.hired_guild_soldier != null && rhs.hired_guild_soldier == null) return -1;
 			if (lhs.hired_guild_soldier == null && rhs.hired_guild_soldier != null) return 1;
+			if (lhs.hired_guild_soldier == null) return -base.CompareValue (lhs, rhs);
 			curType = CompareType.CompareValue ((int)lhs.hired_guild_soldier.grade, (int)rhs.hired_guild_soldier.grade);
 			if(curType != 0)
 				return -curType;
@@ -187,6 +188,7 @@ namespace GuildMercenarySort{
 			if (lhs == null && rhs != null) return 1;
 			if (lhs.guildMercenaryCreatureData != null && rhs.guildMercenaryCreatureData == null) return -1;
 			if (lhs.guildMercenaryCreatureData == null && rhs.guildMercenaryCreatureData != null) return 1;
+			if (lhs.guildMercenaryCreatureData == null) return -base.CompareValue (lhs, rhs);
 			curType = CompareType.CompareValue ((int)lhs.guildMercenaryCreatureData.jobType, (int)rhs.guildMercenaryCreatureData.jobType);
 			if(curType != 0)
 				return -curType;
@@ -306,6 +308,7 @@ namespace GuildMercenarySort{
 			if (lhs == null && rhs != null) return 1;
 			if (lhs.guildMercenaryCreatureData != null && rhs.guildMercenaryCreatureData == null) return -1;
 			if (lhs.guildMercenaryCreatureData == null && rhs.guildMercenaryCreatureData != null) return 1;
+			if (lhs.guildMercenaryCreatureData == null) return 0;
 			JobType lhsVal = lhs.guildMercenaryCreatureData.jobType;
 			JobType rhsVal = rhs.guildMercenaryCreatureData.jobType;
 			// Same job ranking as the friend RockJobTypes, applied to the mercenary creature data.
@@ -337,6 +340,7 @@ namespace GuildMercenarySort{
 			if (lhs == null && rhs != null) return 1;
 			if (lhs.guildMercenaryCreatureData != null && rhs.guildMercenaryCreatureData == null) return -1;
 			if (lhs.guildMercenaryCreatureData == null && rhs.guildMercenaryCreatureData != null) return 1;
+			if (lhs.guildMercenaryCreatureData == null) return 0;
 			JobType lhsVal = lhs.guildMercenaryCreatureData.jobType;
 			JobType rhsVal = rhs.guildMercenaryCreatureData.jobType;
 			return CompareType.CompareValue(lhsVal, rhsVal, JobType.Strength, JobType.Intellect, JobType.Dexterity);
@@ -366,6 +370,7 @@ namespace GuildMercenarySort{
 			if (lhs == null && rhs != null) return 1;
 			if (lhs.guildMercenaryCreatureData != null && rhs.guildMercenaryCreatureData == null) return -1;
 			if (lhs.guildMercenaryCreatureData == null && rhs.guildMercenaryCreatureData != null) return 1;
+			if (lhs.guildMercenaryCreatureData == null) return 0;
 			JobType lhsVal = lhs.guildMercenaryCreatureData.jobType;
 			JobType rhsVal = rhs.guildMercenaryCreatureData.jobType;
 			return CompareType.CompareValue(lhsVal, rhsVal, JobType.Dexterity, JobType.Strength, JobType.Intellect);
