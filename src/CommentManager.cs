@@ -96,7 +96,7 @@ public class CommentManager : ScriptableObject
                 continue;
             object itemCompare = item.GetValueAtIndex(fieldNo);
 
-            if (itemCompare.ToString() == value.ToString())
+            if (itemCompare != null && itemCompare.ToString() == value.ToString())
                 return item;
         }
         return null;
