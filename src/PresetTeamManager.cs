@@ -124,6 +124,8 @@ public class PresetTeamManager
 		long creatureInstanceID	= GetMember(teamIndex, memberIndex);
 		if (Global.IsInvalidValue(creatureInstanceID))
 			return null;
+		if (_presetCreatureDatas.Count <= teamIndex)
+			return null;
 
 		// Looks in the rebuilt copies from UpdatePreset, not the inventory, so the stored gear is
 		// what comes back.
