@@ -70,6 +70,21 @@ public class LobbyMailFriendTests : LobbySession
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 
+	// A present mail carries its present's id in hex: it is listed and claimed by its row.
+	[Fact]
+	public void PresentMailWithAHexIdIsListedAndClaimedByItsRow()
+	{
+		server.Packets.GiveMail(lord.LordIdx, new GameServer.Mail { Kind = (int)MailKind.Mail, Type = (int)MailSendType.Present, TypeValue = "1A", ItemType = (int)ServerResourceType.Gold, Value1 = "500" });
+		int lordGold = lord.Gold;
+		MailGUI window = OpenMail();
+		RunUntil(() => MailRows(window).Count == 1);
+
+		Assert.True(UICamera.Click(MailRows(window)[0]));
+		RunUntil(() => MailRows(window).Count == 0);
+		Assert.Equal(lordGold + 500, LordUserManager.instance.lordUser.gold);
+		AssertNoException();
+	}
+
 	// 23 mails: the mail window lists the newest page and then the older ones, all 23. Reopened after
 	// one was taken on another device and six came, it lists the server's 28, from the newest page on.
 	[Fact]
