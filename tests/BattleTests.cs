@@ -319,6 +319,21 @@ public class BattleTests : LobbySession
 		Assert.Equal("Lv.5", Label(WindowType.ActionButtonGUI, "CastButton1/uiOffLabels"));
 	}
 
+	// The member's second skill opens at level 5, the learn-skill table's second row, while his own row is the first (level
+	// 0): the locked second skill's button tells level 5, the level that opens it.
+	[Fact]
+	public void AHerosSecondSkillLockedTellsTheLevelThatOpensIt()
+	{
+		HandBattle(Rows, 10, 100, 1, 5, learnSkills: "{ \"_grade\": 0, \"_level\": 0, \"_skill1\": true }, { \"_grade\": 0, \"_level\": 5, \"_skill1\": true, \"_skill2\": true }", hero: 0x100001);
+		HandTable("limitbreakdata_cn", "LimitBreakDataManager", "");
+		HandStrings("{ \"_id\": 24612, \"_text\": \"Lv.{0}\" }");
+		CreatureDataManager.GetData(0x100001).skill2 = 101;
+		StartedFromTheLobby(-1);
+		Character[] sides = StartBattle(Rows, hero: 0x100001);
+		RunUntil(() => sides[0].states.IsEqualState<HandleInputState>() && GUIManager.instance.IsOpen(WindowType.ActionButtonGUI));
+		Assert.Equal("Lv.5", Label(WindowType.ActionButtonGUI, "CastButton2/uiOffLabels"));
+	}
+
 	// The member's first skill cast by its button pressed twice (the first press picks it and its target, the second
 	// casts it): the cast lowers the monster's attack point, ends the member's turn and the battle goes on to the next turn.
 	[Fact]
