@@ -510,12 +510,18 @@ public class Player : Character
         // Waits for the delay left by CompleteMovingPhase before the joint attack; it is zero if
         // no delay was pending.
         states.PushToBack<DelayState>(0 + Character.completeMovingPhaseDelay);
-        states.PushToBack<CoopOffenseState>(OnExitCoopState, coopHost);
+        states.PushToBack<CoopOffenseState>((GameState exitedState) =>
+        {
+            OnExitCoopState(exitedState);
+            if (exitHandler != null)
+                exitHandler(exitedState);
+        }, coopHost);
         return true;
     }
 
     void OnExitCoopState(GameState exitedState)
     {
+        coopPlayState = CoopPlayStateType.Finished;
         states.PushToBack<IdleState>();
     }
 
