@@ -4987,7 +4987,7 @@ public class StatContainer : IBasicDataContainer, IDataContainer{
 				StatChangeCauseKind.StatusEffect,
 				Mathf.FloorToInt(finalCastDamage),
 				statusEffect.skillId, statusEffect.statusEffectId);
-			Damaged(finalCastDamage, DamageType.Normal, damagedCause, statusEffect.statusEffectData.effectString, statusEffect.caster, 0, true);
+			Damaged(finalCastDamage, DamageType.Normal, damagedCause, statusEffect.statusEffectData.effectString, false, 0, true, false, false, false, true, statusEffect.caster);
 		}
 	}
 
