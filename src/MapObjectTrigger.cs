@@ -54,7 +54,7 @@ public class MapObjectTrigger : EventTrigger {
         }
 
         set {
-            _interval = Mathf.Max(0, value);
+            _interval = Mathf.Max(1, value);
         }
     }
 
@@ -113,7 +113,7 @@ public class MapObjectTrigger : EventTrigger {
     }
 
     bool IsFindMapObject( ) {
-        if (tagObject != null) {
+        if (tagObject != null && tagObject.DropOut == false) {
             return true;
         }
 
