@@ -3143,7 +3143,7 @@ public class Character : MonoBehaviour
             if ((takenSkill.owner != null) && (!takenSkill.owner.DropOut))
             {
                 Character selfCharacter = takenSkill.owner;
-                GameRule.SetStigmaCount2(selfCharacter ,seData);
+                GameRule.SetStigmaCountWithCaster(selfCharacter ,seData);
             }
         }
         //트랩 스킬인지 판독

@@ -673,7 +673,7 @@ public partial class GameRule : MonoBehaviour {
 
 	#endregion
 
-	public static void SetStigmaCount2(Character caster, SkillEffectTable seData)
+	public static void SetStigmaCountWithCaster(Character caster, SkillEffectTable seData)
 	{
 		// Counted once for the caster before the loop, so every creature receives the same value.
 		int _cnt = GameStage.instance.GetCountOfStigma(caster, seData.skillEffectId);
@@ -683,7 +683,7 @@ public partial class GameRule : MonoBehaviour {
 			if (eachCamp.campType == GameCampType.Player0 || 
 				eachCamp.campType == GameCampType.Opponent0) {
 				foreach (Character target in eachCamp) {
-					target.effects.SetStigmaCount2(seData, caster, _cnt);
+					target.effects.SetStigmaCountWithCaster(seData, caster, _cnt);
 				}
 			}
 		}

@@ -988,7 +988,7 @@ public class StatusEffectContainer : IBasicDataContainer, IDataContainer
         }
     }
 
-    public void SetStigmaCount2(SkillEffectTable seData, Character caster, int stigmaCount)
+    public void SetStigmaCountWithCaster(SkillEffectTable seData, Character caster, int stigmaCount)
     {
         if (seData.skillEffectType != (byte)SkillEffectType.Stigma)
         {
@@ -1440,7 +1440,7 @@ public class StatusEffectContainer : IBasicDataContainer, IDataContainer
         if (removeEffect.statusEffectData.skillEffectType == (byte)SkillEffectType.Stigma)
         {
             removeEffect.caster.effects.SetStigmaCount(removeEffect.statusEffectData);
-            GameRule.SetStigmaCount2(removeEffect.caster, removeEffect.statusEffectData);
+            GameRule.SetStigmaCountWithCaster(removeEffect.caster, removeEffect.statusEffectData);
         }
 
         if (removeEffect is StatusEffectCopied)
