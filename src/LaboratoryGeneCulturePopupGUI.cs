@@ -885,15 +885,15 @@ public class LaboratoryGeneCultureDetailPopupGUI : LaboratoryGeneCulturePopupGUI
                 number = colsInRow;
             }
 
-            int[] list0 = new int[number];
-            int[] list1 = new int[number];
+            int[] creatureIds = new int[number];
+            int[] ratios = new int[number];
             for( int i = 0 ; i < number ; i++ )
             {
-                list0[i] = cultureRewardList[index * colsInRow + i].creatureId;
-                list1[i] = cultureRewardList[index * colsInRow + i].valueOpen;
+                creatureIds[i] = cultureRewardList[index * colsInRow + i].creatureId;
+                ratios[i] = cultureRewardList[index * colsInRow + i].valueOpen;
             }
             elem.isSelectionMode = false;
-            elem.SetCreaturesData(index, number, list0, list1);
+            elem.SetCreaturesData(index, number, creatureIds, ratios);
 		    elem.SetDragParent(uiScrollView);
 		}
 		else

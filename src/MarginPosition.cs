@@ -84,22 +84,22 @@ public class MarginPosition : MonoBehaviour
 	/// </summary>
 	public void RePosition()
 	{
-		float num = this.screenRatioWidth / this.screenRatioHeight;
-		float num2 = (float)Screen.width / (float)Screen.height;
+		float designRatio = this.screenRatioWidth / this.screenRatioHeight;
+		float screenRatio = (float)Screen.width / (float)Screen.height;
 		// Example: with a 16:10 design (1.6) on a 16:9 screen (about 1.778), the factor is about
 		// 1.111. The design width of 1280 becomes about 1422, so the left edge is at about -711
 		// before the margin.
-		float num3 = num2 / num;
+		float widthScale = screenRatio / designRatio;
 		Vector3 localPosition = base.transform.localPosition;
-		float num4 = this.screenWidth * num3;
-		float num5 = this.marginX * num3;
+		float scaledWidth = this.screenWidth * widthScale;
+		float scaledMargin = this.marginX * widthScale;
 		if (this.isLeft)
 		{
-			localPosition.x = -num4 / 2f + num5;
+			localPosition.x = -scaledWidth / 2f + scaledMargin;
 		}
 		else
 		{
-			localPosition.x = num4 / 2f - num5;
+			localPosition.x = scaledWidth / 2f - scaledMargin;
 		}
 		base.transform.localPosition = localPosition;
 		if (this.OnRePositionCompleteEvent != null)

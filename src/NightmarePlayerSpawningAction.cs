@@ -46,14 +46,14 @@ public class NightmarePlayerSpawningAction : SpawningAction
 		{
 			int indexY = areaStartPoint.indexY;
 			// Min and max let the two corners be given in any order.
-			int num = Mathf.Min(areaStartPoint.indexZ, areaEndPoint.indexZ);
-			int num2 = Mathf.Max(areaStartPoint.indexZ, areaEndPoint.indexZ);
-			int num3 = Mathf.Min(areaStartPoint.indexX, areaEndPoint.indexX);
-			int num4 = Mathf.Max(areaStartPoint.indexX, areaEndPoint.indexX);
+			int minZ = Mathf.Min(areaStartPoint.indexZ, areaEndPoint.indexZ);
+			int maxZ = Mathf.Max(areaStartPoint.indexZ, areaEndPoint.indexZ);
+			int minX = Mathf.Min(areaStartPoint.indexX, areaEndPoint.indexX);
+			int maxX = Mathf.Max(areaStartPoint.indexX, areaEndPoint.indexX);
 			List<GameMapTile> list = new List<GameMapTile>();
-			for (int i = num; i <= num2; i++)
+			for (int i = minZ; i <= maxZ; i++)
 			{
-				for (int j = num3; j <= num4; j++)
+				for (int j = minX; j <= maxX; j++)
 				{
 					if (GameStage.currentMap[indexY, i, j].IsEnableToSpawn())
 					{

@@ -78,23 +78,23 @@ public class PauseScoreInfo : WindowGUI
 		// turn is shown 1-based, for example 4 is shown as "5".
 		byte currentTurnNo = (GameStage.instance.currentTurnNo == 255 ? (byte)0 : GameStage.instance.currentTurnNo);
 		this.uiTurnCurrent.text = Mathf.Max(0, currentTurnNo + 1).ToString("D1");
-		bool flag = false;
+		bool isTurnLimitTitle = false;
 		// Infinity dungeons and the test room show a turn-limit title for every grade and hide the
 		// score tip.
 		if (GameStage.instance.stageType == GameStageType.InfinityDungeon)
 		{
-			flag = true;
+			isTurnLimitTitle = true;
 		}
 		if (GameRule.IsTogTestRoom(DungeonManager.instance.curDungeon))
 		{
-			flag = true;
+			isTurnLimitTitle = true;
 		}
-		bool flag1 = false;
+		bool isSurviveMission = false;
 		// In survive missions, the first three grade titles use survival texts instead of turn
 		// counts. Any further grade falls back to the turn count.
 		if (GameStage.instance.missionMgr.HasSubMissionType(MISSIONTYPE.OFFENSIVE_SURVIVE))
 		{
-			flag1 = true;
+			isSurviveMission = true;
 		}
 		int[] scoreGrades = ScoreTurnTableManager.instance.GetScoreGrades(num);
 		UIText[] sUVIVALALL = new UIText[] { UIText.SUVIVAL_ALL, UIText.SUVIVAL_1, UIText.SUVIVAL_2 };
@@ -102,11 +102,11 @@ public class PauseScoreInfo : WindowGUI
 		{
 			// Grade types start at 1, so icon 0 shows grade type 1.
 			this.uiGradeIcons[i].spriteName = SpriteManager.GetScoreGradeSprite((ScoreGradeType)(byte)(i + 1));
-			if (flag)
+			if (isTurnLimitTitle)
 			{
 				this.uiGradeTitles[i].text = StringTableManager.GetString(UIText.InfinityDungeonScoreTurnLimitTitle);
 			}
-			else if (!flag1 || i >= (int)sUVIVALALL.Length)
+			else if (!isSurviveMission || i >= (int)sUVIVALALL.Length)
 			{
 				this.uiGradeTitles[i].text = string.Format(StringTableManager.GetString(UIText.DungeonInfoScoreAsTurn), scoreGrades[i]);
 			}
@@ -115,7 +115,7 @@ public class PauseScoreInfo : WindowGUI
 				this.uiGradeTitles[i].text = StringTableManager.GetString(sUVIVALALL[i]);
 			}
 		}
-		if (this.uiGradeAlert != null && flag)
+		if (this.uiGradeAlert != null && isTurnLimitTitle)
 		{
 			this.uiGradeAlert.gameObject.SetActive(false);
 		}
