@@ -160,8 +160,8 @@ public class BattleStatusPopupGUI : WindowGUI
 			}
 			else
 			{
-				// Regions of type 9 get a countdown row instead of a count.
-				if (list[i].regionType == 9)
+				// Defense-normal regions get a countdown row instead of a count.
+				if (list[i].regionType == (int)RegionType.DefenseNormal)
 				{
 					this.AddListItem(transform, battleStatusListItem, list[i].regionName, "--:--:--", list[i], BattleStatusLabelType.DateTime, true);
 					continue;

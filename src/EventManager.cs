@@ -364,7 +364,7 @@ public class EventManager
 				continue;
 			}
 
-			if(data.regionType != 0) {
+			if(data.regionType != (int)RegionType.Normal) {
 				continue;
 			}
 

@@ -104,7 +104,7 @@ public class GameMissionManager : GameBehaviour {
         if (null == pauseInGameGUI) {
             DebugUI.SendLogAndStackToServer("pauseInGameGUI == null");
         }
-        if (DungeonManager.instance.CurRegion.regionType == 10) //worldboss
+        if (DungeonManager.instance.CurRegion.regionType == (int)RegionType.ArcadeDungeon)
         {
             pauseInGameGUI.InitMission(GameMission.FIVE);
         } else if (DungeonManager.instance.curDungeonMission == DungeonMissionType.None) {

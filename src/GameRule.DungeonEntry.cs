@@ -659,12 +659,12 @@ public partial class GameRule : UnityEngine.MonoBehaviour
 		}
 		if (isShowAlarm)
 		{
-			if (regionClear.regionData.regionType == 8 || regionClear.regionData.regionType == 9)
+			if (regionClear.regionData.regionType == (int)RegionType.Defense || regionClear.regionData.regionType == (int)RegionType.DefenseNormal)
 			{
 				AlarmManager.instance.AlarmClientMessage(ClientMessage.CannnotPlayDefenseAnymore, null, false);
 				return false;
 			}
-			if (regionClear.regionData.regionType == 14)
+			if (regionClear.regionData.regionType == (int)RegionType.TOGEventDungeon)
 			{
 				AlarmManager.instance.AlarmClientMessage(ClientMessage.CannotPlayTOGTestroomAnymore, null, false);
 				return false;
@@ -741,12 +741,12 @@ public partial class GameRule : UnityEngine.MonoBehaviour
 			RegionData data = RegionDataManager.GetData(dungeonClear.dungeonData.regionId);
 			if (data != null)
 			{
-				if (data.regionType == 8 || data.regionType == 9)
+				if (data.regionType == (int)RegionType.Defense || data.regionType == (int)RegionType.DefenseNormal)
 				{
 					AlarmManager.instance.AlarmClientMessage(ClientMessage.CannnotPlayDefenseAnymore, null, false);
 					return false;
 				}
-				if (data.regionType == 14)
+				if (data.regionType == (int)RegionType.TOGEventDungeon)
 				{
 					AlarmManager.instance.AlarmClientMessage(ClientMessage.CannotPlayTOGTestroomAnymore, null, false);
 					return false;

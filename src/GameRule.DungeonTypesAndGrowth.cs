@@ -454,7 +454,7 @@ public partial class GameRule : MonoBehaviour
 		if(regionData == null)
 			return false;
 		
-		if(regionData.regionType == 8)	// defense
+		if(regionData.regionType == (int)RegionType.Defense)
 			return true;
 		
 		return false;
@@ -466,7 +466,7 @@ public partial class GameRule : MonoBehaviour
 		if(regionData == null)
 			return false;
 		
-		if(regionData.regionType == 9)	// defense normal
+		if(regionData.regionType == (int)RegionType.DefenseNormal)
 			return true;
 		
 		return false;
@@ -478,7 +478,7 @@ public partial class GameRule : MonoBehaviour
 		if(regionData == null)
 			return false;
 		
-		if(regionData.regionType == 10)	// arcade dungeon
+		if(regionData.regionType == (int)RegionType.ArcadeDungeon)
 			return true;
 		
 		return false;
@@ -490,7 +490,7 @@ public partial class GameRule : MonoBehaviour
 		if(regionData == null)
 			return false;
 		
-		if(regionData.regionType == 11) // nightmare dungeon
+		if(regionData.regionType == (int)RegionType.NightmareDungeon)
 			return true;
 		
 		return false;
@@ -502,7 +502,7 @@ public partial class GameRule : MonoBehaviour
 		if(regionData == null)
 			return false;
 		
-		if(regionData.regionType == 13) // ticket dungeon
+		if(regionData.regionType == (int)RegionType.TicketDungeon)
 			return true;
 		
 		return false;
@@ -514,7 +514,7 @@ public partial class GameRule : MonoBehaviour
 		if(regionData == null)
 			return false;
 		
-		if(regionData.regionType == 12) // world boss dungeon
+		if(regionData.regionType == (int)RegionType.WorldBossDungeon)
 			return true;
 		
 		return false;

@@ -24,7 +24,7 @@ public partial class GameStage : MonoBehaviour {
     var pathPoint = new PathPoint {
       X = castTargetTile.indexX, Y = castTargetTile.indexY, Z = castTargetTile.indexZ
     };
-    BetterList<PathPoint> tileList = AIManager.instance.GetTypeTiles(rangeType, skillRange, pathPoint, (findTileOptions)3);
+    BetterList<PathPoint> tileList = AIManager.instance.GetTypeTiles(rangeType, skillRange, pathPoint, findTileOptions.OnlyEnableTileRange);
     if (tileList == null) {
       return;
     }
@@ -101,7 +101,7 @@ public partial class GameStage : MonoBehaviour {
     pathPoint.X = destTile.indexX;
     pathPoint.Y = destTile.indexY;
     pathPoint.Z = destTile.indexZ;
-    tileList = AIManager.instance.GetTypeTiles(rangeType, skillRange, pathPoint, (findTileOptions)1);
+    tileList = AIManager.instance.GetTypeTiles(rangeType, skillRange, pathPoint, findTileOptions.ByCharacter);
     if (tileList == null) {
       return null;
     }
@@ -144,7 +144,7 @@ public partial class GameStage : MonoBehaviour {
     var pathPoint = new PathPoint {
       X = castTargetTile.indexX, Y = castTargetTile.indexY, Z = castTargetTile.indexZ
     };
-    BetterList<PathPoint> tileList = AIManager.instance.GetTypeTiles(skillRangeType, skillRange, pathPoint, (findTileOptions)3);
+    BetterList<PathPoint> tileList = AIManager.instance.GetTypeTiles(skillRangeType, skillRange, pathPoint, findTileOptions.OnlyEnableTileRange);
     if (tileList == null) {
       return;
     }

@@ -83,9 +83,9 @@ public class PauseArenaMissionInfo : WindowGUI
 		DungeonMissionType missionType = DungeonManager.instance.curDungeonMission;
 
 
-		// Region type 5 is checked before the mission type, so its challenge text wins even for
-		// Subjugation missions.
-		if (DungeonManager.instance.CurRegion.regionType == 5)
+		// Infinity dungeons are checked before the mission type, so their challenge text wins even
+		// for Subjugation missions.
+		if (DungeonManager.instance.CurRegion.regionType == (int)RegionType.InfinityDungeon)
 		{
 			int endturn = DungeonManager.instance.curDungeon.endTurn;
 			string mapPefab = DungeonManager.instance.curDungeon.mapPrefeb;
@@ -100,7 +100,7 @@ public class PauseArenaMissionInfo : WindowGUI
 				tempDungeonInfo = missionString;
 			}
 		}
-		else if (DungeonManager.instance.CurRegion.regionType == 10)
+		else if (DungeonManager.instance.CurRegion.regionType == (int)RegionType.ArcadeDungeon)
 		{
 			// Builds one line per arena rule for the current week, so each rule lands in its own
 			// row after the split below.

@@ -75,9 +75,9 @@ public class PauseInGameGUI : WindowGUI
         uiTabButtonInMission[1].SetLabel(StringTableManager.GetString(UIText.SettingStrategy));
         uiTabButtonInMission[2].SetLabel(StringTableManager.GetString(UIText.OptionTitle));
 
-        // Region type 10 shows arena rules in the first "other" tab; every other region labels it
+        // Arcade dungeons show arena rules in the first "other" tab; every other region labels it
         // as the mission tab.
-        if (DungeonManager.instance.CurRegion.regionType == 10)
+        if (DungeonManager.instance.CurRegion.regionType == (int)RegionType.ArcadeDungeon)
         {
             uiTabButtonInOther[0].SetLabel(StringTableManager.GetString(UIText.ArenaRuleInfoTitle));
         }

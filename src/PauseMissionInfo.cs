@@ -70,9 +70,9 @@ public class PauseMissionInfo : WindowGUI
 		this.maxCount = count;
 		string empty = string.Empty;
 		DungeonMissionType dungeonMissionType = DungeonManager.instance.curDungeonMission;
-		// Region type 5 builds challenge text from the map prefab, mission type and end turn. It
-		// falls back to the short main-mission text when that is empty.
-		if (DungeonManager.instance.CurRegion.regionType == 5)
+		// Infinity dungeons build challenge text from the map prefab, mission type and end turn.
+		// They fall back to the short main-mission text when that is empty.
+		if (DungeonManager.instance.CurRegion.regionType == (int)RegionType.InfinityDungeon)
 		{
 			int endTurn = DungeonManager.instance.curDungeon.endTurn;
 			string mapPrefeb = DungeonManager.instance.curDungeon.mapPrefeb;
@@ -86,33 +86,33 @@ public class PauseMissionInfo : WindowGUI
 				empty = StringTableManager.GetString(UIText.MainMissionShortDesc);
 			}
 		}
-		else if (DungeonManager.instance.CurRegion.regionType == 10)
+		else if (DungeonManager.instance.CurRegion.regionType == (int)RegionType.ArcadeDungeon)
 		{
-			// Type 10 lists one arena rule per row. Rule slots are read from k + 2, so row 0 shows
-			// rule slot 2.
+			// Arcade dungeons list one arena rule per row. Rule slots are read from k + 2, so row 0
+			// shows rule slot 2.
 			for (int k = 0; k < count; k++)
 			{
 				int num = ArenaScheduleManager.instance.GetCurrentRule(ArcadeDungeonManager.instance.CurrentWeek, k + 2);
 				empty = string.Concat(empty, string.Format("{0}\n", ArenaRuleDataManager.instance.GetRuleString(num)));
 			}
 		}
-		else if (DungeonManager.instance.CurRegion.regionType == 12)
+		else if (DungeonManager.instance.CurRegion.regionType == (int)RegionType.WorldBossDungeon)
 		{
-			// Types 12 and 13 show only the main description, so a single row is used whatever
-			// count was passed.
+			// World boss and ticket dungeons show only the main description, so a single row is used
+			// whatever count was passed.
 			empty = DungeonManager.instance.curDungeon.mainDesc;
 			this.maxCount = 1;
 		}
-		else if (DungeonManager.instance.CurRegion.regionType == 13)
+		else if (DungeonManager.instance.CurRegion.regionType == (int)RegionType.TicketDungeon)
 		{
 			empty = DungeonManager.instance.curDungeon.mainDesc;
 			this.maxCount = 1;
 		}
 		else if (dungeonMissionType == 0)
 		{
-			if (DungeonManager.instance.CurRegion.regionType == 14)
+			if (DungeonManager.instance.CurRegion.regionType == (int)RegionType.TOGEventDungeon)
 			{
-				// Type 14 allows one extra row in the challenge branch below.
+				// TOG event dungeons allow one extra row in the challenge branch below.
 				count = count + 1;
 			}
 			MissionData data = MissionDataManager.GetData(DungeonManager.instance.curDungeonId);

@@ -129,9 +129,9 @@ public class PauseScoreInfo : WindowGUI
 			{
 				int num1 = DungeonManager.instance.curRegionId;
 				RegionData data = RegionDataManager.GetData(num1);
-				// Event info is shown only for regions of type 0. A missing region or any other
-				// type hides it.
-				if (data == null || data.regionType != 0)
+				// Event info is shown only for normal regions. A missing region or any other type
+				// hides it.
+				if (data == null || data.regionType != (int)RegionType.Normal)
 				{
 					this.uiEventInfo.gameObject.SetActive(false);
 				}

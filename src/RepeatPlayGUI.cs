@@ -97,8 +97,8 @@ public class RepeatPlayGUI : WindowGUI {
 			DebugUI.SendLogAndStackToServer ("DungeonManager.instance.curRegion == null", false);
 		}
 		
-		// Region type 5 shows the endless-play label instead of the remaining count.
-		if (DungeonManager.instance.CurRegion != null && DungeonManager.instance.CurRegion.regionType == 5) {
+		// Infinity dungeons show the endless-play label instead of the remaining count.
+		if (DungeonManager.instance.CurRegion != null && DungeonManager.instance.CurRegion.regionType == (int)RegionType.InfinityDungeon) {
 			controlButton.SetLabel(StringTableManager.GetString(UIText.RepeatInfinityPlaying));
 		} else {
 			controlButton.SetLabel (String.Format (StringTableManager.GetString (UIText.RepeatPlayTimes), RepeatPlayManager.instance.repeatCount.ToString ()));

@@ -112,7 +112,7 @@ public class ScoreTableGUI : ScoreGUI
 		int dungeonId = DungeonManager.instance.curDungeon.dgId;
 		DungeonMissionType type = GameRule.GetDungeonMissionType(dungeonId);
 		// Relies on enum order. Only stage types from NormalDungeon through GuildRaidDungeon, with
-		// a mission type and a region whose type is not 1, show the detail button. A missing
+		// a mission type and a region that is not a tutorial, show the detail button. A missing
 		// region hides it.
 		if (GameStage.instance != null &&
 				(GameStage.instance.stageType >= GameStageType.NormalDungeon && GameStage.instance.stageType <= GameStageType.GuildRaidDungeon) &&
@@ -121,7 +121,7 @@ public class ScoreTableGUI : ScoreGUI
 			DungeonData dgData = DungeonDataManager.GetData(dungeonId);
 			RegionData __regionData = RegionDataManager.GetData(dgData.regionId);
 
-			if (__regionData != null && __regionData.regionType != 1)
+			if (__regionData != null && __regionData.regionType != (int)RegionType.Tutorial)
 			{
 				uiDetailButton.gameObject.SetActive(true);
 			}
@@ -143,8 +143,8 @@ public class ScoreTableGUI : ScoreGUI
 			uiScoreInfo.gameObject.SetActive(false);
 
 
-		// Region type 5 and test rooms use the infinity popup; all others use the normal one.
-		if (DungeonManager.instance.CurRegion.regionType == 5)
+		// Infinity dungeons and test rooms use the infinity popup; all others use the normal one.
+		if (DungeonManager.instance.CurRegion.regionType == (int)RegionType.InfinityDungeon)
 		{
 			currentScoreInfo = uiScoreInfoInfinity;
 		}
