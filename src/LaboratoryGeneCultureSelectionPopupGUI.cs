@@ -102,7 +102,7 @@ public class LaboratoryGeneCultureSelectionPopupGUI : LaboratoryGeneCulturePopup
 		
 		// Every reward row is scanned; only rows whose valueNo equals the item type's value and
 		// whose workIdx equals the machine number are kept.
-		int maxLength = (int) LaboratoryCultureRewardManager.instance.data.Length;
+		int maxLength = LaboratoryCultureRewardManager.instance.data.Length;
 		ItemType itemTypeData = ItemTypeManager.GetDataWithValue((int) ItemType.Field.Id, itemId);
 		// Stays 0 when the item has no type row, so only rewards with valueNo 0 can match.
 		int itemTypeValue = 0;

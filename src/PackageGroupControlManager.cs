@@ -110,7 +110,7 @@ public class PackageGroupControlManager : ScriptableObject
         PackageGroupControl[] arrayData = instance.data;
 
         // Unlike GetDataWithValue, this skips null rows and returns -1 when nothing matches.
-        int arrayLength = (int)arrayData.Length;
+        int arrayLength = arrayData.Length;
         for (int i = 0; i < arrayLength; i++)
         {
             if (arrayData[i] == null)

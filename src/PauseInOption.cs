@@ -270,7 +270,7 @@ public class PauseInOption : OptionSubTabPage
 		}
 		// The voice group is checked for length before indexing, so an empty voice array does not
 		// stop the other handlers from being removed.
-		if ((int)this.uiToggleLanguageVoice.Length > 0)
+		if (this.uiToggleLanguageVoice.Length > 0)
 		{
 			if (this.uiToggleLanguageVoice[0] != null)
 			{
@@ -347,7 +347,7 @@ public class PauseInOption : OptionSubTabPage
 	protected void UpdateOptionBGM()
 	{
 		int num = -1;
-		for (int i = 0; i < (int)this.uiToggleSoundBGM.Length; i++)
+		for (int i = 0; i < this.uiToggleSoundBGM.Length; i++)
 		{
 			if (this.uiToggleSoundBGM[i].value)
 			{
@@ -376,7 +376,7 @@ public class PauseInOption : OptionSubTabPage
 	protected void UpdateOptionEffect()
 	{
 		int num = -1;
-		for (int i = 0; i < (int)this.uiToggleSoundEffect.Length; i++)
+		for (int i = 0; i < this.uiToggleSoundEffect.Length; i++)
 		{
 			if (this.uiToggleSoundEffect[i].value)
 			{
@@ -395,7 +395,7 @@ public class PauseInOption : OptionSubTabPage
 	protected void UpdateLanguageVoice()
 	{
 		int num = -1;
-		for (int i = 0; i < (int)this.uiToggleLanguageVoice.Length; i++)
+		for (int i = 0; i < this.uiToggleLanguageVoice.Length; i++)
 		{
 			if (this.uiToggleLanguageVoice[i].value)
 			{
@@ -414,7 +414,7 @@ public class PauseInOption : OptionSubTabPage
 	protected void UpdateOptionShake()
 	{
 		int num = -1;
-		for (int i = 0; i < (int)this.uiToggleShake.Length; i++)
+		for (int i = 0; i < this.uiToggleShake.Length; i++)
 		{
 			if (this.uiToggleShake[i].value)
 			{
@@ -433,7 +433,7 @@ public class PauseInOption : OptionSubTabPage
 	protected void UpdateOptionGraphcisQuality()
 	{
 		int num = -1;
-		for (int i = 0; i < (int)this.uiToggleGraphicsQauilty.Length; i++)
+		for (int i = 0; i < this.uiToggleGraphicsQauilty.Length; i++)
 		{
 			if (this.uiToggleGraphicsQauilty[i].value)
 			{
@@ -458,7 +458,7 @@ public class PauseInOption : OptionSubTabPage
 	protected void UpdateOptionGraphcisFrame()
 	{
 		int num = -1;
-		for (int i = 0; i < (int)this.uiToggleGraphicsFrame.Length; i++)
+		for (int i = 0; i < this.uiToggleGraphicsFrame.Length; i++)
 		{
 			if (this.uiToggleGraphicsFrame[i].value)
 			{
@@ -479,7 +479,7 @@ public class PauseInOption : OptionSubTabPage
 	protected void UpdateOptionDungeonUI()
 	{
 		int num = -1;
-		for (int i = 0; i < (int)this.uiDungeonUIMode.Length; i++)
+		for (int i = 0; i < this.uiDungeonUIMode.Length; i++)
 		{
 			if (this.uiDungeonUIMode[i].value)
 			{
@@ -508,7 +508,7 @@ public class PauseInOption : OptionSubTabPage
 			return;
 		}
 		int num = -1;
-		for (int i = 0; i < (int)this.uiToggleAwakenSkipMode.Length; i++)
+		for (int i = 0; i < this.uiToggleAwakenSkipMode.Length; i++)
 		{
 			if (this.uiToggleAwakenSkipMode[i] != null && this.uiToggleAwakenSkipMode[i].value)
 			{
@@ -569,7 +569,7 @@ public class PauseInOption : OptionSubTabPage
 	{
 		VoiceLanguageType chineseCN = VoiceLanguageType.Chinese_CN;
 		VoiceLanguageManager.instance.RefreshData();
-		if ((int)this.uiToggleLanguageVoice.Length > 0)
+		if (this.uiToggleLanguageVoice.Length > 0)
 		{
 			int patchSize = VoiceLanguageManager.instance.GetPatchSize(chineseCN);
 			if (patchSize == 0 && this.changeVoiceUI)

@@ -175,7 +175,7 @@ public class PauseMissionInfo : WindowGUI
 		string[] strArrays = empty.Split(new char[] { '\n' });
 		for (int i = 0; i < this.maxCount; i++)
 		{
-			string str1 = (int)strArrays.Length <= i ? string.Empty : strArrays[i];
+			string str1 = strArrays.Length <= i ? string.Empty : strArrays[i];
 			if (string.IsNullOrEmpty(str1))
 			{
 				this.uiSubMissionElements[i].gameObject.SetActive(false);

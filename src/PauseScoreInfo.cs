@@ -98,7 +98,7 @@ public class PauseScoreInfo : WindowGUI
 		}
 		int[] scoreGrades = ScoreTurnTableManager.instance.GetScoreGrades(num);
 		UIText[] sUVIVALALL = new UIText[] { UIText.SUVIVAL_ALL, UIText.SUVIVAL_1, UIText.SUVIVAL_2 };
-		for (int i = 0; i < (int)this.uiGradeIcons.Length; i++)
+		for (int i = 0; i < this.uiGradeIcons.Length; i++)
 		{
 			// Grade types start at 1, so icon 0 shows grade type 1.
 			this.uiGradeIcons[i].spriteName = SpriteManager.GetScoreGradeSprite((ScoreGradeType)(byte)(i + 1));
@@ -106,7 +106,7 @@ public class PauseScoreInfo : WindowGUI
 			{
 				this.uiGradeTitles[i].text = StringTableManager.GetString(UIText.InfinityDungeonScoreTurnLimitTitle);
 			}
-			else if (!isSurviveMission || i >= (int)sUVIVALALL.Length)
+			else if (!isSurviveMission || i >= sUVIVALALL.Length)
 			{
 				this.uiGradeTitles[i].text = string.Format(StringTableManager.GetString(UIText.DungeonInfoScoreAsTurn), scoreGrades[i]);
 			}

@@ -107,7 +107,7 @@ public class PaymentBonusPopupManager : ScriptableObject
     {
         PaymentBonusPopup[] arrayData = instance.data;
 
-        int arrayLength = (int)arrayData.Length;
+        int arrayLength = arrayData.Length;
         for (int i = 0; i < arrayLength; i++)
         {
             if (arrayData[i] == null)

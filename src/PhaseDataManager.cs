@@ -89,7 +89,7 @@ public class PhaseDataManager : ScriptableObject
     {
         PhaseData[] arrayData = instance.data;
 
-        int arrayLength = (int)arrayData.Length;
+        int arrayLength = arrayData.Length;
         for (int i = 0; i < arrayLength; i++)
         {
             if (arrayData[i] == null)

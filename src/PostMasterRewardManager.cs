@@ -72,7 +72,7 @@ public class PostMasterRewardManager : ScriptableObject
     {
         PostMasterReward[] arrayData = instance.data;
 
-        int arrayLength = (int)arrayData.Length;
+        int arrayLength = arrayData.Length;
         for (int i = 0; i < arrayLength; i++)
         {
             if (arrayData[i] == null)

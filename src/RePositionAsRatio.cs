@@ -16,7 +16,7 @@ public class RePositionAsRatio : MonoBehaviour
 		float yScale = designRatio / uiRatio;
 		// 1.78 is about 16:9. On wider screens, x offsets further than 10 units from the centre
 		// are pushed outward, and y is left unscaled.
-		if ((double)uiRatio > 1.78)
+		if (uiRatio > 1.78)
 		{
 			Vector3 localPosition = base.transform.localPosition;
 			if (Mathf.Abs(localPosition.x) > 10f)
