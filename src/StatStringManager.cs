@@ -25,12 +25,12 @@ public class StatStringManager
 
 	public static string PlusHPString(ICharDataContainer statData)
 	{
-		int num = StatContainer.CalculateMaxHp(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
-		int num2 = Mathf.FloorToInt(StatContainer.GetBaseMaxHPAtLevel(statData, null));
+		int current = StatContainer.CalculateMaxHp(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
+		int baseValue = Mathf.FloorToInt(StatContainer.GetBaseMaxHPAtLevel(statData, null));
 		// Gain over the level's base health, floored at zero so a net penalty shows as 0 rather
 		// than a negative number.
-		int num3 = Mathf.Clamp(num - num2, 0, 2147483647);
-		return string.Format(StringTableManager.GetString(UIText.StatInteger), num3);
+		int gain = Mathf.Clamp(current - baseValue, 0, 2147483647);
+		return string.Format(StringTableManager.GetString(UIText.StatInteger), gain);
 	}
 
 	/// <summary>
@@ -40,16 +40,16 @@ public class StatStringManager
 	/// </summary>
 	public static string PlusHPString(ICharDataContainer statData, int pastLevel)
 	{
-		int num = StatContainer.CalculateMaxHp(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
+		int current = StatContainer.CalculateMaxHp(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
 		int level = statData.level;
 		statData.level = pastLevel;
-		int num2 = StatContainer.CalculateMaxHp(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
+		int past = StatContainer.CalculateMaxHp(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
 		// Restore the level before subtracting, otherwise the caller would keep the past level.
 		statData.level = level;
 		// Past minus current, clamped at zero. When pastLevel is higher than the current level
 		// this gives a positive number, and when it is lower the result is 0.
-		int num3 = Mathf.Clamp(num2 - num, 0, 2147483647);
-		return string.Format(StringTableManager.GetString(UIText.StatInteger), num3);
+		int gain = Mathf.Clamp(past - current, 0, 2147483647);
+		return string.Format(StringTableManager.GetString(UIText.StatInteger), gain);
 	}
 
 	public static int MaxMP(ICharDataContainer statData)
@@ -65,21 +65,21 @@ public class StatStringManager
 
 	public static string PlusMPString(ICharDataContainer statData)
 	{
-		int num = StatContainer.CalculateMaxMp(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
-		int num2 = Mathf.FloorToInt(StatContainer.GetBaseMaxMPAtLevel(statData, null));
-		int num3 = Mathf.Clamp(num - num2, 0, 2147483647);
-		return string.Format(StringTableManager.GetString(UIText.StatInteger), num3);
+		int current = StatContainer.CalculateMaxMp(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
+		int baseValue = Mathf.FloorToInt(StatContainer.GetBaseMaxMPAtLevel(statData, null));
+		int gain = Mathf.Clamp(current - baseValue, 0, 2147483647);
+		return string.Format(StringTableManager.GetString(UIText.StatInteger), gain);
 	}
 
 	public static string PlusMPString(ICharDataContainer statData, int pastLevel)
 	{
-		int num = StatContainer.CalculateMaxMp(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
+		int current = StatContainer.CalculateMaxMp(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
 		int level = statData.level;
 		statData.level = pastLevel;
-		int num2 = StatContainer.CalculateMaxMp(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
+		int past = StatContainer.CalculateMaxMp(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
 		statData.level = level;
-		int num3 = Mathf.Clamp(num2 - num, 0, 2147483647);
-		return string.Format(StringTableManager.GetString(UIText.StatInteger), num3);
+		int gain = Mathf.Clamp(past - current, 0, 2147483647);
+		return string.Format(StringTableManager.GetString(UIText.StatInteger), gain);
 	}
 
 	public static int MaxMPR(ICharDataContainer statData)
@@ -95,21 +95,21 @@ public class StatStringManager
 
 	public static string PlusMPRString(ICharDataContainer statData)
 	{
-		int num = StatContainer.CalculateMPR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
+		int current = StatContainer.CalculateMPR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
 		// The base subtracted here is the base maximum mana rather than a base regeneration value,
 		// so the difference mixes two stats.
-		int num2 = Mathf.FloorToInt(StatContainer.GetBaseMaxMPAtLevel(statData, null));
-		int num3 = Mathf.Clamp(num - num2, 0, 2147483647);
-		return string.Format(StringTableManager.GetString(UIText.StatInteger), num3);
+		int baseValue = Mathf.FloorToInt(StatContainer.GetBaseMaxMPAtLevel(statData, null));
+		int gain = Mathf.Clamp(current - baseValue, 0, 2147483647);
+		return string.Format(StringTableManager.GetString(UIText.StatInteger), gain);
 	}
 
 	public static float MaxAP(ICharDataContainer statData)
 	{
 		// The 1e-6 nudge stops a value stored as 41.9999995 from being floored to 41 when it
 		// should show as 42.
-		float num = StatContainer.CalculateAP(statData, null, 0f, 0f, StatStringManager.GetCreatureBonusEffectContainer(statData), null) + 1E-06f;
-		num = UtilFunc.Floor(num);
-		return num;
+		float ap = StatContainer.CalculateAP(statData, null, 0f, 0f, StatStringManager.GetCreatureBonusEffectContainer(statData), null) + 1E-06f;
+		ap = UtilFunc.Floor(ap);
+		return ap;
 	}
 
 	public static string MaxAPString(ICharDataContainer statData)
@@ -119,37 +119,37 @@ public class StatStringManager
 
 	public static string PlusAPString(ICharDataContainer statData)
 	{
-		float num = StatContainer.CalculateAP(statData, null, 0f, 0f, StatStringManager.GetCreatureBonusEffectContainer(statData), null) + 1E-06f;
-		float num2 = StatContainer.GetBaseAPAtLevel(statData, null) + 1E-06f;
+		float current = StatContainer.CalculateAP(statData, null, 0f, 0f, StatStringManager.GetCreatureBonusEffectContainer(statData), null) + 1E-06f;
+		float baseValue = StatContainer.GetBaseAPAtLevel(statData, null) + 1E-06f;
 		// Each side already carries the nudge, so the extra 1e-6 keeps an exact zero gain from
 		// flooring below zero.
-		float num3 = Math.Max(num - num2 + 1E-06f, 0f);
-		num3 = UtilFunc.Floor(num3);
-		return string.Format(StringTableManager.GetString(UIText.StatInteger), num3);
+		float gain = Math.Max(current - baseValue + 1E-06f, 0f);
+		gain = UtilFunc.Floor(gain);
+		return string.Format(StringTableManager.GetString(UIText.StatInteger), gain);
 	}
 
 	public static string PlusAPString(ICharDataContainer statData, int pastLevel)
 	{
-		float num = StatContainer.CalculateAP(statData, null, 0f, 0f, StatStringManager.GetCreatureBonusEffectContainer(statData), null) + 1E-06f;
+		float current = StatContainer.CalculateAP(statData, null, 0f, 0f, StatStringManager.GetCreatureBonusEffectContainer(statData), null) + 1E-06f;
 		int level = statData.level;
 		statData.level = pastLevel;
-		float num2 = StatContainer.CalculateAP(statData, null, 0f, 0f, StatStringManager.GetCreatureBonusEffectContainer(statData), null) + 1E-06f;
+		float past = StatContainer.CalculateAP(statData, null, 0f, 0f, StatStringManager.GetCreatureBonusEffectContainer(statData), null) + 1E-06f;
 		statData.level = level;
-		float num3 = Math.Max(num2 - num + 1E-06f, 0f);
-		num3 = UtilFunc.Floor(num3);
-		return string.Format(StringTableManager.GetString(UIText.StatInteger), num3);
+		float gain = Math.Max(past - current + 1E-06f, 0f);
+		gain = UtilFunc.Floor(gain);
+		return string.Format(StringTableManager.GetString(UIText.StatInteger), gain);
 	}
 
 	public static float MaxDR(ICharDataContainer statData, bool isPercent = false)
 	{
-		float num = StatContainer.CalculateDR(statData, null, 0f, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
+		float dr = StatContainer.CalculateDR(statData, null, 0f, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
 		if (!isPercent)
 		{
 			// The raw DR value is inverted before it is scaled to integer form, while percent mode
 			// scales the raw value. The two modes therefore show different quantities.
-			num = StatContainer.InverceDRValue(num);
+			dr = StatContainer.InverceDRValue(dr);
 		}
-		return StatStringManager.GetStatValueAsPercent(num, isPercent);
+		return StatStringManager.GetStatValueAsPercent(dr, isPercent);
 	}
 
 	public static string MaxDRString(ICharDataContainer statData, bool isPercent = false)
@@ -160,25 +160,25 @@ public class StatStringManager
 
 	public static string PlusDRString(ICharDataContainer statData, bool isPercent = false)
 	{
-		float num = StatContainer.CalculateDR(statData, null, 0f, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
+		float current = StatContainer.CalculateDR(statData, null, 0f, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
 		// The base value passes through ReviseDRValue so it is on the same scale as the
 		// CalculateDR result before the two are compared.
-		float num2 = StatContainer.ReviseDRValue(StatContainer.GetBaseDRAtLevel(statData, null));
+		float baseValue = StatContainer.ReviseDRValue(StatContainer.GetBaseDRAtLevel(statData, null));
 		if (!isPercent)
 		{
-			num = StatContainer.InverceDRValue(num);
-			num2 = StatContainer.InverceDRValue(num2);
-			float num3 = Math.Max(num - num2 + 1E-06f, 0f);
+			current = StatContainer.InverceDRValue(current);
+			baseValue = StatContainer.InverceDRValue(baseValue);
+			float gain = Math.Max(current - baseValue + 1E-06f, 0f);
 			// Integer mode scales by 10000. For example, a difference of 0.0345 becomes 345.
-			num3 = num3 * 10000f + 1E-06f;
-			num3 = UtilFunc.Floor(num3);
-			return string.Format(StringTableManager.GetString(UIText.StatInteger), num3);
+			gain = gain * 10000f + 1E-06f;
+			gain = UtilFunc.Floor(gain);
+			return string.Format(StringTableManager.GetString(UIText.StatInteger), gain);
 		}
-		float num4 = Math.Max(num - num2 + 1E-06f, 0f);
+		float percentGain = Math.Max(current - baseValue + 1E-06f, 0f);
 		// Percent mode scales by 100 and keeps two decimals through Floor2. For example, 0.0345
 		// becomes "3.45%".
-		num4 = UtilFunc.Floor2(num4 * 100f + 1E-06f);
-		return string.Format("{0}%", num4);
+		percentGain = UtilFunc.Floor2(percentGain * 100f + 1E-06f);
+		return string.Format("{0}%", percentGain);
 	}
 
 	/// <summary>
@@ -189,31 +189,31 @@ public class StatStringManager
 	{
 		int level = statData.level;
 		statData.level = pastLevel;
-		float num = StatContainer.CalculateDR(statData, null, 0f, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
+		float past = StatContainer.CalculateDR(statData, null, 0f, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
 		statData.level = level;
-		float num2 = StatContainer.CalculateDR(statData, null, 0f, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
+		float current = StatContainer.CalculateDR(statData, null, 0f, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
 		if (!isPercent)
 		{
-			num = StatContainer.InverceDRValue(num);
-			num2 = StatContainer.InverceDRValue(num2);
-			float num3 = Math.Max(num - num2 + 1E-06f, 0f);
-			num3 = num3 * 10000f + 1E-06f;
-			num3 = UtilFunc.Floor(num3);
-			return string.Format(StringTableManager.GetString(UIText.StatInteger), num3);
+			past = StatContainer.InverceDRValue(past);
+			current = StatContainer.InverceDRValue(current);
+			float gain = Math.Max(past - current + 1E-06f, 0f);
+			gain = gain * 10000f + 1E-06f;
+			gain = UtilFunc.Floor(gain);
+			return string.Format(StringTableManager.GetString(UIText.StatInteger), gain);
 		}
-		float num4 = Math.Max(num - num2 + 1E-06f, 0f);
-		num4 = UtilFunc.Floor2(num4 * 100f + 1E-06f);
-		return string.Format("{0}%", num4);
+		float percentGain = Math.Max(past - current + 1E-06f, 0f);
+		percentGain = UtilFunc.Floor2(percentGain * 100f + 1E-06f);
+		return string.Format("{0}%", percentGain);
 	}
 
 	public static float MaxDGR(ICharDataContainer statData, bool isPercent = false)
 	{
-		float num = StatContainer.CalculateDGR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
+		float dgr = StatContainer.CalculateDGR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
 		if (!isPercent)
 		{
-			num = StatContainer.InverceDGRValue(num);
+			dgr = StatContainer.InverceDGRValue(dgr);
 		}
-		return StatStringManager.GetStatValueAsPercent(num, isPercent);
+		return StatStringManager.GetStatValueAsPercent(dgr, isPercent);
 	}
 
 	public static string MaxDGRString(ICharDataContainer statData, bool isPercent = false)
@@ -224,49 +224,49 @@ public class StatStringManager
 
 	public static string PlusDGRString(ICharDataContainer statData, bool isPercent = false)
 	{
-		float num = StatContainer.CalculateDGR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
-		float num2 = StatContainer.ReviseDGRValue(StatContainer.GetBaseDGRAtLevel(statData, null));
+		float current = StatContainer.CalculateDGR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
+		float baseValue = StatContainer.ReviseDGRValue(StatContainer.GetBaseDGRAtLevel(statData, null));
 		if (!isPercent)
 		{
-			num = StatContainer.InverceDGRValue(num);
-			num2 = StatContainer.InverceDGRValue(num2);
-			float num3 = Math.Max(num - num2 + 1E-06f, 0f);
-			num3 = num3 * 10000f + 1E-06f;
-			num3 = UtilFunc.Floor(num3);
-			return string.Format(StringTableManager.GetString(UIText.StatInteger), num3);
+			current = StatContainer.InverceDGRValue(current);
+			baseValue = StatContainer.InverceDGRValue(baseValue);
+			float gain = Math.Max(current - baseValue + 1E-06f, 0f);
+			gain = gain * 10000f + 1E-06f;
+			gain = UtilFunc.Floor(gain);
+			return string.Format(StringTableManager.GetString(UIText.StatInteger), gain);
 		}
-		float num4 = Math.Max(num - num2 + 1E-06f, 0f);
-		num4 = UtilFunc.Floor2(num4 * 100f + 1E-06f);
-		return string.Format("{0}%", num4);
+		float percentGain = Math.Max(current - baseValue + 1E-06f, 0f);
+		percentGain = UtilFunc.Floor2(percentGain * 100f + 1E-06f);
+		return string.Format("{0}%", percentGain);
 	}
 
 	public static string PlusDGRString(ICharDataContainer statData, bool isPercent, int pastLevel)
 	{
 		// Here the current value comes first and the past value second, and the result is past
 		// minus current after inversion.
-		float num = StatContainer.CalculateDGR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
+		float current = StatContainer.CalculateDGR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
 		int level = statData.level;
 		statData.level = pastLevel;
-		float num2 = StatContainer.CalculateDGR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
+		float past = StatContainer.CalculateDGR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
 		statData.level = level;
 		if (!isPercent)
 		{
-			num2 = StatContainer.InverceDGRValue(num2);
-			num = StatContainer.InverceDGRValue(num);
-			float num3 = Math.Max(num2 - num + 1E-06f, 0f);
-			num3 = num3 * 10000f + 1E-06f;
-			num3 = UtilFunc.Floor(num3);
-			return string.Format(StringTableManager.GetString(UIText.StatInteger), num3);
+			past = StatContainer.InverceDGRValue(past);
+			current = StatContainer.InverceDGRValue(current);
+			float gain = Math.Max(past - current + 1E-06f, 0f);
+			gain = gain * 10000f + 1E-06f;
+			gain = UtilFunc.Floor(gain);
+			return string.Format(StringTableManager.GetString(UIText.StatInteger), gain);
 		}
-		float num4 = Math.Max(num2 - num + 1E-06f, 0f);
-		num4 = UtilFunc.Floor2(num4 * 100f + 1E-06f);
-		return string.Format("{0}%", num4);
+		float percentGain = Math.Max(past - current + 1E-06f, 0f);
+		percentGain = UtilFunc.Floor2(percentGain * 100f + 1E-06f);
+		return string.Format("{0}%", percentGain);
 	}
 
 	public static float MaxCR(ICharDataContainer statData, bool isPercent = false)
 	{
-		float num = StatContainer.CalculateCR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
-		return StatStringManager.GetStatValueAsPercent(num, isPercent);
+		float cr = StatContainer.CalculateCR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
+		return StatStringManager.GetStatValueAsPercent(cr, isPercent);
 	}
 
 	public static string MaxCRString(ICharDataContainer statData, bool isPercent = false)
@@ -277,20 +277,20 @@ public class StatStringManager
 
 	public static string PlusCRString(ICharDataContainer statData, bool isPercent = false)
 	{
-		float num = StatContainer.CalculateCR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) + 1E-06f;
+		float current = StatContainer.CalculateCR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) + 1E-06f;
 		if (!isPercent)
 		{
-			num = num * 10000f + 1E-06f;
-			float num2 = StatContainer.GetBaseCRAtLevel(statData, null) * 10000f + 1E-06f;
-			float num3 = Math.Max(num - num2 + 1E-06f, 0f);
-			num3 = UtilFunc.Floor(num3);
-			return string.Format(StringTableManager.GetString(UIText.StatInteger), num3);
+			current = current * 10000f + 1E-06f;
+			float baseValue = StatContainer.GetBaseCRAtLevel(statData, null) * 10000f + 1E-06f;
+			float gain = Math.Max(current - baseValue + 1E-06f, 0f);
+			gain = UtilFunc.Floor(gain);
+			return string.Format(StringTableManager.GetString(UIText.StatInteger), gain);
 		}
-		num = num * 100f + 1E-06f;
-		float num4 = StatContainer.GetBaseCRAtLevel(statData, null) * 100f + 1E-06f;
-		float num5 = Math.Max(num - num4 + 1E-06f, 0f);
-		num5 = UtilFunc.Floor2(num5);
-		return string.Format("{0}%", num5);
+		current = current * 100f + 1E-06f;
+		float basePercent = StatContainer.GetBaseCRAtLevel(statData, null) * 100f + 1E-06f;
+		float percentGain = Math.Max(current - basePercent + 1E-06f, 0f);
+		percentGain = UtilFunc.Floor2(percentGain);
+		return string.Format("{0}%", percentGain);
 	}
 
 	/// <summary>
@@ -301,84 +301,84 @@ public class StatStringManager
 	{
 		int level = statData.level;
 		statData.level = pastLevel;
-		float num = StatContainer.CalculateCR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) + 1E-06f;
+		float past = StatContainer.CalculateCR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) + 1E-06f;
 		if (!isPercent)
 		{
-			num = num * 10000f + 1E-06f;
+			past = past * 10000f + 1E-06f;
 			statData.level = level;
-			float num2 = StatContainer.CalculateCR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) * 10000f + 1E-06f;
-			float num3 = Math.Max(num - num2 + 1E-06f, 0f);
-			num3 = UtilFunc.Floor(num3);
-			return string.Format(StringTableManager.GetString(UIText.StatInteger), num3);
+			float current = StatContainer.CalculateCR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) * 10000f + 1E-06f;
+			float gain = Math.Max(past - current + 1E-06f, 0f);
+			gain = UtilFunc.Floor(gain);
+			return string.Format(StringTableManager.GetString(UIText.StatInteger), gain);
 		}
-		num = num * 100f + 1E-06f;
+		past = past * 100f + 1E-06f;
 		statData.level = level;
-		float num4 = StatContainer.CalculateCR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) * 100f + 1E-06f;
-		float num5 = Math.Max(num - num4 + 1E-06f, 0f);
-		num5 = UtilFunc.Floor2(num5);
-		return string.Format("{0}%", num5);
+		float currentPercent = StatContainer.CalculateCR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) * 100f + 1E-06f;
+		float percentGain = Math.Max(past - currentPercent + 1E-06f, 0f);
+		percentGain = UtilFunc.Floor2(percentGain);
+		return string.Format("{0}%", percentGain);
 	}
 
 	public static float MaxMastery(ICharDataContainer statData, bool isPercent = false)
 	{
-		float num = StatContainer.CalculateMastery(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) + 1E-06f;
-		return StatStringManager.GetStatValueAsPercent(num, isPercent);
+		float mastery = StatContainer.CalculateMastery(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) + 1E-06f;
+		return StatStringManager.GetStatValueAsPercent(mastery, isPercent);
 	}
 
 	public static string MaxMasteryString(ICharDataContainer statData, bool isPercent = false)
 	{
-		float num = StatContainer.CalculateMastery(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) + 1E-06f;
+		float mastery = StatContainer.CalculateMastery(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) + 1E-06f;
 		if (!isPercent)
 		{
-			num = num * 10000f + 1E-06f;
+			mastery = mastery * 10000f + 1E-06f;
 			// A nudge is added back after flooring, so the shown value may carry a tiny fractional
 			// part if the format does not round it away.
-			num = UtilFunc.Floor(num) + 1E-06f;
-			return string.Format(StringTableManager.GetString(UIText.StatInteger), num);
+			mastery = UtilFunc.Floor(mastery) + 1E-06f;
+			return string.Format(StringTableManager.GetString(UIText.StatInteger), mastery);
 		}
-		num = num * 100f + 1E-06f;
-		num = UtilFunc.Floor2(num);
-		return string.Format("{0}%", num);
+		mastery = mastery * 100f + 1E-06f;
+		mastery = UtilFunc.Floor2(mastery);
+		return string.Format("{0}%", mastery);
 	}
 
 	public static string PlusMasteryString(ICharDataContainer statData, bool isPercent = false)
 	{
-		float num = StatContainer.CalculateMastery(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) + 1E-06f;
+		float current = StatContainer.CalculateMastery(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) + 1E-06f;
 		if (!isPercent)
 		{
-			num = num * 10000f + 1E-06f;
-			float num2 = StatContainer.GetBaseMastery(statData, null) * 10000f + 1E-06f;
-			float num3 = Math.Max(num - num2 + 1E-06f, 0f);
-			num3 = UtilFunc.Floor(num3);
-			return string.Format(StringTableManager.GetString(UIText.StatInteger), num3);
+			current = current * 10000f + 1E-06f;
+			float baseValue = StatContainer.GetBaseMastery(statData, null) * 10000f + 1E-06f;
+			float gain = Math.Max(current - baseValue + 1E-06f, 0f);
+			gain = UtilFunc.Floor(gain);
+			return string.Format(StringTableManager.GetString(UIText.StatInteger), gain);
 		}
-		num = num * 100f + 1E-06f;
-		float num4 = StatContainer.GetBaseMastery(statData, null) * 100f + 1E-06f;
-		float num5 = Math.Max(num - num4 + 1E-06f, 0f);
-		num5 = UtilFunc.Floor2(num5);
-		return string.Format("{0}%", num5);
+		current = current * 100f + 1E-06f;
+		float basePercent = StatContainer.GetBaseMastery(statData, null) * 100f + 1E-06f;
+		float percentGain = Math.Max(current - basePercent + 1E-06f, 0f);
+		percentGain = UtilFunc.Floor2(percentGain);
+		return string.Format("{0}%", percentGain);
 	}
 
 	public static string PlusMasteryString(ICharDataContainer statData, bool isPercent, int pastLevel)
 	{
 		int level = statData.level;
 		statData.level = pastLevel;
-		float num = StatContainer.CalculateMastery(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) + 1E-06f;
+		float past = StatContainer.CalculateMastery(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) + 1E-06f;
 		if (!isPercent)
 		{
-			num = num * 10000f + 1E-06f;
+			past = past * 10000f + 1E-06f;
 			statData.level = level;
-			float num2 = StatContainer.CalculateMastery(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) * 10000f + 1E-06f;
-			float num3 = Math.Max(num - num2 + 1E-06f, 0f);
-			num3 = UtilFunc.Floor(num3);
-			return string.Format(StringTableManager.GetString(UIText.StatInteger), num3);
+			float current = StatContainer.CalculateMastery(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) * 10000f + 1E-06f;
+			float gain = Math.Max(past - current + 1E-06f, 0f);
+			gain = UtilFunc.Floor(gain);
+			return string.Format(StringTableManager.GetString(UIText.StatInteger), gain);
 		}
-		num = num * 100f + 1E-06f;
+		past = past * 100f + 1E-06f;
 		statData.level = level;
-		float num4 = StatContainer.CalculateMastery(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) * 100f + 1E-06f;
-		float num5 = Math.Max(num - num4 + 1E-06f, 0f);
-		num5 = UtilFunc.Floor2(num5);
-		return string.Format("{0}%", num5);
+		float currentPercent = StatContainer.CalculateMastery(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) * 100f + 1E-06f;
+		float percentGain = Math.Max(past - currentPercent + 1E-06f, 0f);
+		percentGain = UtilFunc.Floor2(percentGain);
+		return string.Format("{0}%", percentGain);
 	}
 
 	public static string MaxCoopPowerString(CreatureData creatureData)
@@ -401,21 +401,21 @@ public class StatStringManager
 
 	public static string PlusMovingRangeString(ICharDataContainer statData)
 	{
-		int num = StatContainer.CalculateMovingRange(statData, null, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
-		int num2 = StatContainer.GetBaseMovingRange(statData, null);
-		int num3 = Mathf.Clamp(num - num2, 0, 2147483647);
-		return string.Format(StringTableManager.GetString(UIText.StatInteger), num3);
+		int current = StatContainer.CalculateMovingRange(statData, null, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
+		int baseValue = StatContainer.GetBaseMovingRange(statData, null);
+		int gain = Mathf.Clamp(current - baseValue, 0, 2147483647);
+		return string.Format(StringTableManager.GetString(UIText.StatInteger), gain);
 	}
 
 	public static string PlusMovingRangeString(ICharDataContainer statData, int pastLevel)
 	{
 		int level = statData.level;
 		statData.level = pastLevel;
-		int num = StatContainer.CalculateMovingRange(statData, null, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
+		int past = StatContainer.CalculateMovingRange(statData, null, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
 		statData.level = level;
-		int num2 = StatContainer.CalculateMovingRange(statData, null, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
-		int num3 = Mathf.Clamp(num - num2, 0, 2147483647);
-		return string.Format(StringTableManager.GetString(UIText.StatInteger), num3);
+		int current = StatContainer.CalculateMovingRange(statData, null, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
+		int gain = Mathf.Clamp(past - current, 0, 2147483647);
+		return string.Format(StringTableManager.GetString(UIText.StatInteger), gain);
 	}
 
 	public static string MaxGrowthString(CreatureData creatureData)
@@ -426,8 +426,8 @@ public class StatStringManager
 
 	public static float MaxHr(ICharDataContainer statData, bool isPercent = false)
 	{
-		float num = StatContainer.CalculateHR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
-		return StatStringManager.GetStatValueAsPercent(num, isPercent);
+		float hr = StatContainer.CalculateHR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
+		return StatStringManager.GetStatValueAsPercent(hr, isPercent);
 	}
 
 	public static string MaxHrString(ICharDataContainer statData, bool isPercent = false)
@@ -438,50 +438,50 @@ public class StatStringManager
 
 	public static string PlusHrString(ICharDataContainer statData, bool isPercent = false)
 	{
-		float num = StatContainer.CalculateHR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) + 1E-06f;
+		float current = StatContainer.CalculateHR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) + 1E-06f;
 		if (!isPercent)
 		{
-			num = num * 10000f + 1E-06f;
-			float num2 = StatContainer.GetBaseHRAtLevel(statData, null) * 10000f + 1E-06f;
-			float num3 = Math.Max(num - num2 + 1E-06f, 0f);
-			num3 = UtilFunc.Floor(num3);
-			return string.Format(StringTableManager.GetString(UIText.StatInteger), num3);
+			current = current * 10000f + 1E-06f;
+			float baseValue = StatContainer.GetBaseHRAtLevel(statData, null) * 10000f + 1E-06f;
+			float gain = Math.Max(current - baseValue + 1E-06f, 0f);
+			gain = UtilFunc.Floor(gain);
+			return string.Format(StringTableManager.GetString(UIText.StatInteger), gain);
 		}
-		num = num * 100f + 1E-06f;
-		float num4 = StatContainer.GetBaseHRAtLevel(statData, null) * 100f + 1E-06f;
+		current = current * 100f + 1E-06f;
+		float basePercent = StatContainer.GetBaseHRAtLevel(statData, null) * 100f + 1E-06f;
 		// The nudge is added after the clamp here, so a zero difference floors to 0 rather than
 		// depending on a negative intermediate value.
-		float num5 = Math.Max(num - num4, 0f) + 1E-06f;
-		num5 = UtilFunc.Floor2(num5);
-		return string.Format("{0}%", num5);
+		float percentGain = Math.Max(current - basePercent, 0f) + 1E-06f;
+		percentGain = UtilFunc.Floor2(percentGain);
+		return string.Format("{0}%", percentGain);
 	}
 
 	public static string PlusHrString(ICharDataContainer statData, bool isPercent, int pastLevel)
 	{
 		int level = statData.level;
 		statData.level = pastLevel;
-		float num = StatContainer.CalculateHR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) + 1E-06f;
+		float past = StatContainer.CalculateHR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) + 1E-06f;
 		if (!isPercent)
 		{
-			num = num * 10000f + 1E-06f;
+			past = past * 10000f + 1E-06f;
 			statData.level = level;
-			float num2 = StatContainer.CalculateHR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) * 10000f + 1E-06f;
-			float num3 = Math.Max(num - num2 + 1E-06f, 0f);
-			num3 = UtilFunc.Floor(num3);
-			return string.Format(StringTableManager.GetString(UIText.StatInteger), num3);
+			float current = StatContainer.CalculateHR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) * 10000f + 1E-06f;
+			float gain = Math.Max(past - current + 1E-06f, 0f);
+			gain = UtilFunc.Floor(gain);
+			return string.Format(StringTableManager.GetString(UIText.StatInteger), gain);
 		}
-		num = num * 100f + 1E-06f;
+		past = past * 100f + 1E-06f;
 		statData.level = level;
-		float num4 = StatContainer.CalculateHR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) * 100f + 1E-06f;
-		float num5 = Math.Max(num - num4, 0f) + 1E-06f;
-		num5 = UtilFunc.Floor2(num5);
-		return string.Format("{0}%", num5);
+		float currentPercent = StatContainer.CalculateHR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) * 100f + 1E-06f;
+		float percentGain = Math.Max(past - currentPercent, 0f) + 1E-06f;
+		percentGain = UtilFunc.Floor2(percentGain);
+		return string.Format("{0}%", percentGain);
 	}
 
 	public static float MaxCar(ICharDataContainer statData, bool isPercent = false)
 	{
-		float num = StatContainer.CalculateCAR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
-		return StatStringManager.GetStatValueAsPercent(num, isPercent);
+		float car = StatContainer.CalculateCAR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
+		return StatStringManager.GetStatValueAsPercent(car, isPercent);
 	}
 
 	public static string MaxCarString(ICharDataContainer statData, bool isPercent = false)
@@ -492,48 +492,48 @@ public class StatStringManager
 
 	public static string PlusCarString(ICharDataContainer statData, bool isPercent = false)
 	{
-		float num = StatContainer.CalculateCAR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) + 1E-06f;
+		float current = StatContainer.CalculateCAR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) + 1E-06f;
 		if (!isPercent)
 		{
-			num = num * 10000f + 1E-06f;
-			float num2 = StatContainer.GetBaseCARAtLevel(statData, null) * 10000f + 1E-06f;
-			float num3 = Math.Max(num - num2 + 1E-06f, 0f);
-			num3 = UtilFunc.Floor(num3);
-			return string.Format(StringTableManager.GetString(UIText.StatInteger), num3);
+			current = current * 10000f + 1E-06f;
+			float baseValue = StatContainer.GetBaseCARAtLevel(statData, null) * 10000f + 1E-06f;
+			float gain = Math.Max(current - baseValue + 1E-06f, 0f);
+			gain = UtilFunc.Floor(gain);
+			return string.Format(StringTableManager.GetString(UIText.StatInteger), gain);
 		}
-		num = num * 100f + 1E-06f;
-		float num4 = StatContainer.GetBaseCARAtLevel(statData, null) * 100f + 1E-06f;
-		float num5 = Math.Max(num - num4 + 1E-06f, 0f);
-		num5 = UtilFunc.Floor2(num5);
-		return string.Format("{0}%", num5);
+		current = current * 100f + 1E-06f;
+		float basePercent = StatContainer.GetBaseCARAtLevel(statData, null) * 100f + 1E-06f;
+		float percentGain = Math.Max(current - basePercent + 1E-06f, 0f);
+		percentGain = UtilFunc.Floor2(percentGain);
+		return string.Format("{0}%", percentGain);
 	}
 
 	public static string PlusCarString(ICharDataContainer statData, bool isPercent, int pastLevel)
 	{
 		int level = statData.level;
 		statData.level = pastLevel;
-		float num = StatContainer.CalculateCAR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) + 1E-06f;
+		float past = StatContainer.CalculateCAR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) + 1E-06f;
 		if (!isPercent)
 		{
-			num = num * 10000f + 1E-06f;
+			past = past * 10000f + 1E-06f;
 			statData.level = level;
-			float num2 = StatContainer.CalculateCAR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) * 10000f + 1E-06f;
-			float num3 = Math.Max(num - num2 + 1E-06f, 0f);
-			num3 = UtilFunc.Floor(num3);
-			return string.Format(StringTableManager.GetString(UIText.StatInteger), num3);
+			float current = StatContainer.CalculateCAR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) * 10000f + 1E-06f;
+			float gain = Math.Max(past - current + 1E-06f, 0f);
+			gain = UtilFunc.Floor(gain);
+			return string.Format(StringTableManager.GetString(UIText.StatInteger), gain);
 		}
-		num = num * 100f + 1E-06f;
+		past = past * 100f + 1E-06f;
 		statData.level = level;
-		float num4 = StatContainer.CalculateCAR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) * 100f + 1E-06f;
-		float num5 = Math.Max(num - num4 + 1E-06f, 0f);
-		num5 = UtilFunc.Floor2(num5);
-		return string.Format("{0}%", num5);
+		float currentPercent = StatContainer.CalculateCAR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) * 100f + 1E-06f;
+		float percentGain = Math.Max(past - currentPercent + 1E-06f, 0f);
+		percentGain = UtilFunc.Floor2(percentGain);
+		return string.Format("{0}%", percentGain);
 	}
 
 	public static float MaxCadr(ICharDataContainer statData, bool isPercent = false)
 	{
-		float num = StatContainer.CalculateCADR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
-		return StatStringManager.GetStatValueAsPercent(num, isPercent);
+		float cadr = StatContainer.CalculateCADR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
+		return StatStringManager.GetStatValueAsPercent(cadr, isPercent);
 	}
 
 	public static string MaxCadrString(ICharDataContainer statData, bool isPercent = false)
@@ -544,42 +544,42 @@ public class StatStringManager
 
 	public static string PlusCadrString(ICharDataContainer statData, bool isPercent = false)
 	{
-		float num = StatContainer.CalculateCADR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) + 1E-06f;
+		float current = StatContainer.CalculateCADR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) + 1E-06f;
 		if (!isPercent)
 		{
-			num = num * 10000f + 1E-06f;
-			float num2 = StatContainer.GetBaseCADRAtLevel(statData, null) * 10000f + 1E-06f;
-			float num3 = Math.Max(num - num2 + 1E-06f, 0f);
-			num3 = UtilFunc.Floor(num3);
-			return string.Format(StringTableManager.GetString(UIText.StatInteger), num3);
+			current = current * 10000f + 1E-06f;
+			float baseValue = StatContainer.GetBaseCADRAtLevel(statData, null) * 10000f + 1E-06f;
+			float gain = Math.Max(current - baseValue + 1E-06f, 0f);
+			gain = UtilFunc.Floor(gain);
+			return string.Format(StringTableManager.GetString(UIText.StatInteger), gain);
 		}
-		num = num * 100f + 1E-06f;
-		float num4 = StatContainer.GetBaseCADRAtLevel(statData, null) * 100f + 1E-06f;
-		float num5 = Math.Max(num - num4 + 1E-06f, 0f);
-		num5 = UtilFunc.Floor2(num5);
-		return string.Format("{0}%", num5);
+		current = current * 100f + 1E-06f;
+		float basePercent = StatContainer.GetBaseCADRAtLevel(statData, null) * 100f + 1E-06f;
+		float percentGain = Math.Max(current - basePercent + 1E-06f, 0f);
+		percentGain = UtilFunc.Floor2(percentGain);
+		return string.Format("{0}%", percentGain);
 	}
 
 	public static string PlusCadrString(ICharDataContainer statData, bool isPercent, int pastLevel)
 	{
 		int level = statData.level;
 		statData.level = pastLevel;
-		float num = StatContainer.CalculateCADR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) + 1E-06f;
+		float past = StatContainer.CalculateCADR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) + 1E-06f;
 		if (!isPercent)
 		{
-			num = num * 10000f + 1E-06f;
+			past = past * 10000f + 1E-06f;
 			statData.level = level;
-			float num2 = StatContainer.CalculateCADR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) * 10000f + 1E-06f;
-			float num3 = Math.Max(num - num2 + 1E-06f, 0f);
-			num3 = UtilFunc.Floor(num3);
-			return string.Format(StringTableManager.GetString(UIText.StatInteger), num3);
+			float current = StatContainer.CalculateCADR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) * 10000f + 1E-06f;
+			float gain = Math.Max(past - current + 1E-06f, 0f);
+			gain = UtilFunc.Floor(gain);
+			return string.Format(StringTableManager.GetString(UIText.StatInteger), gain);
 		}
-		num = num * 100f + 1E-06f;
+		past = past * 100f + 1E-06f;
 		statData.level = level;
-		float num4 = StatContainer.CalculateCADR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) * 100f + 1E-06f;
-		float num5 = Math.Max(num - num4 + 1E-06f, 0f);
-		num5 = UtilFunc.Floor2(num5);
-		return string.Format("{0}%", num5);
+		float currentPercent = StatContainer.CalculateCADR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null) * 100f + 1E-06f;
+		float percentGain = Math.Max(past - currentPercent + 1E-06f, 0f);
+		percentGain = UtilFunc.Floor2(percentGain);
+		return string.Format("{0}%", percentGain);
 	}
 
 	/// <summary>
@@ -604,18 +604,18 @@ public class StatStringManager
 	/// </summary>
 	public static float GetStatValueAsPercent(float value, bool isPercent)
 	{
-		float num = value + 1E-06f;
+		float scaled = value + 1E-06f;
 		if (!isPercent)
 		{
-			num = num * 10000f + 1E-06f;
-			num = UtilFunc.Floor(num);
+			scaled = scaled * 10000f + 1E-06f;
+			scaled = UtilFunc.Floor(scaled);
 		}
 		else
 		{
-			num = num * 100f + 1E-06f;
-			num = UtilFunc.Floor2(num);
+			scaled = scaled * 100f + 1E-06f;
+			scaled = UtilFunc.Floor2(scaled);
 		}
-		return Mathf.Clamp(num, 0f, 3.40282347E+38f);
+		return Mathf.Clamp(scaled, 0f, 3.40282347E+38f);
 	}
 
 	/// <summary>
