@@ -120,50 +120,50 @@ public class BattleStatusPopupGUI : WindowGUI
 		this.DestroyAllItem(transform);
 		this.AddHeaderItem(transform, battleStatusHeaderItem, StringTableManager.GetString(UIText.BattleStatusMatch));
 		this.AddListItem(transform, battleStatusListItem, StringTableManager.GetString(UIText.BattleStatusHonor), string.Format("X {0}", PVPManager.instance.myPVPStaminaInfo.curValue), RegionDataManager.GetData(2304), BattleStatusLabelType.HonorStamina, false);
-		bool flag = false;
+		bool showCountdown = false;
 		string text = string.Empty;
 		// The remaining time is truncated to whole units. When stamina is zero or a refill is
 		// still pending, the row shows a live countdown; otherwise it shows the reset-possible
 		// text.
-		int num = (int)DimensionBreakManager.instance.myDimensionStaminaInfo.GetUpdateRemainTime();
-		if (DimensionBreakManager.instance.myDimensionStaminaInfo.curValue == 0 || num > 0)
+		int remainTime = (int)DimensionBreakManager.instance.myDimensionStaminaInfo.GetUpdateRemainTime();
+		if (DimensionBreakManager.instance.myDimensionStaminaInfo.curValue == 0 || remainTime > 0)
 		{
 			text = "--:--:--";
-			flag = true;
+			showCountdown = true;
 		}
 		else
 		{
 			text = StringTableManager.GetString(UIText.BattleStatusResetPossible);
 		}
-		this.AddListItem(transform, battleStatusListItem, StringTableManager.GetString(UIText.BattleStatusDimensionBreak), text, RegionDataManager.GetData(1280), (!flag) ? BattleStatusLabelType.Restartable : BattleStatusLabelType.DateTime, flag);
+		this.AddListItem(transform, battleStatusListItem, StringTableManager.GetString(UIText.BattleStatusDimensionBreak), text, RegionDataManager.GetData(1280), (!showCountdown) ? BattleStatusLabelType.Restartable : BattleStatusLabelType.DateTime, showCountdown);
 		this.AddHeaderItem(transform, battleStatusHeaderItem, StringTableManager.GetString(UIText.BattleStatusLibraryInTheSky));
-		List<RegionData> list = DungeonManager.instance.GetRegionAsRegionGroup(RegionType.Defense, true);
-		List<RegionData> regionAsRegionGroup = DungeonManager.instance.GetRegionAsRegionGroup(RegionType.DefenseNormal, true);
-		foreach (RegionData item in regionAsRegionGroup)
+		List<RegionData> defenseRegions = DungeonManager.instance.GetRegionAsRegionGroup(RegionType.Defense, true);
+		List<RegionData> defenseNormalRegions = DungeonManager.instance.GetRegionAsRegionGroup(RegionType.DefenseNormal, true);
+		foreach (RegionData item in defenseNormalRegions)
 		{
-			list.Add(item);
+			defenseRegions.Add(item);
 		}
 		// Both defense region groups are merged and ordered by regionId, so the rows appear in id
 		// order whatever their group.
-		list.Sort((RegionData e1, RegionData e2) => e1.regionId.CompareTo(e2.regionId));
-		for (int i = 0; i < list.Count; i++)
+		defenseRegions.Sort((RegionData e1, RegionData e2) => e1.regionId.CompareTo(e2.regionId));
+		for (int i = 0; i < defenseRegions.Count; i++)
 		{
-			RegionClear regionClear = DungeonManager.instance.GetRegionClear(list[i].regionId);
-			int num2 = 0;
-			int num3 = 0;
+			RegionClear regionClear = DungeonManager.instance.GetRegionClear(defenseRegions[i].regionId);
+			int clearCount = 0;
+			int maxCount = 0;
 			// Limited regions report their counts directly. Other regions sum the clear count and
 			// join limit over their dungeons, skipping dgType 2.
 			if (regionClear.IsLimitedClearCountRegion())
 			{
-				num2 = regionClear.clearCount;
-				num3 = regionClear.maxClearCount;
+				clearCount = regionClear.clearCount;
+				maxCount = regionClear.maxClearCount;
 			}
 			else
 			{
 				// Defense-normal regions get a countdown row instead of a count.
-				if (list[i].regionType == (int)RegionType.DefenseNormal)
+				if (defenseRegions[i].regionType == (int)RegionType.DefenseNormal)
 				{
-					this.AddListItem(transform, battleStatusListItem, list[i].regionName, "--:--:--", list[i], BattleStatusLabelType.DateTime, true);
+					this.AddListItem(transform, battleStatusListItem, defenseRegions[i].regionName, "--:--:--", defenseRegions[i], BattleStatusLabelType.DateTime, true);
 					continue;
 				}
 				List<DungeonData> dungeonList = regionClear.dungeonList;
@@ -174,109 +174,109 @@ public class BattleStatusPopupGUI : WindowGUI
 						DungeonClear dungeonClear = DungeonManager.instance.GetDungeonClear(dungeonList[j].dgId);
 						if (dungeonClear != null)
 						{
-							num2 += dungeonClear.clearCount;
+							clearCount += dungeonClear.clearCount;
 						}
-						num3 += dungeonList[j].joinLimit;
+						maxCount += dungeonList[j].joinLimit;
 					}
 				}
 			}
 			// A region whose limit totals zero gets no row.
-			if (num3 != 0)
+			if (maxCount != 0)
 			{
-				string info = string.Format(StringTableManager.GetString(UIText.BattleStatusFractional), num2, num3);
-				this.AddListItem(transform, battleStatusListItem, list[i].regionName, info, list[i], BattleStatusLabelType.Fractional, false);
+				string info = string.Format(StringTableManager.GetString(UIText.BattleStatusFractional), clearCount, maxCount);
+				this.AddListItem(transform, battleStatusListItem, defenseRegions[i].regionName, info, defenseRegions[i], BattleStatusLabelType.Fractional, false);
 			}
 		}
 		this.AddHeaderItem(transform, battleStatusHeaderItem, StringTableManager.GetString(UIText.BattleStatusInfinity));
-		List<RegionData> regionAsRegionGroup2 = DungeonManager.instance.GetRegionAsRegionGroup(RegionType.InfinityDungeon, true);
-		int num4 = 0;
-		int num5 = 0;
-		int num6 = 3;
+		List<RegionData> infinityRegions = DungeonManager.instance.GetRegionAsRegionGroup(RegionType.InfinityDungeon, true);
+		int floorCount = 0;
+		int clearedLevels = 0;
+		int currentLevel = 3;
 		// This walks the three infinity levels in order and stops at the first one not fully
-		// cleared; num6 becomes that level. Example: levels 0 and 1 fully cleared and level 2 not
-		// gives num5 = 2 and num6 = 2.
+		// cleared; currentLevel becomes that level. Example: levels 0 and 1 fully cleared and level 2 not
+		// gives clearedLevels = 2 and currentLevel = 2.
 		for (int j = 0; j < 3; j++)
 		{
 			DungeonInfinityLevelType dungeonInfinityLevelType = (DungeonInfinityLevelType)j;
 			int dungeonTotalCount = DungeonInfinityManager.instance.GetDungeonTotalCount(dungeonInfinityLevelType, false);
 			int dungeonClearCount = DungeonInfinityManager.instance.GetDungeonClearCount(dungeonInfinityLevelType, false);
-			num4 += dungeonClearCount;
+			floorCount += dungeonClearCount;
 			// A level with a total of zero is treated as not cleared, so it ends the walk.
 			if (dungeonTotalCount != 0 && dungeonClearCount != 0 && dungeonTotalCount == dungeonClearCount)
 			{
-				num5++;
+				clearedLevels++;
 			}
 			else
 			{
-				num6 = j;
+				currentLevel = j;
 				break;
 			}
 		}
 		// If no floors are counted on any level, the lord user's floor count is used instead.
-		if (num4 == 0)
+		if (floorCount == 0)
 		{
-			num4 = LordUserManager.instance.lordUser.infinityFloorCount;
+			floorCount = LordUserManager.instance.lordUser.infinityFloorCount;
 		}
-		// When all three levels are cleared, num6 stays at 3. It is stepped back to 2 so it
+		// When all three levels are cleared, currentLevel stays at 3. It is stepped back to 2 so it
 		// indexes the last region.
-		if (num6 == 3)
+		if (currentLevel == 3)
 		{
-			num6--;
+			currentLevel--;
 		}
-		string text2 = string.Empty;
-		if (num5 == 3)
+		string floorInfo = string.Empty;
+		if (clearedLevels == 3)
 		{
-			text2 = StringTableManager.GetString(UIText.BattleStatusClear);
+			floorInfo = StringTableManager.GetString(UIText.BattleStatusClear);
 		}
 		else
 		{
 			// The floor shown is the next one to play. For example, 4 cleared floors display floor
 			// 5.
-			text2 = string.Format(StringTableManager.GetString(UIText.BattleStatusFloor), num4 + 1);
+			floorInfo = string.Format(StringTableManager.GetString(UIText.BattleStatusFloor), floorCount + 1);
 		}
 		// The name comes from the current level's region, but the region data always comes from
-		// the first region. This assumes the infinity group holds at least num6 + 1 regions.
-		this.AddListItem(transform, battleStatusListItem, regionAsRegionGroup2[num6].regionName, text2, regionAsRegionGroup2[0], BattleStatusLabelType.Count, false);
+		// the first region. This assumes the infinity group holds at least currentLevel + 1 regions.
+		this.AddListItem(transform, battleStatusListItem, infinityRegions[currentLevel].regionName, floorInfo, infinityRegions[0], BattleStatusLabelType.Count, false);
 		this.AddHeaderItem(transform, battleStatusHeaderItem, StringTableManager.GetString(UIText.BattleStatusNephthys));
-		List<RegionData> regionAsRegionGroup3 = DungeonManager.instance.GetRegionAsRegionGroup(RegionType.DailyDungeon, true);
-		for (int j = 0; j < regionAsRegionGroup3.Count; j++)
+		List<RegionData> dailyRegions = DungeonManager.instance.GetRegionAsRegionGroup(RegionType.DailyDungeon, true);
+		for (int j = 0; j < dailyRegions.Count; j++)
 		{
-			RegionClear regionClear2 = DungeonManager.instance.GetRegionClear(regionAsRegionGroup3[j].regionId);
-			int num7 = 0;
-			int num8 = 0;
+			RegionClear regionClear = DungeonManager.instance.GetRegionClear(dailyRegions[j].regionId);
+			int clearCount = 0;
+			int maxCount = 0;
 			// Only daily and guild raid regions with limited clear counts get a row; the others
 			// are skipped.
-			if (regionClear2.IsLimitedClearCountRegion())
+			if (regionClear.IsLimitedClearCountRegion())
 			{
-				num7 = regionClear2.clearCount;
-				num8 = regionClear2.maxClearCount;
-				string info2 = string.Format(StringTableManager.GetString(UIText.BattleStatusFractional), num7, num8);
-				this.AddListItem(transform, battleStatusListItem, StringTableManager.GetStringAtValue(regionAsRegionGroup3[j].outputStringId), info2, regionAsRegionGroup3[j], BattleStatusLabelType.Fractional, false);
+				clearCount = regionClear.clearCount;
+				maxCount = regionClear.maxClearCount;
+				string info = string.Format(StringTableManager.GetString(UIText.BattleStatusFractional), clearCount, maxCount);
+				this.AddListItem(transform, battleStatusListItem, StringTableManager.GetStringAtValue(dailyRegions[j].outputStringId), info, dailyRegions[j], BattleStatusLabelType.Fractional, false);
 			}
 		}
 		this.AddHeaderItem(transform, battleStatusHeaderItem, StringTableManager.GetString(UIText.BattleStatusGuildRaid));
-		List<RegionData> regionAsRegionGroup4 = DungeonManager.instance.GetRegionAsRegionGroup(RegionType.GuildRaid, true);
-		for (int j = 0; j < regionAsRegionGroup4.Count; j++)
+		List<RegionData> guildRaidRegions = DungeonManager.instance.GetRegionAsRegionGroup(RegionType.GuildRaid, true);
+		for (int j = 0; j < guildRaidRegions.Count; j++)
 		{
-			RegionClear regionClear3 = DungeonManager.instance.GetRegionClear(regionAsRegionGroup4[j].regionId);
-			int num9 = 0;
-			int num10 = 0;
-			if (regionClear3.IsLimitedClearCountRegion())
+			RegionClear regionClear = DungeonManager.instance.GetRegionClear(guildRaidRegions[j].regionId);
+			int clearCount = 0;
+			int maxCount = 0;
+			if (regionClear.IsLimitedClearCountRegion())
 			{
-				num9 = regionClear3.clearCount;
-				num10 = regionClear3.maxClearCount;
-				string info3 = string.Format(StringTableManager.GetString(UIText.BattleStatusFractional), num9, num10);
-				this.AddListItem(transform, battleStatusListItem, regionAsRegionGroup4[j].regionName, info3, regionAsRegionGroup4[j], BattleStatusLabelType.Fractional, false);
+				clearCount = regionClear.clearCount;
+				maxCount = regionClear.maxClearCount;
+				string info = string.Format(StringTableManager.GetString(UIText.BattleStatusFractional), clearCount, maxCount);
+				this.AddListItem(transform, battleStatusListItem, guildRaidRegions[j].regionName, info, guildRaidRegions[j], BattleStatusLabelType.Fractional, false);
 			}
 		}
-		List<RegionData> regionAsRegionGroup5 = DungeonManager.instance.GetRegionAsRegionGroup(RegionType.LostIsland, true);
+		List<RegionData> lostIslandRegions = DungeonManager.instance.GetRegionAsRegionGroup(RegionType.LostIsland, true);
 		// The lost island header is added only when that group has regions.
-		if (regionAsRegionGroup5 != null && regionAsRegionGroup5.Count > 0)
+		if (lostIslandRegions != null && lostIslandRegions.Count > 0)
 		{
 			this.AddHeaderItem(transform, battleStatusHeaderItem, StringTableManager.GetString(UIText.BattleStatusLostIsland));
-			for (int j = 0; j < regionAsRegionGroup5.Count; j++)
+			for (int j = 0; j < lostIslandRegions.Count; j++)
 			{
-				this.AddListItem(transform, battleStatusListItem, StringTableManager.GetStringAtValue(regionAsRegionGroup5[j].outputStringId), "--:--:--", regionAsRegionGroup5[j], BattleStatusLabelType.DateTime, true);
+				this.AddListItem(transform, battleStatusListItem, StringTableManager.GetStringAtValue(lostIslandRegions[j].outputStringId), "--:--:--", lostIslandRegions[j], BattleStatusLabelType.DateTime, true);
 			}
 		}
 		// The reposition callback runs after the table lays out the new rows, so the scroll view
