@@ -341,25 +341,25 @@ public class PauseInOption : OptionSubTabPage
 
 	/// <summary>
 	/// onChange fires on every toggle in the group, including the one being switched off. The scan
-	/// takes the first checked toggle; if none is checked, num stays -1, the sentinel the following
+	/// takes the first checked toggle; if none is checked, checkedIndex stays -1, the sentinel the following
 	/// check screens out, so the config is not overwritten.
 	/// </summary>
 	protected void UpdateOptionBGM()
 	{
-		int num = -1;
+		int checkedIndex = -1;
 		for (int i = 0; i < this.uiToggleSoundBGM.Length; i++)
 		{
 			if (this.uiToggleSoundBGM[i].value)
 			{
-				num = i;
+				checkedIndex = i;
 				break;
 			}
 		}
-		if (Global.IsInvalidValue(num))
+		if (Global.IsInvalidValue(checkedIndex))
 		{
 			return;
 		}
-		GameConfig.instance.optoinSoundBGM = num;
+		GameConfig.instance.optoinSoundBGM = checkedIndex;
 		// Any non-zero value means music on. Music is restarted for the current scene straight
 		// away, not on the next scene load.
 		if (GameConfig.instance.optoinSoundBGM != 0)
@@ -375,81 +375,81 @@ public class PauseInOption : OptionSubTabPage
 
 	protected void UpdateOptionEffect()
 	{
-		int num = -1;
+		int checkedIndex = -1;
 		for (int i = 0; i < this.uiToggleSoundEffect.Length; i++)
 		{
 			if (this.uiToggleSoundEffect[i].value)
 			{
-				num = i;
+				checkedIndex = i;
 				break;
 			}
 		}
-		if (Global.IsInvalidValue(num))
+		if (Global.IsInvalidValue(checkedIndex))
 		{
 			return;
 		}
-		GameConfig.instance.optionSoundEffect = num;
+		GameConfig.instance.optionSoundEffect = checkedIndex;
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 	}
 
 	protected void UpdateLanguageVoice()
 	{
-		int num = -1;
+		int checkedIndex = -1;
 		for (int i = 0; i < this.uiToggleLanguageVoice.Length; i++)
 		{
 			if (this.uiToggleLanguageVoice[i].value)
 			{
-				num = i;
+				checkedIndex = i;
 				break;
 			}
 		}
-		if (Global.IsInvalidValue(num))
+		if (Global.IsInvalidValue(checkedIndex))
 		{
 			return;
 		}
-		GameConfig.instance.optoinSoundSpeak = num;
+		GameConfig.instance.optoinSoundSpeak = checkedIndex;
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 	}
 
 	protected void UpdateOptionShake()
 	{
-		int num = -1;
+		int checkedIndex = -1;
 		for (int i = 0; i < this.uiToggleShake.Length; i++)
 		{
 			if (this.uiToggleShake[i].value)
 			{
-				num = i;
+				checkedIndex = i;
 				break;
 			}
 		}
-		if (Global.IsInvalidValue(num))
+		if (Global.IsInvalidValue(checkedIndex))
 		{
 			return;
 		}
-		GameConfig.instance.optionShake = num;
+		GameConfig.instance.optionShake = checkedIndex;
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 	}
 
 	protected void UpdateOptionGraphcisQuality()
 	{
-		int num = -1;
+		int checkedIndex = -1;
 		for (int i = 0; i < this.uiToggleGraphicsQauilty.Length; i++)
 		{
 			if (this.uiToggleGraphicsQauilty[i].value)
 			{
-				num = i;
+				checkedIndex = i;
 				break;
 			}
 		}
-		if (Global.IsInvalidValue(num))
+		if (Global.IsInvalidValue(checkedIndex))
 		{
 			return;
 		}
-		GameConfig.instance.optionGraphicQuality = num;
+		GameConfig.instance.optionGraphicQuality = checkedIndex;
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 		// Picking low or middle turns the blur plane off. Picking high (2) does not turn it back
 		// on here.
-		if (num != 2)
+		if (checkedIndex != 2)
 		{
 			UtilFunc.SetBlurPlane(false);
 		}
@@ -457,20 +457,20 @@ public class PauseInOption : OptionSubTabPage
 
 	protected void UpdateOptionGraphcisFrame()
 	{
-		int num = -1;
+		int checkedIndex = -1;
 		for (int i = 0; i < this.uiToggleGraphicsFrame.Length; i++)
 		{
 			if (this.uiToggleGraphicsFrame[i].value)
 			{
-				num = i;
+				checkedIndex = i;
 				break;
 			}
 		}
-		if (Global.IsInvalidValue(num))
+		if (Global.IsInvalidValue(checkedIndex))
 		{
 			return;
 		}
-		GameConfig.instance.optionGraphicFrame = num;
+		GameConfig.instance.optionGraphicFrame = checkedIndex;
 		// Applies the new frame cap at once, not only on the next launch.
 		GameRule.ChangeMaxFrameRate(GameConfig.instance.optionGraphicFrame);
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
@@ -478,20 +478,20 @@ public class PauseInOption : OptionSubTabPage
 
 	protected void UpdateOptionDungeonUI()
 	{
-		int num = -1;
+		int checkedIndex = -1;
 		for (int i = 0; i < this.uiDungeonUIMode.Length; i++)
 		{
 			if (this.uiDungeonUIMode[i].value)
 			{
-				num = i;
+				checkedIndex = i;
 				break;
 			}
 		}
-		if (Global.IsInvalidValue(num))
+		if (Global.IsInvalidValue(checkedIndex))
 		{
 			return;
 		}
-		GameConfig.instance.optionDungeonUI = num;
+		GameConfig.instance.optionDungeonUI = checkedIndex;
 		// The battle GUI exists only during play, so the layout is applied live only when it is
 		// present. Otherwise only the config is stored.
 		if (GUIManager.instance.uiGameGUI != null)
@@ -507,22 +507,22 @@ public class PauseInOption : OptionSubTabPage
 		{
 			return;
 		}
-		int num = -1;
+		int checkedIndex = -1;
 		for (int i = 0; i < this.uiToggleAwakenSkipMode.Length; i++)
 		{
 			if (this.uiToggleAwakenSkipMode[i] != null && this.uiToggleAwakenSkipMode[i].value)
 			{
-				num = i;
+				checkedIndex = i;
 				break;
 			}
 		}
-		if (Global.IsInvalidValue(num))
+		if (Global.IsInvalidValue(checkedIndex))
 		{
 			return;
 		}
 		// Index 0 ("skip") stores false, so awakening scenes are hidden. Any other index shows
 		// them.
-		GameConfig.instance.isShowAwakeningSkill = (num == 0 ? false : true);
+		GameConfig.instance.isShowAwakeningSkill = (checkedIndex == 0 ? false : true);
 		SoundManager.PlayTouchSound(UITouchSoundType.ButtonOK);
 	}
 
