@@ -13,18 +13,18 @@ public partial class GameRule : UnityEngine.MonoBehaviour
 		// The parameters come back in the order they were added in CanRegionEnter: first the
 		// region, then the dungeon.
 		int regionID = (int)result.expandParams[0];
-		int num = (int)result.expandParams[1];
+		int dungeonID = (int)result.expandParams[1];
 		if (!GameRule.CanRegionEnter(regionID, false))
 		{
 			return;
 		}
-		if (!PossibleEnterDungeon(num))
+		if (!PossibleEnterDungeon(dungeonID))
 		{
 			GUIManager.instance.dungeonGUIManager.OnEnterDungeonList(regionID);
 		}
 		else
 		{
-			GUIManager.instance.dungeonGUIManager.OnEnterDungeonDetail(num);
+			GUIManager.instance.dungeonGUIManager.OnEnterDungeonDetail(dungeonID);
 		}
 	}
 
@@ -43,20 +43,20 @@ public partial class GameRule : UnityEngine.MonoBehaviour
 			GameRule.CreatureNumberingInfo creatureNumbering = GameRule.GetCreatureNumbering(monsterCreatureID);
 			JobType group = creatureNumbering.jobType;
 			// A job type outside the three cases leaves the region at -1.
-			int num = -1;
+			int regionID = -1;
 			switch (group)
 			{
 			case JobType.Rock:
-				num = GameDefs.RegionRock;
+				regionID = GameDefs.RegionRock;
 				break;
 			case JobType.Scissors:
-				num = GameDefs.RegionScissor;
+				regionID = GameDefs.RegionScissor;
 				break;
 			case JobType.Paper:
-				num = GameDefs.RegionPaper;
+				regionID = GameDefs.RegionPaper;
 				break;
 			}
-			List<RouteData> routesInRegion = RouteDataManager.GetRoutesInRegion(num, true, true);
+			List<RouteData> routesInRegion = RouteDataManager.GetRoutesInRegion(regionID, true, true);
 			if (routesInRegion != null && routesInRegion.Count > 0)
 			{
 				MaxDungeonID = routesInRegion[0].dgId;
@@ -139,55 +139,55 @@ public partial class GameRule : UnityEngine.MonoBehaviour
 
 	public static List<int> GetCreaturesNeedMaterialThis(int materialID)
 	{
-		List<GameRule.CreatureNumberingInfo> list = new List<GameRule.CreatureNumberingInfo>();
+		List<GameRule.CreatureNumberingInfo> numberings = new List<GameRule.CreatureNumberingInfo>();
 		CreatureRebirth[] data = CreatureRebirthManager.instance.data;
 		for (int i = 0; i < data.Length; i++)
 		{
 			CreatureRebirth creatureRebirth = data[i];
-			int num = -1;
+			int slotMaterialID = -1;
 			// Each rebirth entry has at most 3 material slots, and the first invalid slot ends the
 			// list.
 			for (int j = 0; j < 3; j++)
 			{
-				num = CreatureRebirthManager.GetMaterialIDAtIndex(creatureRebirth, j);
-				if (Global.IsInvalidValue(num))
+				slotMaterialID = CreatureRebirthManager.GetMaterialIDAtIndex(creatureRebirth, j);
+				if (Global.IsInvalidValue(slotMaterialID))
 				{
 					break;
 				}
-				if (num == materialID)
+				if (slotMaterialID == materialID)
 				{
 					GameRule.CreatureNumberingInfo creatureNumbering = GameRule.GetCreatureNumbering(creatureRebirth.creatureId);
-					bool flag = false;
+					bool isListed = false;
 					// Creatures are deduplicated by numbering, so different forms of the same
 					// creature appear once.
-					using (List<GameRule.CreatureNumberingInfo>.Enumerator enumerator = list.GetEnumerator())
+					using (List<GameRule.CreatureNumberingInfo>.Enumerator enumerator = numberings.GetEnumerator())
 					{
 						while (enumerator.MoveNext())
 						{
 							GameRule.CreatureNumberingInfo current = enumerator.Current;
 							if (current.numbering == creatureNumbering.numbering)
 							{
-								flag = true;
+								isListed = true;
 								break;
 							}
 						}
 					}
-					if (!flag)
+					if (!isListed)
 					{
-						list.Add(creatureNumbering);
+						numberings.Add(creatureNumbering);
 					}
 				}
 			}
 		}
-		List<int> list2 = new List<int>();
-		for (int j = 0; j < list.Count; j++)
+		List<int> creatureIDs = new List<int>();
+		for (int j = 0; j < numberings.Count; j++)
 		{
-			GameRule.CreatureNumberingInfo creatureInfoInGetList = list[j];
+			GameRule.CreatureNumberingInfo creatureInfoInGetList = numberings[j];
 			// The deduplicated numbering is turned back into a creature ID at index 1.
 			int creatureID = GameRule.GetCreatureID(creatureInfoInGetList, 1);
-			list2.Add(creatureID);
+			creatureIDs.Add(creatureID);
 		}
-		return list2;
+		return creatureIDs;
 	}
 
 	public bool IsScenarioDungeonType(DungeonType dungeonType)
@@ -216,8 +216,8 @@ public partial class GameRule : UnityEngine.MonoBehaviour
 		}
 		for (int i = 0; i < SubSceneDataManager.instance.data.Length; i++)
 		{
-			SubSceneData subSceneData2 = SubSceneDataManager.instance.data[i];
-			if (SubScenarioClearManager.instance.IsEnterSubScnenario(subSceneData2) && !SubScenarioClearManager.instance.IsSubScenarioClear(subSceneData2.subsceneId))
+			SubSceneData subSceneData = SubSceneDataManager.instance.data[i];
+			if (SubScenarioClearManager.instance.IsEnterSubScnenario(subSceneData) && !SubScenarioClearManager.instance.IsSubScenarioClear(subSceneData.subsceneId))
 			{
 				return i;
 			}
@@ -258,33 +258,33 @@ public partial class GameRule : UnityEngine.MonoBehaviour
 		{
 			return string.Empty;
 		}
-		string[] array = spriteName.Split(new char[]
+		string[] parts = spriteName.Split(new char[]
 		{
 			'_'
 		});
-		string format;
+		string illustName;
 		// The name is expected to have at least 3 parts split on '_', or 4 for "Cos". The costume
 		// number is reused, and otherwise the given index is used.
-		if (array[2].CompareTo("Cos") == 0)
+		if (parts[2].CompareTo("Cos") == 0)
 		{
-			format = string.Format("Illust_{0}_Cos_{1:D2}", array[1], array[3]);
+			illustName = string.Format("Illust_{0}_Cos_{1:D2}", parts[1], parts[3]);
 		}
 		else
 		{
-			format = string.Format("Illust_{0}_{1:D2}", array[1], index);
+			illustName = string.Format("Illust_{0}_{1:D2}", parts[1], index);
 		}
-		return GameRule.GetCreatureIllust(format);
+		return GameRule.GetCreatureIllust(illustName);
 	}
 
 	public static string ChangeCreatureSpriteName(string spriteName, int index)
 	{
-		string[] array = spriteName.Split(new char[]
+		string[] parts = spriteName.Split(new char[]
 		{
 			'_'
 		});
 		// The last '_' segment is replaced with "_0" followed by the index. For example, "A_B_01"
 		// with 3 becomes "A_B_03". An index of 10 or more gives "_010".
-		string result = string.Join("_", array, 0, array.Length - 1);
+		string result = string.Join("_", parts, 0, parts.Length - 1);
 		result += string.Format("{0}{1}", "_0", index);
 		return result;
 	}
@@ -304,12 +304,12 @@ public partial class GameRule : UnityEngine.MonoBehaviour
 		{
 			return -1;
 		}
-		string text = dungeonID.ToString("X");
+		string dungeonHex = dungeonID.ToString("X");
 		// Replaces the last hex digit of the dungeon ID with the first decimal digit of missionNo,
 		// so missions of one dungeon differ only in that nibble. For example, dungeon 0x1234 with
 		// mission 2 gives "1232". A missionNo of 10 or more contributes only its leading digit.
-		string str = string.Format("{0}{1}", text.Substring(0, text.Length - 1), missionNo.ToString()[0]);
-		return DataFunc.ConvertHexU32(str);
+		string missionHex = string.Format("{0}{1}", dungeonHex.Substring(0, dungeonHex.Length - 1), missionNo.ToString()[0]);
+		return DataFunc.ConvertHexU32(missionHex);
 	}
 
 	public static DungeonMissionType GetDungeonMissionType(int dungeonID)
@@ -338,9 +338,9 @@ public partial class GameRule : UnityEngine.MonoBehaviour
 		{
 			return false;
 		}
-		DungeonData data2 = DungeonDataManager.GetData(dungeonID);
+		DungeonData currentData = DungeonDataManager.GetData(dungeonID);
 		// Region 256 shows the button except for that one dungeon.
-		if (data2.regionId == 256)
+		if (currentData.regionId == 256)
 		{
 			if (dungeonID == 1048640)
 			{
@@ -445,11 +445,11 @@ public partial class GameRule : UnityEngine.MonoBehaviour
 		// The icon message box is created even when isShowAlarm is false and nothing is shown.
 		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.MessageBoxGUIIcon);
 		MessageBoxGUIIcon messageBoxGUIIcon = GUIManager.instance.GetWindow(WindowType.MessageBoxGUIIcon) as MessageBoxGUIIcon;
-		int num = 0;
+		int usedCount = 0;
 		LimitCountInfo limitCountInfo = LimitCountManager.instance.GetLimitCountInfo(LimitCountType.GuildRaidExtraJoin, -1L);
 		if (limitCountInfo == null)
 		{
-			num = 0;
+			usedCount = 0;
 		}
 		else
 		{
@@ -461,11 +461,11 @@ public partial class GameRule : UnityEngine.MonoBehaviour
 				}
 				return false;
 			}
-			num = limitCountInfo.usedCount;
+			usedCount = limitCountInfo.usedCount;
 		}
 		// Extra joins are priced by their 1-based order, so the next purchase uses usedCount plus
 		// 1. Having no cost row means the cost table is used up.
-		Raidcost cost = RaidcostManager.GetCost(num + 1);
+		Raidcost cost = RaidcostManager.GetCost(usedCount + 1);
 		if (cost == null)
 		{
 			if (isShowAlarm)
@@ -474,38 +474,38 @@ public partial class GameRule : UnityEngine.MonoBehaviour
 			}
 			return false;
 		}
-		string format = string.Empty;
-		int num2 = 0;
+		string costText = string.Empty;
+		int costAmount = 0;
 		RewardType rewardType = RewardType.None;
-		string format2 = string.Empty;
-		int num3 = RaidcostManager.MaxCount();
+		string message = string.Empty;
+		int maxCount = RaidcostManager.MaxCount();
 		InventoryItemData item = InventoryItemManager.instance.GetItem(ItemFunctionType.GuildRaidKey);
 		// Keys are spent when enough are held. Otherwise the box offers paying the cash cost.
 		if (item == null || item.count < cost.keyCost)
 		{
-			format = string.Format(StringTableManager.GetString(UIText.StatInteger), cost.cashCost);
-			num2 = cost.cashCost;
+			costText = string.Format(StringTableManager.GetString(UIText.StatInteger), cost.cashCost);
+			costAmount = cost.cashCost;
 			rewardType = RewardType.RedRuby;
-			format2 = string.Format(StringTableManager.GetString(UIText.GuildRaidKeyCnaYouUseCash), format, num, num3);
+			message = string.Format(StringTableManager.GetString(UIText.GuildRaidKeyCnaYouUseCash), costText, usedCount, maxCount);
 		}
 		else
 		{
-			string arg = string.Format(StringTableManager.GetString(UIText.StatInteger), item.count);
-			string arg2 = string.Format(StringTableManager.GetString(UIText.StatInteger), item.count - cost.keyCost);
-			format = string.Format("{0} → {1}", arg, arg2);
-			num2 = cost.keyCost;
+			string heldKeysText = string.Format(StringTableManager.GetString(UIText.StatInteger), item.count);
+			string leftKeysText = string.Format(StringTableManager.GetString(UIText.StatInteger), item.count - cost.keyCost);
+			costText = string.Format("{0} → {1}", heldKeysText, leftKeysText);
+			costAmount = cost.keyCost;
 			rewardType = RewardType.GuildRaidKey;
-			format2 = string.Format(StringTableManager.GetString(UIText.GuildRaidKeyCnaYouUseKey), num, num3);
+			message = string.Format(StringTableManager.GetString(UIText.GuildRaidKeyCnaYouUseKey), usedCount, maxCount);
 		}
 		if (isShowAlarm)
 		{
 			MessageBoxIconData messageBoxIconData = new MessageBoxIconData();
-			string messageBoxData = StringTableManager.GetString(UIText.ShopPurchasePopupTitle);
+			string title = StringTableManager.GetString(UIText.ShopPurchasePopupTitle);
 			// Index 0 holds the amount and index 1 holds the reward type.
 			// OnConfirmGuildRaidEnterByOtherCost reads them back in this order.
-			messageBoxIconData.AddExpandParam(num2);
+			messageBoxIconData.AddExpandParam(costAmount);
 			messageBoxIconData.AddExpandParam(rewardType);
-			messageBoxIconData.SetMessageBoxData(messageBoxData, format2, format, string.Empty, SpriteManager.GetShopMoneyIconName(rewardType), new MessageBoxData.DelegateResultHanlder(GameRule.OnConfirmGuildRaidEnterByOtherCost));
+			messageBoxIconData.SetMessageBoxData(title, message, costText, string.Empty, SpriteManager.GetShopMoneyIconName(rewardType), new MessageBoxData.DelegateResultHanlder(GameRule.OnConfirmGuildRaidEnterByOtherCost));
 			messageBoxGUIIcon.Show(messageBoxIconData);
 		}
 		// This always returns false. Entry only goes ahead through the confirm callback, which
@@ -519,7 +519,7 @@ public partial class GameRule : UnityEngine.MonoBehaviour
 		{
 			return;
 		}
-		int num = (int)result.expandParams[0];
+		int amount = (int)result.expandParams[0];
 		// The reward type is unboxed as a byte and then converted, which relies on the boxed value
 		// being a byte.
 		RewardType rewardType = (RewardType)((byte)result.expandParams[1]);
@@ -536,7 +536,7 @@ public partial class GameRule : UnityEngine.MonoBehaviour
 		{
 			// Cash payments are checked against the balance first, and this may route to the shop.
 			// Key payments start the raid at once.
-			if (ShopManager.instance.CheckCostAndGuidanceShop(CostType.Cash, num, ShopPopupMessage.None))
+			if (ShopManager.instance.CheckCostAndGuidanceShop(CostType.Cash, amount, ShopPopupMessage.None))
 			{
 				DungeonManager.instance.StartGuildRaid(payType);
 			}
@@ -562,78 +562,78 @@ public partial class GameRule : UnityEngine.MonoBehaviour
 		// The ratio is mission combat over team combat. For example, 850 against 1000 gives 0.85,
 		// which is gauge 5 and Normal. A team combat of zero makes the ratio infinite or NaN;
 		// infinity lands in the last bucket and NaN in the else branch, so both rate as Hard.
-		float num = (float)missionCombat / (float)teamCombat;
-		if (num <= 0.65f)
+		float ratio = (float)missionCombat / (float)teamCombat;
+		if (ratio <= 0.65f)
 		{
 			gaugeCount = 1;
 			missionLevel = MissionLevel.Easy;
 		}
-		else if (num > 0.65f & num <= 0.7f)
+		else if (ratio > 0.65f & ratio <= 0.7f)
 		{
 			gaugeCount = 2;
 			missionLevel = MissionLevel.Easy;
 		}
-		else if (num > 0.7f && num <= 0.75f)
+		else if (ratio > 0.7f && ratio <= 0.75f)
 		{
 			gaugeCount = 3;
 			missionLevel = MissionLevel.Easy;
 		}
-		else if (num > 0.75f && num <= 0.8f)
+		else if (ratio > 0.75f && ratio <= 0.8f)
 		{
 			gaugeCount = 4;
 			missionLevel = MissionLevel.Easy;
 		}
-		else if (num > 0.8f && num <= 0.85f)
+		else if (ratio > 0.8f && ratio <= 0.85f)
 		{
 			gaugeCount = 5;
 			missionLevel = MissionLevel.Normal;
 		}
-		else if (num > 0.85f && num <= 0.9f)
+		else if (ratio > 0.85f && ratio <= 0.9f)
 		{
 			gaugeCount = 6;
 			missionLevel = MissionLevel.Normal;
 		}
-		else if (num > 0.9f && num <= 0.95f)
+		else if (ratio > 0.9f && ratio <= 0.95f)
 		{
 			gaugeCount = 7;
 			missionLevel = MissionLevel.Normal;
 		}
-		else if (num > 0.95f && num <= 1.05f)
+		else if (ratio > 0.95f && ratio <= 1.05f)
 		{
 			gaugeCount = 8;
 			missionLevel = MissionLevel.Normal;
 		}
-		else if (num > 1.05f && num <= 1.1f)
+		else if (ratio > 1.05f && ratio <= 1.1f)
 		{
 			gaugeCount = 9;
 			missionLevel = MissionLevel.Normal;
 		}
-		else if (num > 1.1f && num <= 1.15f)
+		else if (ratio > 1.1f && ratio <= 1.15f)
 		{
 			gaugeCount = 10;
 			missionLevel = MissionLevel.Normal;
 		}
-		else if (num > 1.15f && num <= 1.2f)
+		else if (ratio > 1.15f && ratio <= 1.2f)
 		{
 			gaugeCount = 11;
 			missionLevel = MissionLevel.Hard;
 		}
-		else if (num > 1.2f && num <= 1.25f)
+		else if (ratio > 1.2f && ratio <= 1.25f)
 		{
 			gaugeCount = 12;
 			missionLevel = MissionLevel.Hard;
 		}
-		else if (num > 1.25f && num <= 1.3f)
+		else if (ratio > 1.25f && ratio <= 1.3f)
 		{
 			gaugeCount = 13;
 			missionLevel = MissionLevel.Hard;
 		}
-		else if (num > 1.3f && num <= 1.35f)
+		else if (ratio > 1.3f && ratio <= 1.35f)
 		{
 			gaugeCount = 14;
 			missionLevel = MissionLevel.Hard;
 		}
-		else if (num > 1.35f)
+		else if (ratio > 1.35f)
 		{
 			gaugeCount = 15;
 			missionLevel = MissionLevel.Hard;
@@ -683,12 +683,12 @@ public partial class GameRule : UnityEngine.MonoBehaviour
 			}
 			// The recharge count picks the price tier, and the checks above keep it below 5 before
 			// indexing.
-			int num = GameDefs.RegionLeftCountRechargeCost[regionClear.rechargeClearCount];
+			int shopID = GameDefs.RegionLeftCountRechargeCost[regionClear.rechargeClearCount];
 			if (regionID == 1810)
 			{
-				num = 2621446;
+				shopID = 2621446;
 			}
-			ShopData data = ShopDataManager.GetData(num);
+			ShopData data = ShopDataManager.GetData(shopID);
 			// The region is stored so the result callback knows what to recharge, because the
 			// callback gets no parameters.
 			DungeonManager.instance.regionRefill = regionID;
@@ -708,12 +708,12 @@ public partial class GameRule : UnityEngine.MonoBehaviour
 		RegionClear regionClear = DungeonManager.instance.GetRegionClear(regionRefill);
 		// The tier is looked up again from the current recharge count, and it must match the rules
 		// used when the box was opened.
-		int num = GameDefs.RegionLeftCountRechargeCost[regionClear.rechargeClearCount];
+		int shopID = GameDefs.RegionLeftCountRechargeCost[regionClear.rechargeClearCount];
 		if (regionRefill == 1810)
 		{
-			num = 2621446;
+			shopID = 2621446;
 		}
-		ShopData data = ShopDataManager.GetData(num);
+		ShopData data = ShopDataManager.GetData(shopID);
 		if (ShopManager.instance.CheckCostAndGuidanceShop(CostType.Cash, data.gamecashPrice, ShopPopupMessage.None))
 		{
 			NetworkManager.instance.SendShopBuyRechageRegionClearCount(data.shopId.ToString("X"), regionClear.regionID);
@@ -758,10 +758,10 @@ public partial class GameRule : UnityEngine.MonoBehaviour
 				return false;
 			}
 			// The check above keeps rechargeClearCount below 5 before it is used as an index.
-			int num = GameDefs.DungeonLeftCountRechargeCost[dungeonClear.rechargeClearCount];
-			ShopData data2 = ShopDataManager.GetData(num);
-			string message = string.Format(StringTableManager.GetString(ClientMessage.DungeonNeedRechargeLeftEnterCount), data2.gamecashPrice);
-			ShopManager.instance.OpenShopMessageBox(OpenMessageBoxType.NormalPopupGUI, new MessageBoxData.DelegateResultHanlder(this.OnMessageBoxResultRechargeDungeonClearCount), message, data2.gamecashPrice.ToString(), string.Empty, SpriteManager.GetShopMoneyIconName(RewardType.RedRuby), 0, string.Empty, MessageBoxShowType.OK, null, null, null, null);
+			int shopID = GameDefs.DungeonLeftCountRechargeCost[dungeonClear.rechargeClearCount];
+			ShopData shopData = ShopDataManager.GetData(shopID);
+			string message = string.Format(StringTableManager.GetString(ClientMessage.DungeonNeedRechargeLeftEnterCount), shopData.gamecashPrice);
+			ShopManager.instance.OpenShopMessageBox(OpenMessageBoxType.NormalPopupGUI, new MessageBoxData.DelegateResultHanlder(this.OnMessageBoxResultRechargeDungeonClearCount), message, shopData.gamecashPrice.ToString(), string.Empty, SpriteManager.GetShopMoneyIconName(RewardType.RedRuby), 0, string.Empty, MessageBoxShowType.OK, null, null, null, null);
 		}
 		return false;
 	}
@@ -775,8 +775,8 @@ public partial class GameRule : UnityEngine.MonoBehaviour
 		// The dungeon is taken from curDungeonId, not from the ID that was checked, so the two are
 		// assumed to be the same.
 		DungeonClear dungeonClear = DungeonManager.instance.GetDungeonClear(DungeonManager.instance.curDungeonId);
-		int num = GameDefs.DungeonLeftCountRechargeCost[dungeonClear.rechargeClearCount];
-		ShopData data = ShopDataManager.GetData(num);
+		int shopID = GameDefs.DungeonLeftCountRechargeCost[dungeonClear.rechargeClearCount];
+		ShopData data = ShopDataManager.GetData(shopID);
 		if (ShopManager.instance.CheckCostAndGuidanceShop(CostType.Cash, data.gamecashPrice, ShopPopupMessage.None))
 		{
 			NetworkManager.instance.SendShopBuyRechageDungeonClearCount(data.shopId.ToString("X"), dungeonClear.dungeonID);
@@ -867,8 +867,8 @@ public partial class GameRule : UnityEngine.MonoBehaviour
 		{
 			if (isShowAlarm)
 			{
-				string messageText2 = StringTableManager.GetString(MenuLockType.DimensionBreak);
-				AlarmManager.instance.AlarmClientMessage(messageText2, null, false);
+				string messageText = StringTableManager.GetString(MenuLockType.DimensionBreak);
+				AlarmManager.instance.AlarmClientMessage(messageText, null, false);
 			}
 			return false;
 		}
@@ -887,8 +887,8 @@ public partial class GameRule : UnityEngine.MonoBehaviour
 			{
 				if (isShowAlarm)
 				{
-					string messageText3 = StringTableManager.GetString(MenuLockType.DailyDungeonEventTime);
-					AlarmManager.instance.AlarmClientMessage(messageText3, null, false);
+					string messageText = StringTableManager.GetString(MenuLockType.DailyDungeonEventTime);
+					AlarmManager.instance.AlarmClientMessage(messageText, null, false);
 				}
 				return false;
 			}
@@ -899,8 +899,8 @@ public partial class GameRule : UnityEngine.MonoBehaviour
 			{
 				if (isShowAlarm)
 				{
-					string messageText4 = StringTableManager.GetString(MenuLockType.Defense);
-					AlarmManager.instance.AlarmClientMessage(messageText4, null, false);
+					string messageText = StringTableManager.GetString(MenuLockType.Defense);
+					AlarmManager.instance.AlarmClientMessage(messageText, null, false);
 				}
 				return false;
 			}
@@ -909,8 +909,8 @@ public partial class GameRule : UnityEngine.MonoBehaviour
 		{
 			if (isShowAlarm)
 			{
-				string messageText5 = StringTableManager.GetString(MenuLockType.PVP);
-				AlarmManager.instance.AlarmClientMessage(messageText5, null, false);
+				string messageText = StringTableManager.GetString(MenuLockType.PVP);
+				AlarmManager.instance.AlarmClientMessage(messageText, null, false);
 			}
 			return false;
 		}
@@ -918,8 +918,8 @@ public partial class GameRule : UnityEngine.MonoBehaviour
 		{
 			if (isShowAlarm)
 			{
-				string messageText6 = StringTableManager.GetString(MenuLockType.InfinityDungeon);
-				AlarmManager.instance.AlarmClientMessage(messageText6, null, false);
+				string messageText = StringTableManager.GetString(MenuLockType.InfinityDungeon);
+				AlarmManager.instance.AlarmClientMessage(messageText, null, false);
 			}
 			return false;
 		}
@@ -946,30 +946,30 @@ public partial class GameRule : UnityEngine.MonoBehaviour
 					// it is converted back from its string.
 					int targetCreature = DataFunc.ConvertHexU32(data.targetCreature.ToString());
 					InventoryCreatureData itemAsSameCreature = InventoryCreatureManager.instance.GetItemAsSameCreature(targetCreature);
-					bool flag = itemAsSameCreature != null;
-					if (!flag)
+					bool hasTargetCreature = itemAsSameCreature != null;
+					if (!hasTargetCreature)
 					{
 						if (isShowAlarm)
 						{
-							List<RouteData> routesInRegion2 = RouteDataManager.GetRoutesInRegion(regionIdFromDungeonId, true, true);
-							int num = -1;
+							List<RouteData> preRegionRoutes = RouteDataManager.GetRoutesInRegion(regionIdFromDungeonId, true, true);
+							int targetDungeonID = -1;
 							// The dungeon offered in the popup is the one in the prerequisite
 							// region whose mission reward is the target creature.
-							for (int i = 0; i < routesInRegion2.Count; i++)
+							for (int i = 0; i < preRegionRoutes.Count; i++)
 							{
-								int num2;
-								int generalData = GameRule.GetGeneIDInDungeonAllMission(routesInRegion2[i].dgId, out num2);
-								if (!Global.IsInvalidValue(generalData))
+								int missionIdx;
+								int geneID = GameRule.GetGeneIDInDungeonAllMission(preRegionRoutes[i].dgId, out missionIdx);
+								if (!Global.IsInvalidValue(geneID))
 								{
-									CreatureData data2 = CreatureDataManager.GetData(generalData);
-									if (data2.creatureId == targetCreature)
+									CreatureData creatureData = CreatureDataManager.GetData(geneID);
+									if (creatureData.creatureId == targetCreature)
 									{
-										num = routesInRegion2[i].dgId;
+										targetDungeonID = preRegionRoutes[i].dgId;
 										break;
 									}
 								}
 							}
-							if (Global.IsInvalidValue(num))
+							if (Global.IsInvalidValue(targetDungeonID))
 							{
 								Debug.LogError("Target Creature dungeonID is not correct. CreatureID : " + data.targetCreature.ToString());
 								return false;
@@ -982,7 +982,7 @@ public partial class GameRule : UnityEngine.MonoBehaviour
 							messageBoxData.messageBoxIconType = MessageBoxIconType.Creature;
 							messageBoxData.creatureInstanceID = targetCreature;
 							messageBoxData.AddExpandParam(regionIdFromDungeonId);
-							messageBoxData.AddExpandParam(num);
+							messageBoxData.AddExpandParam(targetDungeonID);
 							messageBoxData.OnResultHandler += new MessageBoxData.DelegateResultHanlder(GameRule.OnEnterRegionWithTargetCreature);
 							MessageBoxManager.instance.RequestOpen(ref messageBoxData);
 						}
