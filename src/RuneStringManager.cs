@@ -5,43 +5,43 @@ public class RuneStringManager
 	public static string RuneNameWithGradeState(InventoryRuneData invenRuneData)
 	{
 		RuneTable data = RuneTableManager.GetData(invenRuneData.dataId);
-		string text = string.Empty;
-		string text2 = data.runeName;
-		string text3 = RuneStringManager.RuneStateString(invenRuneData.data);
-		if (Global.IsValidValue(text3))
+		string fullName = string.Empty;
+		string runeName = data.runeName;
+		string stateText = RuneStringManager.RuneStateString(invenRuneData.data);
+		if (Global.IsValidValue(stateText))
 		{
-			text3 = string.Format(" ({0})", text3);
+			stateText = string.Format(" ({0})", stateText);
 		}
-		string text4 = string.Empty;
+		string enchantText = string.Empty;
 		if (invenRuneData.isGradeUP())
 		{
 			// Shown as "+n/15"; the plus sign appears only when the enchant count is above zero.
-			text4 += string.Format(" {0}{1}/{2}", (invenRuneData.enchantCount <= 0) ? string.Empty : "+", invenRuneData.enchantCount, 15);
+			enchantText += string.Format(" {0}{1}/{2}", (invenRuneData.enchantCount <= 0) ? string.Empty : "+", invenRuneData.enchantCount, 15);
 		}
-		text = string.Format("{0}{1}{2}", text2, text4, text3);
-		return text;
+		fullName = string.Format("{0}{1}{2}", runeName, enchantText, stateText);
+		return fullName;
 	}
 
 	public static string RuneNameWithGradeState(RuneTable table)
 	{
-		string text = string.Empty;
-		string text2 = table.runeName;
-		string text3 = RuneStringManager.RuneStateString(table);
-		if (Global.IsValidValue(text3))
+		string fullName = string.Empty;
+		string runeName = table.runeName;
+		string stateText = RuneStringManager.RuneStateString(table);
+		if (Global.IsValidValue(stateText))
 		{
-			text3 = string.Format(" ({0})", text3);
+			stateText = string.Format(" ({0})", stateText);
 		}
 		// The table variant puts the quality text before the name and never adds an enchant count.
 		string runeGradeStringWithColor = StringTableManager.GetEquipQualityStringWithColor((EquipQuality)table.runeQuality, false);
-		string text4 = string.Empty;
-		text = string.Format("{0}{1}{2}{3}", new object[]
+		string enchantText = string.Empty;
+		fullName = string.Format("{0}{1}{2}{3}", new object[]
 		{
 			runeGradeStringWithColor,
-			text2,
-			text4,
-			text3
+			runeName,
+			enchantText,
+			stateText
 		});
-		return text;
+		return fullName;
 	}
 
 	public static string RuneStateString(RuneTable table)
@@ -103,28 +103,28 @@ public class RuneStringManager
 	public static string RuneAllStatStringWithNextEnchant(InventoryRuneData invenRuneData, int additionalEnchantCount)
 	{
 		StringBuilder stringBuilder = new StringBuilder();
-		RuneEnchantStat dataAsKind = RuneEnchantStatManager.GetDataAsKind(invenRuneData.data.runeSlot, invenRuneData.data.runeType, invenRuneData.enchantCount, invenRuneData.data.runeGrade);
+		RuneEnchantStat currentEnchantStat = RuneEnchantStatManager.GetDataAsKind(invenRuneData.data.runeSlot, invenRuneData.data.runeType, invenRuneData.enchantCount, invenRuneData.data.runeGrade);
 		// A missing row for the target level predicts a gain of zero, so the current value is
 		// shown unchanged.
-		RuneEnchantStat dataAsKind2 = RuneEnchantStatManager.GetDataAsKind(invenRuneData.data.runeSlot, invenRuneData.data.runeType, invenRuneData.enchantCount + additionalEnchantCount, invenRuneData.data.runeGrade);
+		RuneEnchantStat nextEnchantStat = RuneEnchantStatManager.GetDataAsKind(invenRuneData.data.runeSlot, invenRuneData.data.runeType, invenRuneData.enchantCount + additionalEnchantCount, invenRuneData.data.runeGrade);
 		for (int i = 0; i < 9; i++)
 		{
-			float num = RuneStringManager.PredictionUpgradeRuneValue(dataAsKind, dataAsKind2, i);
-			if (!Global.IsInvalidValue(num))
+			float gain = RuneStringManager.PredictionUpgradeRuneValue(currentEnchantStat, nextEnchantStat, i);
+			if (!Global.IsInvalidValue(gain))
 			{
-				float num2 = invenRuneData.GetValueAtIndex(i);
+				float statValue = invenRuneData.GetValueAtIndex(i);
 				// Stats that are zero or below now stay hidden, even if the next level would raise
 				// them.
-				if (num2 > 0f)
+				if (statValue > 0f)
 				{
-					num2 += num;
-					string arg = DataFunc.ConvertEquipStatToString(i, num2);
-					string str = string.Format("{0} : {1}", StringTableManager.GetEquipStatName(i), arg);
+					statValue += gain;
+					string valueText = DataFunc.ConvertEquipStatToString(i, statValue);
+					string statLine = string.Format("{0} : {1}", StringTableManager.GetEquipStatName(i), valueText);
 					if (stringBuilder.Length > 0)
 					{
 						stringBuilder.Append("\n");
 					}
-					stringBuilder.Append(str);
+					stringBuilder.Append(statLine);
 				}
 			}
 		}
@@ -158,8 +158,8 @@ public class RuneStringManager
 				return -1f;
 			}
 			float hp = currentEnchantData.hp;
-			float num = (predictionEnchantData != null) ? predictionEnchantData.hp : hp;
-			return num - hp;
+			float predicted = (predictionEnchantData != null) ? predictionEnchantData.hp : hp;
+			return predicted - hp;
 		}
 		case 1:
 		{
@@ -168,8 +168,8 @@ public class RuneStringManager
 				return -1f;
 			}
 			float ap = currentEnchantData.ap;
-			float num2 = (predictionEnchantData != null) ? predictionEnchantData.ap : ap;
-			return num2 - ap;
+			float predicted = (predictionEnchantData != null) ? predictionEnchantData.ap : ap;
+			return predicted - ap;
 		}
 		case 2:
 		{
@@ -178,8 +178,8 @@ public class RuneStringManager
 				return -1f;
 			}
 			float mastery = currentEnchantData.mastery;
-			float num3 = (predictionEnchantData != null) ? predictionEnchantData.mastery : mastery;
-			return num3 - mastery;
+			float predicted = (predictionEnchantData != null) ? predictionEnchantData.mastery : mastery;
+			return predicted - mastery;
 		}
 		case 3:
 		{
@@ -188,8 +188,8 @@ public class RuneStringManager
 				return -1f;
 			}
 			float cr = currentEnchantData.cr;
-			float num4 = (predictionEnchantData != null) ? predictionEnchantData.cr : cr;
-			return num4 - cr;
+			float predicted = (predictionEnchantData != null) ? predictionEnchantData.cr : cr;
+			return predicted - cr;
 		}
 		case 4:
 		{
@@ -198,8 +198,8 @@ public class RuneStringManager
 				return -1f;
 			}
 			float dr = currentEnchantData.dr;
-			float num5 = (predictionEnchantData != null) ? predictionEnchantData.dr : dr;
-			return num5 - dr;
+			float predicted = (predictionEnchantData != null) ? predictionEnchantData.dr : dr;
+			return predicted - dr;
 		}
 		case 5:
 		{
@@ -208,8 +208,8 @@ public class RuneStringManager
 				return -1f;
 			}
 			float dgr = currentEnchantData.dgr;
-			float num6 = (predictionEnchantData != null) ? predictionEnchantData.dgr : dgr;
-			return num6 - dgr;
+			float predicted = (predictionEnchantData != null) ? predictionEnchantData.dgr : dgr;
+			return predicted - dgr;
 		}
 		case 6:
 		{
@@ -218,8 +218,8 @@ public class RuneStringManager
 				return -1f;
 			}
 			float hr = currentEnchantData.hr;
-			float num7 = (predictionEnchantData != null) ? predictionEnchantData.hr : hr;
-			return num7 - hr;
+			float predicted = (predictionEnchantData != null) ? predictionEnchantData.hr : hr;
+			return predicted - hr;
 		}
 		case 7:
 		{
@@ -228,8 +228,8 @@ public class RuneStringManager
 				return -1f;
 			}
 			float car = currentEnchantData.car;
-			float num8 = (predictionEnchantData != null) ? predictionEnchantData.car : car;
-			return num8 - car;
+			float predicted = (predictionEnchantData != null) ? predictionEnchantData.car : car;
+			return predicted - car;
 		}
 		case 8:
 		{
@@ -238,8 +238,8 @@ public class RuneStringManager
 				return -1f;
 			}
 			float cadr = currentEnchantData.cadr;
-			float num9 = (predictionEnchantData != null) ? predictionEnchantData.cadr : cadr;
-			return num9 - cadr;
+			float predicted = (predictionEnchantData != null) ? predictionEnchantData.cadr : cadr;
+			return predicted - cadr;
 		}
 		default:
 			return -1f;
