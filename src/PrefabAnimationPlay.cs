@@ -111,17 +111,17 @@ public class PrefabAnimationPlay : UIButtonMessage
 			return;
 		}
 		AnimationState animationState = null;
-		string empty = string.Empty;
+		string clipName = string.Empty;
 		// Clips are kept in the Animation component's order; index 0 must be the idle clip, since
 		// the code returns to it.
-		foreach (AnimationState animationState2 in this.animation)
+		foreach (AnimationState clipState in this.animation)
 		{
-			animationState = animationState2;
-			empty = animationState2.name;
-			if (this.CanAddAnimation(empty))
+			animationState = clipState;
+			clipName = clipState.name;
+			if (this.CanAddAnimation(clipName))
 			{
 				// Idle and Move clips loop; the rest ping-pong until Update ends them by time.
-				if (animationState2.name.Contains(AnimationType.Idle.ToString()) || animationState2.name.Contains(AnimationType.Move.ToString()))
+				if (clipState.name.Contains(AnimationType.Idle.ToString()) || clipState.name.Contains(AnimationType.Move.ToString()))
 				{
 					animationState.wrapMode = WrapMode.Loop;
 				}
@@ -140,11 +140,11 @@ public class PrefabAnimationPlay : UIButtonMessage
 	private bool CanAddAnimation(string animationName)
 	{
 		bool result = false;
-		string[] array = this.addAnis;
-		for (int i = 0; i < array.Length; i++)
+		string[] addNames = this.addAnis;
+		for (int i = 0; i < addNames.Length; i++)
 		{
-			string value = array[i];
-			if (animationName.Contains(value))
+			string addName = addNames[i];
+			if (animationName.Contains(addName))
 			{
 				result = true;
 			}
@@ -191,17 +191,17 @@ public class PrefabAnimationPlay : UIButtonMessage
 			this.curAnimationName = string.Empty;
 			if (this.animations[this.curAnimationIndex].name.Contains(AnimationType.Appeal.ToString()))
 			{
-				bool flag = false;
+				bool playedWithoutBlend = false;
 				for (int i = 0; i < this.exceptionBlending.Length; i++)
 				{
 					if (this.animations[this.curAnimationIndex].name.Contains(this.exceptionBlending[i]))
 					{
 						this.animation.Play(this.animations[0].name);
-						flag = true;
+						playedWithoutBlend = true;
 						break;
 					}
 				}
-				if (!flag)
+				if (!playedWithoutBlend)
 				{
 					this.animation.CrossFade(this.animations[0].name);
 				}
@@ -247,31 +247,31 @@ public class PrefabAnimationPlay : UIButtonMessage
 
 	public void PlayAppealAnimaion()
 	{
-		int num = -1;
-		int num2 = 0;
+		int appealIndex = -1;
+		int clipIndex = 0;
 		foreach (AnimationState current in this.animations)
 		{
 			if (current.name.Contains("Appeal"))
 			{
-				num = num2;
+				appealIndex = clipIndex;
 				break;
 			}
-			num2++;
+			clipIndex++;
 		}
-		if (!Global.IsValidValue(num))
+		if (!Global.IsValidValue(appealIndex))
 		{
 			return;
 		}
 		this.isAnimating = true;
-		this.curAnimationIndex = num;
-		if (Global.IsValidValue(num))
+		this.curAnimationIndex = appealIndex;
+		if (Global.IsValidValue(appealIndex))
 		{
-			this.animation.CrossFade(this.animations[num].name);
+			this.animation.CrossFade(this.animations[appealIndex].name);
 		}
 		this.startTime = Time.time;
 		// This uses the found index of the Appeal clip.
-		this.completeTime = this.animations[num].length;
-		this.curAnimationName = this.animations[num].name;
+		this.completeTime = this.animations[appealIndex].length;
+		this.curAnimationName = this.animations[appealIndex].name;
 		this.PlayPetAnimation(this.curAnimationIndex);
 	}
 
@@ -287,33 +287,33 @@ public class PrefabAnimationPlay : UIButtonMessage
 		}
 		this.isAnimating = true;
 		// Index 0 is left out so the idle clip is never picked as the random clip.
-		int num = UtilFunc.RandomRange(1, this.animations.Count - 1);
-		this.curAnimationIndex = num;
-		this.curAnimationName = this.animations[num].name;
+		int randomIndex = UtilFunc.RandomRange(1, this.animations.Count - 1);
+		this.curAnimationIndex = randomIndex;
+		this.curAnimationName = this.animations[randomIndex].name;
 		this.animation.CrossFade(this.curAnimationName);
 		this.startTime = Time.time;
 		if (this.curAnimationName.Contains(AnimationType.Move.ToString()))
 		{
 			// Move clips get an extra 1.5 seconds before the return to idle.
-			this.completeTime = this.animations[num].length + this.addCompleteTime;
+			this.completeTime = this.animations[randomIndex].length + this.addCompleteTime;
 		}
 		else
 		{
-			this.completeTime = this.animations[num].length;
+			this.completeTime = this.animations[randomIndex].length;
 		}
-		this.PlayPetAnimation(num);
+		this.PlayPetAnimation(randomIndex);
 	}
 
 	private void PlayPetAnimation(int index)
 	{
 		AnimationType animationType = AnimationType.None;
-		string value = this.curAnimationName.ToLower();
+		string clipName = this.curAnimationName.ToLower();
 		// Checks the first 17 enum values in order, and the last match wins. A later name
 		// contained in the clip name replaces an earlier one.
 		for (int i = 0; i < 17; i++)
 		{
-			string value2 = ((AnimationType)((byte)i)).ToString().ToLower();
-			if (value.Contains(value2))
+			string typeName = ((AnimationType)((byte)i)).ToString().ToLower();
+			if (clipName.Contains(typeName))
 			{
 				animationType = (AnimationType)((byte)i);
 			}
@@ -369,11 +369,11 @@ public class PrefabAnimationPlay : UIButtonMessage
 			{
 				return false;
 			}
-			int num = 0;
+			int voiceIndex = 0;
 			// The break means only the first cast voice plays.
-			while (num < vfxInfoWithAnimation.castVoices.Length)
+			while (voiceIndex < vfxInfoWithAnimation.castVoices.Length)
 			{
-				SoundManager.instance.PlaySkillVoice(vfxInfoWithAnimation.castVoices[num], base.gameObject);
+				SoundManager.instance.PlaySkillVoice(vfxInfoWithAnimation.castVoices[voiceIndex], base.gameObject);
 				break;
 			}
 			break;
@@ -385,10 +385,10 @@ public class PrefabAnimationPlay : UIButtonMessage
 	private AnimationType GetAnimationType(string animationName)
 	{
 		// Returns the first enum value in declaration order whose name occurs in the clip name.
-		AnimationType[] array = (AnimationType[])Enum.GetValues(typeof(AnimationType));
-		for (int i = 0; i < array.Length; i++)
+		AnimationType[] types = (AnimationType[])Enum.GetValues(typeof(AnimationType));
+		for (int i = 0; i < types.Length; i++)
 		{
-			AnimationType animationType = array[i];
+			AnimationType animationType = types[i];
 			if (animationName.Contains(animationType.ToString()))
 			{
 				return animationType;
