@@ -109,18 +109,18 @@ public class ContentsBtnElements : MonoBehaviour
 	{
 		if (this.IsBtnSubMenuGroup())
 		{
-			int num = -1;
+			int openedMenuNum = -1;
 			if (this.btnGroupType == ContentsBtnElements.MenuGroupType.Closed)
 			{
 				this.btnGroupType = ContentsBtnElements.MenuGroupType.Open;
-				num = this.uiMenuNum;
+				openedMenuNum = this.uiMenuNum;
 			}
 			else
 			{
 				this.btnGroupType = ContentsBtnElements.MenuGroupType.Closed;
 			}
 			MainLobbyGUI mainLobbyGUI = GUIManager.instance.GetWindow(WindowType.MainLobby) as MainLobbyGUI;
-			mainLobbyGUI.RepositionSideMenu(num);
+			mainLobbyGUI.RepositionSideMenu(openedMenuNum);
 		}
 		else
 		{
@@ -130,33 +130,33 @@ public class ContentsBtnElements : MonoBehaviour
 
 	private void SetMenuButtonOnOff()
 	{
-		bool flag = true;
+		bool canOpen = true;
 		switch (this.moveMenuType)
 		{
 		case MoveToMenuType.FriendMenu:
 		{
 			MenuLockType lockType = MenuLockType.Friend;
-			flag = GameRule.CanOpenMenuByDungeonClear(lockType);
+			canOpen = GameRule.CanOpenMenuByDungeonClear(lockType);
 			break;
 		}
 		case MoveToMenuType.SubScenario:
 		{
 			MenuLockType lockType = MenuLockType.SubScenario;
-			flag = GameRule.CanOpenMenuByDungeonClear(lockType);
+			canOpen = GameRule.CanOpenMenuByDungeonClear(lockType);
 			break;
 		}
 		case MoveToMenuType.LaboratoryMenu:
 		{
 			MenuLockType lockType = MenuLockType.Laboratory;
-			flag = GameRule.CanOpenMenuByDungeonClear(lockType);
+			canOpen = GameRule.CanOpenMenuByDungeonClear(lockType);
 			break;
 		}
 		// Only a locked expedition button also has its event mark cleared.
 		case MoveToMenuType.ExpeditionMenu:
 		{
 			MenuLockType lockType = MenuLockType.Expedition;
-			flag = GameRule.CanOpenMenuByDungeonClear(lockType);
-			if (!flag)
+			canOpen = GameRule.CanOpenMenuByDungeonClear(lockType);
+			if (!canOpen)
 			{
 				this.uiBtn.SetEvent(false, string.Empty);
 			}
@@ -165,24 +165,24 @@ public class ContentsBtnElements : MonoBehaviour
 		case MoveToMenuType.LordMenu:
 		{
 			MenuLockType lockType = MenuLockType.LordMenu;
-			flag = GameRule.CanOpenMenuByDungeonClear(lockType);
+			canOpen = GameRule.CanOpenMenuByDungeonClear(lockType);
 			break;
 		}
 		case MoveToMenuType.AttendanceCheck:
-			flag = true;
+			canOpen = true;
 			break;
 		case MoveToMenuType.MonsterInventory:
 		{
 			MenuLockType lockType = MenuLockType.EquipSet;
-			flag = GameRule.CanOpenMenuByDungeonClear(lockType);
+			canOpen = GameRule.CanOpenMenuByDungeonClear(lockType);
 			break;
 		}
 		// The guild new mark is updated only when the guild menu is unlocked.
 		case MoveToMenuType.GuildLobby:
 		{
 			MenuLockType lockType = MenuLockType.Guild;
-			flag = GameRule.CanOpenMenuByDungeonClear(lockType);
-			if (flag)
+			canOpen = GameRule.CanOpenMenuByDungeonClear(lockType);
+			if (canOpen)
 			{
 				if (GuildSystemManager.instance.hasGuildNewInfo)
 				{
@@ -196,7 +196,7 @@ public class ContentsBtnElements : MonoBehaviour
 			break;
 		}
 		}
-		if (flag)
+		if (canOpen)
 		{
 			this.uiBtn.state = ButtonState.On;
 		}
