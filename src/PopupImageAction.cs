@@ -88,28 +88,28 @@ public class PopupImageAction : EventAction
 				TutorialManager.instance.SetStopPushButton(false);
 			}
 			this.PopUpObject = ResourceManager.CreatePoupImageGUIPrefab(this.popUpPrefabName);
-			PopupImageGUI component = (this.PopUpObject != null) ? this.PopUpObject.GetComponent<PopupImageGUI>() : null;
+			PopupImageGUI popupGUI = (this.PopUpObject != null) ? this.PopUpObject.GetComponent<PopupImageGUI>() : null;
 			if (this.PopUpObject != null)
 			{
 				this.PopUpObject.SetActive(true);
-				Transform transform = this.PopUpObject.transform;
-				transform.parent = GUIManager.uiCamera.transform.GetChild(0).transform;
-				transform.localPosition = Vector3.zero;
-				transform.localScale = Vector3.one;
-				component.OnCloseEventHandler -= new PopupImageGUI.CloseHandler(this.OnExitButton);
-				component.OnCloseEventHandler += new PopupImageGUI.CloseHandler(this.OnExitButton);
+				Transform popupTransform = this.PopUpObject.transform;
+				popupTransform.parent = GUIManager.uiCamera.transform.GetChild(0).transform;
+				popupTransform.localPosition = Vector3.zero;
+				popupTransform.localScale = Vector3.one;
+				popupGUI.OnCloseEventHandler -= new PopupImageGUI.CloseHandler(this.OnExitButton);
+				popupGUI.OnCloseEventHandler += new PopupImageGUI.CloseHandler(this.OnExitButton);
 				this.SetShowText();
 				if (!string.IsNullOrEmpty(this.textContent))
 				{
 					// Text entries separated by '/' fill the popup's labels in order, one per
 					// index.
-					string[] array = this.textContent.Split(new char[]
+					string[] texts = this.textContent.Split(new char[]
 					{
 						'/'
 					});
-					for (int i = 0; i < array.Length; i++)
+					for (int i = 0; i < texts.Length; i++)
 					{
-						component.SetText(i, array[i]);
+						popupGUI.SetText(i, texts[i]);
 					}
 				}
 				GUIManager.instance.CloseWindow(WindowType.GameGUI);
@@ -200,20 +200,20 @@ public class PopupImageAction : EventAction
 
 	private void SetShowText()
 	{
-		bool flag = false;
+		bool foundText = false;
 		// The index is first tried through the hex conversion; the raw value is used when that
 		// returns -1 or finds no text.
-		int num = DataFunc.ConverHexToDec(this.labeTextIndex);
-		if (num != -1)
+		int convertedIndex = DataFunc.ConverHexToDec(this.labeTextIndex);
+		if (convertedIndex != -1)
 		{
-			flag = true;
-			this.textContent = StringTableManager.instance.GetDataId(num);
+			foundText = true;
+			this.textContent = StringTableManager.instance.GetDataId(convertedIndex);
 			if (string.IsNullOrEmpty(this.textContent))
 			{
-				flag = false;
+				foundText = false;
 			}
 		}
-		if (!flag)
+		if (!foundText)
 		{
 			this.textContent = StringTableManager.instance.GetDataId(this.labeTextIndex);
 		}
@@ -221,19 +221,19 @@ public class PopupImageAction : EventAction
 
 	public override string ExtractionSetupDataToStr()
 	{
-		string text = base.ExtractionSetupDataToStr();
-		text += GameEventParser.StrdataSpliter(this.popUpPrefabName);
-		return text + GameEventParser.StrdataSpliter(this.labeTextIndex.ToString());
+		string setupData = base.ExtractionSetupDataToStr();
+		setupData += GameEventParser.StrdataSpliter(this.popUpPrefabName);
+		return setupData + GameEventParser.StrdataSpliter(this.labeTextIndex.ToString());
 	}
 
 	public override int SelfSetupData(params string[] datas)
 	{
-		int num = base.SelfSetupData(datas);
-		this.popUpPrefabName = GameEventParser.GetStrDataCheck(datas, num++);
+		int dataIdx = base.SelfSetupData(datas);
+		this.popUpPrefabName = GameEventParser.GetStrDataCheck(datas, dataIdx++);
 		// Carriage returns are stripped so that line endings in the data do not break the prefab
 		// name.
 		this.popUpPrefabName = this.popUpPrefabName.Replace("\r", string.Empty);
-		this.labeTextIndex = GameEventParser.GetStrTypeInt(datas, num++);
+		this.labeTextIndex = GameEventParser.GetStrTypeInt(datas, dataIdx++);
 		this.SetShowText();
 		return 0;
 	}
