@@ -98,10 +98,10 @@ public class PortraitIconAsRune : PortraitIconBase
 	{
 		if (base.gameObject != null)
 		{
-			UIEventListener uIEventListener = UIEventListener.Get(base.gameObject);
-			uIEventListener.onClick = (UIEventListener.VoidDelegate)Delegate.Combine(uIEventListener.onClick, new UIEventListener.VoidDelegate(OnSelectIcon));
-			UIEventListener uIEventListener2 = UIEventListener.Get(base.gameObject);
-			uIEventListener2.onPress = (UIEventListener.BoolDelegate)Delegate.Combine(uIEventListener2.onPress, new UIEventListener.BoolDelegate(OnSelectLongTab));
+			UIEventListener clickListener = UIEventListener.Get(base.gameObject);
+			clickListener.onClick = (UIEventListener.VoidDelegate)Delegate.Combine(clickListener.onClick, new UIEventListener.VoidDelegate(OnSelectIcon));
+			UIEventListener pressListener = UIEventListener.Get(base.gameObject);
+			pressListener.onPress = (UIEventListener.BoolDelegate)Delegate.Combine(pressListener.onPress, new UIEventListener.BoolDelegate(OnSelectLongTab));
 		}
 	}
 
@@ -109,12 +109,12 @@ public class PortraitIconAsRune : PortraitIconBase
 	{
 		if (base.gameObject != null)
 		{
-			UIEventListener uIEventListener = UIEventListener.Get(base.gameObject);
+			UIEventListener clickListener = UIEventListener.Get(base.gameObject);
 			// Delegate.Remove matches by target and method, so a new delegate instance still
 			// removes the one added in OnEnable.
-			uIEventListener.onClick = (UIEventListener.VoidDelegate)Delegate.Remove(uIEventListener.onClick, new UIEventListener.VoidDelegate(OnSelectIcon));
-			UIEventListener uIEventListener2 = UIEventListener.Get(base.gameObject);
-			uIEventListener2.onPress = (UIEventListener.BoolDelegate)Delegate.Remove(uIEventListener2.onPress, new UIEventListener.BoolDelegate(OnSelectLongTab));
+			clickListener.onClick = (UIEventListener.VoidDelegate)Delegate.Remove(clickListener.onClick, new UIEventListener.VoidDelegate(OnSelectIcon));
+			UIEventListener pressListener = UIEventListener.Get(base.gameObject);
+			pressListener.onPress = (UIEventListener.BoolDelegate)Delegate.Remove(pressListener.onPress, new UIEventListener.BoolDelegate(OnSelectLongTab));
 		}
 	}
 
@@ -219,10 +219,10 @@ public class PortraitIconAsRune : PortraitIconBase
 
 	public void UpdateDisplayAtQuality(RuneQuality quality, bool isForceTranscend = false)
 	{
-		bool flag = (RuneInvenData != null) ? RuneInvenData.IsTranscend() : false;
+		bool isTranscend = (RuneInvenData != null) ? RuneInvenData.IsTranscend() : false;
 		if (isForceTranscend)
 		{
-			flag = isForceTranscend;
+			isTranscend = isForceTranscend;
 		}
 	}
 
@@ -338,8 +338,8 @@ public class PortraitIconAsRune : PortraitIconBase
 	public void UpdateDisplayAtSilhouettet(RuneCategory category)
 	{
 		UpdateDisplay();
-		int num = (int)(category - 1);
-		uiSilhouettets[num].SetActive(true);
+		int silhouetteIndex = (int)(category - 1);
+		uiSilhouettets[silhouetteIndex].SetActive(true);
 		uiSilhouettetsLock.SetActive(false);
 	}
 
