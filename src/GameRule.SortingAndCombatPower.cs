@@ -616,27 +616,27 @@ public partial class GameRule : MonoBehaviour
                 StatDisplayType type = (StatDisplayType)options[i].valueType;
                 // The string id is built from the decimal text of 1300 + type - 1 read back as
                 // hex. For example, type 1 gives "1300", which becomes 0x1300 = 4864.
-                int num = 1300 + options[i].randoptiontype - 1;
-                string id = num.ToString();
+                int stringValue = 1300 + options[i].randoptiontype - 1;
+                string id = stringValue.ToString();
 
-                num = DataFunc.ConvertHexU32(id);
+                stringValue = DataFunc.ConvertHexU32(id);
                 if(options[i].randoptiontype == (int)StatType.SP)
                 {
                     // SP uses a fixed string id instead of the computed one.
-                    num = 4915;
+                    stringValue = 4915;
                 }
                 else if(options[i].randoptiontype >= (int)StatType.ATK_TO_G &&
                     options[i].randoptiontype <= (int)StatType.HEAL_TIME)
                 {
                     // Types from ATK_TO_G through HEAL_TIME take their text from 32 ids further
                     // on.
-                    num += 32;
+                    stringValue += 32;
                 }
 
                 float value1 = StringTableManager.GetPotentialDisplayValue(type, true, beforePower);
                 float value2 = StringTableManager.GetPotentialDisplayValue(type, true, options[i].randoptionlpower1);
 
-                string orgString = StringTableManager.GetStringAtValue(num);
+                string orgString = StringTableManager.GetStringAtValue(stringValue);
                 string costString = string.Empty;
 
                 // Only the first four printed lines get the mark; paringcount counts printed
