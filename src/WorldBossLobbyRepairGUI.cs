@@ -157,8 +157,8 @@ public class WorldBossLobbyRepairGUI : WindowGUI
 			StartCoroutine(tickRemainReadyEnd);
 			// A repair left over from an earlier cycle is settled with the server first; the reply
 			// event redraws the window, so drawing stops here.
-			bool flag = pShipData.IsPreCycleReapaing(pRaidData.startDate);
-			if (flag)
+			bool isPreCycleRepairing = pShipData.IsPreCycleReapaing(pRaidData.startDate);
+			if (isPreCycleRepairing)
 			{
 				NetworkManager.instance.SendRepairResult(pRaidData.cycleNo);
 				return;
@@ -173,8 +173,8 @@ public class WorldBossLobbyRepairGUI : WindowGUI
 				if (repairData != null)
 				{
 					// timeRequired is text; a failed parse leaves 0.
-					int.TryParse(repairData.timeRequired, out var result);
-					int expectedRepairedHP = pShipData.GetExpectedRepairedHP(result, repairData.repairHpValue);
+					int.TryParse(repairData.timeRequired, out var repairMinutes);
+					int expectedRepairedHP = pShipData.GetExpectedRepairedHP(repairMinutes, repairData.repairHpValue);
 					UpdateHP_UI(expectedRepairedHP, pShipData.maxShipHp, pShipData.colorOfRepairExpectedShipHp(expectedRepairedHP));
 				}
 				// The repair estimate up to raid end is clamped between current and max HP, so the
@@ -278,11 +278,11 @@ public class WorldBossLobbyRepairGUI : WindowGUI
 		SetFxRendererQueue(fxRepairOneShot);
 		// Input is blocked until the one-shot effect is about to be destroyed; OnCompleteEffect
 		// lifts the block and resumes the loop sound if the loop effect is still shown.
-		DestoryEffectTimer component = fxRepairOneShot.GetComponent<DestoryEffectTimer>();
-		if (component != null)
+		DestoryEffectTimer effectTimer = fxRepairOneShot.GetComponent<DestoryEffectTimer>();
+		if (effectTimer != null)
 		{
 			GUIManager.instance.OpenWindow(WindowType.InputBreaker);
-			component.OnBeforeEffectDestroyEvent += OnCompleteEffect;
+			effectTimer.OnBeforeEffectDestroyEvent += OnCompleteEffect;
 		}
 	}
 
@@ -301,15 +301,15 @@ public class WorldBossLobbyRepairGUI : WindowGUI
 		{
 			return;
 		}
-		UIPanel component = base.gameObject.GetComponent<UIPanel>();
-		if (!(component == null))
+		UIPanel panel = base.gameObject.GetComponent<UIPanel>();
+		if (!(panel == null))
 		{
-			NGUISetRenderQueue component2 = pObj.GetComponent<NGUISetRenderQueue>();
-			if (!(component2 == null))
+			NGUISetRenderQueue renderQueue = pObj.GetComponent<NGUISetRenderQueue>();
+			if (!(renderQueue == null))
 			{
 				// Places the effect 20 render-queue steps above this window's panel so it draws
 				// over the window.
-				component2.SetRendersQueue(component, 20);
+				renderQueue.SetRendersQueue(panel, 20);
 			}
 		}
 	}
@@ -341,11 +341,11 @@ public class WorldBossLobbyRepairGUI : WindowGUI
 	{
 		if (pShowGuide)
 		{
-			bool flag = pRepairableHP >= (float)pShipData.maxShipHp;
-			hp_guide_full.gameObject.SetActive(flag);
-			hp_guide_less.gameObject.SetActive(!flag);
+			bool isFull = pRepairableHP >= (float)pShipData.maxShipHp;
+			hp_guide_full.gameObject.SetActive(isFull);
+			hp_guide_less.gameObject.SetActive(!isFull);
 			float fillAmount = pRepairableHP / (float)pShipData.maxShipHp;
-			if (flag)
+			if (isFull)
 			{
 				hp_guide_full.fillAmount = fillAmount;
 			}
@@ -376,11 +376,11 @@ public class WorldBossLobbyRepairGUI : WindowGUI
 				return -1;
 			}
 			TimeSpan timeSpan = pRaidData.endDate.Subtract(pShipData.repairStartTime);
-			int num = (int)timeSpan.TotalSeconds;
-			int.TryParse(repairData.timeRequired, out var result2);
+			int secondsLeft = (int)timeSpan.TotalSeconds;
+			int.TryParse(repairData.timeRequired, out var repairMinutes);
 			// A timeRequired of 0 divides by zero in float, and the rounded result is not a usable
 			// count.
-			return Mathf.CeilToInt((float)num / (float)(result2 * 60));
+			return Mathf.CeilToInt((float)secondsLeft / (float)(repairMinutes * 60));
 		}
 		return 1;
 	}
@@ -505,15 +505,15 @@ public class WorldBossLobbyRepairGUI : WindowGUI
 		// Remember whether the loop effect was on, so it can be restored after the popup is
 		// answered, whichever button was chosen.
 		bool isShowFxReparing = IsShowFxReapring();
-		UIText uIText = UIText.WorldBossRepair_Immediately;
-		UIText uIText2 = UIText.WorldBossRepair_NoticeImmediately;
-		string @string = StringTableManager.GetString(uIText);
-		string text = string.Format(StringTableManager.GetString(uIText2), pNeedCash);
+		UIText titleId = UIText.WorldBossRepair_Immediately;
+		UIText messageId = UIText.WorldBossRepair_NoticeImmediately;
+		string title = StringTableManager.GetString(titleId);
+		string message = string.Format(StringTableManager.GetString(messageId), pNeedCash);
 		Transform parent = GUIManager.instance.uiAnchor.transform;
 		EventGenerator.instance.UpdateGUI(GUIEventType.Create, WindowType.MessageBoxGUIIcon);
 		MessageBoxGUIIcon messageBoxGUIIcon = GUIManager.instance.GetWindow(WindowType.MessageBoxGUIIcon) as MessageBoxGUIIcon;
 		MessageBoxIconData messageBoxIconData = new MessageBoxIconData();
-		messageBoxIconData.SetMessageBoxData(@string, text, pNeedCash.ToString(), string.Empty, SpriteManager.GetShopMoneyIconName(RewardType.RedRuby), delegate(MessageBoxResult pResult)
+		messageBoxIconData.SetMessageBoxData(title, message, pNeedCash.ToString(), string.Empty, SpriteManager.GetShopMoneyIconName(RewardType.RedRuby), delegate(MessageBoxResult pResult)
 		{
 			if (pResult.resultType == MessageBoxResultType.OK)
 			{
@@ -601,11 +601,11 @@ public class WorldBossLobbyRepairGUI : WindowGUI
 
 	private DateTime GetUTCNow()
 	{
-		DateTime result = UtilFunc.GetUtcNow();
+		DateTime now = UtilFunc.GetUtcNow();
 		if (UtilFunc.GetCurrentTimeAsUniversalTimeFromGamsStart() != DateTime.MinValue)
 		{
-			result = UtilFunc.GetCurrentTimeAsUniversalTimeFromGamsStart();
+			now = UtilFunc.GetCurrentTimeAsUniversalTimeFromGamsStart();
 		}
-		return result;
+		return now;
 	}
 }
