@@ -101,24 +101,24 @@ public class PresentationAction : EventAction
 	/// </summary>
 	public override string ExtractionSetupDataToStr()
 	{
-		string text = base.ExtractionSetupDataToStr();
-		text += GameEventParser.StrdataSpliter(this.titleTextIndex.ToString());
-		text += GameEventParser.StrdataSpliter(this.titleTypingDelay.ToString());
-		text += GameEventParser.StrdataSpliter(this.contentTextIndex.ToString());
-		text += GameEventParser.StrdataSpliter(this.contentTypingDelay.ToString());
-		text += GameEventParser.StrdataSpliter(this.atlasSprite);
-		return text + GameEventParser.StrdataSpliter(this.skipTouchCount.ToString());
+		string setupData = base.ExtractionSetupDataToStr();
+		setupData += GameEventParser.StrdataSpliter(this.titleTextIndex.ToString());
+		setupData += GameEventParser.StrdataSpliter(this.titleTypingDelay.ToString());
+		setupData += GameEventParser.StrdataSpliter(this.contentTextIndex.ToString());
+		setupData += GameEventParser.StrdataSpliter(this.contentTypingDelay.ToString());
+		setupData += GameEventParser.StrdataSpliter(this.atlasSprite);
+		return setupData + GameEventParser.StrdataSpliter(this.skipTouchCount.ToString());
 	}
 
 	public override int SelfSetupData(params string[] datas)
 	{
-		int num = base.SelfSetupData(datas);
-		this.titleTextIndex = GameEventParser.GetStrDataCheck(datas, num++);
-		this.titleTypingDelay = GameEventParser.GetStrTypeFloat(datas, num++);
-		this.contentTextIndex = GameEventParser.GetStrDataCheck(datas, num++);
-		this.contentTypingDelay = GameEventParser.GetStrTypeFloat(datas, num++);
-		this.atlasSprite = GameEventParser.GetStrDataCheckWithEmpty(datas, num++);
-		this.skipTouchCount = GameEventParser.GetStrTypeInt(datas, num++);
+		int dataIdx = base.SelfSetupData(datas);
+		this.titleTextIndex = GameEventParser.GetStrDataCheck(datas, dataIdx++);
+		this.titleTypingDelay = GameEventParser.GetStrTypeFloat(datas, dataIdx++);
+		this.contentTextIndex = GameEventParser.GetStrDataCheck(datas, dataIdx++);
+		this.contentTypingDelay = GameEventParser.GetStrTypeFloat(datas, dataIdx++);
+		this.atlasSprite = GameEventParser.GetStrDataCheckWithEmpty(datas, dataIdx++);
+		this.skipTouchCount = GameEventParser.GetStrTypeInt(datas, dataIdx++);
 		return 0;
 	}
 }
