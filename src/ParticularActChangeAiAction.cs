@@ -121,10 +121,10 @@ public class ParticularActChangeAiAction : EventAction
 	private void RemoveEvent()
 	{
 		this.IsRemoveDestroy = true;
-		GameTurnTrigger component = base.gameObject.GetComponent<GameTurnTrigger>();
-		if (component != null)
+		GameTurnTrigger turnTrigger = base.gameObject.GetComponent<GameTurnTrigger>();
+		if (turnTrigger != null)
 		{
-			component.FinishiTrigger();
+			turnTrigger.FinishiTrigger();
 		}
 	}
 
@@ -181,22 +181,22 @@ public class ParticularActChangeAiAction : EventAction
 	/// </summary>
 	public override string ExtractionSetupDataToStr()
 	{
-		string text = base.ExtractionSetupDataToStr();
-		text += GameEventParser.StrdataSpliter(((byte)this.objectType).ToString());
-		text += GameEventParser.StrdataSpliter(this.tagName);
-		text += GameEventParser.StrdataSpliter(((byte)this.changeAiType).ToString());
-		text += GameEventParser.StrdataSpliter(((byte)this.changeAicondition).ToString());
-		return text + GameEventParser.StrdataSpliter(this.recognintionRange.ToString());
+		string setupData = base.ExtractionSetupDataToStr();
+		setupData += GameEventParser.StrdataSpliter(((byte)this.objectType).ToString());
+		setupData += GameEventParser.StrdataSpliter(this.tagName);
+		setupData += GameEventParser.StrdataSpliter(((byte)this.changeAiType).ToString());
+		setupData += GameEventParser.StrdataSpliter(((byte)this.changeAicondition).ToString());
+		return setupData + GameEventParser.StrdataSpliter(this.recognintionRange.ToString());
 	}
 
 	public override int SelfSetupData(params string[] datas)
 	{
-		int num = base.SelfSetupData(datas);
-		this.objectType = (StageObjectType)GameEventParser.GetStrTypeByte(datas, num++);
-		this.tagName = GameEventParser.GetStrDataCheck(datas, num++);
-		this.changeAiType = (ChangeAIType)GameEventParser.GetStrTypeByte(datas, num++);
-		this.changeAicondition = (ChangeAiCondition)GameEventParser.GetStrTypeByte(datas, num++);
-		this.recognintionRange = GameEventParser.GetStrTypeInt(datas, num++);
-		return num;
+		int dataIdx = base.SelfSetupData(datas);
+		this.objectType = (StageObjectType)GameEventParser.GetStrTypeByte(datas, dataIdx++);
+		this.tagName = GameEventParser.GetStrDataCheck(datas, dataIdx++);
+		this.changeAiType = (ChangeAIType)GameEventParser.GetStrTypeByte(datas, dataIdx++);
+		this.changeAicondition = (ChangeAiCondition)GameEventParser.GetStrTypeByte(datas, dataIdx++);
+		this.recognintionRange = GameEventParser.GetStrTypeInt(datas, dataIdx++);
+		return dataIdx;
 	}
 }
