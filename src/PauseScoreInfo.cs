@@ -71,9 +71,9 @@ public class PauseScoreInfo : WindowGUI
 	{
 		// Cast to byte, so the max turn wraps modulo 256 before it is shown and before grades are
 		// looked up.
-		int num = (byte)GameStage.instance.maxTurnNo;
+		int maxTurnNo = (byte)GameStage.instance.maxTurnNo;
 		this.uiTurnTitle.text = StringTableManager.GetString(UIText.CommonTurn);
-		this.uiTurnMax.text = Mathf.Max(0, num).ToString("D1");
+		this.uiTurnMax.text = Mathf.Max(0, maxTurnNo).ToString("D1");
 		// A turn number of 255 is read as "not started" and shown as turn 1. Otherwise the 0-based
 		// turn is shown 1-based, for example 4 is shown as "5".
 		byte currentTurnNo = (GameStage.instance.currentTurnNo == 255 ? (byte)0 : GameStage.instance.currentTurnNo);
@@ -96,8 +96,8 @@ public class PauseScoreInfo : WindowGUI
 		{
 			isSurviveMission = true;
 		}
-		int[] scoreGrades = ScoreTurnTableManager.instance.GetScoreGrades(num);
-		UIText[] sUVIVALALL = new UIText[] { UIText.SUVIVAL_ALL, UIText.SUVIVAL_1, UIText.SUVIVAL_2 };
+		int[] scoreGrades = ScoreTurnTableManager.instance.GetScoreGrades(maxTurnNo);
+		UIText[] survivalTitles = new UIText[] { UIText.SUVIVAL_ALL, UIText.SUVIVAL_1, UIText.SUVIVAL_2 };
 		for (int i = 0; i < this.uiGradeIcons.Length; i++)
 		{
 			// Grade types start at 1, so icon 0 shows grade type 1.
@@ -106,13 +106,13 @@ public class PauseScoreInfo : WindowGUI
 			{
 				this.uiGradeTitles[i].text = StringTableManager.GetString(UIText.InfinityDungeonScoreTurnLimitTitle);
 			}
-			else if (!isSurviveMission || i >= sUVIVALALL.Length)
+			else if (!isSurviveMission || i >= survivalTitles.Length)
 			{
 				this.uiGradeTitles[i].text = string.Format(StringTableManager.GetString(UIText.DungeonInfoScoreAsTurn), scoreGrades[i]);
 			}
 			else
 			{
-				this.uiGradeTitles[i].text = StringTableManager.GetString(sUVIVALALL[i]);
+				this.uiGradeTitles[i].text = StringTableManager.GetString(survivalTitles[i]);
 			}
 		}
 		if (this.uiGradeAlert != null && isTurnLimitTitle)
@@ -127,8 +127,8 @@ public class PauseScoreInfo : WindowGUI
 		{
 			if (DungeonManager.instance != null)
 			{
-				int num1 = DungeonManager.instance.curRegionId;
-				RegionData data = RegionDataManager.GetData(num1);
+				int regionId = DungeonManager.instance.curRegionId;
+				RegionData data = RegionDataManager.GetData(regionId);
 				// Event info is shown only for normal regions. A missing region or any other type
 				// hides it.
 				if (data == null || data.regionType != (int)RegionType.Normal)
@@ -137,7 +137,7 @@ public class PauseScoreInfo : WindowGUI
 				}
 				else
 				{
-					this.uiEventInfo.SetEventRegion(num1);
+					this.uiEventInfo.SetEventRegion(regionId);
 				}
 			}
 			else
