@@ -94,14 +94,14 @@ public class MenuButtonDungeonLogic : MenuButtonBaseLogic
     {
         // Scale times ten, truncated: 1.5 gives 15 and "X1.5", 2.0 gives "X2", and zero gives an
         // empty label.
-        int num = (int)(value * 10.0f);
+        int scaleTimesTen = (int)(value * 10.0f);
         string xValueString = string.Empty;
         Color labelColor = Color.white;
 
-        if (num != 0)
+        if (scaleTimesTen != 0)
         {
-            int xInteger = num / 10;
-            int xDecimal = num % 10;
+            int xInteger = scaleTimesTen / 10;
+            int xDecimal = scaleTimesTen % 10;
 
             if (xDecimal == 0)
             {
@@ -113,8 +113,8 @@ public class MenuButtonDungeonLogic : MenuButtonBaseLogic
             }
         }
 
-        // Only speeds above 1x (num over 10) are tinted.
-        if (num > 10)
+        // Only speeds above 1x (scaleTimesTen over 10) are tinted.
+        if (scaleTimesTen > 10)
         {
             labelColor = blueGreenColor;
         }
