@@ -183,10 +183,10 @@ public class LordActiveSkill
 		// Cleared first so that repeated casts never pile up stale targets.
 		_multiTargets.Clear();
 
-		for ( int num = 0; num < targetCount; ++num )
+		for ( int i = 0; i < targetCount; ++i )
 		{
 			MultiTarget multiTarget = new MultiTarget();
-			multiTarget.target = GameStage.instance.playerCamp[ num ];
+			multiTarget.target = GameStage.instance.playerCamp[ i ];
 			multiTarget.accruedValue = 0f;
 			_multiTargets.Add( multiTarget );
 		}
@@ -201,10 +201,10 @@ public class LordActiveSkill
 
 		_multiTargets.Clear();
 
-		for ( int num = 0; num < targetCount; ++num )
+		for ( int i = 0; i < targetCount; ++i )
 		{
 			MultiTarget multiTarget = new MultiTarget();
-			multiTarget.target = GameStage.instance.opponentCamp[ num ];
+			multiTarget.target = GameStage.instance.opponentCamp[ i ];
 			multiTarget.accruedValue = 0f;
 			_multiTargets.Add( multiTarget );
 		}
@@ -311,10 +311,10 @@ public class LordActiveSkill
 
 		LordPlayer lordPlayer = spawnedObject as LordPlayer;
 
-		LordPlayerDataContainer el = lordPlayer.data as LordPlayerDataContainer;
+		LordPlayerDataContainer lordPlayerData = lordPlayer.data as LordPlayerDataContainer;
 
 		// Aborts when the spawned data container does not match the gender data's creature id.
-		if( el.id != lordGenderData.creatureId )
+		if( lordPlayerData.id != lordGenderData.creatureId )
 		{
 			Debug.LogError("==== CretureID, datacontainID Diffent Data ====");
 			return false;
