@@ -550,13 +550,13 @@ public class LoadGameMap
     /// </summary>
     string GetTileSubInfoData(ref BinaryReader br)
     {
-        string str = string.Empty;
+        string subInfo = string.Empty;
         long overPosition = br.BaseStream.Position;
 
 
         try
         {
-            str = br.ReadString();
+            subInfo = br.ReadString();
         }
         catch
         {
@@ -564,7 +564,7 @@ public class LoadGameMap
             return string.Empty;
         }
 
-        return str;
+        return subInfo;
     }
 
     /// <summary>
