@@ -654,18 +654,18 @@ public class InventoryCreatureData : CreatureDataContainer, InventoryDataBase
 
 	public int GetSetEquipmentSameGroup(int groupID)
 	{
-		int num = 0;
+		int sameGroupCount = 0;
 		for (int i = 0; i < this.equipment.Length; i++)
 		{
 			if (this.equipment[i] != null)
 			{
 				if (this.equipment[i].data.setgroupid == groupID)
 				{
-					num++;
+					sameGroupCount++;
 				}
 			}
 		}
-		return num;
+		return sameGroupCount;
 	}
 
 	public void UpdateModel()
@@ -1009,8 +1009,8 @@ public class InventoryCreatureData : CreatureDataContainer, InventoryDataBase
 		// next three. For example, dataId 0x123456 gives "123456", then 12345, then 345. int.Parse
 		// throws if the hex form contains a letter digit, so this expects ids whose hex digits are
 		// all 0-9.
-		int num = int.Parse(this.dataId.ToString("X")) / 10;
-		return num % 1000;
+		int withoutLastDigit = int.Parse(this.dataId.ToString("X")) / 10;
+		return withoutLastDigit % 1000;
 	}
 
 	public bool IsExpeditionTeam()
