@@ -1242,9 +1242,9 @@ public class CreatureDataContainer : IBasicDataContainer, IDataContainer, ICharD
 
         foreach (KeyValuePair<int, int> item in setItemDic)
         {
-            for (int num = 1; num <= item.Value; ++num)
+            for (int tier = 1; tier <= item.Value; ++tier)
             {
-                setItemTable = SetItemTableManager.instance.GetDataByIdAndCount(item.Key, num);
+                setItemTable = SetItemTableManager.instance.GetDataByIdAndCount(item.Key, tier);
 
                 contained = false;
                 if (setItemTable != null)
@@ -1305,9 +1305,9 @@ public class CreatureDataContainer : IBasicDataContainer, IDataContainer, ICharD
         {
             // Every tier from 1 up to the worn count is applied, so tiers stack: three pieces of a
             // set add the 1-, 2- and 3-piece entries, not only the 3-piece one.
-            for (int num = 1; num <= item.Value; ++num)
+            for (int tier = 1; tier <= item.Value; ++tier)
             {
-                setItemTable = SetItemTableManager.instance.GetDataByIdAndCount(item.Key, num);
+                setItemTable = SetItemTableManager.instance.GetDataByIdAndCount(item.Key, tier);
                 if (setItemTable != null && GameRule.IsPreconditionPassedForBonusEffect(this, (EffectConditionType)setItemTable.setPreconditionid, setItemTable.preconValue2))
                 {
                     if (setItemTable.setCptype)
@@ -1337,9 +1337,9 @@ public class CreatureDataContainer : IBasicDataContainer, IDataContainer, ICharD
 
         foreach (KeyValuePair<int, int> item in setItemDic)
         {
-            for (int num = 1; num <= item.Value; ++num)
+            for (int tier = 1; tier <= item.Value; ++tier)
             {
-                setItemTable = SetItemTableManager.instance.GetDataByIdAndCount(item.Key, num);
+                setItemTable = SetItemTableManager.instance.GetDataByIdAndCount(item.Key, tier);
                 if (setItemTable != null && GameRule.IsPreconditionPassedForBonusEffect(this, (EffectConditionType)setItemTable.setPreconditionid, setItemTable.preconValue2))
                 {
                     if (setItemTable.setCptype)
