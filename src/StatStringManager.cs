@@ -96,9 +96,7 @@ public class StatStringManager
 	public static string PlusMPRString(ICharDataContainer statData)
 	{
 		int current = StatContainer.CalculateMPR(statData, null, StatStringManager.GetCreatureBonusEffectContainer(statData), null);
-		// The base subtracted here is the base maximum mana rather than a base regeneration value,
-		// so the difference mixes two stats.
-		int baseValue = Mathf.FloorToInt(StatContainer.GetBaseMaxMPAtLevel(statData, null));
+		int baseValue = Mathf.FloorToInt(StatContainer.GetBaseMPRAtLevel(statData, null));
 		int gain = Mathf.Clamp(current - baseValue, 0, 2147483647);
 		return string.Format(StringTableManager.GetString(UIText.StatInteger), gain);
 	}
