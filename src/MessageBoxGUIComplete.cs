@@ -130,14 +130,13 @@ public class MessageBoxGUIComplete : MessageBoxGUI
 			
 			if(uiBackground != null)
 			{
-				// All three handlers are removed before one is added so a reused background never
-				// fires twice or fires a stale action.
+				// All three handlers are removed whether or not one is added, so a reused background
+				// never fires twice or fires a stale action.
+				UIEventListener.Get(uiBackground.gameObject).onClick -= OnOKButtonPressed;
+				UIEventListener.Get(uiBackground.gameObject).onClick -= OnCancelButtonPressed;
+				UIEventListener.Get(uiBackground.gameObject).onClick -= OnCloseButtonPressed;
 				if(_messageBoxData != null && _messageBoxData.allowBackgroundTouch == true)
 				{
-					UIEventListener.Get(uiBackground.gameObject).onClick -= OnOKButtonPressed;
-					UIEventListener.Get(uiBackground.gameObject).onClick -= OnCancelButtonPressed;
-					UIEventListener.Get(uiBackground.gameObject).onClick -= OnCloseButtonPressed;
-					
 					UIEventListener.Get(uiBackground.gameObject).onClick += OnOKButtonPressed;
 				}
 			}
@@ -155,13 +154,11 @@ public class MessageBoxGUIComplete : MessageBoxGUI
 			
 			if(uiBackground != null)
 			{
+				UIEventListener.Get(uiBackground.gameObject).onClick -= OnOKButtonPressed;
+				UIEventListener.Get(uiBackground.gameObject).onClick -= OnCancelButtonPressed;
+				UIEventListener.Get(uiBackground.gameObject).onClick -= OnCloseButtonPressed;
 				if(_messageBoxData != null && _messageBoxData.allowBackgroundTouch == true)
 				{
-					
-					UIEventListener.Get(uiBackground.gameObject).onClick -= OnOKButtonPressed;
-					UIEventListener.Get(uiBackground.gameObject).onClick -= OnCancelButtonPressed;
-					UIEventListener.Get(uiBackground.gameObject).onClick -= OnCloseButtonPressed;
-					
 					UIEventListener.Get(uiBackground.gameObject).onClick += OnCancelButtonPressed;
 				}
 			}
