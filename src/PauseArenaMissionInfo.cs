@@ -116,7 +116,7 @@ public class PauseArenaMissionInfo : WindowGUI
 			MissionData tempmission = MissionDataManager.GetData(DungeonManager.instance.curDungeonId);
 
 			//서브미션이 등록되어 있다		
-			if (Global.IsValidValue(tempmission.submissionNo))
+			if (tempmission != null && Global.IsValidValue(tempmission.submissionNo))
 			{
 
 				string missionString = DungeonManager.instance.GetChallengeQuestInfo(DungeonManager.instance.curDungeon.mapPrefeb, missionType, -1);
