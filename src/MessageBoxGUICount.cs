@@ -143,12 +143,11 @@ public class MessageBoxGUICount : MessageBoxGUI
 
 		if(uiBackground != null)
 		{
+			UIEventListener.Get(uiBackground.gameObject).onClick -= OnOKButtonPressed;
+			UIEventListener.Get(uiBackground.gameObject).onClick -= OnCancelButtonPressed;
+			UIEventListener.Get(uiBackground.gameObject).onClick -= OnCloseButtonPressed;
 			if(_messageBoxData != null && _messageBoxData.allowBackgroundTouch == true)
 			{
-				UIEventListener.Get(uiBackground.gameObject).onClick -= OnOKButtonPressed;
-				UIEventListener.Get(uiBackground.gameObject).onClick -= OnCancelButtonPressed;
-				UIEventListener.Get(uiBackground.gameObject).onClick -= OnCloseButtonPressed;
-				
 				UIEventListener.Get(uiBackground.gameObject).onClick += OnCancelButtonPressed;
 			}
 		}

@@ -132,12 +132,11 @@ public class MessageBoxGUIEnchant : MessageBoxGUI
 
 		if(uiBackground != null)
 		{
+			UIEventListener.Get(uiBackground.gameObject).onClick -= OnOKButtonPressed;
+			UIEventListener.Get(uiBackground.gameObject).onClick -= OnCancelButtonPressed;
+			UIEventListener.Get(uiBackground.gameObject).onClick -= OnCloseButtonPressed;
 			if(_messageBoxData != null && _messageBoxData.allowBackgroundTouch == true)
 			{
-				UIEventListener.Get(uiBackground.gameObject).onClick -= OnOKButtonPressed;
-				UIEventListener.Get(uiBackground.gameObject).onClick -= OnCancelButtonPressed;
-				UIEventListener.Get(uiBackground.gameObject).onClick -= OnCloseButtonPressed;
-				
 				UIEventListener.Get(uiBackground.gameObject).onClick += OnCancelButtonPressed;
 			}
 		}
