@@ -27,8 +27,8 @@ public class RuneRewardManager : ScriptableObject {
 				continue;
 			}
 			
-			// Grades 0 to 4 are checked. A grade with zero probability adds no runes.
-			for(byte grade = 0; grade < 5; ++grade)
+			// Grades 0 to 6 are checked. A grade with zero probability adds no runes.
+			for(byte grade = 0; grade < 7; ++grade)
 			{
 				if(element.GetGradeProb(grade) <= 0)
 				{

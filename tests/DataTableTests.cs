@@ -42,6 +42,30 @@ public class DataTableTests
 	}
 
 	[Fact]
+	public void RunesPossibleForAWeightCoverEveryGradeThatCanDrop()
+	{
+		UnityEngine.Engine.Reset();
+		ResourceManager.ClearLoadedAssetBundles();
+		foreach (Type t in new[] { typeof(RuneRewardManager), typeof(RuneTableManager) })
+			t.GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+		HandDecryptedBundle("runereward_cn", "{ \"runereward_cn\": { \"type\": \"RuneRewardManager\", \"fields\": { \"_data\": [" +
+			"{ \"_weightNo\": 7, \"_runeSlot\": 1, \"_runeGrade4\": 50, \"_runeGrade5\": 30, \"_runeGrade6\": 20 } ] } } }");
+		HandDecryptedBundle("runetable_cn", "{ \"runetable_cn\": { \"type\": \"RuneTableManager\", \"fields\": { \"_data\": [" +
+			"{ \"_runeId\": 1041, \"_runeSlot\": 1, \"_runeGrade\": 4 }, { \"_runeId\": 1051, \"_runeSlot\": 1, \"_runeGrade\": 5 }," +
+			"{ \"_runeId\": 1061, \"_runeSlot\": 1, \"_runeGrade\": 6 }, { \"_runeId\": 2061, \"_runeSlot\": 2, \"_runeGrade\": 6 } ] } } }");
+		try
+		{
+			Assert.Equal(new[] { 1041, 1051, 1061 }, RuneRewardManager.GetRunePossible(7));
+		}
+		finally
+		{
+			foreach (Type t in new[] { typeof(RuneRewardManager), typeof(RuneTableManager) })
+				t.GetField("_instance", BindingFlags.Static | BindingFlags.NonPublic).SetValue(null, null);
+			ResourceManager.ClearLoadedAssetBundles();
+		}
+	}
+
+	[Fact]
 	public void RowReadsItsCsvRecordAndKeepsItselfOnAnEmptyOne()
 	{
 		CsvConfiguration config = new CsvConfiguration(System.Globalization.CultureInfo.InvariantCulture) { HasHeaderRecord = false };
