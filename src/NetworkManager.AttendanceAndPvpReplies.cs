@@ -590,7 +590,7 @@ public partial class NetworkManager : MonoBehaviour
 			myRankInfo.ranking_num = PVPManager.instance.myRankInfo.rank - 1;
 			myRankInfo.pvp_point = PVPManager.instance.myRankInfo.honourPoint;
 			myRankInfo.honour_info = new HonourInfo();
-			myRankInfo.grade_code = DataFunc.ConvertDecToHex(PVPManager.instance.myRankInfo.grade).ToString();
+			myRankInfo.grade_code = PVPManager.instance.myRankInfo.grade.ToString("X2");
 
 			InventoryCreatureData creature = PVPManager.instance.myPVPTeam.GetCreatureDataAt(AsTeamIndex.Pvp);
 

@@ -142,11 +142,12 @@ public class PvpTests : PvpSession
 		Assert.False(log.ToString().Contains("[Exception]"), log.ToString());
 	}
 
-	// The ranking tab asks for the view shown: the whole ranking, best first, then the friends' (the lord among them);
-	// before any season ended the past ranking holds no one.
+	// The ranking tab asks for the view shown: the whole ranking, best first, then the friends' (the lord among them,
+	// whose grade code holds a letter); before any season ended the past ranking holds no one.
 	[Fact]
 	public void RankingTabListsTheWholeTheFriendsAndThePastRankings()
 	{
+		server.Packets.Pvp.Grades[0] = Tuple.Create("140A", 0, 0);
 		GameServer.Account friend = Rival("Friend", 20);
 		Rival("Other", 5);
 		lord.Friends.Add(friend.LordIdx);
