@@ -103,6 +103,7 @@ public class TutorialButtonEventAction : EventAction
 			case TutorialActionBtnPhase.SkillFirst:
 			case TutorialActionBtnPhase.SkillSec:
 			case TutorialActionBtnPhase.SkillThird:
+			case TutorialActionBtnPhase.SkillAwakening:
 			case TutorialActionBtnPhase.End:
 			case TutorialActionBtnPhase.NormalCenter:
 			case TutorialActionBtnPhase.CloseDetailCreatureInfo:
@@ -162,6 +163,7 @@ public class TutorialButtonEventAction : EventAction
 			case TutorialActionBtnPhase.SkillFirst:
 			case TutorialActionBtnPhase.SkillSec:
 			case TutorialActionBtnPhase.SkillThird:
+			case TutorialActionBtnPhase.SkillAwakening:
 			case TutorialActionBtnPhase.End:
 				{
 					ActionButtonGUI actButtonGui = GUIManager.instance.GetWindow(WindowType.ActionButtonGUI) as ActionButtonGUI;

@@ -1,3 +1,4 @@
+using System.Collections;
 using System.Collections.Generic;
 using System.Reflection;
 using System.Text.Json.Nodes;
@@ -273,6 +274,40 @@ public class DungeonLoopTests : LobbySession
 		((Player)SpawnWhenLoaded(memberItem, givenUp, 0)[0]).SetAutoPlay(true);
 		RunUntil(() => GUIManager.instance.IsOpen(WindowType.DungeonResult));
 		Assert.DoesNotContain("[Exception]", log.ToString());
+	}
+
+	// A tutorial step on the awakening skill's button (phase 10 of its script data) puts the tutorial's circle button in
+	// for it as the steps on the other skills' buttons do, and the step waits for the button.
+	[Fact]
+	public void TutorialStepOnTheAwakeningSkillsButtonWaitsOnTheCircleButton()
+	{
+		TutorialGUIManager tutorialGui = GUIManager.instance.tutorialGUIManager;
+		IDictionary guiObjects = (IDictionary)typeof(TutorialGUIManager).GetField("guiObjects", BindingFlags.NonPublic | BindingFlags.Instance).GetValue(tutorialGui);
+		GameObject circle = new GameObject("MarkCircle");
+		circle.transform.parent = tutorialGui.transform;
+		circle.SetActive(false);
+		guiObjects[TutorialGUIRes.MarkCircle] = circle;
+		log.GetStringBuilder().Clear();
+		TutorialButtonEventAction step = new GameObject("Step").AddComponent<TutorialButtonEventAction>();
+		step.SelfSetupData("TutorialButtonEventAction", "0", "Sequential", ((int)TutorialActionBtnPhase.SkillAwakening).ToString());
+		try
+		{
+			// Its start (a frame), then its event runs it.
+			Engine.Frame();
+			step.ExecuteAction();
+			Engine.Frame();
+			Engine.Frame();
+			Assert.DoesNotContain("[Exception]", log.ToString());
+			Assert.NotNull(circle.GetComponent<TutorialEventButton>());
+			Assert.True(step.IsEqual(EventAction.ExcutionMode.Running));
+		}
+		finally
+		{
+			step.OnSkipEventScript();
+			TutorialManager.instance.SetStopPushButton(false);
+			guiObjects.Remove(TutorialGUIRes.MarkCircle);
+			Object.Destroy(circle);
+		}
 	}
 
 	// A dungeon's Enter with too little stamina: no offer while the shop has no stamina recharge (the Enter does
