@@ -12,8 +12,8 @@ public partial class NetworkManager : MonoBehaviour
 		Result_CLEAR_TUTORIAL resultPacket = ParseRecievePacket<Result_CLEAR_TUTORIAL>(requestPacket, responseString);
 		if (resultPacket.ERROR != ErrorCodes.SUCCESS)
 		{
-			// The punch button is stopped on a server error and released once the tutorial is
-			// cleared.
+			// A push lock the tutorial holds is lifted on a server error and put back once the
+			// tutorial is cleared.
 			TutorialManager.instance.SetStopPuchButtonOnServerError(false);
 			AlarmManager.instance.AlarmServerMessage(resultPacket.CMD, resultPacket, ReSendCompletedTutorial);
 			return;

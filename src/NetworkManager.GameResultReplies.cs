@@ -564,8 +564,8 @@ public partial class NetworkManager : MonoBehaviour {
             return;
         }
 
-        // The version is stored before the data is checked, so a count mismatch below can leave a
-        // new version with a cleared cache.
+        // The version is stored before the data is checked; a count mismatch below clears the
+        // cache, which resets the version to -1.
         DungeonInfinityManager.instance.infinityDungeonSystemListVersion = result.system_infinity_update_idx;
         index = 0;
 
