@@ -252,8 +252,8 @@ public class CharacterAsset : IBasicDataContainer, ICharacterAsset {
 			if (null == ts) {
 				ts = renderer.gameObject.AddComponent<TextureSwapAnimator>();
 				ts.CopyFrom(ResourceManager.textureSwapAnimatorTemplate);
-				this.tsAnimators[count++] = ts;
 			}
+			this.tsAnimators[count++] = ts;
 		}
 	}
 

@@ -141,6 +141,26 @@ public class RulesTests
 		}
 	}
 
+	// A unit whose body carries its own texture swap animator (as its prefab gives it): the hit's swap starts that
+	// animator and its end stops it.
+	[Fact]
+	public void UnitsOwnTextureSwapAnimatorStartsAndStopsWithTheHit()
+	{
+		UnityEngine.Engine.Reset();
+		UnityEngine.GameObject unit = new UnityEngine.GameObject("Unit");
+		UnityEngine.GameObject body = new UnityEngine.GameObject("Body");
+		body.transform.parent = unit.transform;
+		// Its material (the prefab's art).
+		body.AddComponent<UnityEngine.MeshRenderer>().material = (UnityEngine.Material)System.Activator.CreateInstance(typeof(UnityEngine.Material), true);
+		TextureSwapAnimator swap = body.AddComponent<TextureSwapAnimator>();
+		CharacterAsset assets = new CharacterAsset(unit.AddComponent<Character>());
+
+		assets.StartTextureSwapAnimation(DamageType.Normal);
+		Assert.True(swap.enabled);
+		assets.StopTextureSwapAnimation();
+		Assert.False(swap.enabled);
+	}
+
 	static byte[,] Grid(params string[] rows)
 	{
 		byte[,] grid = new byte[rows.Length, rows[0].Length];
