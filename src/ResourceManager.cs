@@ -25,6 +25,7 @@ public class ResourceManager : MonoBehaviour
 	/// inspector data replaces the initializer, so the enum-sized length holds only while the
 	/// inspector keeps it.
 	/// </summary>
+	[SerializeField]
 	UISprite[] _tileIconPrefabs	= new UISprite[(int)TileAttribute.Count];
 	public UISprite[] tileIconPrefabs { get { return _tileIconPrefabs; } }
 

@@ -161,6 +161,23 @@ public class RulesTests
 		Assert.False(swap.enabled);
 	}
 
+	// The scene's ResourceManager with the tile icons its view gives: a tile's icon is a copy of the one given.
+	[Fact]
+	public void TileIconIsACopyOfTheIconTheSceneGives()
+	{
+		UnityEngine.Engine.Reset();
+		UnityEngine.GameObject view = (UnityEngine.GameObject)UnityEngine.AssetBundle.CreateFromMemoryImmediate(System.Text.Encoding.UTF8.GetBytes(
+			"{ \"ResourceManager\": { \"name\": \"ResourceManager\", \"components\": [ { \"type\": \"ResourceManager\", \"fields\": { \"_tileIconPrefabs\": [ \"Move\", null ] } } ], " +
+			"\"children\": [ { \"name\": \"Move\", \"components\": [ { \"type\": \"UISprite\", \"fields\": { \"spriteName\": \"Icon_Move\" } } ] } ] } }"))
+			.Load("ResourceManager", typeof(UnityEngine.GameObject));
+		UnityEngine.Object.Instantiate(view);
+
+		UISprite icon = ResourceManager.CreateTileIcon(TileAttribute.MovableTile);
+		Assert.NotNull(icon);
+		Assert.Equal("Icon_Move", icon.spriteName);
+		Assert.Null(ResourceManager.CreateTileIcon(TileAttribute.NonMovableTile));
+	}
+
 	static byte[,] Grid(params string[] rows)
 	{
 		byte[,] grid = new byte[rows.Length, rows[0].Length];
