@@ -414,11 +414,11 @@ public class LoadGameMap
         string[] partResName = temporayObjectResName.Split(new char[] { '_' });
         string localPath = string.Empty;
         // The bundle name comes from the parts of the resource name split on '_'. Tiles use two
-        // parts and other components use three; for example, "A_B_C" gives "A-B" for a tile and
-        // "A-B-C" otherwise.
+        // parts and other components use three (or the two a name has); for example, "A_B_C"
+        // gives "A-B" for a tile and "A-B-C" otherwise, and "A_B" gives "A-B".
         if (partResName.Length > 1)
         {
-            if (componentType == TileComponentType.Tile)
+            if (componentType == TileComponentType.Tile || partResName.Length == 2)
             {
                 localPath = string.Format("{0}-{1}", partResName[0], partResName[1]);
             }

@@ -275,6 +275,44 @@ public class DungeonLoopTests : LobbySession
 		Assert.DoesNotContain("[Exception]", log.ToString());
 	}
 
+	// A map whose tile has its ground named in two parts ("Ground_01"; the missing prefab stands in by TempRes): the map
+	// loads, the ground on its tile.
+	[Fact]
+	public void MapWithAGroundNamedInTwoPartsLoads()
+	{
+		BattleTests.HandDungeon(BattleTests.Rows);
+		BattleTests.HandPrefab(ResourceManager.PathOfTileComponentPrefabs[3] + "/", "TempRes", "{ \"type\": \"tk2dSprite\" }");
+		const string dungeon = "Dungeon_T_02";
+		DungeonMissionType subject = (DungeonMissionType)1;
+		// The map file of one tile, with no tile sprite and the ground named.
+		System.IO.MemoryStream ms = new System.IO.MemoryStream();
+		System.IO.BinaryWriter w = new System.IO.BinaryWriter(ms);
+		w.Write(dungeon);
+		w.Write(0f); w.Write(0f); w.Write(1f); w.Write(1f);
+		w.Write(1); w.Write(1); w.Write(1);
+		w.Write(1); w.Write(1); w.Write(1);
+		w.Write("Normal"); w.Write(""); w.Write(""); w.Write("");
+		w.Write(0f);
+		w.Write(true);
+		w.Write(0f); w.Write(0f); w.Write(0f);
+		w.Write(0); w.Write(0); w.Write(0);
+		w.Write((byte)5); w.Write(true); w.Write(false); w.Write(false); w.Write(false); w.Write(false);
+		w.Write((byte)0);
+		w.Write(-1); w.Write(false); w.Write((byte)0);
+		w.Write(false);
+		w.Write(false);
+		w.Write(true); w.Write("Ground_01"); w.Write(0f); w.Write(0f); w.Write(0f); w.Write(1f); w.Write(1f);
+		w.Write(1f); w.Write(1f); w.Write(1f); w.Write(1f);
+		w.Write(0);
+		AssetBundle bundle = AssetBundle.CreateFromMemoryImmediate(System.Text.Encoding.UTF8.GetBytes(
+			"{ \"" + dungeon + "\": { \"type\": \"TextAsset\", \"bytes\": \"" + System.Convert.ToBase64String(ms.ToArray()) + "\" } }"));
+		typeof(AssetBundleManager).GetMethod("RegisterAssetBundle", BindingFlags.Instance | BindingFlags.NonPublic).Invoke(AssetBundleManager.instance,
+			new object[] { ResourceManager.GetAssetBundlePath(ResourceManager.GameDataResPath + GameStage.GetResRegionPath(dungeon, true), dungeon + "_" + subject), bundle });
+
+		Assert.True(new LoadGameMap().LoadGameMapToReadBinary(dungeon, subject, false, true));
+		Assert.NotNull(GameStage.currentMap.transform.Find("Floor-0/MapTile-0-0-0/Ground"));
+	}
+
 	// A dungeon's Enter with too little stamina: no offer while the shop has no stamina recharge (the Enter does
 	// nothing), then the recharge offered, declined by the offer's close, offered again and bought (its jewels spent,
 	// the stamina the server's, the top bar following) and the Enter goes on to the helper pick.
