@@ -273,7 +273,7 @@ public class TweeningAction : EventAction
 
 		// Each step moves part of the way toward the target, so it approaches gradually, and the
 		// 0.01 tolerance is needed to finish.
-		cachedCamera.SetOrthoSize(iTween.FloatUpdate(cachedCamera.orthoSize, tweenCameraScale, tweeningTime));
+		cachedCamera.SetOrthoSize(iTween.FloatUpdate(cachedCamera.orthoSize, tweenCameraScale, 1.0f / tweeningTime));
 
 		float farEnough = Mathf.Abs(cachedCamera.orthoSize - tweenCameraScale);
 

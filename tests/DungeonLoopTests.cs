@@ -313,6 +313,35 @@ public class DungeonLoopTests : LobbySession
 		Assert.NotNull(GameStage.currentMap.transform.Find("Floor-0/MapTile-0-0-0/Ground"));
 	}
 
+	// The camera's zoom of a stage's event takes its time: a zoom of 2 seconds takes longer than one of half a second.
+	[Fact]
+	public void CameraZoomOfALongerTimeTakesLonger()
+	{
+		BattleTests.HandDungeon(BattleTests.Rows);
+		Assert.True(new LoadGameMap().LoadGameMapToReadBinary(BattleTests.Dungeon, (DungeonMissionType)1, false, true));
+		// Bounds that hold a zoom, 1 to 3 (the map load leaves the common ones, 7 to 3, whose every size is 7 or 3).
+		GameCamera.instance.maxZoomOutSize = 1f;
+		List<int> frames = new List<int>();
+		foreach (string time in new[] { "0.5", "2" })
+		{
+			GameCamera.instance.SetOrthoSize(1.4f);
+			// The action as its event's line makes it.
+			TweeningAction zoom = new GameObject("Zoom").AddComponent<TweeningAction>();
+			zoom.SelfSetupData(("TweeningAction|0|Sequential||CameraOrthoSize|linear|none|" + time + "|TweeningScaleParam|scale|2").Split('|'));
+			Engine.Frame();
+			zoom.ExecuteAction();
+			int frame = 0;
+			while (!zoom.IsEqual(EventAction.ExcutionMode.Completion) && frame < 10000)
+			{
+				Engine.Frame();
+				frame++;
+			}
+			Assert.Equal(2f, GameCamera.instance.orthoSize, 1);
+			frames.Add(frame);
+		}
+		Assert.True(frames[1] > frames[0], string.Join(",", frames));
+	}
+
 	// A dungeon's Enter with too little stamina: no offer while the shop has no stamina recharge (the Enter does
 	// nothing), then the recharge offered, declined by the offer's close, offered again and bought (its jewels spent,
 	// the stamina the server's, the top bar following) and the Enter goes on to the helper pick.
