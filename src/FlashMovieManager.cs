@@ -150,6 +150,12 @@ public class FlashMovieManager : MonoBehaviour
 		Clear();
 
 		GUIManager.uiCamera.gameObject.SetActive(true);
+
+		// Music that the option turned off stays off.
+		if(GameConfig.instance.optoinSoundBGM != 0)
+		{
+			SoundManager.ResumeBGM();
+		}
 	}
 
 	private void OnSkipButtonPressed()

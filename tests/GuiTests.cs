@@ -224,6 +224,54 @@ public class GuiTests
 		}
 	}
 
+	// A Flash movie played over the lobby (its scene loaded in beside it) pauses the lobby's music, which plays on when the
+	// movie ends; music turned off in the options stays off.
+	[Fact]
+	public void FlashMovieResumesTheMusicItPausedWhenItEnds()
+	{
+		LoadGameScene();
+		SoundManager.currentScene = SoundSceneType.None;
+		Engine.RegisterScene("FlashMovieTest", () =>
+		{
+			GameObject root = new GameObject("MovieCamera");
+			root.AddComponent<MovieClipSkipButton>();
+			GameObject clip = new GameObject("Clip");
+			clip.transform.parent = root.transform;
+			clip.AddComponent<GAFMovieClip>();
+		});
+		try
+		{
+			new GameObject("FlashMovieManager").AddComponent<FlashMovieManager>();
+			SoundManager.PlayBGM(SoundSceneType.Lobby);
+			AudioSource music = SoundManager.instance.GetComponent<AudioSource>();
+			Assert.True(music.isPlaying);
+
+			Assert.True(FlashMovieManager.Play("FlashMovieTest"));
+			Assert.False(music.isPlaying);
+			for (int i = 0; i < 10 && !FlashMovieManager.instance.IsCompletable(); i++)
+				Engine.Frame();
+			Engine.Frame();
+			Assert.True(GUIManager.uiCamera.gameObject.activeSelf);
+			Assert.True(music.isPlaying);
+			Assert.Equal("BGM_S2_Lobby", music.clip.name);
+
+			// With the music turned off in the options (as the option window does), it stays off after a movie.
+			GameConfig.instance.optoinSoundBGM = 0;
+			SoundManager.StopBGM();
+			Assert.True(FlashMovieManager.Play("FlashMovieTest"));
+			for (int i = 0; i < 10 && !FlashMovieManager.instance.IsCompletable(); i++)
+				Engine.Frame();
+			Engine.Frame();
+			Assert.True(GUIManager.uiCamera.gameObject.activeSelf);
+			Assert.False(music.isPlaying);
+		}
+		finally
+		{
+			GameConfig.instance.optoinSoundBGM = 1;
+			UnloadStringTable();
+		}
+	}
+
 	// Job 35: the login screen's account button asks for its touch sound and the intro movie (the blank
 	// placeholders that src/Resources ships for the art); the movie plays with its music and, at its
 	// end, the nickname window opens.
