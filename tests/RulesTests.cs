@@ -141,6 +141,43 @@ public class RulesTests
 		}
 	}
 
+	// A unit whose body carries its own texture swap animator (as its prefab gives it): the hit's swap starts that
+	// animator and its end stops it.
+	[Fact]
+	public void UnitsOwnTextureSwapAnimatorStartsAndStopsWithTheHit()
+	{
+		UnityEngine.Engine.Reset();
+		UnityEngine.GameObject unit = new UnityEngine.GameObject("Unit");
+		UnityEngine.GameObject body = new UnityEngine.GameObject("Body");
+		body.transform.parent = unit.transform;
+		// Its material (the prefab's art).
+		body.AddComponent<UnityEngine.MeshRenderer>().material = (UnityEngine.Material)System.Activator.CreateInstance(typeof(UnityEngine.Material), true);
+		TextureSwapAnimator swap = body.AddComponent<TextureSwapAnimator>();
+		CharacterAsset assets = new CharacterAsset(unit.AddComponent<Character>());
+
+		assets.StartTextureSwapAnimation(DamageType.Normal);
+		Assert.True(swap.enabled);
+		assets.StopTextureSwapAnimation();
+		Assert.False(swap.enabled);
+	}
+
+	// The scene's ResourceManager with the tile icons its view gives: a tile's icon is a copy of the one given.
+	[Fact]
+	public void TileIconIsACopyOfTheIconTheSceneGives()
+	{
+		UnityEngine.Engine.Reset();
+		UnityEngine.GameObject view = (UnityEngine.GameObject)UnityEngine.AssetBundle.CreateFromMemoryImmediate(System.Text.Encoding.UTF8.GetBytes(
+			"{ \"ResourceManager\": { \"name\": \"ResourceManager\", \"components\": [ { \"type\": \"ResourceManager\", \"fields\": { \"_tileIconPrefabs\": [ \"Move\", null ] } } ], " +
+			"\"children\": [ { \"name\": \"Move\", \"components\": [ { \"type\": \"UISprite\", \"fields\": { \"spriteName\": \"Icon_Move\" } } ] } ] } }"))
+			.Load("ResourceManager", typeof(UnityEngine.GameObject));
+		UnityEngine.Object.Instantiate(view);
+
+		UISprite icon = ResourceManager.CreateTileIcon(TileAttribute.MovableTile);
+		Assert.NotNull(icon);
+		Assert.Equal("Icon_Move", icon.spriteName);
+		Assert.Null(ResourceManager.CreateTileIcon(TileAttribute.NonMovableTile));
+	}
+
 	static byte[,] Grid(params string[] rows)
 	{
 		byte[,] grid = new byte[rows.Length, rows[0].Length];
