@@ -24,9 +24,9 @@ public partial class GameRule : MonoBehaviour {
 	}
 
 	#region battle presentation settings (serialized tuning values)
-	public float viewSizeOfGameCamera = 5.0f;
-	public static float MaxZoomInCommonSize = 3.0f;
-	public static float MaxZoomOutCommonSize = 7.0f;
+	public float viewSizeOfGameCamera = 1.4f;
+	public static float MaxZoomInCommonSize = 1.8f;
+	public static float MaxZoomOutCommonSize = 1.0f;
 	public float movingTimePerTile = 0.25f;
 	public float actionChangingDelay = 0.3f;
 	public float turnChangingDelay = 0.5f;

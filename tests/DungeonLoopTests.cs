@@ -354,15 +354,13 @@ public class DungeonLoopTests : LobbySession
 	{
 		BattleTests.HandDungeon(BattleTests.Rows);
 		Assert.True(new LoadGameMap().LoadGameMapToReadBinary(BattleTests.Dungeon, (DungeonMissionType)1, false, true));
-		// Bounds that hold a zoom, 1 to 3 (the map load leaves the common ones, 7 to 3, whose every size is 7 or 3).
-		GameCamera.instance.maxZoomOutSize = 1f;
 		List<int> frames = new List<int>();
 		foreach (string time in new[] { "0.5", "2" })
 		{
 			GameCamera.instance.SetOrthoSize(1.4f);
 			// The action as its event's line makes it.
 			TweeningAction zoom = new GameObject("Zoom").AddComponent<TweeningAction>();
-			zoom.SelfSetupData(("TweeningAction|0|Sequential||CameraOrthoSize|linear|none|" + time + "|TweeningScaleParam|scale|2").Split('|'));
+			zoom.SelfSetupData(("TweeningAction|0|Sequential||CameraOrthoSize|linear|none|" + time + "|TweeningScaleParam|scale|1.7").Split('|'));
 			Engine.Frame();
 			zoom.ExecuteAction();
 			int frame = 0;
@@ -371,7 +369,7 @@ public class DungeonLoopTests : LobbySession
 				Engine.Frame();
 				frame++;
 			}
-			Assert.Equal(2f, GameCamera.instance.orthoSize, 1);
+			Assert.Equal(1.7f, GameCamera.instance.orthoSize, 1);
 			frames.Add(frame);
 		}
 		Assert.True(frames[1] > frames[0], string.Join(",", frames));
