@@ -161,6 +161,13 @@ public class ChallengeMonsterAI : CharactersAI
 					targetCharacter = user;
 			}
 		}
+
+		// Walks toward the target, up to the free tile nearest it within reach.
+		if(targetCharacter != null && !targetCharacter.stats.IsDead())
+		{
+			FindNearestTileNoMoreMoveTile(targetCharacter.assets.tile, targetCharacter.assets.tile, true);
+			MovetoNearTarget();
+		}
 	}
 
 	/// <summary>
@@ -169,8 +176,9 @@ public class ChallengeMonsterAI : CharactersAI
 	private void MoveToTargetToUseHealSkill()
 	{
 		Camp camp = GameStage.instance.opponentCamp;
-		// Nearest living foe by tile distance measured to its orgPositionTile. Ties keep the
-		// earlier foe, because the comparison is strict.
+		// Nearest living ally (the stage's opponent camp is the monster's own) by tile distance
+		// measured to its orgPositionTile. Ties keep the earlier ally, because the comparison is
+		// strict.
 		int distanceMin = int.MaxValue;
 
 		GameMapTile ownerTile = owner.assets.tile;
@@ -188,6 +196,13 @@ public class ChallengeMonsterAI : CharactersAI
 				distanceMin = dist;
 				targetCharacter = user;
 			}
+		}
+
+		// Walks toward the target, up to the free tile nearest it within reach.
+		if(targetCharacter != null && !targetCharacter.stats.IsDead())
+		{
+			FindNearestTileNoMoreMoveTile(targetCharacter.assets.tile, targetCharacter.assets.tile, true);
+			MovetoNearTarget();
 		}
 	}
 

@@ -395,6 +395,46 @@ public class BattleTests : LobbySession
 		AssertNoException();
 	}
 
+	// A challenge monster that follows an ally (the one tagged "leader", or the nearest one for a healer), in the middle of
+	// a row: the member at its left end, in its sight, and the leader at its right end. The member ends his turn, and the
+	// challenge monster walks up beside the leader, away from the member, who is not struck.
+	[Theory]
+	[InlineData(SpawnMoveType.OnlyTarget)]
+	[InlineData(SpawnMoveType.OnlyHasHealSkill)]
+	public void AChallengeMonsterWalksUpBesideTheAllyItFollows(SpawnMoveType moveType)
+	{
+		string[] rows = { "........" };
+		HandBattle(rows, 10, 100, 1, 5);
+		MonsterDataManager.GetData(9).cognitionRange = 9;
+		StartedFromTheLobby(-1);
+		new GameObject("ResourceManager").AddComponent<ResourceManager>();
+		new GameObject("SoundManager").AddComponent<SoundManager>();
+		HandPrefab("/Resources/Scene", "BattleRoot", "{ \"type\": \"InputController\" }, { \"type\": \"BattleManager\" }");
+		UnityEngine.Object.Instantiate(ResourceManager.LoadPrefabFromAssetBundle(ResourceManager.GetAssetBundlePath("/Resources/Scene", "BattleRoot", false), "BattleRoot"));
+		GameApp.instance.SetGameSceneType(GameSceneType.Dungeon);
+		DungeonMissionType subject = (DungeonMissionType)DungeonManager.instance.curMissionNo;
+		new LoadGameMap().LoadGameMapToReadBinary(Dungeon, subject, false, true);
+		GameStage.instance.LoadGameStage(subject, false);
+		Engine.Frame();
+		GameMap map = GameStage.currentMap;
+		SpawnContainerAdditionalData challenge = new SpawnContainerAdditionalData(SpawnType.SpecialChallengeType);
+		challenge.aIStateDataType.moveType = moveType;
+		challenge.aIStateDataType.moveToTargetTag = "leader";
+		Character monster = GameStage.instance.SpawnObject(StageObjectType.Monster, 9, map.GetMapTileOnTheMap(2, 0, 4), DirectionType.Left, specialSpawnData: challenge, isJoinCamp: true);
+		GameStage.instance.SpawnObject(StageObjectType.Monster, 9, map.GetMapTileOnTheMap(2, 0, 7), DirectionType.Left, tagName: "leader", isJoinCamp: true);
+		Character member = GameStage.instance.SpawnObject(StageObjectType.Player, 1, map.GetMapTileOnTheMap(2, 0, 0), DirectionType.Right, isJoinCamp: true);
+		GameStage.instance.AwakeGameStage(false);
+		GameStage.instance.ActionEventNextGameEvent();
+		Assert.IsType<ChallengeMonsterAI>(monster.ai);
+
+		RunUntil(() => member.states.IsEqualState<HandleInputState>() && GUIManager.instance.IsOpen(WindowType.ActionButtonGUI));
+		Click(WindowType.ActionButtonGUI, "uiEndTurnButton");
+		RunUntil(() => GameStage.instance.currentTurnNo == 1 && member.states.IsEqualState<HandleInputState>());
+		Assert.Equal("MapTile-2-0-6", monster.assets.tile.name);
+		Assert.Equal(100, member.stats.hp);
+		AssertNoException();
+	}
+
 	// The member's first skill aimed by its button pressed once (the skill and its target picked), then a tap on a tile
 	// with no one on it, as the input hands a picked tile to the stage: nothing is cast and end turn still passes the turn.
 	[Fact]
