@@ -149,9 +149,9 @@ public class Player : Character
             if (alliance != this)
                 summonLv += alliance.stats.level;
         }
-        // The sum skips this unit but the divisor counts the whole camp, including this unit, so
-        // three allies at levels 10, 20 and 30 give 60 / 4 = 15 with integer division.
-        summonLv /= GameStage.instance.playerCamp.Count;
+        // Both the sum and the divisor leave this unit out, so three allies at levels 10, 20 and
+        // 30 give 60 / 3 = 20; with no other unit the level is 0.
+        summonLv /= Mathf.Max(1, GameStage.instance.playerCamp.Count - 1);
         stats.level = summonLv;
         data.level = summonLv;
     }

@@ -474,6 +474,21 @@ public class BattleTests : LobbySession
 		AssertNoException();
 	}
 
+	// The second of two members is made a summoned one beside the first, at level 10 (of the 10 levels of the table handed
+	// first): he takes the level of the other member, the average of the camp's others.
+	[Fact]
+	public void ASummonedMemberTakesTheAverageLevelOfTheOthers()
+	{
+		HandTable("leveltable6_cn", "LevelTable6Manager", "{ \"_level\": 1 }, { \"_level\": 2 }, { \"_level\": 3 }, { \"_level\": 4 }, { \"_level\": 5 }, " +
+			"{ \"_level\": 6 }, { \"_level\": 7 }, { \"_level\": 8 }, { \"_level\": 9 }, { \"_level\": 10 }");
+		HandBattle(Rows, 10, 100, 1, 5);
+		StartedFromTheLobby(-1);
+		Character[] sides = StartBattle(Rows, partner: true);
+		sides[0].stats.level = 10;
+		((Player)sides[2]).InitSummonedPlayer();
+		Assert.Equal(10, sides[2].stats.level);
+	}
+
 	// The monster, one step a turn, walks up beside the map object of this row (one that monsters may strike), the member
 	// still out of its reach; the member ends his turn and the test waits for his next. The map object's death skill, if
 	// any, is the skill 1 row (Frost Mark), reaching the tiles beside it. The monster's attack point at the start is given.
