@@ -168,9 +168,9 @@ public class MapObjectTrigger : EventTrigger {
     void OnEndTurnOfCamp(GameCampType campType, int curTurn) {
         if (mapObjAi != null && tagObject != null && tagObject.DropOut == false) {
             {
-                // The object's AI decides from the query type, camp, turn and interval;
-                // startTurnNo is not passed.
-                isTrigger = mapObjAi.CampEndTurnForEvent(queryType, campType, curTurn, interval);
+                // Turns before startTurnNo never fire; from it on, the object's AI decides from the
+                // query type, camp, turn and interval.
+                isTrigger = curTurn >= startTurnNo && mapObjAi.CampEndTurnForEvent(queryType, campType, curTurn, interval);
             }
         } else {
             isTrigger = false;

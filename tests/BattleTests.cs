@@ -532,6 +532,32 @@ public class BattleTests : LobbySession
 		AssertNoException();
 	}
 
+	// A trigger bound to the map object (tagged "crate", one that skips its own turns) of this row, set to fire at the ends
+	// of the member's camp turns from turn 1 on: the end of the member's turn 0 leaves it unfired, the end of his turn 1
+	// fires it.
+	[Fact]
+	public void AMapObjectTriggerFiresFromItsStartTurnOn()
+	{
+		string[] rows = { "......", "......" };
+		HandBattle(rows, 10, 100, 1, 5);
+		HandTable("mapobjectdata_cn", "MapObjectDataManager", "{ \"_objectId\": 7, \"_graphic\": \"Unit\", \"_hp\": 10, \"_turnskip\": 1 }");
+		HandPrefab(ResourceManager.MapObjectPrefabDirectory, "Unit", "");
+		StartedFromTheLobby(-1);
+		Character[] sides = StartBattle(rows, mapObject: 7);
+		sides[2].gametag.Init("crate");
+		MapObjectTrigger trigger = new GameObject("MapObjectTrigger").AddComponent<MapObjectTrigger>();
+		trigger.SelfCreateTrigger(new[] { "MapObjectTrigger", "1", "PlayerCampEnd", "1", "1", "crate" });
+		bool fired = false;
+		trigger.OnTriggerEvent += t => fired = true;
+		RunUntil(() => sides[0].states.IsEqualState<HandleInputState>() && GUIManager.instance.IsOpen(WindowType.ActionButtonGUI));
+		Click(WindowType.ActionButtonGUI, "uiEndTurnButton");
+		RunUntil(() => fired || GameStage.instance.currentTurnNo == 1 && sides[0].states.IsEqualState<HandleInputState>());
+		Assert.False(fired);
+		Click(WindowType.ActionButtonGUI, "uiEndTurnButton");
+		RunUntil(() => fired);
+		AssertNoException();
+	}
+
 	// The revival stone (item 7, which the server uses up as the stone) and its shop row (9 jewels); the lord holds the
 	// stones and jewels given, on both sides. With the game's auto on (as its auto button sets it), the lone member walks
 	// to the monster, which kills him, and the resurrection offer's OK is pressed.
