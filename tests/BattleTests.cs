@@ -395,6 +395,46 @@ public class BattleTests : LobbySession
 		AssertNoException();
 	}
 
+	// A challenge monster that follows an ally (the one tagged "leader", or the nearest one for a healer), in the middle of
+	// a row: the member at its left end, in its sight, and the leader at its right end. The member ends his turn, and the
+	// challenge monster walks up beside the leader, away from the member, who is not struck.
+	[Theory]
+	[InlineData(SpawnMoveType.OnlyTarget)]
+	[InlineData(SpawnMoveType.OnlyHasHealSkill)]
+	public void AChallengeMonsterWalksUpBesideTheAllyItFollows(SpawnMoveType moveType)
+	{
+		string[] rows = { "........" };
+		HandBattle(rows, 10, 100, 1, 5);
+		MonsterDataManager.GetData(9).cognitionRange = 9;
+		StartedFromTheLobby(-1);
+		new GameObject("ResourceManager").AddComponent<ResourceManager>();
+		new GameObject("SoundManager").AddComponent<SoundManager>();
+		HandPrefab("/Resources/Scene", "BattleRoot", "{ \"type\": \"InputController\" }, { \"type\": \"BattleManager\" }");
+		UnityEngine.Object.Instantiate(ResourceManager.LoadPrefabFromAssetBundle(ResourceManager.GetAssetBundlePath("/Resources/Scene", "BattleRoot", false), "BattleRoot"));
+		GameApp.instance.SetGameSceneType(GameSceneType.Dungeon);
+		DungeonMissionType subject = (DungeonMissionType)DungeonManager.instance.curMissionNo;
+		new LoadGameMap().LoadGameMapToReadBinary(Dungeon, subject, false, true);
+		GameStage.instance.LoadGameStage(subject, false);
+		Engine.Frame();
+		GameMap map = GameStage.currentMap;
+		SpawnContainerAdditionalData challenge = new SpawnContainerAdditionalData(SpawnType.SpecialChallengeType);
+		challenge.aIStateDataType.moveType = moveType;
+		challenge.aIStateDataType.moveToTargetTag = "leader";
+		Character monster = GameStage.instance.SpawnObject(StageObjectType.Monster, 9, map.GetMapTileOnTheMap(2, 0, 4), DirectionType.Left, specialSpawnData: challenge, isJoinCamp: true);
+		GameStage.instance.SpawnObject(StageObjectType.Monster, 9, map.GetMapTileOnTheMap(2, 0, 7), DirectionType.Left, tagName: "leader", isJoinCamp: true);
+		Character member = GameStage.instance.SpawnObject(StageObjectType.Player, 1, map.GetMapTileOnTheMap(2, 0, 0), DirectionType.Right, isJoinCamp: true);
+		GameStage.instance.AwakeGameStage(false);
+		GameStage.instance.ActionEventNextGameEvent();
+		Assert.IsType<ChallengeMonsterAI>(monster.ai);
+
+		RunUntil(() => member.states.IsEqualState<HandleInputState>() && GUIManager.instance.IsOpen(WindowType.ActionButtonGUI));
+		Click(WindowType.ActionButtonGUI, "uiEndTurnButton");
+		RunUntil(() => GameStage.instance.currentTurnNo == 1 && member.states.IsEqualState<HandleInputState>());
+		Assert.Equal("MapTile-2-0-6", monster.assets.tile.name);
+		Assert.Equal(100, member.stats.hp);
+		AssertNoException();
+	}
+
 	// The member's first skill aimed by its button pressed once (the skill and its target picked), then a tap on a tile
 	// with no one on it, as the input hands a picked tile to the stage: nothing is cast and end turn still passes the turn.
 	[Fact]
@@ -432,6 +472,21 @@ public class BattleTests : LobbySession
 		Assert.True(sides[1].DropOut);
 		Assert.True(LordUserManager.instance.dungeonClientReward.winner);
 		AssertNoException();
+	}
+
+	// The second of two members is made a summoned one beside the first, at level 10 (of the 10 levels of the table handed
+	// first): he takes the level of the other member, the average of the camp's others.
+	[Fact]
+	public void ASummonedMemberTakesTheAverageLevelOfTheOthers()
+	{
+		HandTable("leveltable6_cn", "LevelTable6Manager", "{ \"_level\": 1 }, { \"_level\": 2 }, { \"_level\": 3 }, { \"_level\": 4 }, { \"_level\": 5 }, " +
+			"{ \"_level\": 6 }, { \"_level\": 7 }, { \"_level\": 8 }, { \"_level\": 9 }, { \"_level\": 10 }");
+		HandBattle(Rows, 10, 100, 1, 5);
+		StartedFromTheLobby(-1);
+		Character[] sides = StartBattle(Rows, partner: true);
+		sides[0].stats.level = 10;
+		((Player)sides[2]).InitSummonedPlayer();
+		Assert.Equal(10, sides[2].stats.level);
 	}
 
 	// The monster, one step a turn, walks up beside the map object of this row (one that monsters may strike), the member
@@ -474,6 +529,32 @@ public class BattleTests : LobbySession
 		                                             out float monsterAP);
 		Assert.True(sides[2].DropOut);
 		Assert.Equal(monsterAP - 2, sides[1].stats.CalculateAP());
+		AssertNoException();
+	}
+
+	// A trigger bound to the map object (tagged "crate", one that skips its own turns) of this row, set to fire at the ends
+	// of the member's camp turns from turn 1 on: the end of the member's turn 0 leaves it unfired, the end of his turn 1
+	// fires it.
+	[Fact]
+	public void AMapObjectTriggerFiresFromItsStartTurnOn()
+	{
+		string[] rows = { "......", "......" };
+		HandBattle(rows, 10, 100, 1, 5);
+		HandTable("mapobjectdata_cn", "MapObjectDataManager", "{ \"_objectId\": 7, \"_graphic\": \"Unit\", \"_hp\": 10, \"_turnskip\": 1 }");
+		HandPrefab(ResourceManager.MapObjectPrefabDirectory, "Unit", "");
+		StartedFromTheLobby(-1);
+		Character[] sides = StartBattle(rows, mapObject: 7);
+		sides[2].gametag.Init("crate");
+		MapObjectTrigger trigger = new GameObject("MapObjectTrigger").AddComponent<MapObjectTrigger>();
+		trigger.SelfCreateTrigger(new[] { "MapObjectTrigger", "1", "PlayerCampEnd", "1", "1", "crate" });
+		bool fired = false;
+		trigger.OnTriggerEvent += t => fired = true;
+		RunUntil(() => sides[0].states.IsEqualState<HandleInputState>() && GUIManager.instance.IsOpen(WindowType.ActionButtonGUI));
+		Click(WindowType.ActionButtonGUI, "uiEndTurnButton");
+		RunUntil(() => fired || GameStage.instance.currentTurnNo == 1 && sides[0].states.IsEqualState<HandleInputState>());
+		Assert.False(fired);
+		Click(WindowType.ActionButtonGUI, "uiEndTurnButton");
+		RunUntil(() => fired);
 		AssertNoException();
 	}
 
