@@ -219,7 +219,7 @@ public class MapObject : Character
 	{
 		// A portent is shown only on turns when the skill will fire.
 		var mapAI = ai as MapObjectAI;
-		if (!mapAI.IsOccurSkillTurn)
+		if (!mapAI.IsOccurSkillTurnNext)
 			return;
 		
 		mapAI.SetPortentEffect(getPortentInfo);

@@ -132,6 +132,14 @@ public class MapObjectAI : DefaultAI
 		}
 	}
 
+	/// <summary>
+	/// Whether the next IsOccurSkillTurn check fires; reading this changes nothing.
+	/// </summary>
+	public bool IsOccurSkillTurnNext
+	{
+		get { return IntervalTurn == 255 || OccurTurn <= 1; }
+	}
+
 	private bool IsDeathSkill
 	{
 		get
