@@ -61,8 +61,8 @@ public class GuildRaidSpawningAction : SpawningAction {
         // 주인공 타일에서 반경 범위 안의 타일 하나를 골라서 스폰함
         if (areaStartPoint == null || areaEndPoint == null) {
             if (spawnPoint != null) {
-                // Overwrites the configured spawnPoint with a random empty tile within 3 of it, so
-                // repeated spawns drift from the original point.
+                // Overwrites spawnPoint with a random empty tile within 3 of it; DoComplete looks the
+                // named point up again before each spawn, so spawns don't drift from it.
                 spawnPoint = AIManager.instance.GetRandomEmptyMapTile(3, FindShapeType.Square, spawnPoint);
             }
             if (spawnPoint == null){
