@@ -183,9 +183,8 @@ public class BattleTests : LobbySession
 		HandTable("tutorialdata_cn", "TutorialDataManager", "");
 	}
 
-	// The stage loaded as the dungeon's loading does, a monster and a member (and when asked, a second member below the
-	// monster, or the map object given beside the monster's left) spawned by the start script, and the battle started.
-	static Character[] StartBattle(string[] rows, InventoryCreatureData memberItem = null, int hero = 1, bool partner = false, int mapObject = 0)
+	// The stage loaded as the dungeon's loading does.
+	static GameMap LoadStage()
 	{
 		new GameObject("ResourceManager").AddComponent<ResourceManager>();
 		new GameObject("SoundManager").AddComponent<SoundManager>();
@@ -199,7 +198,14 @@ public class BattleTests : LobbySession
 		GameStage.instance.LoadGameStage(subject, false);
 		// A frame of the loading: the missions start (the kill mission counts the monsters spawned after it).
 		Engine.Frame();
-		GameMap map = GameStage.currentMap;
+		return GameStage.currentMap;
+	}
+
+	// The stage loaded as the dungeon's loading does, a monster and a member (and when asked, a second member below the
+	// monster, or the map object given beside the monster's left) spawned by the start script, and the battle started.
+	static Character[] StartBattle(string[] rows, InventoryCreatureData memberItem = null, int hero = 1, bool partner = false, int mapObject = 0)
+	{
+		GameMap map = LoadStage();
 
 		Character monster = GameStage.instance.SpawnObject(StageObjectType.Monster, 9, map.GetMapTileOnTheMap(2, 0, rows[0].Length - 1), DirectionType.Left, isJoinCamp: true);
 		Character member = GameStage.instance.SpawnObject(StageObjectType.Player, hero, map.GetMapTileOnTheMap(2, 0, 0), DirectionType.Right, characterItem: memberItem, isJoinCamp: true);
@@ -407,16 +413,7 @@ public class BattleTests : LobbySession
 		HandBattle(rows, 10, 100, 1, 5);
 		MonsterDataManager.GetData(9).cognitionRange = 9;
 		StartedFromTheLobby(-1);
-		new GameObject("ResourceManager").AddComponent<ResourceManager>();
-		new GameObject("SoundManager").AddComponent<SoundManager>();
-		HandPrefab("/Resources/Scene", "BattleRoot", "{ \"type\": \"InputController\" }, { \"type\": \"BattleManager\" }");
-		UnityEngine.Object.Instantiate(ResourceManager.LoadPrefabFromAssetBundle(ResourceManager.GetAssetBundlePath("/Resources/Scene", "BattleRoot", false), "BattleRoot"));
-		GameApp.instance.SetGameSceneType(GameSceneType.Dungeon);
-		DungeonMissionType subject = (DungeonMissionType)DungeonManager.instance.curMissionNo;
-		new LoadGameMap().LoadGameMapToReadBinary(Dungeon, subject, false, true);
-		GameStage.instance.LoadGameStage(subject, false);
-		Engine.Frame();
-		GameMap map = GameStage.currentMap;
+		GameMap map = LoadStage();
 		SpawnContainerAdditionalData challenge = new SpawnContainerAdditionalData(SpawnType.SpecialChallengeType);
 		challenge.aIStateDataType.moveType = moveType;
 		challenge.aIStateDataType.moveToTargetTag = "leader";
