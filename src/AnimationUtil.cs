@@ -105,10 +105,10 @@ public class AnimationUtil : MonoBehaviour
             if (group != 0 && tween.tweenGroup != group)
                 continue;
 
-            tween.ResetToBeginning();
-            // Runs after the rewind so the tween starts from where the object is now, not from its
-            // stored start value.
+            // Takes the start before the rewind, which samples the stored start, so the tween
+            // starts from where the object is now.
             tween.SetStartToCurrentValue();
+            tween.ResetToBeginning();
             tween.enabled = isPlay;
         }
     }

@@ -224,6 +224,20 @@ public class GuiTests
 		}
 	}
 
+	// A tween played from the current value starts where its object stands now, not at its stored start.
+	[Fact]
+	public void TweenPlayedFromTheCurrentValueStartsWhereItsObjectStands()
+	{
+		GameObject owner = new GameObject("Tweened");
+		TweenPosition tween = owner.AddComponent<TweenPosition>();
+		tween.to = new Vector3(10f, 0f, 0f);
+		owner.transform.localPosition = new Vector3(4f, 0f, 0f);
+		AnimationUtil.PlayTweenWithSetFromCurrentValue(owner, true);
+		Assert.Equal(new Vector3(4f, 0f, 0f), tween.from);
+		Assert.Equal(new Vector3(4f, 0f, 0f), owner.transform.localPosition);
+		UnityEngine.Object.Destroy(owner);
+	}
+
 	// A Flash movie played over the lobby (its scene loaded in beside it) pauses the lobby's music, which plays on when the
 	// movie ends; music turned off in the options stays off.
 	[Fact]
